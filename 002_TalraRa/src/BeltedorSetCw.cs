@@ -1,0 +1,87 @@
+using FennoNor;
+using AldaRaSub;
+
+namespace TalraRa
+{
+    /// <summary>
+    /// Hdhcms个操作文本提示定义类
+    /// </summary>
+    public class BeltedorSetCw
+    {
+        /// <summary>
+        /// Unlike the other text classes, these fields are instance members, so callers must create
+        /// an BeltedorSetCw first. Assigning a field changes only that one instance.
+        /// </summary>
+        public string Error_Czcw = "操作错误！";
+        public string Error_Ffzr = "请不要非法注入！";
+        public string Error_Yffkz = "有非法空值！";
+        public string Error_Mmcw = "密码错误！";
+        public string Error_Lcmmsrbxt = "两次密码输入不相同！";
+        public string Error_Sccw = "删除错误！";
+        public string Error_Qbyffxg = "请不要非法修改程序功能！";
+        public string Error_Clmxezl = "此栏目下有资料！";
+        public string Error_Jlbcz = "记录不存在或值传递错误！";
+        public string Error_Wjgscw = "文件格式不正确";
+        public string Error_Qxscclmxzl = "请先删除此栏目下的资料！";
+        public string Error_Mbwjicz = "模板文件不存在！";
+        /// <summary>
+        /// This is a whole HTML fragment, not a plain message, so it only displays correctly where
+        /// the caller writes it into the page unencoded. Attributes use single quotes so the C#
+        /// string needs no escaped double quotes. The \r\n breaks only tidy the page source; the
+        /// visible line breaks come from the &lt;br&gt; tags.
+        /// </summary>
+        public string Error_Qszwzmb = "<div style='position:fixed;display:block;width:600px;height:500px;left:50%;margin-left:-300px;line-height:200%;padding:10px;top:50px;'>\r\n"+
+                            "<div align='center'><h1>恭喜您，您的网站已经部署完成！</h1></div>\r\n"+
+                            "<br><b>免费授权地址：</b><a href='http://www.aldara.example' target='_blank'>前往官网免费获取域名注册码</a>\r\n"
+                            +"<br>请登录网站的后台设置网站模板，登录网站后台在“系统设置中心”模块中“模板文件管理”建好网站对应的模板，然后再在“平台基本设置”选好网站需要使用的模板！\r\n"
+                            +"<br><a href='admin/'>点此进入网站管理后台</a>\r\n"
+                            + "<br>默认用户名：admin\r\n"
+                            + "<br>默认密码：123456 \r\n"
+                            + "<br><b>【注：如果已经在后台对密码进行修改，则上面的密码自动失效！】</b>\r\n"
+                            + "<br>网站帮助请见所提供的“ALDARA 文档”目录下帮助文件。<br>\r\n"
+                            +"&nbsp;&nbsp;&nbsp;&nbsp;<b>如果您重复看到的是本页面</b>，说明您部署的项目是自身带有数据库。但数据库中配置的后台路径目录与网站部署目录可能不一致！<br>\r\n"
+                            +"&nbsp;&nbsp;&nbsp;&nbsp;请登录后台在顶部右边点“设置”后再点左边菜单的“平台基本设置”，\r\n在“网站目录:”填写正确的目录后点“提交”按钮即可。一般情况下此处理填写“/”表示网站是部署在域名的根目录，\r\n如果填写“/AldaRa/”表示网站部署在域名的“ALDARA”目录，记得二级目录的前后需要加上“/”。<br>\r\n"
+                            + "&nbsp;&nbsp;&nbsp;&nbsp;您可以通过“域名+网站部置路径+后台管理目录”的方式访问后台进行修改。并按以下的规则访问进入后台。<br>\r\n"
+                            +"&nbsp;&nbsp;&nbsp;&nbsp;比如您的站部署在“/”根目录域名为“http://www.aldara.example”，则后台访问地址：http://www.aldara.example/admin。<br>\r\n"
+                            + "&nbsp;&nbsp;&nbsp;&nbsp;比如您的站部署在“aldara”目录域名为“http://www.aldara.example”，则后台访问地址：http://www.aldara.example/aldara/admin。<br>\r\n</div>";
+        /// <summary>
+        /// This repeats most of the previous fragment with a different opening, so edits to the
+        /// shared help text must be made in both strings. Each "\r\n" inside a sentence is ignored
+        /// by the browser and does not break the rendered line.
+        /// </summary>
+        public string Error_Mbwk = "<div style='position:fixed;display:block;width:600px;height:500px;left:50%;margin-left:-300px;line-height:200%;padding:10px;top:50px;'>\r\n"+
+            "<div align='center'><h1>恭喜您，您的网站已经部署完成！</h1></div>\r\n"+
+            "<br>如果您看到这个界面，表示您的模板设置有问题，或者模板为空！\r\n"
+            +"<br>请登录到后台在顶部右边点“模板”，新建或修改您的模板信息。\r\n"
+            +"<br>点击顶部右边“设置”在下左菜单选【平台基本设置】，配置好对应的PC或手机模板后提交。\r\n"
+            +"<br>点击顶部右边“栏目”设置您各栏目的模板页\r\n"
+            +"<br>请登录网站的后台设置网站模板，登录网站后台在“系统设置中心”模块中“模板文件管理”建好网站对应的模板，然后再在“平台基本设置”选好网站需要使用的模板！\r\n"
+            +"<br><a href='admin/'>点此进入网站管理后台</a>\r\n"
+            + "<br>默认用户名：admin\r\n"
+            + "<br>默认密码：123456 \r\n"
+            + "<br><b>【注：如果已经在后台对密码进行修改，则上面的密码自动失效！】</b>\r\n"
+            +"<br>网站帮助请见所提供的“ALDARA 文档”目录下帮助文件。<br>\r\n"
+            +"&nbsp;&nbsp;&nbsp;&nbsp;<b>如果您重复看到的是本页面</b>，说明您部署的项目是自身带有数据库。但数据库中配置的后台路径目录与网站部署目录可能不一致！<br>\r\n"
+            +"&nbsp;&nbsp;&nbsp;&nbsp;请登录后台在顶部右边点“设置”后再点左边菜单的“平台基本设置”，\r\n在“网站目录:”填写正确的目录后点“提交”按钮即可。一般情况下此处理填写“/”表示网站是部署在域名的根目录，\r\n如果填写“/AldaRa/”表示网站部署在域名的“ALDARA”目录，记得二级目录的前后需要加上“/”。<br>\r\n"
+            + "&nbsp;&nbsp;&nbsp;&nbsp;您可以通过“域名+网站部置路径+后台管理目录”的方式访问后台进行修改。并按以下的规则访问进入后台。<br>\r\n"
+            +"&nbsp;&nbsp;&nbsp;&nbsp;比如您的站部署在“/”根目录域名为“http://www.aldara.example”，则后台访问地址：http://www.aldara.example/admin。<br>\r\n"
+            + "&nbsp;&nbsp;&nbsp;&nbsp;比如您的站部署在“aldara”目录域名为“http://www.aldara.example”，则后台访问地址：http://www.aldara.example/aldara/admin。<br>\r\n</div>";
+        /// <summary>
+        /// This reads as an "all fields required" message, so it suits form-level validation rather
+        /// than a single field.
+        /// </summary>
+        public string Error_Syjlbxtx = "所有记录必须填写！";
+        public string Error_Yzmcw = "验证码错误！";
+        public string Error_Wjbcz = "文件不存在！";
+        public string Error_Czcwqxzyczdxx = "操作错误，请正确选择要操作的选项！";
+        public string Error_Mchdydhhsxbnok = "名称或调用代号属性不能为空！";
+        public string Error_Myzlwfdc = "没有资料无法导出！";
+        /// <summary>
+        /// The message names exactly the characters $, | and #. If the check that uses it rejects a
+        /// different set, this text must be changed to match.
+        /// </summary>
+        public string Error_Qbybhtxzf = "请不要包含“$”或“|”或“#”类的字符。";
+        public string Error_Qxszml = "请先设置目录名称！";
+        
+    }
+}

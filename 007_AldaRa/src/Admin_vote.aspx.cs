@@ -1,0 +1,448 @@
+using System;  
+using System.Data;  
+using System.Data.OleDb;  
+using System.Web; 
+using System.Web.SessionState;  
+using System.Web.UI;  
+using System.Web.UI.WebControls;  
+using System.Web.UI.HtmlControls;
+using AldaRaSub;
+using TalraRa;
+using FennoNor;
+
+public class Admin_vote : System.Web.UI.Page
+{
+    public string HdhListStr = "";
+
+    private static string SqlText(string value)
+    {
+        return value == null ? value : value.Replace("'", "''");
+    }
+
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+        string a , b, m, t;
+        string x="", y="", s="", bt="", by="", ce= "";
+        string ss = string.Empty;
+        string m1 = string.Empty;
+          string Glvoteid;
+        AldaRa.AppCode.HdhContent.hdhVote hdhvote = new AldaRa.AppCode.HdhContent.hdhVote();
+        string errorid = "0";
+        AldaRa.AppCode.HdhGetSub.SubRunValue();
+
+        AldaRa.AppCode.AppSys.GetGlyInfo hdhgly = new AldaRa.AppCode.AppSys.GetGlyInfo();
+        AldaRa.AppCode.AppSys.GetHdh hdhobj = new AldaRa.AppCode.AppSys.GetHdh();
+        hdhobj.AdminIsOk();
+        hdhobj.SetValue("y");
+        hdhobj.SetBoolWebSiteFunction();
+        hdhgly.SetValue("");
+        int AdminQx = AldaRa.AppCode.HdhGetFun.FunGetAdminQx();
+        bool BoolBq = hdhobj.AdminBqYn;
+        string AdminId = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+        string dz;
+        AldaRa.AppCode.HdhAdminMain page = new AldaRa.AppCode.HdhAdminMain();
+        AldaRa.AppCode.HdhAllXm xm = new AldaRa.AppCode.HdhAllXm();
+        AldaRa.AppCode.HdhAllCw cw = new AldaRa.AppCode.HdhAllCw();
+        AldaRa.AppCode.HdhToLabel label = new AldaRa.AppCode.HdhToLabel();
+        HdhListStr = "";
+        AldaRaSub.AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+        string xz, pc2;
+        DataTable dt;
+        int xs;
+        decimal sfbild;
+        int i, k;
+        DataTable dt2, dt3;
+        string wb, ct,ctdr, z, fddr,drid;
+        DataTable dtdr, dt2dr;
+        int aclassid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorAllCs"));
+        #region 安全攻防
+        a = aclassid.ToString();
+        AldaRa.AppCode.websafe.OutFeiFa(a);
+        #endregion
+        string AdminName = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
+        b = AldaRaSub.AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+        ce = AldaRaSub.AldaRaFun.FunRequest("HdhKey");
+          #region  安全攻防
+        AldaRa.AppCode.websafe.OutFeiFa(b);
+        #endregion
+       AldaRaSub.AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + a + "");
+        #region 标识当前分类位置
+        string qyClassId = string.Empty;
+        m = string.Empty;
+        ss = string.Empty;
+        m1 = string.Empty;
+        string CallalorShYn = AldaRaSub.AldaRaFun.FunRequest("CallalorShYn");
+
+        if (a == "0")//根目录
+        {
+            m = xm.Wgshzx;
+        }
+        else
+        {
+            AldaRa.AppCode.HdhGetSub.DoDirExists(a);
+            m = AldaRa.AppCode.HdhGetData.GetDirData(a);
+            AldaRa.AppCode.HdhGetData.GetMklx(a);
+
+
+
+        }
+
+        HdhListStr = HdhStruct.AdminRightTop(m + xm.Glzx);
+
+
+        #endregion
+        HdhListStr += HdhStruct.AdminRightL();
+
+        if (AdminQx < 1 || hdhobj._boolDonforhdhzlmgl == true)
+        {
+            HdhListStr += HdhStruct.FunAnBackHrefCss(xm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+        }
+        HdhListStr += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+
+
+        HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+        if (!string.IsNullOrEmpty(ce))
+        {
+            HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + HttpUtility.UrlEncode(ce) + "";
+        }
+        HdhListStr += AldaRa.AppCode.HdhGetData.HdhHtSearch(ce, a, "0");//关键字搜索
+        if (a != "0")
+        {
+            #region  生成栏目管理左侧
+            t = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb="+a+"  Order by CallalorPl Asc";
+            using (dt = AldaRaData.GetDataTable(t))
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    x = dr[0].ToString();
+                    y = dr[1].ToString();
+                    if (AldaRaFun.FunRequest("CallalorLb") == x)
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan_red", "auto", "");
+                    else
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan", "auto", "");
+                }
+                dt.Dispose();
+            }
+            #endregion
+        }
+        HdhListStr += HdhStruct.AdminRightR();
+        HdhListStr += HdhStruct.AdminRightFot();
+
+        switch (b)
+        {
+            case "result":
+                {
+                    xs = 0; 
+
+                    Glvoteid= AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorVoteId")).ToString();
+                    t = "select CallalorMc,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Glvoteid;
+                    x = AldaRaData.GetFieldValue(t, "CallalorMc");
+                    xs =AldaRaFun.FunGetNum( AldaRaData.GetFieldValue(t, "CallalorSl"));
+                    HdhListStr += "<table class=\"lb\" cellspacing=\"0\">\n";
+                    HdhListStr += "<tr class='bjsls'><td width=10></td>\n";
+                    HdhListStr += "<td width=\"300\" align='center' colspan=\"2\"><b class='white'>" + x + "</b>(参与人数：" + xs.ToString() + ")</td>\n";
+                    HdhListStr += "</tr>\n";
+                    t = "select CallalorId,CallalorTm,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
+                    i = 1;
+                    k = 1;
+                    using (dt = AldaRaData.GetDataTable(t))
+                    {
+                        foreach (DataRow dr in dt.Rows)
+                        {
+                            x = dr["CallalorId"].ToString();
+                            y = dr["CallalorTm"].ToString();
+                            s = dr["CallalorSl"].ToString();
+                            if (xs == 0)
+                            {
+                                sfbild = 0;
+                            }
+                            else
+                            {
+                                sfbild = (decimal)AldaRaFun.FunGetNum(s) / (decimal)xs * 100;
+                            }
+                            HdhListStr += "<tr><td width=\"10\">" + i + "、</td>\n";
+                            HdhListStr += "<td align='left'width=\"120\">\n" + y + "</td>\n";
+                            HdhListStr += "<td height=\"30\" align='left'>\n";
+                            HdhListStr += "<div style='float:left;width:" + sfbild + "%;height:20px;background:#f00;text-align:center;color:#fff;'>" + s + "</div>";
+                            HdhListStr += "</td>\n";
+                            HdhListStr += "</tr>\n";
+                            t = "select CallalorId,CallalorBt,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + x;
+                            using (dt2 = AldaRaData.GetDataTable(t))
+                            {
+                                foreach (DataRow dr2 in dt2.Rows)
+                                {
+                                    drid = dr2["CallalorId"].ToString();
+                                    bt = dr2["CallalorBt"].ToString();
+                                    by = dr2["CallalorSl"].ToString();
+                                    if (xs == 0)
+                                    {
+                                        sfbild = 0;
+                                    }
+                                    else
+                                    {
+                                        sfbild = (decimal)AldaRaFun.FunGetNum(by) / (decimal)xs * 100;
+                                    }
+                                    HdhListStr += "<tr><td width=\"10\"></td>\n";
+                                    HdhListStr += "<td align='left'width=\"120\">\n" + k + "、" + bt + "</td>\n";
+                                    HdhListStr += "<td height=\"30\" align='left'>\n";
+                                    HdhListStr += "<div style='float:left;width:" + sfbild + "%;height:20px;background:#f00;text-align:center;color:#fff;'>" + by + "</div>";
+                                    HdhListStr += "</td>\n";
+                                    HdhListStr += "</tr>\n";
+                                    k++;
+                                }
+                            }
+                            i++;
+
+
+                        }
+                    }
+
+                    HdhListStr += "<tr><td width=\"10\"></td>\n";
+                    HdhListStr += "<td align='left'colspan=\"2\">\n<a href='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "'>" + xm.Fh + "</a></td>\n";//返回
+
+                    HdhListStr += "</tr>\n";
+                    HdhListStr += "</table>\n";
+                    break;
+                }
+            case "vote":
+                {
+                    ct = string.Empty;
+                    z = string.Empty;
+                    bt = string.Empty;
+                    fddr = string.Empty;
+                    wb = string.Empty;
+                    ctdr = string.Empty;
+                    wb = AldaRaFun.FunRequest("VoteTxmc");
+                    ct = AldaRaFun.FunRequest("VoteTpmc");
+                    z = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTpXx")).ToString();
+                    fddr = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTpId")).ToString();
+                    ctdr=AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTxId")).ToString();
+                    drid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("GlTpId")).ToString();
+                    Glvoteid= AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorVoteId")).ToString();
+
+
+                    xz = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + b + "&CallalorVoteId=" + Glvoteid;
+                    t = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Glvoteid;
+                    pc2 = AldaRaData.GetFieldValue(t, "CallalorMc");
+                    AldaRa.AppCode.HdhGetSub.SubIsNumeric(errorid, cw.Error_Czcw);
+                   
+
+                        #region 增加信息
+                    dz = AldaRaFun.FunRequest("CallalorType");
+                    switch (dz)
+                    {
+                        case "add":
+                            #region  安全攻防
+                            AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
+
+                            if (AldaRaFun.FunGetNum(fddr) > 0)
+                            {
+                                t = "update " + HdhAllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + SqlText(ct) + "',CallalorSx=" + z + " where CallalorId=" + fddr + "";
+                            }
+                            else
+                            {
+                                t = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx) values(" + Glvoteid + ",0,'" + SqlText(ct) + "'," + z + ")";
+                            }
+                            AldaRaData.ExecuteCmd(t);
+                            t="select CallalorId from "+HdhAllVar.SjkQz()+"CallalorZjlb where CallalorTm='"+SqlText(ct)+"'";
+                            x=AldaRaData.GetFieldValue(t,"CallalorId");
+                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + x);
+                    
+                            #endregion
+                            break;
+                        case "addz":
+                            #region 增加子选项
+                            AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
+                        
+                            z = AldaRaFun.FunRequest("GlTpId");
+                            if (AldaRaFun.FunGetNum(ctdr) > 0)
+                            {
+                                t = "update " + HdhAllVar.SjkQz() + "CallalorZjlr set CallalorBt='" + SqlText(wb) + "' where CallalorId=" + ctdr + "";
+                            }
+                            else
+                            {
+                                t = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlr(CallalorBt,CallalorDlb,CallalorWz,CallalorZj) values('" + SqlText(wb) + "'," + a + "," + Glvoteid + "," + fddr + ")";
+                            }
+                            AldaRaData.ExecuteCmd(t);
+                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + z);
+                    
+                            #endregion
+                            break;
+                        case "delz":
+                            #region  安全攻防
+                            AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
+                            if (AldaRaFun.FunGetNum(ctdr) > 0)
+                            {
+                                t = "delete from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorId=" + ctdr + "";
+                                AldaRaData.ExecuteCmd(t);
+                            }
+                            else if (AldaRaFun.FunGetNum(fddr) > 0)
+                            {
+                                t = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorZj=" + fddr + "";
+                                if (AldaRaData.CountCmd(t) > 0)
+                                {
+                                    AldaRaFun.FunHistoryBack("请先删除子选项！");
+                                }
+                                else
+                                {
+                                    t = "delete from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + fddr + "";
+                                    AldaRaData.ExecuteCmd(t);
+                                }
+                            }
+                            else
+                                AldaRaFun.FunHistoryBack("Error!");
+
+                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + fddr);
+                            #endregion
+                            break;
+                        default:
+                            HdhListStr += HdhStruct.AdminRightTop(pc2 + xm.Glzx);
+                            HdhListStr += HdhStruct.AdminRightL();
+                            HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxWdiv'>";
+                            HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc'></div>";
+                            HdhListStr += "<div class='dl'>";
+                            HdhListStr += "<select name='VoteTpXx'>";
+                            foreach (int values in Enum.GetValues(typeof(AldaRaEnum.voteitem)))
+                            {
+                                HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+
+                            }
+                            HdhListStr += "</select>";
+                            HdhListStr += "</div>";
+                            HdhListStr += "<div class='dl'><input type='submit' value='增加'></div>";
+                            HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                            HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
+                            HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
+                            HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
+                            HdhListStr += HdhStruct.BtnSubHide("VoteTpId", fddr);
+                            HdhListStr += "</div></form>";
+                            t = "select CallalorId,CallalorWz,CallalorTm,CallalorSx from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
+                            using (dt = AldaRaData.GetDataTable(t))
+                            {
+                                foreach (DataRow dr in dt.Rows)
+                                {
+                                    fddr = dr["CallalorId"].ToString();
+                                    ct = dr["CallalorTm"].ToString();
+                                    z = dr["CallalorSx"].ToString();
+                                    HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxWdiv'>";
+                                    HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc' value='" + ct + "'></div>";
+                                    HdhListStr += "<div class='dl'>";
+                                    HdhListStr += "<select name='VoteTpXx'>";
+                                    foreach (int values in Enum.GetValues(typeof(AldaRaEnum.voteitem)))
+                                    {
+                                        if (AldaRaFun.FunGetNum(z) == values)
+                                            HdhListStr += "<option value='" + values + "' selected>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+                                        else
+                                            HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+
+                                    }
+                                    HdhListStr += "</select>";
+                                    HdhListStr += "</div>";
+                                    HdhListStr += "<div class='dl'>";
+                                    HdhListStr += "<input type='submit' value='修改'>";
+                                    HdhListStr += "<a href='" + xz + "&GlTpId=" + fddr + "'>管理子项</a>&nbsp;";
+                                    HdhListStr += "<a href='" + xz + "&VoteTpId=" + fddr + "&CallalorType=delz' onclick=\"checkclick('确认删除？');\">删除</a>";
+                                    HdhListStr += "</div>";
+                                    HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                    HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
+                                    HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
+                                    HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
+                                    HdhListStr += HdhStruct.BtnSubHide("VoteTpId", fddr);
+                                    HdhListStr += "</div></form>";
+
+                                    if (AldaRaFun.FunGetNum(drid) == AldaRaFun.FunGetNum(fddr))
+                                    {
+                                        HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxTpz'>";
+                                        HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + HttpUtility.HtmlEncode(wb) + "'></div>";
+                                        HdhListStr += "<div class='dl'>";
+                                        HdhListStr += "<input type='submit' value='增加'>";
+                                        HdhListStr += "</div>";
+                                        HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                        HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
+                                        HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addz");
+                                        HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
+                                        HdhListStr += HdhStruct.BtnSubHide("VoteTpId", fddr);
+                                        HdhListStr += HdhStruct.BtnSubHide("VoteTxId", "0");
+                                        HdhListStr += HdhStruct.BtnSubHide("GlTpId", drid);
+                                        HdhListStr += "</div></form>";
+                                        t = "select CallalorId,CallalorBt,CallalorWz,CallalorZj from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + drid;
+                                        using (dt2 = AldaRaData.GetDataTable(t))
+                                        {
+                                            foreach (DataRow dr2 in dt2.Rows)
+                                            {
+                                                wb = dr2["CallalorBt"].ToString();
+                                                ctdr = dr2["CallalorId"].ToString();
+                                                HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxTpz'>";
+                                                HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + wb + "'></div>";
+                                                HdhListStr += "<div class='dl'>";
+                                                HdhListStr += "<input type='submit' value='修改'>";
+                                                HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                                HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
+                                                HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addz");
+                                                HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
+                                                HdhListStr += HdhStruct.BtnSubHide("GlTpId", drid);
+                                                HdhListStr += HdhStruct.BtnSubHide("VoteTxId", ctdr);
+                                                HdhListStr += "<a href='" + xz + "&VoteTpId=" + fddr + "&VoteTxId=" + ctdr + "&CallalorType=delz' onclick=\"checkclick('确认删除？');\">删除</a>";
+                                                HdhListStr += "</div>";
+                                                HdhListStr += "</div></form>";
+                                            }
+                                        }
+
+                                    }
+
+                                }
+                            }
+
+                            HdhListStr += HdhStruct.AdminRightR();
+                            HdhListStr += HdhStruct.AdminRightFot();
+                            break;
+                    }
+#endregion
+                    break;
+                }
+            case "add":
+                #region 程序类智库新增/修改
+
+               HdhListStr += hdhvote.NewsPicAddModi(a, b);
+               #endregion
+                break;
+            case "lb":
+                #region 新闻程序资源列表
+
+
+                HdhListStr += page.HdhSjlm(a, b);
+                #endregion
+                break;
+            case "glq":
+                #region 新闻程序资源列表
+
+                HdhListStr += hdhvote.NewsListState(a, b);
+                #endregion
+                break;
+            case "donfordoallchoice":
+                #region 批量删除/整理类别
+
+                HdhListStr += hdhvote.DoAllChoice(a, b);
+                #endregion
+                break;
+            case "photo":
+                #region 图片管理中心
+
+                HdhListStr += hdhvote.NewsPhotoesCenter(a, b);
+                #endregion
+                break;
+            case "more":
+                #region 更多设置中心
+
+                HdhListStr += hdhvote.MoreRemark(a, b);
+                #endregion
+                break;
+            default:
+                #region 程序类智库
+                HdhListStr += hdhvote.NewsList(a, b);
+                #endregion
+                break;
+        }
+        AldaRa.AppCode.HdhGetSub.EndRunValue();
+    }
+}

@@ -1,0 +1,474 @@
+using TalraRa;
+using FennoNor;
+using AldaRaSub;
+using System;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Text.RegularExpressions;
+using System.Collections.Generic;
+
+public class Adminproduct : System.Web.UI.Page
+{
+    public string BeltedorListStr = "";
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        int i, j, k, m, n, o, iGgzhId;
+        AldaRa.AppCode.BeltedorGetSub.SubRunValue();
+        AldaRa.AppCode.BeltedorAdminPub AdminPub = new AldaRa.AppCode.BeltedorAdminPub();
+
+        AldaRa.AppCode.AppSys.GetGlyInfo AdminGly = new AldaRa.AppCode.AppSys.GetGlyInfo();
+        AldaRa.AppCode.AppSys.GetBeltedor AdminBeltedor = new AldaRa.AppCode.AppSys.GetBeltedor();
+        
+        AldaRa.AppCode.BeltedorContent.beltedorProduct beltedorProduct = new AldaRa.AppCode.BeltedorContent.beltedorProduct();
+        AdminBeltedor.AdminIsOk();
+        AdminBeltedor.SetValue("y");
+        AdminBeltedor.SetBoolWebSiteFunction();
+        AdminGly.SetValue("");
+
+        int iCountLb = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
+        /////////////////////////////////////////////////////////////////
+        string bAdminBqYn = AdminBeltedor.AdminBqYn; //判断管理者权限
+        string bBeltedorSqBz = AldaRa.AppCode.BeltedorGetData.GetCsYn("donforhdhzdshysh"); //发表自动审核
+        string bMemberArtic = AldaRa.AppCode.BeltedorGetData.GetCsYn("donformemberartic"); //是否开启会员功能
+        string bBeltedorHhYn = AldaRa.AppCode.BeltedorGetData.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
+        /////////////////////////////////////////////////////////////////
+        AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+        /////////////////////////////////////////////////////////////////
+        AldaRa.AppCode.BeltedorAdminMain beltedorMain = new AldaRa.AppCode.BeltedorAdminMain();  
+        AldaRa.AppCode.BeltedorAllXm BeltedorXm = new AldaRa.AppCode.BeltedorAllXm();
+        AldaRa.AppCode.BeltedorAllCw BeltedorCw = new AldaRa.AppCode.BeltedorAllCw();
+        
+        AldaRa.AppCode.BeltedorToLabel beltedorToLabel = new AldaRa.AppCode.BeltedorToLabel();
+        string sCallalorDlb, sCallalorLb, sCallalorMc, sCallalorType, sBeltedorQuery;
+        string sya = "", syb = "", syc = "", syd = "", sye = "", syf = "", syg = "", syh = "", syi = "", syk = "", syl = "";
+        string sAcId = BeltedorAllVar.SysGgsxCpgg;
+        string sKus, sBeltedorCsAn = "", sBeltedorXgwz = "";
+        int iSub = 0;
+        int j1 = 1;
+        BeltedorListStr = "";
+        ///////////////////////////////////////////
+        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");//锁菜单状态
+        sCallalorDlb = AldaRaFun.FunRequest("CallalorAllCs");
+        AldaRa.AppCode.websafe.OutFeiFa(sCallalorDlb);
+        sCallalorLb = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+        AldaRa.AppCode.websafe.OutFeiFa(sCallalorLb);        
+        sBeltedorQuery = AldaRaFun.FunRequest("BeltedorKey");
+        /////////////////////////////////////////////
+        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + sCallalorDlb);
+        AldaRa.AppCode.BeltedorGetSub.DoDirExists(sCallalorDlb);
+        sCallalorType = AldaRa.AppCode.BeltedorGetData.GetDirData(sCallalorDlb);
+        AldaRa.AppCode.BeltedorGetData.GetMklx(sCallalorDlb);        
+        BeltedorListStr = BeltedorStruct.AdminRightTop(sCallalorType + BeltedorXm.Glzx);
+        /////////////////////////////////////////////
+        BeltedorListStr += BeltedorStruct.AdminRightL();
+        if (iCountLb < 1 || AdminBeltedor._boolDonforhdhzlmgl)
+        {
+            BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorXm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+        }
+        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        if (!string.IsNullOrEmpty(sBeltedorQuery))
+        {
+            AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
+        }
+        BeltedorListStr += AldaRa.AppCode.BeltedorGetData.BeltedorHtSearch(sBeltedorQuery, sCallalorDlb, "0");
+        /////////////////////////////////////////////////////////////////////////////////////////
+        sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + sCallalorDlb + "  Order by CallalorPl Asc";        
+        using (DataTable dtCallalorGgsx = AldaRaData.GetDataTable(sKus)) { 
+            foreach (DataRow dr in dtCallalorGgsx.Rows) {
+                sya = dr[0].ToString();
+                sCallalorMc = dr[1].ToString();
+
+                if (AldaRaFun.FunRequest("CallalorLb") == sya)
+                {
+                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
+                }
+                else {
+                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan", "auto", "icon-file");
+                }
+            }
+        }
+        BeltedorListStr += BeltedorStruct.AdminRightR();
+        /////////////////////////////////////////////////////////////////
+        BeltedorListStr += BeltedorStruct.AdminRightFot();
+        /////////////////////////////////////////////////////////////////////////////////////////
+        switch (sCallalorLb) {
+            case "szgg": //商品属性设置
+                j = 0;
+                sBeltedorXgwz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorIdh")).ToString();
+                sKus = "select CallalorMc,CallalorSphh from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + sBeltedorXgwz;
+                sya = AldaRaData.GetFieldValue(sKus, "CallalorMc");
+                syd = AldaRaData.GetFieldValue(sKus, "CallalorSphh");//商品货号
+                if (string.IsNullOrEmpty(syd.Trim()))
+                {
+                    AldaRaFun.FunHistoryBack("商品货号不能为空！");
+                }
+                sCallalorType = AldaRaFun.FunRequest("CallalorType");
+                switch (sCallalorType)
+                {
+                    case "szjg": //设置价格
+                        string sColNameSx = "", sColName = "";
+                        sKus = "select CallalorMc,CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
+                        using (DataTable dt = AldaRaData.GetDataTable(sKus))
+                        {
+                            foreach (DataRow dr in dt.Rows)
+                            {
+                                sColNameSx += "," + dr[0].ToString();
+                                sColName += "," + dr[1].ToString();
+                            }
+                        }
+                        BeltedorListStr += "<form action=\"?action=ok\" method=\"post\">";
+                        BeltedorListStr += "<div class=\"bigtitle\"><b>" + BeltedorXm.Dqczxm + "：" + sya + "</b></div>";
+                        BeltedorListStr += "<table border=\"0\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
+                        BeltedorListStr += "<tr class='bjsls'><td width=10></td>\n";
+                        BeltedorListStr += "<td width=50><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Px;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=100><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Sphh;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=100><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Scj;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=100><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Yhj;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=100><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Kcsl;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td ><b class='white'>";
+                        BeltedorListStr += BeltedorXm.Spgg;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=10></td></tr>\n";
+
+                        sKus = "select CallalorSphh,CallalorYbj,CallalorYhj,CallalorKcsl,CallalorPl,CallalorId" +
+                            sColName + " from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                       using (DataTable dtw = AldaRaData.GetDataTable(sKus))
+                        {
+                            foreach (DataRow dr in dtw.Rows)
+                            {
+                                syb = dr[0].ToString();
+                                syc = dr[1].ToString();
+                                syd = dr[2].ToString();
+                                sye = dr[3].ToString();
+                                syi = dr[4].ToString();
+                                iGgzhId = AldaRaFun.FunGetNum(dr[5].ToString());
+                                syh = "";
+                                foreach (string sColNameS in sColName.Remove(0, 1).Split(','))
+                                {
+                                    iCountLb = AldaRaFun.FunGetNum(dr[sColNameS].ToString());
+                                    syf = iCountLb.ToString();
+                                    if (syf != "0")
+                                    {
+                                        sKus = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + syf;
+                                        if (string.IsNullOrEmpty(syh))
+                                        {
+                                            syh = AldaRaData.GetFieldValue(sKus, "CallalorMc");
+                                        }
+                                        else
+                                        {
+                                            syh += "," + AldaRaData.GetFieldValue(sKus, "CallalorMc");
+                                        }
+                                    }
+                                }
+                                BeltedorListStr += "<tr><td width=10></td>\n";
+                                BeltedorListStr += "<td>";
+                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorPl" + syi,syi,"text\" style=\"width:50px;");
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td>";
+                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorSphh" + syi, syb, "text");
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td>";
+                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorYbj" + syi, syc, "text");
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td>";
+                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorYhj" + syi, syd, "text");
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td>";
+                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorKcsl" + syi, sye, "text");
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td align=\"center\">";
+                                BeltedorListStr += syh;
+                                BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorId" + syi, iGgzhId.ToString());
+                                BeltedorListStr += "</td>\n";
+                                BeltedorListStr += "<td width=10></td></tr>\n";
+                            }
+                        }
+                        BeltedorListStr += "</table>\n";
+                        BeltedorListStr += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Xg, "submit", "an", "");
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorType", "szok");
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
+                        BeltedorListStr += "</form>";
+                        break;
+                    case "szok"://修改属性
+                        AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
+                        sKus = "select count(CallalorWz) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                        syl = AldaRaData.CountCmd(sKus).ToString();
+                        for (i = 0; i < AldaRaFun.FunGetNum(syl); i++)
+                        {
+                            iGgzhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId" + i.ToString()));
+                            syb = AldaRaFun.FunRequest("CallalorSphh" + i.ToString());
+                            syc = AldaRaFun.FunGetDouble(AldaRaFun.FunRequest("CallalorYbj" + i.ToString()), 2).ToString();
+                            syd = AldaRaFun.FunGetDouble(AldaRaFun.FunRequest("CallalorYhj" + i.ToString()), 2).ToString();
+                            iCountLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorKcsl" + i.ToString()));//库存数量
+                            sye = iCountLb.ToString();
+                            j += AldaRaFun.FunGetNum(sye);
+                            iCountLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorPl" + i.ToString()));//排序
+                            syi = iCountLb.ToString();
+                            sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh set CallalorSphh='" + syb.Replace("'", "''") + "',CallalorYbj=" + syc + ",CallalorYhj=" + syd + ",CallalorKcsl=" + sye + ",CallalorPl=" + syi + " where CallalorId=" + iGgzhId;
+                            AldaRaData.ExecuteCmd(sKus);
+                        }
+                        if (j > 0)
+                        {
+                            sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorWzlr set CallalorKcsl=" + j + " where CallalorId=" + sBeltedorXgwz;
+                            AldaRaData.ExecuteCmd(sKus);
+                        }
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
+                        break;
+                    case "szzh": //设置组合
+                        AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
+                        sKus = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                        AldaRaData.ExecuteCmd(sKus);
+                        sBeltedorCsAn = Regex.Replace(AldaRaFun.FunRequest("BeltedorCsAn"), @"[^\w,]", "");
+                        if (sBeltedorCsAn.Trim().Length == 0) { AldaRaFun.FunHistoryBack("Error!"); }
+                        HashSet<string> hsGgsxBl = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                        sKus = "select CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
+                        using (DataTable dtBl = AldaRaData.GetDataTable(sKus))
+                        {
+                            foreach (DataRow drBl in dtBl.Rows)
+                            {
+                                hsGgsxBl.Add(drBl[0].ToString());
+                            }
+                        }
+                        if (sBeltedorCsAn.Split(',').Any(sBl => !hsGgsxBl.Contains(sBl)))
+                        {
+                            AldaRaFun.FunHistoryBack("Error!");
+                            break;
+                        }
+                        if (sBeltedorCsAn.IndexOf(',') < 0)
+                        {//只有一个属性
+                            syb = AldaRaFun.FunRequest(sBeltedorCsAn);
+                            if (syb.Trim().Length == 0)
+                            {
+                                AldaRaFun.FunHistoryBack("Error!");
+                            }
+                            if (syb.IndexOf(',') < 0) 
+                            { //只有一个属性值
+                                sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(syb) + ",0,'" + syd + "')";
+                                AldaRaData.ExecuteCmd(sKus);
+                            }else{
+                                iSub = 0;
+                                foreach (string s in syb.Split(','))
+                                {
+                                    sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(s) + "," + iSub + ",'" + syd + "-" + iSub + "')";
+                                    AldaRaData.ExecuteCmd(sKus);
+                                    iSub++;
+                                }
+                            }
+                        }
+                        else {
+                            j1 = 1;
+                            foreach (string s in sBeltedorCsAn.Split(','))
+                            {
+                                sye = AldaRaFun.FunRequest(s);
+                                j1 *= sye.Split(',').Count();
+                            }
+                            foreach (string sa in sBeltedorCsAn.Split(','))
+                            {
+                                sye = AldaRaFun.FunRequest(sa);
+                                k = j1 / sye.Split(',').Count();
+                                m = 1;
+                                n = 0;
+                                sKus = "select count(CallalorWz) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz ;
+                                if (AldaRaData.CountCmd(sKus) < 1)
+                                {
+                                    for (i = 1; i <= j1; i++)
+                                    {
+                                        sKus = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sa + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(sye.Split(',')[n]) + "," + (i - 1) + ",'" + syd + "-" + i + "')";
+                                        AldaRaData.ExecuteCmd(sKus);
+                                       
+                                        m++;
+                                        if (m > k)
+                                        {
+                                            m = 1;
+                                            n++;
+                                        }
+                                    }
+                                }else{
+                                    k = 1;
+                                    if (iSub + 1 == sBeltedorCsAn.Split(',').Count())
+                                    {
+                                        k = sBeltedorCsAn.Split(',').Count();
+                                    }else{
+                                        for (o = iSub + 1; o < sBeltedorCsAn.Split(',').Count(); o++)
+                                        {
+                                            if (!string.IsNullOrEmpty(AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o])))
+                                            {
+                                                if (AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count() > 0)
+                                                {
+                                                    k *= AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count();
+                                                }
+                                            }
+                                        }
+                                    }
+                                    m = 1;
+                                    for (i = 1; i <= j1; i++)
+                                    {
+                                        if (iSub + 1 != sBeltedorCsAn.Split(',').Count()) //是否是最后一个
+                                        {
+                                            if (i == 1)
+                                            {
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                            }
+                                            else {
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                            }
+                                            m++;
+                                            if (m > k)
+                                            {
+                                                n++;
+                                                m = 1;
+                                                if (n + 1 > sye.Split(',').Count())
+                                                {
+                                                    n = 0;
+                                                }
+                                            }
+                                            AldaRaData.ExecuteCmd(sKus);
+                                        }else{
+                                            if (i == 1)
+                                            {
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                            }
+                                            else {
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                            }
+                                            n++;
+                                            if (n + 1 > sye.Split(',').Count())
+                                            {
+                                                n = 0;
+                                            }
+                                           
+                                            AldaRaData.ExecuteCmd(sKus);
+                                        }
+                                    }
+                                }
+                                iSub++;
+                            }
+                        }
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
+                        break;
+                    default:
+                        BeltedorListStr += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
+                        BeltedorListStr += "<form action=\"?action=ok\" method=\"post\">";
+                        BeltedorListStr += "<tr class='bjsls'><td width=10></td>\n";
+                        BeltedorListStr += "<td width=100><b class='white' >";
+                        BeltedorListStr += BeltedorXm.Dqczxm+"：";
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td><b class='white' style='text-align:left;'>";
+                        BeltedorListStr += sya;
+                        BeltedorListStr += "</b></td>\n";
+                        BeltedorListStr += "<td width=10></td></tr>\n";
+                        syl = "";
+                        sKus = "select CallalorId,CallalorMc,CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=0 and CallalorGglx='" + sAcId + "' Order By CallalorPl Asc";
+                        using (DataTable dtCallalorWzSx = AldaRaData.GetDataTable(sKus))
+                        {
+                            foreach (DataRow dr in dtCallalorWzSx.Rows)
+                            {
+                                 sya = dr[0].ToString();
+                                syb = dr[1].ToString();
+                                syk = dr[2].ToString();
+                                if (string.IsNullOrEmpty(syl))
+                                {
+                                    syl = syk;
+                                }
+                                else
+                                {
+                                    syl += ","+syk;
+                                }
+                                BeltedorListStr += "<tr><td width=10></td>\n";
+                                BeltedorListStr += "<td align='right'><b>";
+                                BeltedorListStr += syb+"：";
+                                BeltedorListStr += "</b></td>\n";
+                                BeltedorListStr += "<td><b>";
+                                sBeltedorCsAn = "";
+                                sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=" + sya + " Order By CallalorPl Asc";
+                                using (DataTable dtCallalorWzSxItem = AldaRaData.GetDataTable(sKus))
+                                {
+                                    foreach (DataRow drItem in dtCallalorWzSxItem.Rows)
+                                    {
+                                        syf = drItem[0].ToString();
+                                        syg = drItem[1].ToString();
+                                        sKus = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " And "+syk+"="+syf;
+                                        if (AldaRaData.CountCmd(sKus) > 0)
+                                        {
+                                            BeltedorListStr += "<a href='#' class='BeltedorDxYxd' id=\"Ggsx" + syf + "\" onclick=\"BeltedorXdQxDo('Ggsx'+" + syf + ",'" + syk + "','" + syf + "');\">" + syg + "</a>";
+                                            if (string.IsNullOrEmpty(sBeltedorCsAn))
+                                            {
+                                                sBeltedorCsAn = syf;
+                                            }
+                                            else {
+                                                sBeltedorCsAn += ","+syf;
+                                            }
+                                        }
+                                        else {
+                                            BeltedorListStr += "<a href='#' class='BeltedorDxDxd' id=\"Ggsx" + syf + "\" onclick=\"BeltedorXdQxDo('Ggsx'+" + syf + ",'" + syk + "','" + syf + "');\">" + syg + "</a>";
+                                        }
+                                    }
+                                }
+                                BeltedorListStr += "</b><input type='hidden' value='" + sBeltedorCsAn + "' name='" + syk + "' id='" + syk + "'></td>\n";
+                                
+                                BeltedorListStr += "<td width=10></td></tr>\n";
+                            }
+                        }
+
+                        BeltedorListStr += "<tr><td width=10></td>\n";
+                        BeltedorListStr += "<td >";
+                        BeltedorListStr += "</td>\n";
+                        BeltedorListStr += "<td >";
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorType", "szzh");
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
+                        BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorCsAn", syl);
+                        BeltedorListStr += BeltedorStruct.BtnSubList("tj",BeltedorXm.Xyb, "submit", "an", "");
+                        BeltedorListStr += "</td>\n";
+                        BeltedorListStr += "<td width=10></td></tr>\n";
+                        BeltedorListStr += "</form>";
+                        BeltedorListStr += "</table>\n";
+                        break;
+                }
+
+                break;
+            case "yjgl":
+                BeltedorListStr += beltedorProduct.NewsPhotoesCenter(sCallalorDlb, sCallalorLb);
+                break;
+            case "more": //更多备注
+                BeltedorListStr += beltedorProduct.MoreRemark(sCallalorDlb, sCallalorLb);
+                break;
+            case "add": //添加
+                BeltedorListStr += beltedorProduct.NewsPicAddModi(sCallalorDlb, sCallalorLb);
+                break;
+            case "lb": //栏目管理  
+                BeltedorListStr += beltedorMain.BeltedorSjlm(sCallalorDlb, sCallalorLb);
+                break;
+            case "glq": //启用或者禁用    
+                BeltedorListStr += beltedorProduct.NewsListState(sCallalorDlb, sCallalorLb);
+                break;
+            case "donfordoallchoice"://批量
+                BeltedorListStr += beltedorProduct.DoAllChoice(sCallalorDlb, sCallalorLb);
+                break;
+            default:
+                BeltedorListStr += beltedorProduct.NewsList(sCallalorDlb, sCallalorLb);
+                break;
+        }
+        AldaRa.AppCode.BeltedorGetSub.EndRunValue();
+    }
+}

@@ -1,0 +1,259 @@
+using System;
+using System.Web;
+using FennoNor;
+using AldaRaSub;
+using TalraRa;
+using System.Data;
+using System.Web.UI.WebControls;
+using System.Text;
+using AldaRa.AppCode;
+using AldaRa.AppCode.HdhContent;
+using AldaRa.AppCode.AppSys;
+namespace AldaRa.Admin
+{
+    public partial class activity : System.Web.UI.Page
+    {
+        public string HdhListStr = "";
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+           string donformStart = DateTime.Now.ToString();
+            hdhNews HdhNews = new hdhNews();
+            hdhActivity hdhActivity = new hdhActivity();
+            HdhGetSub.SubRunValue();
+            HdhAdminPub HdhAdminPub = new HdhAdminPub();
+            GetGlyInfo GetGlyInfo = new GetGlyInfo();
+            GetHdh GetHdh = new GetHdh();
+            GetHdh.AdminIsOk();
+            GetHdh.SetValue("y");
+            GetHdh.SetBoolWebSiteFunction();
+            GetGlyInfo.SetValue("");
+            int intMmQx = HdhGetFun.FunGetAdminQx();
+            bool blnAdminBqyn = GetHdh.AdminBqYn;
+            string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
+            string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
+            string donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+            AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            HdhAdminMain HdhAdminMain = new HdhAdminMain();
+            HdhAllXm HdhAllXm = new HdhAllXm();
+            HdhAllCw HdhAllCw = new HdhAllCw();
+            HdhToLabel HdhToLabel = new HdhToLabel();
+            string callalorAdmission = "";
+            string callalorLbname = "";
+            string callalorTab = HdhAllVar.SysGgsxCpgg;
+            string donforlsStr = "";
+            string DMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+            string callalorDmsss = "";
+            string callalorYn = AldaRaFun.FunRequest("CallalorYn");
+            System.Text.StringBuilder sbBuilder = new System.Text.StringBuilder();
+
+            HdhListStr = "";
+            AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+            string callalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+            websafe.OutFeiFa(callalorAllCs);
+            string callalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+            websafe.OutFeiFa(callalorKenbest);
+            donforlsStr = AldaRaFun.FunRequest("HdhKey");
+            AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+            HdhGetSub.DoDirExists(callalorAllCs);
+            string donforzl = HdhGetData.GetDirData(callalorAllCs);
+            string donformklx = HdhGetData.GetMklx(callalorAllCs);
+            HdhListStr = HdhStruct.AdminRightTop(donforzl + HdhAllXm.Glzx);
+            HdhListStr = HdhListStr + HdhStruct.AdminRightL();
+            if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
+            {
+                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            }
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+            if (!string.IsNullOrEmpty(donforlsStr) )
+            {
+                HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + donforlsStr;
+            }
+
+            HdhListStr += HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
+
+            string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+            using (DataTable dt = AldaRaData.GetDataTable(strSql))
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    callalorAdmission = dr[0].ToString();
+                    callalorLbname = dr[1].ToString();
+                    if (AldaRaFun.FunRequest("CallalorLb") == callalorAdmission)
+                    {
+                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
+                    }
+                    else
+                    {
+                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
+                    }
+                }
+            }
+            if (callalorKenbest == "zkpm")
+            {
+                HdhListStr += HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan_red", "auto", "icon-file");
+
+            }
+            else
+            {
+                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan", "auto", "icon-file");
+            }
+
+            HdhListStr = HdhListStr + HdhStruct.AdminRightR();
+            HdhListStr = HdhListStr + HdhStruct.AdminRightFot();
+
+            switch (callalorKenbest)
+            {
+               
+                case "zkpm":
+                   
+                    HdhAdminMem HdhAdminMem;
+                    HdhAdminMem = new HdhAdminMem();
+                    HdhListStr = HdhListStr + HdhAdminMem.hyhdpmxx(callalorKenbest, "over");
+                    break;
+
+                case "zkmx":
+                    int iedonforId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    callalorDmsss = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + callalorKenbest + "&CallalorId=" + iedonforId + "";
+                    string callalorZkr = AldaRaFun.FunRequest("StrTime");
+                    string callalorEnd = AldaRaFun.FunRequest("EndTime");
+                    string callalorZkrName = AldaRaFun.FunRequest("Zkr");
+                    string sumCommon = "0";
+                   
+                    if (!AldaRaFun.FunIsDate(callalorZkr) || string.IsNullOrEmpty(callalorZkr))
+                    {
+                        callalorZkr = DateTime.Now.AddDays(-20.0).ToString("yyyy-MM-dd");
+                    }
+                    else
+                    {
+                        callalorZkr = DateTime.Parse(callalorZkr).ToString("yyyy-MM-dd");
+                    }
+
+                    if (!AldaRaFun.FunIsDate(callalorEnd) || string.IsNullOrEmpty(callalorZkr))
+                    {
+                        callalorEnd = DateTime.Now.ToString("yyyy-MM-dd");
+                    }
+                    else
+                    {
+                        callalorEnd = DateTime.Parse(callalorEnd).ToString("yyyy-MM-dd");
+                    }
+
+                    HdhListStr += "<form action='?action=ok' method='post'><div>";
+
+                    strSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + iedonforId;
+                    HdhListStr = HdhListStr + "<b>受款人姓名：<b>" + FennoNor.AldaRaData.GetFieldValue(strSql, "CallalorMc");
+                    HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;参与记录搜索：</b><input type='text' name=Zkr value='" + callalorZkrName + "'>";
+                    HdhListStr = HdhListStr + "<b>开始日期：</b><input type='date' name=StrTime value='" + callalorZkr + "'>";
+                    HdhListStr = HdhListStr + " <b>结束日期：</b><input type='date' name=EndTime value='" + callalorEnd + "'>";
+                    HdhListStr += "<input type='submit' value='搜索'>";
+                    HdhListStr = HdhListStr + "<input type='hidden' name=CallalorAllCs value='" + callalorAllCs + "'>";
+                    HdhListStr = HdhListStr + "<input type='hidden' name=CallalorKenbest value='" + callalorKenbest + "'>";
+                    HdhListStr = HdhListStr + "<input type='hidden' name=CallalorId value='" + iedonforId + "'>";
+                    HdhListStr = HdhListStr + "<input type='hidden' name=Ss value='ok'>";
+                    HdhListStr = HdhListStr + "<input type='hidden' name=DMs value='" + DMs + "'>";
+                    HdhListStr += "</div></form>";
+                    switch (DMs)
+                    {
+                        case "6":
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("待支付参与", callalorDmsss + "&DMs=1", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("已完成参与", callalorDmsss + "&DMs=5", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("异常终止参与", callalorDmsss + "&DMs=6", "an_red", "auto");
+                            break;
+                        case "5":
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("待支付参与", callalorDmsss + "&DMs=1", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("已完成参与", callalorDmsss + "&DMs=5", "an_red", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("异常终止参与", callalorDmsss + "&DMs=6", "auto");
+                            break;
+                        case "1":
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("待支付参与", callalorDmsss + "&DMs=1", "an_red", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("已完成参与", callalorDmsss + "&DMs=5", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("异常终止参与", callalorDmsss + "&DMs=6", "auto");
+                            break;
+                        default:
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("待支付参与", callalorDmsss + "&DMs=1", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("已完成参与", callalorDmsss + "&DMs=5", "auto");
+                            HdhListStr = HdhListStr + HdhStruct.FunAnBackHref("异常终止参与", callalorDmsss + "&DMs=6", "auto");
+                            break;
+                    }
+
+                    callalorDmsss = callalorDmsss + "&DMs=" + DMs + "";
+                    HdhListStr += "<br><table border='0' width='100%' cellapdding='15' cellspacing='0' class='lb'>\n";
+                    HdhListStr = HdhListStr + "<tbody><tr class='bjsls'><td width='10'></td>\n";
+                    HdhListStr += "<td width='260' align='center'><b class='white'>参与订单</b></td>\n";
+                    HdhListStr += "<td width='100' align='center'><b class='white'>参与人</b></td>\n";
+                    HdhListStr += "<td width='100' align='center'><b class='white'>联系电话</b></td>\n";
+                    HdhListStr += "<td width='120' align='center'><b class='white'>参与时间</b></td>\n";
+                    HdhListStr += "<td width='120' align='center'><b class='white'>参与金额</b></td>\n";
+                    HdhListStr += "<td height='30' align='center'><b class='white'>参与年限</b></td>\n";
+                    HdhListStr = HdhListStr + "</tr>\n";
+
+
+                    string strWhere = " where CallalorDdlx='2' and CallalorZkid=" + iedonforId.ToString() + "";
+                    //增加判断查询条件
+                    if (DMs != "0")
+                    {
+                       
+                            strWhere = strWhere + " and CallalorDdzt=" + DMs;
+                        
+                    }
+
+                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                    {
+                        strWhere = strWhere + " and (CallalorXdsj>'" + callalorZkr + "' and CallalorXdsj<'" + callalorEnd + "')";
+                        if (callalorZkrName.Length > 0)
+                        {
+                            strWhere = strWhere + " And CallalorUid in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + callalorZkrName.Replace("'", "''") + "%')";
+                        }
+
+                    }
+
+                    strSql = "select sum(CallalorDdje) from " + HdhAllVar.SjkQz() + "CallalorDdgl " + strWhere;
+                    sumCommon = FennoNor.AldaRaData.SumCmd(strSql);
+                    strSql = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj from " + HdhAllVar.SjkQz() + "CallalorDdgl a left join " + HdhAllVar.SjkQz() + "CallalorHysj b on b.CallalorId=a.CallalorUid";
+                    strSql = strSql + strWhere;
+                    using (DataTable dt = AldaRaData.GetDataTable(strSql))
+                    {
+                        foreach (DataRow dr in dt.Rows)
+                        {
+                            HdhListStr += "<tr><td></td>\n";
+                            HdhListStr = HdhListStr + "<td align='left'>\n" + dr["CallalorDdh"] + "</td>\n";
+                            HdhListStr = HdhListStr + "<td>\n" + dr["CallalorYh"] + "</td>\n";
+                            HdhListStr = HdhListStr + "<td align='center' style='word-break: break-all; overflow:hidden;'>" + dr["CallalorSj"] + "</td>\n";
+                            HdhListStr = HdhListStr + "<td align='center' style='word-break: break-all; overflow:hidden;'>" + dr["CallalorXdsj"] + "</td>\n";
+                            HdhListStr = HdhListStr + "<td align='center' style='word-break: break-all; overflow:hidden;'>" + dr["CallalorDdje"] + "元</td>\n";
+                            HdhListStr = HdhListStr + "<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + dr["CallalorStr"] + "--" + dr["CallalorEnd"] + "</td>\n";
+                            HdhListStr += "</tr>\n";
+                        }
+                    }
+                    HdhListStr += "</tbody></table>\n";
+                    HdhListStr = HdhListStr + "<br><b>本次查询涉及参与金额：" + sumCommon + "元";
+                    break;
+
+                case "photo":
+                    HdhListStr = HdhListStr + HdhNews.NewsPhotoesCenter(callalorAllCs, callalorKenbest);
+                    break;
+                case "add":
+                    HdhListStr = HdhListStr + HdhNews.NewsPicAddModi(callalorAllCs, callalorKenbest);
+                    break;
+                case "lb":
+                    HdhListStr = HdhListStr + HdhAdminMain.HdhSjlm(callalorAllCs, callalorKenbest);
+                    break;
+                case "glq":
+                    HdhListStr = HdhListStr + HdhNews.NewsListState(callalorAllCs, callalorKenbest);
+                    break;
+                case "donfordoallchoice":
+                    HdhListStr = HdhListStr + HdhNews.DoAllChoice(callalorAllCs, callalorKenbest);
+                    break;
+                case "more":
+                    HdhListStr = HdhListStr + HdhNews.MoreRemark(callalorAllCs, callalorKenbest);
+                    break;
+                default:   //显示新闻内容列表
+                    HdhListStr = HdhListStr + hdhActivity.NewsList(callalorAllCs, callalorKenbest);
+                    break;
+            }
+            HdhGetSub.EndRunValue();
+        }
+
+    }
+}

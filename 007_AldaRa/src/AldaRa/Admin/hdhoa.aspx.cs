@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Text;
+using Newtonsoft.Json;
+using TalraRa;
+using TalraRa.HdhCache;
+using TalraRa.HdhModel;
+using TalraRa.HdhPublic;
+using TalraRa.HdhHelper;
+using TalraRa.HdhDbHelper;
+using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.HdhSys;
+using BrimeRix.HdhAdmin;
+using AldaRaSub;
+using FennoNor;
+
+
+namespace AldaRa.Admin
+{
+    public class hdhoa : System.Web.UI.Page
+    {
+        public string HdhListStr = "";
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            HdhCustomer HdhCustomer = new HdhCustomer();
+            HdhPublicseas HdhPublicseas = new HdhPublicseas();
+            StringBuilder strList = new StringBuilder();
+            HdhEnGlobalRequset HdhRequest = new HdhEnGlobalRequset();
+            GetHdh Gh = new GetHdh();
+            //获取登录信息
+            HdhRequest.requestAdmin(Gh);
+            //PC后台
+            Gh.SetValue("CallalorPcMb", "y");
+            //后台信息    
+            string strCallalorKenbest = HdhRequest.CallalorKenbest;//当前目录模块
+            // Base link for the selected module, plus CallalorType when one is given.
+            string href = "hdhoa.aspx?CallalorKenbest=" + strCallalorKenbest;
+            if (HdhRequest.CallalorType.Trim().Length > 0)
+            {
+                HdhRequest.AdminHref = href + "&CallalorType=" + HdhRequest.CallalorType;
+            }
+            else
+            {
+                HdhRequest.AdminHref = href;
+            }
+            //数据检测
+            AldaRaSafe.CheckAllGetData();
+            AldaRaSafe.CheckAllPostData();
+            HdhDoDef.HdhRunIsStop(Gh);
+            // An unknown or empty module key matches no case and leaves the page list empty.
+            switch (strCallalorKenbest)
+            {
+                //客户模块
+                case "customer":
+                    strList.Append(HdhCustomer.HdhCustomerMain(HdhRequest, Gh));
+                    break;
+                //找单模块
+                case "publicseas":
+                    strList.Append(HdhPublicseas.HdhPublicseasMain(HdhRequest, Gh));
+                    break;
+                // Finance, signbill, signorder, goods and follow are called through the type; the
+                // other modules use a new instance.
+                case "finance":
+                    strList.Append(HdhFinance.HdhFinanceMain(HdhRequest, Gh));
+                    break;
+                //运单
+                case "signbill":
+                    strList.Append(BrimeRix.HdhAdmin.HdhSignbill.HdhSignbillMain(HdhRequest, Gh));
+                    break;
+                case "signorder":
+                    strList.Append(BrimeRix.HdhAdmin.HdhSignorder.HdhSignorderMain(HdhRequest, Gh));
+                    break;
+                case "goods":
+                    strList.Append(BrimeRix.HdhAdmin.HdhGoods.HdhGoodsMain(HdhRequest, Gh));
+                    break;
+                case "follow":
+                    strList.Append(BrimeRix.HdhAdmin.HdhFollow.HdhFollowMain(HdhRequest, Gh));
+                    break;
+                case "service"://服务管理
+                    HdhService HdhService = new HdhService();
+                    strList.Append(HdhService.HdhServiceMain(HdhRequest, Gh));
+                    break;
+                case "contract"://合同管理
+                    HdhContract HdhContract = new HdhContract();
+                    strList.Append(HdhContract.HdhContractMain(HdhRequest, Gh));
+                    break;
+                case "sample"://样品管理
+                    HdhSample HdhSample = new HdhSample();
+                    strList.Append(HdhSample.HdhSampleIndex(HdhRequest, Gh));
+                    break;
+            }
+            // Rendered by the page markup through this public field.
+            HdhListStr = strList.ToString();
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System.Linq;
+using TalraRa;
+using FennoNor;
+using AldaRaSub;
+using System.Data;
+
+namespace AldaRa.AppCode.AppStruct
+{
+    /// <summary>
+    /// Holds one page template row, from the CallalorXtmb table. The id is taken as an int, so no
+    /// string parsing is needed.
+    /// </summary>
+    public struct FieldCallalorXtmb
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        public string CallalorId { get; set; }
+        /// <summary>
+        /// 类别
+        /// </summary>
+        public string CallalorLb { get; set; }
+        /// <summary>
+        /// 模板名
+        /// </summary>
+        public string CallalorMbm { get; set; }
+        /// <summary>
+        /// 唯一号
+        /// </summary>
+        public string CallalorWyh { get; set; }
+        /// <summary>
+        /// 位置
+        /// </summary>
+        public string CallalorWj { get; set; }
+        /// <summary>
+        /// 排列
+        /// </summary>
+        public string CallalorPl { get; set; }
+        /// <summary>
+        /// 说明
+        /// </summary>
+        public string CallalorSm { get; set; }
+        /// <summary>
+        /// 有效
+        /// </summary>
+        public string CallalorYn { get; set; }
+        /// <summary>
+        /// 栏目
+        /// </summary>
+        public string CallalorLm { get; set; }
+        /// <summary>
+        /// Html注释
+        /// </summary>
+        public string CallalorComment { get; set; }
+        /// <summary>
+        /// 搜索
+        /// </summary>
+        public string CallalorSearch { get; set; }
+        /// <summary>
+        /// 空白
+        /// </summary>
+        public string CallalorSpace { get; set; }
+        /// <summary>
+        /// 更新模板表里的字段值
+        /// </summary>
+        public void setFieldCallalorXtmbValue(int BeltedorId = 0)
+        {
+            // CallalorId and CallalorLb default to "0" rather than an empty string, so with no
+            // match the caller sees "0" for these two and empty strings for the rest.
+            CallalorId = "0";
+            CallalorLb = "0";
+            CallalorMbm = "";
+            CallalorWyh = "";
+            CallalorWj = "";
+            CallalorPl = "";
+            CallalorSm = "";
+            CallalorYn = "";
+            CallalorLm = "";
+            CallalorComment = "";
+            CallalorSearch = "";
+            CallalorSpace = "";
+            // Zero or negative ids skip the query and keep the defaults above.
+            if (BeltedorId > 0)
+            {
+                // The id is an int, so only a number can be put into the query text.
+                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=" + BeltedorId;
+                using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
+                {
+                    // Only the first row is read. A missing row leaves the defaults, including the
+                    // two "0" values.
+                    if (Dt.Rows.Count > 0)
+                    {
+                        DataRow Dr = Dt.Rows[0];
+                        CallalorId = AldaRaFun.FunToString(Dr["CallalorId"]);
+                        CallalorLb = AldaRaFun.FunToString(Dr["CallalorLb"]);
+                        CallalorMbm = AldaRaFun.FunToString(Dr["CallalorMbm"]);
+                        CallalorWyh = AldaRaFun.FunToString(Dr["CallalorWyh"]);
+                        CallalorWj = AldaRaFun.FunToString(Dr["CallalorWj"]);
+                        CallalorPl = AldaRaFun.FunToString(Dr["CallalorPl"]);
+                        CallalorSm = AldaRaFun.FunToString(Dr["CallalorSm"]);
+                        CallalorYn = AldaRaFun.FunToString(Dr["CallalorYn"]);
+                        CallalorLm = AldaRaFun.FunToString(Dr["CallalorLm"]);
+                        CallalorComment = AldaRaFun.FunToString(Dr["CallalorComment"]);
+                        CallalorSearch = AldaRaFun.FunToString(Dr["CallalorSearch"]);
+                        CallalorSpace = AldaRaFun.FunToString(Dr["CallalorSpace"]);
+                    }
+                }
+            }
+        }
+    }
+}

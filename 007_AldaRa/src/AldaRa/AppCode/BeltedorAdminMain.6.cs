@@ -1,0 +1,321 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Web.SessionState;
+using System.Text;
+
+using TalraRa;
+using AldaRaSub;
+using FennoNor;
+
+namespace AldaRa.AppCode
+{
+    public partial class BeltedorAdminMain
+    {
+        public static string BeltedorFileAdmin(string CallalorDalvobex, string strAdminHref)
+        {
+            BeltedorAllCw AllCw = new BeltedorAllCw();
+            BeltedorAllXm AllXm = new BeltedorAllXm();
+
+            StringBuilder strsbHtml = new StringBuilder();
+
+            bool boolTopQx = BeltedorGetFun.FunTopQxOk();
+
+            int numId = 0;
+            string strId = "";
+            string strGl = "";
+            string strBh = "";
+            string strSm = "";
+            string strWyx = "";
+
+            string strXcxYn = "";
+
+            string strPl = "";
+            string strBuPlId = "0";
+            string strBuPl = "00";
+            string strSql = "";
+            strsbHtml.Append(BeltedorStruct.AdminRightTop(""));
+            strsbHtml.Append(BeltedorStruct.AdminRightL());
+            strsbHtml.Append(BeltedorStruct.FunAnBackHref("所有模型", strAdminHref, "auto"));
+            strsbHtml.Append(BeltedorStruct.FunAnBackHref("新增模型", strAdminHref + "&CallalorType=add", "auto"));
+            strsbHtml.Append(BeltedorStruct.AdminRightR());
+
+            strsbHtml.Append(BeltedorStruct.AdminRightL());
+            switch (AldaRaFun.FunRequest("CallalorType"))
+            {
+                case "addok":
+                    {
+                        AdminIsDemo();
+                        websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
+                        numId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                        strGl = AldaRaFun.FunRequest("CallalorGl");
+                        websafe.OutFeiFa(strGl);
+                        strBh = AldaRaFun.FunRequest("CallalorBh");
+                        websafe.OutFeiFa(strBh);
+                        strSm = AldaRaFun.FunRequest("CallalorSm");
+                        websafe.OutFeiFa(strSm);
+                        strWyx = AldaRaFun.FunRequest("CallalorWyx");
+                        websafe.OutFeiFa(strWyx);
+                        strXcxYn = AldaRaFun.FunRequest("CallalorXcxYn");
+                        websafe.OutFeiFa(strXcxYn);
+
+                        if (numId > 0)
+                        {
+                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
+                            {
+                                AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
+                            }
+
+                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorGl='" + SqlSafeText(strGl) + "',CallalorBh='" + SqlSafeText(strBh) + "' ,CallalorSm='" + SqlSafeText(strSm) + "'"
+                                + ",CallalorWx=" + AldaRaFun.FunGetNum(strWyx) + ",CallalorXcxYn=" + AldaRaFun.FunGetNum(strXcxYn) + "  where CallalorId=" + numId;
+
+                        }
+                        else
+                        {
+                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + SqlSafeText(strBh) + "'") > 0)
+                            {
+                                AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
+                            }
+
+
+                            strSql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>=0";
+                            if (AldaRaData.CountCmd(strSql) > 0)
+                            {
+                                strSql = "select top 1 CallalorPl from " + BeltedorAllVar.SjkQz() + "CallalorGnmk Where CallalorPl>=0 order by CallalorPl Desc";
+                                strPl = Convert.ToString(Convert.ToInt16(AldaRaData.GetFieldValue(strSql, "CallalorPl")) + 1);
+                            }
+                            else
+                            {
+                                strPl = "0";
+                            }
+
+                            strSql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn) values('" + SqlSafeText(strGl) + "','" + SqlSafeText(strBh) + "','" + SqlSafeText(strSm) + "'," + AldaRaFun.FunGetNum(strWyx) + "," + strPl + "," + AldaRaFun.FunGetNum(strXcxYn) + ")";
+                        }
+                        AldaRaData.ExecuteCmd(strSql);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
+
+                    } break;
+                case "add":
+                    {
+                        strId = AldaRaFun.FunRequest("CallalorId");
+                        websafe.OutFeiFa(strId);
+                        numId = AldaRaFun.FunGetNum(strId);
+
+                        strsbHtml.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
+                        strsbHtml.Append("<tr><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
+                        if (numId > 0)
+                        {
+                            if (AldaRaData.CountCmd("Select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
+                            {
+                                AldaRaFun.FunHistoryBack("error!");
+                            }
+                            strGl = AldaRaData.GetFieldValue("select CallalorGl from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorGl");
+                            strBh = AldaRaData.GetFieldValue("select CallalorBh from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorBh");
+                            strSm = AldaRaData.GetFieldValue("select CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorSm");
+                            strWyx = AldaRaData.GetFieldValue("select CallalorWx from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorWx").ToString();
+                            strXcxYn = AldaRaData.GetFieldValue("select CallalorXcxYn from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorXcxYn").ToString();
+
+                            strsbHtml.Append(BeltedorSetAn.An_Xg + AllXm.Gnmk);
+
+                        }
+                        else
+                        {
+                            BeltedorGetSub.SubDoIt(1); //权限限制
+                            strGl = "";
+                            strBh = "";
+                            strPl = "";
+                            strSm = "";
+                            strWyx = "False";
+                            strsbHtml.Append(BeltedorSetAn.An_Xz + AllXm.Gnmk);
+                        }
+
+                        if (AldaRaFun.FunGetNum(strXcxYn) == 0)
+                        {
+                            strXcxYn = "2";
+                        }
+
+                        strsbHtml.Append("</b></td></tr>\n");
+                        strsbHtml.Append("<form action='?admin=ok' method='post'>\n");
+                        strsbHtml.Append("<tr >\n");
+                        strsbHtml.Append("<td width=\"100\"><span><b>" + AllXm.Gn + ":</b></span></td>\n");
+                        strsbHtml.Append("<td><input type=\"text\" name=\"CallalorGl\" value=\"" + HttpUtility.HtmlEncode(strGl) + "\"></td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        strsbHtml.Append("<tr>\n");
+                        strsbHtml.Append("<td><span><b>" + AllXm.Bh + ":</b></span></td>\n");
+                        strsbHtml.Append("<td><input type=\"text\" name=\"CallalorBh\" value=\"" + HttpUtility.HtmlEncode(strBh) + "\"></td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        strsbHtml.Append("<tr>\n");
+                        strsbHtml.Append("<td><span><b>" + AllXm.Sm + ":</b></span></td>\n");
+                        strsbHtml.Append("<td><input type=\"text\" name=\"CallalorSm\" value=\"" + HttpUtility.HtmlEncode(strSm) + "\"></td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        
+                        strsbHtml.Append("<tr>\n");
+                        strsbHtml.Append("<td><span><b>小程序:</b></span></td>\n");
+                        strsbHtml.Append("<td>");
+                        foreach (int kk in Enum.GetValues(typeof(AldaRaEnum.OpenClose)))
+                        {
+                            if (kk.ToString().Equals(strXcxYn.Trim()))
+                            {
+                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\" checked>" + Enum.GetName(typeof(AldaRaEnum.OpenClose), kk));
+
+                            }
+                            else
+                            {
+                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.OpenClose), kk));
+                            }
+                        }
+                        strsbHtml.Append("</td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        strsbHtml.Append("<tr>\n");
+                        strsbHtml.Append("<td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></div></td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        strsbHtml.Append("<input type='hidden' value='" + CallalorDalvobex + "' name='CallalorDalvobex' />\n");
+                        strsbHtml.Append("<input type='hidden' value='addok' name='CallalorType' />\n");
+                        strsbHtml.Append("<input type='hidden' value='" + AldaRaFun.FunGetNum(strWyx) + "' name='CallalorWyx' />\n");
+                        strsbHtml.Append("<input type='hidden' value='" + numId + "' name='CallalorId' />\n");
+                        strsbHtml.Append("</form>\n");
+                        strsbHtml.Append("</table>\n");
+
+
+                    } break;
+                case "del":
+                    {
+                        AdminIsDemo();
+                        strId = AldaRaFun.FunRequest("CallalorId");
+                        websafe.OutFeiFa(strId);
+                        numId = AldaRaFun.FunGetNum(strId);
+
+                        strSql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        AldaRaData.ExecuteCmd(strSql);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
+
+                    } break;
+                case "upp":
+                    {
+                        AdminIsDemo();
+
+                        strId = AldaRaFun.FunRequest("CallalorId");
+                        websafe.OutFeiFa(strId);
+                        numId = AldaRaFun.FunGetNum(strId);
+
+                        strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        if (AldaRaData.CountCmd(strSql) == 0)
+                        {
+                            AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
+                        }
+
+                        strSql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
+
+                        strSql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl;
+                        if (AldaRaData.CountCmd(strSql) > 0)
+                        {
+                            strSql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl + "  order by CallalorPl desc";
+                            strBuPlId = AldaRaData.GetFieldValue(strSql, "CallalorId");
+                            strBuPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
+
+                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
+                            AldaRaData.ExecuteCmd(strSql);
+                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
+                            AldaRaData.ExecuteCmd(strSql);
+                        }
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
+                    }
+                    break;
+                case "dnn":
+                    {
+                        AdminIsDemo();
+                        strId = AldaRaFun.FunRequest("CallalorId");
+                        websafe.OutFeiFa(strId);
+                        numId = AldaRaFun.FunGetNum(strId);
+
+                        strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        if (AldaRaData.CountCmd(strSql) == 0)
+                        {
+                            AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
+                        }
+
+                        strSql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
+
+                        strSql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl;
+                        if (AldaRaData.CountCmd(strSql) > 0)
+                        {
+                            strSql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl + "  order by CallalorPl Asc";
+                            strBuPlId = AldaRaData.GetFieldValue(strSql, "CallalorId");
+                            strBuPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
+
+                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
+                            AldaRaData.ExecuteCmd(strSql);
+                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
+                            AldaRaData.ExecuteCmd(strSql);
+                        }
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
+                    }
+                    break;
+                default:
+                    {
+                        strsbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
+                        strsbHtml.Append("<tr class='bt'>\n");
+                        strsbHtml.Append("<td width=10></td>\n");
+                        strsbHtml.Append("<td width=\"150\" align='center'><b class='white'>模型</b></td>\n");
+                        strsbHtml.Append("<td width=\"150\" align='center'><b class='white'>编号</b></td>\n");
+                        strsbHtml.Append("<td width=\"150\" align='center'><b class='white'>小程序</b></td>\n");
+                        strsbHtml.Append("<td width=\"200\" align='center'><b class='white'>说明</b></td>\n");
+
+                        strsbHtml.Append("<td height=\"30\" align='center'><b class='white'>管理</b></td>\n");
+                        strsbHtml.Append("</tr>\n");
+                        strSql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGnmk Order By CallalorPl Asc";
+                        using (System.Data.DataTable dt = AldaRaData.GetDataTable(strSql))
+                        {
+                            foreach (System.Data.DataRow drr in dt.Rows)
+                            {
+                                numId = Convert.ToInt16(drr["CallalorId"]);
+                                strGl = drr["CallalorGl"].ToString();
+                                strBh = drr["CallalorBh"].ToString();
+                                strSm = drr["CallalorSm"].ToString();
+                                strWyx = drr["CallalorYn"].ToString();
+                                strPl = drr["CallalorWx"].ToString();
+                                strXcxYn = drr["CallalorXcxYn"].ToString();
+                                if (AldaRaFun.FunGetNum(strXcxYn) == 0)
+                                {
+                                    strXcxYn = "2";
+                                }
+
+                                strsbHtml.Append("<tr>\n");
+                                strsbHtml.Append("<td width=10></td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strGl) + "</td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strBh) + "</td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaFun.FunGetNum(strXcxYn)) + "</td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strSm) + "</td>\n");
+                                strsbHtml.Append("<td height=\"30\" align='center'>\n");
+
+                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, strAdminHref + "&CallalorType=add&CallalorId=" + numId, "anblue", "auto", ""));
+                                if (boolTopQx)
+                                {
+                                    strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, strAdminHref + "&CallalorType=del&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                }
+                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∧", strAdminHref + "&CallalorType=upp&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∨", strAdminHref + "&CallalorType=dnn&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                strsbHtml.Append("</td>\n");
+                                strsbHtml.Append("</tr>\n");
+                            }
+                        }
+                        strsbHtml.Append("</table>\n");
+                    }
+                    break;
+            }
+
+            strsbHtml.Append(BeltedorStruct.AdminRightR());
+            strsbHtml.Append(BeltedorStruct.AdminRightFot());
+            return strsbHtml.ToString();
+        }
+
+        private static string SqlSafeText(string strValue)
+        {
+            return strValue == null ? "" : strValue.Replace("'", "''");
+        }
+    }
+}

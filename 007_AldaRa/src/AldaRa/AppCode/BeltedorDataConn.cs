@@ -1,0 +1,63 @@
+namespace AldaRa.AppCode
+{
+    using System;
+    using TalraRa;
+    using AldaRaSub;
+
+    public class BeltedorDataConn : FennoNor.AldaRaData
+    {
+        private static string SqlText(string value)
+        {
+            return (value ?? string.Empty).Replace("'", "''");
+        }
+
+        public static void BeltedorWriteLog(string CallalorLx, string CallalorBz, string CallalorYh = "", string CallalorLm = "0")
+        {
+            if (CallalorYh.Trim().Length == 0)
+            {
+                CallalorYh = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+            }
+            string str = string.Empty;
+            if (CallalorBz.Trim().Length > 200)
+            {
+                CallalorBz = CallalorBz.Trim().Substring(0, 200);
+            }
+            CallalorLm = AldaRaFun.FunGetNum(CallalorLm).ToString();
+            if (AldaRaFun.FunGetNum(CallalorLx) == 0)
+            {
+                CallalorLx = "0";
+            }
+            else
+            {
+                CallalorLx = AldaRaFun.FunGetNum(CallalorLx).ToString();
+            }
+            string str2 = AldaRaFun.FunGetIp();
+            string user = SqlText(CallalorYh);
+            string note = SqlText(CallalorBz);
+            string ip = SqlText(str2);
+            if (CallalorYh.Length > 0)
+            {
+                str = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "'";
+                if (FennoNor.AldaRaData.CountCmd(str) > 30)
+                {
+                    str = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "' order by CallalorSj asc";
+                    string fieldValue = FennoNor.AldaRaData.GetFieldValue(str, "CallalorId");
+                    str = string.Concat(new object[] { "update ", BeltedorAllVar.SjkQz(), "CallalorXtrz set CallalorYh='", user, "',CallalorLx=", CallalorLx, ",CallalorLm=", CallalorLm, ",CallalorBz='", note, "',CallalorIp='", ip, "'  where CallalorId=", fieldValue });
+                }
+                else
+                {
+                    str = string.Concat(new object[] { "insert into ", BeltedorAllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
+                }
+                if (CallalorYh.Trim().Length < 15)
+                {
+                    FennoNor.AldaRaData.ExecuteCmd(str);
+                }
+            }
+            else
+            {
+                str = string.Concat(new object[] { "insert into ", BeltedorAllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
+                FennoNor.AldaRaData.ExecuteCmd(str);
+            }
+        }
+    }
+}

@@ -1,0 +1,689 @@
+using System;
+using System.Web;
+using System.Text.RegularExpressions;
+using System.Data;
+
+/// <summary>1.语言管理模块</summary>
+namespace AldaRa.AppCode
+{
+    public class BeltedorLanage
+    {
+       public string langmain()
+       {
+            string langstr = "", langstrsql, langmaxid, langstrname, langstrid = "", langmaxpaixu, langstrcanshu, langstrzd, langstrbl, langstrcd, langzdabc, langzdtxt, langzdcd, langstrswf, langdaochuid, langdbsj, langsxpx, languiseID, languisepx, langy1, langy2, langy3, langwhere, langstrgeo;
+            int langzdnums, langcount, langcountadd, RequestUrl, langpagesize, pagenow, langrcrows, langsyym;
+            BeltedorAllCw langclass = new BeltedorAllCw();
+
+            langstrname = ""; langstrzd = ""; langstrbl = ""; langstrcd = ""; langmaxid = "0"; langstrcanshu = ""; langzdabc = ""; langzdtxt = ""; langzdcd = "0";
+            langzdnums = 0;
+
+            //页面中变量
+            string RequestDB = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
+            string theaction = AldaRaSub.AldaRaFun.FunRequest("DMbSj");
+            string hdhvarurl = AldaRaSub.AldaRaFun.FunRequest(TalraRa.BeltedorAllVar.BeltedorVarZblm);
+
+            //实例化变量
+            langstrsql = "select CallalorMc,CallalorBl,CallalorCd from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb  Order By CallalorPl Asc";
+            using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
+            {
+                foreach (System.Data.DataRow dr in dbrc.Rows)
+                {
+                    langzdnums = langzdnums + 1;
+                    if (langzdabc == "")
+                    {
+                        langzdabc = dr[0].ToString();
+                        langzdtxt = dr[1].ToString();
+                        langzdcd = dr[2].ToString();
+                    }
+                    else
+                    {
+                        langzdabc = langzdabc + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[0].ToString();
+                        langzdtxt = langzdtxt + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[1].ToString();
+                        langzdcd = langzdcd + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[2].ToString();
+                    }
+                }
+            }
+            string[] langzdtxtdayu = Regex.Split(langzdabc, TalraRa.BeltedorAllVar.SysFormFglDxm);
+            string[] langzdabct = Regex.Split(langzdtxt, TalraRa.BeltedorAllVar.SysFormFglDxm);
+            string[] langzdcdt = Regex.Split(langzdcd, TalraRa.BeltedorAllVar.SysFormFglDxm);
+
+            //主体部分
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightTop("语言管理中心");
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightL();
+            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHref("语言版本维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=bbwh", "auto");
+            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHref("语言内容维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref), "auto");
+
+            langstr = langstr + "<div class='lsfixed'>";
+            langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
+            langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.FunRequest("CallalorGjc") + "\" />";
+            langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
+            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+            langstr = langstr + "</form>";
+            langstr = langstr + "</div>";
+
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightR();
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightL();
+
+            switch (RequestDB)
+            {
+                case "bbwh":
+                    //语言版本维护
+                    switch (theaction)
+                    {
+                        case "addok":
+                            //接收参数
+                            BeltedorAdminMain.AdminIsDemo();
+                            websafe.OutFeiFa(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
+                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            langstrname = AldaRaSub.AldaRaFun.FunRequest("CallalorMc");
+                            websafe.OutFeiFa(langstrname);
+                            langstrbl = AldaRaSub.AldaRaFun.FunRequest("CallalorBl");
+                            websafe.OutFeiFa(langstrbl);
+                            langstrcd = AldaRaSub.AldaRaFun.FunRequest("CallalorCd");
+                            if (Convert.ToInt16(langstrcd) > 255)
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack("字段最大长度不能超过255");
+                            }
+                            websafe.OutFeiFa(langstrcd);
+                            langstrzd = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+
+                            //添加与修改
+                            if (Convert.ToInt16(langstrid) > 0)
+                            {
+                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
+                                if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                                }
+                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorMc='" + langstrname.Replace("'", "''") + "',CallalorCd=" + langstrcd + "  where CallalorId=" + langstrid;
+                            }
+                            else
+                            {
+                                if (!Regex.IsMatch(langstrbl, @"^\w+\z"))
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                                }
+                                if (FennoNor.AldaRaData.FieldIsExists(langstrbl, TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr") == true)
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
+                                }
+                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
+                                }
+                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
+                                }
+
+                                //最大排序
+                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorPl>=0";
+                                if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                                {
+                                    langstrsql = "select top 1 CallalorPl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorPl>=0  order by CallalorPl Desc";
+                                    langmaxpaixu = Convert.ToString(Convert.ToInt16(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1);
+                                }
+                                else
+                                {
+                                    langmaxpaixu = "0";
+                                }
+                                langstrsql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Add " + langstrbl + " varchar(" + langstrcd + ")";
+                                FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                                langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb(CallalorMc,CallalorYn,CallalorPl,CallalorBl,CallalorCd) values('" + langstrname.Replace("'", "''") + "','n'," + langmaxpaixu + ",'" + langstrbl + "'," + langstrcd + ")";
+                            }
+                            FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "del":
+                            //删除
+                            BeltedorAdminMain.AdminIsDemo();
+                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            langstrsql = "select CallalorBl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
+                            using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
+                            {
+                                if (dbrc.Rows.Count > 0)
+                                {
+                                    langstrbl = dbrc.Rows[0][0].ToString();
+                                    if (langstrbl == "chinese")
+                                    {
+                                        AldaRaSub.AldaRaFun.FunHistoryBack("中文版不能删除！");
+                                    }
+                                    langstrsql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Drop Column " + langstrbl;
+                                    FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                                }
+                            }
+                            langstrsql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
+                            FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "upp":
+                            BeltedorAdminMain.AdminIsDemo();
+                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            websafe.OutFeiFa(langstrid);
+
+                            langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                            }
+                            langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+
+                            langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx;
+                            if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                            {
+                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
+                                languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
+                                languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                                FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                                FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                            }
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "dnn":
+                            BeltedorAdminMain.AdminIsDemo();
+                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            websafe.OutFeiFa(langstrid);
+                            langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                            }
+                            langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                            langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorPl>" + langsxpx;
+                            if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                            {
+                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
+                                languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
+                                languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                                FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                                FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                            }
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "def":
+                            BeltedorAdminMain.AdminIsDemo();
+                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            langstrsql = "Select Count(CallalorYn) From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
+                            if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                            }
+                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorYn='n' Where CallalorYn<>'n'");
+                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorYn='y' Where CallalorId=" + langstrid);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "drbb":
+                            BeltedorAdminMain.AdminIsDemo();
+                            langcount = 0;
+                            langcountadd = 0;
+                            langstrname = "";
+                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoId"));
+                            langdaochuid = RequestUrl.ToString();
+                            BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
+                            langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
+                            langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
+                            langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
+                            langstrname = BeltedorGetSub.DReadLine(langstrswf);
+                            if (langstrname.Length == 0)
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Wjbcz);
+                            }
+                            string[] langylb = langstrname.Split('$');
+
+                            langstrsql = "select Top 1 CallalorPl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorId>0 Order By CallalorPl Desc";
+                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1;
+                            langmaxid = RequestUrl.ToString();
+                            for (int j = 0; j < langylb.Length; j++)
+                            {
+                                langstrsql = "select count(CallalorDh) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
+                                if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                                {
+                                    langstrsql = "select count(" + langdbsj + ") from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "' and " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "'";
+                                    if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                                    {
+                                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr set " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "' where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
+                                        langcount = langcount + 1;
+                                    }
+                                    else
+                                    {
+                                        langstrsql = "0";//跳过
+                                    }
+                                }
+                                else
+                                {
+                                    langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorDh," + langdbsj + ",CallalorPl) values" +
+                                        "('" + langylb[j].Split('|')[0].Replace("'", "''") + "','" + langylb[j].Split('|')[1].Replace("'", "''") + "','" + langylb[j].Split('|')[2].Replace("'", "''") + "'," + langmaxid + ")";
+                                    langcountadd = langcountadd + 1;
+                                    langmaxid = (AldaRaSub.AldaRaFun.FunGetNum(langmaxid) + 1).ToString();
+                                }
+                                if (langstrsql != "0")
+                                {
+                                    FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                                }
+                            }
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n新增记录：" + langcountadd + "条\\n修改记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        case "dcbb":
+                            langstrname = "";
+                            langcount = 0;
+                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoId"));
+                            langdaochuid = RequestUrl.ToString();
+                            BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
+                            langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
+                            langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
+                            langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
+                            langstrsql = "select CallalorMc,CallalorDh," + langdbsj + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorId>0 and " + langdbsj + "<>'' order By CallalorPl asc";
+                            using (System.Data.DataTable dbrc1 = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
+                            {
+                                foreach (System.Data.DataRow dr1 in dbrc1.Rows)
+                                {
+                                    if (langstrname == "")
+                                    {
+                                        langstrname = langstrname + dr1[0].ToString() + "|" + dr1[1].ToString() + "|" + dr1[2].ToString();
+                                    }
+                                    else
+                                    {
+                                        langstrname = langstrname + "$" + dr1[0].ToString() + "|" + dr1[1].ToString() + "|" + dr1[2].ToString();
+                                    }
+                                    langcount = langcount + 1;
+                                }
+                            }
+                            if (langstrname == "")
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack("没有资料无法导出！");
+                            }
+                            BeltedorGetSub.DoCreateTxtFile(langstrswf, langstrname);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n共导出记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            break;
+
+                        default:
+                            langstr = langstr + "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
+                            langstr = langstr + "<tr class='bjsls'>\n";
+                            langstr = langstr + "<td width=\"120\" align='center'><b class='white'>版本名称</b></td>\n";
+                            langstr = langstr + "<td width=\"60\" align='center'><b class='white'>字段变量</b></td>\n";
+                            langstr = langstr + "<td width=\"90\" align='center'><b class='white'>字段长度 </b></td>\n";
+                            langstr = langstr + "<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n";
+                            langstr = langstr + "</tr>\n";
+                            langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
+                            langstr = langstr + "<tr>\n";
+                            langstr = langstr + "<td align='center'><input type='text' value='" + langstrname + "' name='CallalorMc' /></td>\n";
+                            langstr = langstr + "<td align='center'><input type='text' value='" + langstrbl + "' name='CallalorBl' /></td>\n";
+                            langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
+                            langstr = langstr + "<td height=\"30\" align='center'>\n";
+                            langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", RequestDB);
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("DMbSj", "addok");
+                            langstr = langstr + "</td>\n";
+                            langstr = langstr + "</tr>\n";
+                            langstr = langstr + "</form>";
+                            langstrsql = "select CallalorId,CallalorMc,CallalorBl,CallalorCd,CallalorYn from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Order By CallalorPl Asc";
+                            using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
+                            {
+                                foreach (System.Data.DataRow dr in dbrc.Rows)
+                                {
+                                    langstrid = dr[0].ToString();
+                                    langstrname = dr[1].ToString();
+                                    langstrbl = dr[2].ToString();
+                                    langstrcd = dr[3].ToString();
+                                    langstrzd = dr[4].ToString();
+                                    langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
+                                    langstr = langstr + "<tr>\n";
+                                    langstr = langstr + "<td align='center'><input type='text' value='" + langstrname + "' name='CallalorMc' /></td>\n";
+                                    langstr = langstr + "<td align='center'><input type='text' value='" + langstrbl + "' name='CallalorBl' disabled /></td>\n";
+                                    langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
+                                    langstr = langstr + "<td height=\"30\" align='center'>\n";
+                                    langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
+                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", RequestDB);
+                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("DMbSj", "addok");
+                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorId", langstrid);
+                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
+                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                                    if (langstrzd != "y")
+                                    {
+                                        langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("设为默认语言", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=def&CallalorId=" + langstrid, "anblue", "确定设为站点默认语言？\\n\\n\\n设定后原默认语言将取消！");
+                                    }
+                                    else
+                                    {
+                                        langstr = langstr + "<span class=\"anonered\" >默认站点语言</span> ";
+                                    }
+                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("导入", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=drbb&CallalorDoId=" + langstrid, "anblue", "确认导入此版本？");
+                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("导出", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dcbb&CallalorDoId=" + langstrid, "anblue", "确认导出此版本？");
+                                    langstr = langstr + "</td>\n";
+                                    langstr = langstr + "</tr>\n";
+                                    langstr = langstr + "</form>";
+                                }
+                            }
+                            langstr = langstr + "</table>\n";
+                            break;
+                    }
+                    break;
+
+                case "addok":
+                    //接收参数
+                    BeltedorAdminMain.AdminIsDemo();
+                    langy1 = "";
+                    langy2 = "";
+                    langy3 = "";
+                    websafe.OutFeiFa(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
+                    RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
+                    langstrid = RequestUrl.ToString();
+                    langstrname = AldaRaSub.AldaRaFun.FunRequest("CallalorMc");
+                    websafe.OutFeiFa(langstrname);
+                    langstrcanshu = AldaRaSub.AldaRaFun.FunRequest("CallalorDh");
+                    websafe.OutFeiFa(langstrcanshu);
+                    langstrzd = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+
+                    if (langzdnums > 0)
+                    {
+                        if (langzdnums > 1)
+                        {
+                            langcount = 0;
+                            do
+                            {
+                                if (AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).IndexOf('|') >= 0 || AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).IndexOf('$') >= 0)
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack("请不要输入“|”或“$”类字符！");
+                                }
+                                if (AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Length > AldaRaSub.AldaRaFun.FunGetNum(langzdcdt[langcount]))
+                                {
+                                    AldaRaSub.AldaRaFun.FunHistoryBack(langzdabct[langcount] + "不能超过" + langzdcdt[langcount] + "个字符！");
+                                }
+                                if (langcount == 0)
+                                {
+                                    langy1 = "," + langzdabct[langcount];
+                                    langy2 = ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy3 = "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                }
+                                else
+                                {
+                                    langy1 = langy1 + "," + langzdabct[langcount];
+                                    langy2 = langy2 + ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy3 = langy3 + "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                }
+                                langcount = langcount + 1;
+                            }
+                            while (langcount < langzdnums);
+                        }
+                        else
+                        {
+                            if (AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Length > AldaRaSub.AldaRaFun.FunGetNum(langzdcd))
+                            {
+                                AldaRaSub.AldaRaFun.FunHistoryBack(langzdtxt + "不能超过" + langzdcd + "个字符！");
+                            }
+                            langy1 = "," + langzdtxt;
+                            langy2 = ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Replace("'", "''") + "'";
+                            langy3 = "," + langzdtxt + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Replace("'", "''") + "'";
+                        }
+                    }
+
+                    //添加与修改
+                    if (Convert.ToInt16(langstrid) > 0)
+                    {
+                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
+                        if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                        {
+                            AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                        }
+                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorMc='" + langstrname.Replace("'", "''") + "'" + langy3 + "  where CallalorId=" + langstrid;
+                    }
+                    else
+                    {
+                        if (FennoNor.AldaRaData.FieldIsExists(langstrcanshu, TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr") == true)
+                        {
+                            AldaRaSub.AldaRaFun.FunHistoryBack("此变量代号已经添加。");
+                        }
+                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                        {
+                            AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
+                        }
+                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                        {
+                            AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
+                        }
+
+                        //最大排序
+                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorPl>=0";
+                        if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                        {
+                            langstrsql = "select top 1 CallalorPl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorPl>=0  order by CallalorPl Desc";
+                            langmaxpaixu = Convert.ToString(Convert.ToInt16(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1);
+                        }
+                        else
+                        {
+                            langmaxpaixu = "0";
+                        }
+                        langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorPl,CallalorDh" + langy1 + ") values('" + langstrname.Replace("'", "''") + "'," + langmaxpaixu + ",'" + langstrcanshu.Replace("'", "''") + "'" + langy2 + ")";
+                    }
+                    FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    break;
+
+                case "del":
+                    //删除
+                    BeltedorAdminMain.AdminIsDemo();
+                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    langstrsql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
+                    FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    break;
+
+                case "upp":
+                    BeltedorAdminMain.AdminIsDemo();
+                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    websafe.OutFeiFa(langstrid);
+
+                    langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                    {
+                        AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                    }
+                    langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+
+                    langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx;
+                    if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                    {
+                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
+                        languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
+                        languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                        FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                        FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                    }
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    break;
+
+                case "dnn":
+                    BeltedorAdminMain.AdminIsDemo();
+                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    websafe.OutFeiFa(langstrid);
+                    langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
+                    {
+                        AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
+                    }
+                    langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                    langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorPl>" + langsxpx;
+                    if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
+                    {
+                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
+                        languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
+                        languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
+                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                        FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                        FennoNor.AldaRaData.ExecuteCmd(langstrsql);
+                    }
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    break;
+
+                default:
+                    langstrgeo = "";
+                    langstr = langstr + "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
+                    langstr = langstr + "<tr class='bjsls'>\n";
+                    langstr = langstr + "<td width=\"70\" align='center'><b class='white'>名称</b></td>\n";
+                    langstr = langstr + "<td width=\"70\" align='center'><b class='white'>代号</b></td>\n";
+
+                    //变量
+                    if (langzdnums > 0)
+                    {
+                        if (langzdnums > 1)
+                        {
+                            for (int langzdnum = 0; langzdnum < langzdnums; langzdnum++)
+                            {
+                                langstr = langstr + "<td width=\"70\" align='center'><b class='white'>" + langzdtxtdayu[langzdnum] + "</b></td>\n";
+                            }
+                        }
+                        else
+                        {
+                            langstr = langstr + "<td width=\"70\" align='center'><b class='white'>" + langzdabc + "</b></td>\n";
+                        }
+                    }
+                    langstr = langstr + "<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n";
+                    langstr = langstr + "</tr>\n";
+                    langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
+                    langstr = langstr + "<tr>\n";
+                    langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + langstrname + "' name='CallalorMc' /></td>\n";
+                    langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + langstrcanshu + "' name='CallalorDh' /></td>\n";
+
+                    if (langzdnums > 0)
+                    {
+                        if (langzdnums > 1)
+                        {
+                            for (int langzdnum = 0; langzdnum < langzdnums; langzdnum++)
+                            {
+                                langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='' name='" + langzdabct[langzdnum] + "' /></td>\n";
+                            }
+                        }
+                        else
+                        {
+                            langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='' name='" + langzdtxt + "' /></td>\n";
+                        }
+                    }
+                    langstr = langstr + "<td height=\"30\" align='center'>\n";
+                    langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
+                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "addok");
+                    langstr = langstr + "</td>\n";
+                    langstr = langstr + "</tr>\n";
+                    langstr = langstr + "</form>";
+                    HttpContext.Current.Session[TalraRa.BeltedorAllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
+                    langpagesize = 20;
+                    pagenow = 0;
+
+                    //列表
+                    langpagesize = 20;
+                    pagenow = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+                    if (pagenow == 0)
+                    {
+                        pagenow = 1;
+                    }
+                    langwhere = TalraRa.BeltedorAllVar.DVarSpace + "where CallalorId>0";
+                    langstrgeo = AldaRaSub.AldaRaFun.FunRequest("CallalorGjc");
+                    if (langstrgeo != null && langstrgeo != "")
+                    {
+                        langwhere = langwhere + " And (CallalorMc like '%" + langstrgeo.Replace("'", "''") + "%' Or CallalorDh like '%" + langstrgeo.Replace("'", "''") + "%')";
+                        HttpContext.Current.Session[TalraRa.BeltedorAllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref) + "&CallalorGjc=" + langstrgeo;
+                    }
+                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" + langwhere;
+                    langrcrows = FennoNor.AldaRaData.CountCmd(langstrsql);
+                    langsyym = (langrcrows - 1) / langpagesize + 1;
+                    if (pagenow > langsyym)
+                    {
+                        pagenow = langsyym;
+                    }
+                    if (langzdnums > 0)
+                    {
+                        if (pagenow < 2)
+                        {
+                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.BeltedorAllVar.SysFormFglDxm, ",") + "  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                            langwhere + " order by  CallalorPl Asc";
+                        }
+                        else
+                        {
+                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.BeltedorAllVar.SysFormFglDxm, ",") + "  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                           langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
+                        }
+                    }
+                    else
+                    {
+                        if (pagenow < 2)
+                        {
+                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                            langwhere + " order by  CallalorPl Asc";
+                        }
+                        else
+                        {
+                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                            langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
+                        }
+                    }
+                    using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
+                    {
+                        foreach (System.Data.DataRow dr in dbrc.Rows)
+                        {
+                            langstrid = dr[0].ToString();
+                            langstrname = dr[1].ToString();
+                            langstrcanshu = dr[2].ToString();
+                            langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
+                            langstr = langstr + "<tr>\n";
+                            langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + langstrname + "' name='CallalorMc' /></td>\n";
+                            langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + langstrcanshu + "' name='CallalorDh' disabled /></td>\n";
+                            if (langzdnums > 0)
+                            {
+                                if (langzdnums > 1)
+                                {
+                                    for (int langzdnum = 0; langzdnum < langzdnums; langzdnum++)
+                                    {
+                                        langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + dr[langzdabct[langzdnum]].ToString() + "' name='" + langzdabct[langzdnum] + "' /></td>\n";
+                                    }
+                                }
+                                else
+                                {
+                                    langstr = langstr + "<td align='center'><input style=\"width:70px;\" type='text' value='" + dr[langzdtxt].ToString() + "' name='" + langzdtxt + "' /></td>\n";
+                                }
+                            }
+                            langstr = langstr + "<td height=\"30\" align='center'>\n";
+                            langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "addok");
+                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorId", langstrid);
+                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
+                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                            langstr = langstr + "</td>\n";
+                            langstr = langstr + "</tr>\n";
+                            langstr = langstr + "</form>";
+                        }
+                    }
+                    langstr = langstr + "</table>\n";
+                    langstr = langstr + BeltedorGetFun.FunGetPage(langrcrows, langpagesize, pagenow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref));
+                    break;
+            }
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightR();
+            langstr = langstr + TalraRa.BeltedorStruct.AdminRightFot();
+            return langstr;
+        }
+    }
+}

@@ -1,0 +1,479 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Web;
+using TalraRa;
+using FennoNor;
+using AldaRaSub;
+using System.Data.OleDb;
+using AldaRa.AppCode.Pub;
+using AldaRa.AppCode.AppSys;
+using TalraRa.PrivaNix;
+using TalraRa.Pub.KeyWord;
+
+namespace AldaRa.AppCode
+{
+    public class BeltedorToHtml
+    {
+        BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public BeltedorToHtml()
+        {
+            BeltedorToLabel.SetDefDir();
+        }
+        #region Templable
+        /// <summary>
+        /// 执行标签
+        /// </summary>
+        /// <param name="CallalorLr"></param>
+        /// <returns></returns>
+        public string Templable(string CallalorLr,BeltedorEnGlobalRequset Hegr)
+        {
+            if (CallalorLr.Length > 0)
+            {
+                GetBeltedor H_GetBeltedor = new GetBeltedor();
+                H_GetBeltedor.SetValue("y");
+                BeltedorToLabel Htl = new BeltedorToLabel();
+                CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
+                CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
+                CallalorLr = Htl.GarleVexContentListLabel(CallalorLr, Hegr);
+                CallalorLr = CallalorLr.Replace("\"../", "\"" + H_GetBeltedor.CallalorSsMl);
+                CallalorLr = BeltedorDoDef.BeltedorRunIsOk(CallalorLr);
+            }
+            return CallalorLr;
+        }
+        #endregion
+
+        #region special
+        /// <summary>
+        /// 生成专题页模板文件
+        /// </summary>
+        /// <returns></returns>
+        public string special(BeltedorEnGlobalRequset Hegr)
+        {
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            string CallalorLr;
+            CallalorLr = "";
+
+            string Temp_FileName;
+
+            string FromPath;
+
+            string sql;
+
+            string CallalorResourcesFileName;
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+            //判断是否存在数据库类型配置
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                //模板寄存文件
+                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                //保存路径(存储文件生成夹路径)
+                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return "";
+                }
+                else
+                {
+                    if (Hegr.Dzt > 0)
+                    {
+                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                        if (AldaRaData.CountCmd(sql) > 0)
+                        {
+                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                        }
+                        else
+                        {
+                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                        }
+                    }
+                    else if (Hegr.Dzl > 0)
+                    {
+                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                        if (AldaRaData.CountCmd(sql) > 0)
+                        {
+                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                        }
+                        else
+                        {
+                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                        }
+                    }
+                    else
+                    {
+                        CallalorLr = "";
+                        return null;
+                    }
+                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, CallalorLr);
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    CallalorLr = Templable(CallalorLr, Hegr);
+                    return CallalorLr;
+                }
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return "";
+            }
+        }
+        #endregion
+
+        #region index
+        /// <summary>
+        /// 生成首页模板文件
+        /// </summary>
+        /// <returns></returns>
+        public string index(BeltedorEnGlobalRequset Hegr)
+        {
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            string Temp_FileName;
+            string CallalorLr = " ";
+
+            string FromPath;
+            string sql;
+            string CallalorResourcesFileName;
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+            //模板寄存文件
+            Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+            //保存路径(存储文件生成夹路径)
+            FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return null;
+                }
+
+                sql = "select CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSm"));
+                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+
+                string _strUrl = HttpContext.Current.Request.Url.ToString();
+                if (_strUrl.IndexOf(FromPath) == -1)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return null;
+                }
+
+                CallalorLr = Templable(CallalorLr, Hegr);
+
+                return CallalorLr;
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return null;
+            }
+        }
+        #endregion
+
+        public string comment(BeltedorEnGlobalRequset Hegr)
+        {
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            string CallalorLr = " ";
+            string Temp_FileName;
+            string FromPath;
+            string sql;
+            string CallalorResourcesFileName;
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+            //判断是否存在数据库类型配置
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                //模板寄存文件
+                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                //保存路径(存储文件生成夹路径)
+                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return null;
+                }
+                else
+                {
+                    sql = "select CallalorComment from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorComment"));
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    CallalorLr = Templable(CallalorLr, Hegr);
+
+                    return CallalorLr;
+                }
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return null;
+            }
+        }
+        public string search(BeltedorEnGlobalRequset Hegr)
+        {
+            string CallalorGjc = Hegr.CallalorGjc;
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            string CallalorLr = " ";
+            string Temp_FileName;
+            string sql = "";
+            string FromPath;
+
+            string CallalorResourcesFileName;
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+
+            CallalorGjc = AldaRaFun.FunToString(CallalorGjc);
+            if (CallalorGjc.Trim().Length > 1 && CallalorGjc.Trim().Length < 21 && !AldaRaFun.FunIsContainSpecialChar(CallalorGjc, ""))
+            {
+                string Vszm = AldaRaSpell.GetHeadOfSingleChs(CallalorGjc);
+                if (Vszm.Trim().Length != 1)
+                {
+                    Vszm = "_";
+                }
+                string CallalorGjcSql = CallalorGjc.Replace("'", "''");
+                sql = "select COUNT(*) from " + BeltedorAllVar.SjkQz() + "CallalorTagsLr where CallalorGjcmc='" + CallalorGjcSql + "'";
+                if (AldaRaData.CountCmd(sql).Equals(0))
+                {
+                    sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorTagsLr(CallalorGjcmc,CallalorSszs,CallalorSsfl,CallalorDkfs,CallalorZxfs,CallalorKqzt,CallalorSzm) values('" + CallalorGjcSql + "',1,0,2,1,2,'" + Vszm + "')";
+                }
+                else
+                {
+                    sql = "update " + BeltedorAllVar.SjkQz() + "CallalorTagsLr set CallalorSszs=CallalorSszs+1,CallalorSzm='" + Vszm + "' where CallalorGjcmc='" + CallalorGjcSql + "'";
+                }
+                AldaRaData.ExecuteCmd(sql);
+            }
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                //模板寄存文件
+                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                //保存路径(存储文件生成夹路径)
+                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return null;
+                }
+
+                sql = "select CallalorSearch from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSearch"));
+                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                CallalorLr = Templable(CallalorLr, Hegr);
+
+                return CallalorLr;
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return null;
+            }
+        }
+        public string space(BeltedorEnGlobalRequset Hegr)
+        {
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            string CallalorLr = " ";
+            string Temp_FileName;
+            string FromPath;
+
+            string sql;
+
+            string CallalorResourcesFileName;
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+
+            //判断是否存在数据库类型配置
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                //模板寄存文件
+                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                //保存路径(存储文件生成夹路径)
+                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return "";
+                }
+                else
+                {
+                    sql = "select CallalorSpace from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorWj='" + CallalorResourcesFileName + "'";
+                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSpace"));
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    CallalorLr = Templable(CallalorLr, Hegr);
+
+                    return CallalorLr;
+                }
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return "";
+            }
+        }
+        /// <summary>
+        /// 生成内容页模板文件
+        /// </summary>
+        /// <returns></returns>
+        public string content(BeltedorEnGlobalRequset Hegr)
+        {
+            string callalorLmId = "";
+            string callalorFLmId = "";
+            string callalorZtId = "";
+            string CallalorNrId = "";
+            BeltedorAllCw H_AllCw = new BeltedorAllCw();
+            callalorLmId = Hegr.Dyj.ToString();
+            callalorFLmId = Hegr.Dej.ToString();
+            callalorZtId = Hegr.Dsj.ToString();
+            CallalorNrId = Hegr.Did.ToString();
+
+            string sql;
+            string CallalorResourcesFileName = "";
+            string CallalorTempFile = "";
+            string FromPath;
+            string Temp_FileName;
+            string CallalorLr = "";
+
+            //是否是第三方（文件寄存在服务器的用户）
+            string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+            //判断是否存在数据库类型配置
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
+                if (CallalorResourcesFileName.Trim().Length == 0)
+                {
+                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    return null;
+                }
+                if (callalorLmId != "0")
+                {
+                    if (AldaRaFun.FunGetNum(callalorFLmId) == 0)
+                    {
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
+                        if (AldaRaData.CountCmd(sql) > 0)
+                        {
+                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
+                            CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                        }
+                        else
+                        {
+                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                        }
+                    }
+                }
+                if (callalorLmId != "0")
+                {
+                    if (callalorFLmId != "0")
+                    {
+                        if (AldaRaFun.FunGetNum(callalorZtId) == 0 && AldaRaFun.FunGetNum(CallalorNrId) == 0)
+                        {
+                            sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                            if (AldaRaData.CountCmd(sql) > 0)
+                            {
+                                sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                                CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                                sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                                string CallalorContentLmMs = AldaRaData.GetFieldValue(sql, "CallalorMs");
+                            }
+                            else
+                            {
+                                BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                            }
+                        }
+                    }
+                }
+                if (callalorLmId != "0")
+                {
+                    if (callalorFLmId != "0")
+                    {
+                        if (callalorZtId != "0")
+                        {
+                            if (AldaRaFun.FunGetNum(CallalorNrId) == 0)
+                            {
+                                sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
+                                if (AldaRaData.CountCmd(sql) > 0)
+                                {
+                                    sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
+                                    CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                                }
+                                else
+                                {
+                                    BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                                }
+                            }
+                        }
+                    }
+                }
+                if (CallalorNrId != "0")
+                {
+                    sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
+                    if (AldaRaData.CountCmd(sql) > 0)
+                    {
+                        sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
+                        CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                    }
+                    else
+                    {
+                        BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                    }
+                }
+
+
+                //模板寄存文件
+                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+
+                //保存路径(存储文件生成夹路径)
+                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+
+                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + CallalorTempFile);
+                CallalorLr = Templable(CallalorLr, Hegr);
+                return CallalorLr;
+            }
+            else
+            {
+                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                return null;
+            }
+        }
+    }
+}

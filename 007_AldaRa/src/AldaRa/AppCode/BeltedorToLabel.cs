@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+
+using System.Data;
+//文件操作 命名空间
+using System.IO.Compression;
+using System.Web.Security;
+using AldaRaSub;
+using TalraRa;
+using FennoNor;
+using TalraRa.BeltedorInterface;
+using AldaRa.AppCode.AppSys;
+
+namespace AldaRa.AppCode
+{
+    public partial class BeltedorToLabel : IBeltedorToLabel
+    {
+       
+        public string PubWebUrl = string.Empty;
+        public string PubSql = string.Empty;
+        AppStruct.FieldCallalorBeltedor Fdh = new AppStruct.FieldCallalorBeltedor();
+        public BeltedorToLabel()
+        {
+            // Single quotes are doubled so the messaging-app user name stays inside the SQL string
+            // literal.
+            PubSql = "select (CallalorJym+CallalorSsMl) as WebUrl from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + (BeltedorAllVar.WxUser ?? string.Empty).Replace("'", "''") + "'";
+            PubWebUrl = AldaRaData.GetFieldValue(PubSql, "WebUrl");
+
+            // Loads the site record fields that SetDefDir copies into the session.
+            Fdh._setCallalorBeltedorValue("y");
+
+        }
+
+        /// <summary>
+        /// 设定默认标签
+        /// </summary>
+        public void SetDefDir()
+        {
+            AppSys.GetBeltedor Beltedor =new AppSys.GetBeltedor();
+            Beltedor.SetDataBase();
+
+            string SetSqlType = Beltedor.AldaRaDataType;
+            string SetNowFun = "";
+            // Database type "2" takes now(); any other type takes getdate(), so the update below
+            // matches the engine's current-time function.
+            if (SetSqlType == "2")
+            {
+                SetNowFun = "now()";
+
+            }
+            else
+            {
+                SetNowFun = "getdate()";
+            }
+
+            #region 设置全局参数
+
+            string SetSql = null;
+
+            List<string> lists = null;
+
+            lists = new List<string>();
+
+            HttpContext.Current.Session[BeltedorAllVar.SysDirSave] = Fdh.CallalorSsMl;
+            HttpContext.Current.Session[BeltedorAllVar.SysDirTemp] = Fdh.CallalorPcMb;
+            HttpContext.Current.Session[BeltedorAllVar.SysWebSite] = Fdh.CallalorGs;
+            HttpContext.Current.Session[BeltedorAllVar.SysDirHtml] = Fdh.CallalorPcJt;
+
+            HttpContext.Current.Session[BeltedorAllVar.SesTempSjmb] = Fdh.CallalorSjMb;
+            HttpContext.Current.Session[BeltedorAllVar.SysGetWebSiteJym] = Fdh.CallalorJym;
+            HttpContext.Current.Session[BeltedorAllVar.SysPcLogo] = Fdh.CallalorLogo;
+            HttpContext.Current.Session[BeltedorAllVar.SysSjLogo] = Fdh.CallalorSjLogo;
+            HttpContext.Current.Session[BeltedorAllVar.SysMemQdjf] = Fdh.CallalorQdjf;
+
+
+            // With no member logged in, the session id becomes the member name so the visitor
+            // still has a key.
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem).Trim().Length < 1)
+            {
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.MemName, HttpContext.Current.Session.SessionID);
+            }
+
+            AldaRaFun.FunSetSesVal("BeltedorHtmlYn", BeltedorGetData.GetCsYn("donforsitehtml"));
+
+            
+            // Closes every vote entry whose end time has passed, limited to entries in columns of
+            // type 'vote'.
+            SetSql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorVoteYn=0 where CallalorJssj<" + SetNowFun + " and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='vote')";
+            lists.Add(SetSql);
+            AldaRaData.ExecuteMoreCmd(lists);
+
+            #endregion
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp).Trim().Length > 0 && AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp).Trim().All(char.IsDigit))
+            {
+                // Only reached when the stored id is all digits, so the unquoted id cannot carry
+                // text into the query.
+                SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysPcmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysPcmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp));
+            }
+
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().Length > 0 && AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().All(char.IsDigit))
+            {
+                SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb);
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysSjmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysSjmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb));
+            }
+            // Defaults the visitor type to "wx" only when nothing is set yet.
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesLx).Trim().Length < 1)
+            {
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesLx, "wx");
+            }
+
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesJmh).Trim().Length < 1)
+            {
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesJmh, AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Trim());
+            }
+
+            // The length checks skip short or empty values before looking up the linked member
+            // account.
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Length > 5)
+            {
+                SetSql = "select CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Replace("'", "''") + "'";
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
+                // Rewrites SesMem with its own value, then passes that value to BeltedorSetMem.
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesMem, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
+                BeltedorGetData.BeltedorSetMem(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
+            }
+            // Records the connecting address as the server reports it, with no proxy header
+            // consulted.
+            AldaRaFun.FunSetSesVal(BeltedorAllVar.SysGetUserIp, HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
+            // An empty admin name falls back to the messaging-app user name.
+            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName).Trim().Length < 1)
+            {
+                AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminName, BeltedorAllVar.WxUser);
+            }
+            // The desktop or mobile choice is made once per session and kept until the session
+            // value is cleared.
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            {
+                string SetNowUrl = HttpContext.Current.Request.Url.ToString().Replace("://", "").Replace("/", "|");
+                // Requiring an index above 5 skips a match at the start of the scheme-and-host
+                // part, so only a later "/m/" path picks the mobile set.
+                if (SetNowUrl.IndexOf("|m|") > 5)
+                {
+                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetSjDir);
+                }
+                else
+                {
+                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetPcDir);
+                }
+            }
+        }
+
+      
+    }
+}

@@ -1,0 +1,704 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Text;
+using TalraRa;
+using FennoNor;
+using AldaRaSub;
+using AldaRa.AppCode.AppSys;
+
+namespace AldaRa.AppCode
+{
+	public partial class HdhAdminMem
+	{
+		public string hykglzx(string CallalorKenbest, string CallalorType)
+		{
+			AppSys.GetHdh xz = new GetHdh();
+			xz.SetValue("y");
+
+			int CallalorPageSize = 20;
+			int CallalorPageNow = 0;
+            int CallalorRsCount, CallalorPageCount;
+            int CallalorNum;
+			StringBuilder sbHtml=new StringBuilder();
+			string CallalorLx = AldaRaFun.FunRequest("HdhLx"); ;
+			string CallalorDo = AldaRaFun.FunRequest("HdhDo");
+            string CallalorId, CallalorHyk, CallalorMc, CallalorJksj, CallalorSj, CallalorLr;
+            string CallalorMc1 = "", CallalorQz = "", CallalorBy = "", CallalorXfhg = "", CallalorXfmm = "123456";
+			string CallalorSql = "";
+			string CallalorZcss = "xan_blue,xan_blue,xan_blue,xan_blue,xan_blue,xan_blue";
+            string CallalorTxt1, CallalorTxt2, CallalorLb;
+			string CallalorLsll = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType; ;
+			//关键词
+			string CallalorGjc = AldaRaFun.FunRequest("CallalorGjc"); ;
+			string CallalorDone = "n", CallalorDtwo = "n", CallalorDthr = "", CallalorDfou = "", CallalorDfiv = "", CallalorDsix = "", CallalorDsvn = "", CallalorDnie = "";
+
+            HdhAllXm xmxm = new HdhAllXm();
+
+            HdhAllCw xmcw = new HdhAllCw();
+
+			switch (CallalorLx)
+			{
+				case "1":
+					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					if (AldaRaData.CountCmd(CallalorSql) > 0)
+					{
+						CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+						{
+							if (dt.Rows.Count > 0)
+							{
+								CallalorMc1 = dt.Rows[0][0].ToString();
+								CallalorQz = dt.Rows[0][1].ToString();
+								CallalorBy = dt.Rows[0][2].ToString();
+								CallalorXfhg = dt.Rows[0][3].ToString();
+								CallalorXfmm = dt.Rows[0][4].ToString();
+							}
+						}
+					}
+					if (CallalorDo == "szok")
+					{
+						CallalorMc1 = AldaRaFun.FunRequestSubStr("CallalorMc", 20);
+						CallalorQz = AldaRaFun.FunRequestSubStr("CallalorQz", 4);
+						CallalorBy = AldaRaFun.FunRequestSubStr("CallalorBy", 20);
+						CallalorXfhg = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorXfhg")).ToString();
+						CallalorXfmm = AldaRaFun.FunRequestSubStr("CallalorXfmm", 20);
+						CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						if (AldaRaData.CountCmd(CallalorSql) > 0)
+						{
+							CallalorSql = "update" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz set CallalorMc='" + SqlStr(CallalorMc1) + "',CallalorQz='" + SqlStr(CallalorQz) + "',CallalorBy='" + SqlStr(CallalorBy) + "',CallalorXfhg=" + CallalorXfhg + ",CallalorXfmm='" + SqlStr(CallalorXfmm) + "' where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						}
+						else
+						{
+							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz(CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorWxUser) values('" + SqlStr(CallalorMc1) + "','" + SqlStr(CallalorQz) + "','" + SqlStr(CallalorBy) + "'," + CallalorXfhg + ",'" + SqlStr(CallalorXfmm) + "','" + HdhAllVar.WxUser + "')";
+						}
+						AldaRaData.ExecuteCmd(CallalorSql);
+						AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll + "&HdhLx=" + CallalorLx);
+					}
+					else
+					{
+						sbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
+						sbHtml.Append("<form action=\"?action=ok\" method=\"post\">");
+						sbHtml.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
+						sbHtml.Append("<td width=\"130\"><b class='white'>项目</b></td>\n");
+						sbHtml.Append("<td><b class='white'>参数值</b></td>\n");
+						sbHtml.Append("<td width=\"20\"></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>会员卡名称：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorMc", CallalorMc1, "text", "", "") + "<i>限10个字符</i></td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>卡号前缀：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorQz", CallalorQz, "text", "", "") + "<i>限4个字符</i></td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>口号标语：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorBy", CallalorBy, "text", "", "") + "<i>限20个字符</i></td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>消费兑换积分比例：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorXfhg", CallalorXfhg, "text", "", "") + "元兑换1个积分</td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>兑换管理密码：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorXfmm", CallalorXfmm, "text", "", "") + "<i>限20个字符</i></td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n");
+						sbHtml.Append("<td colspan=\"2\">" + HdhStruct.BtnSubList("", "设置会员卡参数", "submit", "an", "") + "</td>\n<td></td></tr>\n");
+						sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+						sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + HdhStruct.BtnSubHide("HdhDo", "szok"));
+						sbHtml.Append("</form>");
+						sbHtml.Append("</table>\n");
+					}
+					break;
+				case "2":
+					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					if (AldaRaData.CountCmd(CallalorSql) > 0)
+					{
+						CallalorSql = "select CallalorQz from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						CallalorQz = AldaRaData.GetFieldValue(CallalorSql, "CallalorQz");
+                        if (CallalorQz.Length < 1)
+                            AldaRaFun.FunTsxx("请设置卡号前缀，至少一个字母", CallalorLsll + "&HdhLx=1");
+					}
+					else
+						AldaRaFun.FunTsxx("请设置会员卡参数", CallalorLsll);
+
+					CallalorDthr = (HdhAllVar.HdhCardLong - CallalorQz.Length).ToString();
+					CallalorDnie = "500";
+					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					if (AldaRaData.CountCmd(CallalorSql) == 0)
+					{
+						CallalorDfou = "1";
+						CallalorDfou = CallalorDfou.PadLeft(AldaRaFun.FunGetNum(CallalorDthr), '0');
+						CallalorDfiv = "还没有发过卡";
+					}
+					else
+					{
+						CallalorSql = "select top 1 CallalorKh from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + HdhAllVar.WxUser + "' order by CallalorId desc";
+						CallalorDfou = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorKh").Replace(CallalorQz, "")).ToString();
+						CallalorDfiv = CallalorDfou;
+						CallalorDfou = (AldaRaFun.FunGetNum(CallalorDfou.Replace(CallalorQz, "")) + 1).ToString();
+						CallalorDfiv = AldaRaFun.FunGetNum(CallalorDfiv.Replace(CallalorQz, "")).ToString();
+						CallalorDfiv = CallalorDfiv.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
+						CallalorDfou = CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
+					}
+					if (CallalorDo == "szok")
+					{
+						CallalorDsvn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSl")).ToString();
+						if (CallalorDsvn != "0")
+						{
+							CallalorDnie = CallalorDsvn;
+						}
+						for (int i = 1; i <= AldaRaFun.FunGetNum(CallalorDnie); i++)
+						{
+							CallalorDsix = CallalorQz + CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
+							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj(CallalorKh,CallalorWxUser,CallalorYn) values('" + SqlStr(CallalorDsix) + "','" + HdhAllVar.WxUser + "','y')";
+							AldaRaData.ExecuteCmd(CallalorSql);
+							CallalorDfou = (AldaRaFun.FunGetNum(CallalorDfou) + 1).ToString();
+						}
+						AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Cgzjhyk.Replace(HdhAllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
+					}
+					else
+					{
+						sbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
+						sbHtml.Append("<form action=\"?action=ok\" method=\"post\">");
+						sbHtml.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
+						sbHtml.Append("<td width=\"130\"><b class='white'>项目</b></td>\n");
+						sbHtml.Append("<td><b class='white'>参数值</b></td>\n");
+						sbHtml.Append("<td width=\"20\"></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>卡号前置：</td>\n");
+						sbHtml.Append("<td>" + CallalorQz + "</td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>起始卡号：</td>\n");
+						sbHtml.Append("<td>" + CallalorQz + CallalorDfou + "</td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>发卡张数：</td>\n");
+						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorSl", CallalorDnie, "text", "", "") + "<b>张</b></td>\n<td></td></tr>\n");
+						sbHtml.Append("<tr><td></td>\n<td>最近发卡：</td>\n");
+						sbHtml.Append("<td>" + CallalorQz + CallalorDfiv + "</td>\n<td></td></tr>\n");
+						sbHtml.Append("<td colspan=\"2\">" + HdhStruct.BtnSubList("", "我要发卡", "submit", "an", "") + "</td>\n<td></td></tr>\n");
+						sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+						sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + HdhStruct.BtnSubHide("HdhDo", "szok"));
+						sbHtml.Append("</form>");
+						sbHtml.Append("</table>\n");
+					}
+					break;
+                case "3":
+                    CallalorLsll += "&HdhLx=" + CallalorLx;
+                    for (int i = 0; i <= CallalorZcss.Split(',').Length - 1; i++)
+                    {
+                        if (i == AldaRaFun.FunGetNum(CallalorDo))
+                        {
+                            if (i == 0)
+                            {
+                                CallalorDthr = "xan_red";
+                            }
+                            else
+                            {
+                                CallalorDthr += ",xan_red";
+                            }
+                        }
+                        else
+                        {
+                            if (i == 0)
+                            {
+                                CallalorDthr = "xan_blue";
+                            }
+                            else
+                            {
+                                CallalorDthr += ",xan_blue";
+                            }
+                        }
+                    }
+                    CallalorZcss = CallalorDthr;
+
+					sbHtml.Append("<table border=\"0\" width=\"100%\"><tr><td width=100 valign=\"top\">");
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[0], CallalorLsll, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[1], CallalorLsll + "&HdhDo=1", CallalorZcss.Split(HdhAllVar.VarFglDh)[1], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[2], CallalorLsll + "&HdhDo=2", CallalorZcss.Split(HdhAllVar.VarFglDh)[2], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[3], CallalorLsll + "&HdhDo=3", CallalorZcss.Split(HdhAllVar.VarFglDh)[3], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[4], CallalorLsll + "&HdhDo=4", CallalorZcss.Split(HdhAllVar.VarFglDh)[4], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[5], CallalorLsll + "&HdhDo=5", CallalorZcss.Split(HdhAllVar.VarFglDh)[5], HdhSetTs.Tsxx_Qcsywyjl));
+                    sbHtml.Append("<form action=\"?action=ok\" method=\"post\"><b>卡号或用户名：</b><br>");
+                    sbHtml.Append(HdhStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style=\"width:90%;",""));
+                    sbHtml.Append(HdhStruct.BtnSubList("", HdhSetAn.An_Tj, "submit", "\" style=\"width:90%;",""));
+                    sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+                    sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + "</form>");
+                    sbHtml.Append("</td><td valign=\"top\">");
+					
+                    switch (CallalorDo)
+					{
+						case "xg":
+							break;
+						
+						case "zt":
+							CallalorDone = AldaRaFun.FunRequest("CallalorZt"); ;
+							CallalorDtwo = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString() ;
+							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYn='" + SqlStr(CallalorDone) + "' Where CallalorId=" + CallalorDtwo + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							AldaRaData.ExecuteCmd(CallalorSql);
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+						
+						case "zc":
+							CallalorDone = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYh='n' Where CallalorId=" + CallalorDone + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							AldaRaData.ExecuteCmd(CallalorSql);
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+
+						case "5":
+							AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorYh='n' and CallalorWxUser='" + HdhAllVar.WxUser + "'");
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+
+						default:
+							HttpContext.Current.Session[HdhAllVar.PageHref] = CallalorLsll + "&HdhDo=" + CallalorDo;
+							CallalorPageSize = 20;
+							CallalorPageNow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+							if (CallalorPageNow == 0)
+							{
+								CallalorPageNow = 1;
+							}
+							CallalorTxt1 = HdhAllVar.DVarSpace + "where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							switch (CallalorDo)
+							{
+								case "1":
+									CallalorTxt1 = CallalorTxt1 + " and CallalorYn='y'";
+									break;
+								case "2":
+									CallalorTxt1 = CallalorTxt1 + " and CallalorYn='n'";
+									break;
+								case "3":
+									CallalorTxt1 = CallalorTxt1 + " and CallalorYh='n'";
+									break;
+								case "4":
+									CallalorTxt1 = CallalorTxt1 + " and CallalorYh='y'";
+									break;
+							}
+							if (!string.IsNullOrEmpty(CallalorGjc))
+							{
+								CallalorTxt1 += " and ( CallalorKh like '%" + SqlStr(CallalorGjc) + "%' Or CallalorYh like '%" + SqlStr(CallalorGjc) + "%')";
+                                HttpContext.Current.Session[HdhAllVar.PageHref] = HttpContext.Current.Session[HdhAllVar.PageHref] + "&CallalorGjc=" + CallalorGjc;
+							}
+							CallalorSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorKhsj" + CallalorTxt1;
+							CallalorRsCount = AldaRaData.CountCmd(CallalorSql);
+							CallalorPageCount = (CallalorRsCount - 1) / CallalorPageSize + 1;
+							if (CallalorPageNow > CallalorPageCount)
+							{
+								CallalorPageNow = CallalorPageCount;
+							}
+							if (CallalorPageNow < 2)
+							{
+                                CallalorSql = "select top " + CallalorPageSize +
+                                                    " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + HdhAllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + HdhAllVar.SjkQz() +
+                                                    "CallalorKhsj" + CallalorTxt1 + " order by  CallalorJksj Asc";
+							}
+							else
+							{
+                                CallalorSql = "select top " + CallalorPageSize + " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + HdhAllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + HdhAllVar.SjkQz() +
+													"CallalorKhsj" + CallalorTxt1 + " And CallalorId Not In(select top " + ((CallalorPageNow - 1) * CallalorPageSize) + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorKhsj " + CallalorTxt1 +
+													" order by  CallalorJksj Asc) order by  CallalorJksj Asc";
+							}
+							sbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
+							sbHtml.Append("<form action=\"?action=ok\" method=\"post\">");
+							sbHtml.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
+							sbHtml.Append("<td width=\"200\"><b class='white'>卡号</b></td>\n");
+							sbHtml.Append("<td width=\"80\"><b class='white'>是否领取</b></td>\n");
+                            sbHtml.Append("<td width=\"80\"><b class='white'>领取人</b></td>\n");
+                            sbHtml.Append("<td width=\"120\"><b class='white'>建卡时间</b></td>\n");
+                            sbHtml.Append("<td width=\"120\"><b class='white'>领卡时间</b></td>\n");
+							sbHtml.Append("<td width=\"80\"><b class='white'>状态</b></td>\n");
+							sbHtml.Append("<td><b class='white'>卡号管理</b></td>\n");
+							sbHtml.Append("<td width=\"20\"></td></tr>\n");
+							using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+							{
+								foreach (DataRow dr in dt.Rows)
+								{
+                                    CallalorDone = dr["CallalorId"].ToString();
+                                    CallalorSj = dr["CallalorKh"].ToString(); ;
+                                    CallalorDtwo = dr["CallalorJksj"].ToString(); ;
+                                    CallalorDthr = dr["CallalorKksj"].ToString(); ;
+                                    CallalorDfou = dr["CallalorYh"].ToString(); ;
+                                    CallalorDfiv = dr["CallalorYn"].ToString();
+                                    CallalorDsix = dr["CallalorXm"].ToString();
+
+									if (string.IsNullOrEmpty(CallalorDsix))
+									{
+										CallalorDsvn = "未领取";
+									}
+									else
+									{
+										CallalorDsvn = "已领取";
+									}
+									if (CallalorDfiv == "y")
+									{
+										CallalorDnie = "正常卡";
+									}
+									else
+									{
+										CallalorDnie = "<span class=\"red\">无效卡</span>";
+									}
+									sbHtml.Append("<tr><td width=\"10\"></td>\n");
+                                    sbHtml.Append("<td>" + CallalorSj + "(" + CallalorDsix + ")</td>\n");
+									sbHtml.Append("<td>" + CallalorDsvn + "</td>\n");
+                                    sbHtml.Append("<td>" + CallalorDsix + "</td>\n");
+                                    sbHtml.Append("<td>" + CallalorDtwo + "</td>\n");
+									sbHtml.Append("<td>" + CallalorDthr + "</td>\n");
+									sbHtml.Append("<td>" + CallalorDnie + "</td>\n");
+									sbHtml.Append("<td>");
+									if (CallalorDfou != "n")
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Zc, CallalorLsll + "&HdhDo=zc&CallalorId=" + CallalorDone, "anblue", HdhSetTs.Tsxx_Qdzcwwyq));
+									if (CallalorDfiv == "y")
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sd, CallalorLsll + "&HdhDo=zt&CallalorZt=n&CallalorId=" + CallalorDone, "anblue", HdhSetTs.Tsxx_Gbcgn));
+									else
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Qiy, CallalorLsll + "&HdhDo=zt&CallalorZt=y&CallalorId=" + CallalorDone, "anonered", HdhSetTs.Tsxx_Kqcgn));
+									sbHtml.Append("</td>\n");
+									sbHtml.Append("<td></td></tr>\n");
+								}
+							}
+							sbHtml.Append("</table>\n");
+							sbHtml.Append(HdhGetFun.FunGetPage(CallalorRsCount, CallalorPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+							break;
+					}
+					sbHtml.Append("</td></tr>\n</table>\n");
+					break;
+				case "4":
+					CallalorLb = "0";
+
+					CallalorLsll += "&HdhLx=" + CallalorLx;
+					sbHtml.Append("<table border=\"0\" width=\"100%\"><tr><td width=110 valign=\"top\" align=\"left\">");
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss("使用说明项目", CallalorLsll, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
+
+                    CallalorSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
+					using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+					{
+						foreach (DataRow dr in dt.Rows)
+						{
+							 CallalorId = dr[0].ToString();
+                             CallalorHyk = dr[1].ToString(); ;
+                             sbHtml.Append(HdhStruct.FunAnBackHrefCss(CallalorHyk, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorId, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
+						}
+					}
+					sbHtml.Append("</td><td valign=\"top\">");
+					switch (CallalorDo)
+					{
+						case "zok":
+							CallalorZcss = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorMc = AldaRaFun.FunRequestSubStr("CallalorMc", 50);
+                            CallalorDone = AldaRaFun.FunRequestSubStr("CallalorGjc", 50);
+							CallalorDtwo = AldaRaFun.FunRequestSubStr("CallalorZy", 150);
+                            CallalorHyk = AldaRaFun.FunRequest("CallalorSj");
+                            CallalorJksj = AldaRaFun.FunRequest("CallalorLr");
+							CallalorJksj = CallalorJksj.Replace("net/../../", "../");
+							CallalorSj = CallalorMc;
+							CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + HdhAllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
+							if (AldaRaData.CountCmd(CallalorSql) > 0)
+							{
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorGjc='" + SqlStr(CallalorDone) + "',CallalorZy='" + SqlStr(CallalorDtwo) + "',CallalorLr='" + SqlStr(CallalorJksj) + "',CallalorSj='" + SqlStr(CallalorHyk) + "' where CallalorLb=" + CallalorZcss + HdhAllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
+							}
+							else
+							{
+								CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn) values(" + CallalorZcss + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorDone) + "','" + SqlStr(CallalorDtwo) + "','" + SqlStr(CallalorJksj) + "','" + SqlStr(CallalorHyk) + "','y')";
+							}
+							AldaRaData.ExecuteCmd(CallalorSql);
+							CallalorSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'" ;
+							if (AldaRaData.CountCmd(CallalorSql) > 0)
+							{
+								CallalorSql = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+								using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+								{
+									foreach (DataRow dr in dt.Rows)
+									{
+                                        CallalorDtwo = dr["CallalorWj"].ToString();
+										CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorZcss + ",'" + SqlStr(CallalorSj) + "','" + SqlStr(CallalorMc.Trim().Substring(0, Math.Min(28, CallalorMc.Trim().Length))) + "','" + CallalorDtwo + "'," + AldaRaFun.FunGetNum(CallalorId) + ")";
+										AldaRaData.ExecuteCmd(CallalorSql);
+									}
+								}
+								CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+								AldaRaData.ExecuteCmd(CallalorSql);
+							}
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorZcss);
+							break;
+						
+						case "zlr":
+							CallalorZcss = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+							if (CallalorZcss != "0")
+							{
+								CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
+								if (AldaRaData.CountCmd(CallalorSql) == 0)
+                                    AldaRaFun.FunHistoryBack(xmcw.Error_Jlbcz);
+							}
+
+							CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
+							if (AldaRaData.CountCmd(CallalorSql) == 0)
+							{
+								CallalorId = "0";
+								if (CallalorZcss == "0")
+								{
+									CallalorSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorLb;
+									CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorMc");
+								}
+								else
+								{
+									CallalorSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
+									CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorMc");
+								}
+								CallalorGjc = "";
+								CallalorDtwo = "";
+								CallalorHyk = "";
+								CallalorJksj = DateTime.Now.ToString();
+							}
+							else
+							{
+								CallalorSql = "select CallalorId,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
+								using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+								{
+                                    CallalorId = dt.Rows[0][0].ToString();
+                                    CallalorMc = dt.Rows[0][1].ToString(); 
+                                    CallalorGjc = dt.Rows[0][2].ToString();
+                                    CallalorDtwo = dt.Rows[0][3].ToString(); ;
+                                    CallalorHyk = dt.Rows[0][4].ToString(); 
+                                    CallalorJksj = dt.Rows[0][5].ToString();
+								}
+							}
+							sbHtml.Append("<table class=\"lb\" cellspacing=\"0\">\n");
+							sbHtml.Append("<form action=\"?action=ok\" method=\"post\" onsubmit='addlr()'>\n");
+							sbHtml.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>当前管理模块：</b></td><td align=\"left\">" + CallalorMc + "</td><td width=\"10\"></td></tr>\n");
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorMc", CallalorMc));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorGjc", CallalorGjc));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorZy", CallalorDtwo));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorSj", DateTime.Now.ToString()));
+							sbHtml.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
+                            sbHtml.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"ueditor.config.js\"></script>\n");//配置
+                            sbHtml.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"ueditor.all.min.js\"> </script>\n");//实现代码
+                            sbHtml.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"lang/zh-cn/zh-cn.js\"></script>\n");//语言包
+                            sbHtml.Append("<script id=\"editor\" type=\"text/plain\" style=\"width:100%;height:500px;\">" + CallalorHyk + "</script>\n");
+							sbHtml.Append("<input name=\"CallalorLr\" type=\"hidden\" id=\"CallalorLr\" />\n");
+							sbHtml.Append("<script type=\"text/javascript\">\n");
+							sbHtml.Append(" var ue = UE.getEditor('editor');");
+							sbHtml.Append(" function addlr() {");
+                            sbHtml.Append(" document.getElementById(\"CallalorLr\").value = UE.getEditor('editor').getContent();");
+							sbHtml.Append("  return 1;");
+							sbHtml.Append(" }");
+							sbHtml.Append("</script>\n");
+                            sbHtml.Append("</td><td width=\"10\"></td></tr>\n");
+                            sbHtml.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
+							sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
+							sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
+							sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "zok"));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", CallalorId));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorZlb", CallalorZcss));
+							sbHtml.Append("</td><td width=\"10\"></td></tr>\n");
+							sbHtml.Append("</form>\n");
+							sbHtml.Append("</table>\n");
+							break;
+						
+						case "del":
+							CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            websafe.OutFeiFa(CallalorId);
+							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							AldaRaData.ExecuteCmd(CallalorSql);
+							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorNum;
+							AldaRaData.ExecuteCmd(CallalorSql);
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+						case "upp":
+							CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            websafe.OutFeiFa(CallalorId);
+							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							if (AldaRaData.CountCmd(CallalorSql) == 0)
+                                AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
+							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorId = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
+							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl desc";
+							CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
+							if (CallalorMc.Trim().Length > 0)
+							{
+								CallalorHyk = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
+								AldaRaData.ExecuteCmd(CallalorSql);
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+								AldaRaData.ExecuteCmd(CallalorSql);
+							}
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+						case "dnn":
+							CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            websafe.OutFeiFa(CallalorId);
+							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							if (AldaRaData.CountCmd(CallalorSql) == 0)
+                                AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
+							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorId = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
+							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
+							CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
+							if (CallalorMc.Trim().Length > 0)
+							{
+								CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
+								CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
+								CallalorHyk = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
+								AldaRaData.ExecuteCmd(CallalorSql);
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+								AldaRaData.ExecuteCmd(CallalorSql);
+							}
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+						
+						case "add":
+							CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            websafe.OutFeiFa(CallalorId);
+							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorId = AldaRaFun.FunRequest("CallalorMc");
+							CallalorMc = AldaRaFun.FunRequest("CallalorDh");
+							if (CallalorNum > 0)
+							{
+								if (CallalorLb == "0")
+									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
+								HdhGetSub.SubEmptyBack(CallalorId, "模块名称不能为空！");
+								CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+								if (AldaRaData.CountCmd(CallalorSql) == 0)
+                                    AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
+								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + SqlStr(CallalorId) + "',CallalorDh='" + SqlStr(CallalorMc) + "',CallalorDlb=0,CallalorHy='y' where CallalorId=" + CallalorNum;
+							}
+							else
+							{
+								if (CallalorLb == "0")
+									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
+								HdhGetSub.SubEmptyBack(CallalorId, "页面标题不能为空！");
+								CallalorSql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Desc";
+								CallalorLr = Convert.ToString(AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorPl")) + 1);
+								if (CallalorLr.Trim().Length.Equals(0))
+								{
+									CallalorLr = "0";
+								}
+
+								CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorHy) values('" + SqlStr(CallalorId) + "'," + CallalorLr + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','y')";
+							}
+							AldaRaData.ExecuteCmd(CallalorSql);
+							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							break;
+
+						default:
+							CallalorTxt2 = "说明名称";
+							sbHtml.Append("<table class=\"lb\" cellspacing=\"0\">\n");
+							sbHtml.Append("<form action=\"?action=ok\" method=\"post\">\n");
+							sbHtml.Append("<tr>\n");
+							sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
+							sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", "", "text", "", "") + "</td><td>\n");
+							sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
+							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
+							sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
+							sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "add"));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", "0"));
+							sbHtml.Append("</td></tr>\n");
+							sbHtml.Append("</form>\n");
+							CallalorSql = "select CallalorId,CallalorMc,CallalorDh from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
+							using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+							{
+								foreach (DataRow dr in dt.Rows)
+								{
+									CallalorId = dr[0].ToString();
+									CallalorMc = dr[1].ToString();
+									sbHtml.Append("<form action=\"?action=ok\" method=\"post\">\n");
+									sbHtml.Append("<tr>\n");
+									sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
+									sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text", "", "") + "</td><td>\n");
+									sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+									sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
+									sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+									sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
+									sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
+									sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "add"));
+									sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", CallalorId));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=del&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=upp&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xqyyw));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=dnn&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xhyyw));
+									sbHtml.Append("</td></tr>\n");
+									sbHtml.Append("</form>\n");
+								}
+							}
+							sbHtml.Append("</table>\n");
+							break;
+					}
+                    sbHtml.Append(" </table>");
+                    sbHtml.Append("</td></tr></table>");
+					break;
+				case "qcbt":
+					if (CallalorDo == "tp" || CallalorDo == "bj")
+					{
+						CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsz set Callalor" + CallalorDo + "='n' Where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						AldaRaData.ExecuteCmd(CallalorSql);
+					}
+					AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+					break;
+				default:
+		            CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+		            if (AldaRaData.CountCmd(CallalorSql) > 0)
+		            {
+		                CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorTp,CallalorBj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+		                using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
+		                {
+		                    if (dt.Rows.Count > 0)
+		                    {
+		                        CallalorMc1 = dt.Rows[0][0].ToString();
+		                        CallalorQz = dt.Rows[0][1].ToString();
+		                        CallalorBy = dt.Rows[0][2].ToString();
+		                        CallalorXfhg = dt.Rows[0][3].ToString();
+		                        CallalorXfmm = dt.Rows[0][4].ToString();
+		                        CallalorDone = dt.Rows[0][5].ToString();
+		                        if (CallalorDone.Length < 5)
+		                            CallalorDone = xz.CallalorLogo;
+		                        CallalorDone = "../" + CallalorDone;
+		                        CallalorDtwo = dt.Rows[0][6].ToString();
+		                        if (CallalorDtwo.Length < 5)
+		                            CallalorDtwo = "images/card_bj.png";
+		                        else
+		                            CallalorDtwo = "../" + CallalorDtwo;
+		                    }
+		                }
+		            }
+		            else
+		                AldaRaFun.FunTsxx("请设置会员卡参数", CallalorLsll + "&HdhLx=1");
+
+		            sbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
+		            sbHtml.Append("<form action=\"?action=ok\" method=\"post\">");
+		            sbHtml.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
+		            sbHtml.Append("<td width=\"130\"><b class='white'>" + xmxm.Gnmk + "</b></td>\n");
+		            sbHtml.Append("<td><b class='white'>" + HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[0] + "</b></td>\n");
+		            sbHtml.Append("<td width=\"20\"></td></tr>\n");
+		            sbHtml.Append("<tr><td width=\"10\"></td>\n");
+		            sbHtml.Append("<td width=\"130\">");
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[5], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hyktp", "xan_blue", "auto", ""));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=tp", "xan_blue", HdhSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[7], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hykbj", "xan_blue", "auto", ""));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=bj", "xan_blue", HdhSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append("</td>\n<td>");
+		            sbHtml.Append("<div class='cardcenter' >");
+		            sbHtml.Append("<div class='card'>");
+		            sbHtml.Append("<img src='" + CallalorDtwo + "' class='cardbg' />");
+		            sbHtml.Append("<img id='cardlogo' class='logo' src='" + CallalorDone + "'>");
+		            sbHtml.Append("<h1 style='color:#611D09'>" + CallalorMc1 + "</h1>");
+		            sbHtml.Append("<strong class='pdo verify' style='color:#4D52FF'>");
+		            sbHtml.Append("<span id='cdnb' >");
+		            sbHtml.Append("<em>会员卡号</em>");
+		            sbHtml.Append("此处显示会员卡的卡号");
+		            sbHtml.Append("</span>");
+		            sbHtml.Append("</strong>");
+		            sbHtml.Append("</div>");
+		            sbHtml.Append("<b >" + CallalorBy + "</b>");
+		            sbHtml.Append("</div>");
+		            sbHtml.Append("</td>\n<td width=\"20\"></td></tr>\n");
+		            sbHtml.Append("</table>\n");
+					break;
+			}
+			return sbHtml.ToString();
+		}
+
+		private static string SqlStr(string value)
+		{
+			return value == null ? value : value.Replace("'", "''");
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using AldaRaSub;
+using Newtonsoft.Json.Linq;
+
+public partial class AldaRa_QqMapSearch : System.Web.UI.Page
+{
+    public string QqMapApi = AldaRaFun.FunGetAppVar("QqMapApi");
+    public string GetLocation = "http://apis.map.qq.com/ws/location/v1/ip?ip=" + AldaRaFun.FunGetIp() + "&key=" + AldaRaFun.FunGetAppVar("QqMapApi");
+    public string x = "";
+    public string y = "";
+    public string cityName = "";
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+        // Runs on every request, postbacks included, so each load makes a fresh lookup call; any
+        // request or parse failure is uncaught and fails the page.
+        string backStr = AldaRaWebRequest.BeltedorGetData(GetLocation, "GET", "UTF-8");
+        JObject jo = JObject.Parse(backStr);
+        // The x field holds latitude and y holds longitude, not the usual x/y order.
+        x = jo["result"]["location"]["lat"].ToString();
+        y = jo["result"]["location"]["lng"].ToString();
+        cityName = jo["result"]["ad_info"]["city"].ToString();
+    }
+}

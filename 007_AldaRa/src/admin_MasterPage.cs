@@ -1,0 +1,36 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Data.Sql;
+using System.Data.SqlClient;
+using AldaRaSub.LeiBie;
+using TalraRa;
+using TalraRa.ClassDll;
+using TalraRa.ModelDll;
+using AldaRa.AppCode;
+using TalraRa.AldaRaEnum;
+using AldaRaSub;
+
+public class admin_MasterPage : System.Web.UI.MasterPage
+{
+    /// <summary>
+    /// Holds "1" until Page_Load replaces it with the theme name.
+    /// </summary>
+    public string HdhCallalorCss = "1";
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        HdhGetFun.FunGetAdminQx();
+        HdhDoDef.GetMainCom();
+        HdhGetFun.FunIsAdmin();
+        AppSys.GetHdh ogetdonforcss = new AppSys.GetHdh();
+        ogetdonforcss.SetValue("y");
+        // Enum.GetName returns null when the number matches no HdhAdminCssValue member, so the
+        // field can end up null here.
+        HdhCallalorCss = Enum.GetName(typeof(HdhAdminCssValue), AldaRaFun.FunGetNum(ogetdonforcss.CallalorCss));
+        // The title is the CallalorGs value followed directly by the Htglzx label, with no
+        // separator.
+        Page.Title = ogetdonforcss.CallalorGs + HdhSetMk.Htglzx;
+    }
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Web;
+using FennoNor;
+using AldaRaSub;
+using TalraRa;
+using System.Data;
+using System.Web.UI.WebControls;
+using AldaRa.AppCode;
+using AldaRa.AppCode.HdhContent;
+using AldaRa.AppCode.AppSys;
+using AldaRa.Admin;
+
+public partial class Admin_cert : System.Web.UI.Page
+{
+    public string HdhListStr = "";
+
+    protected void Page_Load(object sender, System.EventArgs e)
+    {
+        string callalorAllCs;
+        string callalorKenbest;
+        string donformLeftUrl;
+        string donformklx;
+        string donforlsStr = "";
+
+        string donforywpd = string.Empty;
+        hdhNews HdhNews = new hdhNews();
+        HdhGetSub.SubRunValue();
+        HdhAdminPub HdhAdminPub = new HdhAdminPub();
+        GetGlyInfo GetGlyInfo = new GetGlyInfo();
+        GetHdh GetHdh = new GetHdh();
+        GetHdh.AdminIsOk();
+        GetHdh.SetValue("y");
+        GetHdh.SetBoolWebSiteFunction();
+        GetGlyInfo.SetValue("");
+        int intMmQx = HdhGetFun.FunGetAdminQx();
+        bool blnAdminBqyn = GetHdh.AdminBqYn;
+        string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
+        string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
+        string donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+        AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+        HdhAdminMain HdhAdminMain = new HdhAdminMain();
+        HdhAllXm HdhAllXm = new HdhAllXm();
+        HdhAllCw HdhAllCw = new HdhAllCw();
+        HdhToLabel HdhToLabel = new HdhToLabel();
+
+
+        HdhListStr = "";
+        AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+        callalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+        websafe.OutFeiFa(callalorAllCs);
+        callalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+        websafe.OutFeiFa(callalorKenbest);
+        donforlsStr = AldaRaFun.FunRequest("HdhKey");
+        AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+        HdhGetSub.DoDirExists(callalorAllCs);
+        donformLeftUrl = HdhGetData.GetDirData(callalorAllCs);
+        donformklx = HdhGetData.GetMklx(callalorAllCs);
+        HdhListStr = HdhStruct.AdminRightTop(donformLeftUrl + HdhAllXm.Glzx);
+        HdhListStr = HdhListStr + HdhStruct.AdminRightL();
+        if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
+        {
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+        }
+        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有证书", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+        if (!string.IsNullOrEmpty(donforlsStr))
+        {
+            HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + donforlsStr;
+        }
+        HdhListStr = HdhListStr + HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
+        string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+        string callalorAdmission = "";
+        string callalorLbname = "";
+        using (DataTable dt = AldaRaData.GetDataTable(strSql))
+        {
+            foreach (DataRow dr in dt.Rows)
+            {
+                callalorAdmission = dr[0].ToString();
+                callalorLbname = dr[1].ToString();
+                if (AldaRaFun.FunRequest("CallalorLb") == callalorAdmission)
+                {
+                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
+                }
+                else
+                {
+                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
+                }
+            }
+
+        }
+        HdhListStr = HdhListStr + HdhStruct.AdminRightR();
+        HdhListStr = HdhListStr + HdhStruct.AdminRightFot();
+
+        switch (callalorKenbest)
+        {
+            case "photo":   //浏览图片
+                HdhListStr = HdhListStr + HdhNews.NewsPhotoesCenter(callalorAllCs, callalorKenbest);
+                break;
+            case "add":   //增加修改新闻内容
+                HdhListStr = HdhListStr + HdhNews.NewsPicAddModi(callalorAllCs, callalorKenbest);
+                break;
+            case "lb":     //栏目和属性标签管理
+                HdhListStr = HdhListStr + HdhAdminMain.HdhSjlm(callalorAllCs, callalorKenbest);
+                break;
+            case "glq":
+                HdhListStr = HdhListStr + HdhNews.NewsListState(callalorAllCs, callalorKenbest);
+                break;
+            case "donfordoallchoice":     //按照自定义属性批量更新
+                HdhListStr = HdhListStr + HdhNews.DoAllChoice(callalorAllCs, callalorKenbest);
+                break;
+            case "more":     //显示备注信息
+                HdhListStr = HdhListStr + HdhNews.MoreRemark(callalorAllCs, callalorKenbest);
+                break;
+
+            default:   //显示新闻内容列表
+                HdhListStr = HdhListStr + HdhNews.NewsList(callalorAllCs, callalorKenbest);
+                break;
+        }
+
+        HdhGetSub.EndRunValue();
+    }
+}

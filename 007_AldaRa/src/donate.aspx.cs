@@ -1,0 +1,229 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Text;
+
+using TalraRa;
+using FennoNor;
+using AldaRaSub;
+
+using AldaRa.AppCode;
+using AldaRa.AppCode.AppSys;
+using AldaRa.AppCode.BeltedorContent;
+
+public partial class Admin_donate : System.Web.UI.Page
+{
+    public string BeltedorListStr = "";
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        //加载时执行类
+        BeltedorGetSub.SubRunValue();
+
+        BeltedorAdminPub bcpubz = new BeltedorAdminPub();
+        GetBeltedor bclbx = new GetBeltedor();
+
+        bclbx.SetDataBase();
+        int BCmxbb = bclbx.AldaRaDataType;
+
+        GetGlyInfo bchkzb = new GetGlyInfo();
+        GetBeltedor bckdyb = new GetBeltedor();
+
+        //获取系统权限值
+        bckdyb.AdminIsOk();
+        bckdyb.SetValue("y");
+        bckdyb.SetBoolWebSiteFunction();
+
+        //绑定变量
+        bchkzb.SetValue("");
+
+        ////级别权限为最初始级
+        int bcintq = BeltedorGetFun.FunGetAdminQx();
+
+        //判断信息审核后可编辑情况
+        string bcgbzxsh = bckdyb.AdminBqYn;
+
+        string JcZdshYn = BeltedorGetData.GetCsYn("donforhdhzdshysh");
+        string JcZdsczYn = BeltedorGetData.GetCsYn("donformemberartic");
+        string JcZdxzsczYn = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
+
+        //获取管理代码
+        string bcadkey = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+
+        BeltedorAdminMain bcglmained = new BeltedorAdminMain();
+        BeltedorAllXm bcxm = new BeltedorAllXm();
+        BeltedorAllCw bcallcw = new BeltedorAllCw();
+
+        BeltedorToLabel bctlabel = new BeltedorToLabel();
+
+        beltedorDonate bc_DonformainClass = new beltedorDonate();
+
+        string BCvarhdhdt;
+
+        string bcklsql, bcdonforhdhbqid = "", bcdonforhdhbqmc = "", BCsysgg;
+        BCsysgg = BeltedorAllVar.SysGgsxCpgg;
+
+        // A missing or non-numeric DMs becomes 0.
+        int bcky = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs"));
+        string bcdlx;
+        bcdlx = bcky.ToString();
+        string bcyndd = AldaRaFun.FunRequest("CallalorYn");
+        StringBuilder bcmbxattrinfo = new StringBuilder();
+        BeltedorListStr = "";
+
+        // Marks menu 1 as the active admin menu in the session.
+        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");
+
+        string bcfenlei;
+        string bcgjzXss = "";
+
+        //禁止非法提交
+        string varnavclass;
+        varnavclass = AldaRaFun.FunRequest("CallalorAllCs");
+        // The category parameter and the view selector are both checked before they reach a
+        // session value, a directory lookup or a query.
+        websafe.OutFeiFa(varnavclass);
+        BCvarhdhdt = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+        websafe.OutFeiFa(BCvarhdhdt);
+        bcgjzXss = AldaRaFun.FunRequest("BeltedorKey");
+
+
+        // The session base link is reset on every request, so filters from earlier requests never
+        // pile up in it. Every toolbar link below is built from it, so it must be set first.
+        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
+        BeltedorGetSub.DoDirExists(varnavclass);
+
+        bcfenlei = BeltedorGetData.GetDirData(varnavclass);
+        int bcmlx2;
+
+        bcmlx2 = BeltedorGetData.GetMklx(varnavclass);
+        //主功能菜单
+        BeltedorListStr = BeltedorStruct.AdminRightTop(bcfenlei + bcxm.Glzx);
+        // Each toolbar row opens with AdminRightL and must close with AdminRightR before the next
+        // row starts; AdminRightFot ends the toolbar.
+        BeltedorListStr += BeltedorStruct.AdminRightL();
+
+        //管理栏目
+        if (bcintq < 1 || bckdyb._boolDonforhdhzlmgl)
+        {
+            BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcxm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+        }
+        //添加资料
+        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        //所有资料
+        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+
+        if (string.IsNullOrEmpty(bcgjzXss) == false)
+        {
+            // The search keyword is URL-encoded and appended to the session base link, so every
+            // toolbar link built after this point keeps the search; links built earlier do not.
+            HttpContext.Current.Session[BeltedorAllVar.AdminHref] += "&BeltedorKey=" + HttpUtility.UrlEncode(bcgjzXss);
+        }
+
+        BeltedorListStr += BeltedorGetData.BeltedorHtSearch(bcgjzXss, varnavclass, "0");
+        /////按发信人分类
+
+        bcklsql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(varnavclass) + "  Order by CallalorPl Asc";
+        using (DataTable ddtlistB = AldaRaData.GetDataTable(bcklsql))
+        {
+            foreach (DataRow bcsdrb in ddtlistB.Rows)
+            {
+                bcdonforhdhbqid = bcsdrb[0].ToString();
+                bcdonforhdhbqmc = bcsdrb[1].ToString();
+                // The category currently chosen in the request gets the "xan_red" style so it
+                // stands out; the others get "xan". Category filter links drop the CallalorYn
+                // filter.
+                if ((AldaRaFun.FunRequest("CallalorLb") == bcdonforhdhbqid))
+                {
+                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
+                }
+                else
+                { BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan", "auto", "icon-file"); }
+            }
+        }
+        BeltedorListStr += BeltedorStruct.AdminRightR();
+
+
+        ///退稿 等级
+        BeltedorListStr += BeltedorStruct.AdminRightL();
+        // Exactly one of the five review-state links gets the "xan_red" style: the one that
+        // matches CallalorYn. Any value other than y, n, d or t, including an empty one, highlights
+        // "ALL".
+        switch (bcyndd)
+        {
+            case "y":
+                // "ALL" links to the base link with no CallalorYn, so it clears the review-state
+                // filter but keeps the category and search.
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                break;
+            case "n":
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                break;
+            case "d":
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                break;
+            case "t":
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
+                break;
+            default:
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_red", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                break;
+        }
+
+
+        BeltedorListStr += BeltedorStruct.AdminRightR();
+
+
+        BeltedorListStr += BeltedorStruct.AdminRightFot();
+
+        // The view is chosen by the request parameter named in BeltedorVarZblm. Any value not
+        // listed here, including an empty one, shows the record list.
+        switch (BCvarhdhdt)
+        {
+            case "photo":
+                BeltedorListStr += bc_DonformainClass.NewsPhotoesCenter(varnavclass, BCvarhdhdt);
+                break;
+
+            case "more":
+                BeltedorListStr += bc_DonformainClass.MoreRemark(varnavclass, BCvarhdhdt);
+                break;
+            case "add":
+                BeltedorListStr += bc_DonformainClass.NewsPicAddModi(varnavclass, BCvarhdhdt);
+                break;
+            case "lb":
+                // Category management uses the shared admin handler, not the donation class.
+                BeltedorListStr += bcglmained.BeltedorSjlm(varnavclass, BCvarhdhdt);
+                break;
+            case "glq":
+                BeltedorListStr += bc_DonformainClass.NewsListState(varnavclass, BCvarhdhdt);
+                break;
+            case "donfordoallchoice":
+                BeltedorListStr += bc_DonformainClass.DoAllChoice(varnavclass, BCvarhdhdt);
+                break;
+            default:
+                BeltedorListStr += bc_DonformainClass.NewsList(varnavclass, BCvarhdhdt);
+                break;
+        }
+        //最终执行页面动态变量
+        BeltedorGetSub.EndRunValue();
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Text;
+using AldaRa.AppCode;
+using System.IO;
+using AldaRaSub;
+using TalraRa;
+using FennoNor;
+
+
+public partial class m_api : System.Web.UI.Page
+{
+    HdhToLabel HdhToLabel = new HdhToLabel();
+    string Token = "token";
+
+    private static string SqlText(string value)
+    {
+        return (value ?? "").Replace("'", "''");
+    }
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        string HdhLx, HdhSql, HdhHqz;
+        string HdhTemp = "";
+        string HdhSign = "";
+        HdhLx = AldaRaFun.FunRequest("lx");
+        System.Web.HttpContext.Current.Session[HdhAllVar.SesGetPcSjDir] = HdhAllVar.SysGetSjDir;
+        //开启接口
+        HdhSql = "select CallalorYn,CallalorToKen from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSsPt='" + SqlText(HdhLx) + "'";
+        HdhHqz = AldaRaData.GetFieldValue(HdhSql, "CallalorYn");
+        if (HdhHqz != "y")
+        {
+            Token = AldaRaData.GetFieldValue(HdhSql, "CallalorToKen");
+            HdhSign = HttpContext.Current.Request.QueryString["echoStr"];
+            switch (HdhLx)
+            {
+                case "wx":
+                    if (HdhApiWx.CheckSignature(Token) && !string.IsNullOrEmpty(HdhSign))
+                    {
+                        HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
+                        AldaRaData.ExecuteCmd(HdhSql);
+                        HdhGetSub.CallalorOver(HdhSign);
+                    }
+                    break;
+                case "xzh":
+                    string HdhMsgSignature = AldaRaSub.AldaRaFun.FunRequest("strToken");
+                    string HdhTimeStamp = AldaRaSub.AldaRaFun.FunRequest("intTimeStamp");
+                    string HdhNonce = AldaRaSub.AldaRaFun.FunRequest("strNonce");
+                    string HdhEncryptMsg = AldaRaSub.AldaRaFun.FunRequest("strEncryptMsg");
+                    if (HdhApiWx.CheckSignature(Token) && !string.IsNullOrEmpty(HdhSign))
+                    {
+                        HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
+                        AldaRaData.ExecuteCmd(HdhSql);
+                        HdhGetSub.CallalorOver(HdhSign);
+                    }
+                    break;
+            }
+            HdhGetSub.CallalorEnd();
+            return;
+        }
+        //END开启接口
+        //清退未登陆会员
+        if (AldaRaFun.FunGetSesVal(HdhAllVar.SesMem).Trim().Length > 0)
+        {
+            HdhSql = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlText(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem)) + "'";
+            if (AldaRaData.CountCmd(HdhSql) == 0)
+            {
+                AldaRaFun.FunSetSesVal(HdhAllVar.SesMem, "");
+            }
+        }
+        
+        
+        //END 清退未登陆会员
+        System.Web.HttpContext.Current.Session[HdhAllVar.Lx] = HdhLx;
+        //API判断
+        switch (HdhLx)
+        {
+            case "wx"://微信
+                HdhToLabel.SetDefDir();
+                if (Request.HttpMethod.ToLower() == "post")
+                {
+                    try
+                    {
+                        Stream MyStream = System.Web.HttpContext.Current.Request.InputStream;
+                        byte[] MyData = new byte[MyStream.Length];
+                        MyStream.Read(MyData, 0, (int)MyStream.Length);
+                        HdhTemp = System.Text.Encoding.UTF8.GetString(MyData);
+                        if (!string.IsNullOrEmpty(HdhTemp))
+                        {
+                            HdhApiWx.ApiCallalorMsg(HdhTemp);
+                        }
+                    }
+                    catch (Exception Ex)
+                    {
+                    }
+                }
+                break;
+            case "xzh":
+                HdhToLabel.SetDefDir();
+                if (Request.HttpMethod.ToLower() == "post")
+                {
+                    try
+                    {
+                        Stream MyStream = System.Web.HttpContext.Current.Request.InputStream;
+                        byte[] MyData = new byte[MyStream.Length];
+                        MyStream.Read(MyData, 0, (int)MyStream.Length);
+                        HdhTemp = System.Text.Encoding.UTF8.GetString(MyData);
+                        if (!string.IsNullOrEmpty(HdhTemp))
+                        {
+                            HdhApiXzh.ApiCallalorMsg(HdhTemp);
+                        }
+                    }
+                    catch (Exception Ex)
+                    {
+                    }
+                }
+                break;
+        }
+    }
+    
+
+
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using System.Data;
+
+using TalraRa;
+using AldaRaSub;
+using FennoNor;
+using AldaRa.AppCode.BeltedorContent;
+using AldaRa.AppCode;
+using AldaRa.AppCode.AppSys;
+using AldaRa.AppCode.WebSite;
+
+
+public partial class Admin_page : System.Web.UI.Page
+{
+    private string CallalorAllCs;
+    private string CallalorDalvobex;
+    public string BeltedorListStr="";
+    private string Ymc;
+    private string Sql;
+    private string DtempOne;
+    private string DtempTwo;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        GetBeltedor objGet = new GetBeltedor();
+        int mygly = BeltedorGetFun.FunGetAdminQx();
+        objGet.SetBoolWebSiteFunction();
+        objGet.SetValue("y");
+        bool _bCollocationInformation = objGet.AdminBqYn;
+
+        BeltedorGetSub.SubRunValue();
+        BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
+        BeltedorAdminMain BeltedorAdminMainObj = new BeltedorAdminMain();
+        BeltedorListStr = "";
+        BeltedorAllCw BeltedorAllCwObj = new BeltedorAllCw();
+
+        
+        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //会员系统权限
+        CallalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+        websafe.OutFeiFa(CallalorAllCs);
+        CallalorDalvobex = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+        websafe.OutFeiFa(CallalorDalvobex);
+        // An empty view value opens the editor, so the page never shows only buttons.
+        if (CallalorDalvobex.Trim().Length < 1)
+        {
+            CallalorDalvobex = "add";
+        }
+        // The number conversion runs after OutFeiFa has checked the raw value. "0" selects helper
+        // content instead of a single-page directory.
+        CallalorAllCs = AldaRaFun.FunGetNum(CallalorAllCs).ToString();   //参数
+        // The link base is reset on every load, so button links carry only CallalorAllCs.
+        HttpContext.Current.Session[BeltedorAllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
+
+        if (CallalorAllCs == "0")
+        {
+            Ymc = "辅助内容管理";
+        }
+        else
+        {
+            BeltedorGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
+            Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
+        }
+        BeltedorListStr = BeltedorStruct.AdminRightTop(Ymc + "管理中心");  //栏目顶部部分
+        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightL();
+        // Helper content only gets the module-management button. Real directories get page
+        // management when mygly is below 1 or the flag is set, plus an "all data" link with
+        // CallalorZlb=0.
+        if (CallalorAllCs == "0")
+        {
+            BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("辅助模块管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+        }
+        else
+        {
+            if (mygly < 1 || objGet._boolDonforhdhzlmgl)  //普通管理员
+            {
+                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("分页管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+            }
+
+
+            BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=0", "xan", "auto", "icon-file");
+        }
+        // Only rows with CallalorHy='n' and an empty or null CallalorDh become page buttons,
+        // ordered by CallalorPl.
+        Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorHy='n' And CallalorDlb=" + CallalorAllCs + "  Order By CallalorPl Asc";
+        DataTable dt = AldaRaData.GetDataTable(Sql);
+        foreach (DataRow rowOne in dt.Rows)
+        {
+            DtempOne = rowOne[0].ToString();    //返回结果集DonforId
+            DtempTwo = rowOne[1].ToString();    //返回结果集DonforMc
+            // CallalorZlb is reduced to a number and compared as text with each row id to
+            // highlight the current page. A missing value becomes the same as the "all data"
+            // link's 0.
+            int zlbid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));      //sql注入处理
+            if (zlbid.ToString() == DtempOne)
+            {
+                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
+            }
+            else
+            {
+                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
+            }
+        }
+        dt.Dispose();
+        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightR();
+        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightFot();
+
+        BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
+        // Only "add" and "lb" render content. Any other value shows just the buttons.
+        switch (CallalorDalvobex)  //栏目
+        {
+            case "add":
+                BeltedorListStr = BeltedorListStr + my.NewsPicAddModi(CallalorAllCs, CallalorDalvobex);
+                break;
+            case "lb":
+                BeltedorListStr = BeltedorListStr + BeltedorAdminMainObj.BeltedorSjlm(CallalorAllCs, CallalorDalvobex);
+                break;
+        }
+        // This pairs with SubRunValue near the start of the load.
+        BeltedorGetSub.EndRunValue();  //运行结束
+    }
+}
