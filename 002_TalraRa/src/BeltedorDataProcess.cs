@@ -414,10 +414,10 @@ namespace TalraRa
                     BeltedorHtml += "<form action=\"?action=ok\" method=\"post\" onsubmit='addlr()'>\n";
                     sql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorLb;
                     BeltedorHtml += "<tr><td width=\"10\"></td><td width=\"100\" ><b>当前管理模块：</b></td><td align=\"left\">" + CallalorMc + "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<b>调用标签：</b>[module:" + AldaRaData.GetFieldValue(sql, "CallalorDh") + "]</td><td width=\"10\"></td></tr>\n";
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorMc", CallalorMc);
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorGjc", CallalorGjc);
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorZy", CallalorZy);
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorSj", System.DateTime.Now.ToString());
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorMc", CallalorMc);
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorGjc", CallalorGjc);
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorZy", CallalorZy);
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorSj", System.DateTime.Now.ToString());
                     BeltedorHtml += "<tr><td width=\"10\"></td><td colspan=\"2\" align=left>\n";
                     switch (MkType)
                     {
@@ -441,13 +441,13 @@ namespace TalraRa
                     }
                     BeltedorHtml += "</td><td width=\"10\"></td></tr>\n";
                     BeltedorHtml += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    BeltedorHtml += BeltedorStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "anonered", "");
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorAllCs", CallalorDir);
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorDalvobex", AldaRaFun.AldaRaRequest("CallalorDalvobex"));
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorCzMs", "addok");
-                    BeltedorHtml += BeltedorStruct.BtnSubHide(MkVar, MkVal);
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorType", AldaRaFun.AldaRaRequest("CallalorType"));
-                    BeltedorHtml += BeltedorStruct.BtnSubHide("CallalorId", CallalorId);
+                    BeltedorHtml += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "anonered", "");
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorAllCs", CallalorDir);
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorDalvobex", AldaRaFun.AldaRaRequest("CallalorDalvobex"));
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorCzMs", "addok");
+                    BeltedorHtml += HdhStruct.BtnSubHide(MkVar, MkVal);
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorType", AldaRaFun.AldaRaRequest("CallalorType"));
+                    BeltedorHtml += HdhStruct.BtnSubHide("CallalorId", CallalorId);
                     BeltedorHtml += "</td><td width=\"10\"></td></tr>\n";
                     BeltedorHtml += "</form>\n";
                     if (MkRem.Trim().Length > 0)
@@ -548,7 +548,7 @@ namespace TalraRa
             switch (ListType)
             {
                 case "4":
-                    sb.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", "ztgl"));
+                    sb.Append(HdhStruct.BtnSubHide("CallalorDalvobex", "ztgl"));
                     break;
                 case "3":
                     sb.Append("<td width='10'></td><td><select Size='1' name='' onchange=\"BeltedorToHref('" + backHref + "&CallalorDalvobex=tags&CallalorSsfl=" + CallalorSsfl + "&BeltedorXslx='+this.value)\">");
@@ -558,7 +558,7 @@ namespace TalraRa
                         sb.Append("<option value='" + tm.ToString() + "'" + (System.Convert.ToInt16(BeltedorXslx) == tm ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorEnum.BeltedorMainEnum.AuditClose), tm) + "</option>");
                     }
                     sb.Append("</select>");
-                    sb.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", "tags"));
+                    sb.Append(HdhStruct.BtnSubHide("CallalorDalvobex", "tags"));
                     break;
                 case "2":
                     break;
@@ -608,17 +608,17 @@ namespace TalraRa
             }
             sb.Append("</td>");
             sb.Append("<td style='width:170px;'><b class=\"xanred\">" + Xm.Gjc + "：</b>");
-            sb.Append(BeltedorStruct.BtnSubList("BeltedorKey", BeltedorKey, "text", "xanred\" id='BeltedorKey' style=\"width:50px;", ""));
+            sb.Append(HdhStruct.BtnSubList("BeltedorKey", BeltedorKey, "text", "xanred\" id='BeltedorKey' style=\"width:50px;", ""));
             sb.Append("</td><td>");
-            sb.Append(BeltedorStruct.BtnSubList("", Xm.WoSou, "submit", "xanred", ""));
-            sb.Append(BeltedorStruct.BtnSubList("", "清除\" onclick=\" document.getElementById('BeltedorKey').value='';this.form.submit() ", "button", "xanred", ""));
+            sb.Append(HdhStruct.BtnSubList("", Xm.WoSou, "submit", "xanred", ""));
+            sb.Append(HdhStruct.BtnSubList("", "清除\" onclick=\" document.getElementById('BeltedorKey').value='';this.form.submit() ", "button", "xanred", ""));
             if (AldaRaFun.AldaRaIsNum(CallalorAllCs))
             {
-                sb.Append(BeltedorStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
+                sb.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
             }
             else
             {
-                sb.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorAllCs));
+                sb.Append(HdhStruct.BtnSubHide("CallalorDalvobex", CallalorAllCs));
                 switch (CallalorAllCs)
                 {
                     case "temp":
@@ -627,8 +627,8 @@ namespace TalraRa
                             temp = "1";
 
                         }
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorYn", temp));
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorLb", AldaRaFun.AldaRaRequest("CallalorLb")));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorYn", temp));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorLb", AldaRaFun.AldaRaRequest("CallalorLb")));
                         break;
                 }
             }

@@ -200,7 +200,7 @@ namespace TalraRa
         public static void DoDirExists(string CallalorKenbest)
         {
             string s;//SQl
-            var _SetCw = new HdhSetCw();
+            var _SetCw = new BeltedorSetCw();
 
             s = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorKenbest);
             if (AldaRaData.CountCmd(s) == 0)
@@ -292,7 +292,7 @@ namespace TalraRa
             int j = 0;
             string ss;//SQL
             string ds;//SQL
-            var _SetXm = new HdhSetCw();//错误提示
+            var _SetXm = new BeltedorSetCw();//错误提示
             DataTable d;//表
 
             string hyk = HdhAllVar.SjkQz();//表前缀
@@ -372,7 +372,7 @@ namespace TalraRa
                     {
                         a += "&" + MkVar + "=" + MkVal;
                     }
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, a);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, a);
                     break;
                 default:
 
@@ -467,7 +467,7 @@ namespace TalraRa
                     ds = ds + "</td><td width=\"10\"></td></tr>\n";
                     //== 提交按钮 ==
                     ds = ds + "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    ds = ds + "" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", "") + "";
+                    ds = ds + "" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "") + "";
                     //== 特殊参数 ==
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorAllCs", j + "") + "";
                     ds = ds + "" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm)) + "";//防止和环境冲突
@@ -589,11 +589,11 @@ namespace TalraRa
                     }
                 }
             }
-            AldaRaFun.FunSetSesVal(HdhAllHy.HyXm, xm);
-            AldaRaFun.FunSetSesVal(HdhAllHy.HyJf, hyc);
-            AldaRaFun.FunSetSesVal(HdhAllHy.HyJe, hym);
-            AldaRaFun.FunSetSesVal(HdhAllHy.HyKh, hyk);
-            AldaRaFun.FunSetSesVal(HdhAllHy.QdSj, zf);
+            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyXm, xm);
+            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyJf, hyc);
+            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyJe, hym);
+            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyKh, hyk);
+            AldaRaFun.FunSetSesVal(BeltedorAllHy.QdSj, zf);
         }
 
 
@@ -609,7 +609,7 @@ namespace TalraRa
         {
             string w = "";
             string s = "0";//SQl
-            var _SetXm = new HdhSetXm();
+            var _SetXm = new BeltedorSetXm();
             string z = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLb")) + "";//栏目
             string pxzd = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhPxzd")) + "";//排序字段
             string pxfs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhPxfs")) + "";//排序方式

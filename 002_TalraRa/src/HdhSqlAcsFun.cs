@@ -1,5 +1,5 @@
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using AldaRaSub;
 
 
@@ -438,7 +438,7 @@ namespace TalraRa
         }
 
 
-        public static string HdhGetPageTopRecord(int PageSize, int PageNow,HdhMainEnum.HdhDataType DataType,int PageNum=1)
+        public static string HdhGetPageTopRecord(int PageSize, int PageNow,BeltedorMainEnum.BeltedorDataType DataType,int PageNum=1)
         {
 
             int rs = AldaRaFun.AldaRaGetNum(HdhGetAcsOrSql());
@@ -448,7 +448,7 @@ namespace TalraRa
             if (PageSize > 0)
             {
 
-                if (DataType== HdhMainEnum.HdhDataType.ACCESS || DataType != HdhMainEnum.HdhDataType.SQLITE)
+                if (DataType== BeltedorMainEnum.BeltedorDataType.ACCESS || DataType != BeltedorMainEnum.BeltedorDataType.SQLITE)
                 {
 
                     if (rs.Equals(2) || rs.Equals(1))
@@ -466,7 +466,7 @@ namespace TalraRa
 
 
                 }
-                else if (DataType == HdhMainEnum.HdhDataType.SQLITE)
+                else if (DataType == BeltedorMainEnum.BeltedorDataType.SQLITE)
                 {
 
 

@@ -1,5 +1,5 @@
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using AldaRaSub;
 
 namespace TalraRa {

@@ -24,7 +24,7 @@ public partial class Admin_download : System.Web.UI.Page
         hdhadmin.SetValue("y");
         hdhadmin.SetBoolWebSiteFunction();
         adminInfo.SetValue("");
-        int fsKengYn = AldaRa.AppCode.HdhGetFun.FunGetAdminQx();
+        int fsKengYn = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
         int hdhBqYn = hdhadmin.AdminBqYn;
         string donforhdhzdshysh = AldaRa.AppCode.HdhGetData.GetCsYn("donforhdhzdshysh");
         string donformemberartic = AldaRa.AppCode.HdhGetData.GetCsYn("donformemberartic");
@@ -59,7 +59,7 @@ public partial class Admin_download : System.Web.UI.Page
         {
             HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(hdhAllXm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(hdhKey))
         {

@@ -99,7 +99,7 @@ public partial class Admin_form : System.Web.UI.Page
             //提交AmdinInfo静态信息   
             AdminInfo.SetValue("");
             //功能权限=1应用大类权限
-            int AdminFgl_Qx = HdhGetFun.FunGetAdminQx();
+            int AdminFgl_Qx = BeltedorGetFun.FunGetAdminQx();
             //频道操作权限变量
             bool AdminBqYn = Qx.AdminBqYn;
             //表单类列表管理是否启用(Y/N)
@@ -180,10 +180,10 @@ public partial class Admin_form : System.Web.UI.Page
                  CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=set&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=code&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
             }
             else
             {
@@ -191,10 +191,10 @@ public partial class Admin_form : System.Web.UI.Page
                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=set&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=code&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
             }
           
             // Only categories without a code (CallalorDh empty or null) get menu entries.
@@ -298,7 +298,7 @@ public partial class Admin_form : System.Web.UI.Page
                     }
 
                     //提交成功提示信息
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorHref);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref);
                     break;
 
 
@@ -317,7 +317,7 @@ public partial class Admin_form : System.Web.UI.Page
                     // groups to read.
                     CallalorCount = AldaRaData.CountCmd(Sql);
                     HdhListStr += "<strong>"+AdminXm.Zdybdhtmldm + "：</strong><br><textarea style='width:100%;height:300px'>";
-                    HdhListStr += "<Form Action=" + HdhGetFun.GetDefaultFile() + "?action=ok Method=Post ><script src='js/date.js'></script><br>\n";
+                    HdhListStr += "<Form Action=" + BeltedorGetFun.GetDefaultFile() + "?action=ok Method=Post ><script src='js/date.js'></script><br>\n";
                     HdhListStr += "<b>" + AdminXm.Ndxm + "：</b><input type=\"text\" maxlength=\"20\" name=\"CallalorXm\"  /><br>\n";
                     HdhListStr += "<b>" + AdminXm.Nddh + "：</b><input type=\"text\" maxlength=\"15\" name=\"CallalorDh\"  /><br>\n";
                     HdhListStr += "<b>" + AdminXm.Lxdz + "：</b><input type=\"text\" maxlength=\"50\" name=\"CallalorDz\"  /><br>\n";
@@ -437,7 +437,7 @@ public partial class Admin_form : System.Web.UI.Page
                     }
 
                     //提交操作
-                    HdhListStr += "<br><input type=submit value=\"" + HdhSetAn.An_Tj + "\" class=\"cz\" /><br>\n";
+                    HdhListStr += "<br><input type=submit value=\"" + BeltedorSetAn.An_Tj + "\" class=\"cz\" /><br>\n";
                     HdhListStr += "<br /><br /></div ><br>\n";
                     HdhListStr += "</Form><br>\n";
                     HdhListStr += "</textarea><br>\n";
@@ -501,7 +501,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 Sql = "select count(CallalorTm) From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorTm='" + CallalorSqlText(CallalorMc) + "' And CallalorWz=" + CallalorWzId + "And CallalorZj=" + CallalorLbId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 Sql = "select Count(CallalorPl) From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
@@ -524,7 +524,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjlb Set CallalorWz=" + CallalorWzId + ",CallalorZj=" + CallalorLbId + ",CallalorTm='" + CallalorSqlText(CallalorMc) + "',CallalorSx='" + CallalorSqlText(CallalorSx) + "' Where CallalorId=" + CallalorXxId;
                             }
                             AldaRaData.ExecuteCmd(Sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
                             break;
 
                         //删除选项
@@ -545,7 +545,7 @@ public partial class Admin_form : System.Web.UI.Page
                             }
                             Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorXxId;
                             AldaRaData.ExecuteCmd(Sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorLbId=" + CallalorLbId);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorLbId=" + CallalorLbId);
                             break;
 
                         //向上移动
@@ -586,7 +586,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
                             break;
                         case CallalorVarType.CallalorTypeDown:
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
@@ -615,7 +615,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
                             break;
                         //-----------------------------------选项管理
                         default:
@@ -683,11 +683,11 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "<td height=\"30\" align='left'>\n";
                             if (CallalorLbId == "0")
                             {
-                                HdhListStr += HdhStruct.BtnSubList("dj", HdhSetAn.An_Zjbdx, "submit", "anblue", "");
+                                HdhListStr += HdhStruct.BtnSubList("dj", BeltedorSetAn.An_Zjbdx, "submit", "anblue", "");
                             }
                             else
                             {
-                                HdhListStr += HdhStruct.BtnSubList("dj", HdhSetAn.An_Zjxxz, "submit", "anblue", "");
+                                HdhListStr += HdhStruct.BtnSubList("dj", BeltedorSetAn.An_Zjxxz, "submit", "anblue", "");
                             }
                             // An option id of 0 makes the add row insert rather than update.
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorXxId, "0");  //页面显示
@@ -758,11 +758,11 @@ public partial class Admin_form : System.Web.UI.Page
                                 HdhListStr += "<td height=\"30\" align='left'>\n";
                                 if (CallalorLbId == "0")
                                 {
-                                    HdhListStr += HdhStruct.BtnSubList("dj", HdhSetAn.An_Xgbdx, "submit", "anblue", "");
+                                    HdhListStr += HdhStruct.BtnSubList("dj", BeltedorSetAn.An_Xgbdx, "submit", "anblue", "");
                                 }
                                 else
                                 {
-                                    HdhListStr += HdhStruct.BtnSubList("dj", HdhSetAn.An_Xgxxz, "submit", "anonered", "");
+                                    HdhListStr += HdhStruct.BtnSubList("dj", BeltedorSetAn.An_Xgxxz, "submit", "anonered", "");
                                 }
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorXxId, DtempOne);  //页面显示
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorLbId, CallalorLbId);  //页面显示
@@ -779,14 +779,14 @@ public partial class Admin_form : System.Web.UI.Page
                                 //开始非Text录入设置
                                 if (DtempThree == "radio" || DtempThree == "checkbox" || DtempThree == "select")
                                 {
-                                    HdhListStr += (HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Zxxgl, CallalorHref + "&CallalorLbId=" + DtempOne, "anonered", "auto", ""));
+                                    HdhListStr += (HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Zxxgl, CallalorHref + "&CallalorLbId=" + DtempOne, "anonered", "auto", ""));
                                 }
 
                                 // Delete and move links carry the current parent, so the checks
                                 // and the sort swap stay inside this group.
-                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeDel + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeUp + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeDown + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeDel + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeUp + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", CallalorHref + "&CallalorType=" + CallalorVarType.CallalorTypeDown + "&CallalorLbId=" + CallalorLbId + "&CallalorXxId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
 
 
                                 HdhListStr += "</td>\n";
@@ -837,7 +837,7 @@ public partial class Admin_form : System.Web.UI.Page
                             CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
                             DtempOne = CallalorId.ToString();
                             AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorId=" + DtempOne);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorZlb=0&CallalorWzId=" + CallalorWzId);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorZlb=0&CallalorWzId=" + CallalorWzId);
                             break;
 
                         case CallalorVarType.CallalorTypeClok:
@@ -858,7 +858,7 @@ public partial class Admin_form : System.Web.UI.Page
                             // filtered by the newly chosen status.
                             Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLr Set CallalorYn='" + CallalorSqlText(DtempOne) + "',CallalorMs='" + CallalorSqlText(DtempTwo) + "' Where CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(Sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, HdhHref + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + DtempOne);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HdhHref + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + DtempOne);
                             break;
 
                         //一条记录信息的处理
@@ -1001,7 +1001,7 @@ public partial class Admin_form : System.Web.UI.Page
                             //处理表单
                             HdhListStr += "<tr>\n";
                             HdhListStr += "<td ></td>\n";
-                            HdhListStr += "<td colspan=\"3\" align=\"center\" class=\"red\"><b>" + AldaRa.AppCode.HdhTs.Yxxxyglytx + "</b></td>\n";
+                            HdhListStr += "<td colspan=\"3\" align=\"center\" class=\"red\"><b>" + AldaRa.AppCode.BeltedorTs.Yxxxyglytx + "</b></td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
                             HdhListStr += "</tr>\n";
                             //处理设置
@@ -1019,31 +1019,31 @@ public partial class Admin_form : System.Web.UI.Page
                             switch (CallalorCh)
                             {
                                 case HdhVarYn.VarYnN:
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio\" checked \" ", "", "") + HdhSetAn.An_Dcl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + HdhSetAn.An_Clz;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +HdhSetAn.An_Ycl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + HdhSetAn.An_Ycjs;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio\" checked \" ", "", "") + BeltedorSetAn.An_Dcl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + BeltedorSetAn.An_Clz;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +BeltedorSetAn.An_Ycl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + BeltedorSetAn.An_Ycjs;
                                     break;
 
                                 case HdhVarYn.VarYnD:
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + HdhSetAn.An_Dcl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio\" checked \" ", "", "") + HdhSetAn.An_Clz;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +HdhSetAn.An_Ycl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + HdhSetAn.An_Ycjs;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + BeltedorSetAn.An_Dcl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio\" checked \" ", "", "") + BeltedorSetAn.An_Clz;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +BeltedorSetAn.An_Ycl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + BeltedorSetAn.An_Ycjs;
                                     break;
 
                                 case HdhVarYn.VarYnY:
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + HdhSetAn.An_Dcl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + HdhSetAn.An_Clz;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio\" checked \" ", "", "") +HdhSetAn.An_Ycl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + HdhSetAn.An_Ycjs;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + BeltedorSetAn.An_Dcl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + BeltedorSetAn.An_Clz;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio\" checked \" ", "", "") +BeltedorSetAn.An_Ycl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio", "", "") + BeltedorSetAn.An_Ycjs;
                                     break;
 
                                 case HdhVarYn.VarYnJ:
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + HdhSetAn.An_Dcl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + HdhSetAn.An_Clz;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +HdhSetAn.An_Ycl;
-                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio\" checked \" ", "", "") + HdhSetAn.An_Ycjs;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnN, "radio", "", "") + BeltedorSetAn.An_Dcl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnD, "radio", "", "") + BeltedorSetAn.An_Clz;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnY, "radio", "", "") +BeltedorSetAn.An_Ycl;
+                                    HdhListStr += HdhStruct.BtnSubList(CallalorVarChildText.CallalorClcz, HdhVarYn.VarYnJ, "radio\" checked \" ", "", "") + BeltedorSetAn.An_Ycjs;
                                     break;
                             }
                             HdhListStr += "</td>\n";
@@ -1063,7 +1063,7 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "</tr>\n";
                             HdhListStr += "<tr>\n";
                             HdhListStr += "<td ></td>\n";
-                            HdhListStr += "<td colspan=2></td><td>" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "an_red", "") + "</td>\n";
+                            HdhListStr += "<td colspan=2></td><td>" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "an_red", "") + "</td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
                             HdhListStr += "</tr>\n";
                             HdhListStr += "</table>\n";
@@ -1191,26 +1191,26 @@ public partial class Admin_form : System.Web.UI.Page
                                 switch (CallalorCh)
                                 {
                                     case HdhVarYn.VarYnN:
-                                        HdhListStr += "<span class=\"red\">" + HdhSetAn.An_Dcl + "</span>";
+                                        HdhListStr += "<span class=\"red\">" + BeltedorSetAn.An_Dcl + "</span>";
                                         break;
                                     case HdhVarYn.VarYnD:
-                                        HdhListStr += "<span class=\"red\">" + HdhSetAn.An_Clz + "</span>";
+                                        HdhListStr += "<span class=\"red\">" + BeltedorSetAn.An_Clz + "</span>";
                                         break;
                                     case HdhVarYn.VarYnY:
-                                        HdhListStr += "<span class=\"red\">" + HdhSetAn.An_Ycl + "</span>";
+                                        HdhListStr += "<span class=\"red\">" + BeltedorSetAn.An_Ycl + "</span>";
                                         break;
                                     case HdhVarYn.VarYnJ:
-                                        HdhListStr += "<span class=\"red\">" + HdhSetAn.An_Ycjs + "</span>";
+                                        HdhListStr += "<span class=\"red\">" + BeltedorSetAn.An_Ycjs + "</span>";
                                         break;
                                 }
-                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, HdhHref + "&CallalorType=scbd&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl);
+                                HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, HdhHref + "&CallalorType=scbd&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
                                 // The completed marker depends on the list's CallalorYn filter, not
                                 // on each row's own status. Every row on a list filtered to the Y
                                 // status shows the marker instead of a process link.
                                 if (CallalorYn == HdhVarYn.VarYnY){
-                                    HdhListStr += "<span  class=\"anonered\">" + HdhSetAn.An_Ywc + "</span>";
+                                    HdhListStr += "<span  class=\"anonered\">" + BeltedorSetAn.An_Ywc + "</span>";
                                 }else{
-                                    HdhListStr += (HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Cl, HdhHref + "&CallalorType=clbd&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorId=" + CallalorId, "anblue", "auto", ""));
+                                    HdhListStr += (HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Cl, HdhHref + "&CallalorType=clbd&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorId=" + CallalorId, "anblue", "auto", ""));
                                 }
                                 HdhListStr += "</td>\n";
                                 HdhListStr += "</tr>\n";
@@ -1220,27 +1220,27 @@ public partial class Admin_form : System.Web.UI.Page
                             Sql = "";
                             HdhListStr += "<div class='CallalorNoBorder'>\n";
                             HdhListStr += "<input type=button value='" + AdminXm.Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorCount + ")' class=\"antjk\">";
-                            HdhListStr += "<input type=button value='" + HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorCount + ")' class=\"antjk\">";
-                            HdhListStr += "<input type=button value='" + HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorCount + ")' class=\"antjk\">\n";
+                            HdhListStr += "<input type=button value='" + BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorCount + ")' class=\"antjk\">";
+                            HdhListStr += "<input type=button value='" + BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorCount + ")' class=\"antjk\">\n";
                             // These hidden fields carry the category and section back with the
                             // bulk post.
                             HdhListStr += "<input type=hidden name=CallalorZlb value='" + CallalorZlb + "'>";
                             HdhListStr += "<input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n";
                             HdhListStr += "<input type=hidden name=CallalorCount value='" + CallalorCount + "'>";
-                            HdhListStr += "<b style='color:#ff0000;'>" + HdhSetTs.Tsxx_Xzndcz + "：</b>\n";
-                            HdhListStr += "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + HdhSetAn.An_Sc;
+                            HdhListStr += "<b style='color:#ff0000;'>" + BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n";
+                            HdhListStr += "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + BeltedorSetAn.An_Sc;
 
                             // The hidden action key sends the bulk form back through the top-level
                             // switch to the branch matching this value.
                             HdhListStr += "<input type=hidden name=CallalorKenbest value='donfordoallchoice'>\n";
-                            HdhListStr += "<input type=submit value='" + HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qdczcl + "');\">\n";
+                            HdhListStr += "<input type=submit value='" + BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');\">\n";
 
                             HdhListStr += "</div>\n";
                             HdhListStr += "</form>\n";
 
                             // The pager builds its links from the session href set above, so that
                             // href must be stored before this call.
-                            HdhListStr += HdhGetFun.FunGetPage(TotalRecords, QPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
+                            HdhListStr += BeltedorGetFun.FunGetPage(TotalRecords, QPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
                             break;
 
 

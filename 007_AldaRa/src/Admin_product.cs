@@ -36,7 +36,7 @@ public partial class Admin_product : System.Web.UI.Page
                 
                 GlyRet.SetValue("");
 
-                int iAdminQx = HdhGetFun.FunGetAdminQx();
+                int iAdminQx = BeltedorGetFun.FunGetAdminQx();
                 bool boolBqYn = HdhGetAppAllHdh.AdminBqYn;                     // 权限
                 bool boolCreatHtml = HdhGetData.GetCsYn("donforhdhzdshysh");         //sql
                 bool boolForMemberArtic = HdhGetData.GetCsYn("donformemberartic");  //sql
@@ -90,7 +90,7 @@ public partial class Admin_product : System.Web.UI.Page
                 {
                     HdhListStr += HdhStruct.FunAnBackHrefCss(HdhMyStr.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
                 }
-                HdhListStr += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");    // HdhAnAdd
+                HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");    // HdhAnAdd
                 HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
                 if (!string.IsNullOrEmpty(strKeyHdh))
                 {

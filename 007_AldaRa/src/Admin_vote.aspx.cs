@@ -36,7 +36,7 @@ public class Admin_vote : System.Web.UI.Page
         hdhobj.SetValue("y");
         hdhobj.SetBoolWebSiteFunction();
         hdhgly.SetValue("");
-        int AdminQx = AldaRa.AppCode.HdhGetFun.FunGetAdminQx();
+        int AdminQx = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
         bool BoolBq = hdhobj.AdminBqYn;
         string AdminId = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
         string dz;
@@ -97,7 +97,7 @@ public class Admin_vote : System.Web.UI.Page
         {
             HdhListStr += HdhStruct.FunAnBackHrefCss(xm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
 
 
         HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
@@ -246,7 +246,7 @@ public class Admin_vote : System.Web.UI.Page
                             AldaRaData.ExecuteCmd(t);
                             t="select CallalorId from "+HdhAllVar.SjkQz()+"CallalorZjlb where CallalorTm='"+SqlText(ct)+"'";
                             x=AldaRaData.GetFieldValue(t,"CallalorId");
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + x);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, xz + "&GlTpId=" + x);
                     
                             #endregion
                             break;
@@ -264,7 +264,7 @@ public class Admin_vote : System.Web.UI.Page
                                 t = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlr(CallalorBt,CallalorDlb,CallalorWz,CallalorZj) values('" + SqlText(wb) + "'," + a + "," + Glvoteid + "," + fddr + ")";
                             }
                             AldaRaData.ExecuteCmd(t);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + z);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, xz + "&GlTpId=" + z);
                     
                             #endregion
                             break;
@@ -292,7 +292,7 @@ public class Admin_vote : System.Web.UI.Page
                             else
                                 AldaRaFun.FunHistoryBack("Error!");
 
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, xz + "&GlTpId=" + fddr);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, xz + "&GlTpId=" + fddr);
                             #endregion
                             break;
                         default:

@@ -64,15 +64,15 @@ public class Adminproduct : System.Web.UI.Page
         AldaRa.AppCode.BeltedorGetSub.DoDirExists(sCallalorDlb);
         sCallalorType = AldaRa.AppCode.BeltedorGetData.GetDirData(sCallalorDlb);
         AldaRa.AppCode.BeltedorGetData.GetMklx(sCallalorDlb);        
-        BeltedorListStr = BeltedorStruct.AdminRightTop(sCallalorType + BeltedorXm.Glzx);
+        BeltedorListStr = HdhStruct.AdminRightTop(sCallalorType + BeltedorXm.Glzx);
         /////////////////////////////////////////////
-        BeltedorListStr += BeltedorStruct.AdminRightL();
+        BeltedorListStr += HdhStruct.AdminRightL();
         if (iCountLb < 1 || AdminBeltedor._boolDonforhdhzlmgl)
         {
-            BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorXm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorXm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(sBeltedorQuery))
         {
             AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
@@ -87,16 +87,16 @@ public class Adminproduct : System.Web.UI.Page
 
                 if (AldaRaFun.FunRequest("CallalorLb") == sya)
                 {
-                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
                 }
                 else {
-                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan", "auto", "icon-file");
                 }
             }
         }
-        BeltedorListStr += BeltedorStruct.AdminRightR();
+        BeltedorListStr += HdhStruct.AdminRightR();
         /////////////////////////////////////////////////////////////////
-        BeltedorListStr += BeltedorStruct.AdminRightFot();
+        BeltedorListStr += HdhStruct.AdminRightFot();
         /////////////////////////////////////////////////////////////////////////////////////////
         switch (sCallalorLb) {
             case "szgg": //商品属性设置
@@ -179,33 +179,33 @@ public class Adminproduct : System.Web.UI.Page
                                 }
                                 BeltedorListStr += "<tr><td width=10></td>\n";
                                 BeltedorListStr += "<td>";
-                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorPl" + syi,syi,"text\" style=\"width:50px;");
+                                BeltedorListStr += HdhStruct.BtnSubList("CallalorPl" + syi,syi,"text\" style=\"width:50px;");
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td>";
-                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorSphh" + syi, syb, "text");
+                                BeltedorListStr += HdhStruct.BtnSubList("CallalorSphh" + syi, syb, "text");
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td>";
-                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorYbj" + syi, syc, "text");
+                                BeltedorListStr += HdhStruct.BtnSubList("CallalorYbj" + syi, syc, "text");
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td>";
-                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorYhj" + syi, syd, "text");
+                                BeltedorListStr += HdhStruct.BtnSubList("CallalorYhj" + syi, syd, "text");
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td>";
-                                BeltedorListStr += BeltedorStruct.BtnSubList("CallalorKcsl" + syi, sye, "text");
+                                BeltedorListStr += HdhStruct.BtnSubList("CallalorKcsl" + syi, sye, "text");
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td align=\"center\">";
                                 BeltedorListStr += syh;
-                                BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorId" + syi, iGgzhId.ToString());
+                                BeltedorListStr += HdhStruct.BtnSubHide("CallalorId" + syi, iGgzhId.ToString());
                                 BeltedorListStr += "</td>\n";
                                 BeltedorListStr += "<td width=10></td></tr>\n";
                             }
                         }
                         BeltedorListStr += "</table>\n";
-                        BeltedorListStr += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Xg, "submit", "an", "");
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorType", "szok");
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
+                        BeltedorListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Xg, "submit", "an", "");
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorType", "szok");
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
                         BeltedorListStr += "</form>";
                         break;
                     case "szok"://修改属性
@@ -433,12 +433,12 @@ public class Adminproduct : System.Web.UI.Page
                         BeltedorListStr += "<td >";
                         BeltedorListStr += "</td>\n";
                         BeltedorListStr += "<td >";
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorType", "szzh");
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
-                        BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorCsAn", syl);
-                        BeltedorListStr += BeltedorStruct.BtnSubList("tj",BeltedorXm.Xyb, "submit", "an", "");
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorKenbest", sCallalorLb);
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorType", "szzh");
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorIdh", sBeltedorXgwz);
+                        BeltedorListStr += HdhStruct.BtnSubHide("CallalorAllCs", sCallalorDlb);
+                        BeltedorListStr += HdhStruct.BtnSubHide("BeltedorCsAn", syl);
+                        BeltedorListStr += HdhStruct.BtnSubList("tj",BeltedorXm.Xyb, "submit", "an", "");
                         BeltedorListStr += "</td>\n";
                         BeltedorListStr += "<td width=10></td></tr>\n";
                         BeltedorListStr += "</form>";

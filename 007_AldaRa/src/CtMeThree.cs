@@ -88,12 +88,12 @@ public class connect : System.Web.UI.Page
         {
             HdhGetSub.CallalorOver("记录不存在！");
         }
-        DebSql = "select Count(CallalorWbz) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + HdhSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
+        DebSql = "select Count(CallalorWbz) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         if (AldaRaData.CountCmd(DebSql) == 0)
         {
             HdhGetSub.CallalorOver("记录不存在！");
         }
-        DebSql = "select CallalorYn,CallalorWbz from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + HdhSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
+        DebSql = "select CallalorYn,CallalorWbz from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         DataTable DT = AldaRaData.GetDataTable(DebSql);
         string DOpen = "";
         string DContion = "";

@@ -30,7 +30,7 @@ public partial class member_Default : System.Web.UI.Page {
 		HdhListStr="";
 		AppEntity.FieldHyCallalorHysj Get_CallalorHysj=new AppEntity.FieldHyCallalorHysj();
 		HdhPcMem Mem=new HdhPcMem();
-		new HdhEmailMbSet();
+		new BeltedorEmailMbSet();
 		var apiConfig=new AppSys.GetHdh();
 			apiConfig.SetValue("y");
 			apiConfig.SetBoolWebSiteFunction();
@@ -147,7 +147,7 @@ public partial class member_Default : System.Web.UI.Page {
 					}
 					AldaRaData.ExecuteCmd(Sql);
 					string def_sendmsg="";
-					def_sendmsg=HdhEmailMb.HdhEmailSend(CallalorYhm,"0",1,"","0");
+					def_sendmsg=BeltedorEmailMb.HdhEmailSend(CallalorYhm,"0",1,"","0");
                     Sql = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorUser='" + SqlText(CallalorYhm) + "'"; Def_getuser = CallalorYhm;
                     this.CallalorYhm = DateTime.Now.ToString("yyyyMMdd") + AldaRaData.GetFieldValue(Sql, "CallalorId");
 					Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj set  CallalorYh='"+SqlText(CallalorYhm)+"' where CallalorUser='"+SqlText(Def_getuser)+"'";
@@ -300,7 +300,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</div>\n");
 					sb.Append("<div id=\"zjxkxy\">");
 					sb.Append("<span>");
-					sb.Append(HdhGetData.DoGetMk(HdhSetMk.Hyjcxy));
+					sb.Append(HdhGetData.DoGetMk(BeltedorSetMk.Hyjcxy));
 					sb.Append("</span>");
 					sb.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
 					sb.Append("</div>\n");
@@ -345,7 +345,7 @@ public partial class member_Default : System.Web.UI.Page {
 				AldaRaData.ExecuteCmd(Sql);
 				Sql="update "+HdhAllVar.SjkQz()+"CallalorGwc Set CallalorYh='"+SqlText(CallalorYhm)+"' Where CallalorYh='"+SqlText(HttpContext.Current.Session.SessionID)+"'";
 				AldaRaData.ExecuteCmd(Sql);
-				AldaRaFun.FunTsxx("操作成功！",HdhGetFun.GetDefaultFile()??"");
+				AldaRaFun.FunTsxx("操作成功！",BeltedorGetFun.GetDefaultFile()??"");
 				break;
 			default:
 				if(apiConfig.CallalorHyDl.Trim().Length>1) {

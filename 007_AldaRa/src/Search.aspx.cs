@@ -91,8 +91,8 @@ public partial class Search : System.Web.UI.Page
             BeltedorListStr = BeltedorListStr + "<a href=\"" + BeltedorGetFun.GetDefaultFile() + "\"><img src=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + Session[BeltedorAllVar.SysPcLogo].ToString() + "\" class=\"logo\" /></a>\n";
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Srk\">\n";
-            BeltedorListStr = BeltedorListStr + TalraRa.BeltedorStruct.BtnSubList("CallalorGjc", "", "text", "Wzk", "");
-            BeltedorListStr = BeltedorListStr + TalraRa.BeltedorStruct.BtnSubList("CallalorTjk", "搜  索", "submit", "Tjk", "");
+            BeltedorListStr = BeltedorListStr + TalraRa.HdhStruct.BtnSubList("CallalorGjc", "", "text", "Wzk", "");
+            BeltedorListStr = BeltedorListStr + TalraRa.HdhStruct.BtnSubList("CallalorTjk", "搜  索", "submit", "Tjk", "");
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "</form>\n";
             BeltedorListStr = BeltedorListStr + "</div>\n";
@@ -108,8 +108,8 @@ public partial class Search : System.Web.UI.Page
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Srk\">\n";
             // The keyword is HTML-encoded when it is echoed back into the input box.
-            BeltedorListStr = BeltedorListStr + BeltedorStruct.BtnSubList("CallalorGjc", HttpUtility.HtmlEncode(ggjc), "text", "Wzk", "");
-            BeltedorListStr = BeltedorListStr + BeltedorStruct.BtnSubList("CallalorTjk", "搜  索", "submit", "Tjk", "");
+            BeltedorListStr = BeltedorListStr + HdhStruct.BtnSubList("CallalorGjc", HttpUtility.HtmlEncode(ggjc), "text", "Wzk", "");
+            BeltedorListStr = BeltedorListStr + HdhStruct.BtnSubList("CallalorTjk", "搜  索", "submit", "Tjk", "");
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "</form>\n";

@@ -21,9 +21,9 @@ public class admin_MasterPage : System.Web.UI.MasterPage
     public string HdhCallalorCss = "1";
     protected void Page_Load(object sender, EventArgs e)
     {
-        HdhGetFun.FunGetAdminQx();
+        BeltedorGetFun.FunGetAdminQx();
         HdhDoDef.GetMainCom();
-        HdhGetFun.FunIsAdmin();
+        BeltedorGetFun.FunIsAdmin();
         AppSys.GetHdh ogetdonforcss = new AppSys.GetHdh();
         ogetdonforcss.SetValue("y");
         // Enum.GetName returns null when the number matches no HdhAdminCssValue member, so the
@@ -31,6 +31,6 @@ public class admin_MasterPage : System.Web.UI.MasterPage
         HdhCallalorCss = Enum.GetName(typeof(HdhAdminCssValue), AldaRaFun.FunGetNum(ogetdonforcss.CallalorCss));
         // The title is the CallalorGs value followed directly by the Htglzx label, with no
         // separator.
-        Page.Title = ogetdonforcss.CallalorGs + HdhSetMk.Htglzx;
+        Page.Title = ogetdonforcss.CallalorGs + BeltedorSetMk.Htglzx;
     }
 }

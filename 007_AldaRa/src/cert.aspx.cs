@@ -32,7 +32,7 @@ public partial class Admin_cert : System.Web.UI.Page
         GetHdh.SetValue("y");
         GetHdh.SetBoolWebSiteFunction();
         GetGlyInfo.SetValue("");
-        int intMmQx = HdhGetFun.FunGetAdminQx();
+        int intMmQx = BeltedorGetFun.FunGetAdminQx();
         bool blnAdminBqyn = GetHdh.AdminBqYn;
         string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
         string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
@@ -61,7 +61,7 @@ public partial class Admin_cert : System.Web.UI.Page
         {
             HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有证书", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(donforlsStr))
         {

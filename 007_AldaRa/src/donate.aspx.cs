@@ -97,20 +97,20 @@ public partial class Admin_donate : System.Web.UI.Page
 
         bcmlx2 = BeltedorGetData.GetMklx(varnavclass);
         //主功能菜单
-        BeltedorListStr = BeltedorStruct.AdminRightTop(bcfenlei + bcxm.Glzx);
+        BeltedorListStr = HdhStruct.AdminRightTop(bcfenlei + bcxm.Glzx);
         // Each toolbar row opens with AdminRightL and must close with AdminRightR before the next
         // row starts; AdminRightFot ends the toolbar.
-        BeltedorListStr += BeltedorStruct.AdminRightL();
+        BeltedorListStr += HdhStruct.AdminRightL();
 
         //管理栏目
         if (bcintq < 1 || bckdyb._boolDonforhdhzlmgl)
         {
-            BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcxm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcxm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
         //添加资料
-        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         //所有资料
-        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
 
         if (string.IsNullOrEmpty(bcgjzXss) == false)
         {
@@ -134,17 +134,17 @@ public partial class Admin_donate : System.Web.UI.Page
                 // filter.
                 if ((AldaRaFun.FunRequest("CallalorLb") == bcdonforhdhbqid))
                 {
-                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
                 }
                 else
-                { BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan", "auto", "icon-file"); }
+                { BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan", "auto", "icon-file"); }
             }
         }
-        BeltedorListStr += BeltedorStruct.AdminRightR();
+        BeltedorListStr += HdhStruct.AdminRightR();
 
 
         ///退稿 等级
-        BeltedorListStr += BeltedorStruct.AdminRightL();
+        BeltedorListStr += HdhStruct.AdminRightL();
         // Exactly one of the five review-state links gets the "xan_red" style: the one that
         // matches CallalorYn. Any value other than y, n, d or t, including an empty one, highlights
         // "ALL".
@@ -153,47 +153,47 @@ public partial class Admin_donate : System.Web.UI.Page
             case "y":
                 // "ALL" links to the base link with no CallalorYn, so it clears the review-state
                 // filter but keeps the category and search.
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "n":
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "d":
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "t":
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
                 break;
             default:
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_red", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
         }
 
 
-        BeltedorListStr += BeltedorStruct.AdminRightR();
+        BeltedorListStr += HdhStruct.AdminRightR();
 
 
-        BeltedorListStr += BeltedorStruct.AdminRightFot();
+        BeltedorListStr += HdhStruct.AdminRightFot();
 
         // The view is chosen by the request parameter named in BeltedorVarZblm. Any value not
         // listed here, including an empty one, shows the record list.

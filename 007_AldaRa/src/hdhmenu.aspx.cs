@@ -21,13 +21,13 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
         // Numbers each section block as 1, 2, 3…, matching the element ids "xm1", "xm2"… that
         // doClick and the closing script use.
         int ii = 1;//模块标记
-        int Qxnum = HdhGetFun.FunGetAdminQx();
+        int Qxnum = BeltedorGetFun.FunGetAdminQx();
         string QlxId, Hdhxm, HdhMkm, Hdhtb, HdhAdminMc = AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin),HdhHtKzm;
 
         // Runs before any output is built.
         HdhDoDef.GetMainCom();//屏蔽干扰
         Str.Append(hap.hdhhttop(" style='background:#2E81D8;' "));
-        if (HdhGetFun.FunAdminLogin())
+        if (BeltedorGetFun.FunAdminLogin())
         {
             Str.Append("<div class='cdzx' id='cdmain'>");
             switch (AdminType)
@@ -104,7 +104,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                             // Page link is the stored page name, a dot and the
                                             // configured extension, e.g. "news" gives "news.aspx"
                                             // when that setting yields "aspx".
-                                            HdhHtKzm = Hdhtb + HdhAllVar.VarDian + HdhGetFun.HdhGetCxChar(HdhNumVar.DSetHtKzm);
+                                            HdhHtKzm = Hdhtb + HdhAllVar.VarDian + BeltedorGetFun.BeltedorGetCxChar(BeltedorNumVar.DSetHtKzm);
                                             // Levels 2 and up need a grant row for this page;
                                             // level 9 shows every page.
                                             if (Qxnum > 1 || Qxnum == 9)

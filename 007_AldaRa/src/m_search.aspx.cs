@@ -153,7 +153,7 @@ public partial class m_search : System.Web.UI.Page
                     string HdhWzTp = MyRow[7].ToString();
                     HdhWzMc = HdhWzMc.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
                     HdhWzZy = HdhWzZy.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
-                    System.Web.HttpContext.Current.Session[HdhAllVar.AdminHref] = HdhGetCode.SetUrlValue(HdhGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
+                    System.Web.HttpContext.Current.Session[HdhAllVar.AdminHref] = HdhGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
                     HdhListStr += "<dl>\n";
                     HdhListStr += "<a href=\"" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "\" target=\"_blank\">\n" + HdhWzMc + "</a>\n";
                     HdhListStr += "</dl>\n";
@@ -187,7 +187,7 @@ public partial class m_search : System.Web.UI.Page
             //分页列表
 
             HdhListStr += "<div class=\"Lrk\">\n";
-            HdhListStr += HdhGetFun.FunGetPage(HdhZs, intSl, HdhYs, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
+            HdhListStr += BeltedorGetFun.FunGetPage(HdhZs, intSl, HdhYs, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
             HdhListStr += "</div>\n";
             //END 分布列表
         }

@@ -28,7 +28,7 @@ public partial class Admin_module : System.Web.UI.Page
         HdhAllXm thisHdh = new HdhAllXm();
         AppSys.GetHdh HdhGetSys = new AppSys.GetHdh();
         String t = "1";
-        bool Fouc = HdhGetFun.FunTopQxOk();
+        bool Fouc = BeltedorGetFun.FunTopQxOk();
         HdhToLabel HdhGetLab = new HdhToLabel();
         bool DoYn = HdhGetData.GetCsYn("donforpagetemp");
         HdhListStr = "";
@@ -289,7 +289,7 @@ public partial class Admin_module : System.Web.UI.Page
                                     Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb);
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb);
                                 break;
                             default:
                                 CallalorZlb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
@@ -367,7 +367,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 }
                                 HdhListStr += "</td><td width=\"10\"></td></tr>\n";
                                 HdhListStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                                HdhListStr += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "antjk", "");
+                                HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
                                 HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addok");
@@ -423,7 +423,7 @@ public partial class Admin_module : System.Web.UI.Page
                                     Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + DtempOne + "' And CallalorDlb= " + CallalorAllCs;
                                     if (AldaRaData.CountCmd(Sql) > 0)
                                     {
-                                        AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                        AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                     }
                                     Sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>=0";
                                     if (AldaRaData.CountCmd(Sql) > 0)
@@ -438,7 +438,7 @@ public partial class Admin_module : System.Web.UI.Page
                                     Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorPcmb,CallalorSjmb,CallalorHtml) values('" + DtempOne + "'," + DtempSix + "," + CallalorDlb + ",'" + DtempTwo + "','" + CallalorPcmb + "','" + CallalorSjmb + "','" + t + "')";
                                 }
                                 AldaRaData.ExecuteCmd(Sql);
-                                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                 break;
                             //删除内容
                             case "del":
@@ -453,7 +453,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorId;
                                 AldaRaData.ExecuteCmd(Sql);
                                 HdhGetSub.DoDeleteFile(DtempTwo + HdhAllVar.HdhKzm);
-                                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                 break;
                             //上移
                             case "upp":
@@ -479,7 +479,7 @@ public partial class Admin_module : System.Web.UI.Page
                                     Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                 break;
                             //下移
                             case "dnn":
@@ -505,7 +505,7 @@ public partial class Admin_module : System.Web.UI.Page
                                     Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                 break;
                             default:
                                 #region
@@ -537,7 +537,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 HdhListStr += "</td>\n";
                                 HdhListStr += "<td></td><td>";
                                 HdhListStr += "<select size=\"1\" name=\"CallalorDlb\">";
-                                HdhListStr = HdhListStr + "<option value=\"0\">" + HdhSetAn.An_Sy + "</option>";
+                                HdhListStr = HdhListStr + "<option value=\"0\">" + BeltedorSetAn.An_Sy + "</option>";
                                 Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
                                 using (DataTable DtOnes = AldaRaData.GetDataTable(Sql))
                                 {
@@ -556,7 +556,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 HdhListStr += "</select>";
                                 HdhListStr += "</td>\n";
                                 HdhListStr += "<td></td><td>";
-                                HdhListStr += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", "");
+                                HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
                                 HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
@@ -595,7 +595,7 @@ public partial class Admin_module : System.Web.UI.Page
                                         HdhListStr += "</td>\n";
                                         HdhListStr = HdhListStr + "<td></td><td>";
                                         HdhListStr += "<select size=\"1\" name=\"CallalorDlb\">";
-                                        HdhListStr = HdhListStr + "<option value=\"0\">" + HdhSetAn.An_Sy + "</option>";
+                                        HdhListStr = HdhListStr + "<option value=\"0\">" + BeltedorSetAn.An_Sy + "</option>";
                                         Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
                                         using (DataTable DtOnesn = AldaRaData.GetDataTable(Sql))
                                         {
@@ -614,14 +614,14 @@ public partial class Admin_module : System.Web.UI.Page
                                         HdhListStr += "</select>";
                                         HdhListStr += "</td>\n";
                                         HdhListStr += "<td></td><td>";
-                                        HdhListStr += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", "");
+                                        HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
                                         HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorId", DtempOne);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + DtempOne, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                         HdhListStr += "</td></tr>\n";
                                         HdhListStr += "</form>\n";
                                     }

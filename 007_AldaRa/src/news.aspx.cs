@@ -81,13 +81,13 @@ public partial class Admin_news : System.Web.UI.Page
             Bmh = BeltedorGetData.GetMklx(CallalorAllCs);
         }
 
-        BeltedorListStr = BeltedorStruct.AdminRightTop(Ymc + BeltedorAllXmObj.Glzx);  //栏目顶部部分
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightL();
+        BeltedorListStr = HdhStruct.AdminRightTop(Ymc + BeltedorAllXmObj.Glzx);  //栏目顶部部分
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightL();
         // The category-management button appears when mygly is below 1 or the site-wide category
         // flag is set.
         if (mygly < 1 || objGet._boolDonforhdhzlmgl)  //普通管理员
         {
-            BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
         }
         // Review-state filters appear only when one of the three member-content switches is on.
         // The button for the state asked for by CallalorShYn is drawn in xan_red. With no state
@@ -97,27 +97,27 @@ public partial class Admin_news : System.Web.UI.Page
             switch (CallalorShYn)
             {
                 case "y":
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan_red", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
                     break;
                 case "n":
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "");
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan_red", "auto", "icon-file");
                     break;
                 default:
-                    BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     if (_bSetArticleImageUploading || _bBeauty)
                     {
-                        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
-                        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
                     }
                     break;
             }
         }
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add", "xan", "auto", "icon-file");
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add", "xan", "auto", "icon-file");
+        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
 
         // The keyword is added to AdminHref only after the filter and add buttons are built. Those
         // buttons therefore drop the search, while the category buttons below keep it.
@@ -156,17 +156,17 @@ public partial class Admin_news : System.Web.UI.Page
                     // CallalorLb highlights none.
                     if (AldaRaFun.FunRequest("CallalorLb") == DtempOne)
                     {
-                        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }
                     else
                     {
-                        BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
                     }
                 }
             }
         }
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightR();
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightFot();
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightR();
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightFot();
         // The view is chosen by CallalorDalvobex. An empty or unknown value falls back to the
         // article list.
         switch (CallalorDalvobex)  //栏目

@@ -64,24 +64,24 @@ public partial class Admin_page : System.Web.UI.Page
             BeltedorGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
             Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
         }
-        BeltedorListStr = BeltedorStruct.AdminRightTop(Ymc + "管理中心");  //栏目顶部部分
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightL();
+        BeltedorListStr = HdhStruct.AdminRightTop(Ymc + "管理中心");  //栏目顶部部分
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightL();
         // Helper content only gets the module-management button. Real directories get page
         // management when mygly is below 1 or the flag is set, plus an "all data" link with
         // CallalorZlb=0.
         if (CallalorAllCs == "0")
         {
-            BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("辅助模块管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("辅助模块管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
         }
         else
         {
             if (mygly < 1 || objGet._boolDonforhdhzlmgl)  //普通管理员
             {
-                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("分页管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("分页管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
             }
 
 
-            BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=0", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=0", "xan", "auto", "icon-file");
         }
         // Only rows with CallalorHy='n' and an empty or null CallalorDh become page buttons,
         // ordered by CallalorPl.
@@ -97,16 +97,16 @@ public partial class Admin_page : System.Web.UI.Page
             int zlbid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));      //sql注入处理
             if (zlbid.ToString() == DtempOne)
             {
-                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
             }
             else
             {
-                BeltedorListStr = BeltedorListStr + BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
             }
         }
         dt.Dispose();
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightR();
-        BeltedorListStr = BeltedorListStr + BeltedorStruct.AdminRightFot();
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightR();
+        BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightFot();
 
         BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
         // Only "add" and "lb" render content. Any other value shows just the buttons.

@@ -69,40 +69,40 @@ namespace TorleLor.Model
             switch (Callalor2)
             {
                 case "y":
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_blue", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_blue", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
                     break;
                 case "n":
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_blue", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_blue", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
                     break;
                 case "d":
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_blue", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_blue", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
                     break;
                 case "t":
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_blue", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_blue", "auto", ""));
                     break;
                 default:
                     //首页
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_blue", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
-                    Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "ALL", ThisFileUrl, "xan_blue", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "通过", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "y", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "待审", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "n", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "打回", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "d", "xan_huise", "auto", ""));
+                    Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "退稿", ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + "t", "xan_huise", "auto", ""));
                     break;
             }
             Sb.Append("</dl>");
@@ -147,7 +147,7 @@ namespace TorleLor.Model
                     int Callalor37 = 0;
                     Callalor37 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow", 0));
                     SvrSb.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
-                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
                     if (Callalor37 == 0)
                     {
                         Callalor37 = 1;
@@ -188,22 +188,22 @@ namespace TorleLor.Model
                     {
                         if (Callalor37 < 2)
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
                         else
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
 
                     }
                     else if (Callalor37 < 2)
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
                     else
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
 
@@ -409,20 +409,20 @@ namespace TorleLor.Model
                     Sb.Append("<form action=\"?action=ok\" method=\"post\"  enctype=\"multipart/form-data\" onsubmit='addlr()'>\n");
                     if (string.IsNullOrEmpty(Callalor5) || Callalor5 == "0")
                     {
-                        Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
+                        Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
                     }
                     else
                     {
                         Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\"><img src='" + BeltedorUpWj.UpWj_Djml + Callalor5 + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n");
                     }
                     Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkXm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorMc", BeltedorCallalorMc, "text\"  required \"", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorMc", BeltedorCallalorMc, "text\"  required \"", "dsrk", ""));
                     SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + Callalor4 + "";
                     if (AldaRaData.CountCmd(SqlStr) == 0)
                     {
 
 
-                        Sb.Append(BeltedorStruct.BtnSubHide("CallalorZlb", "0", ""));
+                        Sb.Append(HdhStruct.BtnSubHide("CallalorZlb", "0", ""));
                     }
                     else
                     {
@@ -457,68 +457,68 @@ namespace TorleLor.Model
                         }
                         Sb.Append("</select>\n");
                     }
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorPcmb", Callalor16, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorSjmb", Callalor17, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorPcmb", Callalor16, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorSjmb", Callalor17, ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.Zkqy + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorEig", BeltedorCallalorEig, "text\"  required \"", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorEig", BeltedorCallalorEig, "text\"  required \"", "dsrk", ""));
 
 
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Zkxb + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorNin", BeltedorCallalorNin, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorNin", BeltedorCallalorNin, "text", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
-                    Sb.Append("<tr><td width=\"10\"></td><td width=\"110\" ><b>" + SvrAllXm.Gjc + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorGjc", BeltedorCallalorGjc, "text", "\" style='width:390px;'", ""));
+                    Sb.Append("<tr><td width=\"10\"></td><td width=\"110\" ><b>" + SvrAllXm.Gjc + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorGjc", BeltedorCallalorGjc, "text", "\" style='width:390px;'", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td ><b>" + SvrAllXm.ZkQkyl + "：</b></td><td align=\"left\"><textarea name=\"CallalorZy\" class=\"dsrk\" >\n" + BeltedorCallalorZy + "</textarea></td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Fbsj + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSj", BeltedorCallalorSj, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSj", BeltedorCallalorSj, "text", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkCsrq + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorStr", BeltedorCallalorStr, "date", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorStr", BeltedorCallalorStr, "date", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkZzrq + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorEnd", BeltedorCallalorEnd, "date", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorEnd", BeltedorCallalorEnd, "date", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkFqxm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorTwo", BeltedorCallalorTwo, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorTwo", BeltedorCallalorTwo, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkMqxm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorOne", BeltedorCallalorOne, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorOne", BeltedorCallalorOne, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJdlbj + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorFor", BeltedorCallalorFor, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorFor", BeltedorCallalorFor, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Zkjtzz + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorThr", BeltedorCallalorThr, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorThr", BeltedorCallalorThr, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkYzbm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorFiv", BeltedorCallalorFiv, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorFiv", BeltedorCallalorFiv, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJtqtcy + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSix", BeltedorCallalorSix, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSix", BeltedorCallalorSix, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJtzysr + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorZro", BeltedorCallalorZro, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorZro", BeltedorCallalorZro, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkXgmmjd + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSev", BeltedorCallalorSev, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSev", BeltedorCallalorSev, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkCkzzbz + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorYhj", BeltedorCallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年");
+                    Sb.Append(HdhStruct.BtnSubList("CallalorYhj", BeltedorCallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年");
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkSjly + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorLy", BeltedorCallalorLy, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorLy", BeltedorCallalorLy, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
@@ -536,13 +536,13 @@ namespace TorleLor.Model
                     Sb.Append("</script>\n");
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", ""));
 
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorDlb", Callalor4, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorKenbest", FunUrlStr, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorType", "aok", ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorYn", Callalor6, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorId", Callalor2, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorDlb", Callalor4, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorKenbest", FunUrlStr, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorType", "aok", ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorYn", Callalor6, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorId", Callalor2, ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("");
                     Sb.Append("</form>\n");
@@ -661,7 +661,7 @@ namespace TorleLor.Model
                         Callalor11 = DateTime.Parse(Callalor11).ToString("yyyy-MM-dd");
                     }
                     //首页导航
-                    SqlStr = BeltedorStruct.FunAnBackHrefCss(Gh, "所有捐款", ZkScJsUrl, (AldaRaFun.AldaRaGetNum(Callalor1).Equals(0) ? "xan_blue" : "xan_huise"), "auto", "");
+                    SqlStr = HdhStruct.FunAnBackHrefCss(Gh, "所有捐款", ZkScJsUrl, (AldaRaFun.AldaRaGetNum(Callalor1).Equals(0) ? "xan_blue" : "xan_huise"), "auto", "");
                     Sb.Append("" + SqlStr + "");
                     foreach (int i in System.Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt)))
                     {
@@ -670,7 +670,7 @@ namespace TorleLor.Model
                         {
                             BClassMc = "xan_blue";
                         }
-                        Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), i), ZkScJsUrl + "&DMs=" + i.ToString(), BClassMc, "auto", ""));
+                        Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), i), ZkScJsUrl + "&DMs=" + i.ToString(), BClassMc, "auto", ""));
                     }
                     Sb.Append("<form action='?action=ok' method='post'><div style='display: block; float: left; width: 100%;'>");
                     //截取用户姓名
@@ -709,7 +709,7 @@ namespace TorleLor.Model
                             Callalor14 += " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + Callalor13.Replace("'", "''") + "%')";
                         }
                     }
-                    SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + Callalor14 + "";
+                    SqlStr = "select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + Callalor14 + "";
                     Callalor18 = AldaRaData.SumCmd(SqlStr);
                     SqlStr = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj,CallalorDdzt from " + AllVar.SjkQz() + "CallalorDdgl a join " + AllVar.SjkQz() + "CallalorHysj b on CallalorId=CallalorUid";
                     SqlStr += Callalor14;
@@ -844,7 +844,7 @@ namespace TorleLor.Model
                     Callalor1 = AldaRaFun.AldaRaRequest("CallalorLb", 0);
                     Callalor5 = AldaRaFun.AldaRaRequest("CallalorYn", 0);
                     SvrSb.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
-                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5) CallalorDde");
+                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5) CallalorDde");
                     SvrSb.Append(",CallalorYhj");
                     int Callalor36 = 20;
                     int Callalor37 = 0;
@@ -888,22 +888,22 @@ namespace TorleLor.Model
                     {
                         if (Callalor37 < 2)
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
                         else
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
 
                     }
                     else if (Callalor37 < 2)
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
                     else
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
 
@@ -1100,20 +1100,20 @@ namespace TorleLor.Model
                     Sb.Append("<form action=\"?action=ok\" method=\"post\"  enctype=\"multipart/form-data\" onsubmit='addlr()'>\n");
                     if (string.IsNullOrEmpty(Callalor5) || Callalor5 == "0")
                     {
-                        Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
+                        Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
                     }
                     else
                     {
                         Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkZp + "：</b></td><td align=\"left\"><img src='" + BeltedorUpWj.UpWj_Djml + Callalor5 + "' style='max-width:90%;' /></td><td width=\"10\"></td></tr>\n");
                     }
                     Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.ZkXm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorMc", BeltedorCallalorMc, "text\"  required \"", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorMc", BeltedorCallalorMc, "text\"  required \"", "dsrk", ""));
                     SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + Callalor4 + "";
                     if (AldaRaData.CountCmd(SqlStr) == 0)
                     {
 
 
-                        Sb.Append(BeltedorStruct.BtnSubHide("CallalorZlb", "0", ""));
+                        Sb.Append(HdhStruct.BtnSubHide("CallalorZlb", "0", ""));
                     }
                     else
                     {
@@ -1150,63 +1150,63 @@ namespace TorleLor.Model
                     }
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + SvrAllXm.Zkqy + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorEig", BeltedorCallalorEig, "text\"  required \"", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorEig", BeltedorCallalorEig, "text\"  required \"", "dsrk", ""));
 
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Zkxb + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorNin", BeltedorCallalorNin, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorNin", BeltedorCallalorNin, "text", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
-                    Sb.Append("<tr><td width=\"10\"></td><td width=\"110\" ><b>" + SvrAllXm.Gjc + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorGjc", BeltedorCallalorGjc, "text", "dsrk", ""));
+                    Sb.Append("<tr><td width=\"10\"></td><td width=\"110\" ><b>" + SvrAllXm.Gjc + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorGjc", BeltedorCallalorGjc, "text", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td ><b>" + SvrAllXm.ZkQkyl + "：</b></td><td align=\"left\"><textarea name=\"CallalorZy\" class=\"dsrk\" >\n" + BeltedorCallalorZy + "</textarea></td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Fbsj + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSj", BeltedorCallalorSj, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSj", BeltedorCallalorSj, "text", "dsrk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkCsrq + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorStr", BeltedorCallalorStr, "date", "srk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorStr", BeltedorCallalorStr, "date", "srk", ""));
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkZzrq + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorEnd", BeltedorCallalorEnd, "date", "srk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorEnd", BeltedorCallalorEnd, "date", "srk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkFqxm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorTwo", BeltedorCallalorTwo, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorTwo", BeltedorCallalorTwo, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkMqxm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorOne", BeltedorCallalorOne, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorOne", BeltedorCallalorOne, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJdlbj + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorFor", BeltedorCallalorFor, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorFor", BeltedorCallalorFor, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.Zkjtzz + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorThr", BeltedorCallalorThr, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorThr", BeltedorCallalorThr, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkYzbm + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorFiv", BeltedorCallalorFiv, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorFiv", BeltedorCallalorFiv, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJtqtcy + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSix", BeltedorCallalorSix, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSix", BeltedorCallalorSix, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkJtzysr + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorZro", BeltedorCallalorZro, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorZro", BeltedorCallalorZro, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkXgmmjd + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorSev", BeltedorCallalorSev, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorSev", BeltedorCallalorSev, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkCkzzbz + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorYhj", BeltedorCallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年");
+                    Sb.Append(HdhStruct.BtnSubList("CallalorYhj", BeltedorCallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年");
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td><b>" + SvrAllXm.ZkSjly + "：</b></td><td align=\"left\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("CallalorLy", BeltedorCallalorLy, "text", "dsrk", ""));
+                    Sb.Append(HdhStruct.BtnSubList("CallalorLy", BeltedorCallalorLy, "text", "dsrk", ""));
 
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\" style='overflow:hidden;height:500px;'>\n");
@@ -1224,15 +1224,15 @@ namespace TorleLor.Model
                     Sb.Append("</script>\n");
                     Sb.Append("</td><td width=\"10\"></td></tr>\n");
                     Sb.Append("<tr><td colspan=\"4\">\n");
-                    Sb.Append(BeltedorStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "tjk_blue\" style=\"position: fixed;bottom: 0px;z-index: 999;left: 50%;margin-left: -45%;", ""));
+                    Sb.Append(HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "tjk_blue\" style=\"position: fixed;bottom: 0px;z-index: 999;left: 50%;margin-left: -45%;", ""));
 
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorPcmb", Callalor16, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorSjmb", Callalor17, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorDlb", Callalor4, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorKenbest", FunUrlStr, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorType", "aok", ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("CallalorId", Callalor2, ""));
-                    Sb.Append(BeltedorStruct.BtnSubHide("DHy", "m", ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorPcmb", Callalor16, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorSjmb", Callalor17, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorDlb", Callalor4, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorKenbest", FunUrlStr, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorType", "aok", ""));
+                    Sb.Append(HdhStruct.BtnSubHide("CallalorId", Callalor2, ""));
+                    Sb.Append(HdhStruct.BtnSubHide("DHy", "m", ""));
                     Sb.Append("</td></tr>\n");
                     Sb.Append("");
                     Sb.Append("</form>\n");
@@ -1365,10 +1365,10 @@ namespace TorleLor.Model
                     Sb.Append("</div>");
                     Sb.Append("</div></form>");
                     //首页导航
-                    Sb.Append("" + BeltedorStruct.FunAnBackHrefCss(Gh, "所有捐款", ZkScJsUrl, (AldaRaFun.AldaRaGetNum(Callalor1).Equals(0) ? "xan_blue" : "xan_huise"), "auto", ""));
+                    Sb.Append("" + HdhStruct.FunAnBackHrefCss(Gh, "所有捐款", ZkScJsUrl, (AldaRaFun.AldaRaGetNum(Callalor1).Equals(0) ? "xan_blue" : "xan_huise"), "auto", ""));
                     foreach (int i in System.Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt)))
                     {
-                        Sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), i), ZkScJsUrl + "&DMs=" + i.ToString(), (AldaRaFun.AldaRaGetNum(Callalor1).Equals(i) ? "xan_blue" : "xan_huise"), "auto", ""));
+                        Sb.Append(HdhStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), i), ZkScJsUrl + "&DMs=" + i.ToString(), (AldaRaFun.AldaRaGetNum(Callalor1).Equals(i) ? "xan_blue" : "xan_huise"), "auto", ""));
                     }
                     ThisFileUrl = ThisFileUrl + "&DMs=" + Callalor1 + "";
                     Sb.Append(@"

@@ -117,7 +117,7 @@ namespace TorleLor.Model
             strb.Append("</dt>\n<dd>\n<div>\n");
             strb.Append("<input type=\"text\" name=\"CallalorLxdh\" value=\"" + donforlxdh + "\" class=\"srk\" maxlength=\"20\">\n");
             strb.Append("<div></dd>\n</dl>\n");
-            sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
+            sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
             using (dt = AldaRaData.GetDataTable(sql))
             {
                 if (dt.Rows.Count > 0)
@@ -445,7 +445,7 @@ namespace TorleLor.Model
             //
             string donforid = "0"; string sql; string h5str; string donfordoid = "0";
             h5str = AldaRaFun.AldaRaRequest("CallalorType");
-            string h5url = fentato.HdhSjDefaultUrl() + "&CallalorKenbest=" + Hegr.CallalorKenbest;
+            string h5url = fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=" + Hegr.CallalorKenbest;
             DataTable dt;
             string donforxm = "", donforqy = "", donforlxdz = "", donforsjhm = "", donforyn = "";
             //
@@ -544,7 +544,7 @@ namespace TorleLor.Model
             strb.Append("</dt>\n<dd>\n<div>\n");
             strb.Append("<input type=\"text\" name=\"CallalorSjhm\" value=\"" + donforsjhm + "\" class=\"srk\" maxlength=\"20\">\n");
             strb.Append("<div></dd>\n</dl>\n");
-            sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
+            sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
             using (dt = AldaRaData.GetDataTable(sql))
             {
                 if (dt.Rows.Count > 0)
@@ -703,7 +703,7 @@ namespace TorleLor.Model
                 "values('" + ddh + "'," + donforcze  + ",1," + donforid + ",'3')";
             AldaRaData.ExecuteCmd(sql);
 
-            AldaRaFun.AldaRaToDirection(fentato.HdhSjDefaultUrl() + "&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + ddh);
+            AldaRaFun.AldaRaToDirection(fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + ddh);
             goto LoadEnd;
             //列表
         LoadList:
@@ -812,7 +812,7 @@ namespace TorleLor.Model
                     sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj set CallalorYh='" + ses + "' where CallalorKh='" + dbhykh + "'";
                     AldaRaData.ExecuteCmd(sql);
                     //
-                    AldaRaFun.AldaRaPromptBox("操作成功！", fentato.HdhSjDefaultUrl() + "&CallalorKenbest=" + donforkenbest);
+                    AldaRaFun.AldaRaPromptBox("操作成功！", fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=" + donforkenbest);
                 }
                 else
                 {
@@ -835,7 +835,7 @@ namespace TorleLor.Model
                     strb.Append("<b >出生日期：</b><input id=\"CallalorQslyr\" style=\"width:180px;background:#fff;border-radius:5px;border:1px solid #ababab;\" onclick=\"DJsInputDate(event,this,this)\"  onfocus=\"this.select()\" readonly=\"readonly\" name=\"CallalorQslyr\" value=\"" + dbsr + "\" type=\"text\"  /><br />\n");
                     strb.Append("<b >所在区域：</b>\n");
                     strb.Append("<select  name=\"CallalorQyidh\" Size=\"1\" style=\"width:180px;\" >\n");
-                    sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
+                    sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
                         foreach (DataRow dr in dt.Rows)

@@ -5,7 +5,7 @@ using System;
 using System.Web;
 using TalraRa;
 using AldaRaSub;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
 
 //捐助明细.cs 捐助后台管理
@@ -142,7 +142,7 @@ namespace TorleLor.Model
                     CallalorWz = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorMs");
                     if (CallalorId == "0" || CallalorId == null)
                     {
-                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, HdhUpWj.UpWj_Tpwj, HdhUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(HdhUpWj.UpWj_Djml, "");
+                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                         mksql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values(" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorZlb).ToString() + "," + tid + ",'" + SqlText(CallalorMc) + "','" + SqlText(CallalorGjc) + "','" + SqlText(CallalorZy) + "','" + SqlText(CallalorLr) + "','" + SqlText(CallalorSj) + "','n','" + SqlText(CallalorTp) + "','" + SqlText(CallalorEig) + "',0," + CallalorYhj + ",'" + SqlText(CallalorFiv) + "','" + SqlText(CallalorPcmb) + "','" + SqlText(CallalorSjmb) + "'," + CallalorLmh + ",'" + NZwz + "','" + NZwz + "','" + SqlText(CallalorNin) + "','" + SqlText(CallalorOne) + "','" + SqlText(CallalorTwo) + "','" + SqlText(CallalorThr) + "','" + SqlText(CallalorFor) + "','" + SqlText(CallalorSix) + "','" + SqlText(CallalorSev) + "','" + hdhSesMem + "自主添加','" + SqlText(CallalorZro) + "','" + hdhSesMem + "','" + SqlText(CallalorStr) + "','" + SqlText(CallalorEnd) + "')";
                     }
                     else
@@ -175,7 +175,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
                     break;
                 case "add":
                     CallalorZlb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -239,7 +239,7 @@ namespace TorleLor.Model
                     }
                     else
                     {
-                        lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Hax.ZkZp + "：</b></td><td align=\"left\"><img src='" + TalraRa.HdhUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
+                        lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Hax.ZkZp + "：</b></td><td align=\"left\"><img src='" + TalraRa.BeltedorUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
                     }
                     lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>物品名称：</b></td><td align=\"left\">\n";
                     lbug += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
@@ -317,7 +317,7 @@ namespace TorleLor.Model
                     lbug += "</script>\n";
                     lbug += "</td><td width=\"10\"></td></tr>\n";
                     lbug += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    lbug += HdhStruct.BtnSubList("tj", HdhAllAn.An_Tj, "submit", "antjk", "");
+                    lbug += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", "");
                     lbug += HdhStruct.BtnSubHide("CallalorDlb", tid);
                     lbug += HdhStruct.BtnSubHide("CallalorKenbest", DKenbest);
                     lbug += HdhStruct.BtnSubHide("CallalorType", "aok");
@@ -336,7 +336,7 @@ namespace TorleLor.Model
                         CallalorTp = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorTp");
                         string rgdlb = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorDlb");
                         AldaRaFile.AldaRaDeleteFile(CallalorTp, "../");
-                        tid = HdhDataProcess.GetMklx(rgdlb);
+                        tid = BeltedorDataProcess.GetMklx(rgdlb);
                         mksql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + mid + " And CallalorBm='" + tid + "'";
                         DataTable ZDawj = FennoNor.AldaRaData.GetDataTable(mksql);
                         foreach (DataRow arWjDr in ZDawj.Rows)
@@ -350,7 +350,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, HttpContext.Current.Session[ABackHref].ToString());
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, HttpContext.Current.Session[ABackHref].ToString());
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -531,7 +531,7 @@ namespace TorleLor.Model
                             lbug += "<tr><td width=\"10\"></td>\n";
                             lbug += "<td align='left'><!--input type=checkbox name='CallalorDoRecord" + rownum.ToString() + "' value='" + id + "' style='Border:0px;'-->" + title + "</td>\n";
                             lbug += "<td align='center' style='word-break: break-all; overflow:hidden;'>" + zfb + "</td>\n";
-                            lbug += "<td align='center' style='word-break: break-all; overflow:hidden;'><img src='" + TalraRa.HdhUpWj.UpWj_Djml + pic + "' style='width:50px;'></td>\n";
+                            lbug += "<td align='center' style='word-break: break-all; overflow:hidden;'><img src='" + TalraRa.BeltedorUpWj.UpWj_Djml + pic + "' style='width:50px;'></td>\n";
                             lbug += "<td height=\"30\" align='center'>\n";
                             switch (ddgl)
                             {
@@ -556,7 +556,7 @@ namespace TorleLor.Model
                     lbug += "</table>\n";
                     mksql = "";
                     lbug += "</form>\n";
-                    lbug += HdhGetFun.FunGetPage(Gh, totalnumber, lang, CallalorPageNow, AKenTj);
+                    lbug += BeltedorGetFun.FunGetPage(Gh, totalnumber, lang, CallalorPageNow, AKenTj);
                     lbug += "</td>";
                     lbug += "</tr></table>";
                     break;
@@ -688,7 +688,7 @@ namespace TorleLor.Model
                     CallalorWz = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorMs");
                     if (CallalorId == "0" || CallalorId == null)
                     {
-                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, HdhUpWj.UpWj_Tpwj, HdhUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(HdhUpWj.UpWj_Djml, "");
+                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                         mksql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values(" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorZlb).ToString() + "," + tid + ",'" + SqlText(CallalorMc) + "','" + SqlText(CallalorGjc) + "','" + SqlText(CallalorZy) + "','" + SqlText(CallalorLr) + "','" + SqlText(CallalorSj) + "','n','" + SqlText(CallalorTp) + "','" + SqlText(CallalorEig) + "',0," + CallalorYhj + ",'" + SqlText(CallalorFiv) + "','" + SqlText(CallalorPcmb) + "','" + SqlText(CallalorSjmb) + "'," + CallalorLmh + ",'" + NZwz + "','" + NZwz + "','" + SqlText(CallalorNin) + "','" + SqlText(CallalorOne) + "','" + SqlText(CallalorTwo) + "','" + SqlText(CallalorThr) + "','" + SqlText(CallalorFor) + "','" + SqlText(CallalorSix) + "','" + SqlText(CallalorSev) + "','" + SqlText(CallalorLy) + "','" + SqlText(CallalorZro) + "','" + hdhSesMem + "','" + SqlText(CallalorStr) + "','" + SqlText(CallalorEnd) + "')";
                     }
                     else
@@ -721,7 +721,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
                     break;
                 case "add":
                     CallalorZlb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -784,7 +784,7 @@ namespace TorleLor.Model
                     }
                     else
                     {
-                        lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Hax.ZkZp + "：</b></td><td align=\"left\"><img src='" + TalraRa.HdhUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
+                        lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Hax.ZkZp + "：</b></td><td align=\"left\"><img src='" + TalraRa.BeltedorUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
                     }
                     lbug += "<tr><td width=\"10\"></td><td width=\"100\" ><b>物品名称：</b></td><td align=\"left\">\n";
                     lbug += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
@@ -860,7 +860,7 @@ namespace TorleLor.Model
                     lbug += "</script>\n";
                     lbug += "</td><td width=\"10\"></td></tr>\n";
                     lbug += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    lbug += HdhStruct.BtnSubList("tj", HdhAllAn.An_Tj, "submit", "tjk_blue", "");
+                    lbug += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "tjk_blue", "");
                     lbug += HdhStruct.BtnSubHide("CallalorPcmb", CallalorPcmb);
                     lbug += HdhStruct.BtnSubHide("CallalorSjmb", CallalorSjmb);
                     lbug += HdhStruct.BtnSubHide("CallalorDlb", tid);
@@ -881,7 +881,7 @@ namespace TorleLor.Model
                         CallalorTp = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorTp");
                         string rgdlb = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorDlb");
                         AldaRaFile.AldaRaDeleteFile(CallalorTp, "../");
-                        tid = HdhDataProcess.GetMklx(rgdlb);
+                        tid = BeltedorDataProcess.GetMklx(rgdlb);
                         mksql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + mid + " And CallalorBm='" + tid + "'";
                         DataTable ZDawj = FennoNor.AldaRaData.GetDataTable(mksql);
                         foreach (DataRow arWjDr in ZDawj.Rows)
@@ -895,7 +895,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, ABackHref);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref);
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -1092,7 +1092,7 @@ namespace TorleLor.Model
                             lbug += "<td align='center' style='word-break: break-all; overflow:hidden;'>\n";
                             lbug += zfb;
                             lbug += "</td>\n";
-                            lbug += "<td><img src='" + TalraRa.HdhUpWj.UpWj_Djml + pic + "' style='width:30px;'></td>\n";
+                            lbug += "<td><img src='" + TalraRa.BeltedorUpWj.UpWj_Djml + pic + "' style='width:30px;'></td>\n";
                             lbug += "<td height=\"30\" align='center'>\n";
                             switch (ddgl)
                             {
@@ -1114,7 +1114,7 @@ namespace TorleLor.Model
                     }
                     lbug += "</table>\n";
                     mksql = "";
-                    lbug += HdhGetFun.FunGetPage(Gh, totalnumber, lang, CallalorPageNow, AKenTj);
+                    lbug += BeltedorGetFun.FunGetPage(Gh, totalnumber, lang, CallalorPageNow, AKenTj);
                     break;
             }
             return lbug;

@@ -99,13 +99,13 @@ namespace TorleLor.Model
                 // only a midnight value shows as already signed in.
                 if (DateTime.Compare(Convert.ToDateTime(padQdsj), Convert.ToDateTime(DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
                 {
-                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
+                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
                 }
                 else
                 {
                     // Shows the first 10 characters of the stored date, e.g. "2024/05/03"; a
                     // shorter string would make Substring throw.
-                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
                 }
             }
             sb.Append("</div>\n");
@@ -212,11 +212,11 @@ namespace TorleLor.Model
                     // Links are built from the session base address plus "&CallalorDalvobex=", so
                     // that address must already hold a query string; the desktop page appends
                     // "qdjf" directly to it.
-                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=qdjf", "xanred", "auto", ""));
+                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=qdjf", "xanred", "auto", ""));
                 }
                 else
                 {
-                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
                 }
             }
             sb.Append("</div>\n");

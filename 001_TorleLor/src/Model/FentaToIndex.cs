@@ -135,9 +135,9 @@ namespace TorleLor.Model
                 // the green button with href "#" and the first 10 characters of qdsj, so qdsj must
                 // be at least that long. Convert.ToDateTime throws on text it cannot parse.
                 if (DateTime.Compare(Convert.ToDateTime(qdsj), Convert.ToDateTime(System.DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
-                    stb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
                 else
-                    stb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
             }
             stb.Append("</div>\n");
             //是否启禁用订单
@@ -262,9 +262,9 @@ namespace TorleLor.Model
                 // Same date rule as the desktop page. Here the link appends "&CallalorKenbest=qdjf"
                 // to the session AdminHref.
                 if (DateTime.Compare(Convert.ToDateTime(qdsj), Convert.ToDateTime(System.DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
-                    stb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=qdjf", "xanred", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=qdjf", "xanred", "auto", ""));
                 else
-                    stb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
             }
             stb.Append("</div>\n");
 

@@ -5,7 +5,7 @@ using System.Web;
 using AldaRaSub;
 using FennoNor;
 using TalraRa;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
 
 namespace TorleLor.Model
@@ -159,7 +159,7 @@ j++;
 rs.Dispose();	
 }
 
-		sb.Append(HdhGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
+		sb.Append(BeltedorGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
         break;
 }	
 
@@ -321,7 +321,7 @@ rs.Dispose();
 
 		sql="";
 
-		sb.Append(HdhGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
+		sb.Append(BeltedorGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
         break;
     }	
 	sb.Append("</div>\n");

@@ -38,21 +38,21 @@ namespace TorleLor.Model
             // sent list (CallalorFslx=m), or the received list as the fallback.
             if (CallalorType == "write")
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_blue", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
             }
             else if (AldaRaFun.AldaRaRequest("CallalorFslx", 0) == "m")
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_blue", "auto", ""));
             }
             else
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_blue", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
             }
             zp.Append("</span></div>\n");//--end class tm
 
@@ -84,10 +84,10 @@ namespace TorleLor.Model
                     zp.Append("<dt></dt><dd>\n");
                     zp.Append("<input type=\"submit\" value=\"Send\" class=\"tjk_orange\" >\n");
                     zp.Append("</dd></dl>\n");
-                    zp.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex, ""));
+                    zp.Append(HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex, ""));
                     // This hidden value routes the posted form back through the switch to
                     // BeltedorInfoSendOk.
-                    zp.Append(BeltedorStruct.BtnSubHide("CallalorType", "sendok", ""));
+                    zp.Append(HdhStruct.BtnSubHide("CallalorType", "sendok", ""));
                     zp.Append("</form>\n");
                     break;
                 default:// DnInfo显示纸条信息
@@ -123,14 +123,14 @@ namespace TorleLor.Model
                     // overlap or skip notes.
                     if (tpage < 2)
                     {
-                        sql = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) +@" 
+                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) +@" 
                         CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc";
                     }
                     else
                     {
-                        sql = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + @" 
+                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + @" 
                         CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from " + AllVar.SjkQz() + "CallalorLyzt" + txr + @" 
-                        And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     int cnti = 0;
                     using (DataTable DTable = AldaRaData.GetDataTable(sql))
@@ -156,7 +156,7 @@ namespace TorleLor.Model
                             // The class string closes its own quote to add an onclick confirm, so
                             // it only forms valid markup if the value is written inside a
                             // double-quoted attribute.
-                            zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "删除", CallalorHref + "&CallalorType=del&CallalorDelId=" + id, "ar xan_black \" onclick=\"checkclick('删除?');", "auto", ""));
+                            zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "删除", CallalorHref + "&CallalorType=del&CallalorDelId=" + id, "ar xan_black \" onclick=\"checkclick('删除?');", "auto", ""));
                             zp.Append("</div>\n");//class="bt"
                             zp.Append("<div class=\"lr\"><span>\n" + HttpUtility.HtmlEncode(CallalorMsg) + "</span></div>\n");
                             // Rendering a received note marks it read. Listing sent notes leaves
@@ -194,21 +194,21 @@ namespace TorleLor.Model
             zp.Append("<div class=\"tm\"><span>\n");
             if (CallalorType == "write")
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_blue", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
             }
             else if (AldaRaSub.AldaRaFun.AldaRaRequest("CallalorFslx", 0) == "m")
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_blue", "auto", ""));
             }
             else
             {
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_blue", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
-                zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "我的纸条", CallalorHref, "xan_blue", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "发纸条", CallalorHref + "&CallalorType=write", "xan_huise", "auto", ""));
+                zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "已发送", CallalorHref + "&CallalorFslx=m", "xan_huise", "auto", ""));
             }
             zp.Append("</span></div>\n");//--end class tm
 
@@ -237,9 +237,9 @@ namespace TorleLor.Model
                     zp.Append("<dt></dt><dd>\n");
                     zp.Append("<input type=\"submit\" value=\"Send\" class=\"tjk_orange\" >\n");
                     zp.Append("</dd></dl>\n");
-                    zp.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex, ""));
-                    zp.Append(BeltedorStruct.BtnSubHide("CallalorType", "sendok", ""));
-                    zp.Append(BeltedorStruct.BtnSubHide("DHy", "m", ""));
+                    zp.Append(HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex, ""));
+                    zp.Append(HdhStruct.BtnSubHide("CallalorType", "sendok", ""));
+                    zp.Append(HdhStruct.BtnSubHide("DHy", "m", ""));
                     zp.Append("</form>\n");
                     break;
                 default:// SjInfo
@@ -264,11 +264,11 @@ namespace TorleLor.Model
                     if (tpage > allp) { tpage = allp; }
                     if (tpage < 2)
                     {
-                        sql = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " order by  CallalorSj Desc";
+                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " order by  CallalorSj Desc";
                     }
                     else
                     {
-                        sql = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from  " + AllVar.SjkQz() + "CallalorLyzt  " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from  " + AllVar.SjkQz() + "CallalorLyzt  " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     int cnti = 0;
                     using (DataTable DTable = AldaRaData.GetDataTable(sql))
@@ -288,7 +288,7 @@ namespace TorleLor.Model
                             zp.Append("<span>\n" + CallalorSj + "</span> " + (CallalorYn.Equals("n") ? "<span class=\"red\">  news</span>" : "") + "<br> <span>From <b>\n" + HttpUtility.HtmlEncode(CallalorFxr) + "</b>  To <b>\n" + HttpUtility.HtmlEncode(CallalorSxr) + "</b> </span>\n");
                             zp.Append("</div>\n");//class="bt"
                             zp.Append("<div class=\"lr\"><span>\n" + HttpUtility.HtmlEncode(CallalorMsg) + "</span>\n");
-                            zp.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "删除", CallalorHref + "&CallalorType=del&CallalorDelId=" + id, "ar xan_black \" style=\"margin-right:40px;\" onclick=\"checkclick('删除?');", "auto", ""));
+                            zp.Append(HdhStruct.FunAnBackHrefCss(Gh, "删除", CallalorHref + "&CallalorType=del&CallalorDelId=" + id, "ar xan_black \" style=\"margin-right:40px;\" onclick=\"checkclick('删除?');", "auto", ""));
                             zp.Append("</div>\n");
                             // As in the other list, only the received view marks notes read, after
                             // the row has been rendered with its old state.

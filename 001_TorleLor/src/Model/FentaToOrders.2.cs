@@ -148,9 +148,9 @@ namespace TorleLor.Model
                             }
                             sb.Append("</td>\n");
                             sb.Append("<td align='center'>\n" + AldaRaSub.AldaRaFun.AldaRaKeepNumeric(dj, 2) + "(元)</td>\n");
-                            sb.Append("<td align='center'>\n" + TalraRa.BeltedorStruct.BtnSubList("CallalorSl" + why, sl, "text\" style=\"width:30px;", "", "") + "(" + dw + ")</td>\n");
+                            sb.Append("<td align='center'>\n" + TalraRa.HdhStruct.BtnSubList("CallalorSl" + why, sl, "text\" style=\"width:30px;", "", "") + "(" + dw + ")</td>\n");
                             sb.Append("<td align='center'>\n" + zj + "(元)</td>\n");
-                            sb.Append("<td align='center'>\n" + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("删除", action + "&CallalorType=scsp&CallalorCp=" +why,"","确认此操作？")+"</td>\n");
+                            sb.Append("<td align='center'>\n" + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("删除", action + "&CallalorType=scsp&CallalorCp=" +why,"","确认此操作？")+"</td>\n");
                             sb.Append("<tr>\n");
                         }
                         sb.Append("<tr><td></td><td colspan='4' align='left'><b>收货地址：</b><br></td></tr>");
@@ -201,16 +201,16 @@ namespace TorleLor.Model
                         sb.Append("应付总金额：" + (AldaRaSub.AldaRaFun.AldaRaGetDoubleAll(HeHysj.CallalorHyGwzk)*dZj) + "元<br>");
                         if (dtgwc.Rows.Count == 0)
                         {
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" disabled onclick=\"checkclick('确认此操作？?');", ""));
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" disabled onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd';};", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" disabled onclick=\"checkclick('确认此操作？?');", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" disabled onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd';};", ""));
                         }
                         else
                         {
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');", ""));
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};", ""));
                         }
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "modi"));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorType", "modi"));
                         sb.Append("</td><td></td><tr>\n");
                     }
                     sb.Append("</form>\n");
@@ -251,18 +251,18 @@ namespace TorleLor.Model
             if (AldaRaSub.AldaRaFun.AldaRaGetNum(Hegr.lx).Equals(2))
             {
                 action = action + "&Lx=2";
-                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "所有的捐款", action, cssal[0], "auto", ""));
+                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "所有的捐款", action, cssal[0], "auto", ""));
                 foreach (int s in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt)))
                 {
-                    sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), s), action + "&CallalorDdzt=" + s, cssal[s], "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), s), action + "&CallalorDdzt=" + s, cssal[s], "auto", ""));
                 }
             }
             else
             {
-                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "所有订单", action, cssal[0], "auto", ""));
+                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "所有订单", action, cssal[0], "auto", ""));
                 foreach (int s in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt)))
                 {
-                    sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt), s) + "订单", action + "&CallalorDdzt=" + s, cssal[s], "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt), s) + "订单", action + "&CallalorDdzt=" + s, cssal[s], "auto", ""));
                 }
             }
             sb.Append("</dl>\n");
@@ -433,24 +433,24 @@ namespace TorleLor.Model
                                         string zfm = dr[1].ToString();
                                         if (zffs == payid)
                                         {
-                                            sb.Append("<label for=\"zfk" + payid + "\" class=\"hyxs\" >\n" + TalraRa.BeltedorStruct.BtnSubList("CallalorZfms", payid, "radio\" checked \" ", " \" id=\"zfk" + payid, "") + zfm + "</label><br />\n");
+                                            sb.Append("<label for=\"zfk" + payid + "\" class=\"hyxs\" >\n" + TalraRa.HdhStruct.BtnSubList("CallalorZfms", payid, "radio\" checked \" ", " \" id=\"zfk" + payid, "") + zfm + "</label><br />\n");
                                         }
                                         else
                                         {
-                                            sb.Append("<label for=\"zfk" + payid + "\" class=\"hyxs\" >\n" + TalraRa.BeltedorStruct.BtnSubList("CallalorZfms", payid, "radio", " \" id=\"zfk" + payid, "") + zfm + "</label><br />\n");
+                                            sb.Append("<label for=\"zfk" + payid + "\" class=\"hyxs\" >\n" + TalraRa.HdhStruct.BtnSubList("CallalorZfms", payid, "radio", " \" id=\"zfk" + payid, "") + zfm + "</label><br />\n");
                                         }
                                     }
                                     sb.Append("</div>");
                                     sb.Append("<div class=\"bt\">\n");
-                                    sb.Append(TalraRa.BeltedorStruct.BtnSubList("", "现在就支付", "submit", "tjk_orange\" onclick=\"var v=document.getElementsByName('CallalorZfms');var j=0;for (var i=0;i<v.length;i++){if(v.item(i).checked){j++;}}if(j<1){alert('Please choice pay mode!');document.getElementById('paymode').style.bgcolor='#f00;';return false}else{return true;}", "") + "<br />\n");
+                                    sb.Append(TalraRa.HdhStruct.BtnSubList("", "现在就支付", "submit", "tjk_orange\" onclick=\"var v=document.getElementsByName('CallalorZfms');var j=0;for (var i=0;i<v.length;i++){if(v.item(i).checked){j++;}}if(j<1){alert('Please choice pay mode!');document.getElementById('paymode').style.bgcolor='#f00;';return false}else{return true;}", "") + "<br />\n");
                                     sb.Append("</div>\n");
                                 }
                             }
                         }
                         #endregion
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "payok"));
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorDdh", ddh));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorType", "payok"));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorDdh", ddh));
                         sb.Append("</form>\n");
                         sb.Append("</div>\n");
                         #region 配送
@@ -468,7 +468,7 @@ namespace TorleLor.Model
                                         AldaRaSub.AldaRaFun.AldaRaObjectToString(qyfs).Length > 5 ? "<a href='" + qyfs + "' target='_blank'>查单</a>" : " ") + "<br />\n");
                                     sb.Append("<b>快递单号：</b>\n" + ktdh + "<br />\n");
                                 }
-                                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "我已经收到货了", action + "&CallalorType=ztgl&CallalorDdzt=4&CallalorDdh=" + ddh, "tjk_red\" onclick=\"checkclick('您确认已经收到货了？点击确认后此次交易完成。');", "auto", ""));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "我已经收到货了", action + "&CallalorType=ztgl&CallalorDdzt=4&CallalorDdh=" + ddh, "tjk_red\" onclick=\"checkclick('您确认已经收到货了？点击确认后此次交易完成。');", "auto", ""));
                                 sb.Append("</div>\n");
                                 break;
                             case "4":
@@ -680,13 +680,13 @@ namespace TorleLor.Model
                                 switch (CallalorIsFk)
                                 {
                                     case "y":
-                                        cz = "<span style='color:#00983E;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#00983E;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                     case "f":
-                                        cz = "<span style='color:#00f;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#00f;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                     default:
-                                        cz = "<span style='color:#f00;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#f00;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                 }
                                 sb.Append("<td align='center'>\n" + Ddje2 + "</td>\n");
@@ -722,11 +722,11 @@ namespace TorleLor.Model
                                         break;
                                 }
 
-                                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("删除", Hegr.AdminHref + "&CallalorDdzt=" + Ddztlb + "&CallalorType=scsp&CallalorCp=" + ddh_cz,"","确认此操作？"));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx("删除", Hegr.AdminHref + "&CallalorDdzt=" + Ddztlb + "&CallalorType=scsp&CallalorCp=" + ddh_cz,"","确认此操作？"));
 
                                 if (CallalorIsFk != "y" && AldaRaSub.AldaRaFun.AldaRaGetNum(Ddztlb) < 2)
                                 {
-                                    sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("取消", Hegr.AdminHref + "&CallalorDdzt=" + Ddztlb + "&CallalorType=qxdd&CallalorCp=" + ddh_cz, "", "确认此操作？"));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx("取消", Hegr.AdminHref + "&CallalorDdzt=" + Ddztlb + "&CallalorType=qxdd&CallalorCp=" + ddh_cz, "", "确认此操作？"));
                                 }
                                 sb.Append("</td>\n");
                                 sb.Append("<tr>\n");

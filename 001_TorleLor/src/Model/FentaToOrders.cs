@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using TalraRa.HdhModel;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorModel;
+using TalraRa.BeltedorEnum;
 using TalraRa.PrivaNix;
 using FennoNor;
 using AldaRaSub;
@@ -11,9 +11,9 @@ using TalraRa;
 using TalraRa.HdhPublic;
 using System.Web;
 using TorleLor.Share;
-using HdhDdzt = TalraRa.HdhEnum.HdhMainEnum.HdhDdzt;
-using HdhZkzt = TalraRa.HdhEnum.HdhMainEnum.HdhZkzt;
-using HdhDataType = TalraRa.HdhEnum.HdhMainEnum.HdhDataType;
+using BeltedorDdzt = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt;
+using BeltedorZkzt = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt;
+using BeltedorDataType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType;
 
 namespace TorleLor.Model
 {
@@ -42,7 +42,7 @@ namespace TorleLor.Model
             string strEmail;
             double dblAllPrice = 0.0;
             string strUid = HeHysj.CallalorId;
-            HdhEnCallalorShdz HeShdz = new HdhEnCallalorShdz();
+            BeltedorEnCallalorShdz HeShdz = new BeltedorEnCallalorShdz();
             switch (CallalorType)
             {
                 case "jsdd":
@@ -139,7 +139,7 @@ namespace TorleLor.Model
                             strLinkman = drGwc[4].ToString();
                             strPostalcode = drGwc[5].ToString();
                             strEmail = (Convert.ToDouble(strName) * Convert.ToDouble(strAddress)).ToString();
-                            strDdh = HdhUpWj.UpWj_Djml + drGwc["CallalorTp"].ToString();
+                            strDdh = BeltedorUpWj.UpWj_Djml + drGwc["CallalorTp"].ToString();
                             dblAllPrice = dblAllPrice + AldaRaFun.AldaRaGetDouble(strEmail, 2);
                             string strMc = AldaRaData.GetFieldValue("select CallalorMc From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + strSql, "CallalorMc");
                             sbHy.Append("<tr>\n");
@@ -257,7 +257,7 @@ namespace TorleLor.Model
             string strGsmc, strGswz, strKtdh;
             double wall = 0.0;
             string adminhref = Hegr.AdminHref, strFunAndParameter="";
-            HdhEnCallalorShdz HeShdz=new HdhEnCallalorShdz();
+            BeltedorEnCallalorShdz HeShdz=new BeltedorEnCallalorShdz();
             string mystu = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDdzt")).ToString();    //订单状态
             string[] ajaxstatus = new string[] { "xan_green", "xan_green", "xan_green", "xan_green", "xan_green", "xan_green", "xan_green" };
             ajaxstatus[Convert.ToInt16(mystu)] = "xan_blue";
@@ -267,17 +267,17 @@ namespace TorleLor.Model
             {
                 adminhref += "&Lx=2";
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有的捐款", adminhref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(HdhZkzt)))
+                foreach (int hsty in Enum.GetValues(typeof(BeltedorZkzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhZkzt), hsty), adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorZkzt), hsty), adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             else
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有订单", adminhref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(HdhDdzt)))
+                foreach (int hsty in Enum.GetValues(typeof(BeltedorDdzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhDdzt), hsty) + "订单", adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorDdzt), hsty) + "订单", adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             sbHy.Append("</dl>\n");
@@ -296,7 +296,7 @@ namespace TorleLor.Model
                         }
                         strGoAndBack = dtXx.Rows[0][0].ToString();
                         mystu = strGoAndBack;
-                        strGoAndBack = Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(mystu)) + "订单";
+                        strGoAndBack = Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(mystu)) + "订单";
                         strIsFk = dtXx.Rows[0][1].ToString();
                         if (strIsFk == "y")
                         {
@@ -613,8 +613,8 @@ namespace TorleLor.Model
                     AldaRaFun.AldaRaPromptBox("操作成功！", adminhref + "&CallalorDdzt=6");
                     break;
                 default:	//订单列表管理
-                    HdhEnCallalorDdgl HeDdgl = new HdhEnCallalorDdgl();
-                    HdhEnCallalorZfsz HeZfsz = new HdhEnCallalorZfsz();
+                    BeltedorEnCallalorDdgl HeDdgl = new BeltedorEnCallalorDdgl();
+                    BeltedorEnCallalorZfsz HeZfsz = new BeltedorEnCallalorZfsz();
                     if (mystu == "0")
                     {
                         strSql = "select CallalorDdh,CallalorDdje,CallalorXdsj From " + AllVar.SjkQz() + "CallalorDdGl Where CallalorDdlx=1 and CallalorUid=" + uid + " Order By CallalorDdZt Asc, CallalorXdSj Desc";
@@ -663,24 +663,24 @@ namespace TorleLor.Model
                     }
                     if (pageIndex < 2)
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk 
                         ,sz.CallalorZfm  ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
                         " + strWhere + @" 
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds);
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds);
                     }
                     else
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk 
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + @" And a.CallalorDdh Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access, 2) + @" CallalorDdh from " + AllVar.SjkQz() + @"CallalorDdGl " + strWhere + @" 
-                        order by  CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds, 2) + @") 
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds);
+                        " + strWhere + @" And a.CallalorDdh Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access, 2) + @" CallalorDdh from " + AllVar.SjkQz() + @"CallalorDdGl " + strWhere + @" 
+                        order by  CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds, 2) + @") 
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds);
                     }
                     //查询数据
                     sbHy.Append("<table class=\"tablelb\" cellpadding=\"5\" cellspacing=\"0\" >\n");
@@ -724,7 +724,7 @@ namespace TorleLor.Model
                             }
                             sbHy.Append("<td align='center'>\n" + HeDdgl.CallalorDdje + "</td>\n");
                             sbHy.Append("<td align='center'>\n");
-                            sbHy.Append(Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)) + "订单");
+                            sbHy.Append(Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)) + "订单");
                             sbHy.Append("</td>\n");
                             sbHy.Append("<td align='center'>\n");
                             sbHy.Append(CallalorKenbest);
@@ -767,7 +767,7 @@ namespace TorleLor.Model
                             sbHy.Append("<tr>\n");
                         }
                         sbHy.Append("<tr><td></td><td colspan=\"4\">\n");
-                        sbHy.Append(HdhGetFun.FunGetPage(Gh, intTotal, CallalorShowNum, pageIndex, strHighnow));
+                        sbHy.Append(BeltedorGetFun.FunGetPage(Gh, intTotal, CallalorShowNum, pageIndex, strHighnow));
                         sbHy.Append("</td><td></td><tr>\n");
                     }
                     sbHy.Append("</table>\n");
@@ -846,7 +846,7 @@ namespace TorleLor.Model
                     dblAll = dblAll * System.Convert.ToDouble(HeHysj.CallalorHyGwzk);
                     strSql = "insert into " + AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx) values('" + strDdh + "'," + dblAll.ToString() + ",1," + strUid + "," + strShdz + "," + CallalorDdlx + ")";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", memPu.HdhSjDefaultUrl() + "&CallalorKenbest=ddgl");
+                    AldaRaFun.AldaRaPromptBox("操作成功！", memPu.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
                     break;
                 case "modi":
                     strSql = "select CallalorCp From " + AllVar.SjkQz() + "CallalorGwc Where CallalorYh='" + UserName + "'";
@@ -1030,17 +1030,17 @@ namespace TorleLor.Model
             if (AldaRaFun.AldaRaGetNum(Hegr.lx) == 2)
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有捐款", Hegr.AdminHref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(HdhZkzt)))
+                foreach (int hsty in Enum.GetValues(typeof(BeltedorZkzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhZkzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorZkzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             else
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有", Hegr.AdminHref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(HdhDdzt)))
+                foreach (int hsty in Enum.GetValues(typeof(BeltedorDdzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhDdzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorDdzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             sbHy.Append("</dl>\n");
@@ -1049,11 +1049,11 @@ namespace TorleLor.Model
 
                 case "list":	//查看表单详情状态管理
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
-                    HdhEnCallalorDdgl model = new HdhEnCallalorDdgl();
+                    BeltedorEnCallalorDdgl model = new BeltedorEnCallalorDdgl();
                     model.setValue(strDdh);
                     strGoAndBack = model.CallalorDdzt;
                     mystu = strGoAndBack;
-                    strGoAndBack = Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(strGoAndBack));
+                    strGoAndBack = Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(strGoAndBack));
                     strIsFk = model.CallalorIsFk;
                     if (strIsFk == "y")
                     {
@@ -1412,8 +1412,8 @@ namespace TorleLor.Model
                         strWhere += " and CallalorDdlx in (1,3)";                                 //只显示订单
                     }
 
-                    HdhEnCallalorDdgl HeDdgl = new HdhEnCallalorDdgl();
-                    HdhEnCallalorZfsz HeZfsz = new HdhEnCallalorZfsz();
+                    BeltedorEnCallalorDdgl HeDdgl = new BeltedorEnCallalorDdgl();
+                    BeltedorEnCallalorZfsz HeZfsz = new BeltedorEnCallalorZfsz();
                     CallalorZffs1 = Hegr.AdminHref + "&CallalorDdzt=" + mystu;
                     //分页数据
                     strSql = "select count(CallalorDdh) from  " + AllVar.SjkQz() + "CallalorDdGl" + strWhere;
@@ -1425,24 +1425,24 @@ namespace TorleLor.Model
                     }
                     if (pageIndex < 2)
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access);
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access);
                         strSql += @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from " + AllVar.SjkQz() + @"CallalorDdGl a
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + " order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds);
+                        " + strWhere + " order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds);
                     }
                     else
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + " And CallalorDdh Not In( select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access, 2) + " CallalorDdh from  " + AllVar.SjkQz() + "CallalorDdGl " + strWhere + @" order by  CallalorXdSj Desc
-                        " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds, 2) + ") " + @"
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds);
+                        " + strWhere + " And CallalorDdh Not In( select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access, 2) + " CallalorDdh from  " + AllVar.SjkQz() + "CallalorDdGl " + strWhere + @" order by  CallalorXdSj Desc
+                        " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds, 2) + ") " + @"
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds);
                     }
 
                     //查询数据
@@ -1495,7 +1495,7 @@ namespace TorleLor.Model
                         <span class='ddlb'>
                         <a class='ddzt' href=""" + Hegr.AdminHref + "&CallalorDdzt=" + HeDdgl.CallalorDdzt + "&CallalorType=list&CallalorDdh=" + HeDdgl.CallalorDdh + @""">
                          <span class='l'>订单号：" + HeDdgl.CallalorDdh + @"</span>
-                         <span class='r'>" + Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)
+                         <span class='r'>" + Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)
                             ) + @"</span>
                         </a>
                         <span class='ddcp'>
@@ -1522,7 +1522,7 @@ namespace TorleLor.Model
                         "
                             );
                         }
-                        sbHy.Append(HdhGetFun.FunGetPage(Gh, intTotal, myeasp, pageIndex, CallalorZffs1));
+                        sbHy.Append(BeltedorGetFun.FunGetPage(Gh, intTotal, myeasp, pageIndex, CallalorZffs1));
                     }
                     break;
             }

@@ -150,7 +150,7 @@ namespace TorleLor.Model
                                      "<span class='cpbt'>"+cpmc+"</span>\r\n"+
                                      "<span class='cpxm'>\r\n"+
                                      "<span>单价："+AldaRaSub.AldaRaFun.AldaRaKeepNumeric(dj, 2)+"</span>\r\n"+
-                                     "<span>数量："+ TalraRa.BeltedorStruct.BtnSubList("CallalorSl" + why, sl, "text\" style=\"width:50px;", "", "")+dw+"</span>\r\n"+
+                                     "<span>数量："+ TalraRa.HdhStruct.BtnSubList("CallalorSl" + why, sl, "text\" style=\"width:50px;", "", "")+dw+"</span>\r\n"+
                                      "</span>\r\n"+
                                      "<a class='sccp' href='"+action+"&CallalorType=scsp&CallalorCp="+why+"' onclick=\"checkclick('确认此操作？');\">从购物车中删除本商品</a>\r\n" +
                                     "</span>\r\n" +
@@ -214,16 +214,16 @@ namespace TorleLor.Model
                         sb.Append("</div>");
                         if (tpm == 0)
                         {
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" disabled onclick=\"checkclick('确认此操作？?');", ""));
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" disabled onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd';};", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" disabled onclick=\"checkclick('确认此操作？?');", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" disabled onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd';};", ""));
                         }
                         else
                         {
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');", ""));
-                            sb.Append(TalraRa.BeltedorStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};", "")); 
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');", ""));
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};", "")); 
                         }
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
-                        sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "modi"));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
+                        sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorType", "modi"));
                         sb.Append(memPublic.memhideinput(Hegr));
                         sb.Append("</div>");
                     }
@@ -267,18 +267,18 @@ namespace TorleLor.Model
             sb.Append("<dl>\n");
             if (AldaRaSub.AldaRaFun.AldaRaGetNum(Hegr.lx).Equals(2))
             {
-                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "所有捐款", Hegr.AdminHref, cssal[0], "auto", ""));
+                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "所有捐款", Hegr.AdminHref, cssal[0], "auto", ""));
                 foreach (int s in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt)))
                 {
-                    sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), s), Hegr.AdminHref + "&CallalorDdzt=" + s, cssal[(int)s], "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt), s), Hegr.AdminHref + "&CallalorDdzt=" + s, cssal[(int)s], "auto", ""));
                 }
             }
             else 
             {
-                sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "所有", Hegr.AdminHref, cssal[0], "auto", ""));
+                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "所有", Hegr.AdminHref, cssal[0], "auto", ""));
                 foreach (int s in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt)))
                 {
-                    sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh,System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt),s),Hegr.AdminHref+"&CallalorDdzt="+s, cssal[(int)s], "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh,System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt),s),Hegr.AdminHref+"&CallalorDdzt="+s, cssal[(int)s], "auto", ""));
                 }
             }      
             sb.Append("</dl>\n");
@@ -452,23 +452,23 @@ namespace TorleLor.Model
                                     string ggmcz = dr[1].ToString();
                                     if (zffs == whyz)
                                     {
-                                        sb.Append("<label for=\"zfk" + whyz + "\" class=\"hyxs\" >\n" + TalraRa.BeltedorStruct.BtnSubList("CallalorZfms", whyz, "radio\" checked \" ", " \" id=\"zfk" + whyz, "") + ggmcz + "</label><br />\n");
+                                        sb.Append("<label for=\"zfk" + whyz + "\" class=\"hyxs\" >\n" + TalraRa.HdhStruct.BtnSubList("CallalorZfms", whyz, "radio\" checked \" ", " \" id=\"zfk" + whyz, "") + ggmcz + "</label><br />\n");
                                     }
                                     else
                                     {
-                                        sb.Append("<label for=\"zfk" + whyz + "\" class=\"hyxs\" >\n" + TalraRa.BeltedorStruct.BtnSubList("CallalorZfms", whyz, "radio", " \" id=\"zfk" + whyz, "") + ggmcz + "</label><br />\n");
+                                        sb.Append("<label for=\"zfk" + whyz + "\" class=\"hyxs\" >\n" + TalraRa.HdhStruct.BtnSubList("CallalorZfms", whyz, "radio", " \" id=\"zfk" + whyz, "") + ggmcz + "</label><br />\n");
                                     }
                                     
                                 }
                                 dt.Dispose();
-                                sb.Append(TalraRa.BeltedorStruct.BtnSubList("", "现在就支付", "submit", "zftjk\" onclick=\"var v=document.getElementsByName('CallalorZfms');var j=0;for (var i=0;i<v.length;i++){if(v.item(i).checked){j++;}}if(j<1){alert('Please choice pay mode!');return false}else{return true;}", "") + "<br />\n");
+                                sb.Append(TalraRa.HdhStruct.BtnSubList("", "现在就支付", "submit", "zftjk\" onclick=\"var v=document.getElementsByName('CallalorZfms');var j=0;for (var i=0;i<v.length;i++){if(v.item(i).checked){j++;}}if(j<1){alert('Please choice pay mode!');return false}else{return true;}", "") + "<br />\n");
                             }
                         }
                     }
                     #endregion
-                    sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
-                    sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "payok"));
-                    sb.Append(TalraRa.BeltedorStruct.BtnSubHide("CallalorDdh", Ddh));
+                    sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
+                    sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorType", "payok"));
+                    sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorDdh", Ddh));
                     sb.Append(memPublic.memhideinput(Hegr));
                     sb.Append("</form>\n");
                     sb.Append("</div>\n");
@@ -491,7 +491,7 @@ namespace TorleLor.Model
                                     AldaRaSub.AldaRaFun.AldaRaObjectToString(qyfs).Length > 5 ? "<a href='" + qyfs + "' target='_blank'>查单</a>" : " ") + "<br />\n");
                                 sb.Append("<b>快递单号：</b>\n" + ktdh + "<br />\n");
                             }
-                            sb.Append(TalraRa.BeltedorStruct.FunAnBackHrefCss(Gh, "我已经收到货了", Hegr.AdminHref + "&CallalorType=ztgl&CallalorDdzt=4&CallalorDdh=" + Ddh + "", "tjk_red\" onclick=\"checkclick('您确认已经收到货了？点击确认后此次交易完成。');", "auto", ""));
+                            sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(Gh, "我已经收到货了", Hegr.AdminHref + "&CallalorType=ztgl&CallalorDdzt=4&CallalorDdh=" + Ddh + "", "tjk_red\" onclick=\"checkclick('您确认已经收到货了？点击确认后此次交易完成。');", "auto", ""));
                             sb.Append("</div>\n");
                             break;
                         case "4":
@@ -707,13 +707,13 @@ namespace TorleLor.Model
                             switch (CallalorIsFk)
                             {
                                 case "y":
-                                    cz = "<span style='color:#00983E;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                    cz = "<span style='color:#00983E;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                     break;
                                 case "f":
-                                    cz = "<span style='color:#00f;'>"  + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                    cz = "<span style='color:#00f;'>"  + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                     break;
                                 default:
-                                    cz = "<span style='color:#f00;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.BeltedorDdglIsFk[CallalorIsFk] + "</span>";
+                                    cz = "<span style='color:#f00;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                     break;
                             }
                             if (CallalorIsFk != "y")

@@ -3,7 +3,7 @@ using System.Text;
 using System.Data;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using AldaRaSub;
 using FennoNor;
 using System.Web;
@@ -67,7 +67,7 @@ namespace TorleLor.Model
             string CallalorMz = SqlSafe(AldaRaFun.AldaRaRequestSubStr("CallalorMz", 50));
             string CallalorSj = "";
             string CallalorXm = "";
-            CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
+            CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
             //协议条款
             CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             if (CallalorYn != "1")
@@ -87,7 +87,7 @@ namespace TorleLor.Model
                 //检查是否非法
                 AldaRaSafe.OutFeiFa(CallalorYh,"");
                 //需要验证码验证
-                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     HdhVerifiCode.DoVerifiUserOk();
                 }
@@ -220,7 +220,7 @@ namespace TorleLor.Model
             //替换HTML脚本
             CallalorYh = AldaRaFun.AldaRaReplaceHtml(CallalorYh);
             //需要验证码验证
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 HdhVerifiCode.DoVerifiUserOk();
             }
@@ -345,7 +345,7 @@ namespace TorleLor.Model
 
                 #region 企业
                 string DbStr, DbId, DbMc;
-                string CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+                string CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
                 //判断是否有用户区域
                 DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfId;
                 if (AldaRaData.CountCmd(DbStr) > 0)
@@ -378,7 +378,7 @@ namespace TorleLor.Model
                 }
 
                 //会员类型
-                string CallalorDsfIdHylb = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+                string CallalorDsfIdHylb = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
                 //判断是否有会员类型
                 DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfIdHylb;
                 if (AldaRaData.CountCmd(DbStr) > 0)
@@ -435,7 +435,7 @@ namespace TorleLor.Model
                 sb.Append("</dl>\n");
                 #endregion
                 //判断是否开启验证码
-                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     sb.Append("<dl>\n");
                     sb.Append("<dt>\n");
@@ -468,7 +468,7 @@ namespace TorleLor.Model
                 #region 会员注册协议okdiv
                 sb.Append("<div id=\"zjxkxy\">");
                 sb.Append("<span>");
-                sb.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+                sb.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
                 sb.Append("</span>");
                 sb.Append("<a class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
                 sb.Append("</div>\n");
@@ -550,7 +550,7 @@ namespace TorleLor.Model
 
             #region 企业
             string DbStr,DbId,DbMc;
-            string CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+            string CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
             //判断是否有用户区域
             DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfId;
             if (AldaRaData.CountCmd(DbStr) > 0)
@@ -583,7 +583,7 @@ namespace TorleLor.Model
             }
             
             //会员类型
-            string CallalorDsfIdHylb = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+            string CallalorDsfIdHylb = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
             //判断是否有会员类型
             DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfIdHylb;
             if (AldaRaData.CountCmd(DbStr) > 0)
@@ -627,7 +627,7 @@ namespace TorleLor.Model
             #endregion
 
             //验证码
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<dl>\n");
                 sb.Append("<dt>\n");
@@ -660,7 +660,7 @@ namespace TorleLor.Model
             #region 会员注册协议okdiv
             sb.Append("<div id=\"zjxkxy\">");
             sb.Append("<span>");
-            sb.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+            sb.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
             sb.Append("</span>");
             sb.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\" style='float: left;margin: 5px 5%;'>OK</a>");
             sb.Append("</div>\n");
@@ -701,7 +701,7 @@ namespace TorleLor.Model
             sb.Append("</dl>\n");
             sb.Append("<div class=\"l\">\n");
             //是否利用验证码
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<div class=\"kj\">\n");
                 sb.Append("<span>验证码：</span>");
@@ -760,7 +760,7 @@ namespace TorleLor.Model
               sb.Append("<input type=\"password\" class=\"srk\" required name=\"CallalorPwd\" value=\"\" />");
               sb.Append("</div>");
               //是否利用验证码
-              if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+              if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
               {
                   sb.Append("<div class=\"kj\">\n");
                   sb.Append("<span>验证码：</span>");

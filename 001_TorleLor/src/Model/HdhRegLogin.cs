@@ -60,7 +60,7 @@ namespace TorleLor.Model
             string HdhLxdz = AldaRaFun.AldaRaRequestSubStr("CallalorLxdz", 100, 0);
             string HdhJgdz = AldaRaFun.AldaRaRequestSubStr("CallalorJgdz", 100, 0);
             string HdhMz = AldaRaFun.AldaRaRequestSubStr("CallalorMz", 50, 0);
-            HdhHylbdz = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
+            HdhHylbdz = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
             if (AldaRaFun.AldaRaRequest("CallalorYn", 0) != "1")
             {
                 AldaRaFun.AldaRaErrorToBack("操作错误！--018");
@@ -74,9 +74,9 @@ namespace TorleLor.Model
                     AldaRaFun.AldaRaErrorToBack("不能使用“" + uname + "”作为用户名！");
                 }
                 AldaRaSafe.OutFeiFa(uname, "");
-                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
-                    TalraRa.HdhModel.HdhVerifiCode.DoVerifiUserOk();
+                    TalraRa.BeltedorModel.HdhVerifiCode.DoVerifiUserOk();
                 }
                 if (uname.Length > 20 || uname.Length < 5)
                 {
@@ -179,10 +179,10 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             DateTime LastLoginTime = DateTime.Now;
             AldaRaSafe.OutFeiFa(username, "");
             username = AldaRaFun.AldaRaReplaceHtml(username,0);
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 //执行验证码的验证
-                TalraRa.HdhModel.HdhVerifiCode.DoVerifiUserOk();
+                TalraRa.BeltedorModel.HdhVerifiCode.DoVerifiUserOk();
             }
             password = AldaRaFun.AldaRaGetMd5(password);
             string ipK = HdhSqlStr(AldaRaFun.AldaRaGetCusIp());
@@ -281,7 +281,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 SB.Append("</dl>\n");
                 string myID;
                 string myName;
-                string Hyqy_Id = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+                string Hyqy_Id = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
                 if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + Hyqy_Id) > 0)
                 {
                     SB.Append("<dl>\n");
@@ -307,7 +307,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 {
                     SB.Append("<input type=\"hidden\" name=\"CallalorHyqy\" value=\"0\">\n");
                 }
-                string Hylx_Id = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+                string Hylx_Id = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
                 if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + Hylx_Id) > 0)
                 {
                     SB.Append("<dl>\n");
@@ -354,7 +354,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 SB.Append("<i>（填写正确的邮箱地址，忘记密码时可以通过邮箱找回）</i>\n");
                 SB.Append("</dd>\n");
                 SB.Append("</dl>\n");
-                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     SB.Append("<dl>\n");
                     SB.Append("<dt>\n");
@@ -382,7 +382,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 SB.Append("</div>\n");
                 SB.Append("<div id=\"zjxkxy\">");
                 SB.Append("<span>");
-                SB.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+                SB.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
                 SB.Append("</span>");
                 SB.Append("<a class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
                 SB.Append("</div>\n");
@@ -447,7 +447,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             }
             string myID;
             string myName;
-            string Hyqy_Id = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+            string Hyqy_Id = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
             if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + Hyqy_Id) > 0)
             {
                 SB.Append("<dl>\n");
@@ -473,7 +473,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             {
                 SB.Append("<input type=\"hidden\" name=\"CallalorHyqy\" value=\"0\">\n");
             }
-            string Hylx_Id = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+            string Hylx_Id = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
             if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + Hylx_Id) > 0)
             {
                 SB.Append("<dl>\n");
@@ -508,7 +508,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             SB.Append("<i>（填写正确的邮箱地址，忘记密码时可以通过邮箱找回）</i>\n");
             SB.Append("</dd>\n");
             SB.Append("</dl>\n");
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 SB.Append("<dl>\n");
                 SB.Append("<dt>\n");
@@ -537,7 +537,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             SB.Append("</div>\n");
             SB.Append("<div id=\"zjxkxy\">");
             SB.Append("<span>");
-            SB.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+            SB.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
             SB.Append("</span>");
             SB.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\" style='float: left;margin: 5px 5%;'>OK</a>");
             SB.Append("</div>\n");
@@ -570,7 +570,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             sb.Append("</dd>\n");
             sb.Append("</dl>\n");
             sb.Append("<div class=\"l\">\n");
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<div class=\"kj\">\n");
                 sb.Append("<span>验证码：</span>");
@@ -615,7 +615,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             sb.Append("<span>密    码：</span>");
             sb.Append("<input type=\"password\" class=\"srk\" required name=\"CallalorPwd\" value=\"\" />");
             sb.Append("</div>");
-            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<div class=\"kj\">\n");
                 sb.Append("<span>验证码：</span>");

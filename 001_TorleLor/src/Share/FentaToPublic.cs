@@ -8,7 +8,7 @@ namespace TorleLor.Share
         {
             StringBuilder sb = new StringBuilder();
             // Field name "Dhy" matches the default query key; rename both together.
-            sb.Append(TalraRa.BeltedorStruct.BtnSubHide("Dhy", Hegr.Dhy, "") + "\n");
+            sb.Append(TalraRa.HdhStruct.BtnSubHide("Dhy", Hegr.Dhy, "") + "\n");
 
             return sb.ToString();
         }

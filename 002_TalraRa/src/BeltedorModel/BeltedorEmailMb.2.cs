@@ -27,23 +27,23 @@ namespace TalraRa.BeltedorModel
             string BeltedorSetSql = "";
             string BeltedorGDonCz = AldaRaFun.AldaRaRequest("CallalorType");//获得是执行何种操作
             string BeltedorAnHref = AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref);//链接
-            BeltedorOutValue = BeltedorStruct.AdminRightTop("邮件模板管理中心", "");
-            BeltedorOutValue += BeltedorStruct.AdminRightL();
-            BeltedorOutValue += BeltedorStruct.FunAnBackHref(Gh, "新增邮件模板", BeltedorAnHref + "&CallalorType=add", "auto");
+            BeltedorOutValue = HdhStruct.AdminRightTop("邮件模板管理中心", "");
+            BeltedorOutValue += HdhStruct.AdminRightL();
+            BeltedorOutValue += HdhStruct.FunAnBackHref(Gh, "新增邮件模板", BeltedorAnHref + "&CallalorType=add", "auto");
             string BeltedorF5 = "an";
             if (BeltedorLb.Equals("0"))//邮件模板类别为0
             { BeltedorF5 = "anred"; }
             else { BeltedorF5 = "an"; }
-            BeltedorOutValue += BeltedorStruct.FunAnBackHrefCss(Gh, "所有邮件", BeltedorAnHref, BeltedorF5, "auto", "");
+            BeltedorOutValue += HdhStruct.FunAnBackHrefCss(Gh, "所有邮件", BeltedorAnHref, BeltedorF5, "auto", "");
             //获取邮件模板类别的所有选项
             foreach (int s in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorHyhdmk)))
             {
                 if (BeltedorLb.Equals(s.ToString()))
                 { BeltedorF5 = "anred"; }
                 else { BeltedorF5 = "an"; }
-                BeltedorOutValue += BeltedorStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorMainEnum.BeltedorHyhdmk), s), BeltedorAnHref + "&CallalorLb=" + s + "", BeltedorF5, "auto", "");
+                BeltedorOutValue += HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorMainEnum.BeltedorHyhdmk), s), BeltedorAnHref + "&CallalorLb=" + s + "", BeltedorF5, "auto", "");
             }
-            BeltedorOutValue += BeltedorStruct.AdminRightR();
+            BeltedorOutValue += HdhStruct.AdminRightR();
             switch (BeltedorGDonCz)
             {
                 case "del"://删除
@@ -146,9 +146,9 @@ namespace TalraRa.BeltedorModel
                     BeltedorOutValue += "<tr><td></td><td>\n";
                     BeltedorOutValue += "<input type=\"submit\" value=\"提交\" class=\"antjk\" >\n" + BeltedorAddNew + "";
                     BeltedorOutValue += "</td></tr>\n";
-                    BeltedorOutValue += BeltedorStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex);
-                    BeltedorOutValue += BeltedorStruct.BtnSubHide("CallalorId", BeltedorIns.CallalorId);
-                    BeltedorOutValue += BeltedorStruct.BtnSubHide("CallalorType", "aok");
+                    BeltedorOutValue += HdhStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex);
+                    BeltedorOutValue += HdhStruct.BtnSubHide("CallalorId", BeltedorIns.CallalorId);
+                    BeltedorOutValue += HdhStruct.BtnSubHide("CallalorType", "aok");
                     BeltedorOutValue += "<tr><td></td><td>\n";
                     BeltedorOutValue += @"
 <                    b>会员后台推送标签：</b><br>
@@ -225,9 +225,9 @@ namespace TalraRa.BeltedorModel
                             BeltedorOutValue += "<td>\n" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), AldaRaFun.AldaRaGetNum(BeltedorIns.CallalorQyYn)) + "</td>\n";
                             BeltedorOutValue += "<td>\n" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), AldaRaFun.AldaRaGetNum(BeltedorIns.CallalorMrYn)) + "</td>\n";
                             BeltedorOutValue += "<td width=100>\n";
-                            BeltedorOutValue += BeltedorStruct.FunAnBackHrefCss(Gh, "查看", BeltedorAnHref + "&CallalorType=add&CallalorId=" + BeltedorIns.CallalorId + "", "anblue", "auto", "");
-                            BeltedorOutValue += BeltedorStruct.FunAnBackHrefCss(Gh, "修改", BeltedorAnHref + "&CallalorType=add&CallalorId=" + BeltedorIns.CallalorId + "", "anblue", "auto", "");
-                            BeltedorOutValue += BeltedorStruct.FunAnBackHrefCss(Gh, "删除", BeltedorAnHref + "&CallalorType=del&CallalorId=" + BeltedorIns.CallalorId + "", "anblue\" onclick=\"checkclick('确认删除邮件模板？');", "auto", "");                            
+                            BeltedorOutValue += HdhStruct.FunAnBackHrefCss(Gh, "查看", BeltedorAnHref + "&CallalorType=add&CallalorId=" + BeltedorIns.CallalorId + "", "anblue", "auto", "");
+                            BeltedorOutValue += HdhStruct.FunAnBackHrefCss(Gh, "修改", BeltedorAnHref + "&CallalorType=add&CallalorId=" + BeltedorIns.CallalorId + "", "anblue", "auto", "");
+                            BeltedorOutValue += HdhStruct.FunAnBackHrefCss(Gh, "删除", BeltedorAnHref + "&CallalorType=del&CallalorId=" + BeltedorIns.CallalorId + "", "anblue\" onclick=\"checkclick('确认删除邮件模板？');", "auto", "");                            
                             BeltedorOutValue += "</td>\n";                                                     
                             BeltedorOutValue += "<tr>\n";
                         }
@@ -248,7 +248,7 @@ namespace TalraRa.BeltedorModel
                     BeltedorOutValue += BeltedorGetFun.FunGetPage(Gh, BeltedorRecordAll, BeltedorPageSize, BeltedorPageNow, BeltedorLinkPageHref);
                     break;
             }
-            BeltedorOutValue += BeltedorStruct.AdminRightFot("divelse", "38px");
+            BeltedorOutValue += HdhStruct.AdminRightFot("divelse", "38px");
             return BeltedorOutValue;
 
         }

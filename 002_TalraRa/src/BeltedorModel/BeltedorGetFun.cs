@@ -203,11 +203,11 @@ namespace TalraRa.BeltedorModel
             if (PageCount > 0)
             {
                 PageStr = "<div class=\"pagekj\">";
-                PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, "首页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=1"), "", "auto", "");
+                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "首页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=1"), "", "auto", "");
                 //判断上一页
                 if (PageNow > 1)
                 {
-                    PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, "上一页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + (PageNow - 1).ToString()), "", "auto", "");
+                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "上一页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + (PageNow - 1).ToString()), "", "auto", "");
                 }
                 else
                 {
@@ -228,11 +228,11 @@ namespace TalraRa.BeltedorModel
 
                         if (i == PageNow)
                         {
-                            PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + i.ToString()), "checked", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + i.ToString()), "checked", "auto", "");
                         }
                         else
                         {
-                            PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
                         }
                     }
                 }
@@ -253,7 +253,7 @@ namespace TalraRa.BeltedorModel
                     {
                         if (i <= PageCount)
                         {
-                            PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
                         }
                         else
                         {
@@ -266,13 +266,13 @@ namespace TalraRa.BeltedorModel
                 //判断下一页
                 if (PageNow < PageCount)
                 {
-                    PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, "下一页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + (PageNow + 1).ToString()), "", "auto", "");
+                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "下一页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + (PageNow + 1).ToString()), "", "auto", "");
                 }
                 else
                 {
                     PageStr += "<a>下一页</a>";
                 }
-                PageStr += BeltedorStruct.FunAnBackHrefCss(Gh, "尾页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + PageCount.ToString()), "", "auto", "");
+                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "尾页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + PageCount.ToString()), "", "auto", "");
                 PageStr += "<a>" + PageNow + "/" + PageCount.ToString() + "[" + RecordAll + "]</a>";
                 PageStr += "</div>";
             }

@@ -1,4 +1,4 @@
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using System.Collections.Generic;
 
 
@@ -11,11 +11,11 @@ namespace TalraRa.HdhPublic
 
 
 
-        public static Dictionary<string, string> HdhShmkBdzd = new Dictionary<string, string>() { { HdhOaEnum.hdhShmk.客户管理.ToString(), "CallalorKhxx,CallalorKhid"},
-        {HdhOaEnum.hdhShmk.客户合同.ToString(),"CallalorKhht,CallalorHtid"},
-         {HdhOaEnum.hdhShmk.客户售后.ToString(),"CallalorKhsh,CallalorShid"},
-             {HdhOaEnum.hdhShmk.客户签单.ToString(),"CallalorKhqd,CallalorQdid"},
-              {HdhOaEnum.hdhShmk.财务收支.ToString(),"CallalorCwsz,CallalorCwid"}
+        public static Dictionary<string, string> HdhShmkBdzd = new Dictionary<string, string>() { { BeltedorOaEnum.beltedorShmk.客户管理.ToString(), "CallalorKhxx,CallalorKhid"},
+        {BeltedorOaEnum.beltedorShmk.客户合同.ToString(),"CallalorKhht,CallalorHtid"},
+         {BeltedorOaEnum.beltedorShmk.客户售后.ToString(),"CallalorKhsh,CallalorShid"},
+             {BeltedorOaEnum.beltedorShmk.客户签单.ToString(),"CallalorKhqd,CallalorQdid"},
+              {BeltedorOaEnum.beltedorShmk.财务收支.ToString(),"CallalorCwsz,CallalorCwid"}
 
 
         };

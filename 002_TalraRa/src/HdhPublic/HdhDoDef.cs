@@ -1,6 +1,6 @@
 using FennoNor;
 using TalraRa.PrivaNix;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using AldaRaSub;
 using System;
 using System.Data;
@@ -315,9 +315,9 @@ namespace TalraRa.HdhPublic
                 AldaRaFun.AldaRaWrite(@"
                                     <div id='hdhallcloseda' style='display:block;position:fixed;bottom:0px;background:rgba(255,255,255,0.9);border:1px solid #000;color:#333;font-size:15px;line-height:200%;padding:5px;width:100%;height:100%;cursor:pointer;z-index:9999;text-align:center;'>
                                     <br><br><b>" + strTitle + @"</b><br>
-                                    <b style='font-weight:900;color:#f00;'  onclick=""document.getElementById('hdhallcloseda').style.display='none'"">点击关闭本框</b>"+ HdhModel.HdhGetFun.FunGetFennoNortact() + @"<br>
+                                    <b style='font-weight:900;color:#f00;'  onclick=""document.getElementById('hdhallcloseda').style.display='none'"">点击关闭本框</b>"+ BeltedorModel.BeltedorGetFun.FunGetFennoNortact() + @"<br>
                                     域名授权CD-KEY："+ mycdkey + @"<br>
-                                    " + HdhModel.HdhGetFun.FunGetFennoNortact() + @"("+ NewJym + @")【提供序列号】<br>
+                                    " + BeltedorModel.BeltedorGetFun.FunGetFennoNortact() + @"("+ NewJym + @")【提供序列号】<br>
                                     </div>
                                     ");
             }
@@ -472,9 +472,9 @@ namespace TalraRa.HdhPublic
 
                         bak += @"
                                     <div id='hdhallclosed' style='display:block;position:fixed;bottom:0px;background:rgba(255,255,255,0.9);border:1px solid #000;color:#333;font-size:12px;line-height:200%;padding:5px;width:100%;cursor:pointer;z-index:9999;text-align:center;'>
-                                    <b style='font-weight:900;color:#f00;'  onclick=""document.getElementById('hdhallclosed').style.display='none'"">点击关闭本框</b>"+ HdhModel.HdhGetFun.FunGetFennoNortact() + @"<br>
+                                    <b style='font-weight:900;color:#f00;'  onclick=""document.getElementById('hdhallclosed').style.display='none'"">点击关闭本框</b>"+ BeltedorModel.BeltedorGetFun.FunGetFennoNortact() + @"<br>
                                     域名授权CD-KEY：" + mycdkey + @"<br>
-                                    " + HdhModel.HdhGetFun.FunGetFennoNortact() + @"(" + NewJym + @")【提供序列号】<br>
+                                    " + BeltedorModel.BeltedorGetFun.FunGetFennoNortact() + @"(" + NewJym + @")【提供序列号】<br>
                                     </div>
                                     ";
 

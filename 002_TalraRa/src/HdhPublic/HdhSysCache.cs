@@ -27,7 +27,7 @@ namespace TalraRa.HdhPublic
             // rewrite is forced.
             if (!AldaRaFile.AldaRaFileIsExists(filePath) | isWrite == true)
             {
-                string caSql = PrivaNix.HdhEnCallalorHdh.getSql(Gh.HdhNowLanguageCode, "y");
+                string caSql = PrivaNix.BeltedorEnCallalorBeltedor.getSql(Gh.HdhNowLanguageCode, "y");
                 if (AldaRaFile.AldaRaFileIsExists(filePath))
                 {
                     // This needs a live request, since HttpContext.Current is null outside one.

@@ -1,10 +1,10 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using AldaRaSub;
 using PrideRen.Admin;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using System.Text;
 using System.Web;
 using System.Collections.Generic;
@@ -47,36 +47,36 @@ namespace PrideRen.Admin
 					//添加或修改管理员
 					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
-                        int admin_qz = TalraRa.HdhModel.HdhGetFun.FunGetAdminQx();
+                        int admin_qz = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
                         AldaRaSafe.OutFeiFa( id,"");
                         intid = AldaRaFun.AldaRaGetNum( id);
                         strid = intid.ToString();
-                        HdhEnCallalorGlcy tm1 = new HdhEnCallalorGlcy();
+                        BeltedorEnCallalorGlcy tm1 = new BeltedorEnCallalorGlcy();
                         tm1.setValue(strid,"id");
                         //对管理员数据赋值
-                        TalraRa.HdhModel.HdhAdminMain.HdhGetAdminRole(tm1.Admin);
+                        TalraRa.BeltedorModel.HdhAdminMain.HdhGetAdminRole(tm1.Admin);
                         //--性别
                         StringBuilder strXb = new StringBuilder();
-                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhXb ) ) )
+                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.HdhXb ) ) )
                         {
-                            strXb.Append("<label for='hdhxb" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhxb" + i1.ToString() + "' " + (i1.Equals(tm1.Xb) ? " checked " : "") + "  value='" + i1.ToString() + "' name='Xb'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhXb), i1) + "</label>");
+                            strXb.Append("<label for='hdhxb" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhxb" + i1.ToString() + "' " + (i1.Equals(tm1.Xb) ? " checked " : "") + "  value='" + i1.ToString() + "' name='Xb'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.HdhXb), i1) + "</label>");
                         }
                         //--任职状态
                         StringBuilder strRzzt = new StringBuilder();
-                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhRzzt ) ) )
+                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorRzzt ) ) )
                         {
-                            strRzzt.Append("<label for='hdhRzzt" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhRzzt" + i1.ToString() + "' " + (i1.Equals(tm1.Rzzt) ? " checked " : "") + " value='" + i1.ToString() + "' name='Rzzt'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhRzzt), i1) + "</label>");
+                            strRzzt.Append("<label for='hdhRzzt" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhRzzt" + i1.ToString() + "' " + (i1.Equals(tm1.Rzzt) ? " checked " : "") + " value='" + i1.ToString() + "' name='Rzzt'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorRzzt), i1) + "</label>");
                         }
                         //--学历
                         StringBuilder strXl = new StringBuilder();
                         strXl.Append("<select name='Xl' size=1>");
-                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhXl ) ) )
+                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorXl ) ) )
                         {
-                            strXl.Append("<option value='" + i1.ToString() + "' " + (i1.Equals(tm1.Xl) ? " selected " : "") + ">" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhXl), i1) + "</option>");
+                            strXl.Append("<option value='" + i1.ToString() + "' " + (i1.Equals(tm1.Xl) ? " selected " : "") + ">" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorXl), i1) + "</option>");
                         }
                         strXl.Append("</select>");
                         //--所属部门
-                        HdhEnCallalorZzjg tmbm = new HdhEnCallalorZzjg();
+                        BeltedorEnCallalorZzjg tmbm = new BeltedorEnCallalorZzjg();
                         StringBuilder strBm = new StringBuilder();
                         sql = "select * from " + AllVar.SjkQz() + "CallalorZzjg order by CallalorJgbm asc --CallalorId,CallalorJgbm,CallalorJgmc";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
@@ -127,16 +127,16 @@ namespace PrideRen.Admin
                         if( admin_qz < 2 && boolhdhkqsh && tm1.JcYn == 2 ){
                             str.Append("<tr>\n");
                             str.Append("<td >审核状态：</td>\n<td>");
-                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt ) ) )
+                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt ) ) )
                             {
-                                str.Append("<label for='Zt" + i1.ToString() + "'><input type='radio' " + (i1 == tm1.GlyZt ? " checked " : " ") + " value='" + i1.ToString() + "' name='GlyZt'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt), i1) + "</label>");
+                                str.Append("<label for='Zt" + i1.ToString() + "'><input type='radio' " + (i1 == tm1.GlyZt ? " checked " : " ") + " value='" + i1.ToString() + "' name='GlyZt'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt), i1) + "</label>");
                             }
                             str.Append("</td>\n</tr>\n");
                             str.Append("<tr>\n");
                             str.Append("<td >是否启用：</td>\n<td>");
-                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhQjZt ) ) )
+                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt ) ) )
                             {
-                                str.Append("<label for='Zt" + i1.ToString() + "'><input type='radio' " + (i1 == tm1.QyYn ? " checked " : " ") + " value='" + i1.ToString() + "' name='QyYn'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), i1) + "</label>");
+                                str.Append("<label for='Zt" + i1.ToString() + "'><input type='radio' " + (i1 == tm1.QyYn ? " checked " : " ") + " value='" + i1.ToString() + "' name='QyYn'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), i1) + "</label>");
                             }
                             str.Append("</td>\n</tr>\n");
                         }else{
@@ -154,12 +154,12 @@ namespace PrideRen.Admin
                             str.Append("\r\n                        <script language=javascript>\r\n                        function adminqxchoice(){\r\n                         if(document.getElementById('adminqxzhi').value==2){ \r\n                         document.getElementById('adminself').style.display='block';\r\n                        }else{\r\n                         document.getElementById('adminself').style.display='none';}\r\n                        }\r\n\r\n                        //function adminqxself(b){\r\n                        //if(b==0){ \r\n                        // document.getElementById('adminlist').style.display='block';\r\n                        //}else{\r\n                        // document.getElementById('adminlist').style.display='none';}\r\n                        //}\r\n                        </script>\r\n                        ");
                             str.Append("<div class='dlmxs'>");
                             str.Append("<select name='Admin_Qx' id='adminqxzhi' onchange='adminqxchoice()' size='1'>");
-                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhGllx ) ) )
+                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx ) ) )
                             {
                                 if (i1.Equals(AldaRaFun.AldaRaGetNum(tm1.Admin_Qx))){
-                                    str.Append("<option value='" + i1.ToString() + "' selected>\n" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGllx), i1) + "</option>\n");
+                                    str.Append("<option value='" + i1.ToString() + "' selected>\n" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx), i1) + "</option>\n");
                                 }else{
-                                    str.Append("<option value='" + i1.ToString() + "'>\n" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGllx), i1) + "</option>\n");
+                                    str.Append("<option value='" + i1.ToString() + "'>\n" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx), i1) + "</option>\n");
                                 }
                             }
                             str.Append("</select>\n");
@@ -167,12 +167,12 @@ namespace PrideRen.Admin
                             str.Append("</td>");
                             str.Append("<td></td><td>启用状态：</td><td>");
                             str.Append("<select name='QyYn' id='QyYn' size='1'>");
-                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhQjZt ) ) )
+                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt ) ) )
                             {
                                 if (i1.Equals(AldaRaFun.AldaRaGetNum(tm1.QyYn))){
-                                    str.Append("<option value='" + i1.ToString() + "' selected>\n" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), i1) + "</option>\n");
+                                    str.Append("<option value='" + i1.ToString() + "' selected>\n" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), i1) + "</option>\n");
                                 }else{
-                                    str.Append("<option value='" + i1.ToString() + "'>\n" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), i1) + "</option>\n");
+                                    str.Append("<option value='" + i1.ToString() + "'>\n" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), i1) + "</option>\n");
                                 }
                             }
                             str.Append("</select>\n");
@@ -200,9 +200,9 @@ namespace PrideRen.Admin
                             }
                             str.Append("<div class='dlmxs'><b>网站文章管理范围</b></div>\n");
                             str.Append("<div class='dlmxs'>");
-                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhGlfw ) ) )
+                            foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlfw ) ) )
                             {
-                                str.Append("<label for='fw" + i1.ToString() + "' style='float:left; width:24%;'><input type='radio' name='Glfw' id='fw" + i1.ToString() + "' value='" + i1.ToString() + "' " + (tm1.Glfw.Equals(i1) ? " checked " : " ") + "  />\n" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlfw), i1) + "</label>\n");
+                                str.Append("<label for='fw" + i1.ToString() + "' style='float:left; width:24%;'><input type='radio' name='Glfw' id='fw" + i1.ToString() + "' value='" + i1.ToString() + "' " + (tm1.Glfw.Equals(i1) ? " checked " : " ") + "  />\n" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlfw), i1) + "</label>\n");
                             }
                             str.Append("</div>");
                             str.Append("<div class='dlmxs'><b>管理角色</b></div>\n");
@@ -240,7 +240,7 @@ namespace PrideRen.Admin
                             + "'></td>\r\n                    <td></td><td><b></b></td>\r\n                    <td></td>\r\n                    </tr>\r\n                   </table>\r\n                    ");
                         str.Append("<table border=0 width=100% cellapdding=5 cellspacing=0>\n");
                         str.Append("<tr>\n");
-                        str.Append("<td colspan=2><input type='submit' value='" + HdhAllAn.An_Tj + "' onclick='checkclick('" + HdhAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
+                        str.Append("<td colspan=2><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick='checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
                         str.Append("</tr>\n");
                         str.Append("<input type='hidden' value='" + CallalorKenbest + "' name='CallalorKenbest' />\n");
                         str.Append("<input type='hidden' value='addok' name='CallalorType' />\n");
@@ -256,9 +256,9 @@ namespace PrideRen.Admin
                     str.Append("<table border='0' cellapdding='15' cellspacing='0' class='lb'>\n");
                     str.Append("<form action='?admin=ok' method='post'>\n");
                     str.Append("<tr class='bjsls'>\n");
-                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + HdhAllAn.An_Gly + "</b></td>\n");
-                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + HdhAllAn.An_Dlcs + "</b></td>\n");
-                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + HdhAllAn.An_Fwsl + "</b></td>\n");
+                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Gly + "</b></td>\n");
+                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Dlcs + "</b></td>\n");
+                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Fwsl + "</b></td>\n");
                     str.Append("</tr>\n");
                     sql = "select a.admin,a.dlcs,(select count(1) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorYh=a.admin) as tjs,admin_xm from " + AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0";
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
@@ -280,8 +280,8 @@ namespace PrideRen.Admin
                     str.Append("<table border='0' cellapdding='15' cellspacing='0' class='lb'>\n");
                     str.Append("<form action='?admin=ok' method='post'>\n");
                     str.Append("<tr class='bjsls'>\n");
-                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + HdhAllAn.An_Gly + "</b></td>\n");
-                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + HdhAllAn.An_Sfcyhd + "</b></td>\n");
+                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Gly + "</b></td>\n");
+                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Sfcyhd + "</b></td>\n");
                     str.Append("<td width='200' height='30' align='center'><b class='white'></b></td>\n");
                     str.Append("</tr>\n");
                     tyn = AllVar.DVarSpace + " where admin_qx>0  order by id desc";
@@ -316,7 +316,7 @@ namespace PrideRen.Admin
                     str.Append("<tr class='bjsls'>\n");
                     str.Append("<td width='150' height='30' align='center'></td>\n");
                     str.Append("<td width='200' height='30' align='center'>");
-                    str.Append(HdhStruct.BtnSubList("hdynok", HdhAllAn.An_Tj, "submit", "xan", ""));
+                    str.Append(HdhStruct.BtnSubList("hdynok", BeltedorAllAn.An_Tj, "submit", "xan", ""));
                     str.Append("</td>\n");
                     str.Append("<td width='200' height='30' align='center'></td>\n");
                     str.Append("</tr>\n");
@@ -327,10 +327,10 @@ namespace PrideRen.Admin
                     break;
 
                 case "addok":
-					HdhEnCallalorGlcy tm = new HdhEnCallalorGlcy();
+					BeltedorEnCallalorGlcy tm = new BeltedorEnCallalorGlcy();
 					tm.requestValue();
 					//-检查是否是体验帐号
-					TalraRa.HdhModel.HdhAdminMain.AdminIsDemo(Gh,"");
+					TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemo(Gh,"");
 					//添加或修改
 					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
                         //角色ID
@@ -354,7 +354,7 @@ namespace PrideRen.Admin
 						intid = AldaRaFun.AldaRaGetNum( id);
 						strid = intid.ToString();
 						//检查权限值
-						TalraRa.HdhModel.HdhGetSub.SubIsNumeric( tm.Admin_Qx.ToString(), "权限操作错误！" );
+						TalraRa.BeltedorModel.HdhGetSub.SubIsNumeric( tm.Admin_Qx.ToString(), "权限操作错误！" );
 						//资料必须录入
 						AldaRaVoid.AldaRaSubEmptyBack( tm.AdminUser, "管理员名称必须录入！" );
 						if( intid > 0 ){
@@ -362,7 +362,7 @@ namespace PrideRen.Admin
 							if( AldaRaData.CountCmd( sql ) == 0 ){
 								AldaRaFun.AldaRaErrorToBack(HdhCw.Error_Czcw);
 							}
-							Hdt = Enum.GetName( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx.ToString() ) );
+							Hdt = Enum.GetName( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx.ToString() ) );
 							sql = "select admin from " + AllVar.SjkQz() +"CallalorGlcy where id=" + tm.Id;
 							strjs = AldaRaData.GetFieldValue( sql, "admin" );
 							if( tm.Pwd == "" ){
@@ -393,7 +393,7 @@ namespace PrideRen.Admin
 							if( AldaRaData.CountCmd( sql ) > 0 ){
 								AldaRaFun.AldaRaErrorToBack("该管理员已经存在，请不要重复建立管理员！");
 							}
-							Hdt = Enum.GetName( typeof( TalraRa.HdhEnum.HdhMainEnum.HdhGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx ) );
+							Hdt = Enum.GetName( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx ) );
 							sql = "insert into " + AllVar.SjkQz() +"CallalorGlcy (\r\n                            admin,adminuser,pwd,admin_qx,admin_sm,admin_xm,CallalorSsfj,Dlcs,Glfw,Jsid\r\n                            ,Xb,Zjhm,Zjdqrq,Csrq,Rzzt,Lxdh,Xl,Yjlxr,Yjlxdh,Gh,Gzdh,Wxh,Qqh,Gzkzh,Gzkkhh\r\n                                ,Sspm,Khslxz,Ygtcbl\r\n                            ) \r\n                            values\r\n                            (\r\n                            '" + strjs + "','" + HdhSqlStr(tm.AdminUser) + "','" + tm.Pwd + "',"+ tm.Admin_Qx +",'" + Hdt + "','" + HdhSqlStr(tm.Admin_Xm) + "'," + tm.CallalorSsfj + ",0," + tm.Glfw + "," + (tm.Admin_Qx.ToString().Equals("2") ? intjsid : 0) + "\r\n                            ," + tm.Xb + ",'" + HdhSqlStr(tm.Zjhm) + "','" + HdhSqlStr(tm.Zjdqrq) + "','" + HdhSqlStr(tm.Csrq) + "'," + tm.Rzzt + ",'" + HdhSqlStr(tm.Lxdh) + "','" + tm.Xl + "','" + HdhSqlStr(tm.Yjlxr) + "','" + HdhSqlStr(tm.Yjlxdh) + "','" + HdhSqlStr(tm.Gh) + "','" + HdhSqlStr(tm.Gzdh) + "','" + HdhSqlStr(tm.Wxh) + "','" + HdhSqlStr(tm.Qqh) + "','" + HdhSqlStr(tm.Gzkzh) + "','" + HdhSqlStr(tm.Gzkkhh) + "'\r\n                                ," + tm.Sspm + " ," + tm.Khslxz + " ," + tm.Ygtcbl + "\r\n                            )";
 							strsql.Add(sql);
 							//加入会员数据
@@ -466,8 +466,8 @@ namespace PrideRen.Admin
                     str.Append("<table border='0' cellapdding='15' cellspacing='0' class='lb'>\n");
                     str.Append("<form action='?admin=ok' method='post'>\n");
                     str.Append("<tr class='bjsls'>\n");
-                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + HdhAllAn.An_Gly + "</b></td>\n");
-                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + HdhAllAn.An_Sfxsbq + "</b></td>\n");
+                    str.Append("<td width='150' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Gly + "</b></td>\n");
+                    str.Append("<td width='200' height='30' align='center'><b class='white'>" + BeltedorAllAn.An_Sfxsbq + "</b></td>\n");
                     str.Append("<td width='200' height='30' align='center'><b class='white'></b></td>\n");
                     str.Append("</tr>\n");
                     tyn = AllVar.DVarSpace + " where admin_qx>0  order by id desc";
@@ -502,7 +502,7 @@ namespace PrideRen.Admin
                     str.Append("<tr class='bjsls'>\n");
                     str.Append("<td width='150' height='30' align='center'></td>\n");
                     str.Append("<td width='200' height='30' align='center'>");
-                    str.Append(HdhStruct.BtnSubList("hdynok", HdhAllAn.An_Tj, "submit", "xan", ""));
+                    str.Append(HdhStruct.BtnSubList("hdynok", BeltedorAllAn.An_Tj, "submit", "xan", ""));
                     str.Append("</td>\n");
                     str.Append("<td width='200' height='30' align='center'></td>\n");
                     str.Append("</tr>\n");
@@ -513,7 +513,7 @@ namespace PrideRen.Admin
                     break;
                 case "bqok":
                     //-检查是否是体验帐号
-                    if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
+                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
                         AldaRaFun.AldaRaErrorToBack("没有操作权限！");
                         break;
@@ -532,7 +532,7 @@ namespace PrideRen.Admin
 
                     }
                     AldaRaData.ExecuteMoreCmd(strsql);
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, gourl + "&CallalorType=bqsz");
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=bqsz");
                     break;
 
                 case "bmgl":
@@ -547,7 +547,7 @@ namespace PrideRen.Admin
 //删除
 				case "del":
 					//-检查是否是体验帐号
-					TalraRa.HdhModel.HdhAdminMain.AdminIsDemo(Gh,"");
+					TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemo(Gh,"");
 					if( Gh.HdhGetAdminRoleIsOk(Gh,"sqygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
 						AldaRaSafe.OutFeiFa( id, "" );
@@ -561,7 +561,7 @@ namespace PrideRen.Admin
                         AldaRaData.ExecuteCmd( sql );
                         sql = "delete from " + AllVar.SjkQz() +"CallalorGlcy where id=" + strid;
 						AldaRaData.ExecuteCmd( sql );
-						AldaRaFun.AldaRaPromptBox( HdhAllTs.Tsxx_Czcg, gourl );
+						AldaRaFun.AldaRaPromptBox( BeltedorAllTs.Tsxx_Czcg, gourl );
 					}else{
 						AldaRaFun.AldaRaErrorToBack("没有操作权限！");
 					}
@@ -569,7 +569,7 @@ namespace PrideRen.Admin
 
                 case "setok":
                     //-检查是否是体验帐号
-                    if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
+                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
                         AldaRaFun.AldaRaErrorToBack("没有操作权限！");
                         break;
@@ -587,7 +587,7 @@ namespace PrideRen.Admin
                         }
                     }
                     AldaRaData.ExecuteMoreCmd(strsql);
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, gourl + "&CallalorType=set");
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=set");
                     break;
 
 				//员工列表
@@ -653,20 +653,20 @@ namespace PrideRen.Admin
 					str.Append("<tr><td>");
 					str.Append("<select size='1' name='Sygly' onchange=\"location.href=this.value;\">");
 					str.Append("<option value='" + An_Sh + "'>所有员工</option>");
-					foreach (int i1 in Enum.GetValues( typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGllx) ) ){
-						str.Append("<option value='" + An_Sh+"&Lx="+i1.ToString() + "' " + (i1 == AldaRaFun.AldaRaGetNum(Lx.Trim()) ? " selected " : "") + " >" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGllx), i1) + "</option>");
+					foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx) ) ){
+						str.Append("<option value='" + An_Sh+"&Lx="+i1.ToString() + "' " + (i1 == AldaRaFun.AldaRaGetNum(Lx.Trim()) ? " selected " : "") + " >" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx), i1) + "</option>");
 					}
 					str.Append("</select>");
 
 					Cz = An_Sh+"&Lx="+Lx+"&Zt="+Zt+"&Jc="+Jc;
 					str.Append("<select name='QyYn' size='1' onchange=\"location.href='"+Cz+"&Qj='+this.value;\">");
 					str.Append("<option value='0'>启禁状态</option>");
-					foreach (int i1 in Enum.GetValues( typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt) ) )
+					foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt) ) )
 					{
 						if (i1.Equals(AldaRaFun.AldaRaGetNum(Qj.Trim()))){
-							str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), i1) + "</option>");
+							str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), i1) + "</option>");
 						}else{
-							str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), i1) + "</option>");
+							str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), i1) + "</option>");
 						}
 					}
 					str.Append("</select>");
@@ -675,12 +675,12 @@ namespace PrideRen.Admin
 						Cz = An_Sh+"&Lx="+Lx+"&Qj="+Qj+"&Jc="+Jc;
 						str.Append("<select name='GlyZt' size='1' onchange=\"location.href='"+Cz+"&Zt='+this.value;\">");
 						str.Append("<option value='0'>审核状态</option>");
-						foreach (int i1 in Enum.GetValues( typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt) ) )
+						foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt) ) )
 						{
 							if (i1.Equals(AldaRaFun.AldaRaGetNum(Zt.Trim()))){
-								str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt), i1) + "</option>");
+								str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt), i1) + "</option>");
 							}else{
-								str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt), i1) + "</option>");
+								str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt), i1) + "</option>");
 							}
 						}
 						str.Append("</select>");						
@@ -688,12 +688,12 @@ namespace PrideRen.Admin
 						Cz = An_Sh+"&Lx="+Lx+"&Zt="+Zt+"&Qj="+Qj;
 						str.Append("<select name='JcYn' size='1' onchange=\"location.href='"+Cz+"&Jc='+this.value;\">");
 						str.Append("<option value='0'>是否注册</option>");
-						foreach (int i1 in Enum.GetValues( typeof(TalraRa.HdhEnum.HdhMainEnum.HdhJcYn) ) )
+						foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorJcYn) ) )
 						{
 							if (i1.Equals(AldaRaFun.AldaRaGetNum(Jc.Trim()))){
-								str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhJcYn) ,i1) + "</option>");
+								str.Append("<option value='" + i1.ToString() + "' selected>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorJcYn) ,i1) + "</option>");
 							}else{
-								str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhJcYn), i1) + "</option>");
+								str.Append("<option value='" + i1.ToString() + "'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorJcYn), i1) + "</option>");
 							}
 						}
 						str.Append("</select>");
@@ -714,7 +714,7 @@ namespace PrideRen.Admin
 //--选择出管理员列表
 					tyn = "select  id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId from   " + AllVar.SjkQz() +"CallalorGlcy   " + tyn + "  order by id asc";
 					//判断是否是超级管理员
-					if( TalraRa.HdhModel.HdhGetFun.FunGetAdminQx() > 1 ){
+					if( TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx() > 1 ){
 						tyn = "select  \r\n                        id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId \r\n                        from   " + AllVar.SjkQz() +"CallalorGlcy where  adminuser='" + HdhSqlStr(AldaRaFun.AldaRaGetSesVal(AllVar.AdminName)) + "' order by id asc";
 					}
 															
@@ -741,7 +741,7 @@ namespace PrideRen.Admin
 							str.Append("<td align='left'>\n");
 							str.Append(strsignmode);
 							if (jsid2 > 0) {
-                                HdhEnCallalorGljs tmpjs = new HdhEnCallalorGljs();
+                                BeltedorEnCallalorGljs tmpjs = new BeltedorEnCallalorGljs();
                                 tmpjs.setValue(jsid2);
                                 str.Append("【" + tmpjs.CallalorJsmc + "】");
                             }
@@ -752,7 +752,7 @@ namespace PrideRen.Admin
 									str.Append("<span style='color:#f00'>【" + strLb + "级审核员】</span>");
 								}
 								if( boolhdhkqsh==true ){
-									str.Append("<br><span style='color:#f00'>【" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlfw), AldaRaFun.AldaRaGetNum(strsmdz)) + "】</span>");
+									str.Append("<br><span style='color:#f00'>【" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlfw), AldaRaFun.AldaRaGetNum(strsmdz)) + "】</span>");
 								}
 
 							}
@@ -761,9 +761,9 @@ namespace PrideRen.Admin
 							if( boolhdhkqsh==true ){
 								str.Append("<td>");
 								if( AldaRaFun.AldaRaGetNum(strjcyn)==2 ){
-									str.Append("<font color=red>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhGlyZt), AldaRaFun.AldaRaGetNum(strjs)) + "</font>|<font color=blue>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhQjZt), AldaRaFun.AldaRaGetNum(wzcp)) + "</font><br>");
+									str.Append("<font color=red>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt), AldaRaFun.AldaRaGetNum(strjs)) + "</font>|<font color=blue>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt), AldaRaFun.AldaRaGetNum(wzcp)) + "</font><br>");
 								}
-								str.Append(Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhJcYn), AldaRaFun.AldaRaGetNum(strjcyn)));
+								str.Append(Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorJcYn), AldaRaFun.AldaRaGetNum(strjcyn)));
 								str.Append("</td>");
 							}
 							str.Append("<td height=\"30\" align='center'>\n");
@@ -775,11 +775,11 @@ namespace PrideRen.Admin
 										break;
 
 									case "2":
-										str.Append( HdhStruct.FunAnBackHrefCss( Gh, HdhAllAn.An_Sh , gourl + "&CallalorType=add&CallalorId=" + id , "xan", "auto", ""));
+										str.Append( HdhStruct.FunAnBackHrefCss( Gh, BeltedorAllAn.An_Sh , gourl + "&CallalorType=add&CallalorId=" + id , "xan", "auto", ""));
 										break;
 
 									case "3":
-										str.Append( HdhStruct.FunAnBackHrefCss( Gh, HdhAllAn.An_Sh , gourl + "&CallalorType=add&CallalorId=" + id , "xan", "auto", "") );
+										str.Append( HdhStruct.FunAnBackHrefCss( Gh, BeltedorAllAn.An_Sh , gourl + "&CallalorType=add&CallalorId=" + id , "xan", "auto", "") );
 										break;
 										
 									default:															
@@ -788,7 +788,7 @@ namespace PrideRen.Admin
 							}else{
 								str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('修改【" + strls + "】档案资料','92%;','" + gourl + "&CallalorType=add&CallalorId=" + id + "', 'modelLable','addmodi" + id + "','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>修改</a>");
 							}															
-							str.Append(HdhStruct.FunAnBackHrefCssTsxx( HdhAllAn.An_Sc , gourl + "&CallalorType=del&CallalorId=" + id , "xan", HdhAllTs.Tsxx_Qdsccjl) );
+							str.Append(HdhStruct.FunAnBackHrefCssTsxx( BeltedorAllAn.An_Sc , gourl + "&CallalorType=del&CallalorId=" + id , "xan", BeltedorAllTs.Tsxx_Qdsccjl) );
 							str.Append("</td>\n");
 							str.Append("</tr>\n");
                         }

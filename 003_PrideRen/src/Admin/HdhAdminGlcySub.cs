@@ -1,8 +1,8 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorEnum;
+using TalraRa.BeltedorModel;
 using AldaRaSub;
 using System;
 using System.Collections.Generic;
@@ -23,7 +23,7 @@ namespace PrideRen.Admin
         { //部门
             StringBuilder AdHTML = new StringBuilder();
             string AdminHref = Hegr.AdminHref;
-            HdhEnCallalorZzjg AldaRaZzjg = new HdhEnCallalorZzjg();
+            BeltedorEnCallalorZzjg AldaRaZzjg = new BeltedorEnCallalorZzjg();
             switch (Hegr.CallalorThree)
             {
                 case "del":
@@ -98,7 +98,7 @@ namespace PrideRen.Admin
                             AdHTML.Append("<select name='AldaraJgbm' size=1>");
                             foreach (DataRow TechRow in TechTable.Rows)
                             {
-                                HdhEnCallalorZzjg TechHe = new HdhEnCallalorZzjg();
+                                BeltedorEnCallalorZzjg TechHe = new BeltedorEnCallalorZzjg();
                                 TechHe.getDrData(TechRow);
                                 AdHTML.Append("<option value='" + TechHe.CallalorJgbm + "' " + (AldaRaZzjg.AldaraJgbm.Equals(TechHe.CallalorJgbm) ? " selected " : "") + ">" + (TechHe.CallalorJgbm.Trim().Length <= 3 ? "" : new string('a', (TechHe.CallalorJgbm.Length / 3) * 2).Replace("a", "&nbsp;")) + TechHe.CallalorJgmc + "</option>");
                             }
@@ -181,7 +181,7 @@ namespace PrideRen.Admin
             List<string> SqlListStr = new List<string>();
             string SqlEnStr;
             string AdminHref = Hegr.AdminHref;
-            HdhEnCallalorGljs AldaRaGljs = new HdhEnCallalorGljs();
+            BeltedorEnCallalorGljs AldaRaGljs = new BeltedorEnCallalorGljs();
             switch (Hegr.CallalorThree)
             {
                 case "del":
@@ -301,7 +301,7 @@ namespace PrideRen.Admin
             string AdminHref = Hegr.AdminHref;
             string TempId, TempName;//临时变量
             HdhEnCallalorZtlm AldaRaCate = new HdhEnCallalorZtlm();
-            HdhEnCallalorGljs AldaRaAdminG = null;
+            BeltedorEnCallalorGljs AldaRaAdminG = null;
             
             switch (Hegr.CallalorThree)
             {
@@ -367,7 +367,7 @@ namespace PrideRen.Admin
                     break;
                 default:
                     AdHTML.Append(HdhStruct.AldaRaAdminKjL("", ""));
-                    AldaRaAdminG = new HdhEnCallalorGljs();
+                    AldaRaAdminG = new BeltedorEnCallalorGljs();
                     SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorGljs order by CallalorJspx asc";
                     using (DataTable AldaRaTable = AldaRaData.GetDataTable(SqlEnStr))
                     {
@@ -414,14 +414,14 @@ namespace PrideRen.Admin
                         AdHTML.Append("<form action='?admin=ok' method='post'>\n");
                         AdHTML.Append("<tr>\n");
                         AdHTML.Append("<td>\n");
-                        foreach (int Tempint in Enum.GetValues(typeof(HdhMainEnum.HdhMxlx)))
+                        foreach (int Tempint in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorMxlx)))
                         {
                             switch (Tempint)
                             {
                                 case 4:
-                                    if (AdminYymk.Contains("|" + ((int)(HdhMainEnum.HdhMxlx.Ztlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Ztlm)).ToString() + "|"))
                                     {
-                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(HdhMainEnum.HdhMxlx), Tempint) + "管理权限设置</h2>");
+                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
                                         SqlEnStr = "select *  from " + AllVar.SjkQz() + "CallalorZtlm order by CallalorCjbh asc";
                                         using (DataTable QxTable = AldaRaData.GetDataTable(SqlEnStr))
                                         {
@@ -432,10 +432,10 @@ namespace PrideRen.Admin
                                                 AdHTML.Append("");
                                                 string STR = (new string('|', (AldaRaCate.CallalorCjbh.Length / 3) * 2).Replace("|", "&nbsp;"));
                                                 AdHTML.Append(STR + (STR.Length > 12 ? "|_" : "") + AldaRaCate.CallalorFlm + "：");
-                                                foreach (int TempIntZtlm in Enum.GetValues(typeof(HdhMainEnum.HdhContentRole)))
+                                                foreach (int TempIntZtlm in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorContentRole)))
                                                 {
                                                     string Tempstr = "0|0|" + TempIntZtlm.ToString() + "|" + AldaRaCate.CallalorId;
-                                                    AdHTML.Append("<label for=\"Ztlm" + AldaRaCate.CallalorId + TempIntZtlm + "\" style='display:inline-block;'><input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + "  name='CallalorQxh' id=\"Ztlm" + AldaRaCate.CallalorId + TempIntZtlm + "\" value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(HdhMainEnum.HdhContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n</label>");
+                                                    AdHTML.Append("<label for=\"Ztlm" + AldaRaCate.CallalorId + TempIntZtlm + "\" style='display:inline-block;'><input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + "  name='CallalorQxh' id=\"Ztlm" + AldaRaCate.CallalorId + TempIntZtlm + "\" value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n</label>");
                                                 }
                                                 AdHTML.Append("");
                                                 AdHTML.Append("</div>");
@@ -444,14 +444,14 @@ namespace PrideRen.Admin
                                     }
                                     break;
                                 case 3:
-                                    AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(HdhMainEnum.HdhMxlx), Tempint) + "管理权限设置</h2>");
+                                    AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
                                     //模块设置
                                     SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorGnmk" + "  where CallalorMxlx =" + Tempint.ToString() + "" + " Order By CallalorPl Asc";
                                     using (DataTable QxTable = AldaRaData.GetDataTable(SqlEnStr))
                                     {
                                         foreach (DataRow QxDr in QxTable.Rows)
                                         {
-                                            HdhEnCallalorGnmk HdhGnmk = new HdhEnCallalorGnmk();
+                                            BeltedorEnCallalorGnmk HdhGnmk = new BeltedorEnCallalorGnmk();
                                             HdhGnmk.getDataRow(QxDr);
                                             AdHTML.Append("<div class=\"dlmxs\">");
                                             AdHTML.Append("<label for=\"Dlm" + HdhGnmk.CallalorBh + "\">");
@@ -465,7 +465,7 @@ namespace PrideRen.Admin
                                                 AdHTML.Append("<div class='zlmxs'>");
                                                 foreach (DataRow QxDr1 in QxTable1.Rows)
                                                 {
-                                                    HdhEnCallalorGnqx HdhGnqx = new HdhEnCallalorGnqx();
+                                                    BeltedorEnCallalorGnqx HdhGnqx = new BeltedorEnCallalorGnqx();
                                                     HdhGnqx.getDrData(QxDr1);
                                                     Tempstr = "0|0|" + HdhGnqx.CallalorQxdh;
                                                     AdHTML.Append("<label class='pzjs' for=\"Zlm" + HdhGnqx.CallalorQxdh + "\">");
@@ -478,15 +478,15 @@ namespace PrideRen.Admin
                                     }
                                     break;
                                 case 2:
-                                    if (AdminYymk.Contains("|" + ((int)(HdhMainEnum.HdhMxlx.Wzlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Wzlm)).ToString() + "|"))
                                     {
-                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(HdhMainEnum.HdhMxlx), Tempint) + "管理权限设置</h2>");
-                                        SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(HdhMainEnum.HdhMxlx.Wzlm)).ToString() + "" + " Order By CallalorPl Asc";
+                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
+                                        SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.Wzlm)).ToString() + "" + " Order By CallalorPl Asc";
                                         using (DataTable QxTable = AldaRaData.GetDataTable(SqlEnStr))
                                         {
                                             foreach (DataRow QxDr in QxTable.Rows)
                                             {
-                                                HdhEnCallalorWzlm HdhGnmk = new HdhEnCallalorWzlm();
+                                                BeltedorEnCallalorWzlm HdhGnmk = new BeltedorEnCallalorWzlm();
                                                 HdhGnmk.getDataRow(QxDr);
                                                 AdHTML.Append("<h3 class='thr'>\n" + HdhGnmk.CallalorMc + "</h3>\n");
                                                 if (HdhGnmk.CallalorMs.Trim().Length > 0)
@@ -497,7 +497,7 @@ namespace PrideRen.Admin
                                                         AdHTML.Append("<div class='zlmxs'>");
                                                         foreach (DataRow QxDr1 in QxTable1.Rows)
                                                         {
-                                                            HdhEnCallalorGnqx HdhGnqx = new HdhEnCallalorGnqx();
+                                                            BeltedorEnCallalorGnqx HdhGnqx = new BeltedorEnCallalorGnqx();
                                                             HdhGnqx.getDrData(QxDr1);
                                                             string Tempstr = HdhGnmk.CallalorId + "|0|" + HdhGnqx.CallalorQxdh;
                                                             AdHTML.Append("<label class='pzjs' for=\"Zlm" + HdhGnqx.CallalorQxdh + "\">");
@@ -515,7 +515,7 @@ namespace PrideRen.Admin
                                                     {
                                                         foreach (DataRow EjDr in EjTable.Rows)
                                                         {
-                                                            HdhEnCallalorWzlm EjHe = new HdhEnCallalorWzlm();
+                                                            BeltedorEnCallalorWzlm EjHe = new BeltedorEnCallalorWzlm();
                                                             EjHe.getDataRow(EjDr);
                                                             string Tempstr = EjHe.CallalorId + "|0|" + EjHe.CallalorMs;
                                                             AdHTML.Append("<div class=\"dlmxs\">");
@@ -529,7 +529,7 @@ namespace PrideRen.Admin
                                                                 AdHTML.Append("<div class='zlmxs'>");
                                                                 foreach (DataRow QxDr1 in QxTable1.Rows)
                                                                 {
-                                                                    HdhEnCallalorGnqx HdhGnqx = new HdhEnCallalorGnqx();
+                                                                    BeltedorEnCallalorGnqx HdhGnqx = new BeltedorEnCallalorGnqx();
                                                                     HdhGnqx.getDrData(QxDr1);
                                                                     Tempstr = EjHe.CallalorId + "|0|" + HdhGnqx.CallalorQxdh;
                                                                     AdHTML.Append("<label class='pzjs' for=\"Zlm" + HdhGnqx.CallalorQxdh + "\">");
@@ -546,10 +546,10 @@ namespace PrideRen.Admin
                                     }
                                     break;
                                 case 1:
-                                    if (AdminYymk.Contains("|" + ((int)(HdhMainEnum.HdhMxlx.Dhlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Dhlm)).ToString() + "|"))
                                     {
-                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(HdhMainEnum.HdhMxlx), Tempint) + "管理权限设置</h2>");
-                                        SqlEnStr = "select CallalorId,CallalorMc,CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(HdhMainEnum.HdhMxlx.Dhlm)).ToString() + "" + " Order By CallalorPl Asc";
+                                        AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
+                                        SqlEnStr = "select CallalorId,CallalorMc,CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.Dhlm)).ToString() + "" + " Order By CallalorPl Asc";
                                         using (DataTable YjTable = AldaRaData.GetDataTable(SqlEnStr))
                                         {
                                             foreach (DataRow YjDr in YjTable.Rows)
@@ -560,11 +560,11 @@ namespace PrideRen.Admin
                                                 {
                                                     //1级
                                                     AdHTML.Append("<div class='dlmxs'><h3 class='thr' style='display:inline-block;'>" + TempName + "：</h3>");
-                                                    foreach (int TempIntZtlm in Enum.GetValues(typeof(HdhMainEnum.HdhContentRole)))
+                                                    foreach (int TempIntZtlm in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorContentRole)))
                                                     {
                                                         string Tempstr = TempId + "|0|" + TempIntZtlm.ToString() + "|0";
                                                         AdHTML.Append("<label for='Dlm" + TempId + TempIntZtlm + "' style='display:inline-block;'>");
-                                                        AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Dlm" + TempId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(HdhMainEnum.HdhContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
+                                                        AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Dlm" + TempId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
                                                         AdHTML.Append("</label>");
                                                     }
                                                     AdHTML.Append("</div>");
@@ -586,11 +586,11 @@ namespace PrideRen.Admin
                                                             if (!EjDr[2].ToString().Equals("0"))
                                                             {
                                                                 AdHTML.Append("<div class='dlmxs'>&nbsp;&nbsp;<h3 class='thr' style='display:inline-block;'>" + TempName + "：</h3>");
-                                                                foreach (int TempIntZtlm in Enum.GetValues(typeof(HdhMainEnum.HdhContentRole)))
+                                                                foreach (int TempIntZtlm in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorContentRole)))
                                                                 {
                                                                     string Tempstr = TempId + "|0|" + TempIntZtlm.ToString() + "|0";
                                                                     AdHTML.Append("<label for='Dlm" + TempId + TempIntZtlm + "' style='display:inline-block;'>");
-                                                                    AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Dlm" + TempId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(HdhMainEnum.HdhContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
+                                                                    AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Dlm" + TempId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
                                                                     AdHTML.Append("</label>");
                                                                 }
                                                                 AdHTML.Append("</div>");
@@ -611,11 +611,11 @@ namespace PrideRen.Admin
                                                                         string SjId = SjDr[0].ToString();
                                                                         string SjMc = SjDr[1].ToString();
                                                                         AdHTML.Append("<div class='dlmxs'>&nbsp;&nbsp;&nbsp;&nbsp;<h3 class='thr' style='display:inline-block;'>" + SjMc + "：</h3>");
-                                                                        foreach (int TempIntZtlm in Enum.GetValues(typeof(HdhMainEnum.HdhContentRole)))
+                                                                        foreach (int TempIntZtlm in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorContentRole)))
                                                                         {
                                                                             string Tempstr = TempId + "|" + SjId + "|" + TempIntZtlm.ToString() + "|0";
                                                                             AdHTML.Append("<label for='Zlm" + SjId + TempIntZtlm + "' style='display:inline-block;'>");
-                                                                            AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Zlm" + SjId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(HdhMainEnum.HdhContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
+                                                                            AdHTML.Append("<input type='checkbox' " + (QxString.Contains("|" + Tempstr + "|") ? " checked " : "") + " name='CallalorQxh' id='Zlm" + SjId + TempIntZtlm + "' value='" + Tempstr + "'/>\n" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorContentRole), TempIntZtlm) + "&nbsp;&nbsp;&nbsp;&nbsp;\n");
                                                                             AdHTML.Append("</label>");
                                                                         }
                                                                         AdHTML.Append("</div>");
@@ -638,7 +638,7 @@ namespace PrideRen.Admin
                         AdHTML.Append("</td>\n");
                         AdHTML.Append("</tr>\n");
                         AdHTML.Append("<tr>\n");
-                        AdHTML.Append("<td><input type='submit' value='" + HdhAllAn.An_Tj + "' onclick='checkclick('" + HdhAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
+                        AdHTML.Append("<td><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick='checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
                         AdHTML.Append("</tr>\n");
                         AdHTML.Append("<input type='hidden' value='" + Hegr.CallalorKenbest + "' name='CallalorKenbest' />\n");
                         AdHTML.Append("<input type='hidden' value='" + Hegr.CallalorType + "' name='CallalorType' />\n");

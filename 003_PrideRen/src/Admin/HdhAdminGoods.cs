@@ -22,7 +22,7 @@ namespace PrideRen.Admin
             switch (hdhls)
             {
                 case "del":
-                    if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
+                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
                     {
                         Henp.requestValue();
                         Henp.setValue(Henp.CallalorFlid);
@@ -42,7 +42,7 @@ namespace PrideRen.Admin
                         }
                         if (HdhidNumber > 0)
                         {
-                            TalraRa.HdhDataProcess.HdhWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
+                            TalraRa.BeltedorDataProcess.BeltedorWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
                             AldaRaSub.AldaRaFun.AldaRaPromptBox("删除成功！", AdminHref);
 
                         }
@@ -57,7 +57,7 @@ namespace PrideRen.Admin
                     }
                     break;
                 case "addok":
-                    if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
+                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
                     {
                         Henp.requestValue();
                         if (Henp.CallalorFlid > 0)
@@ -70,7 +70,7 @@ namespace PrideRen.Admin
                             }
                             else
                             {
-                                TalraRa.HdhDataProcess.HdhWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
+                                TalraRa.BeltedorDataProcess.BeltedorWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
                                 AldaRaVoid.AldaRaParentReload("产品分类保存处理完成。", "", "parent");
                             }
                         }
@@ -84,7 +84,7 @@ namespace PrideRen.Admin
                             }
                             else
                             {
-                                TalraRa.HdhDataProcess.HdhWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
+                                TalraRa.BeltedorDataProcess.BeltedorWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
                                 AldaRaVoid.AldaRaParentReload("产品分类保存处理完成。", "", "parent");
                             }
                         }

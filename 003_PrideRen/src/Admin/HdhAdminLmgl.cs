@@ -7,9 +7,9 @@ using TalraRa;
 using TalraRa.PrivaNix.HdhCrm;
 using AldaRaSub;
 using System.Data;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 namespace PrideRen.Admin
 {
    public class HdhAdminLmgl
@@ -19,7 +19,7 @@ namespace PrideRen.Admin
        /// </summary>
        public string HdhCatagoryList(HdhEnGlobalRequset Hegr, GetHdh Gh)
         {
-            HdhEnCallalorWzlm HdhA = new HdhEnCallalorWzlm();
+            BeltedorEnCallalorWzlm HdhA = new BeltedorEnCallalorWzlm();
             StringBuilder str = new StringBuilder();
             string AdminHref = Hegr.AdminHref;
             str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -58,27 +58,27 @@ namespace PrideRen.Admin
                     str.Append("<td align='center'><input type='text' style='width:50px;' value='" + pcmb + "' class='anyellowpale'/></td>\n");
                     str.Append("<td align='center'>" + (HdhA.CallalorSj.Equals("y") ? "开启" : "关闭") + "</td>\n");
                     str.Append("<td align='center'><input type='text' style='width:50px;' value='" + sjmb + "' class='anyellowpale'/></td>\n");
-                    str.Append("<td align='center'>" + Enum.GetName(typeof(HdhMainEnum.HtmlText), AldaRaFun.AldaRaGetNum(HdhA.CallalorHtml)) + "</td>\n");
+                    str.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.HtmlText), AldaRaFun.AldaRaGetNum(HdhA.CallalorHtml)) + "</td>\n");
                     }
                     str.Append("<td align='center'>");
                     if (Gh._boolDonforejlmmenugl)
                     {
                         str.Append("<a class='antwo_red' onclick=\"aldaRaOpenIframes('新增“" + HdhA.CallalorMc + "”下子栏目','92%;','" + AdminHref + "&CallalorType=add&CallalorLb=" + HdhA.CallalorId + "','modelLable','add" + HdhA.CallalorId + "','hdhztl','hdhtckall','10')\">新增子栏目</a>");
                     }
-                    if (Gh._boolDonforyjlmmenugl || HdhGetFun.FunGetAdminQx() == 0)
+                    if (Gh._boolDonforyjlmmenugl || BeltedorGetFun.FunGetAdminQx() == 0)
                     {
                         str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('修改“" + HdhA.CallalorMc + "”一级栏目','92%;','" + AdminHref + "&CallalorType=add&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "','modelLable','addxg" + HdhA.CallalorId + "','hdhztl','hdhtckall','10')\">修改</a>");
-                        str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", HdhAllTs.Tsxx_Qdsccjl));
+                        str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", BeltedorAllTs.Tsxx_Qdsccjl));
 
                     }
 
-                    str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AdminHref + "&CallalorType=upp&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", HdhAllTs.Tsxx_Xqyyw));
-                    str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AdminHref + "&CallalorType=dnn&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", HdhAllTs.Tsxx_Xhyyw));
+                    str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AdminHref + "&CallalorType=upp&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", BeltedorAllTs.Tsxx_Xqyyw));
+                    str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AdminHref + "&CallalorType=dnn&CallalorId=" + HdhA.CallalorId + "&CallalorLb=" + HdhA.CallalorLb + "", "anblue", BeltedorAllTs.Tsxx_Xhyyw));
                     str.Append("</td>\n");
                     str.Append("</tr>\n");
                     if (Hegr.CallalorLb.Equals(AldaRaFun.AldaRaGetNum(HdhA.CallalorId)))
                     {
-                        HdhEnCallalorWzlm HdhB = new HdhEnCallalorWzlm();
+                        BeltedorEnCallalorWzlm HdhB = new BeltedorEnCallalorWzlm();
                         str.Append("<tr><td width=\"10\"></td><td colspan='10'>");
                         str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
                         str.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
@@ -122,16 +122,16 @@ namespace PrideRen.Admin
                                     str.Append("<td align='center'>" + (HdhB.CallalorSj.Equals("y") ? "开启" : "关闭") + "</td>\n");
                                     str.Append("<td align='center'><input type='text' style='width:40px;' value='" + sjmb + "' class='anyellowpale'/></td>\n");
                                     str.Append("<td align='center'><input type='text' style='width:40px;' value='" + sjlrmb + "' class='anyellowpale'/></td>\n");
-                                    str.Append("<td align='center'>" + Enum.GetName(typeof(HdhMainEnum.HtmlText), AldaRaFun.AldaRaGetNum(HdhB.CallalorHtml)) + "</td>\n");
+                                    str.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.HtmlText), AldaRaFun.AldaRaGetNum(HdhB.CallalorHtml)) + "</td>\n");
                                 }
                                 str.Append("<td align='center'>");
-                                if (Gh._boolDonforyjlmmenugl || HdhGetFun.FunGetAdminQx() == 0)
+                                if (Gh._boolDonforyjlmmenugl || BeltedorGetFun.FunGetAdminQx() == 0)
                                 {
                                     str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('修改“" + HdhB.CallalorMc + "”二级栏目','92%;','" + AdminHref + "&CallalorType=add&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "','modelLable','addxg" + HdhB.CallalorId + "','hdhztl','hdhtckall','10')\">修改</a>");
-                                    str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", HdhAllTs.Tsxx_Qdsccjl));
+                                    str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", BeltedorAllTs.Tsxx_Qdsccjl));
                                 }
-                                str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AdminHref + "&CallalorType=upp&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", HdhAllTs.Tsxx_Xqyyw));
-                                str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AdminHref + "&CallalorType=dnn&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", HdhAllTs.Tsxx_Xhyyw));
+                                str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AdminHref + "&CallalorType=upp&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", BeltedorAllTs.Tsxx_Xqyyw));
+                                str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AdminHref + "&CallalorType=dnn&CallalorId=" + HdhB.CallalorId + "&CallalorLb=" + HdhA.CallalorId + "", "anblue", BeltedorAllTs.Tsxx_Xhyyw));
                                 str.Append("</td>\n");
                                 str.Append("</tr>\n");
                             }

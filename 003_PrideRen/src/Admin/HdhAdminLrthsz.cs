@@ -1,5 +1,5 @@
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using TalraRa.HdhPublic;
 using System;
 using System.Collections.Generic;
@@ -192,9 +192,9 @@ if(confirm('确定删除当前要替换的数据？')){
         string hdhNrthlxSelect(int Nxid = 0)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (int sp in Enum.GetValues(typeof(HdhMainEnum.HdhNrthlx)))
+            foreach (int sp in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorNrthlx)))
             {
-                sb.Append("<option value='" + sp + "' " + (Nxid.Equals(sp) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhMainEnum.HdhNrthlx), sp) + "</option>");
+                sb.Append("<option value='" + sp + "' " + (Nxid.Equals(sp) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorNrthlx), sp) + "</option>");
             }
             return sb.ToString();
         }
@@ -242,10 +242,10 @@ if(confirm('确定删除当前要替换的数据？')){
             StringBuilder sbThlx = new StringBuilder();
             // Only the rule's own type is checked, and the rest are disabled, so the type cannot
             // be switched here. The server reads the hidden CallalorThlx input, not the radios.
-            foreach (int sp1 in Enum.GetValues(typeof(HdhMainEnum.HdhNrthlx)))
+            foreach (int sp1 in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorNrthlx)))
             {
                 //选中样式
-                sbThlx.Append("<label for='Thlx" + sp1 + "'><input type='radio' id='Thlx" + sp1 + "' name='CallalorThlxz' value='" + sp1 + "' " + (sp.CallalorThlx.Equals(sp1) ? " checked " : " disabled ") + " />" + Enum.GetName(typeof(HdhMainEnum.HdhNrthlx), sp1) + "</label><br>");
+                sbThlx.Append("<label for='Thlx" + sp1 + "'><input type='radio' id='Thlx" + sp1 + "' name='CallalorThlxz' value='" + sp1 + "' " + (sp.CallalorThlx.Equals(sp1) ? " checked " : " disabled ") + " />" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorNrthlx), sp1) + "</label><br>");
             }
             // The start number is prefilled from the rule's CallalorZjbh, and the page size defaults
             // to 50 rows. Both are read again on every page request, so edits made between pages

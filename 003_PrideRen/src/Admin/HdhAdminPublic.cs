@@ -36,7 +36,7 @@ namespace PrideRen.Admin
                         {
                             case "3":
                                 sql = @"
-                         select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                         select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                          (
                        select 
                          '" + jym + "'||'" + ssMl + @"'||lm.CallalorMlm||'/index.html' loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
@@ -57,11 +57,11 @@ namespace PrideRen.Admin
                         --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by Random()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                 break;
                             default:
                                 sql = @"
-                         select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                         select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                          (
                        select 
                          '" + jym + "'+'" + ssMl + @"'+lm.CallalorMlm+'/index.html' loc,'0.80' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
@@ -83,7 +83,7 @@ namespace PrideRen.Admin
                         --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                 break;
                         }
                     }
@@ -95,7 +95,7 @@ namespace PrideRen.Admin
                             {
                                 case "3":
                                     sql = @"
-                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                         (
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx/dyj'||cast(lm.CallalorId as text) loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
@@ -115,11 +115,11 @@ namespace PrideRen.Admin
                         --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by RanDom()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                     break;
                                 default:
                                     sql = @"
-                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                         (
                         select 
                          '" + jym + "'+'" + ssMl + @"'+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc,'0.80' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
@@ -139,7 +139,7 @@ namespace PrideRen.Admin
                         --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                     break;
                             }
                         }
@@ -149,7 +149,7 @@ namespace PrideRen.Admin
                             {
                                 case "3":
                                     sql = @"
-                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                         (
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx?dyj='||cast(lm.CallalorId as text) loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
@@ -169,11 +169,11 @@ namespace PrideRen.Admin
                         --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by Random()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                     break;
                                 default:
                                     sql = @"
-                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
+                        select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,priority,lastmod,changefreq from
                         (
                         select 
                          zz.CallalorJym+zz.CallalorSsMl+'default.aspx?dyj='+CONVERT(varchar,lm.CallalorId) loc,'0.80' priority,CONVERT(varchar(16)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) lastmod,'daily' changefreq 
@@ -193,7 +193,7 @@ namespace PrideRen.Admin
                         left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
-                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                        "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                                     break;
                             }
                         }
@@ -208,7 +208,7 @@ namespace PrideRen.Admin
                     {
                         case "3":
                             sql = @"
-select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc from
+select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc from
 (
 select 
  'default.aspx?dyj='||cast(lm.CallalorId as text) loc
@@ -228,11 +228,11 @@ from " + AllVar.SjkQz() + @"CallalorWzlr lm
 left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
 where lm.CallalorLmh>0 and lm.CallalorYn='y'
 )abc order by random()
-"+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+"+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                             break;
                         default:
                             sql = @"
-select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc from
+select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc from
 (
 select 
  --zz.CallalorJym+zz.CallalorSsMl+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc
@@ -255,7 +255,7 @@ from " + AllVar.SjkQz() + @"CallalorWzlr lm
 left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
 where lm.CallalorLmh>0 and lm.CallalorYn='y'
 )abc order by newid()
-"+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+"+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                             break;
                     }
                     ps = AldaRaData.GetDataTable(sql);
@@ -273,7 +273,7 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     {
                         case "3":
                             sql = @"
-                    select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc from
+                    select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc from
                     (
                     select 
                      'default.aspx?dyj='||cast(lm.CallalorId as text) loc
@@ -293,11 +293,11 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
                     where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     )abc order by Random()
-                    "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                    "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                             break;
                         default:
                             sql = @"
-                    select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc from
+                    select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc from
                     (
                     select 
                      --'Allow:'+zz.CallalorSsMl+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc
@@ -320,7 +320,7 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
                     where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     )abc order by NEWID()
-                    "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+                    "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                             break;
                     }
                     ps = AldaRaData.GetDataTable(sql);
@@ -361,11 +361,11 @@ from " + AllVar.SjkQz() + @"CallalorWzlr lm
 left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
 where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
 )abc order by Random()
-" + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.Sqlite,1);
+" + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
                             break;
                         default:
                             sql = @"
-select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, HdhEnum.HdhMainEnum.HdhDataType.SqlServer,1)+@" loc,name from
+select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.SqlServer,1)+@" loc,name from
 (
 select 
  --'<a href=""'+zz.CallalorJym+zz.CallalorSsMl+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId)+'"">'+CallalorMc+'</a><br>' loc

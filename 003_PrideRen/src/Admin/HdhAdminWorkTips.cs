@@ -1,6 +1,6 @@
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using System.Linq;
 using System.Text;
 

@@ -6,7 +6,7 @@ using System.Web.Caching;
 using System.Text;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using FennoNor;
 using AldaRaSub;
 using TalraRa.PrivaNix.HdhSys;
@@ -39,7 +39,7 @@ namespace PrideRen.Admin
                 // error.
                 case "addok":
                     mx.requestValue();
-                    if (mx.setInsertUpdate(Gh, mx) > 0) { AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, AdminHref); } else { AldaRaFun.AldaRaErrorToBack("数据保存失败！"); }
+                    if (mx.setInsertUpdate(Gh, mx) > 0) { AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, AdminHref); } else { AldaRaFun.AldaRaErrorToBack("数据保存失败！"); }
                     break;
                 case "add":
                     // CallalorYyid comes from the request; when it is above zero setValue loads that
@@ -75,9 +75,9 @@ namespace PrideRen.Admin
                     // Options are built from the enum's integer values, so the posted CallalorSfmr
                     // is a number and the matching option is preselected by comparing it with the
                     // stored value.
-                    foreach (int j in Enum.GetValues(typeof(HdhMainEnum.ZeroYn)))
+                    foreach (int j in Enum.GetValues(typeof(BeltedorMainEnum.ZeroYn)))
                     {
-                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorSfmr) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhMainEnum.ZeroYn), j) + "</option>");
+                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorSfmr) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), j) + "</option>");
                     }
                     sb.Append("</select><span class=\"ts\"></span>");
                     sb.Append("</td>\n");
@@ -87,9 +87,9 @@ namespace PrideRen.Admin
                     sb.Append("<td align=\"left\">");
                     sb.Append("<select size=\"1\" name=\"CallalorHtmr\" >");
                     // Same pattern as the front-end default, for the admin default flag.
-                    foreach (int j in Enum.GetValues(typeof(HdhMainEnum.ZeroYn)))
+                    foreach (int j in Enum.GetValues(typeof(BeltedorMainEnum.ZeroYn)))
                     {
-                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorHtmr) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhMainEnum.ZeroYn), j) + "</option>");
+                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorHtmr) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), j) + "</option>");
                     }
                     sb.Append("</select><span class=\"ts\"></span>");
                     sb.Append("</td>\n");
@@ -100,15 +100,15 @@ namespace PrideRen.Admin
                     sb.Append("<select size=\"1\" name=\"CallalorSfqy\" >");
                     // Enabled state uses the HdhQjZt enum rather than ZeroYn, so its numbers and
                     // labels can differ from the two default flags.
-                    foreach (int j in Enum.GetValues(typeof(HdhMainEnum.HdhQjZt)))
+                    foreach (int j in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorQjZt)))
                     {
-                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorSfqy) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhMainEnum.HdhQjZt), j) + "</option>");
+                        sb.Append("<option value=\"" + j + "\" " + (j.Equals(mx.CallalorSfqy) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorQjZt), j) + "</option>");
                     }
                     sb.Append("</select><span class=\"ts\"></span>");
                     sb.Append("</td>\n");
                     sb.Append("</tr>\n");
                     sb.Append("<tr>\n");
-                    sb.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhAllAn.An_Tj + "\" class=\"antjk\"></td>\n");
+                    sb.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorAllAn.An_Tj + "\" class=\"antjk\"></td>\n");
                     sb.Append("</tr>\n");
                     sb.Append("<input type='hidden' value='" + HttpUtility.HtmlEncode(Hegr.CallalorKenbest) + "' name='CallalorKenbest' />\n");
                     sb.Append("<input type='hidden' value='addok' name='CallalorType' />\n");
@@ -131,7 +131,7 @@ namespace PrideRen.Admin
                             // The delete targets CallalorXtsz by CallalorId with the numeric id, which
                             // requires the id to be above zero as checked above.
                             AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + mx.CallalorYyid);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, AdminHref);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, AdminHref);
                         }
                         else
                         {
@@ -171,15 +171,15 @@ namespace PrideRen.Admin
                             sb.Append("<td align='center'>" + HttpUtility.HtmlEncode(mx.CallalorYydh) + "</td>\n");
                             // Enum.GetName gives null for a stored number outside the enum, which
                             // the concatenation renders as an empty cell.
-                            sb.Append("<td align='center'>" + Enum.GetName(typeof(HdhMainEnum.ZeroYn), mx.CallalorSfmr) + "</td>\n");
-                            sb.Append("<td align='center'>" + Enum.GetName(typeof(HdhMainEnum.ZeroYn), mx.CallalorHtmr) + "</td>\n");
-                            sb.Append("<td align='center'>" + Enum.GetName(typeof(HdhMainEnum.HdhQjZt), mx.CallalorSfqy) + "</td>\n");
+                            sb.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), mx.CallalorSfmr) + "</td>\n");
+                            sb.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), mx.CallalorHtmr) + "</td>\n");
+                            sb.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorQjZt), mx.CallalorSfqy) + "</td>\n");
                             sb.Append("<td align='center'>" + HttpUtility.HtmlEncode(mx.CallalorBdym) + "</td>\n");
                             sb.Append("<td height=\"30\" align='center'>\n");
-                            sb.Append(HdhStruct.FunAnBackHrefCss(Gh, HdhAllAn.An_Xg, AdminHref + "&CallalorType=add&CallalorYyid=" + mx.CallalorYyid, "anblue", "auto", ""));
+                            sb.Append(HdhStruct.FunAnBackHrefCss(Gh, BeltedorAllAn.An_Xg, AdminHref + "&CallalorType=add&CallalorYyid=" + mx.CallalorYyid, "anblue", "auto", ""));
                             // The delete link shows a confirmation prompt; the column-usage check
                             // still runs on the server in the "del" step.
-                            sb.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorYyid=" + mx.CallalorYyid, "anblue", HdhAllTs.Tsxx_Qdsccjl));
+                            sb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, AdminHref + "&CallalorType=del&CallalorYyid=" + mx.CallalorYyid, "anblue", BeltedorAllTs.Tsxx_Qdsccjl));
                             sb.Append("</td>\n");
                             sb.Append("</tr>\n");
 

@@ -1,7 +1,7 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using AldaRaSub;
 using System;
 using System.Data;
@@ -10,8 +10,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using HdhMxlx = TalraRa.HdhEnum.HdhMainEnum.HdhMxlx;
-using OpenClose = TalraRa.HdhEnum.HdhMainEnum.OpenClose;
+using BeltedorMxlx = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorMxlx;
+using OpenClose = TalraRa.BeltedorEnum.BeltedorMainEnum.OpenClose;
 namespace PrideRen.Admin {
 /// <summary>
 /// 管理控制模型。这里面的方法只做基础方法。
@@ -29,7 +29,7 @@ HdhAllXm haz = new HdhAllXm();
 string Kenbest=Hegr.CallalorKenbest;
 string smallhref=Hegr.AdminHref;
 StringBuilder strb = new StringBuilder();
-bool FunTopQxOk = HdhGetFun.FunTopQxOk();
+bool FunTopQxOk = BeltedorGetFun.FunTopQxOk();
 string mkxcx="";
 
 strb.Append(HdhStruct.AdminRightTop("",""));
@@ -64,7 +64,7 @@ switch(CallalorThree) {
 				AldaRaSafe.OutFeiFa(mkxcx, "");
 				string CallalorDz=AldaRaFun.AldaRaRequest("CallalorDz", 0);
 				AldaRaSafe.OutFeiFa(CallalorDz, "");
-				HdhMxlx callalorMxlx=(HdhMxlx)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMxlx", 0));
+				BeltedorMxlx callalorMxlx=(BeltedorMxlx)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMxlx", 0));
 				if (Donforid>0) {
 						// On edit, the code check is passed the module's own id so its current
 						// code is not counted as a clash with itself; on insert, 0 is passed so
@@ -83,7 +83,7 @@ switch(CallalorThree) {
 						// insert.
 						sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorBh='"+mylxc.Replace("'","''")+"'";
 						if (AldaRaData.CountCmd(sqls)>0) {
-						AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+						AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
 						}
 				
 						// The count is checked first so that an empty table, where Max would
@@ -110,7 +110,7 @@ switch(CallalorThree) {
 				break; 
 		case "add"://增加
 				mylxa=AldaRaFun.AldaRaRequest("CallalorId", 0);
-				HdhEnCallalorGnmk Hedg=new HdhEnCallalorGnmk();
+				BeltedorEnCallalorGnmk Hedg=new BeltedorEnCallalorGnmk();
 				Hedg.setValue(mylxa,1);
 				AldaRaSafe.OutFeiFa(mylxa, "");
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
@@ -121,10 +121,10 @@ switch(CallalorThree) {
 						if (AldaRaData.CountCmd(sqls)==0) {
 								AldaRaFun.AldaRaErrorToBack("error!");
 						}
-						strb.Append(HdhAllAn.An_Xg+haz.Gnmk);
+						strb.Append(BeltedorAllAn.An_Xg+haz.Gnmk);
 				}  else {
 						HdhGetSub.SubDoIt(1);
-						strb.Append(HdhAllAn.An_Xz+haz.Gnmk);
+						strb.Append(BeltedorAllAn.An_Xz+haz.Gnmk);
 				}
 				// With no mini-program value set yet, the code falls back to "2" here.
 				if (AldaRaFun.AldaRaGetNum(mkxcx)==0) {
@@ -153,12 +153,12 @@ switch(CallalorThree) {
 				rv=" ";
 				// One radio per model type; the one matching the loaded module is pre-checked, so
 				// an edit keeps its current type when resubmitted unchanged.
-				foreach (int CallalorMxlx in Enum.GetValues(typeof(HdhMxlx))) {
+				foreach (int CallalorMxlx in Enum.GetValues(typeof(BeltedorMxlx))) {
 						rv=" ";
 						if (CallalorMxlx.Equals((int)Hedg.CallalorMxlx)) {
 								rv=" checked  ";
 						}
-				    	strb.Append("<label for='mx"+CallalorMxlx.ToString()+"'><input id='mx"+CallalorMxlx.ToString()+"' " +rv+ " type=\"radio\" name=\"CallalorMxlx\" value=\""+CallalorMxlx.ToString()+"\">"+Enum.GetName(typeof(HdhMxlx), CallalorMxlx)+"</label>  \n");
+				    	strb.Append("<label for='mx"+CallalorMxlx.ToString()+"'><input id='mx"+CallalorMxlx.ToString()+"' " +rv+ " type=\"radio\" name=\"CallalorMxlx\" value=\""+CallalorMxlx.ToString()+"\">"+Enum.GetName(typeof(BeltedorMxlx), CallalorMxlx)+"</label>  \n");
 				}
 				strb.Append("</td></tr>\n");
 				strb.Append("<tr>\n");
@@ -175,7 +175,7 @@ switch(CallalorThree) {
 				strb.Append("</td>\n");
 				strb.Append("</tr>\n");
 				strb.Append("<tr>\n");
-				strb.Append("<td colspan=2><input type=\"submit\" value=\""+HdhAllAn.An_Tj+"\" class=\"an\"></div></td>\n");
+				strb.Append("<td colspan=2><input type=\"submit\" value=\""+BeltedorAllAn.An_Tj+"\" class=\"an\"></div></td>\n");
 				strb.Append("</tr>\n");
 				strb.Append("<input type='hidden' value='"+Kenbest+"' name='CallalorKenbest' />\n");
 				strb.Append("<input type='hidden' value='addok' name='CallalorType' />\n");
@@ -195,7 +195,7 @@ switch(CallalorThree) {
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
 				sqls="delete from "+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				AldaRaData.ExecuteCmd(sqls);
-				AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "upp"://上移
 				HdhAdminMain.AdminIsDemo(Gh, "");
@@ -222,7 +222,7 @@ switch(CallalorThree) {
 				sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorPl="+mylxc+" Where CallalorId="+mylxa;
 				AldaRaData.ExecuteCmd(sqls);
 				}
-				AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "dnn"://下移
 				HdhAdminMain.AdminIsDemo(Gh, "");
@@ -249,18 +249,18 @@ switch(CallalorThree) {
 				sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorPl="+mylxc+" Where CallalorId="+mylxa;
 				AldaRaData.ExecuteCmd(sqls);
 				}
-				AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		default:
-				HdhEnCallalorGnmk Hedg2=new HdhEnCallalorGnmk();
+				BeltedorEnCallalorGnmk Hedg2=new BeltedorEnCallalorGnmk();
 				strb.Append(HdhStruct.AdminRightL());
 				strb.Append(HdhStruct.FunAnBackHref(Gh,"所有模型",smallhref,"auto"));
-				foreach (int CallalorMxlx in Enum.GetValues(typeof(HdhMxlx))) {
-						strb.Append(HdhStruct.FunAnBackHref(Gh,Enum.GetName(typeof(HdhMxlx), CallalorMxlx),smallhref+"&mxlx="+CallalorMxlx.ToString()+"","auto"));
+				foreach (int CallalorMxlx in Enum.GetValues(typeof(BeltedorMxlx))) {
+						strb.Append(HdhStruct.FunAnBackHref(Gh,Enum.GetName(typeof(BeltedorMxlx), CallalorMxlx),smallhref+"&mxlx="+CallalorMxlx.ToString()+"","auto"));
 				}
 				strb.Append("<a class='an' onclick=\"aldaRaOpenIframes('新增模型','92%;','"+smallhref+"&CallalorType=add','modelLable','addmx','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>新增模型</a>");
 				strb.Append(HdhStruct.AdminRightR());
-				HdhEnCallalorGnmk Hedg2tt=new HdhEnCallalorGnmk();
+				BeltedorEnCallalorGnmk Hedg2tt=new BeltedorEnCallalorGnmk();
 				strb.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
 				strb.Append("<tr class='bt'>\n");
 				strb.Append("<td width=10></td>\n");
@@ -284,7 +284,7 @@ switch(CallalorThree) {
 								// From here Donforid is reused per row as the row's own id for the
 								// action links.
 								Donforid=Hedg2.CallalorId;
-								Hedg2tt.CallalorMxlx=(HdhMxlx)AldaRaFun.AldaRaGetNum(Hedg2.CallalorMxlx);
+								Hedg2tt.CallalorMxlx=(BeltedorMxlx)AldaRaFun.AldaRaGetNum(Hedg2.CallalorMxlx);
 								if (AldaRaFun.AldaRaGetNum(mkxcx)==0) {
 										mkxcx="2";
 								}
@@ -300,14 +300,14 @@ switch(CallalorThree) {
 								// The delete link is rendered only when FunTopQxOk allows it; the
 								// other actions are shown to everyone who reaches this list.
 								if (FunTopQxOk) {
-										strb.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc,smallhref+"&CallalorType=del&CallalorId="+Donforid.ToString(),"anblue",HdhAllTs.Tsxx_Qdsccjl));
+										strb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc,smallhref+"&CallalorType=del&CallalorId="+Donforid.ToString(),"anblue",BeltedorAllTs.Tsxx_Qdsccjl));
 								}
-								strb.Append(HdhStruct.FunAnBackHrefCssTsxx("∧",smallhref+"&CallalorType=upp&CallalorId="+Donforid.ToString(),"anblue",HdhAllTs.Tsxx_Xqyyw));
-								strb.Append(HdhStruct.FunAnBackHrefCssTsxx("∨",smallhref+"&CallalorType=dnn&CallalorId="+Donforid.ToString(),"anblue",HdhAllTs.Tsxx_Xhyyw));
+								strb.Append(HdhStruct.FunAnBackHrefCssTsxx("∧",smallhref+"&CallalorType=upp&CallalorId="+Donforid.ToString(),"anblue",BeltedorAllTs.Tsxx_Xqyyw));
+								strb.Append(HdhStruct.FunAnBackHrefCssTsxx("∨",smallhref+"&CallalorType=dnn&CallalorId="+Donforid.ToString(),"anblue",BeltedorAllTs.Tsxx_Xhyyw));
 
 								// Only column and article models carry permission entries, so the
 								// permission link is offered just for those two types.
-								if ( HdhMxlx.子栏目模型.Equals(Hedg2tt.CallalorMxlx) || HdhMxlx.文章模型.Equals(Hedg2tt.CallalorMxlx) ) {
+								if ( BeltedorMxlx.子栏目模型.Equals(Hedg2tt.CallalorMxlx) || BeltedorMxlx.文章模型.Equals(Hedg2tt.CallalorMxlx) ) {
 										// The module code is URL-encoded for the query string,
 										// then JavaScript- and HTML-encoded because it sits inside
 										// an onclick string.
@@ -339,8 +339,8 @@ return strb.ToString();
 /// </summary>
 
 public string HdhAdminGnmx(HdhEnGlobalRequset Hegr, GetHdh Gh) {
-HdhEnCallalorGnqx Hedg=new HdhEnCallalorGnqx();
-HdhEnCallalorGnmk Hddm=new HdhEnCallalorGnmk();
+BeltedorEnCallalorGnqx Hedg=new BeltedorEnCallalorGnqx();
+BeltedorEnCallalorGnmk Hddm=new BeltedorEnCallalorGnmk();
 StringBuilder strb = new StringBuilder();
 //上一级，可能是用户查看的。
 Hddm.requestValue();

@@ -6,7 +6,7 @@ using TalraRa.PrivaNix.BeltedorSys;
 using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using PrideRen.Public;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 using AldaRaSub;
 using System;
 using System.Data;
@@ -30,8 +30,8 @@ namespace BrimeRix.BeltedorAdmin
             StringBuilder sbSzlb = new StringBuilder();
             StringBuilder sbSzfs = new StringBuilder();
             StringBuilder sbSzzt = new StringBuilder();
-            string sSzlb = BeltedorEnCallalorXtflsz.getCallalorFlz("donforcwszdonforszlb");
-            string sSzfs = BeltedorEnCallalorXtflsz.getCallalorFlz("donforcwszdonforszfs");
+            string sSzlb = HdhEnCallalorXtflsz.getCallalorFlz("donforcwszdonforszlb");
+            string sSzfs = HdhEnCallalorXtflsz.getCallalorFlz("donforcwszdonforszfs");
             BeltedorEnCrmRequest heKhRequest = new BeltedorEnCrmRequest();
             heKhRequest.requestValue();
             string sAdmin = Gh.GhCallalorBeltedor.Glcy.Admin;
@@ -41,7 +41,7 @@ namespace BrimeRix.BeltedorAdmin
                 case "detail":
                     {
                         sGlbq = "收支";
-                        BeltedorStruct.AdminRightTop("", "");
+                        HdhStruct.AdminRightTop("", "");
                         hedCwxx.requestValue();
                         hedCwxx.setValue(Gh, hedCwxx.CallalorCwid);
                         sb.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
@@ -135,19 +135,19 @@ namespace BrimeRix.BeltedorAdmin
                             {
                                 string sql = "select id 编号,* from (" + BeltedorFinanceMainGetSql(heKhRequest, Gh) + ")hdhcmsall";
                                 string sFileName = "财务收支导出" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                                BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, sql, sFileName); //excel数据处理导出
+                                HdhModePub.HdhDataOutHandle(Hegr, Gh, sql, sFileName); //excel数据处理导出
                             }
                             else
                             {
                                 string sHeadFilter = "编号,收支单号,收支名称,收支金额,收支日期,待处理日期,收支类别,收支方式,收支备注,跟进人,录入人员,录入时间,审核人,审核时间,收支状态,收支类型,客户名称,客户联系人,合同名称,合同编号,签单项目,签单流水号,售后服务项目";
-                                string sBotFilter = BeltedorStruct.BtnSubHide("beltedorGllx", heKhRequest.beltedorGllx.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorShzt", heKhRequest.beltedorShzt.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorSzlx", heKhRequest.beltedorSzlx.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorSzlb", heKhRequest.beltedorSzlb.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorSzfs", heKhRequest.beltedorSzfs.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorSslx", heKhRequest.beltedorSslx.ToString())
-                                    + BeltedorStruct.BtnSubHide("beltedorSsz", heKhRequest.beltedorSsz.ToString());
-                                sb.Append(BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, sBotFilter, sHeadFilter)); //excel数据joson弹窗筛选
+                                string sBotFilter = HdhStruct.BtnSubHide("beltedorGllx", heKhRequest.beltedorGllx.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorShzt", heKhRequest.beltedorShzt.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorSzlx", heKhRequest.beltedorSzlx.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorSzlb", heKhRequest.beltedorSzlb.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorSzfs", heKhRequest.beltedorSzfs.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorSslx", heKhRequest.beltedorSslx.ToString())
+                                    + HdhStruct.BtnSubHide("beltedorSsz", heKhRequest.beltedorSsz.ToString());
+                                sb.Append(HdhModePub.HdhDataOutWebFace(Hegr, Gh, sBotFilter, sHeadFilter)); //excel数据joson弹窗筛选
                             }
                         }
                         else
@@ -160,7 +160,7 @@ namespace BrimeRix.BeltedorAdmin
                     {
                         if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cwszlr,cwszxg,khqdsk", false))
                         {
-                            BeltedorStruct.AdminRightTop("", "");
+                            HdhStruct.AdminRightTop("", "");
                             hedCwxx.requestValue();
                             if (hedCwxx.CallalorSzlx == 0) { hedCwxx.CallalorSzlx = 1; }
                             if (hedCwxx.CallalorSzzt == 0) { hedCwxx.CallalorSzzt = 2; }
@@ -394,7 +394,7 @@ namespace BrimeRix.BeltedorAdmin
                             sb.Append("<input type='hidden' name='CallalorSzlx' id='beltedorSzlx' value='" + hedCwxx.CallalorSzlx + "' />");
                             sb.Append("</table>\n");
                             sb.Append("<div class='hdhmarginbottom50'></div>");
-                            BeltedorStruct.AdminRightFot("divelse", "38px");
+                            HdhStruct.AdminRightFot("divelse", "38px");
 
                             //添加窗口展示数据
                             sb.Append(
@@ -509,7 +509,7 @@ namespace BrimeRix.BeltedorAdmin
                             }
 
                             Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/finance/BeltedorFinanceMain.html";
-                            string sHtml = BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                            string sHtml = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                             AldaRaFun.AldaRaOver(sHtml.Replace("{[garlevex:ParaQdid]}", heKhRequest.ParaQdid.ToString()).Replace("{[garlevex:SzlbOption]}", sbSzlb.ToString()).Replace("{[garlevex:SzfsOption]}", sbSzfs.ToString())); ;
                         }
                         else
@@ -544,10 +544,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",1,10)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -561,7 +561,7 @@ namespace BrimeRix.BeltedorAdmin
                             sbMyWhere.Append(" and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day')) and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + "=strftime('%Y',(select datetime('now','start of month','0 month','-0 day'))))");
                             break;
                         default:
-                            sbMyWhere.Append(" and datename(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(year," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ") and DATEPART(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=YEAR(GETDATE()) ");
+                            sbMyWhere.Append(" and datename(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(year," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") and DATEPART(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=YEAR(GETDATE()) ");
                             break;
                     }
                     break;
@@ -572,10 +572,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",1,7)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -720,10 +720,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",1,10)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -737,7 +737,7 @@ namespace BrimeRix.BeltedorAdmin
                             sbMyWhere.Append(" and " + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') ");
                             break;
                         default:
-                            sbMyWhere.Append(" and datename(week," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ") ");
+                            sbMyWhere.Append(" and datename(week," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") ");
                             break;
                     }
                     break;
@@ -748,10 +748,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",1,7)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;

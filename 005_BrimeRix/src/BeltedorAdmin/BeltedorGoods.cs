@@ -4,7 +4,7 @@ using System.Text;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 using FennoNor;
 using AldaRaSub;
 namespace BrimeRix.BeltedorAdmin
@@ -31,15 +31,15 @@ namespace BrimeRix.BeltedorAdmin
                         {
                             string beltedorOutSql = "select id 编号,* from (" + BeltedorGoodsMainGetSql(HeKhRequest, Gh) + ")hdhcmsall";
                             string beltedorFileName = "产品档案数据导出" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                            BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, beltedorOutSql, beltedorFileName);
+                            HdhModePub.HdhDataOutHandle(Hegr, Gh, beltedorOutSql, beltedorFileName);
                         }
                         else
                         {
                             string beltedorFieldName = "编号,产品名称,产品图片,产品型号,产品规格,产品单位,库存数量,库存预警,成本价格,销售价格,备注说明,录入时间,录入人员,产品分类";
-                            string beltedorFieldCode = BeltedorStruct.BtnSubHide("beltedorGllx", HeKhRequest.beltedorGllx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorFlid", HeKhRequest.beltedorFlid.ToString(), "") + 
-                                         BeltedorStruct.BtnSubHide("beltedorKclx", HeKhRequest.beltedorKclx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSslx", HeKhRequest.beltedorSslx.ToString(), "") +
-                                         BeltedorStruct.BtnSubHide("beltedorSsz", HeKhRequest.beltedorSsz.ToString(), "");
-                            strBld.Append(BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, beltedorFieldCode, beltedorFieldName));
+                            string beltedorFieldCode = HdhStruct.BtnSubHide("beltedorGllx", HeKhRequest.beltedorGllx.ToString(), "") + HdhStruct.BtnSubHide("beltedorFlid", HeKhRequest.beltedorFlid.ToString(), "") + 
+                                         HdhStruct.BtnSubHide("beltedorKclx", HeKhRequest.beltedorKclx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSslx", HeKhRequest.beltedorSslx.ToString(), "") +
+                                         HdhStruct.BtnSubHide("beltedorSsz", HeKhRequest.beltedorSsz.ToString(), "");
+                            strBld.Append(HdhModePub.HdhDataOutWebFace(Hegr, Gh, beltedorFieldCode, beltedorFieldName));
                         }
                     }
                     else
@@ -53,7 +53,7 @@ namespace BrimeRix.BeltedorAdmin
                     {
                         HegCp.CallalorLrrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
                     }
-                    BeltedorStruct.AdminRightTop("", ""); //后台右侧最上面的表格
+                    HdhStruct.AdminRightTop("", ""); //后台右侧最上面的表格
                     strBld.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     strBld.Append(@"
                             <tr >
@@ -128,15 +128,15 @@ namespace BrimeRix.BeltedorAdmin
 
                     strBld.Append("</table>\n");
                     strBld.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px"); //后台右侧最下面的表格
+                    HdhStruct.AdminRightFot("divelse", "38px"); //后台右侧最下面的表格
                     break;
                 case "category": //产品分类管理
-                    strBld.Append(BeltedorStruct.AdminRightTop("", "")); //后台右侧最上面的表格
-                    strBld.Append(BeltedorStruct.AdminRightL());
-                    strBld.Append(PrideRen.Admin.BeltedorAdminGoods.BeltedorGoodsCatagory(Hegr, Gh)); //产品分类管理
+                    strBld.Append(HdhStruct.AdminRightTop("", "")); //后台右侧最上面的表格
+                    strBld.Append(HdhStruct.AdminRightL());
+                    strBld.Append(PrideRen.Admin.HdhAdminGoods.HdhGoodsCatagory(Hegr, Gh)); //产品分类管理
                     strBld.Append("<div class='hdhmarginbottom50'></div>");
-                    strBld.Append(BeltedorStruct.AdminRightR());
-                    strBld.Append(BeltedorStruct.AdminRightFot("divelse", "38px")); //后台右侧最下面的表格
+                    strBld.Append(HdhStruct.AdminRightR());
+                    strBld.Append(HdhStruct.AdminRightFot("divelse", "38px")); //后台右侧最下面的表格
                     break;
 
                 case "add":    //新建与编辑页面
@@ -173,7 +173,7 @@ namespace BrimeRix.BeltedorAdmin
                         }
                         strBldHl.Append("</select>");
                     }
-                    BeltedorStruct.AdminRightTop("", ""); //后台右侧最上面的表格
+                    HdhStruct.AdminRightTop("", ""); //后台右侧最上面的表格
                     strBld.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     strBld.Append(@"
                             <tr >
@@ -352,7 +352,7 @@ namespace BrimeRix.BeltedorAdmin
 
 
                     strBld.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px"); //后台右侧最下面的表格
+                    HdhStruct.AdminRightFot("divelse", "38px"); //后台右侧最下面的表格
                     break;
 
                 default: //默认列表展示
@@ -366,7 +366,7 @@ namespace BrimeRix.BeltedorAdmin
                     if (beltedorHalf)
                     {
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/goods/BeltedorGoodsMain.html";
-                        string beltedorHalfText = BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        string beltedorHalfText = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         StringBuilder strBldHl2 = new StringBuilder(); //产品分类
                         string beltedorSql2 = "select * from " + AllVar.SjkQz() + "CallalorCpdafl order by CallalorFlbm asc";
                         using (DataTable dtbData2 = AldaRaData.GetDataTable(beltedorSql2))
@@ -410,14 +410,14 @@ namespace BrimeRix.BeltedorAdmin
                     strWhere.Append(" and CallalorKcsl<CallalorKcyj ");
                     break;
                 case 3:
-                    strWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                    strWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                     break;
                 case 2:
-                    strWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ")" +
+                    strWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ")" +
                                     "   and  YEAR(CallalorLrsj)=" + System.DateTime.Now.Year.ToString() + " ");
                     break;
                 case 1:
-                    strWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) ");
+                    strWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                     break;
             }
 

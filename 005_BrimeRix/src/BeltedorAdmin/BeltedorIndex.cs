@@ -88,8 +88,8 @@ namespace BrimeRix.BeltedorAdmin
                 {
                     // dic[id] throws if the code has no title. The shared filter above keeps both
                     // lists in step, so change both queries together.
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                   + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                   + HdhStruct.AdminRightL());
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
@@ -101,11 +101,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|客户总数|blue,' || Cast(thistoday as text) || '|今日录入|red,' || Cast(thisweek as text) || '|本周录入|yellow,' || Cast(thismonth as Text)+'|本月录入|blue,'+cast(thisyear as text)+'|本年录入|red,'+cast(lastyear as text)+'|去年录入|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorLrsj as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",1,4) then 1 else 0 end thisyear
-                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4) then 1 else 0 end thisyear
+                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhxx" + @"
                             )aldara
                             group by Id
@@ -117,11 +117,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|客户总数|blue,'+CONVERT(varchar,thistoday)+'|今日录入|red,'+CONVERT(varchar,thisweek)+'|本周录入|yellow,'+CONVERT(varchar,thismonth)+'|本月录入|blue,'+CONVERT(varchar,thisyear)+'|本年录入|red,'+CONVERT(varchar,lastyear)+'|去年录入|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhxx" + @"
                             )aldara
                             group by Id
@@ -209,9 +209,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhxx" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                     substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4)
+                     substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
                    " : @"
-                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")
+                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -279,7 +279,7 @@ namespace BrimeRix.BeltedorAdmin
 
                     // Closes the section opened by AdminRightTop and AdminRightL. Every section
                     // must pair these calls.
-                    stb.Append(BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover","0px"));
+                    stb.Append(HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover","0px"));
                 }
                 id = "follow";
                 if (tab.Contains(id))
@@ -291,7 +291,7 @@ namespace BrimeRix.BeltedorAdmin
                     // Takes the ten newest follow-ups by descending CallalorGdid. The same helper
                     // supplies both a prefix and a suffix (Top and Bottm), so the row limit can
                     // sit where each database expects it.
-                    sql = @"select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -316,8 +316,8 @@ namespace BrimeRix.BeltedorAdmin
                     }
 
                     // The colgroup has six columns to match the six cells written per row.
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                    + BeltedorStruct.AdminRightL() + @"
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                    + HdhStruct.AdminRightL() + @"
                     <div class='layui-row layui-col-space15'>
                     <table class='layui-table hdhtable98'>
                     <colgroup>
@@ -342,7 +342,7 @@ namespace BrimeRix.BeltedorAdmin
                     </table>
 
                     </div>
-                    " + BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover","0px"));
+                    " + HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover","0px"));
 
 
                 }
@@ -350,8 +350,8 @@ namespace BrimeRix.BeltedorAdmin
                 id = "signorder";
                 if (tab.Contains(id))
                 {
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                       + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                       + HdhStruct.AdminRightL());
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
@@ -361,11 +361,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|签单总数|blue,' || cast(thistoday as text) || '|今日签单|red,' || Cast(thisweek as text) || '|本周签单|yellow,' || Cast(thismonth as text) || '|本月签单|blue,' || Cast(thisyear as text) || '|本年签单|red,' || Cast(lastyear as text) || '|去年签单|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorXdrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorXdrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorXdrq as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorXdrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when  substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorXdrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when  substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhqd" + @"
                             )aldara
                             group by Id
@@ -377,11 +377,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|签单总数|blue,'+CONVERT(varchar,thistoday)+'|今日签单|red,'+CONVERT(varchar,thisweek)+'|本周签单|yellow,'+CONVERT(varchar,thismonth)+'|本月签单|blue,'+CONVERT(varchar,thisyear)+'|本年签单|red,'+CONVERT(varchar,lastyear)+'|去年签单|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorXdrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorXdrq)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorXdrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorXdrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorXdrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorXdrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhqd" + @"
                             )aldara
                             group by Id
@@ -455,9 +455,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhqd" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4)
+                    substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
                     " : @"
-                    YEAR(CallalorXdrq)=YEAR(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")
+                    YEAR(CallalorXdrq)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -513,7 +513,7 @@ namespace BrimeRix.BeltedorAdmin
                       ");
                     }
 
-                    stb.Append(BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover", "0px"));
+                    stb.Append(HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover", "0px"));
                 }
 
                 id = "signbill";
@@ -522,7 +522,7 @@ namespace BrimeRix.BeltedorAdmin
                     System.Text.StringBuilder stbbuf = new System.Text.StringBuilder();
                     BeltedorEnCallalorQdmx crmkhgd = new BeltedorEnCallalorQdmx();
                     // The ten newest order items, by descending CallalorMxid.
-                    sql = @"select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorQdmx.getSql(Gh, "") + @")aldara order by CallalorMxid desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorQdmx.getSql(Gh, "") + @")aldara order by CallalorMxid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -542,8 +542,8 @@ namespace BrimeRix.BeltedorAdmin
                         }
                     }
 
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                    + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                    + HdhStruct.AdminRightL());
                     // Six header cells match the six cells per row built above.
                     stb.Append(@"
                     <div class='layui-row layui-col-space15'>
@@ -570,7 +570,7 @@ namespace BrimeRix.BeltedorAdmin
                     </table>
 
                     </div>
-                    " + BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover","0px"));
+                    " + HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover","0px"));
 
 
                 }
@@ -579,8 +579,8 @@ namespace BrimeRix.BeltedorAdmin
                 id = "service";
                 if (tab.Contains(id))
                 {
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                       + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                       + HdhStruct.AdminRightL());
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
@@ -589,11 +589,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|售后总数|blue,' || cast(thistoday as text) || '|今日售后|red,' || cast(thisweek as text) || '|本周售后|yellow,' || cast(thismonth as text) || '|本月售后|blue,' || cast(thisyear as text) || '|本年售后|red,' || cast(lastyear as text) || '|去年售后|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorLrsj as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhsh" + @"
                             )aldara
                             group by Id
@@ -605,11 +605,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|售后总数|blue,'+CONVERT(varchar,thistoday)+'|今日售后|red,'+CONVERT(varchar,thisweek)+'|本周售后|yellow,'+CONVERT(varchar,thismonth)+'|本月售后|blue,'+CONVERT(varchar,thisyear)+'|本年售后|red,'+CONVERT(varchar,lastyear)+'|去年售后|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhsh" + @"
                             )aldara
                             group by Id
@@ -680,9 +680,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhsh" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",1,4)
+                    substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4)
                     " : @"
-                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")
+                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -734,7 +734,7 @@ namespace BrimeRix.BeltedorAdmin
                       ");
                     }
 
-                    stb.Append(BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover", "0px"));
+                    stb.Append(HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover", "0px"));
                 }
 
                 id = "contract";
@@ -743,7 +743,7 @@ namespace BrimeRix.BeltedorAdmin
                     System.Text.StringBuilder stbbuf = new System.Text.StringBuilder();
                     BeltedorEnCallalorKhht crmkhht = new BeltedorEnCallalorKhht();
                     // The ten newest contracts, by descending CallalorHtid.
-                    sql = @"select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhht.getSql(Gh, "") + @")aldara order by CallalorHtid desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhht.getSql(Gh, "") + @")aldara order by CallalorHtid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -764,8 +764,8 @@ namespace BrimeRix.BeltedorAdmin
                         }
                     }
 
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                    + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                    + HdhStruct.AdminRightL());
                     // Seven columns here, unlike six in the other tables, to match the seven cells
                     // per row.
                     stb.Append(@"
@@ -795,7 +795,7 @@ namespace BrimeRix.BeltedorAdmin
                     </table>
 
                     </div>
-                    " + BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover", "0px"));
+                    " + HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover", "0px"));
 
                    
                 }
@@ -805,8 +805,8 @@ namespace BrimeRix.BeltedorAdmin
                 id = "finance";
                 if (tab.Contains(id))
                 {
-                    stb.Append(BeltedorStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
-                       + BeltedorStruct.AdminRightL());
+                    stb.Append(HdhStruct.AdminRightTop(dic[id], "<a onclick=\"parent.aldaRaOpenIframes('" + dic[id] + "','92%;','hdhoa.aspx?CallalorDalvobex=" + id + "','modelLable','" + id + "index','hdhztl','hdhtckall')\" class='fa fa-eye'></a>")
+                       + HdhStruct.AdminRightL());
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
@@ -816,11 +816,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text)+'|收支总数|blue|fa fa-rmb,'+cast(thistoday as text)+'|今日收支|red|fa fa-rmb,'+cast(thisweek as text)+'|本周收支|yellow|fa fa-rmb,'+cast(thismonth as text)+'|本月收支|blue|fa fa-rmb,'+cast(thisyear as text)+'|本年收支|red|fa fa-rmb,'+cast(lastyear as text)+'|去年收支|yellow|fa fa-rmb') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorSzrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorSzrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorSzrq as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorSzrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorSzrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorCwsz" + @"
                             )aldara
                             group by Id
@@ -832,11 +832,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|收支总数|blue|fa fa-rmb,'+CONVERT(varchar,thistoday)+'|今日收支|red|fa fa-rmb,'+CONVERT(varchar,thisweek)+'|本周收支|yellow|fa fa-rmb,'+CONVERT(varchar,thismonth)+'|本月收支|blue|fa fa-rmb,'+CONVERT(varchar,thisyear)+'|本年收支|red|fa fa-rmb,'+CONVERT(varchar,lastyear)+'|去年收支|yellow|fa fa-rmb') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorSzrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorSzrq)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorSzrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorSzrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorSzrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorSzrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorCwsz" + @"
                             )aldara
                             group by Id
@@ -912,9 +912,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorCwsz" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,4) and CallalorSzlx=1
+                    substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) and CallalorSzlx=1
                     " : @"
-                    YEAR(CallalorSzrq)=YEAR(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @") and CallalorSzlx=1
+                    YEAR(CallalorSzrq)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") and CallalorSzlx=1
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -964,7 +964,7 @@ namespace BrimeRix.BeltedorAdmin
                       </script>
                       ");
                     }
-                    stb.Append(BeltedorStruct.AdminRightR() + BeltedorStruct.AdminRightFot("divover", "0px"));
+                    stb.Append(HdhStruct.AdminRightR() + HdhStruct.AdminRightFot("divover", "0px"));
                 }
 
 

@@ -13,7 +13,7 @@ using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using FennoNor;
 using AldaRaSub;
 using PrideRen.Public;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 namespace BrimeRix.BeltedorAdmin
 {
     /// <summary>
@@ -24,8 +24,8 @@ namespace BrimeRix.BeltedorAdmin
         private const string sampleCzfl = "donforypdadonforczfl";
         private const string sampleJqfx = "donforypdadonforjqfx";
         string beltedorBack;
-        private string strCzfl = BeltedorEnCallalorXtflsz.getCallalorFlz(sampleCzfl);
-        private string strJqfx = BeltedorEnCallalorXtflsz.getCallalorFlz(sampleJqfx);
+        private string strCzfl = HdhEnCallalorXtflsz.getCallalorFlz(sampleCzfl);
+        private string strJqfx = HdhEnCallalorXtflsz.getCallalorFlz(sampleJqfx);
 
         BeltedorEnCallalorYpdasj heYpdasj = new BeltedorEnCallalorYpdasj();
         BeltedorEnCallalorYpdacc heYpcc = new BeltedorEnCallalorYpdacc();
@@ -88,7 +88,7 @@ namespace BrimeRix.BeltedorAdmin
                             ");
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false)) { rst.Append(@"<tr class='submithdhcmstr'><td width='20'></td><td></td><td colspan='4'><input type='button' value='保存' class='antjk' onclick='hdhsampleccsave()'></td></tr>
 "); }
-                            rst.Append(BeltedorStruct.BtnSubHide("CallalorCcId", heckcw.CallalorCcId.ToString(), "CallalorCcId"));
+                            rst.Append(HdhStruct.BtnSubHide("CallalorCcId", heckcw.CallalorCcId.ToString(), "CallalorCcId"));
                             rst.Append("</table>\n");
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false))
                             {
@@ -141,7 +141,7 @@ namespace BrimeRix.BeltedorAdmin
                         {
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjck,ckhjwh", true))
                             {
-                                rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                rst.Append(HdhStruct.AdminRightTop("", ""));
                                 if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", true))
                                 {
                                     rst.Append("<button class='layui-btn listbtn' onclick='aldaRaOpenIframes(\"新增仓库储位\",\"98%;\",\"" + dhref + "&CallalorThree=add\",\"modelLable\",\"sampleckcw\",\"hdhztl\",\"hdhtckall\")'><i class='fa fa-align-justify'></i>新增</button>");
@@ -189,7 +189,7 @@ namespace BrimeRix.BeltedorAdmin
                                     }
                                 }
                                 rst.Append("</table>");
-                                rst.Append(BeltedorStruct.AdminRightFot("divelse", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("divelse", "38px"));
 
                                 rst.Append(@"
                             <script>
@@ -233,7 +233,7 @@ namespace BrimeRix.BeltedorAdmin
 
                         #region  样品数据
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleMain.html";
-                        beltedorBack = BeltedorShare.BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         var sbOption = new StringBuilder();
                         if (strCzfl.Trim().Length > 0)
                         {
@@ -331,7 +331,7 @@ namespace BrimeRix.BeltedorAdmin
                                     }
                                     sbZcw.Append("</select>");
 
-                                    rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                    rst.Append(HdhStruct.AdminRightTop("", ""));
                                     rst.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                                     //新增产品档案=begin
                                     rst.Append(@"
@@ -711,7 +711,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                     ");
                                     rst.Append("<div class='hdhmarginbottom50'></div>");
-                                    rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                    rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 }
                                 #endregion
                                 break;
@@ -723,13 +723,13 @@ namespace BrimeRix.BeltedorAdmin
                                     {
                                         sql = "select id 编号,* from (" + BeltedorSampleMainGetSql(hecrmRequest, Gh) + ")hdhcmsall";
                                         string filename = "样品品档案数据导出" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                                        BeltedorShare.BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, sql, filename);
+                                        HdhShare.HdhModePub.HdhDataOutHandle(Hegr, Gh, sql, filename);
                                     }
                                     else
                                     {
                                         string colname = "编号,样品名称,唯一编号,样品主图,样品类型,品番,原样储位,系统编码,是否被测试,原样应用品牌,原样应用设备,OE编号,产品开发尺寸,样品实际尺寸,工艺分类,原样工艺特性,原样横板材质,原样竖板材质,原样胶水使用,市场区域,原样原产地,原样山数,原样材质详情,原样材质分类,原样进气方向,原样来源,入库日期,是否在储位,命名依据,提供者,备注描述";
-                                        string CmsCs = BeltedorStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorYyczfl", hecrmRequest.beltedorYyczfl.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorYyjqfx", hecrmRequest.beltedorYyjqfx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "");
-                                        rst.Append(BeltedorShare.BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, CmsCs, colname));
+                                        string CmsCs = HdhStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + HdhStruct.BtnSubHide("beltedorYyczfl", hecrmRequest.beltedorYyczfl.ToString(), "") + HdhStruct.BtnSubHide("beltedorYyjqfx", hecrmRequest.beltedorYyjqfx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "");
+                                        rst.Append(HdhShare.HdhModePub.HdhDataOutWebFace(Hegr, Gh, CmsCs, colname));
                                     }
                                 }
                                 else
@@ -744,7 +744,7 @@ namespace BrimeRix.BeltedorAdmin
                                 if (heYpdasj.CallalorYpid > 0)
                                 {
                                     heYpdasj.setValue(Gh, heYpdasj.CallalorYpid);
-                                    rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                    rst.Append(HdhStruct.AdminRightTop("", ""));
                                     rst.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                                     rst.Append(@"
                             <tr >
@@ -945,7 +945,7 @@ namespace BrimeRix.BeltedorAdmin
                                     rst.Append(@"<input type='hidden' name='CallalorYpid' id='CallalorYpid' value='" + heYpdasj.CallalorYpid + @"' />");
                                     rst.Append("</table>\n");
                                     rst.Append("<div class='hdhmarginbottom50'></div>");
-                                    rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                    rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 }
                                 else
                                 {
@@ -969,7 +969,7 @@ namespace BrimeRix.BeltedorAdmin
                                 if (heYpdasj.CallalorYpid > 0) { heYpdasj.setValue(Gh, heYpdasj.CallalorYpid); }
                                 else if (heYpcs.CallalorYpid > 0) { heYpdasj.setValue(Gh, heYpcs.CallalorYpid); }
 
-                                rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                rst.Append(HdhStruct.AdminRightTop("", ""));
                                 rst.Append("<table border='0' class='lb' cellpadding='0' cellspacing='0' st yle='float:left;width:200px;margin:5px;'>\n");
                                 rst.Append(@"
                                     <tr>
@@ -998,7 +998,7 @@ namespace BrimeRix.BeltedorAdmin
                                     ");
                                 if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "csjglr,csjgxg", false)) { rst.Append(@"<tr class='submithdhcmstr'><td width='20'></td><td></td><td colspan='4'><input type='button' value='保存' class='antjk' onclick='hdhsamplecssave()'></td></tr>
 "); }
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorCsid", heYpcs.CallalorCsid.ToString(), "CallalorCsid"));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorCsid", heYpcs.CallalorCsid.ToString(), "CallalorCsid"));
                                 rst.Append("</table>\n");
                                 rst.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceywy", "CallalorCsrid,value|CallalorCsr,html", "请选择要操作的员工："));
                                 rst.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceSample(Gh, "CallalorYpmc,html|CallalorYpid,value", "hdhcmsypxz", ""));
@@ -1049,7 +1049,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                                     ");
                                 }
-                                rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 #endregion
                                 break;
                             case "out":
@@ -1057,8 +1057,8 @@ namespace BrimeRix.BeltedorAdmin
                                 if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ypsjdc", false))
                                 {
                                     string colname = "编号,测试人,测试日期,测试结果,附件数量,录入人,录入时间,样品名称,唯一编号,样品主图,品番,原样储位,OE编号,是否在储位";
-                                    string CmsCs = BeltedorStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "") + BeltedorStruct.BtnSubHide("ParaYpid", hecrmRequest.ParaYpid.ToString(), "");
-                                    rst.Append(BeltedorShare.BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, CmsCs, colname));
+                                    string CmsCs = HdhStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "") + HdhStruct.BtnSubHide("ParaYpid", hecrmRequest.ParaYpid.ToString(), "");
+                                    rst.Append(HdhShare.HdhModePub.HdhDataOutWebFace(Hegr, Gh, CmsCs, colname));
                                 }
                                 else
                                 {
@@ -1097,7 +1097,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     heYpcsfj.setValue(Gh, heYpcsfj.CallalorFjid);
                                 }
-                                rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                rst.Append(HdhStruct.AdminRightTop("", ""));
                                 rst.Append(@"<table border='0' width='100%' cellapdding='15' cellspacing='0' class='lb'>
                             <form action='?action=ok' method='post' name='onkey' enctype='multipart/form-data' >
                             <tr class='bjsls'>
@@ -1115,19 +1115,19 @@ namespace BrimeRix.BeltedorAdmin
                             </td><td width='10'align='center'></td></tr>
                             <tr><td width='10' height='30'  align='center'></td>
                             <td width='200' align='right'>选择文件:</td><td width='10'align='center'></td>
-                            <td align='left'>" + BeltedorStruct.BtnSubList("CallalorWj", "", "file", "", "") + @"</td><td width='10'align='center'></td></tr>
+                            <td align='left'>" + HdhStruct.BtnSubList("CallalorWj", "", "file", "", "") + @"</td><td width='10'align='center'></td></tr>
                             <tr><td width='10' height='30'  align='center'></td>
                             <td width='200' align='right'></td><td width='10'align='center'></td>
                             <td align='left'>
                             ");
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex, ""));
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorType", Hegr.CallalorType, ""));
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorThree", "addannexok", ""));
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorCsid", heYpcs.CallalorCsid.ToString(), ""));
-                                rst.Append(BeltedorStruct.BtnSubList("", BeltedorAllAn.An_Tj, "submit", "antjk", ""));
-                                rst.Append(BeltedorStruct.BtnSubHide("CallalorFieldName", "CallalorWjdz", ""));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex, ""));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorType", Hegr.CallalorType, ""));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorThree", "addannexok", ""));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorCsid", heYpcs.CallalorCsid.ToString(), ""));
+                                rst.Append(HdhStruct.BtnSubList("", BeltedorAllAn.An_Tj, "submit", "antjk", ""));
+                                rst.Append(HdhStruct.BtnSubHide("CallalorFieldName", "CallalorWjdz", ""));
                                 rst.Append("</td><td width='10'align='center'></td></tr>\r\n                            </form>\r\n                            </table>\r\n                            ");
-                                rst.Append(BeltedorStruct.AdminRightFot("divelse", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("divelse", "38px"));
                                 #endregion
                                 break;
                             case "addannexok":
@@ -1171,7 +1171,7 @@ namespace BrimeRix.BeltedorAdmin
                                 if (heYpdasj.CallalorYpid > 0) { heYpdasj.setValue(Gh, heYpdasj.CallalorYpid); }
                                 else if (heYpcs.CallalorYpid > 0) { heYpdasj.setValue(Gh, heYpcs.CallalorYpid); }
 
-                                rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                rst.Append(HdhStruct.AdminRightTop("", ""));
                                 rst.Append("<table border='0' class='lb' cellpadding='0' cellspacing='0' st yle='float:left;width:200px;margin:5px;'>\n");
                                 rst.Append(@"
                                     <tr>
@@ -1240,7 +1240,7 @@ namespace BrimeRix.BeltedorAdmin
                                         rst.Append("</table>");
                                     }
                                 }
-                                rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 #endregion
                                 break;
                             case "ok":
@@ -1249,7 +1249,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     sql = "select id 编号,* from (" + BeltedorSampleMainGetSqlTest(hecrmRequest, Gh) + ")hdhcmsall";
                                     string filename = "样品测试数据导出" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                                    BeltedorShare.BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, sql, filename);
+                                    HdhShare.HdhModePub.HdhDataOutHandle(Hegr, Gh, sql, filename);
                                 }
                                 else
                                 {
@@ -1259,7 +1259,7 @@ namespace BrimeRix.BeltedorAdmin
                                 break;
                             default:
                                 Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleTestMain.html";
-                                beltedorBack = BeltedorShare.BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                                beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                                 beltedorBack = beltedorBack.Replace("{[garlevex:ParaYpid]}", hecrmRequest.ParaYpid.ToString());
                                 AldaRaFun.AldaRaOver(beltedorBack);
                                 AldaRaFun.AldaRaOver(beltedorBack);
@@ -1296,7 +1296,7 @@ namespace BrimeRix.BeltedorAdmin
                                     else { heYpjh.CallalorJhsj = DateTime.Now.ToString("yyyy-MM-ddTHH:mm"); }
                                     string jhztmc = Enum.GetName(typeof(BeltedorYpjhzt), jhzt);
 
-                                    rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                    rst.Append(HdhStruct.AdminRightTop("", ""));
                                     rst.Append("<table border='0' class='lb' cellpadding='0' cellspacing='0' st yle='float:left;width:200px;margin:5px;'>\n");
                                     rst.Append(@"
                                     <tr>
@@ -1327,7 +1327,7 @@ namespace BrimeRix.BeltedorAdmin
                                     ");
                                     if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "csjglr,csjgxg", false)) { rst.Append(@"<tr class='submithdhcmstr'><td width='20'></td><td></td><td colspan='4'><input type='button' value='保存' class='antjk' onclick='hdhsamplejhsave()'></td></tr>
 "); }
-                                    rst.Append(BeltedorStruct.BtnSubHide("CallalorJhid", heYpjh.CallalorJhid.ToString(), "CallalorJhid"));
+                                    rst.Append(HdhStruct.BtnSubHide("CallalorJhid", heYpjh.CallalorJhid.ToString(), "CallalorJhid"));
                                     rst.Append("</table>\n");
                                     rst.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceywy", "CallalorJhrid,value|CallalorJhr,html", "请选择要操作的员工："));
                                     rst.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceSample(Gh, "CallalorYpmc,html|CallalorYpid,value", "hdhcmsypxz", ""));
@@ -1383,7 +1383,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     rst.Append("没有操作权限！");
                                 }
-                                rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 #endregion
                                 break;
                             case "out":
@@ -1391,8 +1391,8 @@ namespace BrimeRix.BeltedorAdmin
                                 if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ypsjdc", false))
                                 {
                                     string colname = "编号,样品名称,借还状态,借还人,借还时间,备注说明,操作人,操作时间,唯一编号,样品主图,品番,原样储位,OE编号,是否在储位";
-                                    string CmsCs = BeltedorStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + BeltedorStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "") + BeltedorStruct.BtnSubHide("ParaYpid", hecrmRequest.ParaYpid.ToString(), "");
-                                    rst.Append(BeltedorShare.BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, CmsCs, colname));
+                                    string CmsCs = HdhStruct.BtnSubHide("beltedorGllx", hecrmRequest.beltedorGllx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSslx", hecrmRequest.beltedorSslx.ToString(), "") + HdhStruct.BtnSubHide("beltedorSsz", hecrmRequest.beltedorSsz.ToString(), "") + HdhStruct.BtnSubHide("ParaYpid", hecrmRequest.ParaYpid.ToString(), "");
+                                    rst.Append(HdhShare.HdhModePub.HdhDataOutWebFace(Hegr, Gh, CmsCs, colname));
                                 }
                                 else
                                 {
@@ -1406,7 +1406,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     sql = "select id 编号,* from (" + BeltedorSampleMainGetSqlBore(hecrmRequest, Gh) + ")hdhcmsall";
                                     string filename = "样品借还记录导出" + System.DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                                    BeltedorShare.BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, sql, filename);
+                                    HdhShare.HdhModePub.HdhDataOutHandle(Hegr, Gh, sql, filename);
                                 }
                                 else
                                 {
@@ -1432,7 +1432,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     heYpdasj.setValue(Gh, heYpjh.CallalorYpid);
                                 }
-                                rst.Append(BeltedorStruct.AdminRightTop("", ""));
+                                rst.Append(HdhStruct.AdminRightTop("", ""));
                                 rst.Append("<table border='0' class='lb' cellpadding='0' cellspacing='0' st yle='float:left;width:200px;margin:5px;'>\n");
                                 rst.Append(@"
                                     <tr>
@@ -1460,12 +1460,12 @@ namespace BrimeRix.BeltedorAdmin
                                     </tr>
                                     </table>
                                     ");
-                                rst.Append(BeltedorStruct.AdminRightFot("no", "38px"));
+                                rst.Append(HdhStruct.AdminRightFot("no", "38px"));
                                 #endregion
                                 break;
                             default:
                                 Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleBoreMain.html";
-                                beltedorBack = BeltedorShare.BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                                beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                                 beltedorBack = beltedorBack.Replace("{[garlevex:ParaYpid]}", hecrmRequest.ParaYpid.ToString());
                                 AldaRaFun.AldaRaOver(beltedorBack);
                                 AldaRaFun.AldaRaOver(beltedorBack);
@@ -1480,7 +1480,7 @@ namespace BrimeRix.BeltedorAdmin
                         if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "csjgck,csjglr,csjgxg,csjgsc,csjgdc", true)) { rst.Append("<button class='layui-btn listbtn' onclick='aldaRaOpenIframes(\"样品测试\",\"98%;\",\"" + dhref + "&CallalorType=ypcs\",\"modelLable\",\"sampleypcs\",\"hdhztl\",\"hdhtckall\",\"10\")'><i class='fa fa-align-justify'></i>样品测试</button>"); }
                         if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ypjhck,ypjhcz,zzjhcz,jhsjdc", true)) { rst.Append("<button class='layui-btn listbtn' onclick='aldaRaOpenIframes(\"样品借还\",\"98%;\",\"" + dhref + "&CallalorType=ypjh\",\"modelLable\",\"sampleypjh\",\"hdhztl\",\"hdhtckall\",\"10\")'><i class='fa fa-align-justify'></i>样品借还</button>"); }
                         rst.Append("</div>");
-                        rst.Append(BeltedorStruct.AdminRightFot("divelse", "38px"));
+                        rst.Append(HdhStruct.AdminRightFot("divelse", "38px"));
                         break;
                 }
             }
@@ -1530,10 +1530,10 @@ namespace BrimeRix.BeltedorAdmin
                     {
                         switch (heKhRequest.beltedorGllx)
                         {
-                            case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorRkrq,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                            case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorRkrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                            case 2: sbWhere.Append(" and datename(week,CallalorRkrq)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ")  and  YEAR(CallalorRkrq)=" + System.DateTime.Now.Year.ToString() + "  "); break;
-                            case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorRkrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
+                            case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorRkrq,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                            case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorRkrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                            case 2: sbWhere.Append(" and datename(week,CallalorRkrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ")  and  YEAR(CallalorRkrq)=" + System.DateTime.Now.Year.ToString() + "  "); break;
+                            case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorRkrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
 
                         }
                     }
@@ -1747,10 +1747,10 @@ namespace BrimeRix.BeltedorAdmin
             {
                 switch (heKhRequest.beltedorGllx)
                 {
-                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ") "); break;
-                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
+                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
+                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
                 }
             }
             //判断使用不同的数据库开始
@@ -1920,10 +1920,10 @@ namespace BrimeRix.BeltedorAdmin
             {
                 switch (heKhRequest.beltedorGllx)
                 {
-                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
-                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ") "); break;
-                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + ",120) "); break;
+                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
+                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
                 }
             }
             //判断使用不同的数据库开始

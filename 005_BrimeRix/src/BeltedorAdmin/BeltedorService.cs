@@ -7,7 +7,7 @@ using TalraRa.BeltedorEnum;
 using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using PrideRen.Public;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 using AldaRaSub;
 using System;
 using System.Data;
@@ -22,7 +22,7 @@ namespace BrimeRix.BeltedorAdmin
         public string strWtfl = "";
         public BeltedorService()
         {
-            strWtfl = BeltedorEnCallalorXtflsz.getCallalorFlz(serviceWtfl);
+            strWtfl = HdhEnCallalorXtflsz.getCallalorFlz(serviceWtfl);
         }
         /// <summary>
         /// 售后信息登记
@@ -51,18 +51,18 @@ namespace BrimeRix.BeltedorAdmin
                         {
                             strSql = "select id 编号,* from (" + BeltedorServiceMainGetSql(heKhRequest, Gh) + ")hdhcmsall";
                             string BeltedorOutFileName = "售后信息导出" + DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                            BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, strSql, BeltedorOutFileName);
+                            HdhModePub.HdhDataOutHandle(Hegr, Gh, strSql, BeltedorOutFileName);
                         }
                         else
                         {
                             String strReplace = "编号,产品型号,问题分类,反馈问题,问题描述,售后报价,已收金额,反馈时间,处理状态,处理时间,处理结果,录入时间,客户名称,客户联系人,处理人员,业务员,录入人员";
-                            String strBtn = BeltedorStruct.BtnSubHide("beltedorGllx", heKhRequest.beltedorGllx.ToString())
-                                  + BeltedorStruct.BtnSubHide("beltedorWtfl", heKhRequest.beltedorWtfl.ToString())
-                                  + BeltedorStruct.BtnSubHide("beltedorClzt", heKhRequest.beltedorClzt.ToString())
-                                  + BeltedorStruct.BtnSubHide("beltedorSslx", heKhRequest.beltedorSslx.ToString())
-                                  + BeltedorStruct.BtnSubHide("beltedorSsz", heKhRequest.beltedorSsz.ToString())
-                                  + BeltedorStruct.BtnSubHide("CallalorKhid", Hekhxx.CallalorKhid.ToString());
-                            bodyContent.Append(BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, strBtn, strReplace));
+                            String strBtn = HdhStruct.BtnSubHide("beltedorGllx", heKhRequest.beltedorGllx.ToString())
+                                  + HdhStruct.BtnSubHide("beltedorWtfl", heKhRequest.beltedorWtfl.ToString())
+                                  + HdhStruct.BtnSubHide("beltedorClzt", heKhRequest.beltedorClzt.ToString())
+                                  + HdhStruct.BtnSubHide("beltedorSslx", heKhRequest.beltedorSslx.ToString())
+                                  + HdhStruct.BtnSubHide("beltedorSsz", heKhRequest.beltedorSsz.ToString())
+                                  + HdhStruct.BtnSubHide("CallalorKhid", Hekhxx.CallalorKhid.ToString());
+                            bodyContent.Append(HdhModePub.HdhDataOutWebFace(Hegr, Gh, strBtn, strReplace));
                         }
                     }
                     else
@@ -107,7 +107,7 @@ namespace BrimeRix.BeltedorAdmin
                         HeKhsh.CallalorClsj = "";
                     }
                     HeKhsh.CallalorYwy = Hekhxx.CallalorGjr;
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     bodyContent.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     bodyContent.Append(@"
                             <tr>
@@ -251,7 +251,7 @@ namespace BrimeRix.BeltedorAdmin
                         clztOption.Append("<option value='" + item + "' " + ((HeKhsh.CallalorClzt.Equals(item)) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorClzt), item) + "</option>");
                     }
                     clztOption.Append("</select>");
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     bodyContent.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     bodyContent.Append(@"
                             <tr>
@@ -383,7 +383,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                     ");//页面动态表单end
                     bodyContent.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px");
+                    HdhStruct.AdminRightFot("divelse", "38px");
                     //绑定选择责任人弹窗
                     bodyContent.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceclry", "beltedorClry,value|beltedorClrymc,html", "请选择要操作的员工："));
                     bodyContent.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh, ""));
@@ -410,7 +410,7 @@ namespace BrimeRix.BeltedorAdmin
                     if (IsTrue)
                     {
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/service/BeltedorServiceMain.html";
-                        BeltedorContentStr = BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        BeltedorContentStr = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         wtflOption = new StringBuilder();
                         if (strWtfl.Trim().Length > 0)
                         {
@@ -455,8 +455,8 @@ namespace BrimeRix.BeltedorAdmin
                 case 4: //上下月 当天
                     switch (Gh.AldaRaDataType)
                     {
-                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,10)=substr(datetime(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",'localtime'),1,10) "); break;
-                        default: whereSql.Append(" and CONVERT(varchar(10)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) "); break;
+                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,10)=substr(datetime(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,10) "); break;
+                        default: whereSql.Append(" and CONVERT(varchar(10)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
                     }
                     break;
                 case 2:
@@ -464,15 +464,15 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3": whereSql.Append(" and " + dateField.Split('|')[heKhRequest.beltedorGllx] + @"  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') "); break;
-                        default: whereSql.Append(" and datename(week," + dateField.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")  and  YEAR(" + dateField.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year + @"  "); break;
+                        default: whereSql.Append(" and datename(week," + dateField.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + dateField.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year + @"  "); break;
                     }
                     break;
                 case 3:
                 case 6: //月
                     switch (Gh.AldaRaDataType)
                     {
-                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,7)=substr(datetime(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",'localtime'),1,7) "); break;
-                        default: whereSql.Append(" and CONVERT(varchar(7)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) "); break;
+                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,7)=substr(datetime(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,7) "); break;
+                        default: whereSql.Append(" and CONVERT(varchar(7)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
                     }
                     break;
             }

@@ -5,10 +5,10 @@ using System.Text;
 using AldaRaSub;
 using PrideRen.Public;
 using TalraRa.BeltedorModel;
-using BrimeRix.BeltedorShare;
-using static BrimeRix.BeltedorShare.BeltedorModePub;
-using static BrimeRix.BeltedorShare.BeltedorModeWindow;
-using static TalraRa.BeltedorStruct;
+using BrimeRix.HdhShare;
+using static BrimeRix.HdhShare.HdhModePub;
+using static BrimeRix.HdhShare.BeltedorModeWindow;
+using static TalraRa.HdhStruct;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
@@ -93,11 +93,11 @@ public class BeltedorSignbill
                     if(Hegr.CallalorThree=="ok"){
                        string sql= "select id 编号,* from ("+BeltedorSignbillMainGetSql(hekr,Gh)+")hdhcmsall";
                        string Myfilename= $"客户跟单导出{DateTime.Now.ToString("yyyyMMdd")}.xls";
-					   BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh,sql,Myfilename);
+					   HdhModePub.HdhDataOutHandle(Hegr, Gh,sql,Myfilename);
 					}else{
                         string chkadd=@"编号,签单项目,签单流水号,下单日期,交单日期,明细名称,明细型号,明细规格,明细单位,明细单价,购买数量,购买折扣,总金额,备注说明,录入时间,录入人姓名,交付时间,明细类型名,客户名称,联系电话";
                         string hidden = BtnSubHide("beltedorGllx", hekr.beltedorGllx.ToString(), "") + BtnSubHide("beltedorFlid", hekr.beltedorFlid.ToString(), "") + BtnSubHide("beltedorSslx", hekr.beltedorSslx.ToString(), "") + BtnSubHide("beltedorSsz", hekr.beltedorSsz.ToString(), "");
-					    sbstr.Append( BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, hidden, chkadd));
+					    sbstr.Append( HdhModePub.HdhDataOutWebFace(Hegr, Gh, hidden, chkadd));
                     }
                 }
                 else
@@ -327,7 +327,7 @@ function beltedorSignbillsave(){
                 if (myRight)
                 {
                     Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + $"hdhview/hdhoa/signbill/BeltedorSignbillMain.html";
-                    AldaRaSub.AldaRaFun.AldaRaOver(BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaQdid]}", hekr.ParaQdid.ToString()));
+                    AldaRaSub.AldaRaFun.AldaRaOver(BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaQdid]}", hekr.ParaQdid.ToString()));
                 }
                 else
                 {

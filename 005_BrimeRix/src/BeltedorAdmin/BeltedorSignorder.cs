@@ -8,7 +8,7 @@ using FennoNor;
 using System.Data;
 using TalraRa.PrivaNix.BeltedorCrm;
 using AldaRaSub;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using PrideRen.Public;
 namespace BrimeRix.BeltedorAdmin
@@ -105,17 +105,17 @@ namespace BrimeRix.BeltedorAdmin
                         {
                             string beltedorSql = "select id 编号,* from (" + BeltedorSignorderMainGetSql(HddfRequest, Gh) + ")hdhcmsall";
                             string beltedorPageName = "客户签单导出" + DateTime.Now.ToString("yyyyMMdd") + ".xls";
-                            BeltedorModePub.BeltedorDataOutHandle(Hegr, Gh, beltedorSql, beltedorPageName);
+                            HdhModePub.HdhDataOutHandle(Hegr, Gh, beltedorSql, beltedorPageName);
                         }
                         else
                         {
                             string beltedorPageField = "签单项目,签单流水号,下单日期,交单日期,签单金额,已收金额,在欠金额,支出金额,预计赢利,收款截止日期,录入时间,审核状态,客户名称,业务姓名,业务电话,录入人姓名,录入人电话,合同编号,客户联系人姓名,客户联系人手机,客户联系人电话,审核人姓名,审核人电话,审核时间,备注说明";
-                            string beltedorTreeHide = BeltedorStruct.BtnSubHide("beltedorGllx", HddfRequest.beltedorGllx.ToString(), "")
-                             + BeltedorStruct.BtnSubHide("beltedorShzt", HddfRequest.beltedorShzt.ToString(), "")
-                             + BeltedorStruct.BtnSubHide("beltedorSslx", HddfRequest.beltedorSslx.ToString(), "")
-                             + BeltedorStruct.BtnSubHide("beltedorSsz", HddfRequest.beltedorSsz.ToString(), "")
-                              + BeltedorStruct.BtnSubHide("CallalorQdid", CallalorKhqd.CallalorQdid.ToString(), "");
-                            RenderH5.Append(BeltedorModePub.BeltedorDataOutWebFace(Hegr, Gh, beltedorTreeHide, beltedorPageField));
+                            string beltedorTreeHide = HdhStruct.BtnSubHide("beltedorGllx", HddfRequest.beltedorGllx.ToString(), "")
+                             + HdhStruct.BtnSubHide("beltedorShzt", HddfRequest.beltedorShzt.ToString(), "")
+                             + HdhStruct.BtnSubHide("beltedorSslx", HddfRequest.beltedorSslx.ToString(), "")
+                             + HdhStruct.BtnSubHide("beltedorSsz", HddfRequest.beltedorSsz.ToString(), "")
+                              + HdhStruct.BtnSubHide("CallalorQdid", CallalorKhqd.CallalorQdid.ToString(), "");
+                            RenderH5.Append(HdhModePub.HdhDataOutWebFace(Hegr, Gh, beltedorTreeHide, beltedorPageField));
                         }
 
                     }
@@ -153,7 +153,7 @@ namespace BrimeRix.BeltedorAdmin
                     {
                         CallalorKhqd.CallalorKhlxr = CallalorKhxx.CallalorGjr;
                     }
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     RenderH5.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     RenderH5.Append(@"
                             <tr>
@@ -275,7 +275,7 @@ namespace BrimeRix.BeltedorAdmin
                         CallalorKhqd.CallalorShzt = (int)BeltedorQdzt.未提交;
                     }
 
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     RenderH5.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     RenderH5.Append(@"
                             <tr>
@@ -409,7 +409,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                     ");
                     RenderH5.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px");
+                    HdhStruct.AdminRightFot("divelse", "38px");
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh));
                     RenderH5.Append(BeltedorCustomer.BeltedorCustomerBuildContact(Gh, CallalorKhxx));
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceywy", "beltedorGjyw,value|beltedorGjywxm,html", "请选择要操作的员工："));
@@ -465,7 +465,7 @@ namespace BrimeRix.BeltedorAdmin
                         RenderOptions.Append("<input type='hidden' name='beltedorShzt' id='beltedorShzt' value='" + CallalorKhqd.CallalorShzt + "'>" + Enum.GetName(typeof(BeltedorQdzt), CallalorKhqd.CallalorShzt));
                     }
 
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     RenderH5.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     RenderH5.Append(@"
                             <tr > 
@@ -557,7 +557,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                     ");
                     RenderH5.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px");
+                    HdhStruct.AdminRightFot("divelse", "38px");
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh));
                     RenderH5.Append(BeltedorCustomer.BeltedorCustomerBuildContact(Gh, CallalorKhxx));
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceywy", "beltedorGjyw,value|beltedorGjywxm,html", "请选择要操作的员工："));
@@ -619,7 +619,7 @@ namespace BrimeRix.BeltedorAdmin
                         RenderOptions2.Append("<input type='hidden' name='beltedorFhzt' id='beltedorFhzt' value='" + CallalorKhqd.CallalorFhzt + "'>" + Enum.GetName(typeof(BeltedorFhzt), CallalorKhqd.CallalorFhzt));
                     }
 
-                    BeltedorStruct.AdminRightTop("", "");
+                    HdhStruct.AdminRightTop("", "");
                     RenderH5.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                     RenderH5.Append(@"
                             <tr>
@@ -733,7 +733,7 @@ namespace BrimeRix.BeltedorAdmin
                     </script>
                     ");
                     RenderH5.Append("<div class='hdhmarginbottom50'></div>");
-                    BeltedorStruct.AdminRightFot("divelse", "38px");
+                    HdhStruct.AdminRightFot("divelse", "38px");
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh));
                     RenderH5.Append(BeltedorCustomer.BeltedorCustomerBuildContact(Gh, CallalorKhxx));
                     RenderH5.Append(BeltedorOaOpenWin.BeltedorOaOpenWinChoiceEmployee(Gh, "hdhchoiceywy", "beltedorGjyw,value|beltedorGjywxm,html", "请选择要操作的员工："));
@@ -742,7 +742,7 @@ namespace BrimeRix.BeltedorAdmin
                 default:
                     CallalorKhxx.setValue(Gh, HddfRequest.ParaKhid);
                     Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + @"hdhview/hdhoa/signorder/BeltedorSignorderMain.html";
-                    AldaRaFun.AldaRaOver(BeltedorParseHtml.BeltedorGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaKhid]}", HddfRequest.ParaKhid.ToString()));
+                    AldaRaFun.AldaRaOver(BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaKhid]}", HddfRequest.ParaKhid.ToString()));
                     break;
             }
             return RenderH5.ToString();
@@ -771,10 +771,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            strValueSearch.Append(@" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,10) = " + BeltedorSqlAcsFun.BeltedorGetDateString(Gh));
+                            strValueSearch.Append(@" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,10) = " + BeltedorSqlAcsFun.HdhGetDateString(Gh));
                             break;
                         default:
-                            strValueSearch.Append(" and CONVERT(varchar(10)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) ");
+                            strValueSearch.Append(" and CONVERT(varchar(10)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
                             break;
                     }
                     break;
@@ -788,7 +788,7 @@ namespace BrimeRix.BeltedorAdmin
                             strValueSearch.Append(@" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @"  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') ");
                             break;
                         default:
-                            strValueSearch.Append(" and datename(week," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @")  and  YEAR(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=" + DateTime.Now.Year + @"  ");
+                            strValueSearch.Append(" and datename(week," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=" + DateTime.Now.Year + @"  ");
                             break;
                     }
                     break;
@@ -799,15 +799,15 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            strValueSearch.Append(" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,7) = substr(cast(" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @" as text),1,7)");
+                            strValueSearch.Append(" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,7) = substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7)");
                             break;
                         default:
-                            strValueSearch.Append(" and CONVERT(varchar(7)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + @",120) ");
+                            strValueSearch.Append(" and CONVERT(varchar(7)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
                             break;
                     }
                     break;
                 case 13:
-                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + BeltedorSqlAcsFun.BeltedorGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.取消 + "");
+                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.取消 + "");
                     break;
             }
             if (heKhRequest.beltedorShzt > 0)

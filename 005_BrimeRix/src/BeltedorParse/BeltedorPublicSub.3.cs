@@ -42,8 +42,8 @@ namespace BrimeRix.BeltedorParse
             CallalorCount = 0;
             Adminstr = new StringBuilder();
             hwzt = new BeltedorAllCw();
-            Adminstr.Append(BeltedorStruct.AdminRightTop("", ""));
-            Adminstr.Append(BeltedorStruct.AdminRightL());
+            Adminstr.Append(HdhStruct.AdminRightTop("", ""));
+            Adminstr.Append(HdhStruct.AdminRightL());
             sqlwhere = AllVar.DVarKg + " where rz.CallalorId>0";
             if (AldaRaFun.AldaRaGetNum(Gh.BeltedorGetAdminRole.Split('|')[0].Replace("[", "").Replace("]", "")) > 1)
             {
@@ -51,7 +51,7 @@ namespace BrimeRix.BeltedorParse
             }
             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "xtrzsc", false))
             {
-                Adminstr.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "删除所有日志", Hadminhref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有日志？删除后不可恢复');", "xan", "auto", ""));
+                Adminstr.Append(HdhStruct.FunAnBackHrefCss(Gh, "删除所有日志", Hadminhref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有日志？删除后不可恢复');", "xan", "auto", ""));
             }
             Adminstr.Append("<select name='BeltedorLx' id='BeltedorLx' size='1' class='xan' OnChange=\"location.href='?CallalorDalvobex=" + System.Web.HttpUtility.UrlEncode(Hurl) + "&BeltedorLx='+this.value\">");
             Adminstr.Append("<option value='0'>所有类型</option>");
@@ -66,8 +66,8 @@ namespace BrimeRix.BeltedorParse
             {
                 sqlwhere = sqlwhere + " and rz.CallalorLx=" + Hdonforlx;
             }
-            Adminstr.Append(BeltedorStruct.AdminRightR());
-            Adminstr.Append(BeltedorStruct.AdminRightL());
+            Adminstr.Append(HdhStruct.AdminRightR());
+            Adminstr.Append(HdhStruct.AdminRightL());
             switch (Hdonfortype)
             {
                 case "delall":
@@ -164,33 +164,33 @@ namespace BrimeRix.BeltedorParse
                     if (AldaRaPage < 2)
                     {
                         sqlstr = @"
-                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
+                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + sqlwhere + @"
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
+                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
                     }
                     else
                     {
                         sqlstr = @"
-                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
+                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                         " + sqlwhere + @" and rz.CallalorId not in
                          (
-                         select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 2) + @" rz.CallalorId 
+                         select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 2) + @" rz.CallalorId 
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + sqlwhere + @"
-                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 2) + @"
+                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 2) + @"
                          )
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
+                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
                     }
                     Adminstr.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
                     Adminstr.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -234,7 +234,7 @@ namespace BrimeRix.BeltedorParse
                             Adminstr.Append("<td height=\"30\" align='center'>\n");
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "xtrzsc", false))
                             {
-                                Adminstr.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, Hadminhref + "&CallalorType=scxx&CallalorId=" + donforcount, "xan_blue", BeltedorAllTs.Tsxx_Qdsccjl));
+                                Adminstr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, Hadminhref + "&CallalorType=scxx&CallalorId=" + donforcount, "xan_blue", BeltedorAllTs.Tsxx_Qdsccjl));
                             }
                             Adminstr.Append("</td>\n");
                             Adminstr.Append("</tr>\n");
@@ -251,7 +251,7 @@ namespace BrimeRix.BeltedorParse
                         Adminstr.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + BeltedorAllAn.An_Sc);
                         Adminstr.Append("<input type=hidden name=CallalorType value='donfordoallchoice'>\n");
                         Adminstr.Append("<input type=hidden name=CallalorDalvobex value='" + System.Web.HttpUtility.HtmlAttributeEncode(Hurl) + "'>\n");
-                        Adminstr.Append(BeltedorStruct.BtnSubHide("CallalorCount", i.ToString()));
+                        Adminstr.Append(HdhStruct.BtnSubHide("CallalorCount", i.ToString()));
                         Adminstr.Append("<input type=submit value='" + BeltedorAllAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n");
                         Adminstr.Append("</div>\n");
                     }
@@ -261,8 +261,8 @@ namespace BrimeRix.BeltedorParse
                     break;
             }
 
-            Adminstr.Append(BeltedorStruct.AdminRightR());
-            Adminstr.Append(BeltedorStruct.AdminRightFot("divelse", "38px"));
+            Adminstr.Append(HdhStruct.AdminRightR());
+            Adminstr.Append(HdhStruct.AdminRightFot("divelse", "38px"));
             return Adminstr.ToString();
         }
         public string BeltedorLmfs(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)

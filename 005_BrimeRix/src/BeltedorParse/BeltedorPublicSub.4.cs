@@ -9,7 +9,7 @@ using System.Web;
 using AldaRaSub;
 using static TalraRa.BeltedorModel.BeltedorAdminMain;
 using static TalraRa.BeltedorModel.BeltedorGetFun;
-using static TalraRa.BeltedorStruct;
+using static TalraRa.HdhStruct;
 using BeltedorLogType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorLogType;
 using BeltedorDataType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType;
 using System.Web.UI;
@@ -152,32 +152,32 @@ namespace BrimeRix.BeltedorParse
                 if (CallalorViewPageNowCj < 2)
                 {
                     CallalorSql = @"
-                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
+                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + CallalorViewCjwhere + @"
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
+                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
                 }
                 else
                 {
                     CallalorSql = @"
-                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
+                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                         " + CallalorViewCjwhere + @" and rz.CallalorId not in
                          (
-                         select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 2) + @" rz.CallalorId 
+                         select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 2) + @" rz.CallalorId 
                          from " + AllVar.SjkQz() + "CallalorXtrz rz\r\n                         left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + CallalorViewCjwhere + @"
-                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 2) + @"
+                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 2) + @"
                          )
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
+                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
                 }
 
                 CallalorHTML += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";

@@ -60,28 +60,28 @@ namespace BrimeRix.BeltedorParse {
                     List<string> strlistSql = new List<string>();
                     // Leads of type 1 with an empty or one-character CallalorGjr are moved to type
                     // 3, the open pool, and their follow-up time and owner are cleared.
-                    string strSql1 = "update "+AllVar.SjkQz()+ "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='1'";
+                    string strSql1 = "update "+AllVar.SjkQz()+ "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='1'";
                     strlistSql.Add(strSql1);
 
                     // BeltedorDaysWgd is the number of days without follow-up before an assigned
                     // lead goes back to the pool; when it is zero or less, this rule is not added.
                     if (hdhcontact.BeltedorDaysWgd > 0) {
                         strSbwh.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where " + hdhcontact.BeltedorDaysWdd + ">0 ");
-                        strSbwh.Append(" and " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)>2");
+                        strSbwh.Append(" and " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
                         // When BeltedorDaysXhs is 1, a lead that has been followed up is measured
                         // from its last follow-up time; otherwise only leads never followed up are
                         // counted, and only from the assignment time CallalorFpsj.
                         if (hdhcontact.BeltedorDaysXhs.Equals(1)) {
                             strSbwh.Append("\r\n" +
                         "                            and (\r\n" +
-                        "                             (" + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + " and CallalorGjsj is null) \r\n" +
+                        "                             (" + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + " and CallalorGjsj is null) \r\n" +
                         "                              or \r\n" +
-                        "                             (CallalorGjsj is not null and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorGjsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + ") \r\n" +
+                        "                             (CallalorGjsj is not null and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorGjsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + ") \r\n" +
                         "                             )\r\n" +
                         "                            ");
                         } else {
                             strSbwh.Append("\r\n" +
-                        "                            and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + "\r\n" +
+                        "                            and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + "\r\n" +
                         "                            and CallalorGjsj is null\r\n" +
                         "                            ");
                         }
@@ -99,7 +99,7 @@ namespace BrimeRix.BeltedorParse {
                     if (hdhcontact.BeltedorDaysWdd > 0) {
                         strSbwh2.Append("update " + AllVar.SjkQz() + "CallalorKhxx \r\n" +
                         "                        set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='',CallalorFpsj=null where " + hdhcontact.BeltedorDaysWdd + ">0 \r\n" +
-                        "                        and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n" +
+                        "                        and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n" +
                         "                        ");
                         strSbwh2.Append("and CallalorKhlx in (1)");
                         strlistSql.Add(strSbwh2.ToString());

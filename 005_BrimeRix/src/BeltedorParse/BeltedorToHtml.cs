@@ -3,7 +3,7 @@ using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.BeltedorPublic;
 using QuameNo;
-using BrimeRix.BeltedorShare;
+using BrimeRix.HdhShare;
 using AldaRaSub;
 using System.Data;
 
@@ -48,7 +48,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     // Automatic tag replacement runs last and only when that switch is on, so it
                     // sees the fully resolved page.
-                    CallalorLr = BeltedorDoDef.BeltedorRunIsOk(CallalorLr, Gh);
+                    CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr, Gh);
                 }
                 //添加HDH自动替换标签的代码结束
             }

@@ -320,17 +320,17 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     case "3":
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc||" + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc||" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                     case "2":
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                     default:
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                 }
@@ -409,17 +409,17 @@ namespace BrimeRix.BeltedorParse
                             {
                                 SqlCmd =
                                     "select" +
-                                    BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzPl" +
-                                    BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1);
+                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzPl" +
+                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1);
                             }
                             else
                             {
                                 SqlCmd =
                                     "select" +
-                                    BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzLr";
+                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzLr";
                                 SqlCmd =
                                     SqlCmd +
-                                    (strModulCids + strSortestTwo + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1));
+                                    (strModulCids + strSortestTwo + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1));
                             }
                         }
                         else

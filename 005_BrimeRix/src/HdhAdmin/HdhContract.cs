@@ -33,7 +33,7 @@ namespace BrimeRix.HdhAdmin
             TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx Khxx = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx();//客户信息
             TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhr = new TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest();
             heKhr.requestValue();//客户请求对象
-            TalraRa.PrivaNix.HdhEnCallalorGlcy rskjsz = new TalraRa.PrivaNix.HdhEnCallalorGlcy();//组织结构人员实体
+            TalraRa.PrivaNix.BeltedorEnCallalorGlcy rskjsz = new TalraRa.PrivaNix.BeltedorEnCallalorGlcy();//组织结构人员实体
             TalraRa.PrivaNix.HdhEnCallalorHysj hdhysj = new TalraRa.PrivaNix.HdhEnCallalorHysj();
             TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq mkhqxq = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq(Gh);//客户合同续签
             mkhqxq.requestValue();//合同续签对象请求
@@ -42,7 +42,7 @@ namespace BrimeRix.HdhAdmin
             switch (Hegr.CallalorType)
             {
                 case "out"://导出数据
-                    if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtdc", false))
+                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtdc", false))
                     {
                         AldaRaSub.AldaRaFun.AldaRaOver("没有导出数据的权限！"); break;
                     }
@@ -56,11 +56,11 @@ namespace BrimeRix.HdhAdmin
                     else
                     {
                         string heTitCl = "合同编号,合同名称,合同分类,签订日期,客户签订人,我方签订人,生效日期,到期日期,合同金额,已收金额,在欠金额,待审收款,合同附件,合同备注,合同状态,客户名称,客户联系人姓名,客户联系人手机,审核时间,审核人姓名,审核人电话,录入时间,录入人姓名,录入人电话";
-                        string strTll = TalraRa.HdhStruct.BtnSubHide("hdhGllx", heKhr.hdhGllx.ToString(), "")
-                            + TalraRa.HdhStruct.BtnSubHide("hdhHtfl", heKhr.hdhHtfl.ToString(), "")
-                            + TalraRa.HdhStruct.BtnSubHide("hdhHtzt", heKhr.hdhHtzt.ToString(), "")
-                            + TalraRa.HdhStruct.BtnSubHide("hdhSslx", heKhr.hdhSslx.ToString(), "")
-                            + TalraRa.HdhStruct.BtnSubHide("hdhSsz", heKhr.hdhSsz.ToString(), "")
+                        string strTll = TalraRa.HdhStruct.BtnSubHide("hdhGllx", heKhr.beltedorGllx.ToString(), "")
+                            + TalraRa.HdhStruct.BtnSubHide("hdhHtfl", heKhr.beltedorHtfl.ToString(), "")
+                            + TalraRa.HdhStruct.BtnSubHide("hdhHtzt", heKhr.beltedorHtzt.ToString(), "")
+                            + TalraRa.HdhStruct.BtnSubHide("hdhSslx", heKhr.beltedorSslx.ToString(), "")
+                            + TalraRa.HdhStruct.BtnSubHide("hdhSsz", heKhr.beltedorSsz.ToString(), "")
                             + TalraRa.HdhStruct.BtnSubHide("CallalorKhid", Khxx.CallalorKhid.ToString(), "");
                         sreStr.Append(BrimeRix.HdhShare.HdhModePub.HdhDataOutWebFace(Hegr, Gh, strTll, heTitCl)); break;
                     }
@@ -68,7 +68,7 @@ namespace BrimeRix.HdhAdmin
                     sreStr.Append(RenewalsRecord(Gh));//续签记录
                     break;
                 case "renewal"://续签合同
-                    if (HeKhht.CallalorHtid.Equals(0) || !TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
+                    if (HeKhht.CallalorHtid.Equals(0) || !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有续签客户合同的权限！");break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
@@ -84,8 +84,8 @@ namespace BrimeRix.HdhAdmin
                         int intLastXqzt = AldaRaSub.AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(strGytime, "CallalorXqzt"));
                         if (!intLastXqzt.Equals(2))
                         {
-                            string strMsg = @"当前合同的最后一期续签为【" + ((TalraRa.HdhEnum.HdhOaEnum.HdhXqzt)3).ToString()
-                                + @"】或【" + ((TalraRa.HdhEnum.HdhOaEnum.HdhXqzt)1).ToString()
+                            string strMsg = @"当前合同的最后一期续签为【" + ((TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorXqzt)3).ToString()
+                                + @"】或【" + ((TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorXqzt)1).ToString()
                                 + @"】状态，\r\n如果要新增续期，请先删除最后一期的续签！";
                             AldaRaSub.AldaRaVoid.AldaRaParentReload(strMsg, "hdhoa.aspx?CallalorKenbest=contract&CallalorType=renewals&ParaKhid=0&CallalorHtid=" + HeKhht.CallalorHtid.ToString(), "location");
                         }
@@ -133,7 +133,7 @@ namespace BrimeRix.HdhAdmin
                             <tr>
                             <td class='xhx' ><span>新到期日期*:</span></td>
                             <td id='hdhKhmc' colspan = '3' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                  ? "<input class='layui-input' type='date' name='CallalorXqjs' id='hdhXqjs' required value='" + (mkhqxq.CallalorXqjs.Length > 0 ? Convert.ToDateTime(mkhqxq.CallalorXqjs).ToString("yyyy-MM-dd") : "") + "'>"
                                  : "<input type='hidden' name='CallalorXqjs' id='hdhXqjs'  value='" + (mkhqxq.CallalorXqjs.Length > 0 ? Convert.ToDateTime(mkhqxq.CallalorXqjs).ToString("yyyy-MM-dd") : "") + "'>" + mkhqxq.CallalorXqjs)
@@ -143,18 +143,18 @@ namespace BrimeRix.HdhAdmin
                             <tr>
                             <td class='xhx' ><span>续签总金额*:</span></td>
                             <td id='hdhKhmc'>
-                             " + (((TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxq,khhtxg", false) && mkhqxq.CallalorXqid.Equals(0))
-                                   || (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
+                                   || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
                                 ? "<input class='layui-input'  type='text' name='CallalorXqje' id='hdhXqje' value='" + mkhqxq.CallalorXqje.ToString() + "' onkeyup=\"value=value.replace(/^\\D*(\\d*(?:\\.\\d{0,2})?).*$/g,'$1')\"    >"
                                 : ("<input type='hidden' name='CallalorXqje' id='hdhXqje'  value='" + mkhqxq.CallalorXqje.ToString() + "'>" + mkhqxq.CallalorXqje.ToString()))
                 + @"
                              </td>
                             <td class='xhx' ><span>续签已收款*:</span></td>
                             <td id='hdhKhmc'>
-                             " + (((TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxq,khhtxg", false) && mkhqxq.CallalorXqid.Equals(0))
-                                   || (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
+                                   || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
                                 ? "<input class='layui-input' type='text' name='CallalorXqsk' id='hdhXqsk' value='" + mkhqxq.CallalorXqsk.ToString() + "' onkeyup=\"value=value.replace(/^\\D*(\\d*(?:\\.\\d{0,2})?).*$/g,'$1')\" >"
                                 : ("<input type='hidden' name='CallalorXqsk' id='hdhXqsk'  value='" + mkhqxq.CallalorXqsk.ToString() + "'>" + mkhqxq.CallalorXqsk.ToString()))
                 + @"
@@ -163,7 +163,7 @@ namespace BrimeRix.HdhAdmin
                              <tr>
                             <td class='xhx'><span>合同续签备注*:</span></td>
                             <td colspan = '3' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                 "khhtlr,khhtxq,khhtxg", false)
                                 ? "<textarea name='CallalorXqbj' id='hdhXqbj' placeholder='请输入内容' class='layui-textarea'>" + mkhqxq.CallalorXqbj + "</textarea>"
                                 : ("<input type='hidden' name='CallalorHtbj' id='hdhHtbj'  value='" + HeKhht.CallalorHtbj + "'>" + HeKhht.CallalorHtbj))
@@ -244,7 +244,7 @@ namespace BrimeRix.HdhAdmin
                     AldaRaSub.AldaRaFun.AldaRaOver("合同参数错误！");
                     break;
                 case "receive"://合同到款
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有续签客户合同的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
@@ -477,7 +477,7 @@ namespace BrimeRix.HdhAdmin
                         break;
                     }
                 case "renewalaudit"://续期合同审核
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有合同审核的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
@@ -496,10 +496,10 @@ namespace BrimeRix.HdhAdmin
                         //审核状态
                         StringBuilder sreXqzt = new StringBuilder();
                         sreXqzt.Append("<select name='hdhXqzt' id='hdhXqzt' size=1>");
-                        foreach (int temp in Enum.GetValues(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhXqzt)))
+                        foreach (int temp in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorXqzt)))
                         {
                             sreXqzt.Append("<option value='" + temp.ToString() + "' " + (mkhqxq.CallalorXqzt.Equals(temp) ? " selected " : "") + " >"
-                                + Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhXqzt), temp) + "</option>");
+                                + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorXqzt), temp) + "</option>");
                         }
                         sreXqzt.Append("</select>");
                         Khxx.setValue(Gh, HeKhht.CallalorKhid);
@@ -620,7 +620,7 @@ namespace BrimeRix.HdhAdmin
                     AldaRaSub.AldaRaFun.AldaRaOver("续期合同审核参数错误！");
                     break;
                 case "add"://新增或修改合同
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtlr", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtlr", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有新增客户合同的权限！"); }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     if (HeKhht.CallalorHtid.Equals(0))
@@ -680,21 +680,21 @@ namespace BrimeRix.HdhAdmin
                     }
 
                     StringBuilder sreHtzt = new StringBuilder();
-                    if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtsh", false))
                     {
                         //合同状态
                         sreHtzt.Append("<select size=1 name='CallalorHtzt' id='hdhHtzt' required>");
-                        foreach (int temp in Enum.GetValues(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhHtzt)))
+                        foreach (int temp in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorHtzt)))
                         {
                             sreHtzt.Append("<option value='" + temp.ToString() + "' " + (HeKhht.CallalorHtzt.Equals(temp) ? " selected " : "") + ">"
-                                + Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhHtzt), temp) + "</option>");
+                                + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorHtzt), temp) + "</option>");
                         }
                         sreHtzt.Append("</select>");
                     }
                     else
                     {
-                        sreHtzt.Append("<input type='hidden' name='hdhHtzt' id='hdhHtzt' value='" + HeKhht.CallalorHtzt.ToString() + "'>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhHtzt), HeKhht.CallalorHtzt));
+                        sreHtzt.Append("<input type='hidden' name='hdhHtzt' id='hdhHtzt' value='" + HeKhht.CallalorHtzt.ToString() + "'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorHtzt), HeKhht.CallalorHtzt));
                     }
                     TalraRa.HdhStruct.AdminRightTop("", "");
                     #region 客户详情评审
@@ -704,7 +704,7 @@ namespace BrimeRix.HdhAdmin
                             <td class='xhx' width='120' ><span>客户名称:*</span></td>
                             <td id='hdhKhmc'>" + Khxx.CallalorKhmc + @"</td>
                             <td width='200'>" + (heKhr.ParaKhid.Equals(0)
-                                                     && TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                                                     && TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                                    "khhtlr,khhtxg", false)
                          ? " <input type='button' class='layui-btn' value='选择客户' onclick=\"HdhOpenOrClose(\'hdhchoicekh\')\" />"
                          : "")
@@ -712,7 +712,7 @@ namespace BrimeRix.HdhAdmin
                             </tr>
                             <tr>
                             <td class='xhx'><span>客户联系人:*</span></td>
-                            " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                            " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                             ? @"
                             <td >" + sreJHY.ToString() + @"</td>
@@ -723,14 +723,14 @@ namespace BrimeRix.HdhAdmin
                             <tr >
                             <td class='xhx'><span>合同分类:*</span></td>
                             <td colspan = '2' >
-                            " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                            " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false) ? sreHtfl.ToString() : ("<input type='hidden' name='CallalorWtfl' id='hdhHtfl'  value='" + HeKhht.CallalorHtfl + "'>" + HeKhht.CallalorHtfl)) + @"
                             </td>
                             </tr>
                             <tr > 
                             <td class='xhx'><span>合同名称:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                       "khhtlr,khhtxg", false)
                                            ? "<input class='layui-input' type='text' name='CallalorHtmc' id='hdhHtmc' required  value='" + HeKhht.CallalorHtmc + "'>"
                                            : ("<input type='hidden' name='CallalorHtmc' id='hdhHtmc'  value='" + HeKhht.CallalorHtmc + "'>" + HeKhht.CallalorHtmc)) + @"
@@ -739,7 +739,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同编号:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                        ? "<input class='layui-input' type='text' name='CallalorHtbh' id='hdhHtbh' required value='" + HeKhht.CallalorHtbh + "'>"
                                        : ("<input type='hidden' name='CallalorHtbh' id='hdhHtbh'  value='" + HeKhht.CallalorHtbh + "'>" + HeKhht.CallalorHtbh)) + @"
@@ -748,7 +748,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>生效日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                             ? "<input class='layui-input' type='date' name='CallalorSxrq' id='hdhSxrq' required value='" + HeKhht.CallalorSxrq + "'>"
                                             : ("<input type='hidden' name='CallalorSxrq' id='hdhSxrq'  value='" + HeKhht.CallalorSxrq + "'>" + HeKhht.CallalorSxrq)) + @"
@@ -757,7 +757,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>到期日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                              ? "<input class='layui-input' type='date' name='CallalorDqrq' id='hdhDqrq' required value='" + HeKhht.CallalorDqrq + "'>"
                                              : ("<input type='hidden' name='CallalorDqrq' id='hdhDqrq'  value='" + HeKhht.CallalorDqrq + "'>" + HeKhht.CallalorDqrq)) + @"
@@ -766,9 +766,9 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同金额:*</span></td>
                             <td colspan = '2' >
-                             " + (((TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                          "khhtlr", false) && HeKhht.CallalorHtid.Equals(0))
-                                         || (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && HeKhht.CallalorHtid > 0))
+                                         || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && HeKhht.CallalorHtid > 0))
                                             ? "<input class='layui-input' type='text' name='CallalorHtje' id='hdhHtje' required value='" + HeKhht.CallalorHtje.ToString() + "'>"
                                             : ("<input type='hidden' name='CallalorHtje' id='hdhHtje'  value='" + HeKhht.CallalorHtje.ToString() + "'>" + HeKhht.CallalorHtje))
                             + @"
@@ -777,7 +777,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>客户签订人:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                             ? "<input class='layui-input' type='text' name='CallalorKhqdr' id='hdhKhqdr' required value='" + HeKhht.CallalorKhqdr + "'>"
                                             : ("<input type='hidden' name='CallalorKhqdr' id='hdhKhqdr'  value='" + HeKhht.CallalorKhqdr + "'>" + HeKhht.CallalorKhqdr)) + @"
@@ -786,7 +786,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>我方签订人:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                            ? "<input class='layui-input' type='text' name='CallalorWfqdr' id='hdhWfqdr' required value='" + HeKhht.CallalorWfqdr + "'>"
                                            : ("<input type='hidden' name='CallalorWfqdr' id='hdhWfqdr'  value='" + HeKhht.CallalorWfqdr + "'>" + HeKhht.CallalorWfqdr)) + @"
@@ -795,7 +795,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同签订日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                                    ? "<input class='layui-input' type='date' name='CallalorQdrq' required id='hdhQdrq'  value='" + HeKhht.CallalorQdrq + "'>"
                                                    : ("<input type='hidden' name='CallalorQdrq' id='hdhQdrq'  value='" + HeKhht.CallalorQdrq + "'>" + HeKhht.CallalorQdrq)) + @"
@@ -804,7 +804,7 @@ namespace BrimeRix.HdhAdmin
                              <tr>
                             <td class='xhx'><span>合同备注:</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                     "khhtlr,khhtxg", false)
                                                     ? "<textarea name='CallalorHtbj' id='hdhHtbj' placeholder='请输入内容' class='layui-textarea'>" + HeKhht.CallalorHtbj + "</textarea>"
                                                     : ("<input type='hidden' name='CallalorHtbj' id='hdhHtbj'  value='" + HeKhht.CallalorHtbj + "'>" + HeKhht.CallalorHtbj)) + @"
@@ -915,7 +915,7 @@ namespace BrimeRix.HdhAdmin
                     bool qx = true;//默认拥有权限
                     if (heKhr.ParaKhid.Equals(0))
                     {
-                        if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                        if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                            "khhtlr,khhtxg,khhtsc,khhtsh,khhtck,khhtdc,htjebg", true))
                         { qx = false; }
                     }
@@ -923,7 +923,7 @@ namespace BrimeRix.HdhAdmin
                     {
                         Khxx.setValue(Gh, heKhr.ParaKhid);//客户对象赋值
                         if (!Khxx.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin)
-                            && !TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                            && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                                                           "khhtlr,khhtxg,khhtsc,khhtsh,khhtck,khhtdc,htjebg", false))
                         { qx = false; }
                     }
@@ -968,7 +968,7 @@ namespace BrimeRix.HdhAdmin
             if (heKhRequest.ParaKhid > 0)
             { sreWhere.Append(" and CallalorKhid=" + heKhRequest.ParaKhid.ToString()); }
             string strsjclu = "|CallalorLrsj|CallalorLrsj|CallalorLrsj|CallalorShsj|CallalorShsj|CallalorShsj|CallalorQdrq|CallalorQdrq|CallalorQdrq|CallalorDqrq|CallalorDqrq|CallalorDqrq";
-            switch (heKhRequest.hdhGllx)
+            switch (heKhRequest.beltedorGllx)
             {
                 case 1:
                 case 4:
@@ -977,10 +977,10 @@ namespace BrimeRix.HdhAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sreWhere.Append(" and substr(" + strsjclu.Split('|')[heKhRequest.hdhGllx] + ",1,10) =substr(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
+                            sreWhere.Append(" and substr(" + strsjclu.Split('|')[heKhRequest.beltedorGllx] + ",1,10) =substr(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
                             break;
                         default:
-                            sreWhere.Append(" and CONVERT(varchar(10)," + strsjclu.Split('|')[heKhRequest.hdhGllx]
+                            sreWhere.Append(" and CONVERT(varchar(10)," + strsjclu.Split('|')[heKhRequest.beltedorGllx]
                                 + ",120)=CONVERT(varchar(10)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
@@ -992,11 +992,11 @@ namespace BrimeRix.HdhAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sreWhere.Append(" and " + strsjclu.Split('|')[heKhRequest.hdhGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') ");
+                            sreWhere.Append(" and " + strsjclu.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') ");
                             break;
                         default:
-                            sreWhere.Append(" and datename(week," + strsjclu.Split('|')[heKhRequest.hdhGllx] + ")=datename(week," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)
-                                + ")  and  YEAR(" + strsjclu.Split('|')[heKhRequest.hdhGllx] + ")=" + DateTime.Now.Year.ToString() + "  ");
+                            sreWhere.Append(" and datename(week," + strsjclu.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)
+                                + ")  and  YEAR(" + strsjclu.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year.ToString() + "  ");
                             break;
                     }
                     break;
@@ -1007,30 +1007,30 @@ namespace BrimeRix.HdhAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sreWhere.Append(" and substr(datetime(" + strsjclu.Split('|')[heKhRequest.hdhGllx] + ",'localtime'),1,7) =substr(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
+                            sreWhere.Append(" and substr(datetime(" + strsjclu.Split('|')[heKhRequest.beltedorGllx] + ",'localtime'),1,7) =substr(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
                             break;
                         default:
-                            sreWhere.Append(" and CONVERT(varchar(7)," + strsjclu.Split('|')[heKhRequest.hdhGllx]
+                            sreWhere.Append(" and CONVERT(varchar(7)," + strsjclu.Split('|')[heKhRequest.beltedorGllx]
                                 + ",120)=CONVERT(varchar(7)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
             }
-            if (heKhRequest.hdhHtfl.Length > 0)
+            if (heKhRequest.beltedorHtfl.Length > 0)
             {
-                sreWhere.Append(" and CallalorHtfl='" + heKhRequest.hdhHtfl.Replace("'", "''") + "' ");
+                sreWhere.Append(" and CallalorHtfl='" + heKhRequest.beltedorHtfl.Replace("'", "''") + "' ");
             }
-            if (heKhRequest.hdhHtzt > 0)
+            if (heKhRequest.beltedorHtzt > 0)
             {
-                sreWhere.Append(" and CallalorHtzt=" + heKhRequest.hdhHtzt.ToString() + " ");
+                sreWhere.Append(" and CallalorHtzt=" + heKhRequest.beltedorHtzt.ToString() + " ");
             }
-            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.hdhSsz))
+            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
             { isrn = false; }
-            if (isrn && heKhRequest.hdhSsz.Trim().Length > 0)
+            if (isrn && heKhRequest.beltedorSsz.Trim().Length > 0)
             {
                 string strsslx = "CallalorHtbh|CallalorKhmc|CallalorLrryxm|CallalorShryxm|CallalorLrsj|CallalorLrsj|CallalorLrsj|CallalorShsj|CallalorShsj|CallalorShsj|CallalorKhlxrxm|CallalorHtmc|CallalorQdrq|CallalorQdrq|CallalorQdrq|CallalorSxrq|CallalorSxrq|CallalorSxrq|CallalorDqrq|CallalorDqrq|CallalorDqrq";
-                string strSsz = heKhRequest.hdhSsz.Replace("'", "''");
-                switch (heKhRequest.hdhSslx)
+                string strSsz = heKhRequest.beltedorSsz.Replace("'", "''");
+                switch (heKhRequest.beltedorSslx)
                 {
                     case 0:
                     case 1:
@@ -1038,7 +1038,7 @@ namespace BrimeRix.HdhAdmin
                     case 3:
                     case 10:
                     case 11:
-                        sreWhere.Append(" and " + strsslx.Split('|')[heKhRequest.hdhSslx] + " like '%" + strSsz + "%' ");
+                        sreWhere.Append(" and " + strsslx.Split('|')[heKhRequest.beltedorSslx] + " like '%" + strSsz + "%' ");
                         break;
                     case 4:
                     case 7:
@@ -1048,11 +1048,11 @@ namespace BrimeRix.HdhAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.hdhSslx] + ",1,4) = '" + strSsz + "'");
+                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",1,4) = '" + strSsz + "'");
                                 break;
 
                             default:
-                                sreWhere.Append(" and year(" + strsslx.Split('|')[heKhRequest.hdhSslx] + ") = '" + strSsz + "'");
+                                sreWhere.Append(" and year(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ") = '" + strSsz + "'");
                                 break;
                         }
                         break;
@@ -1064,10 +1064,10 @@ namespace BrimeRix.HdhAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.hdhSslx] + ",1,7) = '" + strSsz + "'");
+                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",1,7) = '" + strSsz + "'");
                                 break;
                             default:
-                                sreWhere.Append(" and CONVERT(varchar(7)," + strsslx.Split('|')[heKhRequest.hdhSslx] + ",120) = '" + strSsz + "'");
+                                sreWhere.Append(" and CONVERT(varchar(7)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120) = '" + strSsz + "'");
                                 break;
                         }
                         break;
@@ -1079,12 +1079,12 @@ namespace BrimeRix.HdhAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.hdhSslx] + ",1,10)>='"
-                                    + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(datetime(" + strsslx.Split('|')[heKhRequest.hdhSslx] + ",'localtime'),1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                                sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",1,10)>='"
+                                    + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(datetime(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "'");
                                 break;
                             default:
-                                sreWhere.Append(" and (CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.hdhSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0]
-                                    + "' and CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.hdhSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                                sreWhere.Append(" and (CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0]
+                                    + "' and CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
                                 break;
                         }
                         break;
@@ -1092,7 +1092,7 @@ namespace BrimeRix.HdhAdmin
                         break;
                 }
             }
-            if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "syhtgl", false))
+            if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "syhtgl", false))
             { sreWhere.Append(" and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'"); }
             #region
             return @"
@@ -1199,10 +1199,10 @@ namespace BrimeRix.HdhAdmin
         /// <returns></returns>
         public static string HdhContractMainGetSqlPage(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetHdh Gh, out int intRecordCount)
         {
-            if (heKhRequest.hdhPage <= 0)
-            { heKhRequest.hdhPage = 1; }
-            int intStart = (heKhRequest.hdhPage - 1) * heKhRequest.hdhSize + 1;
-            int intEnd = heKhRequest.hdhPage * heKhRequest.hdhSize;
+            if (heKhRequest.beltedorPage <= 0)
+            { heKhRequest.beltedorPage = 1; }
+            int intStart = (heKhRequest.beltedorPage - 1) * heKhRequest.beltedorSize + 1;
+            int intEnd = heKhRequest.beltedorPage * heKhRequest.beltedorSize;
             string strSql = HdhContractMainGetSqlField(heKhRequest, Gh);//查询
             intRecordCount = FennoNor.AldaRaData.CountCmd(@"select count(1) from(" + strSql + ")AllRecord");
             StringBuilder sreSql = new StringBuilder();
@@ -1236,7 +1236,7 @@ namespace BrimeRix.HdhAdmin
                             <tr id='hdhtr1'>
                             <td>" + (mkhqsegr.CallalorSqqs.Equals(0) ? "首次签约" : "第" + mkhqsegr.CallalorSqqs.ToString() + "次续签") + @"</td>
                             <td>" + mkhqsegr.CallalorXqjs.Replace(" 0:00:00","")+ @"</td>
-                             <td>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhXqzt), mkhqsegr.CallalorXqzt) + @"
+                             <td>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorXqzt), mkhqsegr.CallalorXqzt) + @"
                              </td>
                            <td>" + mkhqsegr.CallalorXqje.ToString() + @"</td>
                             <td>" + mkhqsegr.CallalorLrsj + @"</td>
@@ -1245,15 +1245,15 @@ namespace BrimeRix.HdhAdmin
                             <td>" + mkhqsegr.CallalorShry + @"</td>
                             <td>" + mkhqsegr.CallalorShsj + @"</td>
                             <td>
-                             " + (mkhqsegr.CallalorSqqs > 0 ? (intMaxqishu.Equals(mkhqsegr.CallalorSqqs) ? ((TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (mkhqsegr.CallalorSqqs > 0 ? (intMaxqishu.Equals(mkhqsegr.CallalorSqqs) ? ((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtsh", false) ? ((mkhqsegr.CallalorXqzt.Equals(1)) ? @"
                              <a href='#' onclick='aldaraAudit(""" + mkhqsegr.CallalorHtid.ToString() + @""",""" + mkhqsegr.CallalorXqid.ToString() + @""")' class='hdhlista hdhaudit'>审核</a>
                              " : @"
                              <a href='#' onclick='aldaraAudit(""" + mkhqsegr.CallalorHtid.ToString() + @""",""" + mkhqsegr.CallalorXqid.ToString() + @""")' class='hdhlista hdhdo'>变更</a>
                              ") : "") + @"
-                             " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtxg", false) ? "<a href='#' title='修改' onclick='aldaraModi(\"" + mkhqsegr.CallalorHtid.ToString() + "\",\"" + mkhqsegr.CallalorXqid.ToString() + "\")'  class='hdhlista hdhmodify'>修改</a>" : "") + @"
-                              " + (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                              " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtsc", false) ? "<a href='#' title='删除' onclick='aldaraDelete(\"" + mkhqsegr.CallalorXqid.ToString() + "\")'  class='hdhlista hdhdelete'>删除</a>" : "") + @"") : "仅操作最后一期") : "首次签约禁止修改") + @"
                            </td>
                             </tr>

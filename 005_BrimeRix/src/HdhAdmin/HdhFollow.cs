@@ -2,10 +2,10 @@ namespace BrimeRix.HdhAdmin
 {
     using FennoNor;
     using TalraRa;
-    using TalraRa.HdhEnum;
+    using TalraRa.BeltedorEnum;
     using TalraRa.PrivaNix;
     using TalraRa.PrivaNix.HdhCrm;
-    using TalraRa.HdhModel;
+    using TalraRa.BeltedorModel;
     using PrideRen.Public;
     using BrimeRix.HdhShare;
     using AldaRaSub;
@@ -13,9 +13,9 @@ namespace BrimeRix.HdhAdmin
     using System.Data;
     using System.Net;
     using System.Text;
-    using HdhGdfs = TalraRa.HdhEnum.HdhOaEnum.HdhGdfs;
-    using HdhGdjd = TalraRa.HdhEnum.HdhOaEnum.HdhGdjd;
-    using HdhGjzt = TalraRa.HdhEnum.HdhOaEnum.HdhGjzt;
+    using BeltedorGdfs = TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorGdfs;
+    using BeltedorGdjd = TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorGdjd;
+    using BeltedorGjzt = TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorGjzt;
 
     public class HdhFollow
     {
@@ -24,7 +24,7 @@ namespace BrimeRix.HdhAdmin
             StringBuilder builder = new StringBuilder();
             HdhEnCallalorKhgd _khgdall = new HdhEnCallalorKhgd();
             HdhEnCallalorKhxx _khxxhdh = new HdhEnCallalorKhxx();
-            HdhEnCallalorGlcy _glcyhdh = new HdhEnCallalorGlcy();
+            BeltedorEnCallalorGlcy _glcyhdh = new BeltedorEnCallalorGlcy();
             HdhEnCallalorHysj _lxrhdh = new HdhEnCallalorHysj();
             HdhEnCrmRequest Herequest = new HdhEnCrmRequest();
             Herequest.requestValue();
@@ -70,11 +70,11 @@ namespace BrimeRix.HdhAdmin
                             </tr>
                             <tr >
                             <td class='xhx' width='90' ><span>跟单方式:</span></td>
-                            <td colspan = '2' > " + Enum.GetName(typeof(HdhGdfs), _khgdall.CallalorGdfs) + @" </td>
+                            <td colspan = '2' > " + Enum.GetName(typeof(BeltedorGdfs), _khgdall.CallalorGdfs) + @" </td>
                             </tr>
                             <tr >
                             <td class='xhx' width='90' ><span>跟单进度:</span></td>
-                            <td colspan = '2' > " + Enum.GetName(typeof(HdhGdjd), _khgdall.CallalorGdjd) + @" </td>
+                            <td colspan = '2' > " + Enum.GetName(typeof(BeltedorGdjd), _khgdall.CallalorGdjd) + @" </td>
                             </tr>
                             <tr > 
                             <td class='xhx' width='90' ><span>下次联系:</span></td>
@@ -96,7 +96,7 @@ namespace BrimeRix.HdhAdmin
             }
             else if (Hegr.CallalorType == "out")
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgddc", false))
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgddc", false))
                 {
                     if (Hegr.CallalorThree == "ok")
                     {
@@ -109,11 +109,11 @@ namespace BrimeRix.HdhAdmin
                         string strField = "编号,客户名称,联系人姓名,联系人手机,跟单方式,跟单进度,跟进状态,下次跟进时间,提前通知时间,备注说明,业务员姓名,业务员电话";
                         string shdhmb = "";
                         string[] strHtmlSub = new string[]{
-                                        TalraRa.HdhStruct.BtnSubHide("hdhGllx",Herequest.hdhGllx.ToString(),"")
-                                        ,TalraRa.HdhStruct.BtnSubHide("hdhGdjd",Herequest.hdhGdjd.ToString (),"")
-                                        ,TalraRa.HdhStruct.BtnSubHide("hdhGdfs",Herequest.hdhGdfs.ToString(),"")
-                                        ,TalraRa.HdhStruct.BtnSubHide("hdhSslx",Herequest.hdhSslx.ToString(),"")
-                                        ,TalraRa.HdhStruct.BtnSubHide("hdhSsz",Herequest.hdhSsz.ToString(),"")
+                                        TalraRa.HdhStruct.BtnSubHide("hdhGllx",Herequest.beltedorGllx.ToString(),"")
+                                        ,TalraRa.HdhStruct.BtnSubHide("hdhGdjd",Herequest.beltedorGdjd.ToString (),"")
+                                        ,TalraRa.HdhStruct.BtnSubHide("hdhGdfs",Herequest.beltedorGdfs.ToString(),"")
+                                        ,TalraRa.HdhStruct.BtnSubHide("hdhSslx",Herequest.beltedorSslx.ToString(),"")
+                                        ,TalraRa.HdhStruct.BtnSubHide("hdhSsz",Herequest.beltedorSsz.ToString(),"")
                                         ,TalraRa.HdhStruct.BtnSubHide("CallalorKhid",_khxxhdh.CallalorKhid.ToString(),"")
                         };
                         shdhmb = string.Concat(strHtmlSub);
@@ -181,16 +181,16 @@ namespace BrimeRix.HdhAdmin
                 sb_khlxr.Append("</select>");
                 StringBuilder sb_hdhGdfs = new StringBuilder();
                 sb_hdhGdfs.Append("<select size=1 name='CallalorGdfs' id='hdhGdfs'>");
-                foreach (int i in Enum.GetValues(typeof(HdhGdfs)))
+                foreach (int i in Enum.GetValues(typeof(BeltedorGdfs)))
                 {
-                    sb_hdhGdfs.Append("<option value='" + i.ToString() + "' " + (_khgdall.CallalorGdfs.Equals(i) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhGdfs), i) + "</option>");
+                    sb_hdhGdfs.Append("<option value='" + i.ToString() + "' " + (_khgdall.CallalorGdfs.Equals(i) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorGdfs), i) + "</option>");
                 }
                 sb_hdhGdfs.Append("</select>");
                 StringBuilder sb_hdhGdjd = new StringBuilder();
                 sb_hdhGdjd.Append("<select size=1 name='CallalorGdjd' id='hdhGdjd'>");
-                foreach (int i in Enum.GetValues(typeof(HdhGdjd)))
+                foreach (int i in Enum.GetValues(typeof(BeltedorGdjd)))
                 {
-                    sb_hdhGdjd.Append("<option value='" + i.ToString() + "' " + (_khgdall.CallalorGdjd.Equals(i) ? " selected " : "") + ">" + Enum.GetName(typeof(HdhGdjd), i) + "</option>");
+                    sb_hdhGdjd.Append("<option value='" + i.ToString() + "' " + (_khgdall.CallalorGdjd.Equals(i) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorGdjd), i) + "</option>");
                 }
                 sb_hdhGdjd.Append("</select>");
                 TalraRa.HdhStruct.AdminRightTop("", "");
@@ -309,7 +309,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                 adminpower = true;
                 if (_khgdall.ParaKhid.Equals(0))
                 {
-                    if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", true))
+                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", true))
                     {
                         adminpower = false;
                     }
@@ -319,7 +319,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                     _khxxhdh.setValue(Gh, _khgdall.ParaKhid);
                     if (!_khxxhdh.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin))
                     {
-                        if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", false))
+                        if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", false))
                         {
                             adminpower = false;
                         }
@@ -350,7 +350,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                 sbWhere.Append(" and CallalorKhid=" + heKhRequest.ParaKhid + "");
             }
             string strgllxString = "|CallalorGjsj|CallalorGjsj|CallalorGjsj|CallalorXcgjsj|CallalorXcgjsj|CallalorXcgjsj";
-            switch (heKhRequest.hdhGllx)
+            switch (heKhRequest.beltedorGllx)
             {
                 case 1:
                 case 4:
@@ -359,13 +359,13 @@ layui.use(['form', 'util', 'laydate'], function(){
                         {
                             case "3":
                                 {
-                                    sbWhere.Append(" and substr(datetime(" + strgllxString.Split('|')[heKhRequest.hdhGllx] + ",'localtime'),1,10)=substr(datetime(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",'localtime'),1,10) ");
+                                    sbWhere.Append(" and substr(datetime(" + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ",'localtime'),1,10)=substr(datetime(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",'localtime'),1,10) ");
                                     break;
                                 }
                             case "2":
                             default:
                                 {
-                                    sbWhere.Append(" and CONVERT(varchar(10)," + strgllxString.Split('|')[heKhRequest.hdhGllx] + ",120)=CONVERT(varchar(10)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                                    sbWhere.Append(" and CONVERT(varchar(10)," + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                                     break;
                                 }
                         }
@@ -378,13 +378,13 @@ layui.use(['form', 'util', 'laydate'], function(){
                         {
                             case "3":
                                 {
-                                    sbWhere.Append(" and " + strgllxString.Split('|')[heKhRequest.hdhGllx] + "  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') ");
+                                    sbWhere.Append(" and " + strgllxString.Split('|')[heKhRequest.beltedorGllx] + "  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') ");
                                     break;
                                 }
                             case "2":
                             default:
                                 {
-                                    sbWhere.Append(" and datename(week," + strgllxString.Split('|')[heKhRequest.hdhGllx] + ")=datename(week," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ") and  YEAR(" + strgllxString.Split('|')[heKhRequest.hdhGllx] + ")=" + DateTime.Now.Year + " ");
+                                    sbWhere.Append(" and datename(week," + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ") and  YEAR(" + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year + " ");
                                     break;
                                 }
                         }
@@ -397,45 +397,45 @@ layui.use(['form', 'util', 'laydate'], function(){
                         {
                             case "3":
                                 {
-                                    sbWhere.Append(" and substr(datetime(" + strgllxString.Split('|')[heKhRequest.hdhGllx] + ",'localtime'),1,7)=substr(datetime(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",'localtime'),1,7) ");
+                                    sbWhere.Append(" and substr(datetime(" + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ",'localtime'),1,7)=substr(datetime(" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",'localtime'),1,7) ");
                                     break;
                                 }
                             case "2":
                             default:
                                 {
-                                    sbWhere.Append(" and CONVERT(varchar(7)," + strgllxString.Split('|')[heKhRequest.hdhGllx] + ",120)=CONVERT(varchar(7)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                                    sbWhere.Append(" and CONVERT(varchar(7)," + strgllxString.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                                     break;
                                 }
                         }
                         break;
                     }
             }
-            if (heKhRequest.hdhGdjd > 0)
+            if (heKhRequest.beltedorGdjd > 0)
             {
-                sbWhere.Append(" and CallalorGdjd=" + heKhRequest.hdhGdjd + "");
+                sbWhere.Append(" and CallalorGdjd=" + heKhRequest.beltedorGdjd + "");
             }
-            if (heKhRequest.hdhGdfs > 0)
+            if (heKhRequest.beltedorGdfs > 0)
             {
-                sbWhere.Append(" and CallalorGdfs=" + heKhRequest.hdhGdfs + "");
+                sbWhere.Append(" and CallalorGdfs=" + heKhRequest.beltedorGdfs + "");
             }
-            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.hdhSsz))
+            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
             {
                 adminok = false;
             }
             if (adminok)
             {
-                if (heKhRequest.hdhSsz.Trim().Length > 0)
+                if (heKhRequest.beltedorSsz.Trim().Length > 0)
                 {
-                    string strSsz = heKhRequest.hdhSsz.Replace("'", "''");
+                    string strSsz = heKhRequest.beltedorSsz.Replace("'", "''");
                     string strSsLx = "客户名称|联系人手机|联系人姓名|业务员姓名|录入时间|录入时间|录入时间|下次跟进时间|下次跟进时间|下次跟进时间";
-                    switch (heKhRequest.hdhSslx)
+                    switch (heKhRequest.beltedorSslx)
                     {
                         case 0:
                         case 1:
                         case 2:
                         case 3:
                             {
-                                sbWhere.Append(" and " + strSsLx.Split('|')[heKhRequest.hdhSslx] + " like '%" + strSsz + "%' ");
+                                sbWhere.Append(" and " + strSsLx.Split('|')[heKhRequest.beltedorSslx] + " like '%" + strSsz + "%' ");
 
                                 break;
                             }
@@ -446,13 +446,13 @@ layui.use(['form', 'util', 'laydate'], function(){
                                 {
                                     case "3":
                                         {
-                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",1,4) = '" + strSsz + "'");
+                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",1,4) = '" + strSsz + "'");
                                             break;
                                         }
                                     case "2":
                                     default:
                                         {
-                                            sbWhere.Append(" and year(" + strSsLx.Split('|')[heKhRequest.hdhSslx] + ") = '" + strSsz + "'");
+                                            sbWhere.Append(" and year(" + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ") = '" + strSsz + "'");
                                             break;
                                         }
                                 }
@@ -465,13 +465,13 @@ layui.use(['form', 'util', 'laydate'], function(){
                                 {
                                     case "3":
                                         {
-                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",1,7) = '" + strSsz + "'");
+                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",1,7) = '" + strSsz + "'");
                                             break;
                                         }
                                     case "2":
                                     default:
                                         {
-                                            sbWhere.Append(" and CONVERT(varchar(7)," + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",120) = '" + strSsz + "'");
+                                            sbWhere.Append(" and CONVERT(varchar(7)," + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",120) = '" + strSsz + "'");
                                             break;
                                         }
                                 }
@@ -484,13 +484,13 @@ layui.use(['form', 'util', 'laydate'], function(){
                                 {
                                     case "3":
                                         {
-                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",1,10)>='" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(" + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                                            sbWhere.Append(" and substr(" + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",1,10)>='" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(" + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "'");
                                             break;
                                         }
                                     case "2":
                                     default:
                                         {
-                                            sbWhere.Append(" and (CONVERT(varchar(10)," + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + strSsLx.Split('|')[heKhRequest.hdhSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                                            sbWhere.Append(" and (CONVERT(varchar(10)," + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + strSsLx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
                                             break;
                                         }
                                 }
@@ -501,12 +501,12 @@ layui.use(['form', 'util', 'laydate'], function(){
             }
             StringBuilder sb_hdhGjzt = new StringBuilder("");
             sb_hdhGjzt.Append(",case ");
-            foreach (int i in Enum.GetValues(typeof(HdhGjzt)))
+            foreach (int i in Enum.GetValues(typeof(BeltedorGjzt)))
             {
-                sb_hdhGjzt.Append(" when CallalorGjzt=" + i.ToString() + " then '" + Enum.GetName(typeof(HdhGjzt), i) + "' ");
+                sb_hdhGjzt.Append(" when CallalorGjzt=" + i.ToString() + " then '" + Enum.GetName(typeof(BeltedorGjzt), i) + "' ");
             }
             sb_hdhGjzt.Append("end");
-            if (!TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "sygdgl", false))
+            if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "sygdgl", false))
             {
                 sbWhere.Append(" and CallalorYwgjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'");
             }
@@ -562,14 +562,14 @@ layui.use(['form', 'util', 'laydate'], function(){
         }
         public static string HdhFollowMainGetSqlPage(HdhEnCrmRequest heKhRequest, GetHdh Gh, out int intRecordCount)
         {
-            if (heKhRequest.hdhPage <= 0)
+            if (heKhRequest.beltedorPage <= 0)
             {
-                heKhRequest.hdhPage = 1;
+                heKhRequest.beltedorPage = 1;
             }
             int intBegin;
             int intEnd;
-            intBegin = (heKhRequest.hdhPage - 1) * heKhRequest.hdhSize + 1;
-            intEnd = heKhRequest.hdhPage * heKhRequest.hdhSize;
+            intBegin = (heKhRequest.beltedorPage - 1) * heKhRequest.beltedorSize + 1;
+            intEnd = heKhRequest.beltedorPage * heKhRequest.beltedorSize;
             if (intEnd.Equals(0))
             {
                 intEnd = 1;

@@ -2,14 +2,14 @@ using System;
 using System.Data;
 using System.Text.RegularExpressions;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
-using TalraRa.HdhInterface;
+using TalraRa.BeltedorEnum;
+using TalraRa.BeltedorInterface;
 using FennoNor;
 using static AldaRaSub.AldaRaFun;
 
 namespace BrimeRix.HdhParse
 {
-    public partial class HdhToLabel : IHdhToLabel
+    public partial class HdhToLabel : IBeltedorToLabel
     {
         /// <summary>
         /// 主导航菜单
@@ -87,7 +87,7 @@ namespace BrimeRix.HdhParse
                             {
                                 CallalorName = CallalorUser;
                             }
-                            CallalorHref = TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?get=4&space=" + CallalorUser, Gh, "");
+                            CallalorHref = TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + CallalorUser, Gh, "");
                             CallalorOne += CallalorOnez.Replace("[adminauthor:user]", CallalorUser).Replace("[adminauthor:amount]", CallalorAmount).Replace("[adminauthor:name]", CallalorName).Replace("[adminauthor:href]", CallalorHref);
                         }
                     }
@@ -188,16 +188,16 @@ namespace BrimeRix.HdhParse
                     // below works for either.
                     if (CallalorMember == "1")
                     {
-                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, HdhMainEnum.HdhDataType.hdh1, 1) + " * from(select a.CallalorYh,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.CallalorYh " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y')newtable ";
+                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select a.CallalorYh,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.CallalorYh " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y')newtable ";
                     }
                     else
                     {
-                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, HdhMainEnum.HdhDataType.hdh1, 1) + " * from(select admin,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.Admin " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and bqyn=1)newtable ";
+                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select admin,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.Admin " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and bqyn=1)newtable ";
                     }
                     // The top-record helper is called both before the select list and after the
                     // ORDER BY with different data-type flags, so the row limit from num= is
                     // applied in either place.
-                    CallalorSql = CallalorSql + " " + CallalorOrderBy + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, HdhMainEnum.HdhDataType.hdh3, 1);
+                    CallalorSql = CallalorSql + " " + CallalorOrderBy + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh3, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
                     {
@@ -215,7 +215,7 @@ namespace BrimeRix.HdhParse
                             // Administrators have CallalorTp fixed to 'n' by the query, so headpic
                             // is only a real image for members.
                             CallalorHeadPic = dr["CallalorTp"].ToString();
-                            CallalorHref = TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?get=4&space=" + CallalorUser, Gh, "");
+                            CallalorHref = TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + CallalorUser, Gh, "");
                             CallalorOne += CallalorOnez.Replace("[adminauthor:user]", CallalorUser).Replace("[adminauthor:amount]", CallalorAmount).Replace("[adminauthor:name]", CallalorName).Replace("[adminauthor:href]", CallalorHref).Replace("[adminauthor:headpic]", CallalorHeadPic);
                         }
                     }
@@ -287,7 +287,7 @@ namespace BrimeRix.HdhParse
                         }
                         else
                         {
-                            CallalorOnem = TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?DYj=" + dr[0].ToString();
+                            CallalorOnem = TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DYj=" + dr[0].ToString();
                             CallalorOnez = CallalorM3.Replace("[mainmenu:href]", TalraRa.AldaRaGetSub.SetUrlValue(CallalorOnem, Gh, "")).Replace("[mainmenu:subtitle]", CallalorFbt).Replace("[mainmenu:subremark]", CallalorLmms).Replace("[mainmenu:lmtone]", CallalorLmtOne).Replace("[mainmenu:lmttwo]", CallalorLmtTwo).Replace("[mainmenu:lmtbnt]", CallalorLmtBnt).Replace("[mainmenu:title]", CallalorMc).Replace("[mainmenu:id]", dr[0].ToString()).Replace("[mainmenu:demo]", CallalorSj).Replace("[mainmenu:0count]", (Dp - 1).ToString()).Replace("[mainmenu:count]", Dp.ToString());
                         }
                         CallalorOne += CallalorOnez;
@@ -397,7 +397,7 @@ namespace BrimeRix.HdhParse
                     }
                     else
                     {
-                        CallalorOnez = CallalorM3.Replace("[mainmenu:href]", TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.HdhModel.HdhGetFun.GetDefaultFile(), Gh, "")).Replace("[mainmenu:singlecss]", CallalorI1).Replace("[mainmenu:title]", CallalorFi).Replace("[mainmenu:class]", CallalorJs).Replace("[mainmenu:count]", Dp.ToString()).Replace("[mainmenu:demo]", CallalorSj).Replace("[mainmenu:id]", "-1").Replace("[mainmenu:0count]", (Dp - 1).ToString());
+                        CallalorOnez = CallalorM3.Replace("[mainmenu:href]", TalraRa.AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile(), Gh, "")).Replace("[mainmenu:singlecss]", CallalorI1).Replace("[mainmenu:title]", CallalorFi).Replace("[mainmenu:class]", CallalorJs).Replace("[mainmenu:count]", Dp.ToString()).Replace("[mainmenu:demo]", CallalorSj).Replace("[mainmenu:id]", "-1").Replace("[mainmenu:0count]", (Dp - 1).ToString());
                     }
                 }
 
@@ -437,7 +437,7 @@ namespace BrimeRix.HdhParse
                         }
                         else
                         {
-                            CallalorOnem = TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?DYj=" + dr[0].ToString();
+                            CallalorOnem = TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DYj=" + dr[0].ToString();
                             CallalorOnez = CallalorM3.Replace("[mainmenu:href]", TalraRa.AldaRaGetSub.SetUrlValue(CallalorOnem, Gh, "")).Replace("[mainmenu:singlecss]", CallalorI1).Replace("[mainmenu:id]", dr[0].ToString()).Replace("[mainmenu:subtitle]", CallalorFbt).Replace("[mainmenu:subremark]", CallalorLmms).Replace("[mainmenu:lmtone]", CallalorLmtOne).Replace("[mainmenu:lmttwo]", CallalorLmtTwo).Replace("[mainmenu:lmtbnt]", CallalorLmtBnt).Replace("[mainmenu:title]", CallalorMc).Replace("[mainmenu:class]", CallalorJs).Replace("[mainmenu:count]", Dp.ToString()).Replace("[mainmenu:demo]", CallalorSj).Replace("[mainmenu:0count]", (Dp - 1).ToString());
                         }
                         CallalorOne += CallalorOnez;
@@ -539,7 +539,7 @@ namespace BrimeRix.HdhParse
                     }
                     else
                     {
-                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum((object)CallalorM34), 1, HdhMainEnum.HdhDataType.hdh1, 1) + " * from " + TalraRa.AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorM31 + " Order By CallalorPl asc" + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum((object)CallalorM34), 1, HdhMainEnum.HdhDataType.hdh3, 1);
+                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum((object)CallalorM34), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from " + TalraRa.AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorM31 + " Order By CallalorPl asc" + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum((object)CallalorM34), 1, BeltedorMainEnum.BeltedorDataType.hdh3, 1);
                     }
 
                     CallalorM33 = 0;
@@ -547,7 +547,7 @@ namespace BrimeRix.HdhParse
                     {
                         foreach (DataRow dr in dt.Rows)
                         {
-                            HdhEnCallalorZjLb im = new HdhEnCallalorZjLb();
+                            BeltedorEnCallalorZjLb im = new BeltedorEnCallalorZjLb();
                             im.getDataRow(dr);
                             CallalorTp = Gh.GhCallalorHdh.CallalorSsMl + im.CallalorTp;
                             CallalorTm = im.CallalorTm;

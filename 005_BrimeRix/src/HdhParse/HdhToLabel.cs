@@ -8,7 +8,7 @@ using FennoNor;
 using System.Web;
 namespace BrimeRix.HdhParse
 {
-    public class HdhToLabel : TalraRa.HdhInterface.IHdhToLabel
+    public class HdhToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
     {
         private FennoNor.AldaRaData hdhHcd = new FennoNor.AldaRaData();
         public HdhToLabel()
@@ -35,7 +35,7 @@ namespace BrimeRix.HdhParse
                 string hdhSqlStr1 = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "") + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, FennoNor.AldaRaData.GetFieldValue(hdhSqlStr1, "CallalorYh"));
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
-                TalraRa.HdhDataProcess.HdhSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                TalraRa.BeltedorDataProcess.HdhSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
             if (AldaRaFun.AldaRaGetSesVal(AllVar.AdminName).Trim().Length < 1)
@@ -97,7 +97,7 @@ namespace BrimeRix.HdhParse
             if (Gh.HdhGetPcSjDir == AllVar.SysGetSjDir)
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:sitemb}", hdhPath);
-                CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", AldaRaGetSub.SetUrlValue(TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?DHy=m", Gh, ""));
+                CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DHy=m", Gh, ""));
             }
             else
             {
@@ -452,7 +452,7 @@ namespace BrimeRix.HdhParse
             CallalorLr = CallalorLr.Replace("{garlevex:day}", DateTime.Now.Day.ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:adminloginok}", "<script language=\"javascript\" src=\"" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "hdhcount.aspx?Lx=adminislogin" + "\"></script>");//加入后台登陆统计
             CallalorLr = CallalorLr.Replace("{garlevex:weekday}", AllVar.HdhWeekString.Split(',')[Convert.ToInt32(DateTime.Now.DayOfWeek)]);
-            CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", AldaRaGetSub.SetUrlValue(TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?Get=2&DYj=" + hdhDyj + "&DEj=" + hdhDej + "&DSj=" + hdhDsj + "&Did=" + hdhDid, Gh, ""));
+            CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?Get=2&DYj=" + hdhDyj + "&DEj=" + hdhDej + "&DSj=" + hdhDsj + "&Did=" + hdhDid, Gh, ""));
             //物理删除缓存------------------
             string deleterDir = "";
             string hdhCmScript = "";

@@ -22,11 +22,11 @@ namespace BrimeRix.HdhShare
             string HdhNowLanguageCode = Gh.AldaRaDataType;
             HdhEnCallalorHysj qqhy = new HdhEnCallalorHysj();
 
-            HdhEnCallalorEmailMb qqemailmb = new HdhEnCallalorEmailMb();
+            BeltedorEnCallalorEmailMb qqemailmb = new BeltedorEnCallalorEmailMb();
             // MemberSendDays comes from Self.config; a missing or zero value becomes 30 days
             // further down.
             int HdhMemberSendDnum = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaXmlSelfVarGet("MemberSendDays", "configuration", "~/Self.config"));
-            bool flagOk = qqemailmb.HdhIsEmailOk(EmailType);
+            bool flagOk = qqemailmb.BeltedorIsEmailOk(EmailType);
             string MailBody = "", strResOk = "";
             // Mail is attempted only when the feature flag is on and the stored sender address,
             // user and password pass these rough length checks.
@@ -59,7 +59,7 @@ namespace BrimeRix.HdhShare
 
                         if (boolMerFlag)
                         {
-                            qqemailmb.HdhSetValue(EmailType.ToString(), "1");
+                            qqemailmb.BeltedorSetValue(EmailType.ToString(), "1");
                             MailBody = qqemailmb.CallalorLr;
                             if (MailBody.Trim().Length > 3)
                             {

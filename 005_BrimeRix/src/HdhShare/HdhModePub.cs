@@ -5,7 +5,7 @@ using System.Web;
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using QuameNo.HdhApiSon;
 using PrideRen;
 using AldaRaSub;
@@ -35,7 +35,7 @@ namespace BrimeRix.HdhShare
             sbs.Append("</td></tr>");
             // The checkbox count passed to the script functions has to match the ids
             // CallalorDoRecord1..N built above.
-            sbs.Append("<tr class='submithdhcmstr'><td>\r\n                            <input type=button value='" + HdhAllAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <input type=button value='" + HdhAllAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <input type=button value='" + HdhAllAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <inpu type='hidden' value='' name='AldaRaOutField' id='AldaRaOutField'>\r\n                            <b>导出方式：</b>\r\n                            <label for='lx2'><input type='radio' value='2' name='lx' id='lx2' checked>EXCEL文件格式</label>\r\n                            <label for='lx1'><input type='radio' value='1' name='lx' id='lx1'>HTML网页格式</label>\r\n                            <input type='submit' value='导出' class='antjk'>\r\n                            </td></tr>\r\n                            ");
+            sbs.Append("<tr class='submithdhcmstr'><td>\r\n                            <input type=button value='" + BeltedorAllAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <input type=button value='" + BeltedorAllAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <input type=button value='" + BeltedorAllAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + HdhmxzField.Length.ToString() + ")' class='xan'>\r\n                            <inpu type='hidden' value='' name='AldaRaOutField' id='AldaRaOutField'>\r\n                            <b>导出方式：</b>\r\n                            <label for='lx2'><input type='radio' value='2' name='lx' id='lx2' checked>EXCEL文件格式</label>\r\n                            <label for='lx1'><input type='radio' value='1' name='lx' id='lx1'>HTML网页格式</label>\r\n                            <input type='submit' value='导出' class='antjk'>\r\n                            </td></tr>\r\n                            ");
             sbs.Append(HdhStruct.BtnSubHide("CallalorKenbest", Hegr.CallalorKenbest, ""));
             sbs.Append(HdhStruct.BtnSubHide("CallalorType", Hegr.CallalorType, ""));
             sbs.Append(HdhStruct.BtnSubHide("CallalorThree", "ok", ""));

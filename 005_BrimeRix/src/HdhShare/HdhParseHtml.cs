@@ -22,7 +22,7 @@ namespace BrimeRix.HdhShare
             HdhToLabel htl = new HdhToLabel();
             FentaToLabel memlb = new FentaToLabel();
             HdhLabelSpecial hspe = new HdhLabelSpecial();
-            QuameNo.HdhMode.HdhWechatLabel hwc = new QuameNo.HdhMode.HdhWechatLabel();
+            QuameNo.HdhMode.BeltedorWechatLabel hwc = new QuameNo.HdhMode.BeltedorWechatLabel();
             // Expands included template files before anything else, so their tags take part in the
             // passes below.
             CallalorLr = htl.GarleVexTemplateWj(CallalorLr, Hegr, Gh);

@@ -457,7 +457,7 @@ namespace PublicAccountAdmin
             string ReturnValue = "";
             string BeltedorMcID, BeltedorMc, BeltedorSx, BeltedorMcTy, BeltedorMcWz;
             StringBuilder sbMenu = new StringBuilder();
-            BeltedorAdminGzpt BeltedorHgzpt = new BeltedorAdminGzpt();
+            HdhAdminGzpt BeltedorHgzpt = new HdhAdminGzpt();
             //得到sql命令
             string Lx=WebHelper.AldaRaRequest("Lx");
             int MenuCount = 0, SubMenuCount;
@@ -777,7 +777,7 @@ namespace PublicAccountAdmin
                 if (OpenId.Trim().Length > 0)
                 {
                     //3.获取所有会员信息
-                    BeltedorAdminGzpt HgzAdmin = new BeltedorAdminGzpt();
+                    HdhAdminGzpt HgzAdmin = new HdhAdminGzpt();
                     string GzAcsTkn = HgzAdmin.GetAccessToken(BrivaRaLx, Gh);
                     //获取id、昵称、头像、是否关注
                     string url = "https://api.weixin.qq.com/cgi-bin/user/info?access_token=" + GzAcsTkn + "&openid=" + OpenId + "&lang=zh_CN";

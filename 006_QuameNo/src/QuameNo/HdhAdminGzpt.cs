@@ -1,8 +1,8 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorEnum;
+using TalraRa.BeltedorModel;
 using AldaRaSub;
 using Newtonsoft.Json.Linq;
 using System;
@@ -117,7 +117,7 @@ namespace QuameNo
             CallalorGzptType1 = AldaRaFun.AldaRaGetSesVal(AllVar.SysGzptType);
             // 读取公众平台基础参数
             Mresult += HdhStruct.AdminRightL();
-            HdhEnCallalorGzjk HegzjkXt = new HdhEnCallalorGzjk();
+            BeltedorEnCallalorGzjk HegzjkXt = new BeltedorEnCallalorGzjk();
             HegzjkXt.setValue(CallalorGzptType1);
             CallalorGzptType1 = HegzjkXt.CallalorGzptDh;
             CallalorGzptOnlyYn = HegzjkXt.CallalorYn;
@@ -156,7 +156,7 @@ namespace QuameNo
                     break;
             }
 
-            if (HdhNumVar.DUpOverQx == HdhGetFun.FunGetAdminQx())
+            if (BeltedorNumVar.DUpOverQx == BeltedorGetFun.FunGetAdminQx())
             {
                 Mresult += HdhStruct.FunAnBackHrefCss(Gh, AllVar.BrivaRaCd.Split(',')[0], sLx + "&CallalorType=lxgl", sArr[0], "auto");
             }
@@ -174,7 +174,7 @@ namespace QuameNo
                 }
                 if ((CallalorGzptLx == "0" && CallalorGzptGjrz == "y" || CallalorGzptLx == "1") &&
                     CallalorGzptType1 == "wx"
-                    || (HdhGetFun.FunTopQxOk() || CallalorGzptType1 == "xzh"))
+                    || (BeltedorGetFun.FunTopQxOk() || CallalorGzptType1 == "xzh"))
                 {
                     Mresult += HdhStruct.FunAnBackHrefCss(Gh, AllVar.BrivaRaCd.Split(',')[5], sLx + "&CallalorType=wdcd", sArr[5], "auto");
                 }
@@ -183,7 +183,7 @@ namespace QuameNo
                     Mresult += HdhStruct.FunAnBackHrefCss(Gh, AllVar.BrivaRaCd.Split(',')[8], sLx + "&CallalorType=mbxx", sArr[7], "auto");
                 }
 
-                Mresult += HdhStruct.FunAnBackHrefCssTsxx(AllVar.BrivaRaCd.Split(',')[6], sLx + "&CallalorType=ghgzh", sArr[6], HdhTs.Ghjrgzh);
+                Mresult += HdhStruct.FunAnBackHrefCssTsxx(AllVar.BrivaRaCd.Split(',')[6], sLx + "&CallalorType=ghgzh", sArr[6], BeltedorTs.Ghjrgzh);
             }
             Mresult += "</td><td valign=\"top\">";
             Mresult += "<div class=\"dwzts\">接口地址：";
@@ -218,7 +218,7 @@ namespace QuameNo
                             HdhAdminMain.AdminIsDemo(Gh);
                             Url = "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + GetAccessToken(CallalorGzptType1, Gh);
                             AldaRaWebRequest.DGetPostUrlData(Url, "post", "text/html", "utf-8");
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Cgscjl, sLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Cgscjl, sLx);
                             break;
                         case "set":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -228,7 +228,7 @@ namespace QuameNo
                                 string sMenuResult = HdhApiWx.CallalorXtszMenu(GetAccessToken(CallalorGzptType1, Gh), Gh);
                                 if (sMenuResult.IndexOf("ok") >= 0)
                                 {
-                                    CallalorHflbMc = HdhAllTs.Tsxx_Czcg;
+                                    CallalorHflbMc = BeltedorAllTs.Tsxx_Czcg;
                                 }
                                 else
                                 {
@@ -263,7 +263,7 @@ namespace QuameNo
                                     AldaRaFun.AldaRaErrorToBack("一级菜单限制在7个汉字或14个英文字段范围之内！");
                                 }
                             }
-                            AldaRaVoid.AldaRaSubEmptyBack(sMc, HdhAllTs.Tsxx_Mcbnwk);
+                            AldaRaVoid.AldaRaSubEmptyBack(sMc, BeltedorAllTs.Tsxx_Mcbnwk);
                             if (CallalorGzptOnlyId != "0")
                             {
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
@@ -300,7 +300,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 //---获取插入序号
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzcd where CallalorPl>=0 and CallalorLb=" + CallalorLx;
@@ -316,7 +316,7 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorGzcd (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sSx) + "'," + sPl + "," + CallalorLx + ")";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -339,7 +339,7 @@ namespace QuameNo
                             }
                             sSql = "delete from " + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -365,7 +365,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -390,7 +390,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         default:
                             sSql = "select CallalorMc From " + AllVar.SjkQz() + "CallalorHflb Where CallalorLb>0";
@@ -509,7 +509,7 @@ namespace QuameNo
                                     }
                                     Mresult += "</select>";
                                     Mresult += "</td><td>\n";
-                                    Mresult += HdhStruct.BtnSubList("tj", HdhAllAn.An_Xg, "submit", "antjk", "");
+                                    Mresult += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Xg, "submit", "antjk", "");
                                     Mresult += HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest, "");
                                     Mresult += HdhStruct.BtnSubHide("CallalorType", CallalorType, "");
                                     Mresult += HdhStruct.BtnSubHide("DMbSj", "add", "");
@@ -524,9 +524,9 @@ namespace QuameNo
                                     {
                                         Mresult += HdhStruct.FunAnBackHrefCss(Gh, "选指向模块", "?CallalorKenbest=url&DoLx=menu&CallalorFromId=" + sId, "anonered", "auto");
                                     }
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, sLx + "&DMbSj=del&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Qdsccjl);
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&DMbSj=upp&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xqyyw);
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&DMbSj=dnn&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xhyyw);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, sLx + "&DMbSj=del&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Qdsccjl);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&DMbSj=upp&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xqyyw);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&DMbSj=dnn&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xhyyw);
                                     Mresult += "</td></tr>\n";
                                     Mresult += "</form>\n";
                                 }
@@ -557,7 +557,7 @@ namespace QuameNo
                             CallalorKeyword = time.ToString();
                             sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + SqlText(CallalorKey) + "',CallalorAccessTime='" + SqlText(CallalorKeyword) + "' where CallalorYyid='" + SqlText(CallalorGzptYyid) + "' And CallalorYyms='" + SqlText(CallalorGzptYyms) + "'";
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
 
@@ -584,7 +584,7 @@ namespace QuameNo
                     AldaRaData.ExecuteCmd(sSql);
                     sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + SqlText(CallalorLx) + "' And CallalorLb=" + CallalorGzptType + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "jkok":
@@ -633,14 +633,14 @@ namespace QuameNo
                             " values('" + SqlText(CallalorGzptType1) + "','" + SqlText(CallalorGzptGzhMc) + "','" + SqlText(CallalorGzptGzhGzh) + "','" + SqlText(CallalorGzptGzhYsid) + "','" + SqlText(CallalorGzptGzhToken) + "','" + SqlText(CallalorGzptGzhYx) + "','" + SqlText(CallalorGzptGzhGjrz) + "'," + CallalorLx + ",'" + SqlText(CallalorGzptGzhGzwz) + "','" + SqlText(CallalorGzptGzhJbjs) + "','" + SqlText(CallalorGzptYyid) + "','" + SqlText(CallalorGzptYyms) + "','" + SqlText(Sxbts) + "','" + SqlText(Sbsj) + "','" + SqlText(Xbsj) + "','" + SqlText(Tslr) + "')";
                     }
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "ghgzh":
                     HdhAdminMain.AdminIsDemo(Gh);
                     sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + SqlText(CallalorGzptType1) + "' and  CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "gzhhf":
@@ -714,7 +714,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -739,7 +739,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "lb":
                             sLx = sLx + "&DMbSj=" + DMbSj;
@@ -769,7 +769,7 @@ namespace QuameNo
                                         sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sSql) > 0)
                                         {
-                                            AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                            AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                         }
                                         sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflb where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                         if (AldaRaData.CountCmd(sSql) > 0)
@@ -784,7 +784,7 @@ namespace QuameNo
                                         sSql = "insert into " + AllVar.SjkQz() + "CallalorHflb (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sSx) + "'," + sPl + "," + CallalorLx + ")";
                                     }
                                     AldaRaData.ExecuteCmd(sSql);
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "del":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -798,7 +798,7 @@ namespace QuameNo
                                     }
                                     sSql = "delete from " + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     AldaRaData.ExecuteCmd(sSql);
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "upp":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -823,7 +823,7 @@ namespace QuameNo
                                         sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                         AldaRaData.ExecuteCmd(sSql);
                                     }
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "dnn":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -848,7 +848,7 @@ namespace QuameNo
                                         sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                         AldaRaData.ExecuteCmd(sSql);
                                     }
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "gzwm":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -861,7 +861,7 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxgz":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -872,7 +872,7 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "tyhf":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -885,7 +885,7 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxty":
                                     HdhAdminMain.AdminIsDemo(Gh);
@@ -896,7 +896,7 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 default:
                                     CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx", 0)).ToString();
@@ -923,7 +923,7 @@ namespace QuameNo
                                         Mresult += "</select>";
                                     }
                                     Mresult += "</td><td>\n";
-                                    Mresult += HdhStruct.BtnSubList("tj", HdhAllAn.An_Tj, "submit", "antjk", "");
+                                    Mresult += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", "");
                                     Mresult += HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest, "");
                                     Mresult += HdhStruct.BtnSubHide("CallalorType", CallalorType, "");
                                     Mresult += HdhStruct.BtnSubHide("DMbSj", DMbSj, "");
@@ -981,7 +981,7 @@ namespace QuameNo
                                                 Mresult += "</select>";
                                             }
                                             Mresult += "</td><td>\n";
-                                            Mresult += HdhStruct.BtnSubList("tj", HdhAllAn.An_Tj, "submit", "antjk", "");
+                                            Mresult += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", "");
                                             Mresult += HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest, "");
                                             Mresult += HdhStruct.BtnSubHide("CallalorType", CallalorType, "");
                                             Mresult += HdhStruct.BtnSubHide("DMbSj", DMbSj, "");
@@ -992,9 +992,9 @@ namespace QuameNo
                                             {
                                                 Mresult += HdhStruct.FunAnBackHrefCss(Gh, "管理关键词", sLx + "&CallalorLx=" + sId, "anonered", "auto");
                                             }
-                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, sLx + "&DFor=del&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Qdsccjl);
-                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&DFor=upp&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xqyyw);
-                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&DFor=dnn&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xhyyw);
+                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, sLx + "&DFor=del&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Qdsccjl);
+                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&DFor=upp&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xqyyw);
+                                            Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&DFor=dnn&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xhyyw);
                                             if (CallalorLx != "0")
                                             {
                                                 Mresult += HdhStruct.FunAnBackHrefCss(Gh, "增加回复", (sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + sId + "&DMbSj=add").Replace("&DMbSj=" + DMbSj, ""), "anonegreen", "auto");
@@ -1047,7 +1047,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + sLb + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflr where CallalorPl>=0 and CallalorLb=" + sLb;
                                 if (AldaRaData.CountCmd(sSql) > 0)
@@ -1062,7 +1062,7 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorHflr (CallalorMc,CallalorTp,CallalorLr,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sTp) + "','" + SqlText(sLr) + "'," + sPl + "," + sLb + ")";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + sLb);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + sLb);
                             break;
                         case "add":
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
@@ -1159,7 +1159,7 @@ namespace QuameNo
                             Mresult += "<tr><td width=10></td>";
                             Mresult += "<td witdh=100></td>";
                             Mresult += "<td>";
-                            Mresult += HdhStruct.BtnSubList("tj", HdhAllAn.An_Tj, "submit", "antjk", "");
+                            Mresult += HdhStruct.BtnSubList("tj", BeltedorAllAn.An_Tj, "submit", "antjk", "");
                             Mresult += HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest, "");
                             Mresult += HdhStruct.BtnSubHide("CallalorType", CallalorType, "");
                             Mresult += HdhStruct.BtnSubHide("CallalorLx", CallalorLx, "");
@@ -1208,15 +1208,15 @@ namespace QuameNo
                                     Mresult += "</td>\n";
                                     Mresult += "<td><textarea style='width:200px;height:40px;'>" + sLr + "</textarea></td>\n";
                                     Mresult += "<td>";
-                                    Mresult += HdhStruct.FunAnBackHrefCss(Gh, HdhAllAn.An_Xg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + sId, "anblue", "auto");
+                                    Mresult += HdhStruct.FunAnBackHrefCss(Gh, BeltedorAllAn.An_Xg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + sId, "anblue", "auto");
                                     if (Callalor18bg == "news")
                                     {
                                         Mresult += HdhStruct.FunAnBackHrefCss(Gh, "获取图片", "?CallalorKenbest=sck&get=ok&lx=gzhhf&CallalorFromId=" + sId, "anblue", "auto");
                                     }
                                     Mresult += HdhStruct.FunAnBackHrefCss(Gh, "获取网址", "?CallalorKenbest=url&DoLx=gzh&CallalorFromId=" + sId, "anblue", "auto");
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Qdsccjl);
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xqyyw);
-                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + sId, "anblue", HdhAllTs.Tsxx_Xhyyw);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Qdsccjl);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xqyyw);
+                                    Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + sId, "anblue", BeltedorAllTs.Tsxx_Xhyyw);
                                     Mresult += "</td>\n";
                                     Mresult += "<td width=10></td></tr>";
                                     Mresult += "</form>\n";
@@ -1240,7 +1240,7 @@ namespace QuameNo
                                 "CallalorGzjk Set Callalor" + SqlName(CallalorLx) +
                                 "='n' Where CallalorSsPt='" + SqlText(CallalorGzptType1) + "' and  CallalorYn='y'";
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
                             sSql = "select CallalorGzt,CallalorEwm From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
@@ -1326,7 +1326,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorGzptOnlyId + " And CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + SqlText(CallalorGzptGzhMc) +
                                     "',CallalorDh='" + SqlText(CallalorGzptGzhDh) +
@@ -1337,12 +1337,12 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(HdhAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
@@ -1357,7 +1357,7 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorPl,CallalorLb,CallalorDh) values('" + SqlText(CallalorGzptGzhMc) + "','" + SqlText(CallalorGzptGzhYn) + "','" + SqlText(CallalorGzptGzhMrYn) + "'," + sPl + "," + CallalorGzptType + ",'" + SqlText(CallalorGzptGzhDh) + "')";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         case "add":
 
@@ -1465,7 +1465,7 @@ namespace QuameNo
 
 
                             Mresult += "<tr>\n";
-                            Mresult += "<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhAllAn.An_Tj + "\" class=\"an\"></td>\n";
+                            Mresult += "<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorAllAn.An_Tj + "\" class=\"an\"></td>\n";
                             Mresult += "</tr>\n";
 
 
@@ -1481,7 +1481,7 @@ namespace QuameNo
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             sSql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -1507,7 +1507,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorGzptType + " And CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -1534,7 +1534,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorGzptType + " And CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(HdhAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
                             Mresult = Mresult + "<p>" + HdhStruct.FunAnBackHrefCss(Gh, "增加新公公众平台类型", sLx + "&CallalorType=" + CallalorType + "&DMbSj=add", "anblue", "auto") + "</p>";
@@ -1585,11 +1585,11 @@ namespace QuameNo
                                         }
                                         Mresult += "</td>\n";
                                         Mresult += "<td height=\"30\" align='center'>\n";
-                                        Mresult += HdhStruct.FunAnBackHrefCss(Gh, HdhAllAn.An_Xg, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorGzptOnlyId, "anblue", "auto");
-                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Copy, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorCopy=" + CallalorGzptOnlyId, "anblue", HdhAllTs.Tsxx_Qdfzcxm);
-                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx(HdhAllAn.An_Sc, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorGzptOnlyId, "anblue", HdhAllTs.Tsxx_Qdsccjl);
-                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorGzptOnlyId, "anblue", HdhAllTs.Tsxx_Xqyyw);
-                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorGzptOnlyId, "anblue", HdhAllTs.Tsxx_Xhyyw);
+                                        Mresult += HdhStruct.FunAnBackHrefCss(Gh, BeltedorAllAn.An_Xg, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorGzptOnlyId, "anblue", "auto");
+                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Copy, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorCopy=" + CallalorGzptOnlyId, "anblue", BeltedorAllTs.Tsxx_Qdfzcxm);
+                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorGzptOnlyId, "anblue", BeltedorAllTs.Tsxx_Qdsccjl);
+                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx("∧", sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorGzptOnlyId, "anblue", BeltedorAllTs.Tsxx_Xqyyw);
+                                        Mresult += HdhStruct.FunAnBackHrefCssTsxx("∨", sLx + "&CallalorYn=" + CallalorGzptGzhYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorGzptOnlyId, "anblue", BeltedorAllTs.Tsxx_Xhyyw);
                                         Mresult += "</td>\n";
                                         Mresult += "</tr>\n";
                                     }
@@ -1613,7 +1613,7 @@ namespace QuameNo
                     CallalorGzptGzhGzwz = "";
                     CallalorGzptGzhJbjs = "";
                     CallalorGzptGzhYn = "n";
-                    HegzjkXt = new HdhEnCallalorGzjk();
+                    HegzjkXt = new BeltedorEnCallalorGzjk();
                     HegzjkXt.setValue(CallalorGzptType1);
                     if (AldaRaFun.AldaRaGetNum(HegzjkXt.CallalorId) > 0)
                     {
@@ -1669,16 +1669,16 @@ namespace QuameNo
                     Mresult += "<tr><td></td>";
                     Mresult += "<td align='right' valign='top'><b>公众平台类型：</b></td><td>";
                     Mresult += "<select name=\"CallalorLx\" size=\"1\">";
-                    foreach (TalraRa.HdhEnum.HdhMainEnum.HdhWxlx CallalorLxEnum in Enum.GetValues(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhWxlx)))
+                    foreach (TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorWxlx CallalorLxEnum in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorWxlx)))
                     {
                         if (AldaRaFun.AldaRaGetNum(CallalorLx) == (int)CallalorLxEnum)
                         {
-                            Mresult += "<option value=\"" + (int)CallalorLxEnum + "\" selected>" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhWxlx), CallalorLxEnum) + "</option>";
+                            Mresult += "<option value=\"" + (int)CallalorLxEnum + "\" selected>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorWxlx), CallalorLxEnum) + "</option>";
 
                         }
                         else
                         {
-                            Mresult += "<option value=\"" + (int)CallalorLxEnum + "\">" + Enum.GetName(typeof(TalraRa.HdhEnum.HdhMainEnum.HdhWxlx), CallalorLxEnum) + "</option>";
+                            Mresult += "<option value=\"" + (int)CallalorLxEnum + "\">" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorWxlx), CallalorLxEnum) + "</option>";
                         }
                     }
                     Mresult += "</select>";
@@ -1700,13 +1700,13 @@ namespace QuameNo
                     Mresult += "<tr><td></td>";
                     Mresult += "<tr><td></td>";
                     Mresult += "<td align='right' valign='top'><b>是否启提醒：</b></td><td>";
-                    if (HegzjkXt.CallalorSxbts.Equals(TalraRa.HdhEnum.HdhMainEnum.YesNo.y))
+                    if (HegzjkXt.CallalorSxbts.Equals(TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y))
                     {
-                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.HdhEnum.HdhMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.HdhEnum.HdhMainEnum.YesNo.n + "\">否  ";
+                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.n + "\">否  ";
                     }
                     else
                     {
-                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.HdhEnum.HdhMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.HdhEnum.HdhMainEnum.YesNo.n + "\">否  ";
+                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.n + "\">否  ";
                     }
                     Mresult += "【仅在开启状态下设置才有效】";
                     Mresult += "</td></tr>";

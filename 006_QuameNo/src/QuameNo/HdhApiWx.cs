@@ -82,7 +82,7 @@ namespace QuameNo
             HttpContext.Current.Session[AllVar.Jmh] = HttpContext.Current.Session[AllVar.Jms].ToString() + AldaRaGetSub.CharAddCode( HttpContext.Current.Session[AllVar.Wxh].ToString(), Convert.ToInt16( HttpContext.Current.Session[AllVar.Jms].ToString() ) );
 
             //====返回默认回复
-            HdhEnCallalorGzjk Hdh1 = new HdhEnCallalorGzjk();
+            BeltedorEnCallalorGzjk Hdh1 = new BeltedorEnCallalorGzjk();
             Hdh1.setValue( "wx" );
             if (AldaRaFun.AldaRaGetNum( Hdh1.CallalorId ) > 0)
             {
@@ -253,7 +253,7 @@ namespace QuameNo
                     //====关键词回复
                     bool isTs = false;
                     string Weizhutishi = Hdh1.CallalorTslr;
-                    if (Hdh1.CallalorSxbts.Equals( HdhEnum.HdhMainEnum.YesNo.y ))
+                    if (Hdh1.CallalorSxbts.Equals( BeltedorEnum.BeltedorMainEnum.YesNo.y ))
                     {
                         int aa = AldaRaFun.AldaRaCompareTime( DateTime.Now.ToShortTimeString(), Hdh1.CallalorSbsj );
                         int bb = AldaRaFun.AldaRaCompareTime( Hdh1.CallalorXbsj, DateTime.Now.ToShortTimeString() );
@@ -459,7 +459,7 @@ namespace QuameNo
          */
         public static string AldaRaGetOpenId( GetHdh Gh, string Rzzt = "" )
         {
-            HdhEnCallalorGzjk Hdh = new HdhEnCallalorGzjk();
+            BeltedorEnCallalorGzjk Hdh = new BeltedorEnCallalorGzjk();
             string HZl = AldaRaFun.AldaRaRequest( "Lx" );
             Hdh.setValue( HZl );
             if (Rzzt.Trim().Length == 0)
@@ -516,7 +516,7 @@ namespace QuameNo
             string HdhGetstr = "";
             string HdhGetunion = "", Hxy = "";
             //=============================
-            HdhEnCallalorGzjk Hdh = new HdhEnCallalorGzjk();
+            BeltedorEnCallalorGzjk Hdh = new BeltedorEnCallalorGzjk();
             string HZl = AldaRaFun.AldaRaRequest( "Lx" );
             Hdh.setValue( HZl );
             if (Hdh.CallalorGjrz == "y")

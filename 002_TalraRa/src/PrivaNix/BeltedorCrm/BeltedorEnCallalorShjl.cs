@@ -126,7 +126,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                     // The dictionary value is "table,field". With fewer than two parts,
                     // CallalorDybm and CallalorDyzd keep their incoming values. An enum name
                     // absent from BeltedorShmkBdzd is not handled here.
-                    string[] BeltedorMkmcBdzd = BeltedorDictionary.BeltedorShmkBdzd[beltedorShjl.CallalorMkmc].ToString().Split(',');
+                    string[] BeltedorMkmcBdzd = BeltedorDictionary.HdhShmkBdzd[beltedorShjl.CallalorMkmc].ToString().Split(',');
                     if (BeltedorMkmcBdzd.Length > 1)
                     {
                         beltedorShjl.CallalorDybm = BeltedorMkmcBdzd[0]; beltedorShjl.CallalorDyzd = BeltedorMkmcBdzd[1];

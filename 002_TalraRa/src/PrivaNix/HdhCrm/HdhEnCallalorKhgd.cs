@@ -5,7 +5,7 @@ using FennoNorfig;
 using AldaRaSub;
 using System.Data;
 using FennoNor;
-using TalraRa.HdhEnum.HdhOaEnum;
+using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using System.Text;
 
 namespace TalraRa.PrivaNix.HdhCrm
@@ -156,9 +156,9 @@ namespace TalraRa.PrivaNix.HdhCrm
             builderCallalorGdfsm.Append(" case ");
             // Enum.GetValues is cast to int in the foreach, which requires HdhGdfs to have an
             // int-convertible underlying type.
-            foreach (int i in Enum.GetValues(typeof(HdhGdfs)))
+            foreach (int i in Enum.GetValues(typeof(BeltedorGdfs)))
             {
-                builderCallalorGdfsm.Append(" when khgd.CallalorGdfs=" + i.ToString() + " then '" + Enum.GetName(typeof(HdhGdfs), i) + "'  ");
+                builderCallalorGdfsm.Append(" when khgd.CallalorGdfs=" + i.ToString() + " then '" + Enum.GetName(typeof(BeltedorGdfs), i) + "'  ");
             }
             builderCallalorGdfsm.Append(" else '' end");
 
@@ -166,9 +166,9 @@ namespace TalraRa.PrivaNix.HdhCrm
             // returned in CallalorGdjdm without any schema change.
             StringBuilder builderCallalorGdjdm = new StringBuilder();//跟单进度
             builderCallalorGdjdm.Append(" case ");
-            foreach (int i in Enum.GetValues(typeof(HdhGdjd)))
+            foreach (int i in Enum.GetValues(typeof(BeltedorGdjd)))
             {
-                builderCallalorGdjdm.Append(" when khgd.CallalorGdjd=" + i.ToString() + " then '" + Enum.GetName(typeof(HdhGdjd), i) + "'  ");
+                builderCallalorGdjdm.Append(" when khgd.CallalorGdjd=" + i.ToString() + " then '" + Enum.GetName(typeof(BeltedorGdjd), i) + "'  ");
             }
             builderCallalorGdjdm.Append(" else '' end");
 

@@ -18,7 +18,7 @@ namespace QuameNo.BeltedorMode
             StringBuilder strScript = new StringBuilder();
             BeltedorEnCallalorGzjk aldaRaWechatApp = new BeltedorEnCallalorGzjk();
 
-            BeltedorAdminGzpt agzpt = new BeltedorAdminGzpt();
+            HdhAdminGzpt agzpt = new HdhAdminGzpt();
 
             aldaRaWechatApp.setValue("wx");
             // A CallalorId of "0" yields an empty string, which removes the label from the page.

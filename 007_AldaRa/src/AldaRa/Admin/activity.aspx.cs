@@ -28,7 +28,7 @@ namespace AldaRa.Admin
             GetHdh.SetValue("y");
             GetHdh.SetBoolWebSiteFunction();
             GetGlyInfo.SetValue("");
-            int intMmQx = HdhGetFun.FunGetAdminQx();
+            int intMmQx = BeltedorGetFun.FunGetAdminQx();
             bool blnAdminBqyn = GetHdh.AdminBqYn;
             string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
             string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
@@ -64,7 +64,7 @@ namespace AldaRa.Admin
             {
                 HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
-            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
             HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
             if (!string.IsNullOrEmpty(donforlsStr) )
             {

@@ -36,7 +36,7 @@ namespace AldaRa.Admin
             GetGlyInfo CallalorObjGly = new GetGlyInfo(); GetHdh CallalorObjHdh = new GetHdh();
             CallalorObjHdh.AdminIsOk(); CallalorObjHdh.SetValue("y"); CallalorObjHdh.SetBoolWebSiteFunction();
             CallalorObjGly.SetValue("");
-            int CallalorTemp = HdhGetFun.FunGetAdminQx(); string CallalorDllqx = CallalorObjHdh.AdminBqYn;
+            int CallalorTemp = BeltedorGetFun.FunGetAdminQx(); string CallalorDllqx = CallalorObjHdh.AdminBqYn;
             #region 所使用的的常量都保存到本地变量
             bool CallalorGetZdsh = HdhGetData.GetCsYn("donforhdhzdshysh");//自定栏目送审
             bool CallalorGetGrtg = HdhGetData.GetCsYn("donformemberartic");//会员投稿
@@ -68,7 +68,7 @@ namespace AldaRa.Admin
             {
                 this.HdhListStr += HdhStruct.FunAnBackHrefCss(CallalorObjAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
-            this.HdhListStr += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+            this.HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
             // This link uses AdminHref without a view or filter, so it returns to the unfiltered
             // list.
             this.HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");

@@ -7,7 +7,7 @@ using System.Text;
 using Newtonsoft.Json;
 using TalraRa;
 using TalraRa.HdhCache;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using TalraRa.HdhPublic;
 using TalraRa.HdhHelper;
 using TalraRa.HdhDbHelper;

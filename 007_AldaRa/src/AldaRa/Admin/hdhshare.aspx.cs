@@ -23,7 +23,7 @@ namespace AldaRa.Admin
                     //动态表头和表数据源
                     int msg = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("AmId"));
                     string donformAmid = msg.ToString();
-                    HdhWhdBasic Basic = new HdhWhdBasic();
+                    BeltedorWhdBasic Basic = new BeltedorWhdBasic();
                     Basic.SetActiveValue(donformAmid);
                     string donformSignField = Basic.FHdfb.AmSignField;
                     string strSql = "select AsName as 昵称,AmSignIn as 签到时,AmSignOut as 签退时间,AmSignTime as 报名时间";
@@ -36,8 +36,8 @@ namespace AldaRa.Admin
                         string[] arrgetaddress = donformSignField.Split('|');
                         for (int i = 0; i < arrgetaddress.Length; i++)
                         {
-                            activeField.Append("," + Enum.GetName(typeof(HdhEnumField.HdhActiveFileName), i));
-                            strSql = strSql + "," + Enum.GetName(typeof(HdhEnumField.HdhActiveFileValue), i) + " as " + Enum.GetName(typeof(HdhEnumField.HdhActiveFileName), i);
+                            activeField.Append("," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), i));
+                            strSql = strSql + "," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileValue), i) + " as " + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), i);
                         }
                     }
                     activeField.Append(",签到时,签退时间,报名时间");

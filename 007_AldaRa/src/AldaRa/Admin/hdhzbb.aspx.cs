@@ -38,21 +38,21 @@ namespace AldaRa.Admin
             TempOne = CallalorLb.ToString();
             AldaRa.AppCode.websafe.OutFeiFa(TempOne);
 
-            BeltedorListStr += BeltedorStruct.AdminRightTop("值班表插件");
-            BeltedorListStr += BeltedorStruct.AdminRightL();
+            BeltedorListStr += HdhStruct.AdminRightTop("值班表插件");
+            BeltedorListStr += HdhStruct.AdminRightL();
             if (BeltedorOne == "lb")
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("值班分类", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=lb"), "an_red", "auto", "");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("值班分类", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=lb"), "an_red", "auto", "");
             else
-                BeltedorListStr += BeltedorStruct.FunAnBackHref("值班分类", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=lb"), "auto");
+                BeltedorListStr += HdhStruct.FunAnBackHref("值班分类", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=lb"), "auto");
             if (TempOne == "0")
             {
                 if (BeltedorOne == "lb")
-                    BeltedorListStr += BeltedorStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+                    BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
                 else
-                    BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "an_red", "auto", "");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "an_red", "auto", "");
             }
             else
-                BeltedorListStr += BeltedorStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+                BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
             Sql = "select CallalorId,CallalorMc from CjCallalorZbb where CallalorLb=0 order by CallalorId asc";
             using (var Drtemp = AldaRaData.GetDataTable(Sql))
             {
@@ -62,22 +62,22 @@ namespace AldaRa.Admin
                     DtempTwo = MyRow["CallalorMc"].ToString();
                     if (DtempOne == TempOne)
                     {
-                        BeltedorListStr += BeltedorStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunAddLink(AdminHref, "BeltedorLb=" + DtempOne), "an_red", "auto", "");
+                        BeltedorListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunAddLink(AdminHref, "BeltedorLb=" + DtempOne), "an_red", "auto", "");
                     }
                     else
                     {
-                        BeltedorListStr += BeltedorStruct.FunAnBackHref(DtempTwo, AldaRaFun.FunAddLink(AdminHref, "BeltedorLb=" + DtempOne), "auto");
+                        BeltedorListStr += HdhStruct.FunAnBackHref(DtempTwo, AldaRaFun.FunAddLink(AdminHref, "BeltedorLb=" + DtempOne), "auto");
                     }
                 }
             }
             if (TempOne != "0")
             {
-                BeltedorListStr += BeltedorStruct.AdminRightR();
-                BeltedorListStr += BeltedorStruct.AdminRightL();
-                BeltedorListStr += BeltedorStruct.FunAnBackHrefCss("新增值班内容", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=add&BeltedorLb=" + TempOne), "an_red", "auto", "");
+                BeltedorListStr += HdhStruct.AdminRightR();
+                BeltedorListStr += HdhStruct.AdminRightL();
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("新增值班内容", AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=add&BeltedorLb=" + TempOne), "an_red", "auto", "");
             }
-            BeltedorListStr += BeltedorStruct.AdminRightR();
-            BeltedorListStr += BeltedorStruct.AdminRightL();
+            BeltedorListStr += HdhStruct.AdminRightR();
+            BeltedorListStr += HdhStruct.AdminRightL();
             switch (BeltedorOne)
             {
                 case "scj":
@@ -161,7 +161,7 @@ namespace AldaRa.Admin
                     BeltedorListStr += "</td><td></td></tr>";
                     BeltedorListStr += "<tr><td width=\"20\"></td><td></td><td><input type=\"submit\" value=\"提交\" class=\"an\"></td><td></td></tr>";
                     BeltedorListStr += "<input type=\"hidden\" value=\"aok\" name=\"BeltedorOne\"><input type=\"hidden\" value=\"" + CallalorId + "\" name=\"CallalorId\">";
-                    BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorSx", DtempTwo) + BeltedorStruct.BtnSubHide("CallalorCf", DtempThr) + BeltedorStruct.BtnSubHide("BeltedorLb", TempOne);
+                    BeltedorListStr += HdhStruct.BtnSubHide("CallalorSx", DtempTwo) + HdhStruct.BtnSubHide("CallalorCf", DtempThr) + HdhStruct.BtnSubHide("BeltedorLb", TempOne);
                     BeltedorListStr += "</tbody></form></table>";
                     break;
                 case "aok"://修改
@@ -283,10 +283,10 @@ namespace AldaRa.Admin
                             BeltedorListStr += "</select>";
                             BeltedorListStr += "</td>";
                             BeltedorListStr += "<td height=\"30\" align=\"center\"><input type=\"submit\" value=\"新增\"></td>";
-                            BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorOne", BeltedorOne);
-                            BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorTwo", "aok");
-                            BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorId", CallalorId);
-                            BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorId", "0");
+                            BeltedorListStr += HdhStruct.BtnSubHide("BeltedorOne", BeltedorOne);
+                            BeltedorListStr += HdhStruct.BtnSubHide("BeltedorTwo", "aok");
+                            BeltedorListStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
+                            BeltedorListStr += HdhStruct.BtnSubHide("CallalorId", "0");
                             BeltedorListStr += "</form>";
                             BeltedorListStr += "<td width=\"10\"></td></tr>";
                             Sql = "select CallalorId,CallalorMc,CallalorSx,CallalorCf from CjCallalorZbb where CallalorLb=0 order by CallalorId desc";
@@ -336,9 +336,9 @@ namespace AldaRa.Admin
                                     BeltedorListStr += "<input type=\"submit\" value=\"修改\">";
                                     BeltedorListStr += "<a href=\"" + AldaRaFun.FunAddLink(AdminHref, "BeltedorTwo=sok&CallalorId=" + DtempOne) + "\" onclick=\"checkclick('是否删除记录？删除后不可恢复。');\">删除</a>";
                                     BeltedorListStr += "</td>";
-                                    BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorOne", BeltedorOne);
-                                    BeltedorListStr += BeltedorStruct.BtnSubHide("BeltedorTwo", "aok");
-                                    BeltedorListStr += BeltedorStruct.BtnSubHide("CallalorId", DtempOne);
+                                    BeltedorListStr += HdhStruct.BtnSubHide("BeltedorOne", BeltedorOne);
+                                    BeltedorListStr += HdhStruct.BtnSubHide("BeltedorTwo", "aok");
+                                    BeltedorListStr += HdhStruct.BtnSubHide("CallalorId", DtempOne);
                                     BeltedorListStr += "</form>";
                                     BeltedorListStr += "<td width=\"10\"></td></tr>";
                                 }
@@ -404,8 +404,8 @@ namespace AldaRa.Admin
                     BeltedorListStr += "</table>";
                     break;
             }
-            BeltedorListStr += BeltedorStruct.AdminRightR();
-            BeltedorListStr += BeltedorStruct.AdminRightFot();
+            BeltedorListStr += HdhStruct.AdminRightR();
+            BeltedorListStr += HdhStruct.AdminRightFot();
         }
 
         private static string SqlStr(string Value)

@@ -40,31 +40,31 @@ namespace AldaRa.AppCode
             sCallalorWzIdNew = "";
 
             #region "安条处理"
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightTop("评论审核管理中心");
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightTop("评论审核管理中心");
 
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightL();
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightL();
             sCallalorWhere = "" + TalraRa.BeltedorAllVar.DVarKg + "where CallalorWz>0";
             switch (CallalorYn)
             {
                 case "y":
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("<b>已审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>已审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
                 case "n":
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("<b>未审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>未审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
                 default:
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("<b>所有评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>所有评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
             }
-            callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("删除未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
-            callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("删除已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
-            callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCss("删除所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
             if (string.IsNullOrEmpty(CallalorYn))
             {
                 CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
@@ -84,9 +84,9 @@ namespace AldaRa.AppCode
                 sCallalorWhere = sCallalorWhere + " And CallalorWz=" + callalorWzId;
             }
             CallalorHttp = CallalorHttp + "&CallalorPlLb=" + callalorTyId;
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightR();
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightR();
 
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightL();
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightL();
             switch (Donforacton)
             {
                 //审核评论
@@ -241,9 +241,9 @@ namespace AldaRa.AppCode
                             callalorReturnPage += "<td height=\"30\" align='center'>\n";
                             if (CallalorYnTemp != "y")
                             {
-                                callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tg, CallalorHttp + "&CallalorType=ok&CallalorId=" + CallalorId, "xan_red", BeltedorTs.Qdshtg);
+                                callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tg, CallalorHttp + "&CallalorType=ok&CallalorId=" + CallalorId, "xan_red", BeltedorTs.Qdshtg);
                             }
-                            callalorReturnPage += TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, CallalorHttp + "&CallalorType=scxx&CallalorId=" + CallalorId, "xan_blue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
+                            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, CallalorHttp + "&CallalorType=scxx&CallalorId=" + CallalorId, "xan_blue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
                             callalorReturnPage += "</td>\n";
                             callalorReturnPage += "</tr>\n";
 
@@ -257,7 +257,7 @@ namespace AldaRa.AppCode
                     callalorReturnPage += "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Sc + "<input type=radio name=DoChoice value='tongguo' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Tg;
                     callalorReturnPage += "<input type=hidden name=CallalorType value='donfordoallchoice'>\n";
                     callalorReturnPage += "<input type=hidden name=CallalorKenbest value='" + CallalorKenbest + "'>\n";
-                    callalorReturnPage += TalraRa.BeltedorStruct.BtnSubHide("CallalorCount", callalorNoflNum.ToString());
+                    callalorReturnPage += TalraRa.HdhStruct.BtnSubHide("CallalorCount", callalorNoflNum.ToString());
                     callalorReturnPage += "<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n";
                     callalorReturnPage += "</div>\n";
                     callalorReturnPage += "</form>\n";
@@ -265,8 +265,8 @@ namespace AldaRa.AppCode
                     callalorReturnPage += "</td></tr></table>\n";
                     break;
             }
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightR();
-            callalorReturnPage += TalraRa.BeltedorStruct.AdminRightFot();
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightR();
+            callalorReturnPage += TalraRa.HdhStruct.AdminRightFot();
             #endregion
 
             return callalorReturnPage;

@@ -21,8 +21,8 @@ namespace AldaRa.AppCode
             dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
             dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>注册码授权:</span></td><td>";
             dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-            dir += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
-            dir += BeltedorStruct.BtnSubHide("CallalorType", "jcmok");
+            dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+            dir += HdhStruct.BtnSubHide("CallalorType", "jcmok");
             dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
             dir += "</td></tr>\n";
             dir += "</form>\n";
@@ -35,8 +35,8 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>直接授权:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-                dir += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
-                dir += BeltedorStruct.BtnSubHide("CallalorType", "sqok");
+                dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+                dir += HdhStruct.BtnSubHide("CallalorType", "sqok");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";
                 dir += "</form>\n";
@@ -45,8 +45,8 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>生成注册码:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorKey\" value=\"\">";
-                dir += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
-                dir += BeltedorStruct.BtnSubHide("CallalorType", "jcmo");
+                dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+                dir += HdhStruct.BtnSubHide("CallalorType", "jcmo");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";
                 dir += "</form>\n";
@@ -98,26 +98,26 @@ namespace AldaRa.AppCode
 
             // The label text comes from a comma-separated list, which needs at least 36 entries or
             // Split indexing throws.
-            dir += BeltedorStruct.AdminRightTop(BeltedorAllVar.BeltedorHtglCd.Split(',')[34] + "管理中心");
+            dir += HdhStruct.AdminRightTop(BeltedorAllVar.BeltedorHtglCd.Split(',')[34] + "管理中心");
 
 
-            dir += BeltedorStruct.AdminRightL();
-            dir += BeltedorStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[12], "module.aspx?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb", trclass0[0], target0, "icon-list-menu");
+            dir += HdhStruct.AdminRightL();
+            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[12], "module.aspx?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb", trclass0[0], target0, "icon-list-menu");
 
 
-            dir += BeltedorStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[17], "Hdhadmin.aspx?CallalorDalvobex=ggb&CallalorAllCs=" + CallalorAllCs, trclass0[1], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[17], "Hdhadmin.aspx?CallalorDalvobex=ggb&CallalorAllCs=" + CallalorAllCs, trclass0[1], target0, "icon-list-menu");
 
-            dir += BeltedorStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[20], "Hdhadmin.aspx?CallalorDalvobex=wzlj&CallalorAllCs=" + CallalorAllCs, trclass0[2], target0, "icon-list-menu");
-
-
-            dir += BeltedorStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[35], "Hdhadmin.aspx?CallalorDalvobex=getlbt&CallalorAllCs=" + CallalorAllCs, trclass0[3], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[20], "Hdhadmin.aspx?CallalorDalvobex=wzlj&CallalorAllCs=" + CallalorAllCs, trclass0[2], target0, "icon-list-menu");
 
 
+            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[35], "Hdhadmin.aspx?CallalorDalvobex=getlbt&CallalorAllCs=" + CallalorAllCs, trclass0[3], target0, "icon-list-menu");
 
 
 
-            dir += BeltedorStruct.AdminRightR();//右部分结束-------
-            dir += BeltedorStruct.AdminRightFot();//尾
+
+
+            dir += HdhStruct.AdminRightR();//右部分结束-------
+            dir += HdhStruct.AdminRightFot();//尾
             return dir;
 
 

@@ -36,13 +36,13 @@ namespace AldaRa.AppCode
             string strBuPlId = "0";
             string strBuPl = "00";
             string strSql = "";
-            strsbHtml.Append(BeltedorStruct.AdminRightTop(""));
-            strsbHtml.Append(BeltedorStruct.AdminRightL());
-            strsbHtml.Append(BeltedorStruct.FunAnBackHref("所有模型", strAdminHref, "auto"));
-            strsbHtml.Append(BeltedorStruct.FunAnBackHref("新增模型", strAdminHref + "&CallalorType=add", "auto"));
-            strsbHtml.Append(BeltedorStruct.AdminRightR());
+            strsbHtml.Append(HdhStruct.AdminRightTop(""));
+            strsbHtml.Append(HdhStruct.AdminRightL());
+            strsbHtml.Append(HdhStruct.FunAnBackHref("所有模型", strAdminHref, "auto"));
+            strsbHtml.Append(HdhStruct.FunAnBackHref("新增模型", strAdminHref + "&CallalorType=add", "auto"));
+            strsbHtml.Append(HdhStruct.AdminRightR());
 
-            strsbHtml.Append(BeltedorStruct.AdminRightL());
+            strsbHtml.Append(HdhStruct.AdminRightL());
             switch (AldaRaFun.FunRequest("CallalorType"))
             {
                 case "addok":
@@ -292,13 +292,13 @@ namespace AldaRa.AppCode
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strSm) + "</td>\n");
                                 strsbHtml.Append("<td height=\"30\" align='center'>\n");
 
-                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, strAdminHref + "&CallalorType=add&CallalorId=" + numId, "anblue", "auto", ""));
+                                strsbHtml.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, strAdminHref + "&CallalorType=add&CallalorId=" + numId, "anblue", "auto", ""));
                                 if (boolTopQx)
                                 {
-                                    strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, strAdminHref + "&CallalorType=del&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    strsbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, strAdminHref + "&CallalorType=del&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                                 }
-                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∧", strAdminHref + "&CallalorType=upp&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-                                strsbHtml.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∨", strAdminHref + "&CallalorType=dnn&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                strsbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", strAdminHref + "&CallalorType=upp&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                strsbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", strAdminHref + "&CallalorType=dnn&CallalorId=" + numId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                 strsbHtml.Append("</td>\n");
                                 strsbHtml.Append("</tr>\n");
                             }
@@ -308,8 +308,8 @@ namespace AldaRa.AppCode
                     break;
             }
 
-            strsbHtml.Append(BeltedorStruct.AdminRightR());
-            strsbHtml.Append(BeltedorStruct.AdminRightFot());
+            strsbHtml.Append(HdhStruct.AdminRightR());
+            strsbHtml.Append(HdhStruct.AdminRightFot());
             return strsbHtml.ToString();
         }
 

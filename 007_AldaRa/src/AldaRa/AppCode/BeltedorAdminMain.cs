@@ -377,8 +377,8 @@ namespace AldaRa.AppCode
             }
             // The renumber link asks for confirmation in the browser, then reloads the stored
             // return address with CallalorType=setord.
-            mrdata += BeltedorStruct.AdminRightTop("子栏目名称管理与维护  <a href='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=setord' class='anoneblue' onclick=\"checkclick('确定重新排列？');\">重新排列</a>");
-            mrdata += BeltedorStruct.AdminRightL();
+            mrdata += HdhStruct.AdminRightTop("子栏目名称管理与维护  <a href='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=setord' class='anoneblue' onclick=\"checkclick('确定重新排列？');\">重新排列</a>");
+            mrdata += HdhStruct.AdminRightL();
             mrdata += "<table class=\"lb\" cellspacing=\"0\">\n";
             mrdata += "<form action=\"?action=ok\" method=\"post\">\n";
             mrdata += "<tr class='bjsls'>";
@@ -424,18 +424,18 @@ namespace AldaRa.AppCode
             mrdata += "<td ><b class='white'>新增栏目：</a></td>\n";
             // Blank row for adding. It posts CallalorType=add with CallalorId 0, so the insert
             // path runs.
-            mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorMc", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
-            mrdata += "<td>" + BeltedorStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
-            mrdata += "<td>" + BeltedorStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorMc", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>" + HdhStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>" + HdhStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
             if (BeltedorGetData.GetCsYn("donforsitehtml"))
             {
-                mrdata += "<td width=\"10\"></td><td>\n" + BeltedorStruct.BtnSubList("CallalorMlm", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+                mrdata += "<td width=\"10\"></td><td>\n" + HdhStruct.BtnSubList("CallalorMlm", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
             }
             else
             {
                 // Without static output the folder field is still posted, but empty. The add
                 // handler then builds the folder name from the name's spelling.
-                mrdata += BeltedorStruct.BtnSubHide("CallalorMlm", "");
+                mrdata += HdhStruct.BtnSubHide("CallalorMlm", "");
             }
             if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
             {
@@ -466,12 +466,12 @@ namespace AldaRa.AppCode
                 {
                     // When the selector is hidden, the value read from the parent section is
                     // posted instead. New sub-sections then inherit the parent's template.
-                    mrdata += BeltedorStruct.BtnSubHide("CallalorPcmb", donforpcmb);
+                    mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                 }
             }
             else
             {
-                mrdata += BeltedorStruct.BtnSubHide("CallalorPcmb", donforpcmb);
+                mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
             }
             if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
             {
@@ -498,17 +498,17 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    mrdata += BeltedorStruct.BtnSubHide("CallalorSjmb", donforsjmb);
+                    mrdata += HdhStruct.BtnSubHide("CallalorSjmb", donforsjmb);
                 }
             }
             else
             {
-                mrdata += BeltedorStruct.BtnSubHide("CallalorSjmb", donforsjmb);
+                mrdata += HdhStruct.BtnSubHide("CallalorSjmb", donforsjmb);
             }
-            mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoBt", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
-            mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoGjc", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
-            mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoMs", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
-            mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorUrl", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoBt", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoGjc", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoMs", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
+            mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorUrl", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
             mrdata += "<td>";
             mrdata += "<select size=1 name=\"CallalorYn\" style=\"width:90%;\">";
             // One option per YesNo enum value. The option value is the number the add handler
@@ -522,11 +522,11 @@ namespace AldaRa.AppCode
             mrdata += "<td>";
             // Hidden fields carry the section, the view and the action, because the form posts to
             // "?action=ok" without the list query string.
-            mrdata += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
-            mrdata += BeltedorStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-            mrdata += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
-            mrdata += BeltedorStruct.BtnSubHide("CallalorType", "add");
-            mrdata += BeltedorStruct.BtnSubHide("CallalorId", "0");
+            mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
+            mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
+            mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+            mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
+            mrdata += HdhStruct.BtnSubHide("CallalorId", "0");
             mrdata += "</td></tr>\n";
             mrdata += "</form>\n";
             //代码结束
@@ -557,16 +557,16 @@ namespace AldaRa.AppCode
                     mrdata += "<tr>\n";
                     mrdata += "<td width=\"10\"></td>"; 
                     mrdata += "<td ><b class='white'>修改：" + idno + "</a></td>\n";
-                    mrdata += "<td>" + BeltedorStruct.BtnSubList("CallalorMc", fermc, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    mrdata += "<td>" + BeltedorStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    mrdata += "<td>" + BeltedorStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>" + HdhStruct.BtnSubList("CallalorMc", fermc, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>" + HdhStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>" + HdhStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
                     if (BeltedorGetData.GetCsYn("donforsitehtml"))
                     {
-                        mrdata += "<td width=\"10\"></td><td>" + BeltedorStruct.BtnSubList("CallalorMlm", donformlm, "text\" style=\"width:100px;", "", "") + "</td>\n";
+                        mrdata += "<td width=\"10\"></td><td>" + HdhStruct.BtnSubList("CallalorMlm", donformlm, "text\" style=\"width:100px;", "", "") + "</td>\n";
                     }
                     else
                     {
-                        mrdata += BeltedorStruct.BtnSubHide("CallalorMlm", donformlm);
+                        mrdata += HdhStruct.BtnSubHide("CallalorMlm", donformlm);
                     }
                     if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
                     {
@@ -595,12 +595,12 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            mrdata += BeltedorStruct.BtnSubHide("CallalorPcmb", donforpcmb);
+                            mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                         }
                     }
                     else
                     {
-                        mrdata += BeltedorStruct.BtnSubHide("CallalorPcmb", donforpcmb);
+                        mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                     }
                     if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
                     {
@@ -627,17 +627,17 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            mrdata += BeltedorStruct.BtnSubHide("CallalorSjmb", donforsjmb);
+                            mrdata += HdhStruct.BtnSubHide("CallalorSjmb", donforsjmb);
                         }
                     }
                     else
                     {
-                        mrdata += BeltedorStruct.BtnSubHide("CallalorSjmb", donforsjmb);
+                        mrdata += HdhStruct.BtnSubHide("CallalorSjmb", donforsjmb);
                     }
-                    mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoBt", donforseobt, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoGjc", donforseogjc, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorSeoMs", donforseoms, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    mrdata += "<td>\n" + BeltedorStruct.BtnSubList("CallalorUrl", CallalorLmdz, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoBt", donforseobt, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoGjc", donforseogjc, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorSeoMs", donforseoms, "text\" style=\"width:80px;", "", "") + "</td>\n";
+                    mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorUrl", CallalorLmdz, "text\" style=\"width:80px;", "", "") + "</td>\n";
                     mrdata += "<td>";
                     mrdata += "<select size=1 name=\"CallalorYn\" style=\"width:90%;\">";
                     foreach (int iii in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
@@ -656,16 +656,16 @@ namespace AldaRa.AppCode
                     mrdata += "</select>";
                     mrdata += "</td>";
                     mrdata += "<td>";
-                    mrdata += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
-                    mrdata += BeltedorStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                    mrdata += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
-                    mrdata += BeltedorStruct.BtnSubHide("CallalorType", "add");
-                    mrdata += BeltedorStruct.BtnSubHide("CallalorId", idno);
+                    mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
+                    mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
+                    mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
+                    mrdata += HdhStruct.BtnSubHide("CallalorId", idno);
                     // Delete, move-up and move-down are plain links with a confirm prompt. Each
                     // reuses the stored return address plus its action and id.
-                    mrdata += BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                    mrdata += BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                    mrdata += BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                     mrdata += "</td></tr>\n";
                     mrdata += "<tr>";
                     mrdata += "<td></td>";
@@ -735,8 +735,8 @@ namespace AldaRa.AppCode
                 }
             }
             mrdata += "</table>\n";
-            mrdata += BeltedorStruct.AdminRightR();
-            mrdata += BeltedorStruct.AdminRightFot();
+            mrdata += HdhStruct.AdminRightR();
+            mrdata += HdhStruct.AdminRightFot();
             return mrdata;
         }
 

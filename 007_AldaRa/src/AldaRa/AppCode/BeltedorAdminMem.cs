@@ -78,11 +78,11 @@ namespace AldaRa.AppCode
 					// textarea or inject markup into the admin page.
 					sb.Append("<td><textarea name='BeltedorGetLr' style='width:96%;height:300px;margin:10px 2%;'>"+HttpUtility.HtmlEncode(CallalorHtml)+"</textarea></td>\n");
 					sb.Append("</tr>\n");
-					sb.Append("<tr><td></td><td>" + TalraRa.BeltedorStruct.BtnSubList("提交修改", "提交修改", "submit\" onclick=\"clickcheck('确定修改？在修改之前请备份，修改一无法恢复！');", "an", "") + "</td><td></td>");
-					sb.Append(BeltedorStruct.BtnSubHide("CallalorKenbest", CallalorKenbest) + BeltedorStruct.BtnSubHide("CallalorType", CallalorType));
+					sb.Append("<tr><td></td><td>" + TalraRa.HdhStruct.BtnSubList("提交修改", "提交修改", "submit\" onclick=\"clickcheck('确定修改？在修改之前请备份，修改一无法恢复！');", "an", "") + "</td><td></td>");
+					sb.Append(HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
 					// The hidden fields send "dok" and the chosen device back, so the next request
 					// takes the save branch for the same file.
-					sb.Append(BeltedorStruct.BtnSubHide("CallalorSubmit", "dok") + BeltedorStruct.BtnSubHide("DGetLx", DGetLx));
+					sb.Append(HdhStruct.BtnSubHide("CallalorSubmit", "dok") + HdhStruct.BtnSubHide("DGetLx", DGetLx));
 					sb.Append("</form>");
 					sb.Append("</table>");
                     break;

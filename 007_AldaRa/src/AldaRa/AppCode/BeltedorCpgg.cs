@@ -39,15 +39,15 @@ namespace AldaRa.AppCode
 
             string Donforxh;//主键分类ID
 
-            re = re + BeltedorStruct.AdminRightTop("商品规格管理中心");
-            re = re + BeltedorStruct.AdminRightL();
-            re = re + BeltedorStruct.FunAnBackHref("规格属性名列表", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+            re = re + HdhStruct.AdminRightTop("商品规格管理中心");
+            re = re + HdhStruct.AdminRightL();
+            re = re + HdhStruct.FunAnBackHref("规格属性名列表", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
 
-            re = re + BeltedorStruct.AdminRightR();
+            re = re + HdhStruct.AdminRightR();
 
 
 
-            re = re + BeltedorStruct.AdminRightL();
+            re = re + HdhStruct.AdminRightL();
 
 
             switch (CallalorClass2)
@@ -284,9 +284,9 @@ namespace AldaRa.AppCode
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
-                        re = re + BeltedorStruct.BtnSubHide("CallalorType", "addok");
-                        re = re + BeltedorStruct.BtnSubHide("CallalorLb", CallalorClass);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
+                        re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
                         re = re + "</tr>\n";
                         re = re + "</form>";
@@ -323,9 +323,9 @@ namespace AldaRa.AppCode
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
-                        re = re + BeltedorStruct.BtnSubHide("CallalorType", "addok");
-                        re = re + BeltedorStruct.BtnSubHide("CallalorLb", CallalorClass);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
+                        re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
                         re = re + "</tr>\n";
                         re = re + "</form>";
@@ -398,28 +398,28 @@ namespace AldaRa.AppCode
 
                             re = re + "<td height=\"30\" align='center'>\n";
                             re = re + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            re = re + BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
-                            re = re + BeltedorStruct.BtnSubHide("CallalorType", "addok");
-                            re = re + BeltedorStruct.BtnSubHide("CallalorLb", CallalorClass);
+                            re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                            re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
+                            re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                             // Every existing row posts its CallalorId, so submitting it edits rather
                             // than inserts.
-                            re = re + BeltedorStruct.BtnSubHide("CallalorId", Donforxh);
+                            re = re + HdhStruct.BtnSubHide("CallalorId", Donforxh);
                             // Deleting a name also drops its columns, which the confirmation text
                             // warns about.
-                            re = re + BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
-                            re = re + BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                            re = re + BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
                             if (CallalorClass == "0")
                             {
                                 // A name row links to its own values by passing its id as
                                 // CallalorLb.
-                                re = re + BeltedorStruct.FunAnBackHrefCss(HdhxmClass.Zlm, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + Donforxh + "", "anonered", "auto","");
+                                re = re + HdhStruct.FunAnBackHrefCss(HdhxmClass.Zlm, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + Donforxh + "", "anonered", "auto","");
                             }
                             else
                             {
                                 // CallalorFromId carries the value id and the parent id, joined by a
                                 // comma.
-                                re = re + BeltedorStruct.FunAnBackHrefCss("选取图片", "?CallalorKenbest=sck&get=ok&lx=ggsx&CallalorFromId=" + Donforxh + "," + CallalorClass + "", "anonered", "auto","");
+                                re = re + HdhStruct.FunAnBackHrefCss("选取图片", "?CallalorKenbest=sck&get=ok&lx=ggsx&CallalorFromId=" + Donforxh + "," + CallalorClass + "", "anonered", "auto","");
                             }
                             re = re + "</td>\n";
 
@@ -452,9 +452,9 @@ namespace AldaRa.AppCode
 
             // Closes the right panel opened before the switch. This runs for every action,
             // including the ones that end in a message or a redirect call.
-            re = re + BeltedorStruct.AdminRightR();
+            re = re + HdhStruct.AdminRightR();
 
-            re = re + BeltedorStruct.AdminRightFot();
+            re = re + HdhStruct.AdminRightFot();
 
             return re;
         }

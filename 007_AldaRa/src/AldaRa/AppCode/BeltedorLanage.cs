@@ -48,21 +48,21 @@ namespace AldaRa.AppCode
             string[] langzdcdt = Regex.Split(langzdcd, TalraRa.BeltedorAllVar.SysFormFglDxm);
 
             //主体部分
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightTop("语言管理中心");
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightL();
-            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHref("语言版本维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=bbwh", "auto");
-            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHref("语言内容维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref), "auto");
+            langstr = langstr + TalraRa.HdhStruct.AdminRightTop("语言管理中心");
+            langstr = langstr + TalraRa.HdhStruct.AdminRightL();
+            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言版本维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=bbwh", "auto");
+            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言内容维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref), "auto");
 
             langstr = langstr + "<div class='lsfixed'>";
             langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
             langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.FunRequest("CallalorGjc") + "\" />";
             langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
-            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
             langstr = langstr + "</form>";
             langstr = langstr + "</div>";
 
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightR();
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightL();
+            langstr = langstr + TalraRa.HdhStruct.AdminRightR();
+            langstr = langstr + TalraRa.HdhStruct.AdminRightL();
 
             switch (RequestDB)
             {
@@ -325,9 +325,9 @@ namespace AldaRa.AppCode
                             langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", RequestDB);
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("DMbSj", "addok");
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
                             langstr = langstr + "</td>\n";
                             langstr = langstr + "</tr>\n";
                             langstr = langstr + "</form>";
@@ -348,23 +348,23 @@ namespace AldaRa.AppCode
                                     langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                                     langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
-                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", RequestDB);
-                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("DMbSj", "addok");
-                                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorId", langstrid);
-                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
-                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
-                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
                                     if (langstrzd != "y")
                                     {
-                                        langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("设为默认语言", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=def&CallalorId=" + langstrid, "anblue", "确定设为站点默认语言？\\n\\n\\n设定后原默认语言将取消！");
+                                        langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("设为默认语言", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=def&CallalorId=" + langstrid, "anblue", "确定设为站点默认语言？\\n\\n\\n设定后原默认语言将取消！");
                                     }
                                     else
                                     {
                                         langstr = langstr + "<span class=\"anonered\" >默认站点语言</span> ";
                                     }
-                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("导入", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=drbb&CallalorDoId=" + langstrid, "anblue", "确认导入此版本？");
-                                    langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("导出", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dcbb&CallalorDoId=" + langstrid, "anblue", "确认导出此版本？");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导入", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=drbb&CallalorDoId=" + langstrid, "anblue", "确认导入此版本？");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导出", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dcbb&CallalorDoId=" + langstrid, "anblue", "确认导出此版本？");
                                     langstr = langstr + "</td>\n";
                                     langstr = langstr + "</tr>\n";
                                     langstr = langstr + "</form>";
@@ -583,8 +583,8 @@ namespace AldaRa.AppCode
                     }
                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                     langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
-                    langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "addok");
+                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
                     langstr = langstr + "</td>\n";
                     langstr = langstr + "</tr>\n";
                     langstr = langstr + "</form>";
@@ -666,12 +666,12 @@ namespace AldaRa.AppCode
                             }
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorType", "addok");
-                            langstr = langstr + TalraRa.BeltedorStruct.BtnSubHide("CallalorId", langstrid);
-                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
-                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
-                            langstr = langstr + TalraRa.BeltedorStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
                             langstr = langstr + "</td>\n";
                             langstr = langstr + "</tr>\n";
                             langstr = langstr + "</form>";
@@ -681,8 +681,8 @@ namespace AldaRa.AppCode
                     langstr = langstr + BeltedorGetFun.FunGetPage(langrcrows, langpagesize, pagenow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref));
                     break;
             }
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightR();
-            langstr = langstr + TalraRa.BeltedorStruct.AdminRightFot();
+            langstr = langstr + TalraRa.HdhStruct.AdminRightR();
+            langstr = langstr + TalraRa.HdhStruct.AdminRightFot();
             return langstr;
         }
     }

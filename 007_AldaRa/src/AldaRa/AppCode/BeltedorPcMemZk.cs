@@ -50,39 +50,39 @@ namespace AldaRa.AppCode
             switch (CallalorWgZt)
             {
                 case "y":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "n":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "d":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "t":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
                     break;
                 default:
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
             }
             outstr += "</dl>";
@@ -223,7 +223,7 @@ namespace AldaRa.AppCode
                     if (string.IsNullOrEmpty(CallalorTp) || CallalorTp == "0")
                     {
                         HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkZp + "：</b></td><td align=\"left\">\n";
-                        HtmlStr += BeltedorStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "");
+                        HtmlStr += HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "");
                         HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     }
                     else
@@ -231,11 +231,11 @@ namespace AldaRa.AppCode
                         HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkZp + "：</b></td><td align=\"left\"><img src='" + BeltedorUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
                     }
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkXm + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
                     Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                     if (AldaRaData.CountCmd(Sql) == 0)
                     {
-                        HtmlStr += BeltedorStruct.BtnSubHide("CallalorZlb", "0");
+                        HtmlStr += HdhStruct.BtnSubHide("CallalorZlb", "0");
                     }
                     else
                     {
@@ -269,57 +269,57 @@ namespace AldaRa.AppCode
                         HtmlStr += "</select>\n";
 
                     }
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorPcmb", CallalorPcmb);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorSjmb", CallalorSjmb);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorPcmb", CallalorPcmb);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorSjmb", CallalorSjmb);
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.Zkqy + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorEig", CallalorEig, "text\"  required \"", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorEig", CallalorEig, "text\"  required \"", "dsrk", "");
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.Zkxb + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorNin", CallalorNin, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorNin", CallalorNin, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"110\" ><b>" + Xm.Gjc + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style='width:390px;'", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style='width:390px;'", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td ><b>" + Xm.ZkQkyl + "：</b></td><td align=\"left\"><textarea name=\"CallalorZy\" class=\"dsrk\" >\n" + CallalorZy + "</textarea></td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.Fbsj + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorSj", CallalorSj, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorSj", CallalorSj, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkCsrq + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorStr", CallalorStr, "date", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorStr", CallalorStr, "date", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkZzrq + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorEnd", CallalorEnd, "date", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorEnd", CallalorEnd, "date", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkFqxm + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorTwo", CallalorTwo, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorTwo", CallalorTwo, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkMqxm + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorOne", CallalorOne, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorOne", CallalorOne, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkJdlbj + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorFor", CallalorFor, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorFor", CallalorFor, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.Zkjtzz + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorThr", CallalorThr, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorThr", CallalorThr, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkYzbm + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorFiv", CallalorFiv, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorFiv", CallalorFiv, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkJtqtcy + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorSix", CallalorSix, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorSix", CallalorSix, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkJtzysr + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorZro", CallalorZro, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorZro", CallalorZro, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkXgmmjd + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorSev", CallalorSev, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorSev", CallalorSev, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkCkzzbz + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorYhj", CallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年";
+                    HtmlStr += HdhStruct.BtnSubList("CallalorYhj", CallalorYhj, "text", "xsrk", "") + BeltedorAllDd.Yuan + "/年";
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.ZkSjly + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorLy", CallalorLy, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorLy", CallalorLy, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += "<script type=\"text/javascript\" charset=\"utf-8\" src=\"../admin/ueditor.config.js\"></script>\n";
@@ -336,12 +336,12 @@ namespace AldaRa.AppCode
                     HtmlStr += "</script>\n";
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorType", "aok");
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorYn", istuijian);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorId", CallalorId);
+                    HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
+                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr = HtmlStr + "" + "" + "" + "";
                     HtmlStr += "</form>\n";
@@ -476,24 +476,24 @@ namespace AldaRa.AppCode
                     switch (DMs)
                     {
                         case "6":
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_blue", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_blue", "auto", "");
                             break;
                         case "5":
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_blue", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_blue", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
                             break;
                         case "1":
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_blue", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_blue", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
                             break;
                         default:
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
-                            HtmlStr += BeltedorStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("待支付捐款", tiaozhuan + "&DMs=1", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("已完成捐款", tiaozhuan + "&DMs=5", "xan_huise", "auto", "");
+                            HtmlStr += HdhStruct.FunAnBackHrefCss("异常终止捐款", tiaozhuan + "&DMs=6", "xan_huise", "auto", "");
                             break;
                     }
                     tiaozhuan = tiaozhuan + "&DMs=" + DMs;
@@ -706,39 +706,39 @@ namespace AldaRa.AppCode
             switch (CallalorWgZt)
             {
                 case "y":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "n":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "d":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "t":
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
                     break;
                 default:
-                    outstr += BeltedorStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += BeltedorStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
             }
             outstr += "</dl>";
@@ -880,7 +880,7 @@ namespace AldaRa.AppCode
                     if (string.IsNullOrEmpty(CallalorTp) || CallalorTp == "0")
                     {
                         HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkZp + "：</b></td><td align=\"left\">\n";
-                        HtmlStr += BeltedorStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "");
+                        HtmlStr += HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "");
                         HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     }
                     else
@@ -888,11 +888,11 @@ namespace AldaRa.AppCode
                         HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkZp + "：</b></td><td align=\"left\"><img src='" + BeltedorUpWj.UpWj_Djml + CallalorTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n";
                     }
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>物品名称：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
                     Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                     if (AldaRaData.CountCmd(Sql) == 0)
                     {
-                        HtmlStr += BeltedorStruct.BtnSubHide("CallalorZlb", "0");
+                        HtmlStr += HdhStruct.BtnSubHide("CallalorZlb", "0");
                     }
                     else
                     {
@@ -926,31 +926,31 @@ namespace AldaRa.AppCode
                         HtmlStr += "</select>\n";
 
                     }
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorPcmb", CallalorPcmb);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorSjmb", CallalorSjmb);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorPcmb", CallalorPcmb);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorSjmb", CallalorSjmb);
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"110\" ><b>" + Xm.Gjc + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style='width:390px;'", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style='width:390px;'", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td ><b>摘要描述：</b></td><td align=\"left\"><textarea name=\"CallalorZy\" class=\"dsrk\" >\n" + CallalorZy + "</textarea></td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>" + Xm.Fbsj + "：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorSj", CallalorSj, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorSj", CallalorSj, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>物品数量：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorTwo", CallalorTwo, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorTwo", CallalorTwo, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>联系人：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorOne", CallalorOne, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorOne", CallalorOne, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>联系方式：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorFor", CallalorFor, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorFor", CallalorFor, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>联系地址：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorThr", CallalorThr, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorThr", CallalorThr, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td><b>数据来源：</b></td><td align=\"left\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("CallalorLy", CallalorLy, "text", "dsrk", "");
+                    HtmlStr += HdhStruct.BtnSubList("CallalorLy", CallalorLy, "text", "dsrk", "");
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += "<script type=\"text/javascript\" charset=\"utf-8\" src=\"../admin/ueditor.config.js\"></script>\n";
@@ -967,12 +967,12 @@ namespace AldaRa.AppCode
                     HtmlStr += "</script>\n";
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
-                    HtmlStr += BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorType", "aok");
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorYn", istuijian);
-                    HtmlStr += BeltedorStruct.BtnSubHide("CallalorId", CallalorId);
+                    HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
+                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
+                    HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
                     HtmlStr += "</td><td width=\"10\"></td></tr>\n";
                     HtmlStr = HtmlStr + "" + "" + "" + "";
                     HtmlStr += "</form>\n";

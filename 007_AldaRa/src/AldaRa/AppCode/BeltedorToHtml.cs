@@ -40,7 +40,7 @@ namespace AldaRa.AppCode
                 CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
                 CallalorLr = Htl.GarleVexContentListLabel(CallalorLr, Hegr);
                 CallalorLr = CallalorLr.Replace("\"../", "\"" + H_GetBeltedor.CallalorSsMl);
-                CallalorLr = BeltedorDoDef.BeltedorRunIsOk(CallalorLr);
+                CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr);
             }
             return CallalorLr;
         }

@@ -144,7 +144,7 @@ namespace AldaRa.AppCode
                     Naidaran[1] = "allan_red";
                     break;
             }
-            if (HdhNumVar.DUpOverQx == HdhGetFun.FunGetAdminQx())
+            if (BeltedorNumVar.DUpOverQx == BeltedorGetFun.FunGetAdminQx())
             {
                 strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[0], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=lxgl", Naidaran[0], "auto", "");
             }
@@ -159,7 +159,7 @@ namespace AldaRa.AppCode
                     strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[4], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=gjjk", Naidaran[4], "auto", "");
                 }
                 //认证用户
-                if ((CallalorLb == "0" && CallalorTy == "y" || CallalorLb == "1") && CallalorLbLx == "wx" || (HdhGetFun.FunTopQxOk() || CallalorLbLx == "xzh"))
+                if ((CallalorLb == "0" && CallalorTy == "y" || CallalorLb == "1") && CallalorLbLx == "wx" || (BeltedorGetFun.FunTopQxOk() || CallalorLbLx == "xzh"))
                 {
                     strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[5], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=wdcd", Naidaran[5], "auto", "");
                 }
@@ -167,7 +167,7 @@ namespace AldaRa.AppCode
                 {
                     strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=mbxx", Naidaran[7], "auto", "");
                 }
-                strd += HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.BrivaRaCd.Split(',')[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=ghgzh", Naidaran[6], HdhTs.Ghjrgzh);
+                strd += HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.BrivaRaCd.Split(',')[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=ghgzh", Naidaran[6], BeltedorTs.Ghjrgzh);
 
             }
             strd += "</td><td valign=\"top\">";
@@ -198,7 +198,7 @@ namespace AldaRa.AppCode
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + GetAccessToken(CallalorLbLx);
                             AldaRaWebRequest.DGetPostUrlData(CallalorId, "post", "text/html", "utf-8");
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Cgscjl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         case "set":
                             HdhAdminMain.AdminIsDemo();
@@ -208,7 +208,7 @@ namespace AldaRa.AppCode
                                     CallalorId = HdhApiWx.CallalorXtszMenu(GetAccessToken(CallalorLbLx));
                                     if (CallalorId.IndexOf("ok") >= 0)
                                     {
-                                        CallalorMc = HdhSetTs.Tsxx_Czcg;
+                                        CallalorMc = BeltedorSetTs.Tsxx_Czcg;
                                     }
                                     else
                                     {
@@ -219,7 +219,7 @@ namespace AldaRa.AppCode
                                     CallalorId = HdhApiXzh.CallalorXtszMenu(GetAccessToken(CallalorLbLx));
                                     if (CallalorId.IndexOf("ok") >= 0)
                                     {
-                                        CallalorMc = HdhSetTs.Tsxx_Czcg;
+                                        CallalorMc = BeltedorSetTs.Tsxx_Czcg;
                                     }
                                     else
                                     {
@@ -254,7 +254,7 @@ namespace AldaRa.AppCode
                                     AldaRaFun.FunHistoryBack("一级菜单限制在7个汉字或14个英文字段范围之内！");
                                 }
                             }
-                            HdhGetSub.SubEmptyBack(CallalorId, HdhSetTs.Tsxx_Mcbnwk);
+                            HdhGetSub.SubEmptyBack(CallalorId, BeltedorSetTs.Tsxx_Mcbnwk);
                             if (CallalorXh != "0")
                             {
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
@@ -291,7 +291,7 @@ namespace AldaRa.AppCode
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                 if (AldaRaData.CountCmd(sql) > 0)
@@ -306,7 +306,7 @@ namespace AldaRa.AppCode
                                 sql = "insert into " + HdhAllVar.SjkQz() + "CallalorGzcd (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
@@ -329,7 +329,7 @@ namespace AldaRa.AppCode
                             }
                             sql = "delete from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         case "upp":
                         case "dnn":
@@ -365,7 +365,7 @@ namespace AldaRa.AppCode
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         default:
                             sql = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorLb>0";
@@ -411,7 +411,7 @@ namespace AldaRa.AppCode
                             }
                             strd += "</select>";
                             strd += "</td><td>\n";
-                            strd += HdhStruct.BtnSubList("tj", HdhSetAn.An_Zj, "submit", "anonered", "");
+                            strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Zj, "submit", "anonered", "");
                             strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                             strd += HdhStruct.BtnSubHide("DMbSj", "add");
@@ -479,7 +479,7 @@ namespace AldaRa.AppCode
                                     }
                                     strd += "</select>";
                                     strd += "</td><td>\n";
-                                    strd += HdhStruct.BtnSubList("tj", HdhSetAn.An_Xg, "submit", "anonered", "");
+                                    strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Xg, "submit", "anonered", "");
                                     strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                     strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                     strd += HdhStruct.BtnSubHide("DMbSj", "add");
@@ -493,9 +493,9 @@ namespace AldaRa.AppCode
                                     {
                                         strd += HdhStruct.FunAnBackHrefCss("选指向模块", "?" + HdhAllVar.HdhVarZblm + "=url&DoLx=menu&CallalorFromId=" + CallalorId, "anonered", "auto", "");
                                     }
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td></tr>\n";
                                     strd += "</form>\n";
                                 }
@@ -528,7 +528,7 @@ namespace AldaRa.AppCode
                         CallalorYn = CallalorTime.ToString();
                         sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + CallalorMrYn + "',CallalorAccessTime='" + CallalorYn + "' where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
                         AldaRaData.ExecuteCmd(sql);
-                        AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                         break;
                     }
                     sql = "select CallalorAccessToken,CallalorAccessTime From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
@@ -546,7 +546,7 @@ namespace AldaRa.AppCode
                     HdhAdminMain.AdminIsDemo();
                     sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 case "xzch":
                     CallalorLx = AldaRaFun.FunRequest("CallalorLx").ToString();
@@ -555,7 +555,7 @@ namespace AldaRa.AppCode
                     AldaRaData.ExecuteCmd(sql);
                     sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + FunSqlText(CallalorLx) + "' And CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 case "gzhhf":
                     HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
@@ -626,7 +626,7 @@ namespace AldaRa.AppCode
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
@@ -651,7 +651,7 @@ namespace AldaRa.AppCode
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "lb":
                             HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&DMbSj=" + DMbSj;
@@ -681,7 +681,7 @@ namespace AldaRa.AppCode
                                         sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sql) > 0)
                                         {
-                                            AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                            AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                         }
                                         sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                         if (AldaRaData.CountCmd(sql) > 0)
@@ -696,7 +696,7 @@ namespace AldaRa.AppCode
                                         sql = "insert into " + HdhAllVar.SjkQz() + "CallalorHflb (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
                                     }
                                     AldaRaData.ExecuteCmd(sql);
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "del":
                                     HdhAdminMain.AdminIsDemo();
@@ -710,7 +710,7 @@ namespace AldaRa.AppCode
                                     }
                                     sql = "delete from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                     break;
                                 case "upp":
                                 case "dnn":
@@ -746,7 +746,7 @@ namespace AldaRa.AppCode
                                         sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
                                         AldaRaData.ExecuteCmd(sql);
                                     }
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                     break;
                                 case "gzwm":
                                     HdhAdminMain.AdminIsDemo();
@@ -759,7 +759,7 @@ namespace AldaRa.AppCode
                                     AldaRaData.ExecuteCmd(sql);
                                     sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxgz":
                                     HdhAdminMain.AdminIsDemo();
@@ -770,7 +770,7 @@ namespace AldaRa.AppCode
                                     AldaRaData.ExecuteCmd(sql);
                                     sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "tyhf":
                                     HdhAdminMain.AdminIsDemo();
@@ -783,7 +783,7 @@ namespace AldaRa.AppCode
                                     AldaRaData.ExecuteCmd(sql);
                                     sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxty":
                                     HdhAdminMain.AdminIsDemo();
@@ -794,7 +794,7 @@ namespace AldaRa.AppCode
                                     AldaRaData.ExecuteCmd(sql);
                                     sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 default:
                                     CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
@@ -821,7 +821,7 @@ namespace AldaRa.AppCode
                                         strd += "</select>";
                                     }
                                     strd += "</td><td>\n";
-                                    strd += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", "");
+                                    strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                     strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                     strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                     strd += HdhStruct.BtnSubHide("DMbSj", DMbSj);
@@ -879,7 +879,7 @@ namespace AldaRa.AppCode
                                                 strd += "</select>";
                                             }
                                             strd += "</td><td>\n";
-                                            strd += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", "");
+                                            strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                             strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                             strd += HdhStruct.BtnSubHide("DMbSj", DMbSj);
@@ -890,9 +890,9 @@ namespace AldaRa.AppCode
                                             {
                                                 strd += HdhStruct.FunAnBackHrefCss("管理关键词", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorId, "anonered", "auto", "");
                                             }
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=del&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=upp&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=dnn&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                             if (CallalorLx != "0")
                                             {
                                                 strd += HdhStruct.FunAnBackHrefCss("增加回复", (AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorId + "&DMbSj=add").Replace("&DMbSj=" + DMbSj, ""), "anonegreen", "auto", "");
@@ -943,7 +943,7 @@ namespace AldaRa.AppCode
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorMrYn + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorPl>=0 and CallalorLb=" + CallalorMrYn;
                                 if (AldaRaData.CountCmd(sql) > 0)
@@ -958,7 +958,7 @@ namespace AldaRa.AppCode
                                 sql = "insert into " + HdhAllVar.SjkQz() + "CallalorHflr (CallalorMc,CallalorTp,CallalorLr,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "','" + FunSqlText(CallalorYn) + "'," + CallalorPl + "," + CallalorMrYn + ")";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorMrYn);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorMrYn);
                             break;
                         case "add":
                             CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
@@ -1057,7 +1057,7 @@ namespace AldaRa.AppCode
                             strd += "<tr><td width=10></td>";
                             strd += "<td witdh=100></td>";
                             strd += "<td>";
-                            strd += HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "antjk", "");
+                            strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                             strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                             strd += HdhStruct.BtnSubHide("CallalorLx", CallalorLx);
@@ -1108,15 +1108,15 @@ namespace AldaRa.AppCode
                                     strd += "</td>\n";
                                     strd += "<td><textarea style='width:200px;height:40px;'>" + CallalorDh + "</textarea></td>\n";
                                     strd += "<td>";
-                                    strd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + CallalorId, "anblue", "auto", "");
+                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + CallalorId, "anblue", "auto", "");
                                     if (CallalorLxSx == "news")
                                     {
                                         strd += HdhStruct.FunAnBackHrefCss("获取图片", "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=gzhhf&CallalorFromId=" + CallalorId, "anblue", "auto", "");
                                     }
                                     strd += HdhStruct.FunAnBackHrefCss("获取网址", "?" + HdhAllVar.HdhVarZblm + "=url&DoLx=gzh&CallalorFromId=" + CallalorId, "anblue", "auto", "");
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td>\n";
                                     strd += "<td width=10></td></tr>";
                                     strd += "</form>\n";
@@ -1137,7 +1137,7 @@ namespace AldaRa.AppCode
                             sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set Callalor" + CallalorLx + "='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
                             AldaRaData.ExecuteCmd(sql);
                         }
-                        AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                         break;
                     }
                     sql = "select CallalorGzt,CallalorEwm From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
@@ -1214,7 +1214,7 @@ namespace AldaRa.AppCode
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorXh + " And CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorDh='" + FunSqlText(CallalorMrYn) + "',CallalorYn='" + FunSqlText(CallalorKq) + "',CallalorMrYn='" + FunSqlText(CallalorMr) + "',CallalorLb=" + CallalorLxTemp + "  where CallalorId=" + CallalorXh;
                             }
@@ -1223,7 +1223,7 @@ namespace AldaRa.AppCode
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
@@ -1238,7 +1238,7 @@ namespace AldaRa.AppCode
                                 sql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorPl,CallalorLb,CallalorDh) values('" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorKq) + "','" + FunSqlText(CallalorMr) + "'," + CallalorPl + "," + CallalorLxTemp + ",'" + FunSqlText(CallalorMrYn) + "')";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         case "add":
                             string CallalorCopy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")).ToString();
@@ -1336,7 +1336,7 @@ namespace AldaRa.AppCode
                             strd += "</td>\n";
                             strd += "</tr>\n";
                             strd += "<tr>\n";
-                            strd += "<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"an\"></td>\n";
+                            strd += "<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n";
                             strd += "</tr>\n";
                             strd += "<input type='hidden' value='" + CallalorKenbest + "' name='" + HdhAllVar.HdhVarZblm + "' />\n";
                             strd += "<input type='hidden' value='" + CallalorGzptType + "' name='CallalorType' />\n";
@@ -1350,7 +1350,7 @@ namespace AldaRa.AppCode
                             CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
                             sql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
@@ -1374,7 +1374,7 @@ namespace AldaRa.AppCode
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
@@ -1399,7 +1399,7 @@ namespace AldaRa.AppCode
                                 sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         default:
                             strd += "<p>" + HdhStruct.FunAnBackHrefCss("增加新公公众平台类型", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=add", "anblue", "auto", "") + "</p>";
@@ -1450,11 +1450,11 @@ namespace AldaRa.AppCode
                                     }
                                     strd += "</td>\n";
                                     strd += "<td height=\"30\" align='center'>\n";
-                                    strd += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorId=" + CallalorXh, "anblue", "auto", "");
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Copy, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorCopy=" + CallalorXh, "anblue", HdhSetTs.Tsxx_Qdfzcxm);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=del&CallalorId=" + CallalorXh, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=upp&CallalorId=" + CallalorXh, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=dnn&CallalorId=" + CallalorXh, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorId=" + CallalorXh, "anblue", "auto", "");
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Copy, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorCopy=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdfzcxm);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=del&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=upp&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=dnn&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td>\n";
                                     strd += "</tr>\n";
                                 }
@@ -1497,7 +1497,7 @@ namespace AldaRa.AppCode
                         sql = "insert into " + HdhAllVar.SjkQz() + "CallalorGzjk(CallalorSsPt,CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYyid,CallalorYyms) values('" + CallalorLbLx + "','" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorGzh) + "','" + FunSqlText(CallalorYsid) + "','" + FunSqlText(CallalorToken) + "','" + FunSqlText(CallalorYx) + "','" + FunSqlText(CallalorGjrz) + "'," + CallalorLx + ",'" + FunSqlText(CallalorGzwz) + "','" + FunSqlText(CallalorJbjs) + "','" + FunSqlText(CallalorYyid) + "','" + FunSqlText(CallalorYyms) + "')";
                     }
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 default:
                     CallalorPtMc = "";

@@ -111,7 +111,7 @@ namespace AldaRa.AppCode
                     CallalorQuery = "update " + HdhAllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx;
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     CallalorCss = "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss;
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorCss);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorCss);
                     break;
                 case "upgg":
                     CallalorKenbestLrId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLrId")).ToString();
@@ -150,13 +150,13 @@ namespace AldaRa.AppCode
                     if (CallalorKenbestLrId == "0")
                     {
                         CallalorAdminHtml += "if(thisform.CallalorLb.value.length==0){\n";
-                        CallalorAdminHtml += "alert('" + HdhSetTs.Tsxx_Qxzfl + "');\n";
+                        CallalorAdminHtml += "alert('" + BeltedorSetTs.Tsxx_Qxzfl + "');\n";
                         CallalorAdminHtml += "thisform.CallalorLb.focus();\n";
                         CallalorAdminHtml += "return false;\n";
                         CallalorAdminHtml += "}\n";
                     }
                     CallalorAdminHtml += "if(thisform.CallalorMc.value.length==0 || thisform.CallalorMc.value.length>30){\n";
-                    CallalorAdminHtml += "alert('" + HdhSetTs.Tsxx_Qlrbtqkzzssgzf + "');\n";
+                    CallalorAdminHtml += "alert('" + BeltedorSetTs.Tsxx_Qlrbtqkzzssgzf + "');\n";
                     CallalorAdminHtml += "thisform.CallalorMc.focus();\n";
                     CallalorAdminHtml += "return false;\n";
                     CallalorAdminHtml += "}\n";
@@ -191,7 +191,7 @@ namespace AldaRa.AppCode
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorLrId", CallalorKenbestLrId);
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorLbId", CallalorCss);
-                    CallalorAdminHtml += HdhStruct.BtnSubList("", HdhSetAn.An_Xzzl, "submit", "an", "");
+                    CallalorAdminHtml += HdhStruct.BtnSubList("", BeltedorSetAn.An_Xzzl, "submit", "an", "");
                     CallalorAdminHtml += "</td><td width=\"10\"align='center'></td></tr>\n";
                     CallalorAdminHtml += "</form>\n";
                     CallalorAdminHtml += "</table>\n";
@@ -228,7 +228,7 @@ namespace AldaRa.AppCode
                             {
                                 if (CallalorWj.Substring(0, 4).Trim().ToLower() != "http" && CallalorWj.Substring(0, 8).Trim().ToLower() == "upfiles/")
                                 {
-                                    CallalorWj = HdhUpWj.UpWj_Djml + CallalorWj;
+                                    CallalorWj = BeltedorUpWj.UpWj_Djml + CallalorWj;
                                 }
                             }
                             catch
@@ -277,7 +277,7 @@ namespace AldaRa.AppCode
                     CallalorTm = AldaRaFun.FunRequestPost("HdhPhones" + i + "m");
                     if (CallalorTpData.Length > 20)
                     {
-                        CallalorWj = HdhUpFile.Base64ToImage(CallalorTpData, HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, "", "jpg").Replace(HdhUpWj.UpWj_Djml, "");
+                        CallalorWj = HdhUpFile.Base64ToImage(CallalorTpData, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, "", "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
                         CallalorQuery = "insert into " + HdhAllVar.SjkQz() + "CallalorZjLb(CallalorWz,CallalorTp,CallalorTm,CallalorPl) values(" + DtempOne + ",'" + CallalorWj + "','" + (CallalorTm ?? "").Replace("'", "''") + "'," + CallalorPl.ToString() + ")";
                         AldaRaData.ExecuteCmd(CallalorQuery);
                         CallalorPl++;

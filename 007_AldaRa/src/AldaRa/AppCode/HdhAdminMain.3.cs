@@ -50,7 +50,7 @@ namespace AldaRa.AppCode
 
             HdhGetSub.SubRunValue();
 
-            bool boolTopOk = HdhGetFun.FunTopQxOk();
+            bool boolTopOk = BeltedorGetFun.FunTopQxOk();
 
             hdhToLabel.SetDefDir();
 
@@ -59,7 +59,7 @@ namespace AldaRa.AppCode
             int HdhIDList = 1;
             // The admin level returned here drives the branch at the menu body: below 2 or 9 means
             // the full menu, anything else means per-entry permissions.
-            int j = HdhGetFun.FunGetAdminQx();
+            int j = BeltedorGetFun.FunGetAdminQx();
             string HdhGlLx = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
             var Hdhzlm = HdhDoDef.GetMainCom();
             string sqlCmd;

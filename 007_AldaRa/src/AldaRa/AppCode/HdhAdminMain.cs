@@ -64,7 +64,7 @@ namespace AldaRa.AppCode
             string HdhStrQueryStr = HdhQueryStr + "&HdhTo=html";
             string HdhStrHdhPageDq = AldaRaFun.FunRequest("HdhTo");
             string HdhStrupage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DYm")).ToString();
-            HdhToHtml My_HdhToHtml = new HdhToHtml();
+            BeltedorToHtml My_HdhToHtml = new BeltedorToHtml();
             HdhAllCw My_HdhAllCw = new HdhAllCw();
             HdhAdminMain = HdhStruct.AdminRightTop("静态文件生成管理中心");
             // The column name that the "html" branch reads from the session (SesGetPcSjDir) is set
@@ -101,7 +101,7 @@ namespace AldaRa.AppCode
                         // The inner query picks the template-set column configured for this WeChat
                         // user. The outer query turns it into the template folder name
                         // (CallalorWj).
-                        HdhStrpcxxsql = "select " + HdhGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrXym = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrXym, "CallalorWj");
                         HdhStrpcxxsql = "select CallalorSm from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + HdhStrMbmc + "'";
@@ -121,7 +121,7 @@ namespace AldaRa.AppCode
                         // HdhStrPcXx starts empty, so this is the save root. Each level below
                         // appends its directory name plus HdhZfjFxg.
                         HdhStrPcXx = HdhStrPcXx + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrpcxxsql = "select " + HdhGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrMbmc = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrMbmc, "CallalorWj");
                         // The levels are told apart by the first zero id. Dej=0 means a
@@ -205,7 +205,7 @@ namespace AldaRa.AppCode
                             FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorSj");
                             SqlStr = "select CallalorSj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorSj");
-                            HdhStrPcXx = HdhGetFun.HdhGetJtFileName(HdhStrgdsi);
+                            HdhStrPcXx = BeltedorGetFun.BeltedorGetJtFileName(HdhStrgdsi);
                         }
                         AldaRaFun.FunGetSesVal(HdhAllVar.SysDirTemp);
                         HdhStrBasePath = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);

@@ -45,10 +45,10 @@ namespace AldaRa.AppCode
             int CallalorFieldIndex;
             int CallalorCjCount;
             int pdcsnum;
-            HdhEmailMbSet HdhEmailMb11 = new HdhEmailMbSet();
+            BeltedorEmailMbSet HdhEmailMb11 = new BeltedorEmailMbSet();
             FieldHyCallalorHysj Hdonforhysj; Hdonforhysj = new FieldHyCallalorHysj();
             FieldCallalorXtsz Hdonforxtsz; Hdonforxtsz = new FieldCallalorXtsz();
-            bool boolHdonforhdhkqyjgn = HdhEmailMb11.HdhIsEmailOk(3);
+            bool boolHdonforhdhkqyjgn = HdhEmailMb11.BeltedorIsEmailOk(3);
             bool boolCallalorSendEmail = false;
             GetHdh Hgethdh = new GetHdh(); Hgethdh.SetBoolWebSiteFunction();
             string CallalorHysql = "";
@@ -140,8 +140,8 @@ namespace AldaRa.AppCode
                 #region::"一级菜单"
                 Str.Append(HdhStruct.AdminRightTop("会员管理中心"));
                 Str.Append(HdhStruct.AdminRightL());
-                HdhGetSub.DoCreateMk(HdhSetMk.Hyjcxy);
-                HdhGetSub.DoCreateMk(HdhSetMk.Hyewmgz);
+                HdhGetSub.DoCreateMk(BeltedorSetMk.Hyjcxy);
+                HdhGetSub.DoCreateMk(BeltedorSetMk.Hyewmgz);
                 switch (donforhuiyuanMclx)
                 {
                     case "pccss": CallalorCss[8] = "an_red"; break;
@@ -407,10 +407,10 @@ namespace AldaRa.AppCode
                             民族标签：[code:donformz]
                             籍贯地址标签：[code:donforjgdz]
                             ";
-                            Str.Append(HdhGetData.DoModiMk(HdhSetMk.Hyewmgz, "text", "DMbSj", CallalorHyMbSj, CallalorTextTitle1));
+                            Str.Append(HdhGetData.DoModiMk(BeltedorSetMk.Hyewmgz, "text", "DMbSj", CallalorHyMbSj, CallalorTextTitle1));
                             break;
                         default:
-                            Str.Append(HdhGetData.DoModiMk(HdhSetMk.Hyjcxy, "html", "DMbSj", "", ""));
+                            Str.Append(HdhGetData.DoModiMk(BeltedorSetMk.Hyjcxy, "html", "DMbSj", "", ""));
                             break;
                     }
                     break;
@@ -451,7 +451,7 @@ namespace AldaRa.AppCode
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn='" + CallalorSqlStr(CallalorZdYn) + "',CallalorDjz=" + CallalorDjz + ",CallalorSjJf=" + CallalorHdhhy + ",CallalorCsJf=" + CallalorHdhfz + ",CallalorCsJe=" + CallalorHdhzf + ",CallalorGwZk=" + CallalorHdhwl + ",CallalorLb=" + CallalorZbId + "  where CallalorId=" + CallalorId + "";
                             }
@@ -459,11 +459,11 @@ namespace AldaRa.AppCode
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
@@ -477,7 +477,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorPl,CallalorLb,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "','" + CallalorSqlStr(CallalorMbLx) + "','" + CallalorSqlStr(CallalorZdYn) + "'," + CallalorDjz + "," + CallalorHdhhy + "," + CallalorHdhfz + "," + CallalorHdhzf + "," + CallalorHdhwl + "," + CallalorWzPl2 + "," + CallalorZbId + "," + Hdonforxtsz.CallalorSz + ")";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -647,7 +647,7 @@ namespace AldaRa.AppCode
                                 Str.Append("<input type=\"hidden\" name=\"CallalorCsJe\" value=\"" + CallalorHdhzf + "\"><input type=\"hidden\" name=\"CallalorGwZk\" value=\"" + CallalorHdhwl + "\">");
                             }
                             Str.Append("<tr>\n");
-                            Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"an\"></td>\n");
+                            Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
                             Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
@@ -661,7 +661,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
@@ -685,7 +685,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
@@ -710,7 +710,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -798,11 +798,11 @@ namespace AldaRa.AppCode
                                         Str.Append("<td align='center'>" + Hdonforxtsz.CallalorSz + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
                                     Str.Append(HdhStruct.FunAnBackHrefCssTsxx("复制会员级别", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorCopy=" + CallalorId + "", "anblue", "确定复制此模块？\\n \\n复制后请填写正确的资料以便于区别。"));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -842,7 +842,7 @@ namespace AldaRa.AppCode
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn=" + CallalorZdYn + ",CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  where CallalorId=" + CallalorId + "";
                             }
@@ -850,11 +850,11 @@ namespace AldaRa.AppCode
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
@@ -868,7 +868,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorMrYn,CallalorZdYn,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorSqlStr(CallalorMbLx) + "'," + CallalorZdYn + "," + Hdonforxtsz.CallalorSz + ")";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -1008,7 +1008,7 @@ namespace AldaRa.AppCode
                             {
                                 Str.Append("<input type='hidden' value='0' name='CallalorZdYn' />\n");
                             }
-                            Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"an\"></td>\n");
+                            Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
                             Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
@@ -1022,7 +1022,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
@@ -1046,7 +1046,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
@@ -1071,7 +1071,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -1125,10 +1125,10 @@ namespace AldaRa.AppCode
                                         Str.Append("<td align='center'>" + System.Enum.GetName(typeof(AldaRaEnum.ZeroYn), (AldaRaFun.FunGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -1171,7 +1171,7 @@ namespace AldaRa.AppCode
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  ,CallalorDh='" + CallalorQylm + "' where CallalorId=" + CallalorId + "";
                             }
@@ -1179,11 +1179,11 @@ namespace AldaRa.AppCode
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
@@ -1197,7 +1197,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorQylm + "')";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -1266,7 +1266,7 @@ namespace AldaRa.AppCode
                             Str.Append("</select><span class=\"ts\">*隐藏后，用户将无选择此区域。</span>");
                             Str.Append("</td>\n");
                             Str.Append("</tr>\n");
-                            Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"an\"></td>\n");
+                            Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
                             Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
@@ -1280,7 +1280,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
@@ -1304,7 +1304,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
@@ -1329,7 +1329,7 @@ namespace AldaRa.AppCode
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -1361,10 +1361,10 @@ namespace AldaRa.AppCode
                                     }
                                     Str.Append("</td>\n");
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -1468,10 +1468,10 @@ namespace AldaRa.AppCode
                                 CallalorHtmlNa = CallalorHtmlNa + " <br>";
                                 if (boolCallalorSendEmail == true)
                                 {
-                                    CallalorEmailRe = HdhEmailMb.HdhEmailSend(Hdonforhysj._CallalorYh, "0", 2, CallalorHtmlNa, "0");
+                                    CallalorEmailRe = BeltedorEmailMb.HdhEmailSend(Hdonforhysj._CallalorYh, "0", 2, CallalorHtmlNa, "0");
                                 }
                             }
-                            AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         default:
                             Hdonforhysj.setFieldCallalorHysj(callalorYh, "CallalorYh");
@@ -1681,7 +1681,7 @@ namespace AldaRa.AppCode
                             Str.Append("</tr>\n");
                             #endregion;
                             Str.Append("<tr>\n");
-                            Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"antjk\"></td>\n");
+                            Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"antjk\"></td>\n");
                             Str.Append("</tr>\n");
                             Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
@@ -1712,7 +1712,7 @@ namespace AldaRa.AppCode
                                     CallalorEmail = AldaRaData.GetFieldValue(CallalorHysql, "CallalorDzyj").Trim();
                                     if (CallalorEmail.Trim().IndexOf("@") > 3)
                                     {
-                                        CallalorSendRe = CallalorSendRe + HdhEmailMb.HdhEmailSend(CallalorEmail, "1", 3, "", "0");
+                                        CallalorSendRe = CallalorSendRe + BeltedorEmailMb.HdhEmailSend(CallalorEmail, "1", 3, "", "0");
                                         System.Threading.Thread.Sleep(200);
                                     }
                                 }
@@ -1743,7 +1743,7 @@ namespace AldaRa.AppCode
                             AldaRaFun.FunTsxx("操作错误，请选择要操作的选项！", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                     }
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"删除会员"
@@ -1752,7 +1752,7 @@ namespace AldaRa.AppCode
                     CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
                     CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"密码置初"
@@ -1765,7 +1765,7 @@ namespace AldaRa.AppCode
                     Hdonforhysj._CallalorMm = AldaRaFun.FunGetMd5(CallalorTitMp);
                     CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorMm='" + Hdonforhysj._CallalorMm + "'  where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.CallalorOver(HdhEmailMb.HdhEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
+                    AldaRaFun.CallalorOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
                     break;
                 #endregion;
                 #region::"会员头像"
@@ -1788,7 +1788,7 @@ namespace AldaRa.AppCode
                         case "ok":
                             break;
                         case "sc":
-                            CallalorWzUrl = HdhUpWj.UpWj_Djml + CallalorWzUrl;
+                            CallalorWzUrl = BeltedorUpWj.UpWj_Djml + CallalorWzUrl;
                             HdhGetSub.DoDeleteFile(CallalorWzUrl);
                             CallalorWzUrl = "n";
                             break;
@@ -1798,7 +1798,7 @@ namespace AldaRa.AppCode
                     }
                     CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorTp='" + CallalorSqlStr(CallalorWzUrl) + "'  where CallalorId=" + CallalorId + "";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"捐款明细"
@@ -1997,7 +1997,7 @@ namespace AldaRa.AppCode
                         }
                     }
                     Str.Append("</tbody></table>\n");
-                    Str.Append(HdhGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
                     break;
                 #endregion;
                 #region::"微信二维码"
@@ -2057,7 +2057,7 @@ namespace AldaRa.AppCode
                     {
                         case "email":
                             callalorYh = AldaRaFun.FunRequest("CallalorYh");
-                            AldaRaFun.CallalorOver(HdhEmailMb.HdhEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
+                            AldaRaFun.CallalorOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
                             break;
                     }
                     break;
@@ -2220,9 +2220,9 @@ namespace AldaRa.AppCode
                             Str.Append("<table width=\"100%\" cellpadding=\"2\" >");
                             Str.Append("<tr>");
                             Str.Append("<td width=\"64\" style='border:0px;' valign=\"top\">");
-                            if (((HdhUpWj.UpWj_Djml) + CallalorWzUrl.Replace("|n", "").Trim()).Length > 5)
+                            if (((BeltedorUpWj.UpWj_Djml) + CallalorWzUrl.Replace("|n", "").Trim()).Length > 5)
                             {
-                                Str.Append("<img src='" + (HdhUpWj.UpWj_Djml) + "" + CallalorHtml(CallalorWzUrl.Replace("|n", "")) + "' width=64 height=64 onerror=\"this.src='../member/images/user.png';\">");
+                                Str.Append("<img src='" + (BeltedorUpWj.UpWj_Djml) + "" + CallalorHtml(CallalorWzUrl.Replace("|n", "")) + "' width=64 height=64 onerror=\"this.src='../member/images/user.png';\">");
                             }
                             else
                             {
@@ -2230,8 +2230,8 @@ namespace AldaRa.AppCode
                             }
                             if (CallalorWzUrl.IndexOf("|n") >= 0)
                             {
-                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=ok&CallalorId=" + CallalorId + "", "", HdhSetTs.Tsxx_Qdshtg));
-                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=sc&CallalorId=" + CallalorId + "", "", HdhSetTs.Tsxx_Qdsccjl));
+                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=ok&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdshtg));
+                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=sc&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdsccjl));
                             }
                             Str.Append("</td>");
                             Str.Append("<td style='border:0px;' valign=\"top\">");
@@ -2310,10 +2310,10 @@ namespace AldaRa.AppCode
                                     Str.Append("<a class='anoneblue' onclick=\"OpenIframeNo('推送邮件','400','400','hdhadmin.aspx?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=" + callalorYh + "','modelLable')\">推送邮件</a>");
                                 }
                             }
-                            Str.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                             Str.Append(HdhStruct.FunAnBackHrefCss("管理", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=login&CallalorYh=" + callalorYh + "", "anblue\" target=\"_blank", "auto", ""));
                             Str.Append("<a class='anoneblue' onclick=\"OpenIframeNo('密码置初','400','400','hdhadmin.aspx?CallalorKenbest=mem&CallalorType=mmzc&CallalorYh=" + callalorYh + "','modelLable')\">密码置初</a>");
-                            Str.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=scwz&CallalorId=" + CallalorId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
+                            Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=scwz&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                             if (Hgethdh._boolDonforhdhzxzkgl)
                             {
                                 Str.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=zkmx&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
@@ -2354,7 +2354,7 @@ namespace AldaRa.AppCode
                     Str.Append("<input type=submit value='提交' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n");
                     Str.Append("</div>\n");
                     Str.Append("</form>\n");
-                    Str.Append(HdhGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
                     Str.Append("<div id=\"modelLable\"></div>");
                     #endregion;
                     break;

@@ -78,7 +78,7 @@ namespace AldaRa.AppCode
 							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz(CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorWxUser) values('" + SqlStr(CallalorMc1) + "','" + SqlStr(CallalorQz) + "','" + SqlStr(CallalorBy) + "'," + CallalorXfhg + ",'" + SqlStr(CallalorXfmm) + "','" + HdhAllVar.WxUser + "')";
 						}
 						AldaRaData.ExecuteCmd(CallalorSql);
-						AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll + "&HdhLx=" + CallalorLx);
+						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll + "&HdhLx=" + CallalorLx);
 					}
 					else
 					{
@@ -151,7 +151,7 @@ namespace AldaRa.AppCode
 							AldaRaData.ExecuteCmd(CallalorSql);
 							CallalorDfou = (AldaRaFun.FunGetNum(CallalorDfou) + 1).ToString();
 						}
-						AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Cgzjhyk.Replace(HdhAllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
+						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgzjhyk.Replace(HdhAllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
 					}
 					else
 					{
@@ -211,10 +211,10 @@ namespace AldaRa.AppCode
                     sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[2], CallalorLsll + "&HdhDo=2", CallalorZcss.Split(HdhAllVar.VarFglDh)[2], "auto", ""));
                     sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[3], CallalorLsll + "&HdhDo=3", CallalorZcss.Split(HdhAllVar.VarFglDh)[3], "auto", ""));
                     sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[4], CallalorLsll + "&HdhDo=4", CallalorZcss.Split(HdhAllVar.VarFglDh)[4], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[5], CallalorLsll + "&HdhDo=5", CallalorZcss.Split(HdhAllVar.VarFglDh)[5], HdhSetTs.Tsxx_Qcsywyjl));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[5], CallalorLsll + "&HdhDo=5", CallalorZcss.Split(HdhAllVar.VarFglDh)[5], BeltedorSetTs.Tsxx_Qcsywyjl));
                     sbHtml.Append("<form action=\"?action=ok\" method=\"post\"><b>卡号或用户名：</b><br>");
                     sbHtml.Append(HdhStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style=\"width:90%;",""));
-                    sbHtml.Append(HdhStruct.BtnSubList("", HdhSetAn.An_Tj, "submit", "\" style=\"width:90%;",""));
+                    sbHtml.Append(HdhStruct.BtnSubList("", BeltedorSetAn.An_Tj, "submit", "\" style=\"width:90%;",""));
                     sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
                     sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + "</form>");
                     sbHtml.Append("</td><td valign=\"top\">");
@@ -229,19 +229,19 @@ namespace AldaRa.AppCode
 							CallalorDtwo = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString() ;
 							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYn='" + SqlStr(CallalorDone) + "' Where CallalorId=" + CallalorDtwo + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						
 						case "zc":
 							CallalorDone = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
 							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYh='n' Where CallalorId=" + CallalorDone + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 
 						case "5":
 							AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorYh='n' and CallalorWxUser='" + HdhAllVar.WxUser + "'");
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 
 						default:
@@ -340,17 +340,17 @@ namespace AldaRa.AppCode
 									sbHtml.Append("<td>" + CallalorDnie + "</td>\n");
 									sbHtml.Append("<td>");
 									if (CallalorDfou != "n")
-                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Zc, CallalorLsll + "&HdhDo=zc&CallalorId=" + CallalorDone, "anblue", HdhSetTs.Tsxx_Qdzcwwyq));
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Zc, CallalorLsll + "&HdhDo=zc&CallalorId=" + CallalorDone, "anblue", BeltedorSetTs.Tsxx_Qdzcwwyq));
 									if (CallalorDfiv == "y")
-                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sd, CallalorLsll + "&HdhDo=zt&CallalorZt=n&CallalorId=" + CallalorDone, "anblue", HdhSetTs.Tsxx_Gbcgn));
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sd, CallalorLsll + "&HdhDo=zt&CallalorZt=n&CallalorId=" + CallalorDone, "anblue", BeltedorSetTs.Tsxx_Gbcgn));
 									else
-                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Qiy, CallalorLsll + "&HdhDo=zt&CallalorZt=y&CallalorId=" + CallalorDone, "anonered", HdhSetTs.Tsxx_Kqcgn));
+                                        sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Qiy, CallalorLsll + "&HdhDo=zt&CallalorZt=y&CallalorId=" + CallalorDone, "anonered", BeltedorSetTs.Tsxx_Kqcgn));
 									sbHtml.Append("</td>\n");
 									sbHtml.Append("<td></td></tr>\n");
 								}
 							}
 							sbHtml.Append("</table>\n");
-							sbHtml.Append(HdhGetFun.FunGetPage(CallalorRsCount, CallalorPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+							sbHtml.Append(BeltedorGetFun.FunGetPage(CallalorRsCount, CallalorPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
 							break;
 					}
 					sbHtml.Append("</td></tr>\n</table>\n");
@@ -411,7 +411,7 @@ namespace AldaRa.AppCode
 								CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorZcss);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorZcss);
 							break;
 						
 						case "zlr":
@@ -477,7 +477,7 @@ namespace AldaRa.AppCode
 							sbHtml.Append("</script>\n");
                             sbHtml.Append("</td><td width=\"10\"></td></tr>\n");
                             sbHtml.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-							sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+							sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
 							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
 							sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
@@ -497,7 +497,7 @@ namespace AldaRa.AppCode
 							AldaRaData.ExecuteCmd(CallalorSql);
 							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorNum;
 							AldaRaData.ExecuteCmd(CallalorSql);
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						case "upp":
 							CallalorId = AldaRaFun.FunRequest("CallalorId");
@@ -518,7 +518,7 @@ namespace AldaRa.AppCode
 								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						case "dnn":
 							CallalorId = AldaRaFun.FunRequest("CallalorId");
@@ -541,7 +541,7 @@ namespace AldaRa.AppCode
 								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						
 						case "add":
@@ -575,7 +575,7 @@ namespace AldaRa.AppCode
 								CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorHy) values('" + SqlStr(CallalorId) + "'," + CallalorLr + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','y')";
 							}
 							AldaRaData.ExecuteCmd(CallalorSql);
-							AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 
 						default:
@@ -585,7 +585,7 @@ namespace AldaRa.AppCode
 							sbHtml.Append("<tr>\n");
 							sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
 							sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", "", "text", "", "") + "</td><td>\n");
-							sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+							sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
 							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
@@ -605,16 +605,16 @@ namespace AldaRa.AppCode
 									sbHtml.Append("<tr>\n");
 									sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
 									sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text", "", "") + "</td><td>\n");
-									sbHtml.Append(HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+									sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
 									sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
 									sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
 									sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
 									sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
 									sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "add"));
 									sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", CallalorId));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=del&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Qdsccjl));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=upp&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xqyyw));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=dnn&CallalorId=" + CallalorId, "anblue", HdhSetTs.Tsxx_Xhyyw));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
 									sbHtml.Append("</td></tr>\n");
 									sbHtml.Append("</form>\n");
 								}
@@ -631,7 +631,7 @@ namespace AldaRa.AppCode
 						CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsz set Callalor" + CallalorDo + "='n' Where CallalorWxUser='" + HdhAllVar.WxUser + "'";
 						AldaRaData.ExecuteCmd(CallalorSql);
 					}
-					AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, CallalorLsll);
+					AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 					break;
 				default:
 		            CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
@@ -671,9 +671,9 @@ namespace AldaRa.AppCode
 		            sbHtml.Append("<tr><td width=\"10\"></td>\n");
 		            sbHtml.Append("<td width=\"130\">");
 		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[5], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hyktp", "xan_blue", "auto", ""));
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=tp", "xan_blue", HdhSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=tp", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
 		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[7], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hykbj", "xan_blue", "auto", ""));
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=bj", "xan_blue", HdhSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=bj", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
 		            sbHtml.Append("</td>\n<td>");
 		            sbHtml.Append("<div class='cardcenter' >");
 		            sbHtml.Append("<div class='card'>");

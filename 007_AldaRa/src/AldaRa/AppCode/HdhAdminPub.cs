@@ -69,7 +69,7 @@ namespace AldaRa.AppCode
                         Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId1 + " And CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
-                            AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                            AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
                         Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorYn='" + SqlStr(CallalorYn) + "',CallalorWbz='" + SqlStr(CallalorWbz) + "',CallalorLb=" + CallalorZbm + "  where CallalorId=" + CallalorId1;
                     }
@@ -78,12 +78,12 @@ namespace AldaRa.AppCode
                         Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
-                            AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                            AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
                         Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
-                            AldaRaFun.FunHistoryBack(HdhSetTs.Tsxx_Sjyjcz);
+                            AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
 
                         Callalor02 = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbm;
@@ -99,7 +99,7 @@ namespace AldaRa.AppCode
                         Callalor02 = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorWbz) values('" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorYn) + "'," + CallalorId + "," + CallalorZbm + ",'" + SqlStr(CallalorWbz) + "')";
                     }
                     AldaRaData.ExecuteCmd(Callalor02);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
                 case "add":
                     object timetiao = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")); //被复制的第三方登录ID
@@ -195,7 +195,7 @@ namespace AldaRa.AppCode
                     strHasZyj += "<td align=\"left\"><input type=\"text\" name=\"CallalorAppKey\" value=\"" + CallalorAppKey + "\"></td>\n";
                     strHasZyj += "</tr>\n";
                     strHasZyj += "<tr>\n";
-                    strHasZyj += "<td></td><td colspan=2><input type=\"submit\" value=\"" + HdhSetAn.An_Tj + "\" class=\"an\"></td>\n";
+                    strHasZyj += "<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n";
                     strHasZyj += "</tr>\n";
                     strHasZyj += "<input type='hidden' value='" + CallalorDalvobex + "' name='" + HdhAllVar.HdhVarZblm + "' />\n";
                     strHasZyj += "<input type='hidden' value='" + CallalorType + "' name='CallalorType' />\n";
@@ -212,7 +212,7 @@ namespace AldaRa.AppCode
                     Callalor02 = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
                     AldaRaData.ExecuteCmd(Callalor02);
 
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 case "upp":
@@ -238,7 +238,7 @@ namespace AldaRa.AppCode
                         Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Callalor02);
                     }
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 case "dnn":
@@ -263,7 +263,7 @@ namespace AldaRa.AppCode
                         Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Callalor02);
                     }
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 default:
@@ -289,10 +289,10 @@ namespace AldaRa.AppCode
                             if (CallalorYn == "y") { strHasZyj += Xm.Zc; } else { strHasZyj += Xm.Yc; }
                             strHasZyj += "</td>\n";
                             strHasZyj += "<td height=\"30\" align='center'>\n";
-                            strHasZyj += HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorId1, "anblue", "auto", "");
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorId1, "anblue", HdhSetTs.Tsxx_Qdsccjl);
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorId1, "anblue", HdhSetTs.Tsxx_Xqyyw);
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorId1, "anblue", HdhSetTs.Tsxx_Xhyyw);
+                            strHasZyj += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorId1, "anblue", "auto", "");
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                             strHasZyj += "</td>\n";
                             strHasZyj += "</tr>\n";
                         }
@@ -318,7 +318,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\r\n";
             strCallalorLogin += "             <head>\r\n";
             strCallalorLogin += "             <meta name=\"renderer\" content=\"webkit\"><meta http-equiv='Content-Type' content='text/html; charset=utf-8'>\r\n";
-            strCallalorLogin += "             <title>" + CsXt01.CallalorGs + HdhSetMk.Htglzx + "</title>\r\n";
+            strCallalorLogin += "             <title>" + CsXt01.CallalorGs + BeltedorSetMk.Htglzx + "</title>\r\n";
             strCallalorLogin += "             </head><meta name=\"keywords\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //关键词
             strCallalorLogin += "             <meta name=\"description\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //描述
             strCallalorLogin += "             <meta name=\"Author\" content=\"Dalvobex\" />\r\n";
@@ -334,7 +334,7 @@ namespace AldaRa.AppCode
             {
                 strCallalorLogin += "<div class=\"yzm\"><input type=\"text\" class=\"yzm\" name=\"CallalorYzm\" value=\"\" /><img src=\"../yzm.aspx\" id=\"Img1\" onclick=\"this.src='../yzm.aspx?aa='+ Math.random()\" class=\"yzm\" style='cursor:pointer;' /></div>";
             }
-            strCallalorLogin += "<span><input type='submit' value='" + HdhSetAn.An_Tj + "' class=\"tjk\" /><input type=\"hidden\" value=\"loginok\" name=\"" + HdhAllVar.HdhVarZblm + "\" /></span>";
+            strCallalorLogin += "<span><input type='submit' value='" + BeltedorSetAn.An_Tj + "' class=\"tjk\" /><input type=\"hidden\" value=\"loginok\" name=\"" + HdhAllVar.HdhVarZblm + "\" /></span>";
             if (CallalorZc)
             {
                 strCallalorLogin += "<span><input type='button' value='注册' class=\"tjk\" onclick=\"location.href='?HdhLx=jc';\" /></span>";
@@ -355,7 +355,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\r\n";
             strCallalorLogin += "             <head>\r\n";
             strCallalorLogin += "             <meta name=\"renderer\" content=\"webkit\"><meta http-equiv='Content-Type' content='text/html; charset=utf-8'>\r\n";
-            strCallalorLogin += "             <title>" + CsXt01.CallalorGs + HdhSetMk.Htglzx + "</title>\r\n";
+            strCallalorLogin += "             <title>" + CsXt01.CallalorGs + BeltedorSetMk.Htglzx + "</title>\r\n";
             strCallalorLogin += "             </head><meta name=\"keywords\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //关键词
             strCallalorLogin += "             <meta name=\"description\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //描述
             strCallalorLogin += "             <meta name=\"Author\" content=\"Dalvobex\" />\r\n";
@@ -400,13 +400,13 @@ namespace AldaRa.AppCode
             strAdminTop += "<META HTTP-EQUIV='Cache-Control' CONTENT='no-cache, must-revalidate'>";
             strAdminTop += "<META HTTP-EQUIV='expires' CONTENT='0'>";
             strAdminTop += "<head>";
-            strAdminTop += "<title>" + CsXt01.CallalorGs + HdhSetMk.Htglzx + "</title>";
+            strAdminTop += "<title>" + CsXt01.CallalorGs + BeltedorSetMk.Htglzx + "</title>";
             strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/" + Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhAdminCssValue), AldaRaFun.FunGetNum(CsXt01.CallalorCss)) + ".css' />";
             strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/ico.css' />";
             strAdminTop += "<script type='text/javascript' charset='utf-8' src='../js/js.js'></script>";
             if (!HdhGetData.GetCsYn("donfortestonline"))
             {
-                AldaRaFun.CallalorWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + HdhGetFun.GetDefaultFile() + "';}</script>");
+                AldaRaFun.CallalorWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
             }
 
             strAdminTop += "</head>";
@@ -677,7 +677,7 @@ namespace AldaRa.AppCode
         public string AldaRaThrMenuSelect(string CallalorZlb, string CallalorAllCs)
         {
 
-            int Callalor01 = HdhGetFun.FunGetAdminQx();
+            int Callalor01 = BeltedorGetFun.FunGetAdminQx();
             string sql_xt_glqx = "";
             string adminname = AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
             HdhAllXm Xm = new HdhAllXm();

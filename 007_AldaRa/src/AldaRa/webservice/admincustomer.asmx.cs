@@ -12,10 +12,10 @@ using TalraRa;
 using TalraRa.PrivaNix;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BrimeRix.HdhInterface;
+using BrimeRix.BeltedorInterface;
 using System.Linq;
-using TalraRa.HdhModel;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorModel;
+using TalraRa.BeltedorEnum;
 using TalraRa.PrivaNix.HdhCrm;
 
 namespace AldaRa.webservice
@@ -32,7 +32,7 @@ namespace AldaRa.webservice
         public admincustomer()
         {
             Gh.SetValue("CallalorPcMb", "y");
-            if (!HdhGetFun.FunAdminLogin(Gh))
+            if (!BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -64,7 +64,7 @@ namespace AldaRa.webservice
             HeKhxx.requestValue();
             if (HeKhxx.CallalorJgid > 0)
             {
-                HdhEnCallalorZzjg zzjg = new HdhEnCallalorZzjg();
+                BeltedorEnCallalorZzjg zzjg = new BeltedorEnCallalorZzjg();
                 zzjg.setValue(HeKhxx.CallalorJgid.ToString(), 1);
                 if (zzjg.CallalorJgbm.Length.Equals(3))
                 {
@@ -121,7 +121,7 @@ namespace AldaRa.webservice
                             CallalorShr = Gh.GhCallalorHdh.Glcy.Admin,
                             CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm,
                             CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh,
-                            CallalorShsm = "原客户级别" + Enum.GetName(typeof(HdhOaEnum.HdhKhjb), CallalorKhxx.CallalorKhjb) + "现在客户级别" + Enum.GetName(typeof(HdhOaEnum.HdhKhjb), HeKhxx.CallalorKhjb)
+                            CallalorShsm = "原客户级别" + Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhjb), CallalorKhxx.CallalorKhjb) + "现在客户级别" + Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhjb), HeKhxx.CallalorKhjb)
                         };
                         ShjlXinZeng.insertValue(ShjlXinZeng);
                     }
@@ -148,7 +148,7 @@ namespace AldaRa.webservice
                     values(
                     '" + SqlText(HeKhxx.CallalorKhmc) + "','" + SqlText(HeKhxx.CallalorYyzzh) + "','" + SqlText(HeKhxx.CallalorLxr) + "','" + SqlText(HeKhxx.CallalorSjh) + "','" + SqlText(HeKhxx.CallalorSsdq) + @"'
                     ,'" + SqlText(HeKhxx.CallalorXxdz) + "','" + SqlText(HeKhxx.CallalorDzyj) + "','" + SqlText(HeKhxx.CallalorKhbj) + "','" + (Gh.GhCallalorHdh.Glcy.Admin) + "'," + HeKhxx.CallalorKhjb.ToString() + @"
-                    ," + ((int)HdhOaEnum.HdhKhlx.正式客户).ToString() + "," + HeKhxx.CallalorJgid.ToString() + ",1,'" + SqlText(HeKhxx.CallalorLxdh) + "','" + SqlText(HeKhxx.CallalorKhsx) + @"'
+                    ," + ((int)BeltedorOaEnum.BeltedorKhlx.正式客户).ToString() + "," + HeKhxx.CallalorJgid.ToString() + ",1,'" + SqlText(HeKhxx.CallalorLxdh) + "','" + SqlText(HeKhxx.CallalorKhsx) + @"'
                     ,'" + SqlText(HeKhxx.CallalorGjr) + "',1," + AldaRaFun.AldaRaGetDateFunction(Gh.AldaRaDataType) + "," + HeKhxx.CallalorBmid.ToString() + @"
                     )";
                     RowsAffected = FennoNor.AldaRaData.ExecuteInsertGetId(CmdText);
@@ -194,7 +194,7 @@ namespace AldaRa.webservice
                     }
                 }
 
-                HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
                 ResultData = "客户信息" + (HeKhxx.CallalorKhid > 0 ? "修改" : "新增") + "成功！";
             }
             else
@@ -225,16 +225,16 @@ namespace AldaRa.webservice
             {
                 CallalorKhxx.setValue(Gh, CallalorKhxx.CallalorKhid);
 
-                Msg = Enum.GetName(typeof(HdhOaEnum.HdhKhlx), CallalorKhxx.CallalorKhlx);
+                Msg = Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), CallalorKhxx.CallalorKhlx);
                 switch (CallalorKhxx.CallalorKhlx)
                 {
-                    case (int)HdhOaEnum.HdhKhlx.正式客户:
+                    case (int)BeltedorOaEnum.BeltedorKhlx.正式客户:
                         ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxsc");
                         break;
-                    case (int)HdhOaEnum.HdhKhlx.中间客户:
+                    case (int)BeltedorOaEnum.BeltedorKhlx.中间客户:
                         ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "zgkhsc");
                         break;
-                    case (int)HdhOaEnum.HdhKhlx.公海客户:
+                    case (int)BeltedorOaEnum.BeltedorKhlx.公海客户:
                         ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "ghkhsc");
                         break;
                     default:
@@ -262,7 +262,7 @@ namespace AldaRa.webservice
             {
                 Msg = AldaRaJson.JsonSuccess((RowsAffected > 0 ? Msg + "：" + CallalorKhxx.CallalorKhmc : "") + "信息删除成功！");
                 CmdText = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + CallalorKhxx.CallalorKhmc + "”的数据";
-                HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), CmdText, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), CmdText, "", "0");
                 HdhEnCallalorShjl ShjlXinZeng = new HdhEnCallalorShjl
                 {
                     CallalorShmk = 1,
@@ -291,41 +291,41 @@ namespace AldaRa.webservice
                 HdhEnCallalorKhxxBhqgz redconTest = new HdhEnCallalorKhxxBhqgz();
                 if (Postd.Contains("HdhKhbhqYn"))
                 {
-                    redconTest.HdhKhbhqYn = AldaRaFun.AldaRaGetNum(jo["HdhKhbhqYn"].ToString());
-                    if (redconTest.HdhKhbhqYn != 1) { redconTest.HdhKhbhqYn = 2; }
+                    redconTest.BeltedorKhbhqYn = AldaRaFun.AldaRaGetNum(jo["HdhKhbhqYn"].ToString());
+                    if (redconTest.BeltedorKhbhqYn != 1) { redconTest.BeltedorKhbhqYn = 2; }
                 }
-                if (redconTest.HdhKhbhqYn.Equals(2))
+                if (redconTest.BeltedorKhbhqYn.Equals(2))
                 {
-                    redconTest.HdhDaysWgd = 0;
-                    redconTest.HdhDaysXhs = 0;
-                    redconTest.HdhDaysWdd = 0;
-                    redconTest.HdhPcycjYn = 2;
-                    redconTest.HdhDayTqts = 0;
+                    redconTest.BeltedorDaysWgd = 0;
+                    redconTest.BeltedorDaysXhs = 0;
+                    redconTest.BeltedorDaysWdd = 0;
+                    redconTest.BeltedorPcycjYn = 2;
+                    redconTest.BeltedorDayTqts = 0;
                 }
                 else
                 {
                     if (Postd.Contains("HdhDaysWgd"))
                     {
-                        redconTest.HdhDaysWgd = AldaRaFun.AldaRaGetNum(jo["HdhDaysWgd"].ToString());
+                        redconTest.BeltedorDaysWgd = AldaRaFun.AldaRaGetNum(jo["HdhDaysWgd"].ToString());
                     }
                     if (Postd.Contains("HdhDaysXhs"))
                     {
-                        redconTest.HdhDaysXhs = AldaRaFun.AldaRaGetNum(jo["HdhDaysXhs"].ToString());
+                        redconTest.BeltedorDaysXhs = AldaRaFun.AldaRaGetNum(jo["HdhDaysXhs"].ToString());
                     }
-                    redconTest.HdhDaysWdd = 0;
+                    redconTest.BeltedorDaysWdd = 0;
                     if (Postd.Contains("HdhDaysWdd"))
                     {
-                        redconTest.HdhDaysWdd = AldaRaFun.AldaRaGetNum(jo["HdhDaysWdd"].ToString());
+                        redconTest.BeltedorDaysWdd = AldaRaFun.AldaRaGetNum(jo["HdhDaysWdd"].ToString());
                     }
-                    redconTest.HdhPcycjYn = 2;
+                    redconTest.BeltedorPcycjYn = 2;
                     if (Postd.Contains("HdhPcycjYn"))
                     {
-                        redconTest.HdhPcycjYn = AldaRaFun.AldaRaGetNum(jo["HdhPcycjYn"].ToString());
-                        if (redconTest.HdhPcycjYn != 1) { redconTest.HdhPcycjYn = 2; }
+                        redconTest.BeltedorPcycjYn = AldaRaFun.AldaRaGetNum(jo["HdhPcycjYn"].ToString());
+                        if (redconTest.BeltedorPcycjYn != 1) { redconTest.BeltedorPcycjYn = 2; }
                     }
                     if (Postd.Contains("HdhDayTqts"))
                     {
-                        redconTest.HdhDayTqts = AldaRaFun.AldaRaGetNum(jo["HdhDayTqts"].ToString());
+                        redconTest.BeltedorDayTqts = AldaRaFun.AldaRaGetNum(jo["HdhDayTqts"].ToString());
                     }
                 }
                 if (redconTest.updateData(redconTest) < 1)
@@ -336,7 +336,7 @@ namespace AldaRa.webservice
                 {
                     strResult = AldaRaJson.JsonSuccess("修改保护期规则成功");
                     string Str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "修改了客户管理的保护期规则。";
-                    HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), Str, "", "0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), Str, "", "0");
                 }
             }
             AldaRaFun.AldaRaOver(strResult);
@@ -355,32 +355,32 @@ namespace AldaRa.webservice
             {
                 if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "qzkhqg") || HdhAdminMain.AdminIsDemoIsTrue(Gh, "ghkhqg"))
                 {
-                    if (HeCallalorKhxx.CallalorKhlx.Equals((int)HdhOaEnum.HdhKhlx.公海客户))
+                    if (HeCallalorKhxx.CallalorKhlx.Equals((int)BeltedorOaEnum.BeltedorKhlx.公海客户))
                     {
                         if (HeCallalorKhxx.CallalorGjr.Length > 1)
                         {
-                            RetStr = "已有跟进人的" + Enum.GetName(typeof(HdhOaEnum.HdhKhlx), HeCallalorKhxx.CallalorKhlx) + "不能抢跟！";
+                            RetStr = "已有跟进人的" + Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), HeCallalorKhxx.CallalorKhlx) + "不能抢跟！";
                         }
                         else
                         {
-                            string AdmId = HdhGetFun.HdhGetSesAdmin();
+                            string AdmId = BeltedorGetFun.BeltedorGetSesAdmin();
                             if (AdmId.Length > 1)
                             {
                                 if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorGjr='" + SqlText(AdmId) + "',CallalorFpsj=" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",CallalorGjsj=" + HdhSqlAcsFun.HdhGetDateString(Gh) + " where CallalorKhid=" + HeCallalorKhxx.CallalorKhid.ToString() + " and CallalorKhlx=" + HeCallalorKhxx.CallalorKhlx.ToString()) > 0)
                                 {
-                                    RetStr = Enum.GetName(typeof(HdhOaEnum.HdhKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理成功！";
+                                    RetStr = Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理成功！";
                                     DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "抢跟客户“" + HeCallalorKhxx.CallalorKhmc + "”";
                                     ZhihCheng = true;
                                 }
                                 else
                                 {
-                                    RetStr = Enum.GetName(typeof(HdhOaEnum.HdhKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理失败！";
+                                    RetStr = Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理失败！";
                                 }
 
                             }
                             else
                             {
-                                RetStr = Enum.GetName(typeof(HdhOaEnum.HdhKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理失败，未获取到您的登录信息！";
+                                RetStr = Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理失败，未获取到您的登录信息！";
                             }
                         }
                     }
@@ -401,7 +401,7 @@ namespace AldaRa.webservice
             if (ZhihCheng)
             {
                 RetStr = AldaRaJson.JsonSuccess(RetStr);
-                HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
             }
             else
             {
@@ -479,7 +479,7 @@ namespace AldaRa.webservice
                 {
                     RetStr = AldaRaJson.JsonSuccess("客户联系人保存成功！");
                     DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人，联系人为" + CallalorHysj.CallalorXm;
-                    HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人保存失败！"); }
 
@@ -514,7 +514,7 @@ namespace AldaRa.webservice
                 {
                     RetStr = AldaRaJson.JsonSuccess("客户联系人选择成功！");
                     string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人信息，联系人取自原会员表，姓名为：" + CallalorHysj.CallalorXm;
-                    HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人选择失败！"); }
 
@@ -543,7 +543,7 @@ namespace AldaRa.webservice
                 if (FennoNor.AldaRaData.ExecuteMoreCmd(SqlStringList) > 0)
                 {
                     string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "解绑了客户“" + CallalorKhxx.CallalorKhmc + "”的联系人，姓名为：" + CallalorHysj.CallalorXm;
-                    HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
                     RetStr = AldaRaJson.JsonSuccess("客户联系人解绑成功！");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人解绑失败！"); }
@@ -565,10 +565,10 @@ namespace AldaRa.webservice
             if (CallalorKhxx.CallalorKhid > 0)
             {
 
-                if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorFpsj=null,CallalorGjr=0,CallalorKhlx=" + ((int)HdhOaEnum.HdhKhlx.公海客户).ToString() + " where CallalorKhid=" + CallalorKhxx.CallalorKhid.ToString()) > 0)
+                if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorFpsj=null,CallalorGjr=0,CallalorKhlx=" + ((int)BeltedorOaEnum.BeltedorKhlx.公海客户).ToString() + " where CallalorKhid=" + CallalorKhxx.CallalorKhid.ToString()) > 0)
                 {
                     string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "取消了客户“" + CallalorKhxx.CallalorKhmc + "”的跟进人：" + CallalorKhxx.CallalorGjrxm;
-                    HdhDataProcess.HdhWriteLog(Gh, ((int)HdhOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
                     strResult = AldaRaJson.JsonSuccess("跟进人取消成功！");
                 }
                 else { strResult = AldaRaJson.JsonFail("跟进人取消失败！没找到对应的客户！"); }

@@ -3,7 +3,7 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.HdhCrm;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using BrimeRix.HdhAdmin;
 using AldaRaSub;
 using Newtonsoft.Json.Linq;
@@ -37,7 +37,7 @@ namespace AldaRa.webservice
         public adminfinance()
         {
             Gh.SetValue("CallalorPcMb", "y");
-            if (!HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -51,7 +51,7 @@ namespace AldaRa.webservice
             HdhEnGlobalRequset heGlobal = new HdhEnGlobalRequset();
             heRequest.requestValue();
             int pageCount = 0;
-            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhFinance.HdhFinanceMainGetSqlPage(heRequest, Gh, out pageCount));
+            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhFinance.BeltedorFinanceMainGetSqlPage(heRequest, Gh, out pageCount));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(pageCount, dt, "0", "").ToString());
         }
 
@@ -150,7 +150,7 @@ namespace AldaRa.webservice
                         {
                             //操作记录表插入数据
                             string content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于“" + DateTime.Now.ToString() + "”删除了【" + HeCwsz.CallalorSzmc + "】财务收支信息";
-                            HdhDataProcess.HdhWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Finance_delete).ToString(), content, "");
+                            BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Finance_delete).ToString(), content, "");
                             //财务关联审核记录删除
                             HdhEnCallalorShjl test = new HdhEnCallalorShjl();
                             test.CallalorShmk = (int)AldaRaGlobal.HdhShstatus.Finance_type;

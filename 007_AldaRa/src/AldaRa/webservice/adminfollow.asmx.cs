@@ -22,7 +22,7 @@ using Newtonsoft.Json.Linq;
 using System.Web.Services.Protocols;
 using Aspose.Cells;
 using System.Linq;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 
 namespace AldaRa.webservice
 {
@@ -40,7 +40,7 @@ namespace AldaRa.webservice
         public adminfollow()
         {
             Gh.SetValue("CallalorPcMb", "y");
-            if (!HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -75,13 +75,13 @@ namespace AldaRa.webservice
                 //查找销售自己的
                 string sql = @"select * from (
                 " + HdhEnCallalorKhxx.getSql(Gh, " where CallalorKhmc like '%" + SqlText(heKhxx.CallalorKhmc) + "%' ") + @" 
-                and CallalorKhlx=" + ((int)AldaRaGlobal.HdhKhlx.Customer).ToString() + @" 
+                and CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
                 " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + @"
                 )Khxx";
                 if (AldaRaData.CountCmd("select count(*) from (" + sql + ")abc").Equals(0))
                 {
                     sql = "select * from (" + HdhEnCallalorKhxx.getSql(Gh, @" 
-                where CallalorKhlx=" + ((int)AldaRaGlobal.HdhKhlx.Customer).ToString() + @" 
+                where CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
                 " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + "") + ")Khxx";
                 }
                 using (DataTable dtKhxx = AldaRaData.GetDataTable(sql))
@@ -242,7 +242,7 @@ namespace AldaRa.webservice
             if (res > 0)
             {
                 //操作记录表插入数据
-                HdhDataProcess.HdhWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Custom_gd).ToString(), content, "");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Custom_gd).ToString(), content, "");
                 results = AldaRaJson.JsonSuccess(results);
             }
             else
@@ -266,7 +266,7 @@ namespace AldaRa.webservice
                     {
                         string content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
                         //操作记录表插入数据
-                        HdhDataProcess.HdhWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Custom_gd).ToString(), content, "");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Custom_gd).ToString(), content, "");
                         results = AldaRaJson.JsonSuccess("删除成功！");
                     }
                     else

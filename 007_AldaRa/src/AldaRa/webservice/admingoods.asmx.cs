@@ -33,7 +33,7 @@ namespace AldaRa.webservice
         public admingoods()
         {
             Gh.SetValue("CallalorPcMb", "y");
-            if (!HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaSub.AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -57,7 +57,7 @@ namespace AldaRa.webservice
             PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
             Gh.SetValue("CallalorPcMb", "y");
             int rows;
-            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhGoods.HdhGoodsMainGetSqlPage(hecrm, Gh, out rows));
+            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhGoods.BeltedorGoodsMainGetSqlPage(hecrm, Gh, out rows));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(rows, dt, "0", "").ToString());
         }
 
@@ -70,14 +70,14 @@ namespace AldaRa.webservice
             heCpdasj.requestValue();
             if (heCpdasj.CallalorCptp.Trim().Length > 30)
             {
-                heCpdasj.CallalorCptp = AldaRaSub.AldaRaFile.AldaRaBase64ToImage(heCpdasj.CallalorCptp, TalraRa.HdhUpWj.UpWj_Djml + TalraRa.HdhUpWj.UpWj_Tpml, "", "jpg", "../").Replace(TalraRa.HdhUpWj.UpWj_Djml, "");
+                heCpdasj.CallalorCptp = AldaRaSub.AldaRaFile.AldaRaBase64ToImage(heCpdasj.CallalorCptp, TalraRa.BeltedorUpWj.UpWj_Djml + TalraRa.BeltedorUpWj.UpWj_Tpml, "", "jpg", "../").Replace(TalraRa.BeltedorUpWj.UpWj_Djml, "");
             }
             heCpdasj.CallalorLrrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
             int i = 0;
             string result = "", wttx = "";
             if (heCpdasj.CallalorCpid > 0)
             {
-                if (HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdaxg", false))
+                if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdaxg", false))
                 {
                     string sqlupdate = "update " + AllVar.SjkQz() + "CallalorCpdasj  set CallalorFlid='" + heCpdasj.CallalorFlid.ToString() + "',CallalorCpmc='" + SqlText(heCpdasj.CallalorCpmc) + "'"
                         + ",CallalorCpxh='" + SqlText(heCpdasj.CallalorCpxh) + "',CallalorCpgg='" + SqlText(heCpdasj.CallalorCpgg) + "',CallalorCpdw='" + SqlText(heCpdasj.CallalorCpdw) + "'"
@@ -105,7 +105,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr", false))
+                if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr", false))
                 {
                     string sqlYz = "select count(1) from " + AllVar.SjkQz() + "CallalorCpdasj where CallalorFlid=" + heCpdasj.CallalorFlid.ToString() + " and CallalorCpxh='" + SqlText(heCpdasj.CallalorCpxh) + "' and CallalorCpmc='" + SqlText(heCpdasj.CallalorCpmc) + "'";
                     if (AldaRaData.CountCmd(sqlYz).Equals(0))
@@ -144,7 +144,7 @@ namespace AldaRa.webservice
             if (i > 0)
             {
                 //写入后台日志
-                HdhDataProcess.HdhWriteLog(Gh, "10", wttx, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, "10", wttx, "", "0");
 
                 json = AldaRaJson.JsonSuccess(result, null);
             }
@@ -165,7 +165,7 @@ namespace AldaRa.webservice
             heCpdasj.setValue(Gh, heCpdasj.CallalorCpid);
             string resultjson;
 
-            if (HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
+            if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
             {
                 if (heCpdasj.CallalorCpid > 0)
                 {
@@ -177,7 +177,7 @@ namespace AldaRa.webservice
                             AldaRaFile.AldaRaDeleteFile(Gh.GhCallalorHdh.CallalorSsMl + heCpdasj.CallalorCptp, "../");
                         }
                         string wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”产品信息";
-                        HdhDataProcess.HdhWriteLog(Gh, "10", wttx, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, "10", wttx, "", "0");
                         resultjson = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
                     else
@@ -206,7 +206,7 @@ namespace AldaRa.webservice
             heCpdasj.setValue(Gh, heCpdasj.CallalorCpid);
             string resultjson;
             string sczml = AldaRaFun.AldaRaAppVarGet("UpWj_Sczml");
-            if (HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
+            if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
             {
                 if (heCpdasj.CallalorCpid > 0)
                 {
@@ -218,7 +218,7 @@ namespace AldaRa.webservice
                     if (AldaRaData.ExecuteCmd(sqlupdate) > 0)
                     {
                         string wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”的图片";
-                        HdhDataProcess.HdhWriteLog(Gh, "10", wttx, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, "10", wttx, "", "0");
                         resultjson = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
                     else
@@ -253,7 +253,7 @@ namespace AldaRa.webservice
                 string sql = "select * from (" + sql1 + ")Cpda where CallalorCpmc like '%" + keyword + "%' or CallalorCpxh like '%" + keyword + "%' or CallalorCpgg like '%" + keyword + "%' ";
                 if (AldaRaData.CountCmd("select count(*) from (" + sql + ")abc").Equals(0))
                 {
-                    sql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.HdhEnum.HdhMainEnum.HdhDataType.HdhInt, 1) + " * from (" + sql1 + ")Cpda " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.HdhEnum.HdhMainEnum.HdhDataType.HdhInt, 1) + "";
+                    sql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.HdhInt, 1) + " * from (" + sql1 + ")Cpda " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.HdhInt, 1) + "";
                 }
 
                 using (DataTable dttables = AldaRaData.GetDataTable(sql))

@@ -8,9 +8,9 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using AldaRaSub;
 using TalraRa;
-using TalraRa.HdhEnum;
+using TalraRa.BeltedorEnum;
 using TalraRa.PrivaNix;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix.HdhCrm;
 using BrimeRix.HdhAdmin;
@@ -36,7 +36,7 @@ namespace AldaRa.webservice
         {
             Gh.SetValue("CallalorPcMb", "y");
             //增加通信管理员信息加载判断
-            if (!TalraRa.HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!TalraRa.BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -60,7 +60,7 @@ namespace AldaRa.webservice
             TalraRa.PrivaNix.GetHdh Gh = new TalraRa.PrivaNix.GetHdh();
             Gh.SetValue("CallalorPcMb", "y");
             int total;
-            DataTable dt = AldaRaData.GetDataTable(HdhService.HdhServiceMainGetSqlPage(heRequestEx, Gh, out total));
+            DataTable dt = AldaRaData.GetDataTable(HdhService.BeltedorServiceMainGetSqlPage(heRequestEx, Gh, out total));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(total, dt, "0", "").ToString());
         }
         /// <summary>
@@ -93,7 +93,7 @@ namespace AldaRa.webservice
             }
             if (heKhsh.CallalorShid > 0)
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh hetemp = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh();
                     hetemp.setValue(Gh, heKhsh.CallalorShid);
@@ -122,8 +122,8 @@ namespace AldaRa.webservice
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;
                         heShjl.CallalorShsj = DateTime.Now.ToString();
-                        heShjl.CallalorSqzt = Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhClzt), hetemp.CallalorClzt);
-                        heShjl.CallalorShzt = Enum.GetName(typeof(TalraRa.HdhEnum.HdhOaEnum.HdhClzt), heKhsh.CallalorClzt);
+                        heShjl.CallalorSqzt = Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorClzt), hetemp.CallalorClzt);
+                        heShjl.CallalorShzt = Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorClzt), heKhsh.CallalorClzt);
                         heShjl.CallalorShr = heKhsh.CallalorClry;
                         heShjl.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
                         heShjl.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
@@ -142,7 +142,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxlr", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxlr", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     sql = @"select count(1) from " + AllVar.SjkQz() + @"CallalorKhsh where CallalorKhid=" + heKhsh.CallalorKhid.ToString() + " and CallalorFgwt='" + SqlText(heKhsh.CallalorFgwt) + "' and CallalorFgsj='" + SqlText(heKhsh.CallalorFgsj) + "'";
                     if (AldaRaData.CountCmd(sql).Equals(0))
@@ -173,7 +173,7 @@ namespace AldaRa.webservice
             }
             if (res > 0)
             {
-                HdhDataProcess.HdhWriteLog(Gh, ((int)HdhSysLog.xsb).ToString(), str, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.xsb).ToString(), str, "", "0");
                 json = AldaRaJson.JsonSuccess(alerttype, null);
             }
             else
@@ -190,7 +190,7 @@ namespace AldaRa.webservice
         {
             heKhsh.requestValue();
             string json;
-            if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxsc", false))
+            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxsc", false))
             {
                 if (heKhsh.CallalorShid > 0)
                 {
@@ -199,7 +199,7 @@ namespace AldaRa.webservice
                     if (AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorKhsh where CallalorShid=" + heKhsh.CallalorShid.ToString()) > 0)
                     {
                         str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhsh.CallalorFgwt + "】的售后信息";
-                        HdhDataProcess.HdhWriteLog(Gh, ((int)HdhSysLog.shxx).ToString(), str, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.shxx).ToString(), str, "", "0");
                         HdhEnCallalorShjl heShjl = new HdhEnCallalorShjl();
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;

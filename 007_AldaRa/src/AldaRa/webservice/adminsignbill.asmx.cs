@@ -9,8 +9,8 @@ using System.Web.Services.Protocols;
 using AldaRaSub;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.HdhEnum;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorEnum;
+using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix.HdhCrm;
 using BrimeRix.HdhAdmin;
@@ -40,7 +40,7 @@ namespace AldaRa.webservice
         {
             Gh.SetValue("CallalorPcMb", "y");
             //增加通信管理员信息加载判断
-            if (!TalraRa.HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!TalraRa.BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -54,7 +54,7 @@ namespace AldaRa.webservice
             TalraRa.PrivaNix.HdhEnGlobalRequset geRequest = new TalraRa.PrivaNix.HdhEnGlobalRequset();
             heRequest.requestValue();
             int total;
-            DataTable dt = AldaRaData.GetDataTable(HdhSignbill.HdhSignbillMainGetSqlPage(heRequest, Gh, out total));
+            DataTable dt = AldaRaData.GetDataTable(HdhSignbill.BeltedorSignbillMainGetSqlPage(heRequest, Gh, out total));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(total, dt, "0", "").ToString());
         }
         /// <summary>
@@ -68,14 +68,14 @@ namespace AldaRa.webservice
             bool flag = false;
             if (heQdmx.CallalorMxid.Equals(0))
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxlr", false))
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxlr", false))
                 {
                     flag = true;
                 }
             }
             else
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxxg", false))
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxxg", false))
                 {
                     flag = true;
                 }
@@ -110,7 +110,7 @@ namespace AldaRa.webservice
             heQdmx.requestValue();
             string json, str, sql;
             List<string> list = new List<string>();
-            if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxsc", false))
+            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxsc", false))
             {
                 if (heQdmx.CallalorMxid > 0)
                 {
@@ -124,9 +124,9 @@ namespace AldaRa.webservice
                     if (AldaRaData.ExecuteMoreCmd(list) > 0)
                     {
                         str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”中“" + heQdmx.CallalorQdxm + "”签单中的【" + heQdmx.CallalorMxmc + "】信息";
-                        HdhDataProcess.HdhWriteLog(Gh, ((int)HdhSysLog.khqd).ToString(), str, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.khqd).ToString(), str, "", "0");
                         str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "在" + DateTime.Now.ToString() + "删除了“" + heQdmx.CallalorQdxm + "”中的" + heQdmx.CallalorMxmc + "数据，对应产品档案增加库存" + heQdmx.CallalorGmsl.ToString();
-                        HdhDataProcess.HdhWriteLog(Gh, ((int)HdhSysLog.cpdasj).ToString(), str, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.cpdasj).ToString(), str, "", "0");
                         json = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
                     else

@@ -2,9 +2,9 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.HdhCrm;
-using TalraRa.HdhEnum;
-using TalraRa.HdhEnum.HdhOaEnum;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorEnum;
+using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using TalraRa.BeltedorModel;
 using BrimeRix.HdhAdmin;
 using AldaRaSub;
 using System;
@@ -33,7 +33,7 @@ namespace AldaRa.webservice
         public adminsignorder()
         {
             Gh.SetValue("CallalorPcMb", "y");
-            if (!TalraRa.HdhModel.HdhGetFun.FunAdminLogin(Gh))
+            if (!TalraRa.BeltedorModel.BeltedorGetFun.FunAdminLogin(Gh))
             {
                 AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("未登录系统", null));
             }
@@ -59,7 +59,7 @@ namespace AldaRa.webservice
             GetHdh Gh = new GetHdh();
             Gh.SetValue("CallalorPcMb", "y");
             int allCount = 0;
-            DataTable dtResult = AldaRaData.GetDataTable(HdhSignorder.HdhSignorderMainGetSqlPage(heRequest, Gh, out allCount));
+            DataTable dtResult = AldaRaData.GetDataTable(HdhSignorder.BeltedorSignorderMainGetSqlPage(heRequest, Gh, out allCount));
             AldaRaFun.AldaRaOver((AldaRaJson.LayuiData(allCount, dtResult, "0", "")).ToString());
         }
 
@@ -86,9 +86,9 @@ namespace AldaRa.webservice
             if (heKhqd.CallalorLrsj.Trim().Length < 4) { heKhqd.CallalorLrsj = DateTime.Now.ToString(); heKhqd.CallalorLrry = Gh.GhCallalorHdh.Glcy.Admin; }
             if (heKhqd.CallalorQdid > 0)
             {
-                bool xgGjr = TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdxg");
-                bool shGjr = TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh");
-                bool qdjebg = TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdjebg");
+                bool xgGjr = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdxg");
+                bool shGjr = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh");
+                bool qdjebg = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdjebg");
                 if (xgGjr || shGjr || qdjebg || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     HdhEnCallalorKhqd HdhEnCallalorKhqd_old = new HdhEnCallalorKhqd();
@@ -148,7 +148,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdlr") || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr)) //检查是否有录入的权限
+                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdlr") || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr)) //检查是否有录入的权限
                 {
                     strResult = "select count(1) from "+AllVar.SjkQz()+"CallalorKhqd where CallalorKhid=" + heKhqd.CallalorKhid.ToString() + " and CallalorQdlsh='" + SqlText(heKhqd.CallalorQdlsh) + "'";
                     if(AldaRaData.CountCmd(strResult).Equals(0))
@@ -213,7 +213,7 @@ namespace AldaRa.webservice
             }
             if (reint > 0)
             {
-                HdhDataProcess.HdhWriteLog(Gh, ((int)EnumRzlx.kehudetailprogresssave).ToString(), log, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)EnumRzlx.kehudetailprogresssave).ToString(), log, "", "0");
                 strResult = AldaRaJson.JsonSuccess(infor);
             }
             else
@@ -364,7 +364,7 @@ namespace AldaRa.webservice
         {
             string strResult = "";
             heKhqd.requestValue();//请求参数赋值
-            if (TalraRa.HdhModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsc"))
+            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsc"))
             {
                 if (heKhqd.CallalorQdid > 0)
                 {
@@ -395,7 +395,7 @@ namespace AldaRa.webservice
                             }
                         }
                         strResult = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhqd.CallalorHtbh + "】的签单信息";
-                        HdhDataProcess.HdhWriteLog(Gh, ((int)EnumRzlx.khqdetailprogressdelete).ToString(), strResult, "", "0");
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)EnumRzlx.khqdetailprogressdelete).ToString(), strResult, "", "0");
                         HdhEnCallalorShjl HdhEnCallalorShjl_del = new HdhEnCallalorShjl();
                         HdhEnCallalorShjl_del.CallalorShmk = 4;
                         HdhEnCallalorShjl_del.CallalorSsid = heKhqd.CallalorQdid;
@@ -438,7 +438,7 @@ namespace AldaRa.webservice
                 int allCount = AldaRaData.CountCmd("select count(*) from (" + strNewSql + ")hdh");
                 if (allCount.Equals(0))
                 {
-                    strNewSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, HdhMainEnum.HdhDataType.customvalue, 1) + " * from (" + strSql + ")Khqd " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, HdhMainEnum.HdhDataType.customvalue, 1);
+                    strNewSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.customvalue, 1) + " * from (" + strSql + ")Khqd " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.customvalue, 1);
                 }
 
                 using (DataTable dtResult = AldaRaData.GetDataTable(strNewSql))

@@ -14,7 +14,7 @@ using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.HdhSys;
 using TalraRa.HdhHelper;
 using TalraRa.HdhDbHelper;
-using TalraRa.HdhModel;
+using TalraRa.BeltedorModel;
 using TalraRa.HdhPublic;
 using System.Web.Script.Serialization;
 using AldaRaSub;
@@ -49,7 +49,7 @@ namespace AldaRa.webservice
         {
             //检测登陆
             Gh.SetValue("CallalorPcMb", "y");
-            if (!HdhGetFun.FunAdminLogin(Gh))
+            if (!BeltedorGetFun.FunAdminLogin(Gh))
             {
                 // Ends the request with a JSON failure, so no web method runs for a caller who is
                 // not logged in.
@@ -345,7 +345,7 @@ namespace AldaRa.webservice
             List<string> strSqlList = new List<string>();
             StringBuilder strMessage = new StringBuilder();
             //-----------------开始替换
-            HdhEnCallalorWzlr HdhEn = new HdhEnCallalorWzlr();
+            BeltedorEnCallalorWzlr HdhEn = new BeltedorEnCallalorWzlr();
             // The field list keeps its leading comma so it can follow CallalorMc directly in the
             // select. Split(',')[0] is therefore empty, which is why the loop below starts at 1.
             ntxtField = SqlFields(ntxtField);

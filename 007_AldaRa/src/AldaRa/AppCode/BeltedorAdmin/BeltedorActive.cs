@@ -25,16 +25,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             if (AldaRaFun.FunGetNum(BeltedorLx) < 1)
             {
-                funout = BeltedorStruct.AdminRightTop("大屏幕活动管理中心");
-                funout += BeltedorStruct.AdminRightL();
+                funout = HdhStruct.AdminRightTop("大屏幕活动管理中心");
+                funout += HdhStruct.AdminRightL();
                 // The enum names are used directly as link text, so renaming an enum member
                 // changes what the menu displays.
                 foreach (int melx in Enum.GetValues(typeof(BeltedorEnumMenu.BeltedorDrawType)))
                 {
-                    funout += BeltedorStruct.FunAnBackHref(Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawType), melx), href + "&BeltedorLx=" + melx.ToString(), "auto");
+                    funout += HdhStruct.FunAnBackHref(Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawType), melx), href + "&BeltedorLx=" + melx.ToString(), "auto");
                 }
-                funout += BeltedorStruct.AdminRightR();
-                funout += BeltedorStruct.AdminRightFot();
+                funout += HdhStruct.AdminRightR();
+                funout += HdhStruct.AdminRightFot();
             }
             else
             {

@@ -82,10 +82,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
             }
 
             /* 主体内容 */
-            BeltedorPt = BeltedorStruct.AdminRightTop(Tstd);
-            BeltedorPt += BeltedorStruct.AdminRightL();
-            BeltedorPt += BeltedorStruct.FunAnBackHrefCss("新增活动", BeltedorHref + "&BeltedorFs=add", ActiveSelected[1], "auto");
-            BeltedorPt += BeltedorStruct.FunAnBackHrefCss("所有活动", BeltedorHref, ActiveSelected[0], "auto");
+            BeltedorPt = HdhStruct.AdminRightTop(Tstd);
+            BeltedorPt += HdhStruct.AdminRightL();
+            BeltedorPt += HdhStruct.FunAnBackHrefCss("新增活动", BeltedorHref + "&BeltedorFs=add", ActiveSelected[1], "auto");
+            BeltedorPt += HdhStruct.FunAnBackHrefCss("所有活动", BeltedorHref, ActiveSelected[0], "auto");
 
             switch (BeltedorFs)
             {
@@ -103,13 +103,13 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     string strState = BeltedorFun.FunRequest("strState");
                     string FindName = BeltedorFun.FunRequest("FindName");
                     string AcMoney = BeltedorFun.FunRequest("AcMoney");
-                    BeltedorPt += BeltedorStruct.AdminRightR();
-                    BeltedorPt += BeltedorStruct.AdminRightFot();
-                    BeltedorPt += BeltedorStruct.AdminRightTop("");
-                    BeltedorPt += BeltedorStruct.AdminRightL();
-                    BeltedorPt += BeltedorStruct.FunAnBackHrefCss("导出参与人员", "hdhout.aspx?Hlx=cjhd&AmId=" + AmId, ActiveSelected[1], "auto");
-                    BeltedorPt += BeltedorStruct.AdminRightR();
-                    BeltedorPt += BeltedorStruct.AdminRightL();
+                    BeltedorPt += HdhStruct.AdminRightR();
+                    BeltedorPt += HdhStruct.AdminRightFot();
+                    BeltedorPt += HdhStruct.AdminRightTop("");
+                    BeltedorPt += HdhStruct.AdminRightL();
+                    BeltedorPt += HdhStruct.FunAnBackHrefCss("导出参与人员", "hdhout.aspx?Hlx=cjhd&AmId=" + AmId, ActiveSelected[1], "auto");
+                    BeltedorPt += HdhStruct.AdminRightR();
+                    BeltedorPt += HdhStruct.AdminRightL();
                     BeltedorPt += _SignActives(AmId, strPrize, strState, FindName, AcMoney);
                     break;
                 case "str"://开始活动
@@ -470,8 +470,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     ";
                     break;
             }
-            BeltedorPt += BeltedorStruct.AdminRightR();
-            BeltedorPt += BeltedorStruct.AdminRightFot();
+            BeltedorPt += HdhStruct.AdminRightR();
+            BeltedorPt += HdhStruct.AdminRightFot();
             return BeltedorPt;
         }
 
@@ -1556,7 +1556,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string YnWhere = string.Empty;
             string YnSql = string.Empty;
             string BeltedorPt = "";
-            BeltedorAdminGzpt Gzpt = new BeltedorAdminGzpt();
+            HdhAdminGzpt Gzpt = new HdhAdminGzpt();
             string GzptType = BeltedorFun.FunGetSesVal(BeltedorAllVar.SysGzptType);
             if (AmId.Trim().Length == 0 || CodeID.Trim().Length == 0)
             {
@@ -1651,7 +1651,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string Htld = "";
             string FieldName = string.Empty;
             string YnWherer = string.Empty;
-            BeltedorAdminGzpt Gzpt = new BeltedorAdminGzpt();
+            HdhAdminGzpt Gzpt = new HdhAdminGzpt();
             string GzptType = BeltedorFun.FunGetSesVal(BeltedorAllVar.SysGzptType);
             if (AmId.Trim().Length == 0 || ApOrder.Trim().Length == 0)
             {
@@ -1908,12 +1908,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         </tr>
                         ";
             #endregion
-            BeltedorPt += BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorLx", BeltedorLx);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorFs", BeltedorFs);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorMk", "sok");
-            BeltedorPt += BeltedorStruct.BtnSubHide("AmId", AmId);
-            BeltedorPt += BeltedorStruct.BtnSubHide("peize", APeizeLen.ToString().Trim());
+            BeltedorPt += HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorLx", BeltedorLx);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorFs", BeltedorFs);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorMk", "sok");
+            BeltedorPt += HdhStruct.BtnSubHide("AmId", AmId);
+            BeltedorPt += HdhStruct.BtnSubHide("peize", APeizeLen.ToString().Trim());
             BeltedorPt += "</form></table>";
             #endregion
             return BeltedorPt;
@@ -2136,12 +2136,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 }
             }
 
-            BeltedorPt += BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorLx", BeltedorLx);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorFs", BeltedorFs);
-            BeltedorPt += BeltedorStruct.BtnSubHide("BeltedorMk", "sok");
-            BeltedorPt += BeltedorStruct.BtnSubHide("AmId", AmId);
-            BeltedorPt += BeltedorStruct.BtnSubHide("AmSigns", AmSigns.ToString().Trim());
+            BeltedorPt += HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorLx", BeltedorLx);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorFs", BeltedorFs);
+            BeltedorPt += HdhStruct.BtnSubHide("BeltedorMk", "sok");
+            BeltedorPt += HdhStruct.BtnSubHide("AmId", AmId);
+            BeltedorPt += HdhStruct.BtnSubHide("AmSigns", AmSigns.ToString().Trim());
 
             BeltedorPt += @"</table>
             <div align='center' style='display:block;float:left;width:100%;'>

@@ -52,7 +52,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string Bj = "";
             string Qym = "";
             // Target for the message-and-redirect calls after delete and save.
-            string BeltedorRange = "?CallalorDalvobex=" + @CallalorDalvobex;
+            string BeltedorRange = "?CallalorDalvobex=" + CallalorDalvobex;
             int Record = 0;
             string Sql = "";
             string Whe = "";
@@ -60,11 +60,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
             // record.
             Id = AldaRaSub.AldaRaFun.FunRequest("CallalorId");
             Type = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.AdminRightTop("设备管理中心");
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.AdminRightL();
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.FunAnBackHref("新增设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add", "auto");
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.FunAnBackHref("所有设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.AdminRightR();
+            BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightTop("设备管理中心");
+            BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightL();
+            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("新增设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add", "auto");
+            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("所有设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+            BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightR();
             switch (Type)
             {
                 case "del":
@@ -177,7 +177,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         {
                             // Compared as text, so the stored area must equal the CallalorId
                             // string exactly to be preselected.
-                            if ((@Qy.Trim() == _Dr["CallalorId"].ToString()))
+                            if ((Qy.Trim() == _Dr["CallalorId"].ToString()))
                             {
                                 BeltedorReturn = BeltedorReturn + "<option value=\"" + HttpUtility.HtmlEncode(_Dr["CallalorId"].ToString()) + "\" selected>" + HttpUtility.HtmlEncode(_Dr["CallalorMc"].ToString()) + "</option>";
                             }
@@ -236,9 +236,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "</td></tr>\n";
                     // The hidden fields route the post back to this page as an aok save for the
                     // same Id.
-                    BeltedorReturn = BeltedorReturn + BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
-                    BeltedorReturn = BeltedorReturn + BeltedorStruct.BtnSubHide("CallalorId", Id);
-                    BeltedorReturn = BeltedorReturn + BeltedorStruct.BtnSubHide("CallalorType", "aok");
+                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorId", Id);
+                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorType", "aok");
                     BeltedorReturn = BeltedorReturn + "</table></form>\n";
                     break;
                 default:
@@ -316,8 +316,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorReturn = BeltedorReturn + "<td>\n  IP：" + HttpUtility.HtmlEncode(Ip) + "<br>端口：" + HttpUtility.HtmlEncode(Dk) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n " + HttpUtility.HtmlEncode(Bj) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td width=100>\n";
-                            BeltedorReturn = BeltedorReturn + BeltedorStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorId=" + Id, "ar xan_black", "auto", "") + BeltedorAllVar.DVarSpace;
-                            BeltedorReturn = BeltedorReturn + BeltedorStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Id, "ar xan_black \" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", "") + BeltedorAllVar.DVarSpace;
+                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorId=" + Id, "ar xan_black", "auto", "") + BeltedorAllVar.DVarSpace;
+                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Id, "ar xan_black \" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", "") + BeltedorAllVar.DVarSpace;
                             BeltedorReturn = BeltedorReturn + "</td>\n";
                             BeltedorReturn = BeltedorReturn + "<tr>\n";
                         }
@@ -349,7 +349,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + BeltedorGetFun.FunGetPage(AllRows, BeltedorCount, PageNum, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
                     break;
             }
-            BeltedorReturn = BeltedorReturn + BeltedorStruct.AdminRightFot();
+            BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightFot();
             return BeltedorReturn;
         }
     }

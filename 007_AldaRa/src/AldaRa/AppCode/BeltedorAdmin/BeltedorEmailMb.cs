@@ -35,9 +35,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			string CallalorSqlPlus = "";
 			string CallalorMoth = AldaRaFun.FunRequest("CallalorType");
 			string CallalorPageHref = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref);
-			CallalorRe += BeltedorStruct.AdminRightTop("邮件模板管理中心");
-			CallalorRe += BeltedorStruct.AdminRightL();
-			CallalorRe += BeltedorStruct.FunAnBackHref("新增邮件模板",CallalorPageHref + "&CallalorType=add","auto");
+			CallalorRe += HdhStruct.AdminRightTop("邮件模板管理中心");
+			CallalorRe += HdhStruct.AdminRightL();
+			CallalorRe += HdhStruct.FunAnBackHref("新增邮件模板",CallalorPageHref + "&CallalorType=add","auto");
 			string CallalorAncss = "an";
 			if (CallalorLB.Equals("0"))
 			{
@@ -47,7 +47,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			{
 				CallalorAncss = "an";
 			}
-			CallalorRe += BeltedorStruct.FunAnBackHrefCss("所有邮件",CallalorPageHref,CallalorAncss,"auto","");
+			CallalorRe += HdhStruct.FunAnBackHrefCss("所有邮件",CallalorPageHref,CallalorAncss,"auto","");
 			// One tab per EmailModular value. The tab whose key equals CallalorLb gets the
 			// highlighted "an_red" style.
 			foreach (int CallalorKey in Enum.GetValues(typeof(EmailModular)))
@@ -61,9 +61,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 				{
 					CallalorAncss = "an";
 				}
-				CallalorRe += BeltedorStruct.FunAnBackHrefCss(Enum.GetName(typeof(EmailModular), CallalorKey),CallalorPageHref + "&CallalorLb=" + CallalorKey.ToString(),CallalorAncss,"auto","");
+				CallalorRe += HdhStruct.FunAnBackHrefCss(Enum.GetName(typeof(EmailModular), CallalorKey),CallalorPageHref + "&CallalorLb=" + CallalorKey.ToString(),CallalorAncss,"auto","");
 			}
-			CallalorRe += BeltedorStruct.AdminRightR();
+			CallalorRe += HdhStruct.AdminRightR();
 			
 			switch (CallalorMoth)
 			{
@@ -151,9 +151,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "</td></tr>\n";
 					// Hidden fields send the same module key, the record id and the "aok" action
 					// back, so submitting this form goes to the save branch.
-					CallalorRe += BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm,CallalorDalvobex);
-					CallalorRe += BeltedorStruct.BtnSubHide("CallalorId",EmailMbset._CallalorId);
-					CallalorRe += BeltedorStruct.BtnSubHide("CallalorType","aok");
+					CallalorRe += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm,CallalorDalvobex);
+					CallalorRe += HdhStruct.BtnSubHide("CallalorId",EmailMbset._CallalorId);
+					CallalorRe += HdhStruct.BtnSubHide("CallalorType","aok");
 					CallalorRe += "<tr><td></td><td>\n";
 					CallalorRe += @"
                     <b>会员后台推送标签：</b><br>
@@ -280,11 +280,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
 							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.FunGetNum(EmailMbset._CallalorQyYn)) + "</td>\n";
 							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.FunGetNum(EmailMbset._CallalorMrYn)) + "</td>\n";
 							CallalorRe += "<td width=100>\n";
-							CallalorRe += BeltedorStruct.FunAnBackHrefCss("查看",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
-							CallalorRe += BeltedorStruct.FunAnBackHrefCss("修改",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
+							CallalorRe += HdhStruct.FunAnBackHrefCss("查看",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
+							CallalorRe += HdhStruct.FunAnBackHrefCss("修改",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
 							// The CSS argument carries a confirm onclick inside the class
 							// attribute, so deleting asks first.
-							CallalorRe += BeltedorStruct.FunAnBackHrefCss("删除",CallalorPageHref + "&CallalorType=del&CallalorId=" + EmailMbset._CallalorId,"anblue\" onclick=\"checkclick('确认删除邮件模板？');","auto","");
+							CallalorRe += HdhStruct.FunAnBackHrefCss("删除",CallalorPageHref + "&CallalorType=del&CallalorId=" + EmailMbset._CallalorId,"anblue\" onclick=\"checkclick('确认删除邮件模板？');","auto","");
 							CallalorRe += "</td>\n";
 							CallalorRe += "<tr>\n";
 						}
@@ -303,7 +303,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += BeltedorGetFun.FunGetPage(CallalorRecordTotalcount,CallalorPageTotal,CallalorRecordTotalpage,AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
 					break;
 			}
-			CallalorRe += BeltedorStruct.AdminRightFot();
+			CallalorRe += HdhStruct.AdminRightFot();
 			return CallalorRe;
 		}
 		

@@ -28,42 +28,42 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 //会员模板导入
                 case "mem":
                     CallalorUrl = "Hdhadmin.aspx?CallalorDalvobex=" + CallalorDalvobex + "&CallalorType=" + mgType;
-                    returnstr = BeltedorStruct.AdminRightTop("");
+                    returnstr = HdhStruct.AdminRightTop("");
                     switch (Mdondfr)
                     {
                         default:
-                            returnstr += BeltedorStruct.AdminRightL();
+                            returnstr += HdhStruct.AdminRightL();
                             returnstr += "<form action='" + CallalorUrl + "' method='post' enctype='multipart/form-data'>";
                             returnstr += "<input type='file' name='ExcelFile' id='UpFile'>";
                             returnstr += "<input type='submit' value='导入文件' onclick=\"if(document.getElementById('UpFile').value.length<5){alert('请选择EXCEL文件');return false;}else{return true;}\">";
                             returnstr += "【仅限.XSL与XSLX格式】";                           
                             returnstr += "<a href='" + CallalorUrl + "&CallalorThr=outmemexcel' >下载导出模板</a>";
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorType", mgType);
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorThr", "outmeming");
+                            returnstr += HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
+                            returnstr += HdhStruct.BtnSubHide("CallalorType", mgType);
+                            returnstr += HdhStruct.BtnSubHide("CallalorThr", "outmeming");
                             returnstr += "</form>";
-                            returnstr += BeltedorStruct.AdminRightR();
+                            returnstr += HdhStruct.AdminRightR();
                             break;
                         case "outmemexcel":
                             MemExecelDwomMode();
                             break;
                         case "outmeming":
-                            returnstr += BeltedorStruct.AdminRightL();
+                            returnstr += HdhStruct.AdminRightL();
                             returnstr += "<form action='" + CallalorUrl + "' method='post' enctype='multipart/form-data'>";
                             returnstr += "<input type='file' name='ExcelFile' id='UpFile'>";
                             returnstr += "<input type='submit' value='重新导入EXCEL' onclick=\"if(document.getElementById('UpFile').value.length<5){alert('请选择EXCEL文件');return false;}else{return true;}\">";
                             returnstr += "【仅限.XSL与XSLX格式】";
                             returnstr += "<a href='" + CallalorUrl + "&CallalorThr=outmemexcel' >下载导出模板</a>";
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorType", mgType);
-                            returnstr += BeltedorStruct.BtnSubHide("CallalorThr", "outmeming");
+                            returnstr += HdhStruct.BtnSubHide("CallalorDalvobex", CallalorDalvobex);
+                            returnstr += HdhStruct.BtnSubHide("CallalorType", mgType);
+                            returnstr += HdhStruct.BtnSubHide("CallalorThr", "outmeming");
                             returnstr += "</form>";
                             returnstr += MemExcelImport();
-                            returnstr += BeltedorStruct.AdminRightR();
-                            returnstr += BeltedorStruct.AdminRightR();
+                            returnstr += HdhStruct.AdminRightR();
+                            returnstr += HdhStruct.AdminRightR();
                             break;
                     }
-                    returnstr += BeltedorStruct.AdminRightFot();
+                    returnstr += HdhStruct.AdminRightFot();
                     break;
             }
             return returnstr;

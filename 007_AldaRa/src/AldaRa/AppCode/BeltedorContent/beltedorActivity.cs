@@ -167,7 +167,7 @@ namespace AldaRa.AppCode.BeltedorContent
                 mMyBuilder.Append("</td>\n");
                 mMyBuilder.Append("<td>"+ CallalorJe + "元 </td>\n");
                 mMyBuilder.Append("<td height=\"30\" align='center' style='line-height:200%;'>\n");
-                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("参与明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorId, "anblue"));
+                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("参与明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorId, "anblue"));
                 if ((BeltedorControl.CallalorHdhzdshysh) || (BeltedorControl.CallalorHdhxzzhfw))
                 {
                     if (BeltedorGetFun.FunGetAdminQx() > 1)
@@ -178,21 +178,21 @@ namespace AldaRa.AppCode.BeltedorContent
                             switch (CallalorYn)
                             {
                                 case "y":
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                     break;
                                 case "n":
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                     break;
                                 case "d":
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("已打回，修改提交", CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("已打回，修改提交", CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                     break;
                                 default:
                                     break;
@@ -200,7 +200,7 @@ namespace AldaRa.AppCode.BeltedorContent
                         }
                         else
                         {
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(hallXm.Wqxzz, "#", "anonered"));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Wqxzz, "#", "anonered"));
                         }
                     }
                     else
@@ -208,60 +208,60 @@ namespace AldaRa.AppCode.BeltedorContent
                         switch (CallalorYn)
                         {
                             case "y":
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                 //是否固顶
                                 if (CallalorGdzt == "y")
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                 }
                                 else
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                                 }
                                 //是否推荐
                                 if (CallalorTj == "y")
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                 }
                                 else
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                                 }
                                 //是否特推
                                 if (CallalorXtzt == "y")
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 else
                                 {
-                                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 break;
                             case "n":
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Dh + "？"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Dh + "？"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                 break;
                             case "d":
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                                 break;
                         }
-                        mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorLy + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                        mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorLy + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                     }
                 }
                 else
                 {
                     //编辑
-                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
-                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
-                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
+                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anblue"));
+                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorLy + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorId, "anblue"));
+                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorLy + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorId, "anblue"));
                     //审核状态
                     switch (CallalorYn)
                     {
@@ -269,55 +269,55 @@ namespace AldaRa.AppCode.BeltedorContent
                             //是否固顶
                             if (CallalorGdzt == "y")
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                             }
                             else
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorLy + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                             }
                             //是否推荐
                             if (CallalorTj == "y")
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                             }
                             else
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorLy + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                             }
                             //是否特推
                             if (CallalorXtzt == "y")
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                             }
                             else
                             {
-                                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorLy + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                             }
                             break;
                         case "n":
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, CallalorLy + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Dh + "？"));
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tuig, CallalorLy + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Tuig + "？"));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, CallalorLy + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Dh + "？"));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tuig, CallalorLy + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorId, "anblue", BeltedorSetAn.An_Tuig + "？"));
                             break;
                         case "d":
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
                             break;
                         case "t":
-                            mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
+                            mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorLy + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorId, "anonered", BeltedorTs.Qdshtg));
                             break;
                     }
 
                     if (BeltedorAllVar.SysControlVideo == "y")
                     {
-                        mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
+                        mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
                     }
 
-                    mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorLy + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                    mMyBuilder.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorLy + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                 }
 
-                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(hallXm.Xgsp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
-                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(hallXm.Yjgl, CallalorLy + "&CallalorKenbest=photo&CallalorIdh=" + CallalorId, "anblue"));
-                mMyBuilder.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorLy + "&CallalorKenbest=more&CallalorId=" + CallalorId, "anblue"));
+                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Xgsp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
+                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Yjgl, CallalorLy + "&CallalorKenbest=photo&CallalorIdh=" + CallalorId, "anblue"));
+                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorLy + "&CallalorKenbest=more&CallalorId=" + CallalorId, "anblue"));
                 mMyBuilder.Append(BeltedorAdminMain.BeltedorHtyl("did|" + CallalorId, "anonered"));
                 mMyBuilder.Append("</td>\n");
                 mMyBuilder.Append("</tr>\n");

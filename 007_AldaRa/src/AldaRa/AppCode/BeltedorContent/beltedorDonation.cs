@@ -167,141 +167,141 @@ namespace AldaRa.AppCode.BeltedorContent
                                 switch (CallalorSh)
                                 {
                                     case "y":
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                         break;
                                     case "n":
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                         break;
                                     case "d":
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("已打回，修改提交", CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("已打回，修改提交", CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                         break;
                                     default:
                                         break;
                                 }
                             }
                             else
-                            { mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmCs.Wqxzz, "#", "anonered", "auto", "")); }
+                            { mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Wqxzz, "#", "anonered", "auto", "")); }
                         }
                         else
                         {
                             switch (CallalorSh)
                             {
                                 case "y":
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                     if (CallalorZdGd == "y")
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                     }
                                     else
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                                     }
                                     if (CallalorZdTj == "y")
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                     }
                                     else
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                                     }
                                     if (CallalorZdTt == "y")
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                                     }
                                     else
                                     {
-                                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                                     }
                                     break;
                                 case "n":
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Dh + "？"));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Dh + "？"));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                     break;
                                 case "d":
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                                     break;
                                 default:
                                     break;
                             }
-                            mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                            mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                         }
                     }
                     else
                     {
-                        mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                        mysb.Append(BeltedorStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                        mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                        mysb.Append(HdhStruct.FunAnBackHrefCss("直接传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                        mysb.Append(HdhStruct.FunAnBackHrefCss("载减传图", CallalorUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                         switch (CallalorSh)
                         {
                             case "y":
                                 if (CallalorZdGd == "y")
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                 }
                                 else
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, CallalorUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                                 }
                                 if (CallalorZdTj == "y")
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                 }
                                 else
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, CallalorUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                                 }
                                 if (CallalorZdTt == "y")
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 else
                                 {
-                                    mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
+                                    mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, CallalorUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 break;
                             case "n":
-                                mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
-                                mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, CallalorUrl + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Dh + "？"));
-                                mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tuig, CallalorUrl + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Tuig + "？"));
+                                mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
+                                mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, CallalorUrl + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Dh + "？"));
+                                mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tuig, CallalorUrl + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorDZT, "anblue", BeltedorSetAn.An_Tuig + "？"));
                                 break;
                             case "d":
-                                mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
+                                mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
                                 break;
                             case "t":
-                                mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
+                                mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, CallalorUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorDZT, "anonered", BeltedorTs.Qdshtg));
                                 break;
                             default:
                                 break;
                         }
                         if (BeltedorAllVar.SysControlVideo == "y")
                         {
-                            mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                            mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                         }
-                        mysb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                        mysb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorDZT, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                     }
 
                     #region "ysb更多操作"
-                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmCs.Xgsp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmCs.Glwj, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorAllXmCs.Yjgl, CallalorUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorUrl + "&CallalorKenbest=more&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Xgsp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Glwj, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Yjgl, CallalorUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorUrl + "&CallalorKenbest=more&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(BeltedorAdminMain.BeltedorHtyl("did|" + CallalorDZT, "anonered"));
                     mysb.Append("</td>\n");
                     #endregion

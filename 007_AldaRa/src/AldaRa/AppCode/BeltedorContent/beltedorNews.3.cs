@@ -98,17 +98,17 @@ namespace AldaRa.AppCode.BeltedorContent
 
             #region >>组图新闻内容管理权限
 
-            sb.Append(BeltedorStruct.AdminRightTop(CallalorWzMc + beltedorAllXm.Yjglzx));
+            sb.Append(HdhStruct.AdminRightTop(CallalorWzMc + beltedorAllXm.Yjglzx));
 
 
-            sb.Append(BeltedorStruct.AdminRightL());
+            sb.Append(HdhStruct.AdminRightL());
 
-            sb.Append(BeltedorStruct.FunAnBackHrefCss(beltedorAllXm.Yjgl, strx, "xan_red", "auto", ""));
-            sb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Up, strx + "&CallalorType=add", "xan_red", "auto", ""));
+            sb.Append(HdhStruct.FunAnBackHrefCss(beltedorAllXm.Yjgl, strx, "xan_red", "auto", ""));
+            sb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Up, strx + "&CallalorType=add", "xan_red", "auto", ""));
 
-            sb.Append(BeltedorStruct.AdminRightR());
+            sb.Append(HdhStruct.AdminRightR());
 
-            sb.Append(BeltedorStruct.AdminRightFot());
+            sb.Append(HdhStruct.AdminRightFot());
 
             #endregion
 
@@ -220,16 +220,16 @@ namespace AldaRa.AppCode.BeltedorContent
                             sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + beltedorAllXm.Ytp + "：</b></td><td align=\"left\"><img src=" + BeltedorUpWj.UpWj_Djml + CallalorTp + " style=\"width:80%\" /></td><td width=\"10\"></td></tr>\n");
                         }
 
-                        sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + beltedorAllXm.Xtp + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
-                        sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + beltedorAllXm.Btmc + "：</b></td><td align=\"left\">\n" + BeltedorStruct.BtnSubList("CallalorMc", CallalorTm, "text", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
+                        sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + beltedorAllXm.Xtp + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
+                        sb.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + beltedorAllXm.Btmc + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorMc", CallalorTm, "text", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
 
                         sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-                        sb.Append(BeltedorStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
-                        sb.Append(BeltedorStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorKenbest));
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorType", "aok"));
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorIdh", beltedorUrl));
-                        sb.Append(BeltedorStruct.BtnSubHide("CallalorId", CallalorIdx.ToString()));
+                        sb.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
+                        sb.Append(HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorKenbest));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorType", "aok"));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorIdh", beltedorUrl));
+                        sb.Append(HdhStruct.BtnSubHide("CallalorId", CallalorIdx.ToString()));
                         sb.Append("</td><td width=\"10\"></td></tr>\n");
                         sb.Append("");
                         sb.Append("</form>\n");
@@ -403,10 +403,10 @@ namespace AldaRa.AppCode.BeltedorContent
                                 sb.Append("<td align='left'><input type=checkbox name='CallalorDoRecord" + i + "' value='" + beltedorId + "' style='Border:0px;'><b class=\"blue\">\n" + CallalorTm + "</b></td>\n");
                                 sb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'><img src='" + BeltedorUpWj.UpWj_Djml + CallalorTp + "' style=\"max-width:100px;max-height:80px;\" /></td>\n");
                                 sb.Append("<td height=\"30\" align='center'>\n");
-                                sb.Append(BeltedorStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorClearweb + "&CallalorType=add&CallalorId=" + beltedorId, "anblue", "auto", ""));
-                                sb.Append(BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorClearweb + "&CallalorType=szl&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
-                                sb.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∧", CallalorClearweb + "&CallalorType=upp&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-                                sb.Append(BeltedorStruct.FunAnBackHrefCssTsxx("∨", CallalorClearweb + "&CallalorType=dnn&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                sb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, CallalorClearweb + "&CallalorType=add&CallalorId=" + beltedorId, "anblue", "auto", ""));
+                                sb.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, CallalorClearweb + "&CallalorType=szl&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                sb.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", CallalorClearweb + "&CallalorType=upp&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                sb.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", CallalorClearweb + "&CallalorType=dnn&CallalorId=" + beltedorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
 
                                 sb.Append("</td>\n");
                                 sb.Append("</tr>\n");

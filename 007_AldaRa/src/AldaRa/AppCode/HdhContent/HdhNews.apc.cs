@@ -20,7 +20,7 @@ namespace AldaRa.AppCode.HdhContent
 				AldaRa.AppCode.AppSys.GetGlyInfo HdhGetGlyIfYemian=new AldaRa.AppCode.AppSys.GetGlyInfo();
 				HdhGetGlyIfYemian.SetValue("");
 				/*权限验证*/
-				int CallalorQxFwRequsetInt=HdhGetFun.FunGetAdminQx();
+				int CallalorQxFwRequsetInt=BeltedorGetFun.FunGetAdminQx();
 				/*实力类*/
 				HdhAllXm HdhListMenu = new HdhAllXm();
 				HdhAllCw HdhErrMsg = new HdhAllCw();
@@ -204,8 +204,8 @@ namespace AldaRa.AppCode.HdhContent
 
 					if(FieldCallalorWzlr.CallalorTp.Trim().Length > 7)
 					{
-						CallalorMknrList=CallalorMknrList +"<img src='"+ HdhUpWj.UpWj_Djml + FieldCallalorWzlr.CallalorTp +"' style=\"width:80px;\" /><br>";
-						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc,CallalorHref + "&CallalorKenbest=add&CallalorType=qctp&CallalorId=" + FieldCallalorWzlr.CallalorId, "", TalraRa.HdhSetTs.Tsxx_Qdqcbjhtpsc);
+						CallalorMknrList=CallalorMknrList +"<img src='"+ BeltedorUpWj.UpWj_Djml + FieldCallalorWzlr.CallalorTp +"' style=\"width:80px;\" /><br>";
+						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,CallalorHref + "&CallalorKenbest=add&CallalorType=qctp&CallalorId=" + FieldCallalorWzlr.CallalorId, "", TalraRa.BeltedorSetTs.Tsxx_Qdqcbjhtpsc);
 					}
 					CallalorMknrList=CallalorMknrList + "</td>\n";
 					CallalorMknrList=CallalorMknrList + "<td align='center'>" + FieldCallalorWzlr.CallalorDjs + "</td>\n";
@@ -235,26 +235,26 @@ namespace AldaRa.AppCode.HdhContent
 				
 					if(Control.CallalorHdhzdshysh || Control.CallalorHdhxzzhfw)
 					{
-						if(HdhGetFun.FunGetAdminQx() > 1)
+						if(BeltedorGetFun.FunGetAdminQx() > 1)
 						{
 							if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName).Trim() == FieldCallalorWzlr.CallalorYh.Trim())
 							{
 								switch(FieldCallalorWzlr.CallalorYn)
 								{
 									case "y":
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									 break;
 									case "n":
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Ds, "#", "anonered", "auto", "");
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Ds, "#", "anonered", "auto", "");
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									 break;
 									case "d":
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("已打回，修改提交", CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", "auto", "");
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									 break;
@@ -270,54 +270,54 @@ namespace AldaRa.AppCode.HdhContent
 							switch(FieldCallalorWzlr.CallalorYn)
 							{
 								case "y":
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									if(FieldCallalorWzlr.CallalorGd=="y")
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs);
 									}
 									else
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdgdcxx);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx);
 									}
 									if(FieldCallalorWzlr.CallalorTj=="y")
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs);
 									}
 									else
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdtjcxx);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx);
 									}
 									if(FieldCallalorWzlr.CallalorTt=="y")
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdxgcxm);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm);
 									}
 									else
 									{
-										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdxgcxm);
+										CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm);
 									}
 								 break;
 								case "n":
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", HdhTs.Qdshtg);
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetAn.An_Dh + "？");
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", BeltedorTs.Qdshtg);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetAn.An_Dh + "？");
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 								 break;
 								case "d":
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", "");
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 								 break;
 							}
-							CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc, CallalorHref + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdsccjl);
+							CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, CallalorHref + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
 						}
 					}
 					else
 					{
-						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", CallalorHref + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", CallalorHref + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 						switch(FieldCallalorWzlr.CallalorYn)
@@ -325,53 +325,53 @@ namespace AldaRa.AppCode.HdhContent
 							case "y":
 								if(FieldCallalorWzlr.CallalorGd=="y")
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs);
 								}
 								else
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdgdcxx);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd, CallalorHref + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx);
 								}
 								if(FieldCallalorWzlr.CallalorTj=="y")
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs);
 								}
 								else
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdtjcxx);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui, CallalorHref + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx);
 								}
 								if(FieldCallalorWzlr.CallalorTt=="y")
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.HdhSetTs.Tsxx_Qdxgcxm);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm);
 								}
 								else
 								{
-									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdxgcxm);
+									CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt, CallalorHref + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm);
 								}
 							 break;
 							case "n":
-								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", HdhTs.Qdshtg);
-								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh, CallalorHref + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetAn.An_Dh + "？");
-								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tuig, CallalorHref + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetAn.An_Tuig + "？");
+								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", BeltedorTs.Qdshtg);
+								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh, CallalorHref + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetAn.An_Dh + "？");
+								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tuig, CallalorHref + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetAn.An_Tuig + "？");
 							 break;
 							case "d":
 								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", "");
 							 break;
 							case "t":
-								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", HdhTs.Qdshtg);
+								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, CallalorHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", BeltedorTs.Qdshtg);
 								CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss("已退稿，点击恢复文章！", CallalorAdminHref + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + FieldCallalorWzlr.CallalorId, "anonered", "auto", "");
 							break;
 						}
 				
 						if(TalraRa.HdhAllVar.SysControlVideo == "y")
 						{
-							CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Sp, CallalorHref + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+							CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp, CallalorHref + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 						}
-						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc, CallalorHref + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.HdhSetTs.Tsxx_Qdsccjl);
+						CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, CallalorHref + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
 					}
 					CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(HdhListMenu.Xgsp, CallalorHref + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 					CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(HdhListMenu.Glwj, CallalorAdminHref + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 					CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(HdhListMenu.Yjgl, CallalorHref + "&CallalorKenbest=photo&CallalorIdh=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
-					CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Dmt, CallalorHref + "&CallalorKenbest=more&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
+					CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Dmt, CallalorHref + "&CallalorKenbest=more&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 					CallalorMknrList=CallalorMknrList + HdhAdminMain.HdhHtyl("did|" + FieldCallalorWzlr.CallalorId, "anonered");
 					CallalorMknrList=CallalorMknrList + "</td>\n";
 					CallalorMknrList=CallalorMknrList + "</tr>\n";
@@ -381,14 +381,14 @@ namespace AldaRa.AppCode.HdhContent
 				//管理操作按不同情况
 				if(Control.CallalorHdhzdshysh || Control.CallalorHdhxzzhfw)
 				{
-					if(HdhGetFun.FunGetAdminQx() < 2)
+					if(BeltedorGetFun.FunGetAdminQx() < 2)
 					{
 						CallalorDataSql="";
 						CallalorMknrList=CallalorMknrList + "<div class='CallalorNoBorder'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=button value='" + TalraRa.HdhSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorN + ")' class=\"antjk\">\n";
+						CallalorMknrList=CallalorMknrList + "<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorN + ")' class=\"antjk\">\n";
 						
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(CallalorZlb) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlEncode(CallalorAllCs) + "'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.HdhSetTs.Tsxx_Xzndcz+"：</b>\n";
+						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.BeltedorSetTs.Tsxx_Xzndcz+"：</b>\n";
 						CallalorDataSql="select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
 						if (FennoNor.AldaRaData.CountCmd(CallalorDataSql) > 0)
 						{
@@ -413,11 +413,11 @@ namespace AldaRa.AppCode.HdhContent
 							CallalorMknrDt.Dispose();
 							CallalorMknrList=CallalorMknrList + "</select>\n";
 						}
-						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Sc;
-						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Pxxg;
+						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Sc;
+						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Pxxg;
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=PxAddHidn value='" + CallalorMknrListPx + "'>\n";
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorKenbest value='donfordoallchoice'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.HdhSetTs.Tsxx_Qdczcl + "');\">\n";
+						CallalorMknrList=CallalorMknrList + "<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');\">\n";
 						CallalorMknrList=CallalorMknrList + "</div>\n";
 						CallalorMknrList=CallalorMknrList + "</form>\n";
 					}
@@ -426,10 +426,10 @@ namespace AldaRa.AppCode.HdhContent
 				{
 						CallalorDataSql="";
 						CallalorMknrList=CallalorMknrList + "<div class='CallalorNoBorder'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=button value='" + TalraRa.HdhSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorN + ")' class=\"antjk\">\n";
+						CallalorMknrList=CallalorMknrList + "<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorN + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorN + ")' class=\"antjk\">\n";
 						
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(CallalorZlb) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlEncode(CallalorAllCs) + "'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.HdhSetTs.Tsxx_Xzndcz+"：</b>\n";
+						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.BeltedorSetTs.Tsxx_Xzndcz+"：</b>\n";
 						CallalorDataSql="select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
 						if (FennoNor.AldaRaData.CountCmd(CallalorDataSql) > 0)
 						{
@@ -454,20 +454,20 @@ namespace AldaRa.AppCode.HdhContent
 							CallalorMknrDt.Dispose();
 							CallalorMknrList=CallalorMknrList + "</select>\n";
 						}
-						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Sc;
-						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Pxxg;
+						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Sc;
+						CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Pxxg;
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=PxAddHidn value='" + CallalorMknrListPx + "'>\n";
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorKenbest value='donfordoallchoice'>\n";
-						CallalorMknrList=CallalorMknrList + "<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class='antjk' onclick=\"checkclick('" + TalraRa.HdhSetTs.Tsxx_Qdczcl + "');\">\n";
+						CallalorMknrList=CallalorMknrList + "<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class='antjk' onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');\">\n";
 						CallalorMknrList=CallalorMknrList + "</div>\n";
 						CallalorMknrList=CallalorMknrList + "</form>\n";
 				}
 				//管理操作按不同情况
 
-				CallalorMknrList=CallalorMknrList + HdhGetFun.FunGetPage(CallalorCount, CallalorGetMaxPerPage, CallalorGetLen, CallalorPageUrl);
+				CallalorMknrList=CallalorMknrList + BeltedorGetFun.FunGetPage(CallalorCount, CallalorGetMaxPerPage, CallalorGetLen, CallalorPageUrl);
 
 				//视频播放开始
-				CallalorMknrList=CallalorMknrList + "\r\n            <div id='Spxsk' class='hdhtck' style='display:none;'><div class='bhk'>\r\n            <div class='hdhclosed' onclick=\"openthisin('0')\">X</div>\r\n            <iframe id='SpkjIframe' class='hdhspkj'></iframe>\r\n            </div></div>\r\n<script language='javascript'>\r\nfunction openthisin(DSpId){\r\n if(document.getElementById('Spxsk').style.display=='')\r\n {\r\n  document.getElementById('Spxsk').style.display='none';\r\n  document.getElementById('SpkjIframe').src='';\r\n }\r\n else\r\n {\r\n  document.getElementById('Spxsk').style.display='';\r\n  document.getElementById('SpkjIframe').src='" + HdhGetFun.GetDefaultFile() + "?DSpId='+DSpId;\r\n }\r\n}\r\n</script>\r\n            ";
+				CallalorMknrList=CallalorMknrList + "\r\n            <div id='Spxsk' class='hdhtck' style='display:none;'><div class='bhk'>\r\n            <div class='hdhclosed' onclick=\"openthisin('0')\">X</div>\r\n            <iframe id='SpkjIframe' class='hdhspkj'></iframe>\r\n            </div></div>\r\n<script language='javascript'>\r\nfunction openthisin(DSpId){\r\n if(document.getElementById('Spxsk').style.display=='')\r\n {\r\n  document.getElementById('Spxsk').style.display='none';\r\n  document.getElementById('SpkjIframe').src='';\r\n }\r\n else\r\n {\r\n  document.getElementById('Spxsk').style.display='';\r\n  document.getElementById('SpkjIframe').src='" + BeltedorGetFun.GetDefaultFile() + "?DSpId='+DSpId;\r\n }\r\n}\r\n</script>\r\n            ";
 				//视频播放结束
 
 				return CallalorMknrList;

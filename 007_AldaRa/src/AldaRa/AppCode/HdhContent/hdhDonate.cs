@@ -29,7 +29,7 @@ namespace AldaRa.AppCode.HdhContent
             GetGlyInfo GlyInfoClass = new GetGlyInfo();
             HdhAllXm HdhXm = new HdhAllXm();
             HdhAllCw HdhCw = new HdhAllCw();             
-            HdhGetFun.FunGetAdminQx();
+            BeltedorGetFun.FunGetAdminQx();
             StringBuilder HdhStr = new StringBuilder();
             GlyInfoClass.SetValue("");
             GetControl G = new GetControl();
@@ -159,17 +159,17 @@ namespace AldaRa.AppCode.HdhContent
                     HdhStr.Append("<td align='center'>\n<input type=\"text\" value=\"" + RowLx + "\" style=\"width:30px;\" name=\"Px" + HdhId + "\">" + HdhName + "</td>\n");
                         HdhStr.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + HdhSj + "</td>\n");
                         HdhStr.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n");
-                    HdhStr.Append(" <img src='"+ HdhUpWj.UpWj_Djml +"" + HdhTu + "' onload=\"if(this.width>80){this.width=80;}\" />\n");
+                    HdhStr.Append(" <img src='"+ BeltedorUpWj.UpWj_Djml +"" + HdhTu + "' onload=\"if(this.width>80){this.width=80;}\" />\n");
                     if (HdhSelect.Length > 7)
                     {
-                        HdhStr.Append("<video width='120' height='70' controls='controls'><source src='"+ HdhUpWj.UpWj_Djml + "" + HdhSelect + "' type='video/mp4'></video>\n<br>\n");
+                        HdhStr.Append("<video width='120' height='70' controls='controls'><source src='"+ BeltedorUpWj.UpWj_Djml + "" + HdhSelect + "' type='video/mp4'></video>\n<br>\n");
                     }
                     HdhStr.Append("</td>\n");
                     HdhStr.Append("<td>"+ ReturnValue + "元 </td>\n");
                     HdhStr.Append("<td height=\"30\" align='center'>\n");
                     if (G.CallalorHdhzdshysh || G.CallalorHdhxzzhfw)
                     {
-                        if (HdhGetFun.FunGetAdminQx() > 1)
+                        if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
 
                             if (AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName).Trim() == Yhmc.Trim())
@@ -177,19 +177,19 @@ namespace AldaRa.AppCode.HdhContent
                                 switch (HdhTjf)
                                 {
                                     case "y":
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         break;
                                     case "n":
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ds, "#", "anonered", "auto", ""));
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         break;
                                     case "d":
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("已打回，修改提交", HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", "auto", ""));
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         break;
@@ -208,56 +208,56 @@ namespace AldaRa.AppCode.HdhContent
                                 {
                                     case "y":
 
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                        
                                         if (HdhGd == "y")
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_QxGd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                         }
                                         else
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Gd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdgdcxx));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                                         }
                                         if (HdhTj == "y")
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_QxTui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                         }
                                         else
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdtjcxx));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                                         }
                                         if (HdhTt == "y")
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Xt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdxgcxm));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                                         }
                                         else
                                         {
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdxgcxm));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                                         }
                                         break;
                                     case "n":                                            
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", HdhTs.Qdshtg));
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + HdhId + "", "anblue", HdhSetAn.An_Dh + "？"));
-                                            HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", BeltedorTs.Qdshtg));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + HdhId + "", "anblue", BeltedorSetAn.An_Dh + "？"));
+                                            HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                             HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                             HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                             break;
                                     case "d":
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", ""));
-                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                                         break;
 
                                 }
-                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, HrefNews + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
+                            HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, HrefNews + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                         }
                     }
                     else
                     {
-                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                        HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("直接传图", HrefNews + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                         HdhStr.Append(HdhStruct.FunAnBackHrefCss("载减传图", HrefNews + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                         switch (HdhTjf)
@@ -266,49 +266,49 @@ namespace AldaRa.AppCode.HdhContent
                                
                                 if (HdhGd == "y")
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_QxGd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxGd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                 }
                                 else
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Gd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdgdcxx));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Gd, HrefNews + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdgdcxx));
                                 }
                                 if (HdhTj == "y")
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_QxTui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_QxTui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                 }
                                 else
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdtjcxx));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tui, HrefNews + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdtjcxx));
                                 }
                                 if (HdhTt == "y")
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Xt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anonered", HdhSetTs.Tsxx_Qdxgcxm));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Xt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anonered", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 else
                                 {
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdxgcxm));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tt, HrefNews + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
 
                                 break;
                             case "n":
-                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", HdhTs.Qdshtg));
-                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Dh, HrefNews + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + HdhId + "", "anblue", HdhSetAn.An_Dh + "？"));
-                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Tuig, HrefNews + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + HdhId + "", "anblue", HdhSetAn.An_Tuig + "？"));
+                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", BeltedorTs.Qdshtg));
+                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Dh, HrefNews + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + HdhId + "", "anblue", BeltedorSetAn.An_Dh + "？"));
+                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tuig, HrefNews + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + HdhId + "", "anblue", BeltedorSetAn.An_Tuig + "？"));
 
                                 break;
                             case "d":
-                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", HdhTs.Qdshtg));
+                                    HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", BeltedorTs.Qdshtg));
                                 break;
                             case "t":
-                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", HdhTs.Qdshtg));
+                                HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sh, HrefNews + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + HdhId + "", "anonered", BeltedorTs.Qdshtg));
                                 break;
                         }
                         //视频判断
                         if (TalraRa.HdhAllVar.SysControlVideo == "y")
                         {
-                            HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Sp, HrefNews + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                            HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, HrefNews + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                         }
-                         HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhSetAn.An_Sc, HrefNews + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + HdhId + "", "anblue", HdhSetTs.Tsxx_Qdsccjl));
+                         HdhStr.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, HrefNews + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + HdhId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                     }                    
                     //参数设置
 
@@ -318,7 +318,7 @@ namespace AldaRa.AppCode.HdhContent
                    
                     HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhXm.Yjgl, HrefNews + "&CallalorKenbest=photo&CallalorIdh=" + HdhId + "", "anblue", "auto", ""));
                     
-                    HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Dmt, HrefNews + "&CallalorKenbest=more&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                    HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, HrefNews + "&CallalorKenbest=more&CallalorId=" + HdhId + "", "anblue", "auto", ""));
 
                     HdhStr.Append(HdhAdminMain.HdhHtyl("did|" + HdhId + "", "anonered"));
                     HdhStr.Append("</td>\n");
@@ -334,10 +334,10 @@ namespace AldaRa.AppCode.HdhContent
 
             //批量操作
             HdhStr.Append("<div class='CallalorNoBorder'>\n");
-            HdhStr.Append("<input type=button value='" + TalraRa.HdhSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + MywebYnYxz + ")' class=\"antjk\">\n");
+            HdhStr.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + MywebYnYxz + ")' class=\"antjk\">\n");
 
             HdhStr.Append("<input type=hidden name=CallalorZlb value='" + HdhTypeCnHdm + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
-            HdhStr.Append("<input type=hidden name=CallalorCount value='" + MywebYnYxz + "'><b style='color:#ff0000;'>" + TalraRa.HdhSetTs.Tsxx_Xzndcz + "：</b>\n");
+            HdhStr.Append("<input type=hidden name=CallalorCount value='" + MywebYnYxz + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             HdhSql = "select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "'";
 
             //操作选择
@@ -372,16 +372,16 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 HdhStr.Append("</select>\n");
             }
-            HdhStr.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + HdhSetAn.An_Sc);
-                HdhStr.Append("<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + HdhSetAn.An_Pxxg);
+            HdhStr.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + BeltedorSetAn.An_Sc);
+                HdhStr.Append("<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + BeltedorSetAn.An_Pxxg);
 
             HdhStr.Append("<input type=hidden name=CallalorKenbest value='donfordoallchoice'>\n");
             HdhStr.Append("<input type=hidden name=PxAddHidn value='" + PxAddHidn + "'>\n");
-            HdhStr.Append("<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qdczcl + "');\">\n");
+            HdhStr.Append("<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');\">\n");
             HdhStr.Append("</div>\n");
             HdhStr.Append("</form>\n");            
 
-            HdhStr.Append(HdhGetFun.FunGetPage(TotalNumber, PageSize, PageNumber, HrefPage));
+            HdhStr.Append(BeltedorGetFun.FunGetPage(TotalNumber, PageSize, PageNumber, HrefPage));
 
             
             return HdhStr.ToString();

@@ -52,7 +52,7 @@ namespace AldaRa.AppCode.HdhContent
             AldaRa.AppCode.AppStruct.FieldCallalorWzlb Fdlb = new AldaRa.AppCode.AppStruct.FieldCallalorWzlb();
             control.getCsYn();
             control.getWzlm(CallalorAllCs);
-            int iQx = HdhGetFun.FunGetAdminQx();
+            int iQx = BeltedorGetFun.FunGetAdminQx();
             string strType = AldaRaFun.FunRequest("CallalorType");
             switch (strType)
             {
@@ -110,7 +110,7 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
             }
             void LogicNewsPicUpdateOk()
             {
@@ -125,12 +125,12 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     HdhGetSub.DoDeleteFile(strBackTp);
                 }
-                strHdhWj = HdhUpFile.upfileadd("CallalorWj", HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, HdhUpWj.UpWj_Tpwj, HdhUpWj.UpWj_Tpdx, 0).Replace(HdhUpWj.UpWj_Djml, "");
+                strHdhWj = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                 strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
             }
             void LogicNewsPicUpdate()
             {
@@ -141,10 +141,10 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     strContent.Append("<table class=\"lb\" cellspacing=\"0\">\n");
                     strContent.Append("<form action=\"?action=ok\" method=\"post\"  enctype=\"multipart/form-data\">\n");
-                    strContent.Append("<tr><td width=\"10\"></td><td colspan='2' align=\"left\"><img src='" + HdhUpWj.UpWj_Djml + strBackTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n");
+                    strContent.Append("<tr><td width=\"10\"></td><td colspan='2' align=\"left\"><img src='" + BeltedorUpWj.UpWj_Djml + strBackTp + "' style='max-width:300px;' /></td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + _xm.Lbt + "：</b></td><td align=\"left\">\n" + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + "</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+                    strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
                     strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "xgok"));
@@ -170,10 +170,10 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         HdhGetSub.DoDeleteFile(strBackTp);
                     }
-                    strHdhWj = HdhUpFile.Base64ToImage(CallalorWj, HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, strBackTp, "jpg").Replace(HdhUpWj.UpWj_Djml, "");
+                    strHdhWj = HdhUpFile.Base64ToImage(CallalorWj, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, strBackTp, "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
                     strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" >");
                     strContent.Append("<table cellspacing=\"0\"><tr>\n");
                     strContent.Append("<td width=300 valign=top>");
-                    strContent.Append("<img src='" + HdhUpWj.UpWj_Djml + strBackTp + "' id=\"img\" style='max-width:300px;max-height:300px;' />");
+                    strContent.Append("<img src='" + BeltedorUpWj.UpWj_Djml + strBackTp + "' id=\"img\" style='max-width:300px;max-height:300px;' />");
                     strContent.Append("<canvas id=\"hdhcmsnowcanvas\"  class=\"upcanvas\"  width=\"300\" height=\"300\"> </canvas>\n");
                     strContent.Append("</td>");
                     strContent.Append("<td width=300 valign=\"top\">");
@@ -213,7 +213,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<div style='float:left;width:100px;height:auto;'><input type=\"button\"  value=\"请选择图片\" class=\"anblue\">\n");
                     strContent.Append("<input type=\"file\"   value=\"选择图片\" id=\"abc\" name=\"abc\" onchange=\"Hdhhtml5Reader('abc','hdhcmsoldcanvas')\"  style=\"opacity:0;position:relative;top:-22px;width:100px;\"></div>\n");
                     strContent.Append("<div style='float:left;width:100px;height:auto;'><input type=\"button\"  id =\"hdhcmsbtnclip\" value=\"截取该区域\" class=\"anblue\"></div>\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "anonered", ""));
+                    strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                     strContent.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
                     strContent.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append(HdhStruct.BtnSubHide("CallalorType", "cjok"));
@@ -236,7 +236,7 @@ namespace AldaRa.AppCode.HdhContent
                 switch (strHdhSp)
                 {
                     case "scsp":
-                        strHdhWj = HdhUpFile.upfileadd("CallalorWj", HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Spml, HdhUpWj.UpWj_Spwj, HdhUpWj.UpWj_Spdx, 0).Replace(HdhUpWj.UpWj_Djml, "");
+                        strHdhWj = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Spml, BeltedorUpWj.UpWj_Spwj, BeltedorUpWj.UpWj_Spdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                         if (!string.IsNullOrEmpty(strBackTp))
                         {
                             if (strBackTp.Trim().Length > 7)
@@ -270,7 +270,7 @@ namespace AldaRa.AppCode.HdhContent
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
 
             }
             void LogicNewsMediaDelete()
@@ -284,7 +284,7 @@ namespace AldaRa.AppCode.HdhContent
                 HdhGetSub.DoDeleteFile(strBackTp);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + strHdhId);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + strHdhId);
             }
             void LogicNewsMediaUpdate()
             {
@@ -300,7 +300,7 @@ namespace AldaRa.AppCode.HdhContent
                     }
                     else
                     {
-                        strHdhSp = HdhUpWj.UpWj_Djml + strBackTp;
+                        strHdhSp = BeltedorUpWj.UpWj_Djml + strBackTp;
                         strScChecked = " checked ";
                     }
                 }
@@ -312,12 +312,12 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td><b>" + _xm.Wjm + "：</b></td><td align=\"left\">\n");
                     if (strHdhSp != null)
                     {
-                        strSql = strHdhSp.Replace(HdhUpWj.UpWj_Djml, "");
+                        strSql = strHdhSp.Replace(BeltedorUpWj.UpWj_Djml, "");
                         string[] HdhWjzz = strSql.Split('.');
 
-                        strSql = strHdhSp.Replace(HdhUpWj.UpWj_Djml, "");
+                        strSql = strHdhSp.Replace(BeltedorUpWj.UpWj_Djml, "");
                         strHdhWj = HdhWjzz[strSql.Split('.').Length - 1];
-                        if (strHdhSp.Replace(HdhUpWj.UpWj_Djml, "").IndexOf(".") > 1)
+                        if (strHdhSp.Replace(BeltedorUpWj.UpWj_Djml, "").IndexOf(".") > 1)
                         {
                             if (strHdhWj == "flv" || strHdhWj == "swf")
                             {
@@ -346,7 +346,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<br>\n" + strHdhSp);
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + _xm.Glsp + "：</b></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Scspwj, strUrl + "&CallalorKenbest=add&CallalorType=scsp&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qdczcl + "');", "auto", ""));
+                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Scspwj, strUrl + "&CallalorKenbest=add&CallalorType=scsp&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", ""));
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><label for=\"sc\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("CallalorXz", "scsp\" " + strScChecked + "\" ", "radio", "\" id=\"sc\" onclick=\"if(this.checked){document.getElementById('upfile').disabled=false;document.getElementById('addr').disabled=true;}", ""));
@@ -356,10 +356,10 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><label for=\"tj\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("CallalorXz", "tjdz\" " + strDzChecked + "\" ", "radio", "\" id=\"tj\" onclick=\"if(this.checked){document.getElementById('upfile').disabled=true;document.getElementById('addr').disabled=false;}", ""));
                     strContent.Append("<b>" + _xm.Spdz + "：</b></label></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("CallalorDz", strBackTp, "text", "\" disabled id=\"addr", "") + "" + HdhTs.Rgwjhdjytgftp + "");
+                    strContent.Append("" + HdhStruct.BtnSubList("CallalorDz", strBackTp, "text", "\" disabled id=\"addr", "") + "" + BeltedorTs.Rgwjhdjytgftp + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qdxgcsp + "');", "an_red", ""));
+                    strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdxgcsp + "');", "an_red", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
                     strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "spok"));
@@ -384,7 +384,7 @@ namespace AldaRa.AppCode.HdhContent
                     }
                     else
                     {
-                        strHdhSp = HdhUpWj.UpWj_Djml + strBackTp;
+                        strHdhSp = BeltedorUpWj.UpWj_Djml + strBackTp;
                         strScChecked = " checked ";
                     }
                 }
@@ -395,7 +395,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<br>\n" + strHdhSp);
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + _xm.Glwj + "：</b></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(_xm.Scwj, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=scwj&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qdczcl + "');", "auto", ""));
+                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(_xm.Scwj, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=scwj&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", ""));
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><label for=\"sc\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("CallalorXz", "scsp\" " + strScChecked + "\" ", "radio", "\" id=\"sc\" onclick=\"if(this.checked){document.getElementById('upfile').disabled=false;document.getElementById('addr').disabled=true;}", ""));
@@ -405,10 +405,10 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><label for=\"tj\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("CallalorXz", "tjdz\" " + strDzChecked + "\" ", "radio", "\" id=\"tj\" onclick=\"if(this.checked){document.getElementById('upfile').disabled=true;document.getElementById('addr').disabled=false;}", ""));
                     strContent.Append("<b>" + _xm.Wjdz + "：</b></label></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("CallalorDz", strBackTp, "text", "\" disabled id=\"addr", "") + "" + HdhTs.Rgwjhdjytgftp.Replace("视频", "下载文件") + "");
+                    strContent.Append("" + HdhStruct.BtnSubList("CallalorDz", strBackTp, "text", "\" disabled id=\"addr", "") + "" + BeltedorTs.Rgwjhdjytgftp.Replace("视频", "下载文件") + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
-                    strContent.Append("" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit\" onclick=\"checkclick('" + HdhSetTs.Tsxx_Qrsc + "');", "an_red", ""));
+                    strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qrsc + "');", "an_red", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
                     strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "xzok"));
@@ -431,7 +431,7 @@ namespace AldaRa.AppCode.HdhContent
                 switch (strHdhSp)
                 {
                     case "scsp":
-                        strHdhWj = HdhUpFile.upfileadd("CallalorWj", HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Fjml, HdhUpWj.UpWj_Fjwj, HdhUpWj.UpWj_Fjdx, 0).Replace(HdhUpWj.UpWj_Djml, "");
+                        strHdhWj = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Fjml, BeltedorUpWj.UpWj_Fjwj, BeltedorUpWj.UpWj_Fjdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                         if (!string.IsNullOrEmpty(strBackTp))
                         {
                             if (strBackTp.Trim().Length > 7)
@@ -464,7 +464,7 @@ namespace AldaRa.AppCode.HdhContent
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorLb);
 
             }
             void LogicNewsFileDelete()
@@ -480,7 +480,7 @@ namespace AldaRa.AppCode.HdhContent
                 HdhGetSub.DoDeleteFile(strBackTp);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
             }
             void LogicNewsWebSiteAddOk()
             {
@@ -538,7 +538,7 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 Fdlr.CallalorLr = Fdlr.CallalorLr.Replace("'", "''");
                 Fdlr.CallalorZz = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorZz"));
-                HdhGetSub.SubCharOutLen(Fdlr.CallalorZz, 20, HdhTs.Zzxzeszf);
+                HdhGetSub.SubCharOutLen(Fdlr.CallalorZz, 20, BeltedorTs.Zzxzeszf);
                 Fdlr.CallalorLy = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorLy"));
                 Fdlr.CallalorPcmb = AldaRaFun.FunRequest("CallalorPcmb").Replace("'", "''");
                 Fdlr.CallalorSjmb = AldaRaFun.FunRequest("CallalorSjmb").Replace("'", "''");
@@ -594,7 +594,7 @@ namespace AldaRa.AppCode.HdhContent
                 Fdlr.CallalorSl = AldaRaFun.FunGetFloat(AldaRaFun.FunRequest("CallalorSl")).ToString();
                 if (Fdlr.CallalorTp.Trim().Length > 20)
                 {
-                    Fdlr.CallalorTp = HdhUpFile.Base64ToImage(Fdlr.CallalorTp, HdhUpWj.UpWj_Djml + HdhUpWj.UpWj_Tpml, "", "jpg").Replace(HdhUpWj.UpWj_Djml, "");
+                    Fdlr.CallalorTp = HdhUpFile.Base64ToImage(Fdlr.CallalorTp, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, "", "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
                 }
                 else
                 {
@@ -766,7 +766,7 @@ namespace AldaRa.AppCode.HdhContent
                     #endregion
                 }
                 iCount = 1;
-                HdhDataConn.HdhWriteLog(iCount.ToString(), AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin) + "维护了文章【" + Fdlr.CallalorMc + "】", AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin), "0");
+                BeltedorDataConn.BeltedorWriteLog(iCount.ToString(), AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin) + "维护了文章【" + Fdlr.CallalorMc + "】", AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin), "0");
                 if (Fdlr.CallalorId == "0")
                 {
                     CallalorWj = "select  Top 1 CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Fdlr.CallalorDlb + " And CallalorMc='" + Fdlr.CallalorMc + "' and CallalorSj='" + Fdlr.CallalorSj + "' order by CallalorSj Desc";
@@ -877,7 +877,7 @@ namespace AldaRa.AppCode.HdhContent
                     }
                 }
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(HdhSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
             }
             void LogicNewsPicAddAll()
             {
@@ -930,7 +930,7 @@ namespace AldaRa.AppCode.HdhContent
                     Fdlr.CallalorTp = "";
                     if (control.CallalorHdhzdshysh || control.CallalorHdhxzzhfw)
                     {
-                        if (HdhGetFun.FunGetAdminQx() > 1)
+                        if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
                             Fdlr.CallalorYn = "n";
                         }
@@ -1063,7 +1063,7 @@ namespace AldaRa.AppCode.HdhContent
                         //启用文章审核或新增、编辑文章需要审核
                         if (control.CallalorHdhzdshysh || control.CallalorHdhxzzhfw)
                         {
-                            if (HdhGetFun.FunGetAdminQx() > 1)
+                            if (BeltedorGetFun.FunGetAdminQx() > 1)
                             {
                                 Fdlr.CallalorYn = "n";
                             }
@@ -1288,7 +1288,7 @@ namespace AldaRa.AppCode.HdhContent
                         strContent.Append("" + HdhStruct.BtnSubList("CallalorZro", Fdlr.CallalorZro, "text", "xsrk", "") + "");
                         strContent.Append("</td><td width=\"10\"></td></tr>\n");
                         strContent.Append("<tr><td width=\"10\"></td><td><b>" + tFdlr.CallalorYhj + "</b></td><td align=\"left\">\n");
-                        strContent.Append("" + HdhStruct.BtnSubList("CallalorYhj", Fdlr.CallalorYhj, "text", "xsrk", "") + "" + HdhAllDd.Yuan + "/份、年、次等");
+                        strContent.Append("" + HdhStruct.BtnSubList("CallalorYhj", Fdlr.CallalorYhj, "text", "xsrk", "") + "" + BeltedorAllDd.Yuan + "/份、年、次等");
                         strContent.Append("</td><td width=\"10\"></td></tr>\n");
                         break;
                     case "donation":
@@ -1354,7 +1354,7 @@ namespace AldaRa.AppCode.HdhContent
                 if (AldaRaFun.FunGetNum(Fdlr.CallalorId) == 0)
                 {
                     strContent.Append("<tr><td width=\"10\"></td><td ><b>批量上传影集：</b></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhGetFun.AldaRaPhones() + "");
+                    strContent.Append("" + BeltedorGetFun.AldaRaPhones() + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                 }
                 strContent.Append("</table>\n");
@@ -1395,7 +1395,7 @@ namespace AldaRa.AppCode.HdhContent
                 #region 第三项扩充选项
                 strContent.Append("<table class=\"lb top_1px\" cellspacing=\"0\" id=\"news3\" style=\"display:none;\">\n");
                 //模板选择
-                if (HdhGetData.GetCsYn("donforpagetemp") || HdhGetFun.FunTopQxOk())
+                if (HdhGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     if (AldaRaFun.FunGetNum(HttpContext.Current.Session[HdhAllVar.SysPcmbId].ToString()) != 0)
                     {
@@ -1659,41 +1659,41 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td style='width:100px;'><b>" + _xm.Shzt + "：</b></td><td align=\"left\">\n");
                     if (iQx == 2 && AldaRaFun.FunGetNum(_gly.CallalorSsfj) == 0)
                     {
-                        strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" checked />" + HdhSetAn.An_Ds + "");
+                        strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" checked />" + BeltedorSetAn.An_Ds + "");
                     }
                     else
                     {
                         switch (Fdlr.CallalorYn)
                         {
                             case "t":
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + HdhSetAn.An_Tg + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + HdhSetAn.An_Ds + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + HdhSetAn.An_Dh + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" checked />" + HdhSetAn.An_Tuig + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + BeltedorSetAn.An_Tg + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + BeltedorSetAn.An_Ds + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + BeltedorSetAn.An_Dh + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" checked />" + BeltedorSetAn.An_Tuig + "");
                                 break;
                             case "d":
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + HdhSetAn.An_Tg + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + HdhSetAn.An_Ds + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" checked />" + HdhSetAn.An_Dh + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + HdhSetAn.An_Tuig + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + BeltedorSetAn.An_Tg + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + BeltedorSetAn.An_Ds + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" checked />" + BeltedorSetAn.An_Dh + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + BeltedorSetAn.An_Tuig + "");
                                 break;
                             case "n":
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + HdhSetAn.An_Tg + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" checked />" + HdhSetAn.An_Ds + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + HdhSetAn.An_Dh + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + HdhSetAn.An_Tuig + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + BeltedorSetAn.An_Tg + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" checked />" + BeltedorSetAn.An_Ds + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + BeltedorSetAn.An_Dh + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + BeltedorSetAn.An_Tuig + "");
                                 break;
                             case "y":
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" checked />" + HdhSetAn.An_Tg + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + HdhSetAn.An_Ds + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + HdhSetAn.An_Dh + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + HdhSetAn.An_Tuig + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" checked />" + BeltedorSetAn.An_Tg + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + BeltedorSetAn.An_Ds + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + BeltedorSetAn.An_Dh + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + BeltedorSetAn.An_Tuig + "");
                                 break;
                             default:
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + HdhSetAn.An_Tg + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + HdhSetAn.An_Ds + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + HdhSetAn.An_Dh + "");
-                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + HdhSetAn.An_Tuig + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"y\" />" + BeltedorSetAn.An_Tg + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" />" + BeltedorSetAn.An_Ds + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"d\" />" + BeltedorSetAn.An_Dh + "");
+                                strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"t\" />" + BeltedorSetAn.An_Tuig + "");
                                 break;
                         }
                     }
@@ -1755,7 +1755,7 @@ namespace AldaRa.AppCode.HdhContent
                 #endregion
                 #region 提交按钮
                 strContent.Append("<tr><td width=\"10\"></td><td  colspan=\"2\">\n");
-                strContent.Append("" + HdhStruct.BtnSubList("tj", HdhSetAn.An_Tj, "submit", "antjk", "") + "");
+                strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "") + "");
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
                 strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "addok"));

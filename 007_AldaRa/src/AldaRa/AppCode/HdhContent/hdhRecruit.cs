@@ -24,7 +24,7 @@ namespace AldaRa.AppCode.HdhContent
             AldaRa.AppCode.AppSys.GetGlyInfo hGetxx = new AldaRa.AppCode.AppSys.GetGlyInfo();
             HdhAllXm hAllxm = new HdhAllXm();
             HdhAllCw hAllcw = new HdhAllCw();
-            int htQx = HdhGetFun.FunGetAdminQx();
+            int htQx = BeltedorGetFun.FunGetAdminQx();
             StringBuilder sb = new StringBuilder();
             hGetxx.SetValue("");//设置会话变量
             AldaRa.AppCode.AppSys.GetControl getConYn = new AldaRa.AppCode.AppSys.GetControl();
@@ -173,7 +173,7 @@ namespace AldaRa.AppCode.HdhContent
                     sb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n");
                     if (CallalorLmMs.Length > 7)
                     {
-                        sb.Append("<video width='120' height='70' controls='controls'><source src='" + HdhUpWj.UpWj_Djml + CallalorLmMs + "' type='video/mp4'></video>\n<br>\n");
+                        sb.Append("<video width='120' height='70' controls='controls'><source src='" + BeltedorUpWj.UpWj_Djml + CallalorLmMs + "' type='video/mp4'></video>\n<br>\n");
                     }
                     sb.Append(CallalorSj);//时间
                     sb.Append("</td>\n");
@@ -182,7 +182,7 @@ namespace AldaRa.AppCode.HdhContent
                     //审核审核回收
                     if (getConYn.CallalorHdhzdshysh || getConYn.CallalorHdhxzzhfw)
                     {
-                        if (HdhGetFun.FunGetAdminQx() > 1)
+                        if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
                             if (AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminName).Trim() == CallalorLmZw.Trim())
                             {
@@ -192,7 +192,7 @@ namespace AldaRa.AppCode.HdhContent
                                     //本人已审核
                                     case "y":
                                         //c
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         //i
                                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         //v
@@ -201,9 +201,9 @@ namespace AldaRa.AppCode.HdhContent
                                     //已回收
                                     case "n":
                                         //z
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(HdhSetAn.An_Ds, "#", "anonered", "auto", ""));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ds, "#", "anonered", "auto", ""));
                                         //c
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         //i
                                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         //v
@@ -212,7 +212,7 @@ namespace AldaRa.AppCode.HdhContent
                                     //已打回
                                     case "d":
                                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("已打回，修改提交", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", "auto", ""));
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                         break;
@@ -229,41 +229,41 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 case "y":
                                     //c
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //i
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //v
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     if (CallalorGd == "y")
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                     }
                                     else
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdgdcxx));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx));
                                     }
                                     if (CallalorTj == "y")
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                     }
                                     else
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdtjcxx));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx));
                                     }
                                     if (CallalorJg == "y")
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
                                     }
                                     else
                                     {
-                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+                                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
                                     }
                                     break;
                                 case "n":
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", HdhTs.Qdshtg));
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetAn.An_Dh + "？"));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, "Auditing.aspx?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", BeltedorTs.Qdshtg));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh, "Auditing.aspx?CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetAn.An_Dh + "？"));
                                     //c
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //i
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //v
@@ -272,20 +272,20 @@ namespace AldaRa.AppCode.HdhContent
                                 case "d":
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("已打回，等待提交", "#", "anonered", "auto", ""));
                                     //c
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //i
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     //v
                                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=cjtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                                     break;
                             }
-                            sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdsccjl));
+                            sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl));
                         }
                     }
                     else
                     {
                         //c
-                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                         //i
                         sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图", FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgtp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                         //v
@@ -296,56 +296,56 @@ namespace AldaRa.AppCode.HdhContent
                             case "y":
                                 if (CallalorGd == "y")
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
                                 }
                                 else
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdgdcxx));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=gdcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx));
                                 }
                                 if (CallalorTj == "y")
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
                                 }
                                 else
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdtjcxx));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=tjcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx));
                                 }
                                 if (CallalorJg == "y")
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anonered", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 else
                                 {
-                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+                                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=ttcz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
                                 }
                                 break;
                             //已回收
                             case "n":
-                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", HdhTs.Qdshtg));
-                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh, FunPageModalUrl + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetAn.An_Dh + "？"));
-                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tuig, FunPageModalUrl + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetAn.An_Tuig + "？"));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", BeltedorTs.Qdshtg));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh, FunPageModalUrl + "&CallalorKenbest=shen&CallalorType=d&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetAn.An_Dh + "？"));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tuig, FunPageModalUrl + "&CallalorKenbest=shen&CallalorType=t&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetAn.An_Tuig + "？"));
                                 break;
                             //已打回
                             case "d":
-                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", HdhTs.Qdshtg));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", BeltedorTs.Qdshtg));
                                 break;
                             //已提交
                             case "t":
-                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", HdhTs.Qdshtg));
+                                sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", BeltedorTs.Qdshtg));
                                 break;
                         }
                         if (HdhAllVar.SysControlVideo == "y")
                         {
-                            sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Sp, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                            sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                         }
-                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.HdhSetTs.Tsxx_Qdsccjl));
+                        sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, FunPageModalUrl + "&CallalorKenbest=glq&CallalorType=scwz&CallalorId=" + CallalorLmPx, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl));
                     }
                     #endregion
                     //快捷设置
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Xgsp, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Glwj, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Yjgl, FunPageModalUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorLmPx, "anblue", "auto", ""));
-                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Dmt, FunPageModalUrl + "&CallalorKenbest=more&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Dmt, FunPageModalUrl + "&CallalorKenbest=more&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(HdhAdminMain.HdhHtyl("did|" + CallalorLmPx, "anonered"));//地址页
                     sb.Append("</td>\n");
                     sb.Append("</tr>\n");
@@ -361,9 +361,9 @@ namespace AldaRa.AppCode.HdhContent
             sb.Append("</table>\n");
             CallalorSqlJu = "";
             sb.Append("<div class='CallalorNoBorder'>\n");
-            sb.Append("<input type=button value='" + TalraRa.HdhSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
+            sb.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
             sb.Append("<input type=hidden name=CallalorZlb value='" + CallalorLb + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
-            sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.HdhSetTs.Tsxx_Xzndcz + "：</b>\n");
+            sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             CallalorSqlJu = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "'";
             //批量转移
             if (FennoNor.AldaRaData.CountCmd(CallalorSqlJu) > 0)
@@ -405,15 +405,15 @@ namespace AldaRa.AppCode.HdhContent
                 sb.Append("</select>\n");
             }
             //删除
-            sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Sc);
-            sb.Append("<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Pxxg);
+            sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Sc);
+            sb.Append("<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Pxxg);
             sb.Append("<input type=hidden name=CallalorKenbest value='donfordoallchoice'>\n");
             sb.Append("<input type=hidden name=PxAddHidn value='" + h + "'>\n");
-            sb.Append("<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.HdhSetTs.Tsxx_Qdczcl + "');\">\n");
+            sb.Append("<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');\">\n");
             sb.Append("</div>\n");
             sb.Append("</form>\n");
 
-            sb.Append(HdhGetFun.FunGetPage(CallalorJls, CallalorDxs, CallalorYs, FunPageModalUrlKuo));
+            sb.Append(BeltedorGetFun.FunGetPage(CallalorJls, CallalorDxs, CallalorYs, FunPageModalUrlKuo));
 
             return sb.ToString();
         }
@@ -424,7 +424,7 @@ namespace AldaRa.AppCode.HdhContent
         public string JlxxList(string CallalorAllCs, string CallalorKenbest = "")
         {
             HdhGetSub.DoDirExists(CallalorAllCs);
-            int htQx = HdhGetFun.FunGetAdminQx();
+            int htQx = BeltedorGetFun.FunGetAdminQx();
             StringBuilder sb = new StringBuilder();
             AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
             DataTable dt;///临时变量            
@@ -519,17 +519,17 @@ namespace AldaRa.AppCode.HdhContent
             sb.Append("</table>\n");
             CallalorSqlJu = "";
             sb.Append("<div class='CallalorNoBorder'>\n");
-            sb.Append("<input type=button value='" + TalraRa.HdhSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.HdhSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
-            sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.HdhSetTs.Tsxx_Xzndcz + "：</b>\n");
+            sb.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
+            sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             //删除
-            sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;' required>" + TalraRa.HdhSetAn.An_Sc);
+            sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;' required>" + TalraRa.BeltedorSetAn.An_Sc);
             sb.Append("<input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
             sb.Append("<input type=hidden name=CallalorKenbest value='jlsc'>\n");
-            sb.Append("<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.HdhSetTs.Tsxx_Qdczcl + "');\">\n");
+            sb.Append("<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');\">\n");
             sb.Append("</div>\n");
             sb.Append("</form>\n");
 
-            sb.Append(HdhGetFun.FunGetPage(CallalorJls, CallalorDxs, CallalorYs, FunPageModalUrlKuo));
+            sb.Append(BeltedorGetFun.FunGetPage(CallalorJls, CallalorDxs, CallalorYs, FunPageModalUrlKuo));
 
             return sb.ToString();
         }

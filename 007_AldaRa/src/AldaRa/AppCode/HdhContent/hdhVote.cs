@@ -19,7 +19,7 @@ namespace AldaRa.AppCode.HdhContent
 			AldaRa.AppCode.AppSys.GetGlyInfo allglyInfo=new AldaRa.AppCode.AppSys.GetGlyInfo();
 			AldaRa.AppCode.HdhAllXm allxm=new AldaRa.AppCode.HdhAllXm();
 			AldaRa.AppCode.HdhAllCw allcw=new AldaRa.AppCode.HdhAllCw();
-			int FunGetAdminQx=AldaRa.AppCode.HdhGetFun.FunGetAdminQx();
+			int FunGetAdminQx=AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
 			System.Text.StringBuilder sb=new System.Text.StringBuilder();
 			allglyInfo.SetValue("");
 			AldaRa.AppCode.AppSys.GetControl getctgl=new AldaRa.AppCode.AppSys.GetControl();
@@ -195,8 +195,8 @@ namespace AldaRa.AppCode.HdhContent
 					sb.Append("<td>");
 					if(RecordTitlePic.Trim().Length>7)
 					{
-						sb.Append("<img src='"+HdhUpWj.UpWj_Djml+RecordTitlePic+"' onload=\"if(this.width>80){this.width=80;}if(this.height>80){this.height=80;}\" /><br>");
-						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorType=qctp&CallalorId=" + Recordid,"",TalraRa.HdhSetTs.Tsxx_Qdqcbjhtpsc));
+						sb.Append("<img src='"+BeltedorUpWj.UpWj_Djml+RecordTitlePic+"' onload=\"if(this.width>80){this.width=80;}if(this.height>80){this.height=80;}\" /><br>");
+						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorType=qctp&CallalorId=" + Recordid,"",TalraRa.BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
 					}
 					sb.Append("</td>\n");
 
@@ -208,7 +208,7 @@ namespace AldaRa.AppCode.HdhContent
 
 					if(RecordRelease.Length >7)
 					{
-						sb.Append("<video width='120' height='70' controls='controls'><source src='" + HdhUpWj.UpWj_Djml + RecordRelease + "' type='video/mp4'></video>\n<br>\n");
+						sb.Append("<video width='120' height='70' controls='controls'><source src='" + BeltedorUpWj.UpWj_Djml + RecordRelease + "' type='video/mp4'></video>\n<br>\n");
 					}
 					sb.Append(Recordtime);
 					sb.Append("</td>\n");
@@ -225,19 +225,19 @@ namespace AldaRa.AppCode.HdhContent
 								switch(RecordDoDr)
 								{
 									case "y":
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 										break;
 									case "n":
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Ds,"#","anonered","auto",""));
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Ds,"#","anonered","auto",""));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 										break;
 									case "d":
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("已打回，修改提交",urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered","auto",""));
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 										break;
@@ -256,57 +256,57 @@ namespace AldaRa.AppCode.HdhContent
 							switch(RecordDoDr)
 							{
 								case "y":
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 									if(RecordGD=="y")
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
 									}
 									else
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdgdcxx));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx));
 									}
 									if(RecordTj=="y")
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
 									}
 									else
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdtjcxx));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx));
 									}
 									if(RecordTt=="y")
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
 									}
 									else
 									{
-										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+										sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
 									}
 									break;
 								case "n":
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh,"Auditing.aspx?CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",HdhTs.Qdshtg));
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh,"Auditing.aspx?CallalorDalvobex=shen&CallalorType=d&CallalorId="+Recordid,"anblue",TalraRa.HdhSetAn.An_Dh+"？"));
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh,"Auditing.aspx?CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",BeltedorTs.Qdshtg));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh,"Auditing.aspx?CallalorDalvobex=shen&CallalorType=d&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetAn.An_Dh+"？"));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 									break;
 								case "d":
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("已打回，等待提交","#","anonered","auto",""));
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 									break;
 								default:
 									break;
 							}
-							sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc,urllx+"&CallalorDalvobex=glq&CallalorType=scwz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdsccjl));
+							sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,urllx+"&CallalorDalvobex=glq&CallalorType=scwz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdsccjl));
 						}
 
 					}
 					else
 					{
-						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
+						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anblue","auto",""));
 						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("直接传图",urllx+"&CallalorDalvobex=add&CallalorType=xgtp&CallalorId="+Recordid,"anblue","auto",""));
 						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss("载减传图",urllx+"&CallalorDalvobex=add&CallalorType=cjtp&CallalorId="+Recordid,"anblue","auto",""));
 						switch(RecordDoDr)
@@ -314,54 +314,54 @@ namespace AldaRa.AppCode.HdhContent
 							case "y":
 								if(RecordGD=="y")
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxGd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdqxcxxdgdzs));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxGd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdgdzs));
 								}
 								else
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Gd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdgdcxx));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Gd,urllx+"&CallalorDalvobex=glq&CallalorType=gdcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdgdcxx));
 								}
 								if(RecordTj=="y")
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_QxTui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdqxcxxdtjzs));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_QxTui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdqxcxxdtjzs));
 								}
 								else
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdtjcxx));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tui,urllx+"&CallalorDalvobex=glq&CallalorType=tjcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdtjcxx));
 								}
 								if(RecordTt=="y")
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Xt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anonered",TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Xt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anonered",TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
 								}
 								else
 								{
-									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdxgcxm));
+									sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tt,urllx+"&CallalorDalvobex=glq&CallalorType=ttcz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdxgcxm));
 								}
 								break;
 							case "n":
-								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",HdhTs.Qdshtg));
-								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Dh,urllx+"&CallalorDalvobex=shen&CallalorType=d&CallalorId="+Recordid,"anblue",TalraRa.HdhSetAn.An_Dh+"？"));
-								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Tuig,urllx+"&CallalorDalvobex=shen&CallalorType=t&CallalorId="+Recordid,"anblue",TalraRa.HdhSetAn.An_Tuig+"？"));
+								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",BeltedorTs.Qdshtg));
+								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Dh,urllx+"&CallalorDalvobex=shen&CallalorType=d&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetAn.An_Dh+"？"));
+								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Tuig,urllx+"&CallalorDalvobex=shen&CallalorType=t&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetAn.An_Tuig+"？"));
 								break;
 							case "d":
-								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",HdhTs.Qdshtg));
+								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",BeltedorTs.Qdshtg));
 								break;
 							case "t":
-								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",HdhTs.Qdshtg));
+								sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh,urllx+"&CallalorDalvobex=add&CallalorType=scgt&CallalorId="+Recordid,"anonered",BeltedorTs.Qdshtg));
 								break;
 							default:
 								break;
 						}
 						if(TalraRa.HdhAllVar.SysControlVideo=="y")
 						{
-							sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Sp,urllx+"&CallalorDalvobex=add&CallalorType=xgsp&CallalorId="+Recordid,"anblue","auto",""));
+							sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp,urllx+"&CallalorDalvobex=add&CallalorType=xgsp&CallalorId="+Recordid,"anblue","auto",""));
 						}
-						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.HdhSetAn.An_Sc,urllx+"&CallalorDalvobex=glq&CallalorType=scwz&CallalorId="+Recordid,"anblue",TalraRa.HdhSetTs.Tsxx_Qdsccjl));
+						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,urllx+"&CallalorDalvobex=glq&CallalorType=scwz&CallalorId="+Recordid,"anblue",TalraRa.BeltedorSetTs.Tsxx_Qdsccjl));
 					}
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Xgsp,urllx+"&CallalorDalvobex=add&CallalorType=xgsp&CallalorId="+Recordid,"anblue","auto",""));
 
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Glwj,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref)+"&CallalorDalvobex=add&CallalorType=xzwj&CallalorId="+Recordid,"anblue","auto",""));
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Yjgl,urllx+"&CallalorDalvobex=photo&CallalorIdh="+Recordid,"anblue","auto",""));
-					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.HdhSetAn.An_Dmt,urllx+"&CallalorDalvobex=more&CallalorId="+Recordid,"anblue","auto",""));
+					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Dmt,urllx+"&CallalorDalvobex=more&CallalorId="+Recordid,"anblue","auto",""));
 					sb.Append(HdhAdminMain.HdhHtyl("did|" + Recordid,"anonered"));
 					sb.Append("</td>\n");
 					sb.Append("</tr>\n");
@@ -376,13 +376,13 @@ namespace AldaRa.AppCode.HdhContent
 			sb.Append("</table>\n");
 			strNewSql="";
 			sb.Append("<div class='CallalorNoBorder'>\n");
-			sb.Append("<input type=button value='"+ TalraRa.HdhSetAn.An_Qbxz +"' onClick='CallalorCheckDoAll(" + iDelerecord + ")' class=\"antjk\">" +
-				"<input type=button value='"+ TalraRa.HdhSetAn.An_Qbbx +"' onClick='UnCallalorCheckDoAll(" + iDelerecord + ")' class=\"antjk\">" +
-				"<input type=button value='"+ TalraRa.HdhSetAn.An_Xzzh +"' onClick='CallalorSwitchAll(" + iDelerecord + ")' class=\"antjk\">\n");
+			sb.Append("<input type=button value='"+ TalraRa.BeltedorSetAn.An_Qbxz +"' onClick='CallalorCheckDoAll(" + iDelerecord + ")' class=\"antjk\">" +
+				"<input type=button value='"+ TalraRa.BeltedorSetAn.An_Qbbx +"' onClick='UnCallalorCheckDoAll(" + iDelerecord + ")' class=\"antjk\">" +
+				"<input type=button value='"+ TalraRa.BeltedorSetAn.An_Xzzh +"' onClick='CallalorSwitchAll(" + iDelerecord + ")' class=\"antjk\">\n");
 			sb.Append("<input type=hidden name=CallalorZlb value='"+HttpUtility.HtmlAttributeEncode(Recordlbs)+"'>" +
 					"<input type=hidden name=CallalorAllCs value='"+HttpUtility.HtmlAttributeEncode(CallalorAllCs)+"'>\n");
 			sb.Append("<input type=hidden name=CallalorCount value='"+ iDelerecord + "'>" +
-				"<b style='color:#ff0000;'>"+ TalraRa.HdhSetTs.Tsxx_Xzndcz +"：</b>" +
+				"<b style='color:#ff0000;'>"+ TalraRa.BeltedorSetTs.Tsxx_Xzndcz +"：</b>" +
 				"\n");
 			strNewSql="select Count(CallalorId) from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm " +
 				" where CallalorMs='" + CallalorHdhMsCs + "'";
@@ -432,14 +432,14 @@ namespace AldaRa.AppCode.HdhContent
 				}
 				sb.Append("</select>\n");
 			}
-			sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>"+ TalraRa.HdhSetAn.An_Sc + "" +
-					"<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.HdhSetAn.An_Pxxg +
+			sb.Append("<input type=radio name=DoChoice value='delerecord' style='Border:0px;'>"+ TalraRa.BeltedorSetAn.An_Sc + "" +
+					"<input type=radio name=DoChoice value='sortnow' style='Border:0px;'>" + TalraRa.BeltedorSetAn.An_Pxxg +
 					"<input type=hidden name=CallalorDalvobex value='donfordoallchoice'>\n");
 			sb.Append("<input type=hidden name=PxAddHidn value='"+result1+"'>\n");
-			sb.Append("<input type=submit value='" + TalraRa.HdhSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('"+ TalraRa.HdhSetTs.Tsxx_Qdczcl +"');\">\n");
+			sb.Append("<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('"+ TalraRa.BeltedorSetTs.Tsxx_Qdczcl +"');\">\n");
 			sb.Append("</div>\n");
 			sb.Append("</form>\n");
-			sb.Append(HdhGetFun.FunGetPage(iCountRecord,numPerPage,ipageNow,UrlCs));
+			sb.Append(BeltedorGetFun.FunGetPage(iCountRecord,numPerPage,ipageNow,UrlCs));
 			return sb.ToString();
 		}
 	}
