@@ -138,12 +138,12 @@ namespace TalraRa
         {
             bool o_checked = true;
             string sql = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.AldaRaGetSesVal(AllVar.BeltedorMemberLbMc)))
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc)))
             {
                 sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.BeltedorMemberLbMc + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.BeltedorMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
             }
-            sql = "select CallalorMrYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.AldaRaGetSesVal(AllVar.BeltedorMemberLbMc);
+            sql = "select CallalorMrYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc);
             if (AldaRaData.GetFieldValue(sql, "CallalorMrYn") == "n")
             {
                 o_checked = false;
@@ -159,12 +159,12 @@ namespace TalraRa
         {
             bool o_fbYn = true;
             string sql = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.AldaRaGetSesVal(AllVar.BeltedorMemberLbMc)))
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc)))
             {
                 sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.BeltedorMemberLbMc + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.BeltedorMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
             }
-            sql = "select CallalorZdYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.AldaRaGetSesVal(AllVar.BeltedorMemberLbMc);
+            sql = "select CallalorZdYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc);
             if (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorZdYn")) == Convert.ToInt16(BeltedorEnum.BeltedorMainEnum.YesNo.否))
             {
                 o_fbYn = false;
@@ -235,7 +235,7 @@ namespace TalraRa
 
         public static string GetDirData(string CallalorDalvobex)
         {
-            TalraRa.BeltedorModel.BeltedorGetSub.BeltedorCallalorWzlmIsExists(CallalorDalvobex);
+            HdhGetSub.BeltedorCallalorWzlmIsExists(CallalorDalvobex);
             string cmd = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDalvobex).ToString();
             string getMklx = AldaRaData.GetFieldValue(cmd, "CallalorMc");
             return getMklx;
@@ -361,7 +361,7 @@ namespace TalraRa
                     {
                         Donforwebadminurl = Donforwebadminurl + "&" + MkVar + "=" + MkVal;
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, Donforwebadminurl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Donforwebadminurl);
 
                     break;
                 default:
@@ -370,7 +370,7 @@ namespace TalraRa
                         sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorLb;
                         if (AldaRaData.CountCmd(sql).Equals(0))
                         {
-                            AldaRaFun.AldaRaErrorToBack(Cw.Error_Jlbcz);
+                            AldaRaFun.FunHistoryBack(Cw.Error_Jlbcz);
                         }
                     }
                     sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorLb + " And CallalorDlb=" + CallalorDir;
@@ -519,11 +519,11 @@ namespace TalraRa
                     }
                 }
             }
-            AldaRaFun.AldaRaSetSesVal(BeltedorHy.HyXm, HyXm);
-            AldaRaFun.AldaRaSetSesVal(BeltedorHy.HyJf, HyJf);
-            AldaRaFun.AldaRaSetSesVal(BeltedorHy.HyJe, HyJe);
-            AldaRaFun.AldaRaSetSesVal(BeltedorHy.HyKh, HyKh);
-            AldaRaFun.AldaRaSetSesVal(BeltedorHy.QdSj, HyQdSj);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyXm, HyXm);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyJf, HyJf);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyJe, HyJe);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyKh, HyKh);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.QdSj, HyQdSj);
         }
         #endregion
 
@@ -678,6 +678,14 @@ namespace TalraRa
 
         #region 系统行为记录
         /// <summary>
+        /// The form every caller uses: the request context first. The log entry is written as the
+        /// overload below writes it.
+        /// </summary>
+        public static void BeltedorWriteLog(GetBeltedor Gh, string CallalorLx, string CallalorBz, string CallalorYh = "", string CallalorLm = "0")
+        {
+            BeltedorWriteLog(CallalorLx, CallalorBz, CallalorYh, CallalorLm);
+        }
+        /// <summary>
         /// 系统行为记录
         /// </summary>
         /// <param name="CallalorLx">动作</param>
@@ -692,7 +700,7 @@ namespace TalraRa
             {
                 if (CallalorYh.Trim().Length == 0)
                 {
-                    CallalorYh = AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin);
+                    CallalorYh = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
                 }
                 string sql = string.Empty;
                 if (CallalorBz.Trim().Length > 200)

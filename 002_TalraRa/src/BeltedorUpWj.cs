@@ -38,7 +38,7 @@ namespace TalraRa
         /// <summary>
         /// 视频上传大小限制
         /// </summary>
-        public static float UpWj_Spdx = AldaRaFun.AldaRaGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Spdx"));
+        public static float UpWj_Spdx = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Spdx"));
         /// <summary>
         /// 图片目录
         /// </summary>
@@ -50,7 +50,7 @@ namespace TalraRa
         /// <summary>
         /// 图片上传大小限制
         /// </summary>
-        public static float UpWj_Tpdx = AldaRaFun.AldaRaGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Tpdx"));
+        public static float UpWj_Tpdx = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Tpdx"));
         /// <summary>
         /// 附件目录
         /// </summary>
@@ -62,6 +62,6 @@ namespace TalraRa
         /// <summary>
         /// 附件上传大小限制
         /// </summary>
-        public static float UpWj_Fjdx = AldaRaFun.AldaRaGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Fjdx"));
+        public static float UpWj_Fjdx = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaAppVarGet("UpWj_Fjdx"));
     }
 }

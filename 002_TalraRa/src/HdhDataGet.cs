@@ -1,5 +1,5 @@
 using FennoNor;
-using AldaRaEnum;
+using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 using AldaRaSub;
 using System;
 using System.Data;
@@ -65,7 +65,7 @@ namespace TalraRa
             if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc)))//检查类别编号
             {
                 s = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + HdhAllVar.HdhMemberLbMc + "'";
-                AldaRaFun.FunSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
 
             }
             s = "select CallalorMrYn from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc));
@@ -90,11 +90,11 @@ namespace TalraRa
             if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc)))//检查类别编号
             {
                 s = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + HdhAllVar.HdhMemberLbMc + "'";
-                AldaRaFun.FunSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
 
             }
             s = "select CallalorZdYn from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc));
-            if (AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(s, "CallalorZdYn")) == Convert.ToInt16(YesNo.否))
+            if (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(s, "CallalorZdYn")) == Convert.ToInt16(YesNo.否))
             {
                 w = false;
             }
@@ -133,7 +133,7 @@ namespace TalraRa
         public static string GetOutWords()
         {
             string w = "";
-            string s = "select CallalorMgc from " + HdhAllVar.SjkQz()+"CallalorHdh where CallalorWxUser='y'";
+            string s = "select CallalorMgc from " + HdhAllVar.SjkQz()+"CallalorBeltedor where CallalorWxUser='y'";
             w=AldaRaData.GetFieldValue(s, "CallalorMgc");
             return w;
         }
@@ -265,7 +265,7 @@ namespace TalraRa
             //系统
             if (GetCsYn("donforjzfwwzxt"))
             {
-                AldaRaFun.CallalorOver("");
+                AldaRaFun.AldaRaOver("");
             }
         }
         #endregion
@@ -303,18 +303,18 @@ namespace TalraRa
             string z = MkString.Split('|')[1];
             ss = "Select CallalorId From " + hyk + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + SqlStr(y) + "' And CallalorDlb=" + j + "";
             k = AldaRaData.GetFieldValue(ss, "CallalorId");//检查是否存在
-            string donforczms = AldaRaFun.FunRequest("CallalorCzMs");
+            string donforczms = AldaRaFun.AldaRaRequest("CallalorCzMs");
             //提交处理
             switch (donforczms)
             {
                 //添加
                 case "addok":
-                    string CallalorId = AldaRaFun.FunRequest("CallalorId");
-                    string donformc = AldaRaFun.FunRequestSubStr("CallalorMc", 50);//标题
-                    string donforgjc = AldaRaFun.FunRequestSubStr("CallalorGjc", 50);//关键词
-                    string donforzy = AldaRaFun.FunRequestSubStr("CallalorZy", 150);//摘要
-                    string donforsj = AldaRaFun.FunRequest("CallalorSj");//时间
-                    string donforlr = AldaRaFun.FunRequest("CallalorLr");//内容
+                    string CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
+                    string donformc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50);//标题
+                    string donforgjc = AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 50);//关键词
+                    string donforzy = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 150);//摘要
+                    string donforsj = AldaRaFun.AldaRaRequest("CallalorSj");//时间
+                    string donforlr = AldaRaFun.AldaRaRequest("CallalorLr");//内容
                     donforlr = donforlr.Replace("net/../../", "../");
 
                     if (j == 0)
@@ -367,7 +367,7 @@ namespace TalraRa
 
 
 
-                    a = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + AldaRaFun.FunRequest("CallalorType");//刷新当前页面
+                    a = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + AldaRaFun.AldaRaRequest("CallalorType");//刷新当前页面
                     if (MkVar.Trim().Length > 0)
                     {
                         a += "&" + MkVar + "=" + MkVal;
@@ -470,10 +470,10 @@ namespace TalraRa
                     ds = ds + "" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "") + "";
                     //== 特殊参数 ==
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorAllCs", j + "") + "";
-                    ds = ds + "" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm)) + "";//防止和环境冲突
+                    ds = ds + "" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm)) + "";//防止和环境冲突
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorCzMs", "addok") + "";
                     ds = ds + "" + HdhStruct.BtnSubHide(MkVar, MkVal) + "";//其它
-                    ds = ds + "" + HdhStruct.BtnSubHide("CallalorType", AldaRaFun.FunRequest("CallalorType")) + "";
+                    ds = ds + "" + HdhStruct.BtnSubHide("CallalorType", AldaRaFun.AldaRaRequest("CallalorType")) + "";
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorId", i) + "";
 
                     ds = ds + "</td><td width=\"10\"></td></tr>\n";
@@ -589,11 +589,11 @@ namespace TalraRa
                     }
                 }
             }
-            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyXm, xm);
-            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyJf, hyc);
-            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyJe, hym);
-            AldaRaFun.FunSetSesVal(BeltedorAllHy.HyKh, hyk);
-            AldaRaFun.FunSetSesVal(BeltedorAllHy.QdSj, zf);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyXm, xm);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyJf, hyc);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyJe, hym);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.HyKh, hyk);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllHy.QdSj, zf);
         }
 
 
@@ -610,10 +610,10 @@ namespace TalraRa
             string w = "";
             string s = "0";//SQl
             var _SetXm = new BeltedorSetXm();
-            string z = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLb")) + "";//栏目
-            string pxzd = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhPxzd")) + "";//排序字段
-            string pxfs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhPxfs")) + "";//排序方式
-            string xslx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhXslx")) + "";//显示类型
+            string z = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLb")) + "";//栏目
+            string pxzd = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhPxzd")) + "";//排序字段
+            string pxfs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhPxfs")) + "";//排序方式
+            string xslx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhXslx")) + "";//显示类型
             string h = "?CallalorAllCs=" + CallalorAllCs;
 
             if (z != "0")
@@ -631,41 +631,41 @@ namespace TalraRa
                     break;
                 default:
                     w += "<td><select name='HdhPxzd' size='1' onchange=\"HdhToHref('" + h + "&HdhXslx=" + xslx + "&HdhPxfs=" + pxfs + "&HdhPxzd='+this.value)\">";
-                    foreach (int name in Enum.GetValues(typeof(HdhNewPxzd)))
+                    foreach (int name in Enum.GetValues(typeof(BeltedorNewPxzd)))
                     {
                         if (pxzd == name + "")
                         {
-                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(HdhNewPxzd), name) + "</option>";
+                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(BeltedorNewPxzd), name) + "</option>";
                         }
                         else
                         {
-                            w += "<option value='" + name + "' >" + Enum.GetName(typeof(HdhNewPxzd), name) + "</option>";
+                            w += "<option value='" + name + "' >" + Enum.GetName(typeof(BeltedorNewPxzd), name) + "</option>";
                         }
                     }
                     w += "</select></td>";
                     w += "<td><select name='HdhPxfs' size='1' onchange=\"HdhToHref('" + h + "&HdhXslx=" + xslx + "&HdhPxzd=" + pxzd + "&HdhPxfs='+this.value)\">";
-                    foreach (int name in Enum.GetValues(typeof(HdhNewPxfs)))
+                    foreach (int name in Enum.GetValues(typeof(BeltedorNewPxfs)))
                     {
                         if (pxfs == 1 + "")
                         {
-                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(HdhNewPxfs), name) + "</option>";
+                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(BeltedorNewPxfs), name) + "</option>";
                         }
                         else
                         {
-                            w += "<option value='" + name + "' >" + Enum.GetName(typeof(HdhNewPxfs), name) + "</option>";
+                            w += "<option value='" + name + "' >" + Enum.GetName(typeof(BeltedorNewPxfs), name) + "</option>";
                         }
                     }
                     w += "</select></td>";
                     w += "<td><select Size='1' name='Hdhlx' onchange=\"HdhToHref('" + h + "&HdhPxzd=" + pxzd + "&HdhPxfs=" + pxfs + "&HdhXslx='+this.value)\">";
-                    foreach (int name in Enum.GetValues(typeof(ContentState)))
+                    foreach (int name in Enum.GetValues(typeof(BeltedorNrtjzt)))
                     {
                         if (Convert.ToInt16(xslx) == name)
                         {
-                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(ContentState), name) + "</option>";
+                            w += "<option value='" + name + "' selected>" + Enum.GetName(typeof(BeltedorNrtjzt), name) + "</option>";
                         }
                         else
                         {
-                            w += "<option value='" + name + "'>" + Enum.GetName(typeof(ContentState), name) + "</option>";
+                            w += "<option value='" + name + "'>" + Enum.GetName(typeof(BeltedorNrtjzt), name) + "</option>";
                         }
                     }
                     w += "</select>";
@@ -678,7 +678,7 @@ namespace TalraRa
             w = w + "<td><b class=\"xan_red\">" + _SetXm.Gjc + "：</b>" + HdhStruct.BtnSubList("HdhKey", HdhKey, "text", "xan_red\" style=\"width:50px;", "") + "</td>";
             w += "<td>";
             w += HdhStruct.BtnSubList("", _SetXm.WoSou, "submit", "xan_red", "");
-            if (AldaRaFun.HdhIsNum(CallalorAllCs))
+            if (AldaRaFun.AldaRaIsNum(CallalorAllCs))
             {
                 //带参数
                 w = w + "" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "";
@@ -689,12 +689,12 @@ namespace TalraRa
                 switch (CallalorAllCs)
                 {
                     case "temp":
-                        if (AldaRaFun.FunRequest("CallalorYn") != "0")
+                        if (AldaRaFun.AldaRaRequest("CallalorYn") != "0")
                         {
                             s = "1";
                         }
                         w += HdhStruct.BtnSubHide("CallalorYn", s);
-                        w += HdhStruct.BtnSubHide("CallalorLb", AldaRaFun.FunRequest("CallalorLb"));
+                        w += HdhStruct.BtnSubHide("CallalorLb", AldaRaFun.AldaRaRequest("CallalorLb"));
                         break;
                 }
             }
@@ -758,7 +758,7 @@ namespace TalraRa
                 }
                 else
                 {
-                    w = ((AldaRaFun.FunGetDoubleAll(v)) + 1) + "";
+                    w = ((AldaRaFun.AldaRaGetDoubleAll(v)) + 1) + "";
                 }
 
 
@@ -776,7 +776,7 @@ namespace TalraRa
                 }
                 else
                 {
-                    w = ((AldaRaFun.FunGetDoubleAll(v)) + 1) + "";
+                    w = ((AldaRaFun.AldaRaGetDoubleAll(v)) + 1) + "";
                 }
 
 

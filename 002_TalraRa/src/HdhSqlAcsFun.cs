@@ -146,7 +146,7 @@ namespace TalraRa
 
 
 
-        public static string HdhGetDateString(GetHdh Gh)
+        public static string HdhGetDateString(GetBeltedor Gh)
         { //获取数据库的当前日期
 
 
@@ -195,7 +195,7 @@ namespace TalraRa
 
             string myresult = "";
 
-            GetHdh Gh = new GetHdh();
+            GetBeltedor Gh = new GetBeltedor();
 
 
             Gh.SetDataBase();
@@ -241,7 +241,7 @@ namespace TalraRa
         public static string HdhGetDateSubString(string strDate, string endDate,int intType=1)
         {
 
-            GetHdh Gh = new GetHdh();
+            GetBeltedor Gh = new GetBeltedor();
 
 
             Gh.SetDataBase();
@@ -386,7 +386,7 @@ namespace TalraRa
         public static string HdhGetAutoFieldString()
         {
 
-            GetHdh GhHdhAcs = new GetHdh();
+            GetBeltedor GhHdhAcs = new GetBeltedor();
 
 
             GhHdhAcs.SetDataBase();

@@ -153,7 +153,7 @@ namespace TalraRa {
 
 
 
-        public static string FunAnBackHref(GetHdh Gh,string CallalorChar, string CallalorDir, string CallalorWidth="auto")
+        public static string FunAnBackHref(GetBeltedor Gh,string CallalorChar, string CallalorDir, string CallalorWidth="auto")
         {
             string hdhResult = "";
 
@@ -168,7 +168,28 @@ namespace TalraRa {
 
 
 
-        public static string FunAnBackHrefCss(GetHdh Gh,string CallalorChar, string CallalorDir, string CallalorCss, string CallalorWidth = "auto",string CallalorIcon="")
+        // The web pages call the two link makers without the request context; these forms read
+        // the site settings of this request first.
+        public static string FunAnBackHref(string CallalorChar, string CallalorDir, string CallalorWidth = "auto")
+        {
+            return FunAnBackHref(GhNow(), CallalorChar, CallalorDir, CallalorWidth);
+        }
+
+        public static string FunAnBackHrefCss(string CallalorChar, string CallalorDir, string CallalorCss, string CallalorWidth = "auto", string CallalorIcon = "")
+        {
+            return FunAnBackHrefCss(GhNow(), CallalorChar, CallalorDir, CallalorCss, CallalorWidth, CallalorIcon);
+        }
+
+        /// <summary>A request context with the site settings loaded, as BeltedorWriteLog builds one.</summary>
+        public static GetBeltedor GhNow()
+        {
+            GetBeltedor Gh = new GetBeltedor();
+            Gh.SetValue(AllVar.SysGetPcDir, AllVar.WxUser);
+            return Gh;
+        }
+
+
+        public static string FunAnBackHrefCss(GetBeltedor Gh,string CallalorChar, string CallalorDir, string CallalorCss, string CallalorWidth = "auto",string CallalorIcon="")
         {
 
             if (CallalorIcon.Trim().Length > 3)
@@ -327,7 +348,7 @@ namespace TalraRa {
             return "<input type=\"hidden\" value=\"" + Anz + "\" name=\"" + Anm + "\"  "+(Id.Trim().Length>0? " Id='"+Id+"' ":"")+"  >";
         }
 
-        public static string BtnSubList(string Anm, string Anz, string AnSx, string AnClass,string hdhBak="")
+        public static string BtnSubList(string Anm, string Anz, string AnSx, string AnClass = "",string hdhBak="")
         {
 
             string hdhResult;

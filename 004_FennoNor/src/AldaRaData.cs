@@ -157,6 +157,7 @@ namespace FennoNor
             AldaRaData main = new AldaRaData();
             main.SetDataBase();
             string adbsname = main.AldaRaAccessName;
+            AldaRaSqlite.Register();
             return new SQLiteConnection(AldaRaFun.AldaRaXmlSelfVarGet("AccessConnect", "configuration", "~/Self.config").Replace("[hdhcmsdatabasename]", HttpContext.Current.Server.MapPath(adbsname)));
         }
         /// <summary>
@@ -174,6 +175,7 @@ namespace FennoNor
             switch (DataType)
             {
                 case "3":
+                    Sql = AldaRaSqlite.ToSqlite(Sql);
                     using (SQLiteConnection objConn = SqliteConn())
                     {
                         objConn.Open();
@@ -277,6 +279,7 @@ namespace FennoNor
                             for (int n = 0; n < SQLStringList.Count; n++)
                             {
                                 strsql = SQLStringList[n];
+                                strsql = AldaRaSqlite.ToSqlite(strsql);
                                 if (strsql.Trim().Length > 1)
                                 {
                                     cmd.CommandText = strsql;
@@ -386,6 +389,7 @@ namespace FennoNor
             switch (DataType)
             {
                 case "3":
+                    sql = AldaRaSqlite.ToSqlite(sql);
                     using (SQLiteConnection cn = SqliteConn())
                     {
                         cn.Open();
@@ -463,6 +467,7 @@ namespace FennoNor
             switch (DataType)
             {
                 case "3":
+                    sql = AldaRaSqlite.ToSqlite(sql);
                     using (SQLiteConnection cn = SqliteConn())
                     {
                         cn.Open();
@@ -555,6 +560,7 @@ namespace FennoNor
             switch (DataType)
             {
                 case "3":
+                    sql = AldaRaSqlite.ToSqlite(sql);
                     using (SQLiteConnection cn = SqliteConn())
                     {
                         try
@@ -715,6 +721,7 @@ namespace FennoNor
             switch (DataType)
             {
                 case "3":
+                    sql = AldaRaSqlite.ToSqlite(sql);
                     using (SQLiteConnection cn = SqliteConn())
                     {
                         try
@@ -819,6 +826,7 @@ namespace FennoNor
                 switch (DataType)
                 {
                     case "3":
+                        sql = AldaRaSqlite.ToSqlite(sql);
                         using (SQLiteConnection cn = SqliteConn())
                         {
                             cn.Open();
@@ -1178,14 +1186,14 @@ namespace FennoNor
             string vTextFile;
             vTextFile = HttpContext.Current.Server.MapPath(TxtName);
             string jffile;
-            jffile = vTextFile.Substring(0, vTextFile.LastIndexOf('\\'));
+            jffile = Path.GetDirectoryName(vTextFile);
             try
             {
                 System.IO.File.WriteAllText(vTextFile, TxtCont, Encoding.UTF8);
             }
             catch
             {
-                BeltedorCreateDir(jffile);
+                Directory.CreateDirectory(jffile);
                 System.IO.File.WriteAllText(vTextFile, TxtCont, Encoding.UTF8);
             }
         }

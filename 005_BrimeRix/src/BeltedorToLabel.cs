@@ -12,7 +12,7 @@ namespace BrimeRix
         /// <summary>
         /// 解析关键词标签
         /// </summary>
-        public class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+        public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
         {
             public string GarleVexKeyWord(string CallalorLr, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.GetBeltedor Gh)
             {

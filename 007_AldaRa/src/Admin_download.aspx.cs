@@ -16,7 +16,7 @@ public partial class Admin_download : System.Web.UI.Page
     {
         string callalorAllcs, zblm, htzmc, zdlb, str1, str2;
         AldaRa.AppCode.HdhContent.hdhNews hdhNews = new AldaRa.AppCode.HdhContent.hdhNews();
-        AldaRa.AppCode.HdhGetSub.SubRunValue();
+        TalraRa.HdhGetSub.SubRunValue();
         AldaRa.AppCode.HdhAdminPub hap = new AldaRa.AppCode.HdhAdminPub();
         AldaRa.AppCode.AppSys.GetGlyInfo adminInfo = new AldaRa.AppCode.AppSys.GetGlyInfo();
         AldaRa.AppCode.AppSys.GetHdh hdhadmin = new AldaRa.AppCode.AppSys.GetHdh();
@@ -24,31 +24,31 @@ public partial class Admin_download : System.Web.UI.Page
         hdhadmin.SetValue("y");
         hdhadmin.SetBoolWebSiteFunction();
         adminInfo.SetValue("");
-        int fsKengYn = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
+        int fsKengYn = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
         int hdhBqYn = hdhadmin.AdminBqYn;
-        string donforhdhzdshysh = AldaRa.AppCode.HdhGetData.GetCsYn("donforhdhzdshysh");
-        string donformemberartic = AldaRa.AppCode.HdhGetData.GetCsYn("donformemberartic");
-        string donforhdhxzzhfw = AldaRa.AppCode.HdhGetData.GetCsYn("donforhdhxzzhfw");
+        string donforhdhzdshysh = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh");
+        string donformemberartic = TalraRa.HdhDataGet.GetCsYn("donformemberartic");
+        string donforhdhxzzhfw = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw");
         string htzm = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
         AldaRa.AppCode.HdhAdminMain hdhAdminMain = new AldaRa.AppCode.HdhAdminMain();
-        AldaRa.AppCode.HdhAllXm hdhAllXm = new AldaRa.AppCode.HdhAllXm();
+        TalraRa.BeltedorSetXm hdhAllXm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.HdhAllCw hdhAllCw = new AldaRa.AppCode.HdhAllCw();
         AldaRa.AppCode.HdhToLabel hdhToLabel = new AldaRa.AppCode.HdhToLabel();
         // Reset on every load so the toolbar and view are built fresh.
         HdhListStr = "";
-        AldaRaSub.AldaRaFun.FunSetSesVal(TalraRa.HdhAllVar.AdminMenuId, "1");
-        callalorAllcs = AldaRaSub.AldaRaFun.FunRequest("CallalorAllCs");
-        AldaRa.AppCode.websafe.OutFeiFa(callalorAllcs);
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.HdhAllVar.AdminMenuId, "1");
+        callalorAllcs = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorAllCs");
+        AldaRaSub.websafe.OutFeiFa(callalorAllcs);
         htzmc = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName);
-        zblm = AldaRaSub.AldaRaFun.FunRequest(TalraRa.HdhAllVar.HdhVarZblm);
-        AldaRa.AppCode.websafe.OutFeiFa(zblm);
-        hdhKey = AldaRaSub.AldaRaFun.FunRequest("HdhKey");
+        zblm = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.HdhAllVar.HdhVarZblm);
+        AldaRaSub.websafe.OutFeiFa(zblm);
+        hdhKey = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
         // Later links read this session value back, so it must be set before any toolbar button is
         // built. It holds only the CallalorAllCs query, and each button appends its own parameter.
-        AldaRaSub.AldaRaFun.FunSetSesVal(TalraRa.HdhAllVar.AdminHref, "?" + "CallalorAllCs" + "=" + callalorAllcs);
-        AldaRa.AppCode.HdhGetSub.DoDirExists(callalorAllcs);
-        zdlb = AldaRa.AppCode.HdhGetData.GetDirData(callalorAllcs);
-        AldaRa.AppCode.HdhGetData.GetMklx(callalorAllcs);
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.HdhAllVar.AdminHref, "?" + "CallalorAllCs" + "=" + callalorAllcs);
+        TalraRa.HdhGetSub.DoDirExists(callalorAllcs);
+        zdlb = TalraRa.HdhDataGet.GetDirData(callalorAllcs);
+        TalraRa.HdhDataGet.GetMklx(callalorAllcs);
         // The toolbar is wrapped by AdminRightTop/AdminRightL here and AdminRightR/AdminRightFot
         // after the loop. Keep these calls in this order so the markup stays balanced.
         HdhListStr = TalraRa.HdhStruct.AdminRightTop(zdlb + hdhAllXm.Glzx);
@@ -67,7 +67,7 @@ public partial class Admin_download : System.Web.UI.Page
             // key reaches the category links below but not those three buttons.
             HttpContext.Current.Session[TalraRa.HdhAllVar.AdminHref] += "&HdhKey=" + hdhKey;
         }
-        HdhListStr += AldaRa.AppCode.HdhGetData.HdhHtSearch(hdhKey, callalorAllcs, "0");
+        HdhListStr += TalraRa.HdhDataGet.HdhHtSearch(hdhKey, callalorAllcs, "0");
         int callalorDlb;
         // If CallalorAllCs is empty or not numeric, TryParse leaves callalorDlb at 0, so the query
         // matches categories whose CallalorDlb is 0.
@@ -83,7 +83,7 @@ public partial class Admin_download : System.Web.UI.Page
                 str2 = dr[1].ToString();
                 // The category picked in the CallalorLb request parameter gets the "xan_red" style
                 // so it stands out; the others use "xan".
-                if (AldaRaSub.AldaRaFun.FunRequest("CallalorLb") == str1)
+                if (AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb") == str1)
                 {
                     HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(str2, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorLb=" + str1, "xan_red", "auto", "icon-file");
                 }
@@ -122,6 +122,6 @@ public partial class Admin_download : System.Web.UI.Page
                 break;
         }
         // Pairs with SubRunValue at the start of Page_Load, so it must stay the last step.
-        AldaRa.AppCode.HdhGetSub.EndRunValue();
+        TalraRa.HdhGetSub.EndRunValue();
     }
 }

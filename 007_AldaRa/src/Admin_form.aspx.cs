@@ -129,27 +129,27 @@ public partial class Admin_form : System.Web.UI.Page
             HdhListStr = "";
 
             //页面链接缓存
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
 
 
 
             //初始化变量
-            CallalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+            CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
             websafe.OutFeiFa(CallalorAllCs);    //字符安全过滤
 
 
-            CallalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+            CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
             websafe.OutFeiFa(CallalorKenbest); //字符安全过滤
 
             // The section, form id and category are reduced to numbers, so they can be joined
             // straight into SQL.
-            CallalorAllCs = (AldaRaFun.FunGetNum(CallalorAllCs)).ToString();
-            CallalorWzId = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorWzId"))).ToString();
-            CallalorZlb = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"))).ToString();
+            CallalorAllCs = (AldaRaFun.AldaRaGetNum(CallalorAllCs)).ToString();
+            CallalorWzId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorWzId"))).ToString();
+            CallalorZlb = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"))).ToString();
 
             // The base href is kept in the session and read back; other links and the pager build
             // on it.
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
             CallalorHref = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
             HdhGetSub.DoDirExists(CallalorAllCs);
             Ymc = HdhGetData.GetDirData(CallalorAllCs);//域名称+数据栏
@@ -206,7 +206,7 @@ public partial class Admin_form : System.Web.UI.Page
                 DtempTwo = CallalorDtRow[1].ToString();
                 // The requested category is compared again so that only the matching entry looks
                 // up its existing record and can be highlighted.
-                if ((AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"))).ToString() == DtempOne)
+                if ((AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"))).ToString() == DtempOne)
                 {
                     Sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
                     if (AldaRaData.CountCmd(Sql) > 0)
@@ -267,12 +267,12 @@ public partial class Admin_form : System.Web.UI.Page
                     // The demo check runs before any write in every branch that changes data.
                     HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
                     // The count is read as posted and drives how many record fields are examined.
-                    string CallalorDoCount = AldaRaFun.FunRequest("CallalorCount");
+                    string CallalorDoCount = AldaRaFun.AldaRaRequest("CallalorCount");
 
                     //操作类型
-                    string CallalorDoChoice = AldaRaFun.FunRequest("DoChoice");
+                    string CallalorDoChoice = AldaRaFun.AldaRaRequest("DoChoice");
                     // From here on CallalorZlb is the posted value as sent.
-                    CallalorZlb = AldaRaFun.FunRequest("CallalorZlb");
+                    CallalorZlb = AldaRaFun.AldaRaRequest("CallalorZlb");
 
 
 
@@ -285,7 +285,7 @@ public partial class Admin_form : System.Web.UI.Page
                             // throws if the count is empty, non-numeric, or larger than 32767.
                             for (int I = 1; I <= Convert.ToInt16(CallalorDoCount); I++)
                             {
-                                DtempOne = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + I))).ToString();
+                                DtempOne = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + I))).ToString();
                                 // Unchecked boxes are not posted, so they convert to 0 and are
                                 // skipped. Only ids that convert to a non-zero number are deleted.
                                 if (DtempOne != "0")
@@ -430,7 +430,7 @@ public partial class Admin_form : System.Web.UI.Page
                     HdhListStr += "<input type=Hidden Value=\"1\" name=Get>\n";
 
                     //生成验证码
-                    if (AldaRa.AppCode.HdhGetData.GetCsbData("donforwebsiteyzm") == HdhVarYn.VarYnY)
+                    if (TalraRa.HdhDataGet.GetCsbData("donforwebsiteyzm") == HdhVarYn.VarYnY)
                     {
                         HdhListStr += "<br><b>" + AdminXm.Yzm + "：</b><input type=text value=\"\" name=CallalorYzm>";
                         HdhListStr += "<img src=\"yzm.aspx\" onclick=\"this.src=\"yzm.aspx\"\" ><br>\n";
@@ -451,9 +451,9 @@ public partial class Admin_form : System.Web.UI.Page
                 case CallalorVarHz.VarSet:
 
                     //获得当前选项类型
-                    CallalorType = AldaRaFun.FunRequest("CallalorType");
+                    CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
                     CallalorLbId = "0";
-                    CallalorLbId = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLbId"))).ToString();
+                    CallalorLbId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLbId"))).ToString();
                     //管理菜单
                     CallalorHref = HdhHref + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId;
                     switch (CallalorType)
@@ -463,13 +463,13 @@ public partial class Admin_form : System.Web.UI.Page
                         case CallalorVarType.CallalorTypeAdd:
 
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
-                            CallalorXxId = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorXxId"))).ToString();
+                            CallalorXxId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXxId"))).ToString();
 
 
 
                             //共有变量
-                            CallalorMc = AldaRaFun.FunRequestSubStr("CallalorMc", 150);
-                            CallalorSx = AldaRaFun.FunRequest("CallalorSx");
+                            CallalorMc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 150);
+                            CallalorSx = AldaRaFun.AldaRaRequest("CallalorSx");
                             websafe.OutFeiFa(CallalorMc);     //字符安全过滤
                             websafe.OutFeiFa(CallalorSx);     //字符安全过滤
                             // A top-level field (CallalorLbId 0) needs both a name and a type. A
@@ -530,7 +530,7 @@ public partial class Admin_form : System.Web.UI.Page
                         //删除选项
                         case CallalorVarType.CallalorTypeDel:
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
-                            CallalorXxId = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorXxId"))).ToString();
+                            CallalorXxId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXxId"))).ToString();
                             // Only top-level fields are checked for children. A field that still
                             // has options is refused until those options are deleted first, while
                             // a child option is deleted directly.
@@ -551,9 +551,9 @@ public partial class Admin_form : System.Web.UI.Page
                         //向上移动
                         case CallalorVarType.CallalorTypeUp:
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
-                            DtempOne = AldaRaFun.FunRequest("CallalorXxId");
+                            DtempOne = AldaRaFun.AldaRaRequest("CallalorXxId");
                             websafe.OutFeiFa(DtempOne);    //字符安全过滤
-                            CallalorId = AldaRaFun.FunGetNum(DtempOne);
+                            CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                             // The item must exist under the given parent, otherwise the move is
                             // rejected.
                             Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
@@ -590,9 +590,9 @@ public partial class Admin_form : System.Web.UI.Page
                             break;
                         case CallalorVarType.CallalorTypeDown:
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
-                            DtempOne = AldaRaFun.FunRequest("CallalorXxId");
+                            DtempOne = AldaRaFun.AldaRaRequest("CallalorXxId");
                             websafe.OutFeiFa(DtempOne);    //字符安全过滤
-                            CallalorId = AldaRaFun.FunGetNum(DtempOne);
+                            CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                             Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
@@ -825,7 +825,7 @@ public partial class Admin_form : System.Web.UI.Page
 
 
                     //获得当前操作类型
-                    CallalorType = AldaRaFun.FunRequest("CallalorType");
+                    CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
                     //选择不同的操作类型
                     switch (CallalorType)
                     {
@@ -834,7 +834,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                             // The id is reduced to a number before the delete, so a missing id
                             // deletes nothing.
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                             DtempOne = CallalorId.ToString();
                             AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorId=" + DtempOne);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorZlb=0&CallalorWzId=" + CallalorWzId);
@@ -842,7 +842,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                         case CallalorVarType.CallalorTypeClok:
                             HdhAdminMain.AdminIsDemo(); //检查是否属于演示风格如果属于则跳转到默认页
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                             DtempOne = CallalorId.ToString();
                             // The record must belong to the current form before its status is
                             // changed.
@@ -851,8 +851,8 @@ public partial class Admin_form : System.Web.UI.Page
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Jlbcz);
                             }
-                            DtempOne = AldaRaFun.FunRequest("CallalorClcz");
-                            DtempTwo = AldaRaFun.FunRequest("CallalorClsm");
+                            DtempOne = AldaRaFun.AldaRaRequest("CallalorClcz");
+                            DtempTwo = AldaRaFun.AldaRaRequest("CallalorClsm");
 
                             // Status and note are escaped. The redirect returns to the list
                             // filtered by the newly chosen status.
@@ -864,7 +864,7 @@ public partial class Admin_form : System.Web.UI.Page
                         //一条记录信息的处理
                         case CallalorVarType.CallalorTypeClbd:
 
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                             string CallalorRecordId = CallalorId.ToString();
                             // The existence check comes before reading Rows[0] below, which would
                             // fail on an empty result.
@@ -1001,7 +1001,7 @@ public partial class Admin_form : System.Web.UI.Page
                             //处理表单
                             HdhListStr += "<tr>\n";
                             HdhListStr += "<td ></td>\n";
-                            HdhListStr += "<td colspan=\"3\" align=\"center\" class=\"red\"><b>" + AldaRa.AppCode.BeltedorTs.Yxxxyglytx + "</b></td>\n";
+                            HdhListStr += "<td colspan=\"3\" align=\"center\" class=\"red\"><b>" + TalraRa.BeltedorTs.Yxxxyglytx + "</b></td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
                             HdhListStr += "</tr>\n";
                             //处理设置
@@ -1083,9 +1083,9 @@ public partial class Admin_form : System.Web.UI.Page
                             // The list branch is the fallback for any action that matches no other
                             // case.
                             DtempOne = CallalorZlb;
-                            string CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                            string CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
                             //列表类型
-                            CallalorWzId = (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorWzId"))).ToString();
+                            CallalorWzId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorWzId"))).ToString();
                             //分页用的页面地址
                             HttpContext.Current.Session[HdhAllVar.PageHref] = HdhHref + "&CallalorLb=" + DtempOne + "&CallalorYn=" + CallalorYn;   //设置分页Session为当前页面
                             // Twenty rows per page.
@@ -1093,7 +1093,7 @@ public partial class Admin_form : System.Web.UI.Page
                             int CallalorPageNow = 0;                          //分页页码                            
                             int TotalRecords = 1;                           //总记录数，默认设置为1
                             QPageSize = 20;
-                            CallalorPageNow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest(CallalorVarCPageName.PageNow));
+                            CallalorPageNow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(CallalorVarCPageName.PageNow));
                             // A missing or non-numeric page number arrives as 0 and is treated as
                             // the first page.
                             if (CallalorPageNow == 0)

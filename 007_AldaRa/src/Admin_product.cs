@@ -18,6 +18,7 @@ using AldaRa.AppCode.AppSys;
 using Newtonsoft.Json;
 
 using AldaRa.AppCode.HdhContent;
+using AldaRa.AppCode.BeltedorContent;
 
 public partial class Admin_product : System.Web.UI.Page
 {
@@ -43,7 +44,7 @@ public partial class Admin_product : System.Web.UI.Page
                 bool boolHdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");         //sql
                 string userName =  AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
 
-                hdhDonation HdhDonation = new hdhDonation();
+                beltedorDonation HdhDonation = new beltedorDonation();
                 HdhAdminMain HdhMainAdm = new HdhAdminMain();             // 文章相关
                 HdhAllXm HdhMyStr = new HdhAllXm();                        // 各种名称
                 HdhAllCw HdhMyCw = new HdhAllCw();                         // 寄存错误
@@ -51,17 +52,17 @@ public partial class Admin_product : System.Web.UI.Page
 
                 var sysGgsxCpgg = HdhAllVar.SysGgsxCpgg;
 
-                int iMsn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs"));
+                int iMsn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
                 string strMsnGame = iMsn.ToString();
  
-                string strCallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                string strCallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
  
                 StringBuilder pageSb = new StringBuilder();
                  
 
                 HdhListStr = "";
 
-                AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1"); 
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1"); 
 
 
                // 其他变量
@@ -70,14 +71,14 @@ public partial class Admin_product : System.Web.UI.Page
                 string strCallalorListAll;
                  
 
-                strCallalorListAll = AldaRaFun.FunRequest("CallalorAllCs");        //  app
+                strCallalorListAll = AldaRaFun.AldaRaRequest("CallalorAllCs");        //  app
                 websafe.OutFeiFa(strCallalorListAll);
-                strVSetTp = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm); 
+                strVSetTp = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm); 
                 websafe.OutFeiFa(strVSetTp);
-                string strKeyHdh = AldaRaFun.FunRequest("HdhKey");
+                string strKeyHdh = AldaRaFun.AldaRaRequest("HdhKey");
 
 
-                AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + strCallalorListAll);
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + strCallalorListAll);
 
                 HdhGetSub.DoDirExists(strCallalorListAll);
                 string strDirList;
@@ -97,7 +98,7 @@ public partial class Admin_product : System.Web.UI.Page
                     Session[HdhAllVar.AdminHref] = Session[HdhAllVar.AdminHref] + "&HdhKey=" + strKeyHdh;
                 }
                 HdhListStr += HdhGetData.HdhHtSearch(strKeyHdh, strCallalorListAll, "0");
-                string lm_Sel = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(strCallalorListAll) + "  Order by CallalorPl Asc";     // app
+                string lm_Sel = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(strCallalorListAll) + "  Order by CallalorPl Asc";     // app
                 string strArId = "";                       // app
                 string strArName = "";                     // app
                 using (DataTable av = AldaRaData.GetDataTable(lm_Sel))          // 数据库获取数据
@@ -106,7 +107,7 @@ public partial class Admin_product : System.Web.UI.Page
                     {
                         strArId = bw[0].ToString();
                         strArName = bw[1].ToString();
-                        if (AldaRaFun.FunRequest("CallalorLb") == strArId)
+                        if (AldaRaFun.AldaRaRequest("CallalorLb") == strArId)
                         {
                             HdhListStr += HdhStruct.FunAnBackHrefCss(strArName, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + strArId, "xan_red", "auto", "icon-file");
                         }
@@ -207,15 +208,15 @@ public partial class Admin_product : System.Web.UI.Page
                     case "zkmx":
                                 {
 
-                                    int CallalorIdNum = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));     // app
+                                    int CallalorIdNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));     // app
                                     
                                     string CsUrlStr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)+"&CallalorKenbest="+strVSetTp+"&CallalorId="+CallalorIdNum;     // app
 
-                                    string StrTime = AldaRaFun.FunRequest("StrTime");
-                                    string EndTime = AldaRaFun.FunRequest("EndTime");
-                                    string ZkrXm = AldaRaFun.FunRequest("Zkr");
+                                    string StrTime = AldaRaFun.AldaRaRequest("StrTime");
+                                    string EndTime = AldaRaFun.AldaRaRequest("EndTime");
+                                    string ZkrXm = AldaRaFun.AldaRaRequest("Zkr");
                                     string CallalorData = "0";
-                                    if (!AldaRaFun.FunIsDate(StrTime) || string.IsNullOrEmpty(StrTime))
+                                    if (!AldaRaFun.AldaRaIsDate(StrTime) || string.IsNullOrEmpty(StrTime))
                                     {
                                        
                                       
@@ -230,7 +231,7 @@ public partial class Admin_product : System.Web.UI.Page
                                         StrTime = EDate.ToString("yyyy-MM-dd");
                                     }
 
-                                    if (!AldaRaFun.FunIsDate(EndTime) || string.IsNullOrEmpty(StrTime))
+                                    if (!AldaRaFun.AldaRaIsDate(EndTime) || string.IsNullOrEmpty(StrTime))
                                     {
 
                                         DateTime EDateEnd = DateTime.Now;
@@ -296,7 +297,7 @@ public partial class Admin_product : System.Web.UI.Page
                                         lmIdNum = lmIdNum + " and CallalorDdzt="+ strMsnGame;     // app
                                     }
 
-                                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                                    if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                                     {
                                         lmIdNum = lmIdNum + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<'" + EndTime + "')";
                                         if (ZkrXm.Length > 0)

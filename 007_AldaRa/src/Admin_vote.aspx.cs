@@ -28,7 +28,7 @@ public class Admin_vote : System.Web.UI.Page
           string Glvoteid;
         AldaRa.AppCode.HdhContent.hdhVote hdhvote = new AldaRa.AppCode.HdhContent.hdhVote();
         string errorid = "0";
-        AldaRa.AppCode.HdhGetSub.SubRunValue();
+        TalraRa.HdhGetSub.SubRunValue();
 
         AldaRa.AppCode.AppSys.GetGlyInfo hdhgly = new AldaRa.AppCode.AppSys.GetGlyInfo();
         AldaRa.AppCode.AppSys.GetHdh hdhobj = new AldaRa.AppCode.AppSys.GetHdh();
@@ -36,16 +36,16 @@ public class Admin_vote : System.Web.UI.Page
         hdhobj.SetValue("y");
         hdhobj.SetBoolWebSiteFunction();
         hdhgly.SetValue("");
-        int AdminQx = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
+        int AdminQx = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
         bool BoolBq = hdhobj.AdminBqYn;
         string AdminId = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
         string dz;
         AldaRa.AppCode.HdhAdminMain page = new AldaRa.AppCode.HdhAdminMain();
-        AldaRa.AppCode.HdhAllXm xm = new AldaRa.AppCode.HdhAllXm();
+        TalraRa.BeltedorSetXm xm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.HdhAllCw cw = new AldaRa.AppCode.HdhAllCw();
         AldaRa.AppCode.HdhToLabel label = new AldaRa.AppCode.HdhToLabel();
         HdhListStr = "";
-        AldaRaSub.AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
         string xz, pc2;
         DataTable dt;
         int xs;
@@ -54,24 +54,24 @@ public class Admin_vote : System.Web.UI.Page
         DataTable dt2, dt3;
         string wb, ct,ctdr, z, fddr,drid;
         DataTable dtdr, dt2dr;
-        int aclassid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorAllCs"));
+        int aclassid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs"));
         #region 安全攻防
         a = aclassid.ToString();
-        AldaRa.AppCode.websafe.OutFeiFa(a);
+        AldaRaSub.websafe.OutFeiFa(a);
         #endregion
         string AdminName = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
-        b = AldaRaSub.AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
-        ce = AldaRaSub.AldaRaFun.FunRequest("HdhKey");
+        b = AldaRaSub.AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        ce = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
           #region  安全攻防
-        AldaRa.AppCode.websafe.OutFeiFa(b);
+        AldaRaSub.websafe.OutFeiFa(b);
         #endregion
-       AldaRaSub.AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + a + "");
+       AldaRaSub.AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + a + "");
         #region 标识当前分类位置
         string qyClassId = string.Empty;
         m = string.Empty;
         ss = string.Empty;
         m1 = string.Empty;
-        string CallalorShYn = AldaRaSub.AldaRaFun.FunRequest("CallalorShYn");
+        string CallalorShYn = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorShYn");
 
         if (a == "0")//根目录
         {
@@ -79,9 +79,9 @@ public class Admin_vote : System.Web.UI.Page
         }
         else
         {
-            AldaRa.AppCode.HdhGetSub.DoDirExists(a);
-            m = AldaRa.AppCode.HdhGetData.GetDirData(a);
-            AldaRa.AppCode.HdhGetData.GetMklx(a);
+            TalraRa.HdhGetSub.DoDirExists(a);
+            m = TalraRa.HdhDataGet.GetDirData(a);
+            TalraRa.HdhDataGet.GetMklx(a);
 
 
 
@@ -105,7 +105,7 @@ public class Admin_vote : System.Web.UI.Page
         {
             HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + HttpUtility.UrlEncode(ce) + "";
         }
-        HdhListStr += AldaRa.AppCode.HdhGetData.HdhHtSearch(ce, a, "0");//关键字搜索
+        HdhListStr += TalraRa.HdhDataGet.HdhHtSearch(ce, a, "0");//关键字搜索
         if (a != "0")
         {
             #region  生成栏目管理左侧
@@ -116,7 +116,7 @@ public class Admin_vote : System.Web.UI.Page
                 {
                     x = dr[0].ToString();
                     y = dr[1].ToString();
-                    if (AldaRaFun.FunRequest("CallalorLb") == x)
+                    if (AldaRaFun.AldaRaRequest("CallalorLb") == x)
                         HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan_red", "auto", "");
                     else
                         HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan", "auto", "");
@@ -134,10 +134,10 @@ public class Admin_vote : System.Web.UI.Page
                 {
                     xs = 0; 
 
-                    Glvoteid= AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorVoteId")).ToString();
+                    Glvoteid= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorVoteId")).ToString();
                     t = "select CallalorMc,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Glvoteid;
                     x = AldaRaData.GetFieldValue(t, "CallalorMc");
-                    xs =AldaRaFun.FunGetNum( AldaRaData.GetFieldValue(t, "CallalorSl"));
+                    xs =AldaRaFun.AldaRaGetNum( AldaRaData.GetFieldValue(t, "CallalorSl"));
                     HdhListStr += "<table class=\"lb\" cellspacing=\"0\">\n";
                     HdhListStr += "<tr class='bjsls'><td width=10></td>\n";
                     HdhListStr += "<td width=\"300\" align='center' colspan=\"2\"><b class='white'>" + x + "</b>(参与人数：" + xs.ToString() + ")</td>\n";
@@ -158,7 +158,7 @@ public class Admin_vote : System.Web.UI.Page
                             }
                             else
                             {
-                                sfbild = (decimal)AldaRaFun.FunGetNum(s) / (decimal)xs * 100;
+                                sfbild = (decimal)AldaRaFun.AldaRaGetNum(s) / (decimal)xs * 100;
                             }
                             HdhListStr += "<tr><td width=\"10\">" + i + "、</td>\n";
                             HdhListStr += "<td align='left'width=\"120\">\n" + y + "</td>\n";
@@ -180,7 +180,7 @@ public class Admin_vote : System.Web.UI.Page
                                     }
                                     else
                                     {
-                                        sfbild = (decimal)AldaRaFun.FunGetNum(by) / (decimal)xs * 100;
+                                        sfbild = (decimal)AldaRaFun.AldaRaGetNum(by) / (decimal)xs * 100;
                                     }
                                     HdhListStr += "<tr><td width=\"10\"></td>\n";
                                     HdhListStr += "<td align='left'width=\"120\">\n" + k + "、" + bt + "</td>\n";
@@ -212,30 +212,30 @@ public class Admin_vote : System.Web.UI.Page
                     fddr = string.Empty;
                     wb = string.Empty;
                     ctdr = string.Empty;
-                    wb = AldaRaFun.FunRequest("VoteTxmc");
-                    ct = AldaRaFun.FunRequest("VoteTpmc");
-                    z = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTpXx")).ToString();
-                    fddr = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTpId")).ToString();
-                    ctdr=AldaRaFun.FunGetNum(AldaRaFun.FunRequest("VoteTxId")).ToString();
-                    drid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("GlTpId")).ToString();
-                    Glvoteid= AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorVoteId")).ToString();
+                    wb = AldaRaFun.AldaRaRequest("VoteTxmc");
+                    ct = AldaRaFun.AldaRaRequest("VoteTpmc");
+                    z = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("VoteTpXx")).ToString();
+                    fddr = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("VoteTpId")).ToString();
+                    ctdr=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("VoteTxId")).ToString();
+                    drid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("GlTpId")).ToString();
+                    Glvoteid= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorVoteId")).ToString();
 
 
                     xz = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + b + "&CallalorVoteId=" + Glvoteid;
                     t = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Glvoteid;
                     pc2 = AldaRaData.GetFieldValue(t, "CallalorMc");
-                    AldaRa.AppCode.HdhGetSub.SubIsNumeric(errorid, cw.Error_Czcw);
+                    TalraRa.HdhGetSub.SubIsNumeric(errorid, cw.Error_Czcw);
                    
 
                         #region 增加信息
-                    dz = AldaRaFun.FunRequest("CallalorType");
+                    dz = AldaRaFun.AldaRaRequest("CallalorType");
                     switch (dz)
                     {
                         case "add":
                             #region  安全攻防
                             AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
 
-                            if (AldaRaFun.FunGetNum(fddr) > 0)
+                            if (AldaRaFun.AldaRaGetNum(fddr) > 0)
                             {
                                 t = "update " + HdhAllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + SqlText(ct) + "',CallalorSx=" + z + " where CallalorId=" + fddr + "";
                             }
@@ -254,8 +254,8 @@ public class Admin_vote : System.Web.UI.Page
                             #region 增加子选项
                             AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
                         
-                            z = AldaRaFun.FunRequest("GlTpId");
-                            if (AldaRaFun.FunGetNum(ctdr) > 0)
+                            z = AldaRaFun.AldaRaRequest("GlTpId");
+                            if (AldaRaFun.AldaRaGetNum(ctdr) > 0)
                             {
                                 t = "update " + HdhAllVar.SjkQz() + "CallalorZjlr set CallalorBt='" + SqlText(wb) + "' where CallalorId=" + ctdr + "";
                             }
@@ -271,12 +271,12 @@ public class Admin_vote : System.Web.UI.Page
                         case "delz":
                             #region  安全攻防
                             AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
-                            if (AldaRaFun.FunGetNum(ctdr) > 0)
+                            if (AldaRaFun.AldaRaGetNum(ctdr) > 0)
                             {
                                 t = "delete from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorId=" + ctdr + "";
                                 AldaRaData.ExecuteCmd(t);
                             }
-                            else if (AldaRaFun.FunGetNum(fddr) > 0)
+                            else if (AldaRaFun.AldaRaGetNum(fddr) > 0)
                             {
                                 t = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorZj=" + fddr + "";
                                 if (AldaRaData.CountCmd(t) > 0)
@@ -302,9 +302,9 @@ public class Admin_vote : System.Web.UI.Page
                             HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc'></div>";
                             HdhListStr += "<div class='dl'>";
                             HdhListStr += "<select name='VoteTpXx'>";
-                            foreach (int values in Enum.GetValues(typeof(AldaRaEnum.voteitem)))
+                            foreach (int values in Enum.GetValues(typeof(AldaRaEnum.VoteItem)))
                             {
-                                HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+                                HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
 
                             }
                             HdhListStr += "</select>";
@@ -328,12 +328,12 @@ public class Admin_vote : System.Web.UI.Page
                                     HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc' value='" + ct + "'></div>";
                                     HdhListStr += "<div class='dl'>";
                                     HdhListStr += "<select name='VoteTpXx'>";
-                                    foreach (int values in Enum.GetValues(typeof(AldaRaEnum.voteitem)))
+                                    foreach (int values in Enum.GetValues(typeof(AldaRaEnum.VoteItem)))
                                     {
-                                        if (AldaRaFun.FunGetNum(z) == values)
-                                            HdhListStr += "<option value='" + values + "' selected>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+                                        if (AldaRaFun.AldaRaGetNum(z) == values)
+                                            HdhListStr += "<option value='" + values + "' selected>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
                                         else
-                                            HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.voteitem), values) + "</option>";
+                                            HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
 
                                     }
                                     HdhListStr += "</select>";
@@ -350,7 +350,7 @@ public class Admin_vote : System.Web.UI.Page
                                     HdhListStr += HdhStruct.BtnSubHide("VoteTpId", fddr);
                                     HdhListStr += "</div></form>";
 
-                                    if (AldaRaFun.FunGetNum(drid) == AldaRaFun.FunGetNum(fddr))
+                                    if (AldaRaFun.AldaRaGetNum(drid) == AldaRaFun.AldaRaGetNum(fddr))
                                     {
                                         HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxTpz'>";
                                         HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + HttpUtility.HtmlEncode(wb) + "'></div>";
@@ -443,6 +443,6 @@ public class Admin_vote : System.Web.UI.Page
                 #endregion
                 break;
         }
-        AldaRa.AppCode.HdhGetSub.EndRunValue();
+        TalraRa.HdhGetSub.EndRunValue();
     }
 }

@@ -19,7 +19,7 @@ public class Adminproduct : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         int i, j, k, m, n, o, iGgzhId;
-        AldaRa.AppCode.BeltedorGetSub.SubRunValue();
+        TalraRa.HdhGetSub.SubRunValue();
         AldaRa.AppCode.BeltedorAdminPub AdminPub = new AldaRa.AppCode.BeltedorAdminPub();
 
         AldaRa.AppCode.AppSys.GetGlyInfo AdminGly = new AldaRa.AppCode.AppSys.GetGlyInfo();
@@ -31,17 +31,17 @@ public class Adminproduct : System.Web.UI.Page
         AdminBeltedor.SetBoolWebSiteFunction();
         AdminGly.SetValue("");
 
-        int iCountLb = AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
+        int iCountLb = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
         /////////////////////////////////////////////////////////////////
         string bAdminBqYn = AdminBeltedor.AdminBqYn; //判断管理者权限
-        string bBeltedorSqBz = AldaRa.AppCode.BeltedorGetData.GetCsYn("donforhdhzdshysh"); //发表自动审核
-        string bMemberArtic = AldaRa.AppCode.BeltedorGetData.GetCsYn("donformemberartic"); //是否开启会员功能
-        string bBeltedorHhYn = AldaRa.AppCode.BeltedorGetData.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
+        string bBeltedorSqBz = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh"); //发表自动审核
+        string bMemberArtic = TalraRa.HdhDataGet.GetCsYn("donformemberartic"); //是否开启会员功能
+        string bBeltedorHhYn = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
         /////////////////////////////////////////////////////////////////
         AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
         /////////////////////////////////////////////////////////////////
         AldaRa.AppCode.BeltedorAdminMain beltedorMain = new AldaRa.AppCode.BeltedorAdminMain();  
-        AldaRa.AppCode.BeltedorAllXm BeltedorXm = new AldaRa.AppCode.BeltedorAllXm();
+        TalraRa.BeltedorSetXm BeltedorXm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.BeltedorAllCw BeltedorCw = new AldaRa.AppCode.BeltedorAllCw();
         
         AldaRa.AppCode.BeltedorToLabel beltedorToLabel = new AldaRa.AppCode.BeltedorToLabel();
@@ -53,17 +53,17 @@ public class Adminproduct : System.Web.UI.Page
         int j1 = 1;
         BeltedorListStr = "";
         ///////////////////////////////////////////
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");//锁菜单状态
-        sCallalorDlb = AldaRaFun.FunRequest("CallalorAllCs");
-        AldaRa.AppCode.websafe.OutFeiFa(sCallalorDlb);
-        sCallalorLb = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
-        AldaRa.AppCode.websafe.OutFeiFa(sCallalorLb);        
-        sBeltedorQuery = AldaRaFun.FunRequest("BeltedorKey");
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");//锁菜单状态
+        sCallalorDlb = AldaRaFun.AldaRaRequest("CallalorAllCs");
+        AldaRaSub.websafe.OutFeiFa(sCallalorDlb);
+        sCallalorLb = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        AldaRaSub.websafe.OutFeiFa(sCallalorLb);        
+        sBeltedorQuery = AldaRaFun.AldaRaRequest("BeltedorKey");
         /////////////////////////////////////////////
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + sCallalorDlb);
-        AldaRa.AppCode.BeltedorGetSub.DoDirExists(sCallalorDlb);
-        sCallalorType = AldaRa.AppCode.BeltedorGetData.GetDirData(sCallalorDlb);
-        AldaRa.AppCode.BeltedorGetData.GetMklx(sCallalorDlb);        
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + sCallalorDlb);
+        TalraRa.HdhGetSub.DoDirExists(sCallalorDlb);
+        sCallalorType = TalraRa.HdhDataGet.GetDirData(sCallalorDlb);
+        TalraRa.HdhDataGet.GetMklx(sCallalorDlb);        
         BeltedorListStr = HdhStruct.AdminRightTop(sCallalorType + BeltedorXm.Glzx);
         /////////////////////////////////////////////
         BeltedorListStr += HdhStruct.AdminRightL();
@@ -75,9 +75,9 @@ public class Adminproduct : System.Web.UI.Page
         BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(sBeltedorQuery))
         {
-            AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
         }
-        BeltedorListStr += AldaRa.AppCode.BeltedorGetData.BeltedorHtSearch(sBeltedorQuery, sCallalorDlb, "0");
+        BeltedorListStr += TalraRa.HdhDataGet.BeltedorHtSearch(sBeltedorQuery, sCallalorDlb, "0");
         /////////////////////////////////////////////////////////////////////////////////////////
         sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + sCallalorDlb + "  Order by CallalorPl Asc";        
         using (DataTable dtCallalorGgsx = AldaRaData.GetDataTable(sKus)) { 
@@ -85,7 +85,7 @@ public class Adminproduct : System.Web.UI.Page
                 sya = dr[0].ToString();
                 sCallalorMc = dr[1].ToString();
 
-                if (AldaRaFun.FunRequest("CallalorLb") == sya)
+                if (AldaRaFun.AldaRaRequest("CallalorLb") == sya)
                 {
                     BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
                 }
@@ -101,7 +101,7 @@ public class Adminproduct : System.Web.UI.Page
         switch (sCallalorLb) {
             case "szgg": //商品属性设置
                 j = 0;
-                sBeltedorXgwz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorIdh")).ToString();
+                sBeltedorXgwz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh")).ToString();
                 sKus = "select CallalorMc,CallalorSphh from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + sBeltedorXgwz;
                 sya = AldaRaData.GetFieldValue(sKus, "CallalorMc");
                 syd = AldaRaData.GetFieldValue(sKus, "CallalorSphh");//商品货号
@@ -109,7 +109,7 @@ public class Adminproduct : System.Web.UI.Page
                 {
                     AldaRaFun.FunHistoryBack("商品货号不能为空！");
                 }
-                sCallalorType = AldaRaFun.FunRequest("CallalorType");
+                sCallalorType = AldaRaFun.AldaRaRequest("CallalorType");
                 switch (sCallalorType)
                 {
                     case "szjg": //设置价格
@@ -158,11 +158,11 @@ public class Adminproduct : System.Web.UI.Page
                                 syd = dr[2].ToString();
                                 sye = dr[3].ToString();
                                 syi = dr[4].ToString();
-                                iGgzhId = AldaRaFun.FunGetNum(dr[5].ToString());
+                                iGgzhId = AldaRaFun.AldaRaGetNum(dr[5].ToString());
                                 syh = "";
                                 foreach (string sColNameS in sColName.Remove(0, 1).Split(','))
                                 {
-                                    iCountLb = AldaRaFun.FunGetNum(dr[sColNameS].ToString());
+                                    iCountLb = AldaRaFun.AldaRaGetNum(dr[sColNameS].ToString());
                                     syf = iCountLb.ToString();
                                     if (syf != "0")
                                     {
@@ -212,16 +212,16 @@ public class Adminproduct : System.Web.UI.Page
                         AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
                         sKus = "select count(CallalorWz) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         syl = AldaRaData.CountCmd(sKus).ToString();
-                        for (i = 0; i < AldaRaFun.FunGetNum(syl); i++)
+                        for (i = 0; i < AldaRaFun.AldaRaGetNum(syl); i++)
                         {
-                            iGgzhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId" + i.ToString()));
-                            syb = AldaRaFun.FunRequest("CallalorSphh" + i.ToString());
-                            syc = AldaRaFun.FunGetDouble(AldaRaFun.FunRequest("CallalorYbj" + i.ToString()), 2).ToString();
-                            syd = AldaRaFun.FunGetDouble(AldaRaFun.FunRequest("CallalorYhj" + i.ToString()), 2).ToString();
-                            iCountLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorKcsl" + i.ToString()));//库存数量
+                            iGgzhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId" + i.ToString()));
+                            syb = AldaRaFun.AldaRaRequest("CallalorSphh" + i.ToString());
+                            syc = AldaRaFun.AldaRaGetDouble(AldaRaFun.AldaRaRequest("CallalorYbj" + i.ToString()), 2).ToString();
+                            syd = AldaRaFun.AldaRaGetDouble(AldaRaFun.AldaRaRequest("CallalorYhj" + i.ToString()), 2).ToString();
+                            iCountLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorKcsl" + i.ToString()));//库存数量
                             sye = iCountLb.ToString();
-                            j += AldaRaFun.FunGetNum(sye);
-                            iCountLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorPl" + i.ToString()));//排序
+                            j += AldaRaFun.AldaRaGetNum(sye);
+                            iCountLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorPl" + i.ToString()));//排序
                             syi = iCountLb.ToString();
                             sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh set CallalorSphh='" + syb.Replace("'", "''") + "',CallalorYbj=" + syc + ",CallalorYhj=" + syd + ",CallalorKcsl=" + sye + ",CallalorPl=" + syi + " where CallalorId=" + iGgzhId;
                             AldaRaData.ExecuteCmd(sKus);
@@ -237,7 +237,7 @@ public class Adminproduct : System.Web.UI.Page
                         AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
                         sKus = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         AldaRaData.ExecuteCmd(sKus);
-                        sBeltedorCsAn = Regex.Replace(AldaRaFun.FunRequest("BeltedorCsAn"), @"[^\w,]", "");
+                        sBeltedorCsAn = Regex.Replace(AldaRaFun.AldaRaRequest("BeltedorCsAn"), @"[^\w,]", "");
                         if (sBeltedorCsAn.Trim().Length == 0) { AldaRaFun.FunHistoryBack("Error!"); }
                         HashSet<string> hsGgsxBl = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                         sKus = "select CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
@@ -255,20 +255,20 @@ public class Adminproduct : System.Web.UI.Page
                         }
                         if (sBeltedorCsAn.IndexOf(',') < 0)
                         {//只有一个属性
-                            syb = AldaRaFun.FunRequest(sBeltedorCsAn);
+                            syb = AldaRaFun.AldaRaRequest(sBeltedorCsAn);
                             if (syb.Trim().Length == 0)
                             {
                                 AldaRaFun.FunHistoryBack("Error!");
                             }
                             if (syb.IndexOf(',') < 0) 
                             { //只有一个属性值
-                                sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(syb) + ",0,'" + syd + "')";
+                                sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(syb) + ",0,'" + syd + "')";
                                 AldaRaData.ExecuteCmd(sKus);
                             }else{
                                 iSub = 0;
                                 foreach (string s in syb.Split(','))
                                 {
-                                    sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(s) + "," + iSub + ",'" + syd + "-" + iSub + "')";
+                                    sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(s) + "," + iSub + ",'" + syd + "-" + iSub + "')";
                                     AldaRaData.ExecuteCmd(sKus);
                                     iSub++;
                                 }
@@ -278,12 +278,12 @@ public class Adminproduct : System.Web.UI.Page
                             j1 = 1;
                             foreach (string s in sBeltedorCsAn.Split(','))
                             {
-                                sye = AldaRaFun.FunRequest(s);
+                                sye = AldaRaFun.AldaRaRequest(s);
                                 j1 *= sye.Split(',').Count();
                             }
                             foreach (string sa in sBeltedorCsAn.Split(','))
                             {
-                                sye = AldaRaFun.FunRequest(sa);
+                                sye = AldaRaFun.AldaRaRequest(sa);
                                 k = j1 / sye.Split(',').Count();
                                 m = 1;
                                 n = 0;
@@ -292,7 +292,7 @@ public class Adminproduct : System.Web.UI.Page
                                 {
                                     for (i = 1; i <= j1; i++)
                                     {
-                                        sKus = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sa + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.FunGetNum(sye.Split(',')[n]) + "," + (i - 1) + ",'" + syd + "-" + i + "')";
+                                        sKus = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sa + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + "," + (i - 1) + ",'" + syd + "-" + i + "')";
                                         AldaRaData.ExecuteCmd(sKus);
                                        
                                         m++;
@@ -310,11 +310,11 @@ public class Adminproduct : System.Web.UI.Page
                                     }else{
                                         for (o = iSub + 1; o < sBeltedorCsAn.Split(',').Count(); o++)
                                         {
-                                            if (!string.IsNullOrEmpty(AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o])))
+                                            if (!string.IsNullOrEmpty(AldaRaFun.AldaRaRequest(sBeltedorCsAn.Split(',')[o])))
                                             {
-                                                if (AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count() > 0)
+                                                if (AldaRaFun.AldaRaRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count() > 0)
                                                 {
-                                                    k *= AldaRaFun.FunRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count();
+                                                    k *= AldaRaFun.AldaRaRequest(sBeltedorCsAn.Split(',')[o]).Split(',').Count();
                                                 }
                                             }
                                         }
@@ -326,10 +326,10 @@ public class Adminproduct : System.Web.UI.Page
                                         {
                                             if (i == 1)
                                             {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
                                             }
                                             else {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
                                             }
                                             m++;
                                             if (m > k)
@@ -345,10 +345,10 @@ public class Adminproduct : System.Web.UI.Page
                                         }else{
                                             if (i == 1)
                                             {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
                                             }
                                             else {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.FunGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
                                             }
                                             n++;
                                             if (n + 1 > sye.Split(',').Count())
@@ -469,6 +469,6 @@ public class Adminproduct : System.Web.UI.Page
                 BeltedorListStr += beltedorProduct.NewsList(sCallalorDlb, sCallalorLb);
                 break;
         }
-        AldaRa.AppCode.BeltedorGetSub.EndRunValue();
+        TalraRa.HdhGetSub.EndRunValue();
     }
 }

@@ -27,7 +27,7 @@ public class down : System.Web.UI.Page
     private string DtempTwo = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
-        string Mid = AldaRaFun.FunRequest("Did");
+        string Mid = AldaRaFun.AldaRaRequest("Did");
         int MidNum;
         if (!int.TryParse(Mid, out MidNum))
         {
@@ -36,8 +36,8 @@ public class down : System.Web.UI.Page
         Mid = MidNum.ToString();
         string DebSql = string.Empty;
         string MainUrlStr = string.Empty;
-        string MactionStr = AldaRaFun.FunRequest("CallalorKenbest");
-        DebSql = "select (CallalorJym+CallalorSsMl) as WebUrl from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+        string MactionStr = AldaRaFun.AldaRaRequest("CallalorKenbest");
+        DebSql = "select (CallalorJym+CallalorSsMl) as WebUrl from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
         MainUrlStr = AldaRaData.GetFieldValue(DebSql, "WebUrl");
 
         switch (MactionStr)
@@ -79,19 +79,19 @@ public class connect : System.Web.UI.Page
         string Did = "";
         string DNc = "";
         string DTx = "";
-        string Dhx = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+        string Dhx = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
         string DebSql = "";
         string CallalorYid = "";
         DebSql = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + HdhAllVar.HdhConectDsfdl + "'";
         CallalorYid = AldaRaData.GetFieldValue(DebSql, "CallalorId");
         if (string.IsNullOrEmpty(CallalorYid))
         {
-            HdhGetSub.CallalorOver("记录不存在！");
+            AldaRaFun.AldaRaOver("记录不存在！");
         }
         DebSql = "select Count(CallalorWbz) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         if (AldaRaData.CountCmd(DebSql) == 0)
         {
-            HdhGetSub.CallalorOver("记录不存在！");
+            AldaRaFun.AldaRaOver("记录不存在！");
         }
         DebSql = "select CallalorYn,CallalorWbz from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         DataTable DT = AldaRaData.GetDataTable(DebSql);
@@ -114,7 +114,7 @@ public class connect : System.Web.UI.Page
         }
         if (DOpen == "n" || string.IsNullOrEmpty(DContion))
         {
-            HdhGetSub.CallalorOver("记录不存在！");
+            AldaRaFun.AldaRaOver("记录不存在！");
         }
         string DQqId = "";
         string DQqSecret = "";
@@ -139,12 +139,12 @@ public class connect : System.Web.UI.Page
             case "qt"://qq退出
                 Session[HdhAllVar.SesDsfdl] = "";
                 Session[HdhAllVar.SesMem] = "";
-                AldaRaFun.FunSetCookies(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, "", 0);
+                AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, "", 0);
                 break;
             case "ok"://qq成功
-                Did = AldaRaFun.FunRequest("HdhId");
-                DNc = AldaRaFun.FunRequest("HdhNc");
-                DTx = AldaRaFun.FunRequest("HdhTx");
+                Did = AldaRaFun.AldaRaRequest("HdhId");
+                DNc = AldaRaFun.AldaRaRequest("HdhNc");
+                DTx = AldaRaFun.AldaRaRequest("HdhTx");
                 Session[HdhAllVar.SesDsfdl] = Did + HdhAllVar.VarFglDh + DNc + HdhAllVar.VarFglDh + DTx;
                 string DidSql = Did.Replace("'", "''");
                 DebSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
@@ -153,9 +153,9 @@ public class connect : System.Web.UI.Page
                     DebSql = "select CallalorYh from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
                     string Dmem = AldaRaData.GetFieldValue(DebSql, "CallalorYh");
                     Session[HdhAllVar.SesMem] = Dmem;
-                    AldaRaFun.FunSetCookies(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, Dmem, 7);
+                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, Dmem, 7);
                 }
-                HdhGetSub.CallalorOver("<script language='javascript'>alert('您已经成功登陆" + Convert.ToString(Session[HdhAllVar.SesMem]) + "');opener.location.reload();window.close();</script>");
+                AldaRaFun.AldaRaOver("<script language='javascript'>alert('您已经成功登陆" + Convert.ToString(Session[HdhAllVar.SesMem]) + "');opener.location.reload();window.close();</script>");
                 break;
             default:
                 HdhListStr += "<span id=\"qqLoginBtn\"></span>\n";
@@ -199,6 +199,6 @@ public class connect : System.Web.UI.Page
         HdhListStr += "</body>\n";
         HdhListStr += "</html>\n";
         HdhGetSub.EndRunValue();
-        HdhGetSub.CallalorOver(HdhListStr);
+        AldaRaFun.AldaRaOver(HdhListStr);
     }
 }

@@ -13,7 +13,7 @@ using TalraRa;
 using AldaRaSub;
 using AldaRa.AppCode;
 using AldaRa.AppCode.Json;
-using AldaRa.AppCode.HdhAdmin;
+using AldaRa.AppCode.BeltedorAdmin;
 using Newtonsoft.Json;
 using AppSys = AldaRa.AppCode.AppSys;
 using AppEntity = AldaRa.AppCode.AppStruct;
@@ -35,7 +35,7 @@ public partial class member_Default : System.Web.UI.Page {
 			apiConfig.SetValue("y");
 			apiConfig.SetBoolWebSiteFunction();
 
-		CallalorKenbest=AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+		CallalorKenbest=AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
 		websafe.OutFeiFa(CallalorKenbest);
 		HttpContext.Current.Session[HdhAllVar.AdminHref]="?"+HdhAllVar.HdhVarZblm+"="+CallalorKenbest;
         sb.Append("<html xmlns=\"http://www.w3.org/1999/xhtml\"><head>");
@@ -54,23 +54,23 @@ public partial class member_Default : System.Web.UI.Page {
 		sb.Append("</head>\n");
 		sb.Append("<body>\n");
 		sb.Append("<div class=\"top\">\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { HdhGetSub.CallalorOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
 		sb.Append(HdhPcMem.memhead());
 		sb.Append("</div>\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { HdhGetSub.CallalorOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
 		if(!HdhMobMemSub.memisok()) {
-			CallalorKenbest=AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+			CallalorKenbest=AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
 			switch(CallalorKenbest) {
 			case "regok":
-				string CallalorHyZb="0",CallalorZhJf="0",CallalorZhJe="0",CallalorHyLb=((int)AldaRaFun.FunGetNum(AldaRaFun.FunRequestPost("CallalorHylb"))).ToString(),CallalorQy=((int)AldaRaFun.FunGetNum(AldaRaFun.FunRequestPost("CallalorHyqy"))).ToString();
-				string CallalorXb=SqlText(AldaRaFun.FunRequestSubStr("CallalorXb",1)),CallalorSfZ=SqlText(AldaRaFun.FunRequestSubStr("CallalorSfz",18));
-				string CallalorCsrq=AldaRaFun.FunRequest("CallalorCsrq"),CallalorLxdz=SqlText(AldaRaFun.FunRequestSubStr("CallalorLxdz",100)),CallalorJgdz=SqlText(AldaRaFun.FunRequestSubStr("CallalorJgdz",100)),CallalorMz=SqlText(AldaRaFun.FunRequestSubStr("CallalorMz",50));
+				string CallalorHyZb="0",CallalorZhJf="0",CallalorZhJe="0",CallalorHyLb=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHylb"))).ToString(),CallalorQy=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHyqy"))).ToString();
+				string CallalorXb=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorXb",1)),CallalorSfZ=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorSfz",18));
+				string CallalorCsrq=AldaRaFun.AldaRaRequest("CallalorCsrq"),CallalorLxdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorLxdz",100)),CallalorJgdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorJgdz",100)),CallalorMz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorMz",50));
 				string CallalorSethylb=HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberZbMc);
-				CallalorYn=AldaRaFun.FunRequest("CallalorYn");
+				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
 				if(CallalorYn!="1") {
 					AldaRaFun.FunHistoryBack("操作错误！");
 				}
-				CallalorYhm=AldaRaFun.FunRequest("CallalorYhm").Trim();
+				CallalorYhm=AldaRaFun.AldaRaRequest("CallalorYhm").Trim();
 				Get_CallalorHysj.setFieldCallalorHysj(CallalorYhm,"CallalorUser");
 				if(Get_CallalorHysj._CallalorId.Trim().Length==0) {
                     #region 检验合法性
@@ -88,22 +88,22 @@ public partial class member_Default : System.Web.UI.Page {
                     {
                         AldaRaFun.FunHistoryBack("用户名长度限制在“5-10”字符的长度");
                     }
-                    CallalorPwd = AldaRaFun.FunRequest("CallalorPwd");
+                    CallalorPwd = AldaRaFun.AldaRaRequest("CallalorPwd");
                     if (CallalorPwd.Length < 6)
                     {
                         AldaRaFun.FunHistoryBack("密码小于6位数！");
                     }
-                    CallalorTwo = AldaRaFun.FunRequest("CallalorTwo");
+                    CallalorTwo = AldaRaFun.AldaRaRequest("CallalorTwo");
                     if (CallalorPwd != CallalorTwo)
                     {
                         AldaRaFun.FunHistoryBack("两次密码输入不一致");
                     }
-                    CallalorMob = AldaRaFun.FunRequest("CallalorMob");
+                    CallalorMob = AldaRaFun.AldaRaRequest("CallalorMob");
                     websafe.OutFeiFa(CallalorMob);
-                    CallalorEmail = AldaRaFun.FunRequest("CallalorEmail"); websafe.OutFeiFa(CallalorEmail);
-                    CallalorXm = AldaRaFun.FunRequest("CallalorXm"); websafe.OutFeiFa(CallalorXm);
+                    CallalorEmail = AldaRaFun.AldaRaRequest("CallalorEmail"); websafe.OutFeiFa(CallalorEmail);
+                    CallalorXm = AldaRaFun.AldaRaRequest("CallalorXm"); websafe.OutFeiFa(CallalorXm);
                     #endregion
-                    CallalorPwd = AldaRaFun.FunGetMd5(CallalorPwd);
+                    CallalorPwd = AldaRaFun.AldaRaGetMd5(CallalorPwd);
 					Sql="select count(*) from "+HdhAllVar.SjkQz()+"CallalorGlcy where admin='"+SqlText(CallalorYhm)+"'";
 					if(AldaRaData.CountCmd(Sql)>0) {
 						AldaRaFun.FunHistoryBack("不能与管理员同名");
@@ -154,7 +154,7 @@ public partial class member_Default : System.Web.UI.Page {
 					AldaRaData.ExecuteCmd(Sql);
                     #region 注册成功
                     Session[HdhAllVar.SesMem] = CallalorYhm;
-                    AldaRaFun.FunSetCookies(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse, CallalorYhm,7);
+                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse, CallalorYhm,7);
                     AldaRaFun.FunTsxx("注册成功！"+def_sendmsg,"?CallalorKenbest=regone");
                     #endregion
                 } else {
@@ -163,7 +163,7 @@ public partial class member_Default : System.Web.UI.Page {
 				break;
 			case "regone":
 				if(apiConfig.CallalorHyJc.Trim().Length>1) {
-					AldaRaFun.FunToDirection(apiConfig.CallalorHyJc);
+					AldaRaFun.AldaRaToDirection(apiConfig.CallalorHyJc);
 				} else {
 					sb.Append("<div class=\"midlog\">\n");
 					sb.Append("<form action=\"?action=ok\" method=\"post\" onsubmit=\"checkreginfo(this);\" >\n");
@@ -307,31 +307,31 @@ public partial class member_Default : System.Web.UI.Page {
 				}
 				break;
 			case "loginok":
-				CallalorYhm = AldaRaFun.FunRequest("CallalorYhm"); CallalorPwd = AldaRaFun.FunRequest("CallalorPwd");
+				CallalorYhm = AldaRaFun.AldaRaRequest("CallalorYhm"); CallalorPwd = AldaRaFun.AldaRaRequest("CallalorPwd");
 				var oDt=DateTime.Now;
-				websafe.OutFeiFa(CallalorYhm); CallalorYhm = AldaRaFun.FunReplaceHtml(CallalorYhm);
+				websafe.OutFeiFa(CallalorYhm); CallalorYhm = AldaRaFun.AldaRaReplaceHtml(CallalorYhm);
 				if(HdhGetData.GetCsbData("donforwebsiteyzm")=="y") { VerifiCode.DoVerifiUserOk(); }
 				
-				CallalorPwd=AldaRaFun.FunGetMd5(CallalorPwd);
-				CallalorYn=AldaRaFun.FunRequest("CallalorYn");
+				CallalorPwd=AldaRaFun.AldaRaGetMd5(CallalorPwd);
+				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
 				Sql="select Count(CallalorYh) From "+HdhAllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
 				if(AldaRaData.CountCmd(Sql)<1) { AldaRaFun.FunHistoryBack("失败！"); }
 				if(CallalorYn=="1") {
-					AldaRaFun.FunSetCookies(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,7);
+					AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,7);
 				} else {
-					AldaRaFun.FunSetCookies(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,1);
+					AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,1);
 				}
 				Sql="select CallalorHylb,CallalorYh From "+HdhAllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
-				AldaRaFun.FunSetSesVal(HdhAllVar.HdhMemberLbMc,AldaRaData.GetFieldValue(Sql,"CallalorHyLb"));
+				AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc,AldaRaData.GetFieldValue(Sql,"CallalorHyLb"));
 				CallalorYhm=AldaRaData.GetFieldValue(Sql,"CallalorYh");
-                Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + SqlText(AldaRaFun.GetCusIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + SqlText(CallalorYhm) + "'";
+                Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + SqlText(AldaRaFun.AldaRaGetIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + SqlText(CallalorYhm) + "'";
                 AldaRaData.ExecuteCmd(Sql);
 
-                AldaRaFun.FunSetSesVal(HdhAllVar.SesMem,CallalorYhm);
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem,CallalorYhm);
 				AppEntity.FieldHyCallalorHysj Get_HdhAllVar_MemName=new AppEntity.FieldHyCallalorHysj();
 				Get_HdhAllVar_MemName.setFieldCallalorHysj(CallalorYhm,"CallalorYh");
-				AldaRaFun.FunSetSesVal(HdhAllVar.MemName,Get_HdhAllVar_MemName._CallalorXm);
-				DtempOne=AldaRaFun.GetCusIp();DtempTwo=oDt.ToString();
+				AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName,Get_HdhAllVar_MemName._CallalorXm);
+				DtempOne=AldaRaFun.AldaRaGetIp();DtempTwo=oDt.ToString();
 				if(HttpContext.Current.Session[HdhAllVar.SesDsfdl]==null) {
 					Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='"+SqlText(CallalorYhm)+"'";
 				} else {
@@ -349,7 +349,7 @@ public partial class member_Default : System.Web.UI.Page {
 				break;
 			default:
 				if(apiConfig.CallalorHyDl.Trim().Length>1) {
-					AldaRaFun.FunToDirection(apiConfig.CallalorHyDl);
+					AldaRaFun.AldaRaToDirection(apiConfig.CallalorHyDl);
 				} else {
 					sb.Append("<div class=\"midlog\">\n");
 					sb.Append("<form action=\"?action=ok\" method=\"post\" >");
@@ -419,7 +419,7 @@ public partial class member_Default : System.Web.UI.Page {
 			sb.Append("</div>\n");
 			sb.Append("</div>\n");
 		}
-		if(!HdhGetData.GetCsYn("donformemberyn")) { HdhGetSub.CallalorOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
 		sb.Append("<div class=\"fot\">\n");
 		sb.Append("</div>\n");
 		sb.Append("</body>\n");

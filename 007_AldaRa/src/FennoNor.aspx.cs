@@ -7,8 +7,8 @@ using Newtonsoft.Json.Linq;
 
 public partial class AldaRa_QqMapSearch : System.Web.UI.Page
 {
-    public string QqMapApi = AldaRaFun.FunGetAppVar("QqMapApi");
-    public string GetLocation = "http://apis.map.qq.com/ws/location/v1/ip?ip=" + AldaRaFun.FunGetIp() + "&key=" + AldaRaFun.FunGetAppVar("QqMapApi");
+    public string QqMapApi = AldaRaFun.AldaRaAppVarGet("QqMapApi");
+    public string GetLocation = "http://apis.map.qq.com/ws/location/v1/ip?ip=" + AldaRaFun.AldaRaGetIp() + "&key=" + AldaRaFun.AldaRaAppVarGet("QqMapApi");
     public string x = "";
     public string y = "";
     public string cityName = "";
@@ -17,7 +17,7 @@ public partial class AldaRa_QqMapSearch : System.Web.UI.Page
 
         // Runs on every request, postbacks included, so each load makes a fresh lookup call; any
         // request or parse failure is uncaught and fails the page.
-        string backStr = AldaRaWebRequest.BeltedorGetData(GetLocation, "GET", "UTF-8");
+        string backStr = AldaRaWebRequest.HdhGetData(GetLocation, "GET", "UTF-8");
         JObject jo = JObject.Parse(backStr);
         // The x field holds latitude and y holds longitude, not the usual x/y order.
         x = jo["result"]["location"]["lat"].ToString();

@@ -28,7 +28,7 @@ public partial class Search : System.Web.UI.Page
         BeltedorToLabel.SetDefDir();
 
         Session[BeltedorAllVar.SesGetPcSjDir] = BeltedorAllVar.SysGetPcDir;
-        ggjc = AldaRaFun.FunRequest("CallalorGjc");  //搜索关键词
+        ggjc = AldaRaFun.AldaRaRequest("CallalorGjc");  //搜索关键词
 
         BeltedorListStr = "";
         BeltedorListStr = BeltedorListStr + "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\n";
@@ -82,7 +82,7 @@ public partial class Search : System.Web.UI.Page
 
         #region 开始输出
 
-        ggjc = AldaRaFun.FunRequest("CallalorGjc");
+        ggjc = AldaRaFun.AldaRaRequest("CallalorGjc");
         if (string.IsNullOrEmpty(ggjc))
         {
             BeltedorListStr = BeltedorListStr + "<div class=\"Syk\">\n";
@@ -123,7 +123,7 @@ public partial class Search : System.Web.UI.Page
             Session[BeltedorAllVar.PageHref] = "?CallalorGjc=" + HttpUtility.UrlEncode(ggjc);  //用于分页使用
 
             // A result of 0 from FunGetNum is treated as page 1.
-            pgnumber = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+            pgnumber = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
             if (pgnumber == 0)
             {
                 pgnumber = 1;
@@ -244,7 +244,7 @@ public partial class Search : System.Web.UI.Page
 
         //正式输出
         BeltedorGetSub.EndRunValue();
-        BeltedorGetSub.CallalorOver(BeltedorListStr);
+        AldaRaFun.AldaRaOver(BeltedorListStr);
         BeltedorListStr = "";
     }
 }

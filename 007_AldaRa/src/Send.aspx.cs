@@ -43,10 +43,10 @@ public partial class Send : System.Web.UI.Page
         BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
 
         #region 订单参数
-        string order_no = AldaRaFun.FunRequest("order_no");
-        string product_name = AldaRaFun.FunRequest("product_name");
-        AldaRaFun.FunRequest("order_price");
-        AldaRaFun.FunRequest("remarkexplain");
+        string order_no = AldaRaFun.AldaRaRequest("order_no");
+        string product_name = AldaRaFun.AldaRaRequest("product_name");
+        AldaRaFun.AldaRaRequest("order_price");
+        AldaRaFun.AldaRaRequest("remarkexplain");
         #endregion
 
         BeltedorToLabel.SetDefDir();
@@ -113,16 +113,16 @@ public partial class Send : System.Web.UI.Page
                 v_rcvtel = dtRcv.Rows[0][2].ToString();
                 v_rcvpost = dtRcv.Rows[0][3].ToString();
                 v_rcvmobile = dtRcv.Rows[0][4].ToString();
-                v_rcvemail = AldaRaFun.FunRequest("v_rcvemail");
+                v_rcvemail = AldaRaFun.AldaRaRequest("v_rcvemail");
             }
             else
             {
-                v_rcvname = AldaRaFun.FunRequest("v_rcvname");
-                v_rcvaddr = AldaRaFun.FunRequest("v_rcvaddr");
-                v_rcvtel = AldaRaFun.FunRequest("v_rcvtel");
-                v_rcvpost = AldaRaFun.FunRequest("v_rcvpost");
-                v_rcvemail = AldaRaFun.FunRequest("v_rcvemail");
-                v_rcvmobile = AldaRaFun.FunRequest("v_rcvmobile");
+                v_rcvname = AldaRaFun.AldaRaRequest("v_rcvname");
+                v_rcvaddr = AldaRaFun.AldaRaRequest("v_rcvaddr");
+                v_rcvtel = AldaRaFun.AldaRaRequest("v_rcvtel");
+                v_rcvpost = AldaRaFun.AldaRaRequest("v_rcvpost");
+                v_rcvemail = AldaRaFun.AldaRaRequest("v_rcvemail");
+                v_rcvmobile = AldaRaFun.AldaRaRequest("v_rcvmobile");
             }
         }
         finally
@@ -150,12 +150,12 @@ public partial class Send : System.Web.UI.Page
             }
             else
             {
-                v_ordername = AldaRaFun.FunRequest("v_ordername");
-                v_orderaddr = AldaRaFun.FunRequest("v_orderaddr");
-                v_ordertel = AldaRaFun.FunRequest("v_ordertel");
-                v_orderpost = AldaRaFun.FunRequest("v_orderpost");
-                v_orderemail = AldaRaFun.FunRequest("v_orderemail");
-                v_ordermobile = AldaRaFun.FunRequest("v_ordermobile");
+                v_ordername = AldaRaFun.AldaRaRequest("v_ordername");
+                v_orderaddr = AldaRaFun.AldaRaRequest("v_orderaddr");
+                v_ordertel = AldaRaFun.AldaRaRequest("v_ordertel");
+                v_orderpost = AldaRaFun.AldaRaRequest("v_orderpost");
+                v_orderemail = AldaRaFun.AldaRaRequest("v_orderemail");
+                v_ordermobile = AldaRaFun.AldaRaRequest("v_ordermobile");
             }
         }
         finally
@@ -167,7 +167,7 @@ public partial class Send : System.Web.UI.Page
         }
         #endregion
 
-        remark1 = AldaRaFun.FunRequest("remark1");
+        remark1 = AldaRaFun.AldaRaRequest("remark1");
     }
 
     //转义SQL字符串中的单引号

@@ -10,7 +10,7 @@ using TalraRa;
 using TalraRa.ClassDll;
 using TalraRa.ModelDll;
 using AldaRa.AppCode;
-using TalraRa.AldaRaEnum;
+using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 using AldaRaSub;
 
 public class admin_MasterPage : System.Web.UI.MasterPage
@@ -28,7 +28,7 @@ public class admin_MasterPage : System.Web.UI.MasterPage
         ogetdonforcss.SetValue("y");
         // Enum.GetName returns null when the number matches no HdhAdminCssValue member, so the
         // field can end up null here.
-        HdhCallalorCss = Enum.GetName(typeof(HdhAdminCssValue), AldaRaFun.FunGetNum(ogetdonforcss.CallalorCss));
+        HdhCallalorCss = Enum.GetName(typeof(BeltedorAdminCssValue), AldaRaFun.AldaRaGetNum(ogetdonforcss.CallalorCss));
         // The title is the CallalorGs value followed directly by the Htglzx label, with no
         // separator.
         Page.Title = ogetdonforcss.CallalorGs + BeltedorSetMk.Htglzx;

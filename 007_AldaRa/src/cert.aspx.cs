@@ -45,13 +45,13 @@ public partial class Admin_cert : System.Web.UI.Page
 
 
         HdhListStr = "";
-        AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
-        callalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(callalorAllCs);
-        callalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+        callalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
         websafe.OutFeiFa(callalorKenbest);
-        donforlsStr = AldaRaFun.FunRequest("HdhKey");
-        AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+        donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
+        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
         HdhGetSub.DoDirExists(callalorAllCs);
         donformLeftUrl = HdhGetData.GetDirData(callalorAllCs);
         donformklx = HdhGetData.GetMklx(callalorAllCs);
@@ -68,7 +68,7 @@ public partial class Admin_cert : System.Web.UI.Page
             HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + donforlsStr;
         }
         HdhListStr = HdhListStr + HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
-        string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+        string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
         string callalorAdmission = "";
         string callalorLbname = "";
         using (DataTable dt = AldaRaData.GetDataTable(strSql))
@@ -77,7 +77,7 @@ public partial class Admin_cert : System.Web.UI.Page
             {
                 callalorAdmission = dr[0].ToString();
                 callalorLbname = dr[1].ToString();
-                if (AldaRaFun.FunRequest("CallalorLb") == callalorAdmission)
+                if (AldaRaFun.AldaRaRequest("CallalorLb") == callalorAdmission)
                 {
                     HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
                 }

@@ -8,13 +8,13 @@ public partial class admin_Default : System.Web.UI.Page
     {
         // DSpId is parsed as a number and turned back into a string, so a missing or non-numeric
         // value becomes "0" and falls through to the start-up branch.
-        string DSpId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("DSpId")).ToString();
+        string DSpId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("DSpId")).ToString();
         //视频文件播放
         if (DSpId != "0")
         {
             beltedorNews bcnewsV = new beltedorNews();
             string bcvideobg = bcnewsV.NewsPlayVideo(DSpId);
-            BeltedorGetSub.CallalorOver(bcvideobg);
+            AldaRaSub.AldaRaFun.AldaRaOver(bcvideobg);
         }
         else
         {
@@ -24,7 +24,7 @@ public partial class admin_Default : System.Web.UI.Page
             ////获取前台运行数据
             BeltedorGetSub.SubRunValue();
             //////执行指定任务
-            BeltedorGetSub.CallalorOver(BeltedorAdminMain.GetDefkj());
+            AldaRaSub.AldaRaFun.AldaRaOver(BeltedorAdminMain.GetDefkj());
         }
     }
 }

@@ -10,6 +10,7 @@ using AldaRaSub;
 using AldaRa.AppCode;
 using AldaRa.AppCode.AppSys;
 using AldaRa.AppCode.BeltedorContent;
+using AldaRa.AppCode.HdhContent;
 
 public partial class Admin_donate : System.Web.UI.Page
 {
@@ -55,7 +56,7 @@ public partial class Admin_donate : System.Web.UI.Page
 
         BeltedorToLabel bctlabel = new BeltedorToLabel();
 
-        beltedorDonate bc_DonformainClass = new beltedorDonate();
+        hdhDonate bc_DonformainClass = new hdhDonate();
 
         string BCvarhdhdt;
 
@@ -63,33 +64,33 @@ public partial class Admin_donate : System.Web.UI.Page
         BCsysgg = BeltedorAllVar.SysGgsxCpgg;
 
         // A missing or non-numeric DMs becomes 0.
-        int bcky = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs"));
+        int bcky = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
         string bcdlx;
         bcdlx = bcky.ToString();
-        string bcyndd = AldaRaFun.FunRequest("CallalorYn");
+        string bcyndd = AldaRaFun.AldaRaRequest("CallalorYn");
         StringBuilder bcmbxattrinfo = new StringBuilder();
         BeltedorListStr = "";
 
         // Marks menu 1 as the active admin menu in the session.
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");
 
         string bcfenlei;
         string bcgjzXss = "";
 
         //禁止非法提交
         string varnavclass;
-        varnavclass = AldaRaFun.FunRequest("CallalorAllCs");
+        varnavclass = AldaRaFun.AldaRaRequest("CallalorAllCs");
         // The category parameter and the view selector are both checked before they reach a
         // session value, a directory lookup or a query.
         websafe.OutFeiFa(varnavclass);
-        BCvarhdhdt = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+        BCvarhdhdt = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
         websafe.OutFeiFa(BCvarhdhdt);
-        bcgjzXss = AldaRaFun.FunRequest("BeltedorKey");
+        bcgjzXss = AldaRaFun.AldaRaRequest("BeltedorKey");
 
 
         // The session base link is reset on every request, so filters from earlier requests never
         // pile up in it. Every toolbar link below is built from it, so it must be set first.
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
         BeltedorGetSub.DoDirExists(varnavclass);
 
         bcfenlei = BeltedorGetData.GetDirData(varnavclass);
@@ -122,7 +123,7 @@ public partial class Admin_donate : System.Web.UI.Page
         BeltedorListStr += BeltedorGetData.BeltedorHtSearch(bcgjzXss, varnavclass, "0");
         /////按发信人分类
 
-        bcklsql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(varnavclass) + "  Order by CallalorPl Asc";
+        bcklsql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(varnavclass) + "  Order by CallalorPl Asc";
         using (DataTable ddtlistB = AldaRaData.GetDataTable(bcklsql))
         {
             foreach (DataRow bcsdrb in ddtlistB.Rows)
@@ -132,7 +133,7 @@ public partial class Admin_donate : System.Web.UI.Page
                 // The category currently chosen in the request gets the "xan_red" style so it
                 // stands out; the others get "xan". Category filter links drop the CallalorYn
                 // filter.
-                if ((AldaRaFun.FunRequest("CallalorLb") == bcdonforhdhbqid))
+                if ((AldaRaFun.AldaRaRequest("CallalorLb") == bcdonforhdhbqid))
                 {
                     BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
                 }

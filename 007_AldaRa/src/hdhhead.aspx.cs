@@ -22,7 +22,7 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
         // the default file, so it only shows inside a frame.
         if (!HdhGetData.GetCsYn("donfortestonline"))
         {
-            AldaRaFun.CallalorWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
+            AldaRaFun.AldaRaWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
         }
         HdhListStr += "<body style='background:#1C91DB;'>";
         HdhListStr += "<div class='dallt' id='dallt'>";
@@ -38,7 +38,7 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
         HdhListStr += "</body>";
         HdhListStr += "</html>";
         // The whole page goes out as one string, so every part must be appended first.
-        HdhGetSub.CallalorOver(HdhListStr);
+        AldaRaFun.AldaRaOver(HdhListStr);
     }
     public static string HdhListStr = "";
 }

@@ -17,7 +17,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
     {
         HdhAdminPub hap = new HdhAdminPub();//初始化后台公共类
         StringBuilder Str = new StringBuilder();
-        string AdminType = AldaRaFun.FunRequest("HdhType");//菜单类型
+        string AdminType = AldaRaFun.AldaRaRequest("HdhType");//菜单类型
         // Numbers each section block as 1, 2, 3…, matching the element ids "xm1", "xm2"… that
         // doClick and the closing script use.
         int ii = 1;//模块标记
@@ -95,9 +95,9 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                             QlxId = dr[0].ToString();//板块ID
                                             // The page matching the requested CallalorAllCs stores
                                             // its block number in the session as the menu id.
-                                            if (AldaRaFun.FunRequest("CallalorAllCs") != null && QlxId == AldaRaFun.FunRequest("CallalorAllCs").ToString())
+                                            if (AldaRaFun.AldaRaRequest("CallalorAllCs") != null && QlxId == AldaRaFun.AldaRaRequest("CallalorAllCs").ToString())
                                             {
-                                                AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, ii.ToString());
+                                                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, ii.ToString());
                                             }
                                             Hdhxm = dr[1].ToString();//板块名称
                                             Hdhtb = dr[2].ToString();//板块页面
@@ -142,7 +142,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                     }
                     else
                     {
-                        AldaRaFun.FunToDirection("hdhmenu.aspx?HdhType=control");
+                        AldaRaFun.AldaRaToDirection("hdhmenu.aspx?HdhType=control");
                     }
                     break;
             }

@@ -30,7 +30,7 @@ public partial class m_api : System.Web.UI.Page
         string HdhLx, HdhSql, HdhHqz;
         string HdhTemp = "";
         string HdhSign = "";
-        HdhLx = AldaRaFun.FunRequest("lx");
+        HdhLx = AldaRaFun.AldaRaRequest("lx");
         System.Web.HttpContext.Current.Session[HdhAllVar.SesGetPcSjDir] = HdhAllVar.SysGetSjDir;
         //开启接口
         HdhSql = "select CallalorYn,CallalorToKen from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSsPt='" + SqlText(HdhLx) + "'";
@@ -46,19 +46,19 @@ public partial class m_api : System.Web.UI.Page
                     {
                         HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
                         AldaRaData.ExecuteCmd(HdhSql);
-                        HdhGetSub.CallalorOver(HdhSign);
+                        AldaRaFun.AldaRaOver(HdhSign);
                     }
                     break;
                 case "xzh":
-                    string HdhMsgSignature = AldaRaSub.AldaRaFun.FunRequest("strToken");
-                    string HdhTimeStamp = AldaRaSub.AldaRaFun.FunRequest("intTimeStamp");
-                    string HdhNonce = AldaRaSub.AldaRaFun.FunRequest("strNonce");
-                    string HdhEncryptMsg = AldaRaSub.AldaRaFun.FunRequest("strEncryptMsg");
+                    string HdhMsgSignature = AldaRaSub.AldaRaFun.AldaRaRequest("strToken");
+                    string HdhTimeStamp = AldaRaSub.AldaRaFun.AldaRaRequest("intTimeStamp");
+                    string HdhNonce = AldaRaSub.AldaRaFun.AldaRaRequest("strNonce");
+                    string HdhEncryptMsg = AldaRaSub.AldaRaFun.AldaRaRequest("strEncryptMsg");
                     if (HdhApiWx.CheckSignature(Token) && !string.IsNullOrEmpty(HdhSign))
                     {
                         HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
                         AldaRaData.ExecuteCmd(HdhSql);
-                        HdhGetSub.CallalorOver(HdhSign);
+                        AldaRaFun.AldaRaOver(HdhSign);
                     }
                     break;
             }
@@ -72,7 +72,7 @@ public partial class m_api : System.Web.UI.Page
             HdhSql = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlText(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem)) + "'";
             if (AldaRaData.CountCmd(HdhSql) == 0)
             {
-                AldaRaFun.FunSetSesVal(HdhAllVar.SesMem, "");
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, "");
             }
         }
         

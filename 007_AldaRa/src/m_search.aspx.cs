@@ -31,7 +31,7 @@ public partial class m_search : System.Web.UI.Page
         int intSl = 20;
         int HdhYs = 0;
         int HdhZs = 1;
-        HdhGjc = AldaRaFun.FunRequest("CallalorGjc");
+        HdhGjc = AldaRaFun.AldaRaRequest("CallalorGjc");
         HdhListStr = "";
         HdhListStr += "<!DOCTYPE html PUBLIC \"-//W3C//DTD XHTML 1.0 Transitional//EN\" \"http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd\">\n";
         HdhListStr += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\n";
@@ -78,7 +78,7 @@ public partial class m_search : System.Web.UI.Page
         HdhListStr += "</style>\n";
         HdhListStr += "<body>\n";
         HdhListStr += "<div class=\"Zkj\">\n";
-        HdhGjc = AldaRaFun.FunRequest("CallalorGjc");
+        HdhGjc = AldaRaFun.AldaRaRequest("CallalorGjc");
         if (string.IsNullOrEmpty(HdhGjc))
         {
             HdhListStr += "<div class=\"Syk\">\n";
@@ -114,7 +114,7 @@ public partial class m_search : System.Web.UI.Page
             intSl = 10;
             
            
-            HdhYs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+            HdhYs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
             if (HdhYs == 0)
             {
                 HdhYs = 1;
@@ -195,8 +195,8 @@ public partial class m_search : System.Web.UI.Page
         HdhListStr += "</div>\n";
         HdhListStr += "</body>\n";
         HdhListStr += "</html>\n";
-        AldaRa.AppCode.HdhGetSub.EndRunValue();
-        HdhGetSub.CallalorOver(HdhListStr);
+        TalraRa.HdhGetSub.EndRunValue();
+        AldaRaFun.AldaRaOver(HdhListStr);
         HdhListStr = "";
     }
 

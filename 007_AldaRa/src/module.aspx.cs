@@ -33,12 +33,12 @@ public partial class Admin_module : System.Web.UI.Page
         bool DoYn = HdhGetData.GetCsYn("donforpagetemp");
         HdhListStr = "";
         HdhAllCw thisCw = new HdhAllCw();
-        AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
-        CallalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
-        CallalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+        CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
         websafe.OutFeiFa(CallalorKenbest);
-        CallalorAllCs = AldaRaFun.FunGetNum(CallalorAllCs).ToString();
+        CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
         HttpContext.Current.Session[HdhAllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
         if (CallalorAllCs == "0")
         {
@@ -59,14 +59,14 @@ public partial class Admin_module : System.Web.UI.Page
                 int Fnum = 0;
                 string UrlSm = "";
                 Action += "&CallalorKenbest=" + CallalorKenbest;
-                Ban = AldaRaFun.FunRequest("CallalorType");
+                Ban = AldaRaFun.AldaRaRequest("CallalorType");
                 HdhListStr = HdhStruct.AdminRightTop("");
                 HdhListStr += HdhStruct.AdminRightL();
                 HdhListStr += HdhStruct.FunAnBackHrefCss("导出变量", Action + "&CallalorType=dc", "antwo\" onclick=\"checkclick('确定导出资料？导出文件保存于“admin/hdhbak”目录下，主文件名为“HdhModule.txt”，单个变量的内容文件名为“HdhModule/HdhModule+导出内容ID号.txt”。');", "110px", "");
                 HdhListStr += HdhStruct.FunAnBackHrefCss("导入变量", Action + "&CallalorType=dr", "antwo\" onclick=\"checkclick('确定导入资料？请确定导入的内容位于“admin/hdhbak”目录下，主文件名为“HdhModule.txt”，单个变量的内容文件名为“HdhModule/HdhModule+导出内容ID号.txt”，同时同名内容系统不予导入。');", "110px", "");
                 HdhListStr += HdhStruct.AdminRightR();
                 HdhListStr += HdhStruct.AdminRightL();
-                AldaRaFun.FunRequest("DoChoice");
+                AldaRaFun.AldaRaRequest("DoChoice");
                 #region 模块
                 AppStruct.FieldCallalorWzlb Retype1 = new AppStruct.FieldCallalorWzlb();
                 AppStruct.FieldCallalorWzlr Retype2 = new AppStruct.FieldCallalorWzlr();
@@ -99,7 +99,7 @@ public partial class Admin_module : System.Web.UI.Page
                                         Retype2.CallalorLr = Rdt2["CallalorLr"].ToString();
                                         string LrSm = Retype2.CallalorMc + "$$$" + Retype2.CallalorYn + "$$$" + Retype2.CallalorHtml + "$$$" + Retype2.CallalorLr;
                                         UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule/HdhModule" + Retype1.CallalorId + ".txt";
-                                        AldaRaFun.DoCreateTxtFile(UrlSm, LrSm, "UTF-8");
+                                        AldaRaFile.AldaRaCreateTxtFile(UrlSm, LrSm, "UTF-8");
                                         Fnum += 1;
                                     }
                                 }
@@ -107,12 +107,12 @@ public partial class Admin_module : System.Web.UI.Page
                             if (DpBcj.ToString().Trim().Length > 1)
                             {
                                 UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule.txt";
-                                AldaRaFun.DoCreateTxtFile(UrlSm, DpBcj.ToString().Remove(0, 3), "UTF-8");
+                                AldaRaFile.AldaRaCreateTxtFile(UrlSm, DpBcj.ToString().Remove(0, 3), "UTF-8");
                             }
                         }
-                        if (AldaRaFun.FunRequest("HdhYn") == "y")
+                        if (AldaRaFun.AldaRaRequest("HdhYn") == "y")
                         {
-                            AldaRaFun.CallalorOver("变量导出成功！共生成“" + Fnum + "”个模块变量文件！文件保于“Admin/HdhBak/HdhModule”目录下");
+                            AldaRaFun.AldaRaOver("变量导出成功！共生成“" + Fnum + "”个模块变量文件！文件保于“Admin/HdhBak/HdhModule”目录下");
                         }
                         else
                         {
@@ -175,9 +175,9 @@ public partial class Admin_module : System.Web.UI.Page
                                 }
                             }
                         }
-                        if (AldaRaFun.FunRequest("HdhYn") == "y")
+                        if (AldaRaFun.AldaRaRequest("HdhYn") == "y")
                         {
-                            AldaRaFun.CallalorOver("变量导入完成！共导入“" + Fnum + "”个变量，“" + Bnum + "个模块变量文件！");
+                            AldaRaFun.AldaRaOver("变量导入完成！共导入“" + Fnum + "”个变量，“" + Bnum + "个模块变量文件！");
                         }
                         else
                         {
@@ -206,7 +206,7 @@ public partial class Admin_module : System.Web.UI.Page
                     HdhListStr += HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWbbl.Split('$')[1], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "allantwo", "auto", "");
                 }
                 Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='n' and CallalorDh is not null and CallalorDh <> ''";
-                if (AldaRaFun.FunGetNum(CallalorAllCs) > 0)
+                if (AldaRaFun.AldaRaGetNum(CallalorAllCs) > 0)
                 {
                     Sql = Sql + " And CallalorDlb=" + CallalorAllCs + HdhAllVar.DVarSpace;
                 }
@@ -217,7 +217,7 @@ public partial class Admin_module : System.Web.UI.Page
                     {
                         DtempOne = R[0].ToString();
                         DtempTwo = R[1].ToString();
-                        int q = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                        int q = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                         if (q.ToString() == DtempOne)
                         {
                             HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "allantwo_red", "", "");
@@ -238,18 +238,18 @@ public partial class Admin_module : System.Web.UI.Page
                     //添加
                     case "add":
                         HdhAdminMain.AdminIsDemo();
-                        Ban = AldaRaFun.FunRequest("CallalorType");
+                        Ban = AldaRaFun.AldaRaRequest("CallalorType");
                         switch (Ban)
                         {
                             //添加内容
                             case "addok":
-                                CallalorZlb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
-                                DtempOne = AldaRaFun.FunRequest("CallalorId");
-                                DtempTwo = AldaRaFun.FunRequestSubStr("CallalorMc", 50);
-                                DtempThree = AldaRaFun.FunRequestSubStr("CallalorGjc", 50);
-                                DtempFour = AldaRaFun.FunRequestSubStr("CallalorZy", 150);
-                                DtempFive = AldaRaFun.FunRequest("CallalorSj");
-                                DtempSix = AldaRaFun.FunRequest("CallalorLr").Replace("'", "\"");
+                                CallalorZlb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
+                                DtempTwo = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50);
+                                DtempThree = AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 50);
+                                DtempFour = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 150);
+                                DtempFive = AldaRaFun.AldaRaRequest("CallalorSj");
+                                DtempSix = AldaRaFun.AldaRaRequest("CallalorLr").Replace("'", "\"");
                                 DtempSix = DtempSix.Replace("net/../../", "../");
                                 if (CallalorAllCs == "0")
                                 {
@@ -281,7 +281,7 @@ public partial class Admin_module : System.Web.UI.Page
                                         foreach (DataRow R in DtOne.Rows)
                                         {
                                             DtempSeven = R["CallalorWj"].ToString();
-                                            Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorZlb + ",'" + DtempTen.Replace("'", "''") + "','" + (DtempTwo.Trim().Length > 28 ? DtempTwo.Trim().Substring(0, 28) : DtempTwo.Trim()).Replace("'", "''") + "','" + DtempSeven + "'," + AldaRaFun.FunGetNum(DtempOne) + ")";
+                                            Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorZlb + ",'" + DtempTen.Replace("'", "''") + "','" + (DtempTwo.Trim().Length > 28 ? DtempTwo.Trim().Substring(0, 28) : DtempTwo.Trim()).Replace("'", "''") + "','" + DtempSeven + "'," + AldaRaFun.AldaRaGetNum(DtempOne) + ")";
                                             AldaRaData.ExecuteCmd(Sql);
                                         }
                                         DtOne.Dispose();
@@ -292,7 +292,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb);
                                 break;
                             default:
-                                CallalorZlb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+                                CallalorZlb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
                                 if (CallalorZlb != "0")
                                 {
                                     Sql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
@@ -382,22 +382,22 @@ public partial class Admin_module : System.Web.UI.Page
                         break;
                     //栏目内容
                     case "lb":
-                        Ban = AldaRaFun.FunRequest("CallalorType");
+                        Ban = AldaRaFun.AldaRaRequest("CallalorType");
                         #region
                         switch (Ban)
                         {
                             //添加内容
                             case "add":
                                 HdhAdminMain.AdminIsDemo();
-                                DtempOne = AldaRaFun.FunRequest("CallalorId");
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
-                                CallalorId = AldaRaFun.FunGetNum(DtempOne);
-                                DtempOne = AldaRaFun.FunRequest("CallalorMc").Replace("'", "''");
-                                DtempTwo = AldaRaFun.FunRequest("CallalorDh").Replace("'", "''");
-                                CallalorPcmb = AldaRaFun.FunRequest("CallalorPcmb").Replace("'", "''");
-                                CallalorSjmb = AldaRaFun.FunRequest("CallalorSjMb").Replace("'", "''");
-                                t = AldaRaFun.FunRequest("CallalorHtml");
-                                CallalorDlb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString();
+                                CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorMc").Replace("'", "''");
+                                DtempTwo = AldaRaFun.AldaRaRequest("CallalorDh").Replace("'", "''");
+                                CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb").Replace("'", "''");
+                                CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjMb").Replace("'", "''");
+                                t = AldaRaFun.AldaRaRequest("CallalorHtml");
+                                CallalorDlb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
                                 if (t != "1")
                                 {
                                     t = "0";
@@ -443,9 +443,9 @@ public partial class Admin_module : System.Web.UI.Page
                             //删除内容
                             case "del":
                                 HdhAdminMain.AdminIsDemo();
-                                DtempOne = AldaRaFun.FunRequest("CallalorId");
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
-                                CallalorId = AldaRaFun.FunGetNum(DtempOne);
+                                CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                                 Sql = "select CallalorId,CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId + ")";
                                 DtempTwo = "Dyj" + AldaRaData.GetFieldValue(Sql, "CallalorLb") + HdhAllVar.HdhZfjFxg + "Dej" + AldaRaData.GetFieldValue(Sql, "CallalorId") + HdhAllVar.HdhZfjFxg + "Dsj" + DtempOne + HdhAllVar.HdhZfjFxg + HdhAllVar.HdhZwjm;
                                 Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
@@ -458,9 +458,9 @@ public partial class Admin_module : System.Web.UI.Page
                             //上移
                             case "upp":
                                 HdhAdminMain.AdminIsDemo();
-                                DtempOne = AldaRaFun.FunRequest("CallalorId");
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
-                                CallalorId = AldaRaFun.FunGetNum(DtempOne);
+                                CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                                 Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
@@ -484,9 +484,9 @@ public partial class Admin_module : System.Web.UI.Page
                             //下移
                             case "dnn":
                                 HdhAdminMain.AdminIsDemo();
-                                DtempOne = AldaRaFun.FunRequest("CallalorId");
+                                DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
-                                CallalorId = AldaRaFun.FunGetNum(DtempOne);
+                                CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                                 Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {

@@ -54,21 +54,21 @@ public partial class Admin_news : System.Web.UI.Page
         BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
         BeltedorListStr = "";
 
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //取会员系统权限
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //取会员系统权限
         // The raw request value is reduced to a number string before it is checked or placed in
         // SQL. "0" means the member login area, and any other value names a directory whose title
         // and module type are looked up below.
-        CallalorAllCs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorAllCs")).ToString();
+        CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();
         websafe.OutFeiFa(CallalorAllCs);     //参数
         CallalorShr = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName);     //审核人
-        CallalorDalvobex = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
-        BeltedorKey = AldaRaFun.FunRequest("BeltedorKey");                    //关键字
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        BeltedorKey = AldaRaFun.AldaRaRequest("BeltedorKey");                    //关键字
         websafe.OutFeiFa(CallalorDalvobex);
         // AdminHref in session is the base of every button link built below. It is rewritten on
         // each load, so links never carry filters from an earlier request.
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
 
-        CallalorShYn = AldaRaFun.FunRequest("CallalorShYn");    //审核状态
+        CallalorShYn = AldaRaFun.AldaRaRequest("CallalorShYn");    //审核状态
         if (CallalorAllCs == "0")
         {
             Ymc = BeltedorAllXmObj.Wgshzx;  //用户登录 
@@ -154,7 +154,7 @@ public partial class Admin_news : System.Web.UI.Page
                     DtempTwo = rowOne[1].ToString();    //返回结果集DonforMc
                     // The category matching the requested CallalorLb is highlighted. An absent
                     // CallalorLb highlights none.
-                    if (AldaRaFun.FunRequest("CallalorLb") == DtempOne)
+                    if (AldaRaFun.AldaRaRequest("CallalorLb") == DtempOne)
                     {
                         BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }

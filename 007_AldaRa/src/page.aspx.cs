@@ -39,10 +39,10 @@ public partial class Admin_page : System.Web.UI.Page
         BeltedorAllCw BeltedorAllCwObj = new BeltedorAllCw();
 
         
-        AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //会员系统权限
-        CallalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //会员系统权限
+        CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
-        CallalorDalvobex = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
         websafe.OutFeiFa(CallalorDalvobex);
         // An empty view value opens the editor, so the page never shows only buttons.
         if (CallalorDalvobex.Trim().Length < 1)
@@ -51,7 +51,7 @@ public partial class Admin_page : System.Web.UI.Page
         }
         // The number conversion runs after OutFeiFa has checked the raw value. "0" selects helper
         // content instead of a single-page directory.
-        CallalorAllCs = AldaRaFun.FunGetNum(CallalorAllCs).ToString();   //参数
+        CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();   //参数
         // The link base is reset on every load, so button links carry only CallalorAllCs.
         HttpContext.Current.Session[BeltedorAllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
 
@@ -94,7 +94,7 @@ public partial class Admin_page : System.Web.UI.Page
             // CallalorZlb is reduced to a number and compared as text with each row id to
             // highlight the current page. A missing value becomes the same as the "all data"
             // link's 0.
-            int zlbid = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));      //sql注入处理
+            int zlbid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));      //sql注入处理
             if (zlbid.ToString() == DtempOne)
             {
                 BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");

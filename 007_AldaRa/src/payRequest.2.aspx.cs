@@ -55,9 +55,9 @@ using Utils;
 			PayConfig.PayUrl=AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/wechat/payRequest.aspx";
 			OrderSN = Request.QueryString["order_no"];
 			if (System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh]==null){
-				System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh] = AldaRaFun.FunRequest("Wxh");
-				if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)) > 0){
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh] =AldaRaFun.CharOutCode(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(1,AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Length-1),AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)));
+				System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh] = AldaRaFun.AldaRaRequest("Wxh");
+				if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)) > 0){
+					System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh] =AldaRaFun.CharOutCode(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(1,AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Length-1),AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)));
 				}else{
 					System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh] = "";
 					System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh] = "0";
@@ -68,13 +68,13 @@ using Utils;
 			}
 			if(AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Length>8){
 				strSql="select CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorWxh='"+SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh))+"'";
-				AldaRaFun.FunSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(strSql, "CallalorYh"));
+				AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(strSql, "CallalorYh"));
 			}else{
 				strSql = "select Count(CallalorYh) from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
 				if (AldaRaData.CountCmd(strSql) > 0){
 					strSql = "select CallalorWxh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
-					AldaRaFun.FunSetSesVal(BeltedorAllVar.Wxh, AldaRaData.GetFieldValue(strSql, "CallalorWxh"));
-					AldaRaFun.FunSetSesVal(BeltedorAllVar.Jmh, "2" + BeltedorGetCode.CharAddCode(System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh].ToString(), 2));
+					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.Wxh, AldaRaData.GetFieldValue(strSql, "CallalorWxh"));
+					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.Jmh, "2" + BeltedorGetCode.CharAddCode(System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh].ToString(), 2));
 				}		
 			}
 

@@ -125,7 +125,7 @@ using System.Web.SessionState;
             if (CallalorTokenId != "")
             {
                 url = "https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=" + TenpayUtil.UrlEncode(CallalorTokenId, Request.ContentEncoding.BodyName);
-				AldaRaFun.FunToDirection(url);
+				AldaRaFun.AldaRaToDirection(url);
                 CallalorGoto="<a target=\"_blank\" href=\"" + url + "\">财付通手机支付</a><br>";
                 Response.Write(CallalorGoto);
             }

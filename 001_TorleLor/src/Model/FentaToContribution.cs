@@ -15,7 +15,7 @@ namespace TorleLor.Model
     {
         public static string BeltedorDnContribution(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
-            string FunUrlYh = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string FunUrlYh = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string FunUrlStr = Hegr.CallalorKenbest;
             string ThisFileUrl = Hegr.AdminHref;
             string SqlStr = "";
@@ -111,7 +111,7 @@ namespace TorleLor.Model
             {
                 default:
                     Callalor2 = AldaRaFun.AldaRaRequest("CallalorWgZt", 0);
-                    AldaRaSafe.OutFeiFa(Callalor2, "");
+                    websafe.OutFeiFa(Callalor2, "");
                     Sb.Append("<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n");
                     Sb.Append("<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >");
                     Sb.Append("<div class=\"gdcd\">");
@@ -349,7 +349,7 @@ namespace TorleLor.Model
                         SqlStr = "delete from " + AllVar.SjkQz() + "CallalorSctp  where CallalorYh='" + AllVar.WxUser + "'";
                         AldaRaData.ExecuteCmd(SqlStr);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ThisFileUrl + "&CallalorDlb=" + Callalor4 + "&CallalorZlb=" + Callalor1 + "");
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ThisFileUrl + "&CallalorDlb=" + Callalor4 + "&CallalorZlb=" + Callalor1 + "");
                     break;
                 case "add":
                     Callalor1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb", 0)).ToString();
@@ -573,7 +573,7 @@ namespace TorleLor.Model
                         SqlStr = "delete from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + Callalor + "";
                         AldaRaData.ExecuteCmd(SqlStr);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, System.Web.HttpContext.Current.Session[Hegr.AdminHref].ToString());
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, System.Web.HttpContext.Current.Session[Hegr.AdminHref].ToString());
                     break;
                 case "donfordoallchoice":
                     Callalor7 = AldaRaFun.AldaRaRequest("CallalorCount", 0);
@@ -618,7 +618,7 @@ namespace TorleLor.Model
                             SqlStr = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + Callalor + "";
                             if (AldaRaData.CountCmd(SqlStr) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(SvrAllCw.Error_Jlbcz);
+                                AldaRaFun.FunHistoryBack(SvrAllCw.Error_Jlbcz);
                             }
                             for (int i = 1; i <= Convert.ToInt16(Callalor7); i++)
                             {
@@ -631,10 +631,10 @@ namespace TorleLor.Model
                             }
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox("操作错误！--013", ThisFileUrl + "&CallalorLb=" + Callalor1 + "");
+                            AldaRaFun.FunTsxx("操作错误！--013", ThisFileUrl + "&CallalorLb=" + Callalor1 + "");
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox("操作成功！", ThisFileUrl);
+                    AldaRaFun.FunTsxx("操作成功！", ThisFileUrl);
 
                     break;
                 case "zkmx":
@@ -741,7 +741,7 @@ namespace TorleLor.Model
         public static string BeltedorSjContribution(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             BeltedorEnCallalorWzlm EnCallalorWzlm = new BeltedorEnCallalorWzlm();
-            string FunUrlYh = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string FunUrlYh = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string FunUrlStr = Hegr.CallalorKenbest;
             string ThisFileUrl = Hegr.AdminHref;
             string SqlStr = "";
@@ -838,7 +838,7 @@ namespace TorleLor.Model
                     }
                     Sb.Append("</dl>\n");
                     Callalor2 = AldaRaFun.AldaRaRequest("CallalorWgZt", 0);
-                    AldaRaSafe.OutFeiFa(Callalor2, "");
+                    websafe.OutFeiFa(Callalor2, "");
                     Callalor4 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb", 0)).ToString();
                     int Callalor20id = 0;
                     Callalor1 = AldaRaFun.AldaRaRequest("CallalorLb", 0);
@@ -1040,7 +1040,7 @@ namespace TorleLor.Model
                         SqlStr = "delete from " + AllVar.SjkQz() + "CallalorSctp  where CallalorYh='" + AllVar.WxUser + "'";
                         AldaRaData.ExecuteCmd(SqlStr);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ThisFileUrl + "&CallalorDlb=" + Callalor4 + "&CallalorZlb=" + Callalor1 + "");
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ThisFileUrl + "&CallalorDlb=" + Callalor4 + "&CallalorZlb=" + Callalor1 + "");
                     break;
                 case "add":
                     Callalor1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb", 0)).ToString();
@@ -1263,7 +1263,7 @@ namespace TorleLor.Model
                         SqlStr = "delete from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + Callalor + "";
                         AldaRaData.ExecuteCmd(SqlStr);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, Callalor20);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Callalor20);
                     break;
                 case "donfordoallchoice":
                     Callalor7 = AldaRaFun.AldaRaRequest("CallalorCount", 0);
@@ -1308,7 +1308,7 @@ namespace TorleLor.Model
                             SqlStr = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + Callalor + "";
                             if (AldaRaData.CountCmd(SqlStr) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(SvrAllCw.Error_Jlbcz);
+                                AldaRaFun.FunHistoryBack(SvrAllCw.Error_Jlbcz);
                             }
                             for (int i = 1; i <= Convert.ToInt16(Callalor7); i++)
                             {
@@ -1321,10 +1321,10 @@ namespace TorleLor.Model
                             }
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox("操作错误！--014", Callalor20 + "&CallalorLb=" + Callalor1 + "");
+                            AldaRaFun.FunTsxx("操作错误！--014", Callalor20 + "&CallalorLb=" + Callalor1 + "");
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox("操作成功！", Callalor20);
+                    AldaRaFun.FunTsxx("操作成功！", Callalor20);
                     break;
                 case "zkmx":
                     string ZkScJsUrl = Callalor20 + "&CallalorType=" + Callalor3 + "" + "&CallalorId=" + Callalor;

@@ -20,7 +20,7 @@ namespace TorleLor.Model
 
         public static string HdhDnReceiveAddress(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {  
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string adminhref = Hegr.AdminHref; //调用物理路径
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             string donfortype = Hegr.CallalorType;//类别
@@ -63,7 +63,7 @@ namespace TorleLor.Model
             donfordoid = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoId"))).ToString();
             sql = "delete from " + AllVar.SjkQz() + "CallalorShdz Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+            AldaRaFun.FunTsxx("操作成功！", adminhref);
             goto LoadEnd;
             //默认
         LoadDef:
@@ -74,7 +74,7 @@ namespace TorleLor.Model
             //
             sql = "update " + AllVar.SjkQz() + "CallalorShdz Set CallalorYn='y' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+            AldaRaFun.FunTsxx("操作成功！", adminhref);
             goto LoadEnd;
             //增加修改
         LoadAdd:
@@ -213,7 +213,7 @@ namespace TorleLor.Model
                 sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm='" + donforxm + "',CallalorQy='" + donforqy + "',CallalorLxdz='" + donforlxdz + "',CallalorSjhm='" + donforsjhm + "',CallalorLxdh='" + donforlxdh + "',CallalorDzyj='" + donfordzyj + "',CallalorYzbm='" + donforyzbm + "',CallalorYn='" + donforyn + "' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             }
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+            AldaRaFun.FunTsxx("操作成功！", adminhref);
             goto LoadEnd;
         //列表
         LoadList:
@@ -275,7 +275,7 @@ namespace TorleLor.Model
 
         public static string HdhDnBalance(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj) {
             string adminhref = Hegr.AdminHref;//调用物理路径
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             string donfortype = Hegr.CallalorType;//类别
             //
@@ -319,7 +319,7 @@ namespace TorleLor.Model
             string donforcze = (Convert.ToSingle(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
             if (donforcze == "0")
             {
-                AldaRaFun.AldaRaErrorToBack("仅限数字！");
+                AldaRaFun.FunHistoryBack("仅限数字！");
             }
             sql = "insert into " + AllVar.SjkQz() + "CallalorDdGl" +
                 "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx) " +
@@ -360,7 +360,7 @@ namespace TorleLor.Model
         /// </summary>
 
         public static string HdhDnPassword(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj) {
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             string donfortype = Hegr.CallalorType;//类别
             string donforhref = Hegr.CallalorHref;//跳转链接
@@ -379,17 +379,17 @@ namespace TorleLor.Model
                     donforxmm = AldaRaFun.AldaRaGetMd5(AldaRaFun.AldaRaRequest("CallalorXmm"));
                     if (AldaRaFun.AldaRaRequest("CallalorXmm").Length < 6)
                     {
-                        AldaRaFun.AldaRaErrorToBack("用户名长度为5-20位字母、数字或下划线组合，首字符必须为字母！");
+                        AldaRaFun.FunHistoryBack("用户名长度为5-20位字母、数字或下划线组合，首字符必须为字母！");
                     }
                     donforqrmm = AldaRaFun.AldaRaGetMd5(AldaRaFun.AldaRaRequest("CallalorQrmm"));
                     sql = "select count(CallalorYh) From " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + ses + "' And CallalorMm='" + donforjmm + "'";
                     if (AldaRaData.CountCmd(sql) < 1 || donforxmm != donforqrmm)
                     {
-                        AldaRaFun.AldaRaErrorToBack("失败！");
+                        AldaRaFun.FunHistoryBack("失败！");
                     }
                     sql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorMm='" + donforxmm + "' Where CallalorYh='" + ses + "'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！",
+                    AldaRaFun.FunTsxx("操作成功！",
                     donforhref);
                     break;
                 default:
@@ -438,7 +438,7 @@ namespace TorleLor.Model
 
         public static string HdhSjReceiveAddress(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             TorleLor.Share.FentaToPublic fentato = new TorleLor.Share.FentaToPublic();
             //
             System.Text.StringBuilder strb = new System.Text.StringBuilder();
@@ -469,7 +469,7 @@ namespace TorleLor.Model
             donfordoid = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoId"))).ToString();
             sql = "delete from " + AllVar.SjkQz() + "CallalorShdz Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", h5url);
+            AldaRaFun.FunTsxx("操作成功！", h5url);
             goto HTML5End;
             //设为默认
         HTML5def:
@@ -480,7 +480,7 @@ namespace TorleLor.Model
             //
             sql = "update " + AllVar.SjkQz() + "CallalorShdz Set CallalorYn='y' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", h5url);
+            AldaRaFun.FunTsxx("操作成功！", h5url);
             goto HTML5End;
         //增加修改
         HTML5add:
@@ -529,7 +529,7 @@ namespace TorleLor.Model
                 sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm='" + donforxm + "',CallalorQy='" + donforqy + "',CallalorLxdz='" + donforlxdz + "',CallalorSjhm='" + donforsjhm + "',CallalorYn='" + donforyn + "' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
             }
             AldaRaData.ExecuteCmd(sql);
-            AldaRaFun.AldaRaPromptBox("操作成功！", h5url);
+            AldaRaFun.FunTsxx("操作成功！", h5url);
             goto HTML5End;
         //修改输入
         HTML5added:
@@ -650,7 +650,7 @@ namespace TorleLor.Model
         public static string HdhSjBalance(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
             string adminhref = Hegr.AdminHref;//调用物理路径
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             //
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             TorleLor.Share.FentaToPublic fentato = new TorleLor.Share.FentaToPublic();
@@ -696,7 +696,7 @@ namespace TorleLor.Model
             donforcze = (Convert.ToSingle(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
             if (Convert.ToSingle(donforcze) == 0)
             {
-                AldaRaFun.AldaRaErrorToBack("仅限数字！");
+                AldaRaFun.FunHistoryBack("仅限数字！");
             }
             sql = "insert into " + AllVar.SjkQz() + "CallalorDdGl" +
                 "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx) "+
@@ -741,7 +741,7 @@ namespace TorleLor.Model
 
         public static string HdhSjCard(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             TorleLor.Share.FentaToPublic fentato = new TorleLor.Share.FentaToPublic();
             //
             string donforkenbest = Hegr.CallalorKenbest;//菜单
@@ -805,14 +805,14 @@ namespace TorleLor.Model
                     sql = "select Count(CallalorYh) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj where CallalorYh='n'";
                     if (AldaRaData.CountCmd(sql) < 1)
                     {
-                        AldaRaFun.AldaRaErrorToBack("操作错误！(No Card)");
+                        AldaRaFun.FunHistoryBack("操作错误！(No Card)");
                     }
                     sql = "select  Top 1 CallalorKh from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj where CallalorYh='n' And CallalorWxUser='" + AllVar.WxUser + "'";
                     dbhykh = AldaRaData.GetFieldValue(sql, "CallalorKh");
                     sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj set CallalorYh='" + ses + "' where CallalorKh='" + dbhykh + "'";
                     AldaRaData.ExecuteCmd(sql);
                     //
-                    AldaRaFun.AldaRaPromptBox("操作成功！", fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=" + donforkenbest);
+                    AldaRaFun.FunTsxx("操作成功！", fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=" + donforkenbest);
                 }
                 else
                 {
@@ -918,7 +918,7 @@ namespace TorleLor.Model
         public static string HdhSjPassword(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
             string adminhref = Hegr.AdminHref;//调用物理路径
-            string ses = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             string donfortype = Hegr.CallalorType;//类别
             string donforhref = Hegr.CallalorHref;//跳转链接
@@ -935,17 +935,17 @@ namespace TorleLor.Model
                     donforxmm = AldaRaFun.AldaRaGetMd5(AldaRaFun.AldaRaRequest("CallalorXmm"));
                     if (AldaRaFun.AldaRaRequest("CallalorXmm").Length < 6)
                     {
-                        AldaRaFun.AldaRaErrorToBack("用户名长度为5-20位字母、数字或下划线组合，首字符必须为字母！");
+                        AldaRaFun.FunHistoryBack("用户名长度为5-20位字母、数字或下划线组合，首字符必须为字母！");
                     }
                     donforqrmm = AldaRaFun.AldaRaGetMd5(AldaRaFun.AldaRaRequest("CallalorQrmm"));
                     sql = "select count(CallalorYh) From " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + ses + "' And CallalorMm='" + donforjmm + "'";
                     if (AldaRaData.CountCmd(sql) < 1 || donforxmm != donforqrmm)
                     {
-                        AldaRaFun.AldaRaErrorToBack("失败！");
+                        AldaRaFun.FunHistoryBack("失败！");
                     }
                     sql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorMm='" + donforxmm + "' Where CallalorYh='" + ses + "'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！",
+                    AldaRaFun.FunTsxx("操作成功！",
                     adminhref);
                     break;
                 default:

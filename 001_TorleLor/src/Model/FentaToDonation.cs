@@ -13,7 +13,7 @@ namespace TorleLor.Model
 {
     public class FentaToDonation
     {
-        private string hdhSesMem = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+        private string hdhSesMem = AldaRaFun.FunGetSesVal(AllVar.SesMem);
 
         //SQL 字符串转义
         private static string SqlText(string value)
@@ -175,7 +175,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
                     break;
                 case "add":
                     CallalorZlb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -350,7 +350,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, HttpContext.Current.Session[ABackHref].ToString());
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, HttpContext.Current.Session[ABackHref].ToString());
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -393,7 +393,7 @@ namespace TorleLor.Model
                             mksql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + MoveToInput;
                             if (FennoNor.AldaRaData.CountCmd(mksql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Hac.Error_Jlbcz);
+                                AldaRaFun.FunHistoryBack(Hac.Error_Jlbcz);
                             }
                             for (int i = 1; i <= System.Convert.ToInt16(CallalorCount); i++)
                             {
@@ -405,14 +405,14 @@ namespace TorleLor.Model
                             }
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox("操作错误！", ABackHref + "&CallalorLb=" + CallalorZlb);
+                            AldaRaFun.FunTsxx("操作错误！", ABackHref + "&CallalorLb=" + CallalorZlb);
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox("操作成功！", ABackHref);
+                    AldaRaFun.FunTsxx("操作成功！", ABackHref);
                     break;
                 default:
                     CallalorWgZt = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorWgZt");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(CallalorWgZt, "");
+                    AldaRaSub.websafe.OutFeiFa(CallalorWgZt, "");
                     lbug += "<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n";
                     lbug += "<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >";
                     lbug += "<div class=\"gdcd\">";
@@ -721,7 +721,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ABackHref + "&CallalorDlb=" + tid + "&CallalorZlb=" + CallalorZlb);
                     break;
                 case "add":
                     CallalorZlb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -895,7 +895,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, ABackHref);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ABackHref);
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -938,7 +938,7 @@ namespace TorleLor.Model
                             mksql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + MoveToInput;
                             if (FennoNor.AldaRaData.CountCmd(mksql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Hac.Error_Jlbcz);
+                                AldaRaFun.FunHistoryBack(Hac.Error_Jlbcz);
                             }
                             for (int i = 1; i <= System.Convert.ToInt16(CallalorCount); i++)
                             {
@@ -950,14 +950,14 @@ namespace TorleLor.Model
                             }
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox("操作错误！", ABackHref + "&CallalorLb=" + CallalorZlb);
+                            AldaRaFun.FunTsxx("操作错误！", ABackHref + "&CallalorLb=" + CallalorZlb);
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox("操作成功！", ABackHref);
+                    AldaRaFun.FunTsxx("操作成功！", ABackHref);
                     break;
                 default:
                     CallalorWgZt = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorWgZt");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(CallalorWgZt, "");
+                    AldaRaSub.websafe.OutFeiFa(CallalorWgZt, "");
                     mksql = "select CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorYn='y' And CallalorMs='donate' And CallalorLb>0";
                     using (DataTable mkdt = FennoNor.AldaRaData.GetDataTable(mksql))
                     {

@@ -162,7 +162,7 @@ namespace TorleLor.Model
                 var hysjkey = new BeltedorEnCallalorHysj();
                 // The member record is filled from the SesMem session value together with the
                 // CallalorYh field name.
-                hysjkey.setValue(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem), "CallalorYh", "", false);
+                hysjkey.setValue(AldaRaFun.FunGetSesVal(AllVar.SesMem), "CallalorYh", "", false);
                 // "|n" is removed from the stored picture path before encoding. If the image fails
                 // to load, the browser falls back to images/user.png.
                 returnnr =

@@ -21,7 +21,7 @@ namespace TorleLor.Model
             BeltedorEnCallalorHysj HeHysj)
         {
             var stb = new System.Text.StringBuilder();
-            var names = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            var names = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             // Quotes are doubled so the name can sit inside the SQL string literals below. A
             // missing session value is queried as an empty name.
             var sqlnames = (names ?? "").Replace("'", "''");
@@ -108,7 +108,7 @@ namespace TorleLor.Model
             stb.Append("<div class=\"ybt\">\n");
             // The desktop greeting takes the name from the MemName session value. The mobile page
             // uses the CallalorXm column instead.
-            stb.Append("<b>\n尊敬的 <span>\n" + HttpUtility.HtmlEncode(AldaRaFun.AldaRaGetSesVal(AllVar.MemName)) + "</span>,欢迎您!</b>\n");
+            stb.Append("<b>\n尊敬的 <span>\n" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(AllVar.MemName)) + "</span>,欢迎您!</b>\n");
             stb.Append("</div>\n");
             stb.Append("<div class=\"c\">\n");
             stb.Append("<dl class=\"a\">\n登录 IP：" + HttpUtility.HtmlEncode(ljdz) + "</dl>\n");
@@ -135,7 +135,7 @@ namespace TorleLor.Model
                 // the green button with href "#" and the first 10 characters of qdsj, so qdsj must
                 // be at least that long. Convert.ToDateTime throws on text it cannot parse.
                 if (DateTime.Compare(Convert.ToDateTime(qdsj), Convert.ToDateTime(System.DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
-                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
                 else
                     stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
             }
@@ -182,7 +182,7 @@ namespace TorleLor.Model
             BeltedorEnGlobalRequset Hegr,
             BeltedorEnCallalorHysj HeHysj)
         {
-            var names = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            var names = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             var sqlnames = (names ?? "").Replace("'", "''");
             var stb = new System.Text.StringBuilder();
             var ljdz = "";
@@ -262,7 +262,7 @@ namespace TorleLor.Model
                 // Same date rule as the desktop page. Here the link appends "&CallalorKenbest=qdjf"
                 // to the session AdminHref.
                 if (DateTime.Compare(Convert.ToDateTime(qdsj), Convert.ToDateTime(System.DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
-                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=qdjf", "xanred", "auto", ""));
+                    stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=qdjf", "xanred", "auto", ""));
                 else
                     stb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + qdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
             }

@@ -101,11 +101,11 @@ switch(CallalorType)
 switch(CallalorFslx)
 {
 	case "m":
-		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
 		UrlHref=UrlHref+"&CallalorFslx="+CallalorFslx;
 		break;
 	default:
-		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
 		break;
 }
 
@@ -262,11 +262,11 @@ switch(CallalorType)
 switch(CallalorFslx)
 {
 	case "m":
-		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
 		UrlHref=UrlHref+"&CallalorFslx="+CallalorFslx;
 		break;
 	default:
-		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
 		break;
 }
 
@@ -340,23 +340,23 @@ public static void HdhInfoSendOk(string CallalorHref)
 	string sql="";
 	string CallalorXm=AldaRaFun.AldaRaRequest("CallalorXm");
 	//判断发送的用户
-	if(AldaRaFun.AldaRaGetSesVal(AllVar.MemName)==CallalorXm)
+	if(AldaRaFun.FunGetSesVal(AllVar.MemName)==CallalorXm)
 	{
-		AldaRaFun.AldaRaErrorToBack("Error!");
+		AldaRaFun.FunHistoryBack("Error!");
 	}
 
 	string CallalorLr=AldaRaFun.AldaRaRequest("CallalorLr");
 	string CallalorXmSql=(CallalorXm ?? "").Replace("'","''");
 
 	sql="select Count(CallalorYh) from  "+AllVar.SjkQz()+"CallalorHysj where CallalorXm='"+CallalorXmSql+"'";
-	if(AldaRaData.CountCmd(sql)==0 || CallalorXm==AldaRaFun.AldaRaGetSesVal(AllVar.SesMem))
+	if(AldaRaData.CountCmd(sql)==0 || CallalorXm==AldaRaFun.FunGetSesVal(AllVar.SesMem))
 	{
-		AldaRaFun.AldaRaErrorToBack("Error!");
+		AldaRaFun.FunHistoryBack("Error!");
 	}
 
 	if(CallalorLr.Trim().Length<2 || CallalorLr.Trim().Length>600){
 	
-	AldaRaFun.AldaRaErrorToBack("发送内容不能少于2个字，不能多余600个字！");
+	AldaRaFun.FunHistoryBack("发送内容不能少于2个字，不能多余600个字！");
 	}
 	else
 	{
@@ -364,9 +364,9 @@ public static void HdhInfoSendOk(string CallalorHref)
 	sql="select CallalorYh from  "+AllVar.SjkQz()+"CallalorHysj where CallalorXm='"+CallalorXmSql+"'";
 	string CallalorUyh=AldaRaData.GetFieldValue(sql,"CallalorYh");
 
-	sql="insert into  "+AllVar.SjkQz()+"CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Replace("'","''")+"','"+CallalorUyh.Replace("'","''")+"','"+CallalorLr.Replace("'","''")+"')";
+	sql="insert into  "+AllVar.SjkQz()+"CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('"+AldaRaFun.FunGetSesVal(AllVar.SesMem).Replace("'","''")+"','"+CallalorUyh.Replace("'","''")+"','"+CallalorLr.Replace("'","''")+"')";
 	AldaRaData.ExecuteCmd(sql);
-	AldaRaFun.AldaRaPromptBox("操作成功！",CallalorHref);
+	AldaRaFun.FunTsxx("操作成功！",CallalorHref);
 
 	
 	}
@@ -382,13 +382,13 @@ public static void HdhInfoDeleteOk(string CallalorHref)
 	string CallalorDelId=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDelId")).ToString();
 	if(CallalorDelId=="0") 
 	{
-		AldaRaFun.AldaRaErrorToBack("Error!");
+		AldaRaFun.FunHistoryBack("Error!");
 	}
 
-		string CallalorMem=(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) ?? "").Replace("'","''");
+		string CallalorMem=(AldaRaFun.FunGetSesVal(AllVar.SesMem) ?? "").Replace("'","''");
 		string sql="delete from  "+AllVar.SjkQz()+"CallalorLyzt "+" where CallalorId="+CallalorDelId+" and (CallalorSxr='"+CallalorMem+"' or CallalorFxr='"+CallalorMem+"')";
 		AldaRaData.ExecuteCmd(sql);
-		AldaRaFun.AldaRaPromptBox("操作成功！",CallalorHref);
+		AldaRaFun.FunTsxx("操作成功！",CallalorHref);
 
 }
 

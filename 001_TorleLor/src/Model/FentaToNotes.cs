@@ -102,12 +102,12 @@ namespace TorleLor.Model
                     // paging stays inside that view.
                     if (fslx == "m")
                     {
-                        txr = AllVar.DVarSpace + " where CallalorFxr='" + AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) + "'";
+                        txr = AllVar.DVarSpace + " where CallalorFxr='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                         DGdHref = DGdHref + "&CallalorFslx=" + fslx;
                     }
                     else
                     {
-                        txr = AllVar.DVarSpace + " where CallalorSxr='" + AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) + "'";
+                        txr = AllVar.DVarSpace + " where CallalorSxr='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     }
                     sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorLyzt" + txr;
                     int cnt = AldaRaData.CountCmd(sql);//取得记录数   
@@ -251,12 +251,12 @@ namespace TorleLor.Model
                     if (tpage == 0) { tpage = 1; }
                     if (fslx == "m")
                     {
-                        txr = AllVar.DVarSpace + " where CallalorFxr='" + AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) + "'";
+                        txr = AllVar.DVarSpace + " where CallalorFxr='" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                         DGdHref = DGdHref + "&CallalorFslx=" + fslx;
                     }
                     else
                     {
-                        txr = AllVar.DVarSpace + " where CallalorSxr='" + AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) + "'";
+                        txr = AllVar.DVarSpace + " where CallalorSxr='" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     }
                     sql = "select count(CallalorId) from  " + AllVar.SjkQz() + "CallalorLyzt" + txr;
                     int cnt = AldaRaData.CountCmd(sql);//取得记录数   
@@ -328,18 +328,18 @@ namespace TorleLor.Model
                 int cnti = AldaRaData.CountCmd("select Count(CallalorYh) from  " + AllVar.SjkQz() + "CallalorHysj where ((CallalorXm='" + CallalorXm.Replace("'", "''") + "' and CallalorXm<>'')  Or CallalorUser='" + CallalorXm.Replace("'", "''") + "')");
                 if (cnti.Equals(0))
                 {
-                    AldaRaSub.AldaRaFun.AldaRaErrorToBack("接收用户错误!-02");
+                    AldaRaSub.AldaRaFun.FunHistoryBack("接收用户错误!-02");
                 }
             }
             // The self-send check compares the typed text with the session's member name.
-            if (AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.MemName) == CallalorXm) { AldaRaSub.AldaRaFun.AldaRaErrorToBack("不能发纸条信息给自己!-01"); }
+            if (AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.MemName) == CallalorXm) { AldaRaSub.AldaRaFun.FunHistoryBack("不能发纸条信息给自己!-01"); }
             msg = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLr", 0);
 
             // Limits apply to the trimmed text, so "  a  " counts as 1 character and is rejected.
             // The upper bound matches the textarea's maxlength of 600.
             if (msg.Trim().Length < 2 || msg.Trim().Length > 600)
             {
-                AldaRaSub.AldaRaFun.AldaRaErrorToBack("发送内容不能少于2个字，不能多余600个字！"); return;
+                AldaRaSub.AldaRaFun.FunHistoryBack("发送内容不能少于2个字，不能多余600个字！"); return;
             }
             if (CallalorXm.Equals("y"))
             {
@@ -356,12 +356,12 @@ namespace TorleLor.Model
             {
                 // CallalorSj and CallalorYn are not supplied, so time and read state come from the
                 // column defaults.
-                FennoNor.AldaRaData.ExecuteCmd("insert into  " + AllVar.SjkQz() + "CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('" + AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) + "','" + rsId.Replace("'", "''") + "','" + msg.Replace("'", "''") + "')");
-                AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", CallalorHref);
+                FennoNor.AldaRaData.ExecuteCmd("insert into  " + AllVar.SjkQz() + "CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem) + "','" + rsId.Replace("'", "''") + "','" + msg.Replace("'", "''") + "')");
+                AldaRaSub.AldaRaFun.FunTsxx("操作成功！", CallalorHref);
             }
             else
             {
-                AldaRaSub.AldaRaFun.AldaRaErrorToBack("用户填写错误！操作失败！");
+                AldaRaSub.AldaRaFun.FunHistoryBack("用户填写错误！操作失败！");
             }
         }//--end BeltedorInfoSendOk
         public static void BeltedorInfoDeleteOk(string CallalorHref)
@@ -369,13 +369,13 @@ namespace TorleLor.Model
             // Parsing to a number before turning it back into a string keeps the id numeric when
             // it is concatenated below. A result of 0 is treated as invalid.
             string CallalorDelId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDelId", 0)).ToString();
-            if (CallalorDelId == "0") { AldaRaSub.AldaRaFun.AldaRaErrorToBack("Error!"); }
-            string CallalorMem = AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Replace("'", "''");
+            if (CallalorDelId == "0") { AldaRaSub.AldaRaFun.FunHistoryBack("Error!"); }
+            string CallalorMem = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem).Replace("'", "''");
             // A row is deleted only if the current member sent or received it. Each note is a
             // single row, so deleting it removes it from both the sender's and the recipient's
             // lists.
             FennoNor.AldaRaData.ExecuteCmd("delete from  " + AllVar.SjkQz() + "CallalorLyzt  where CallalorId=" + CallalorDelId + " and (CallalorFxr='" + CallalorMem + "' Or CallalorSxr='" + CallalorMem + "')");
-            AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", CallalorHref);
+            AldaRaSub.AldaRaFun.FunTsxx("操作成功！", CallalorHref);
         }
     }//--end class
 }//--end namespace

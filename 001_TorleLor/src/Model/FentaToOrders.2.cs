@@ -19,7 +19,7 @@ namespace TorleLor.Model
          */
         public static string BeltedorDnShoppingCar(TalraRa.PrivaNix.GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr,TalraRa.PrivaNix.BeltedorEnCallalorHysj HeHysj)
         {
-            string cookieMem = AldaRaSub.AldaRaFun.AldaRaGetSesVal(TalraRa.AllVar.SesMem);
+            string cookieMem = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesMem);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             string AldaRaKenbest = Hegr.CallalorKenbest;
             string CallalorType = Hegr.CallalorType;
@@ -72,7 +72,7 @@ namespace TorleLor.Model
                             zj = zj * Convert.ToDouble(HeHysj.CallalorHyGwzk);//折扣优惠
                             sql = "insert into "+TalraRa.AllVar.SjkQz()+"CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj) values('" + tpm + "'," + zj + ",1," + id + "," + Shdz + "," + ddzt + ",'p')";
                             FennoNor.AldaRaData.ExecuteCmd(sql);
-                            AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", ("?CallalorKenbest=ddgl"));
+                            AldaRaSub.AldaRaFun.FunTsxx("操作成功！", ("?CallalorKenbest=ddgl"));
                         }
                     }
                     break;
@@ -88,7 +88,7 @@ namespace TorleLor.Model
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
                             }
                         }
-                        AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (action));
+                        AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action));
                     }
                     break;
                 case "scsp":
@@ -226,7 +226,7 @@ namespace TorleLor.Model
          * 更新:无
          */
         public static string BeltedorDnOrdersData(TalraRa.PrivaNix.GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr,TalraRa.PrivaNix.BeltedorEnCallalorHysj HeHysj){
-            string cookieMem = AldaRaSub.AldaRaFun.AldaRaGetSesVal(TalraRa.AllVar.SesMem);
+            string cookieMem = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesMem);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             string id = HeHysj.CallalorId;
             string ddh="";
@@ -277,7 +277,7 @@ namespace TorleLor.Model
                         using (DataTable dtdd = FennoNor.AldaRaData.GetDataTable(sql))
                         {
                             if (dtdd.Rows.Count==0){
-                                AldaRaSub.AldaRaFun.AldaRaErrorToBack("记录不存在！");
+                                AldaRaSub.AldaRaFun.FunHistoryBack("记录不存在！");
                             }
                             sqlzt = dtdd.Rows[0][0].ToString();
                             zt = System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt), AldaRaSub.AldaRaFun.AldaRaGetNum(sqlzt)) + "订单";
@@ -496,16 +496,16 @@ namespace TorleLor.Model
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdzt");
                     sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + sqlzt + " where CallalorDdh='" + ddh + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (action));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action));
                     break;
                 case "scsp":
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(why, "");
+                    AldaRaSub.websafe.OutFeiFa(why, "");
                     sql = "delete from "+TalraRa.AllVar.SjkQz()+"CallalorDdMx Where CallalorDdh='" + why + "' And CallalorDdh In (select CallalorDdh from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorUid=" + id + ")";
                     FennoNor.AldaRaData.ExecuteCmd(sql);
                     sql = "delete from "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Where CallalorDdh='" + why + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (action));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action));
                     break;
                 case "payok":
                     {
@@ -519,7 +519,7 @@ namespace TorleLor.Model
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
-                            AldaRaSub.AldaRaFun.AldaRaErrorToBack("异常订单");
+                            AldaRaSub.AldaRaFun.FunHistoryBack("异常订单");
                         }
                         sql="Select CallalorDdje from "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Where CallalorDdh='" + CallalorDdh + "'";
                         price = FennoNor.AldaRaData.GetFieldValue(sql,"CallalorDdje");
@@ -529,7 +529,7 @@ namespace TorleLor.Model
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
-                            AldaRaSub.AldaRaFun.AldaRaErrorToBack("异常订单");
+                            AldaRaSub.AldaRaFun.FunHistoryBack("异常订单");
                         }
                         sql = "Select CallalorZflx from "+TalraRa.AllVar.SjkQz()+"CallalorZfsz Where (CallalorZfms='p' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + CallalorZffs;
                         string CallalorZflx = FennoNor.AldaRaData.GetFieldValue(sql,"CallalorZflx");
@@ -545,7 +545,7 @@ namespace TorleLor.Model
                                 zhye = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorZhje");
                                 if (AldaRaSub.AldaRaFun.AldaRaGetDouble(zhye,2)-AldaRaSub.AldaRaFun.AldaRaGetDouble(price,2) < 0)
                                 {
-                                    AldaRaSub.AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
+                                    AldaRaSub.AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
                                 }
                                 double Hy_ln_je = AldaRaSub.AldaRaFun.AldaRaGetDouble(zhye,2) - AldaRaSub.AldaRaFun.AldaRaGetDouble(price,2);
                                 zhye = Hy_ln_je.ToString();
@@ -565,7 +565,7 @@ namespace TorleLor.Model
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
                                     mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?CallalorKenbest=zhye";
                                 }
-                                AldaRaSub.AldaRaFun.AldaRaPromptBox("支付成功", (mendurl));
+                                AldaRaSub.AldaRaFun.FunTsxx("支付成功", (mendurl));
                                 #endregion
                                 break;
                             case "xjyf":
@@ -585,7 +585,7 @@ namespace TorleLor.Model
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
                                     mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?CallalorKenbest=zhye";
                                 }
-                                AldaRaSub.AldaRaFun.AldaRaPromptBox("货到付款操作成功！", (mendurl));
+                                AldaRaSub.AldaRaFun.FunTsxx("货到付款操作成功！", (mendurl));
                                 #endregion
                                 break;
                             default:
@@ -599,10 +599,10 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(why, "");
+                    AldaRaSub.websafe.OutFeiFa(why, "");
                     sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + why + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (action + "&CallalorDdzt=6"));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action + "&CallalorDdzt=6"));
                     break;
                 default:
                     {

@@ -31,7 +31,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhDnShoppingCar(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             System.Text.StringBuilder sbHy = new System.Text.StringBuilder();
             string CallalorKenbest = Hegr.CallalorKenbest;
             string CallalorType = Hegr.CallalorType;
@@ -85,7 +85,7 @@ namespace TorleLor.Model
                     dblAll = dblAll * System.Convert.ToDouble(HeHysj.CallalorHyGwzk);
                     strSql = "insert into " + AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj) values('" + strDdh + "'," + dblAll.ToString() + ",1," + strUid + "," + strShdz + "," + CallalorDdlx + ",'p')";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", "?CallalorKenbest=ddgl");
+                    AldaRaFun.FunTsxx("操作成功！", "?CallalorKenbest=ddgl");
                     break;
                 case "modi":
                     strSql = "select CallalorCp From " + AllVar.SjkQz() + "CallalorGwc Where CallalorYh='" + UserName + "'";
@@ -99,7 +99,7 @@ namespace TorleLor.Model
                             strSql = "update " + AllVar.SjkQz() + "CallalorGwc Set CallalorSl=" + strName + " Where CallalorYh='" + UserName + "' And CallalorCp=" + drGwc[0].ToString();
                             AldaRaData.ExecuteCmd(strSql);
                         }
-                        AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+                        AldaRaFun.FunTsxx("操作成功！", adminhref);
                     }
                     break;
                 case "scsp":
@@ -246,7 +246,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhDnOrdersData(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             DataTable dtXx;
             string uid = HeHysj.CallalorId;
@@ -292,7 +292,7 @@ namespace TorleLor.Model
                     {
                         if (dtXx.Rows.Count == 0)
                         {
-                            AldaRaFun.AldaRaErrorToBack("记录不存在！");
+                            AldaRaFun.FunHistoryBack("记录不存在！");
                         }
                         strGoAndBack = dtXx.Rows[0][0].ToString();
                         mystu = strGoAndBack;
@@ -506,16 +506,16 @@ namespace TorleLor.Model
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorDdzt");
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where CallalorDdh='" + strDdh + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+                    AldaRaFun.FunTsxx("操作成功！", adminhref);
                     break;
                 case "scsp":	//删除订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSafe.OutFeiFa(strGoAndBack);
+                    websafe.OutFeiFa(strGoAndBack);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
+                    AldaRaFun.FunTsxx("操作成功！", adminhref);
                     break;
                 case "payok":	//完成支付，修改状态
 
@@ -526,7 +526,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.AldaRaErrorToBack("异常订单");
+                        AldaRaFun.FunHistoryBack("异常订单");
                     }
                     //订单金额
                     strSql = "Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
@@ -536,7 +536,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorZflx) from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='p' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.AldaRaErrorToBack("异常订单");
+                        AldaRaFun.FunHistoryBack("异常订单");
                     }
                     //获取支付类型
                     strSql = "Select CallalorZflx from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='p' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
@@ -554,7 +554,7 @@ namespace TorleLor.Model
                             strBalance = AldaRaData.GetFieldValue(strSql, "CallalorZhje");
                             if (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(strDdje, 2) < 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
+                                AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
                             }
                             strBalance = (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(strDdje, 2)).ToString();
                             strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorHysj set CallalorZhje=" + strBalance + AllVar.DVarKg + " where CallalorYh='" + UserName + "'";
@@ -576,7 +576,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strFunAndParameter = Gh.GhCallalorHdh.CallalorSsMl + "member/?CallalorKenbest=zhye";
                             }
-                            AldaRaFun.AldaRaPromptBox(@"支付成功", strFunAndParameter);
+                            AldaRaFun.FunTsxx(@"支付成功", strFunAndParameter);
                             break;
                         case "xjyf":
                         case "hdfk":
@@ -594,7 +594,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strFunAndParameter = Gh.GhCallalorHdh.CallalorSsMl + "member/?CallalorKenbest=zhye";
                             }
-                            AldaRaFun.AldaRaPromptBox(@"货到付款操作成功！", strFunAndParameter);
+                            AldaRaFun.FunTsxx(@"货到付款操作成功！", strFunAndParameter);
                             break;
                         default:
                             strUrl = "../ok/copay/" + strCount + "/payRequest.aspx?order_no=" + strDdh + "&product_name=" + ddh + "&order_price=" + strDdje + "&remarkexplain=" + productName;
@@ -607,10 +607,10 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":	//取消订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSafe.OutFeiFa(strGoAndBack);
+                    websafe.OutFeiFa(strGoAndBack);
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref + "&CallalorDdzt=6");
+                    AldaRaFun.FunTsxx("操作成功！", adminhref + "&CallalorDdzt=6");
                     break;
                 default:	//订单列表管理
                     BeltedorEnCallalorDdgl HeDdgl = new BeltedorEnCallalorDdgl();
@@ -791,7 +791,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhSjShoppingCar(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             FentaToPublic memPu = new FentaToPublic();
             string strDdh = "", CallalorDz = "", CallalorSjhm = "", CallalorLxdh = "", CallalorXm = "", CallalorQy = "", CallalorLxdz = "", CallalorYn = "";
@@ -846,7 +846,7 @@ namespace TorleLor.Model
                     dblAll = dblAll * System.Convert.ToDouble(HeHysj.CallalorHyGwzk);
                     strSql = "insert into " + AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx) values('" + strDdh + "'," + dblAll.ToString() + ",1," + strUid + "," + strShdz + "," + CallalorDdlx + ")";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", memPu.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
+                    AldaRaFun.FunTsxx("操作成功！", memPu.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
                     break;
                 case "modi":
                     strSql = "select CallalorCp From " + AllVar.SjkQz() + "CallalorGwc Where CallalorYh='" + UserName + "'";
@@ -860,7 +860,7 @@ namespace TorleLor.Model
                             strSql = "update " + AllVar.SjkQz() + "CallalorGwc Set CallalorSl=" + strName + " Where CallalorYh='" + UserName + "' And CallalorCp=" + drGwc[0].ToString();
                             AldaRaData.ExecuteCmd(strSql);
                         }
-                        AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref);
+                        AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref);
                     }
                     break;
                 case "scsp":
@@ -1008,7 +1008,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhSjOrdersData(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             FentaToPublic memPu = new FentaToPublic();
             Hegr.AdminHref = Hegr.AdminHref + "&lx=" + Hegr.lx;
@@ -1263,16 +1263,16 @@ namespace TorleLor.Model
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorDdzt");
                     strSql = "update  " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where  CallalorDdh='" + strDdh + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + strDdh);
+                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + strDdh);
                     break;
                 case "scsp":	//删除订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSafe.OutFeiFa(strPayMode);
+                    websafe.OutFeiFa(strPayMode);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref);
+                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref);
                     break;
                 case "payok":	//完成支付，修改状态
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
@@ -1282,7 +1282,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.AldaRaErrorToBack("异常订单");
+                        AldaRaFun.FunHistoryBack("异常订单");
                     }
                     //订单金额
                     strSql = "Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
@@ -1294,7 +1294,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorZflx) from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='s' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.AldaRaErrorToBack("异常订单");
+                        AldaRaFun.FunHistoryBack("异常订单");
                     }
                     //获取支付类型
                     strSql = "Select CallalorZflx from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='s' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
@@ -1314,7 +1314,7 @@ namespace TorleLor.Model
                             strBalance = AldaRaData.GetFieldValue(strSql, "CallalorZhje");
                             if (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(CallalorAllPrice, 2) < 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
+                                AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
                             }
                             strBalance = (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(CallalorAllPrice, 2)).ToString();
                             strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorHysj set CallalorZhje=" + strBalance + AllVar.DVarKg + " where CallalorYh='" + UserName + "'";
@@ -1336,7 +1336,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strUrl = Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                             }
-                            AldaRaFun.AldaRaPromptBox(@"支付成功", strUrl);
+                            AldaRaFun.FunTsxx(@"支付成功", strUrl);
                             break;
                         case "xjyf":
                         case "hdfk":
@@ -1354,7 +1354,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strUrl = Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                             }
-                            AldaRaFun.AldaRaPromptBox(@"货到付款操作成功！", strUrl);
+                            AldaRaFun.FunTsxx(@"货到付款操作成功！", strUrl);
                             break;
                         default:
                             strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorZffs=" + strZffs + " Where CallalorDdh='" + strDdh + "'";
@@ -1369,10 +1369,10 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":	//取消订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSafe.OutFeiFa(strPayMode);
+                    websafe.OutFeiFa(strPayMode);
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=6");
+                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref + "&CallalorDdzt=6");
                     break;
                 default:	//订单列表管理
                     if (mystu == "0")

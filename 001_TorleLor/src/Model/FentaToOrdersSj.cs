@@ -24,7 +24,7 @@ namespace TorleLor.Model
         public static string BeltedorSjShoppingCar(TalraRa.PrivaNix.GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.BeltedorEnCallalorHysj HeHysj)
         {
 
-            string cookieMem = AldaRaSub.AldaRaFun.AldaRaGetSesVal(TalraRa.AllVar.SesMem);
+            string cookieMem = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesMem);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             TorleLor.Share.FentaToPublic memPublic = new Share.FentaToPublic();
             string Ddh="";
@@ -84,7 +84,7 @@ namespace TorleLor.Model
                             sql = "insert into " + TalraRa.AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx) values('" + Ddh + "'," + zj + ",1," + id + "," + Shdz + "," + ddzt + ")";
                             FennoNor.AldaRaData.ExecuteCmd(sql);
                         }
-                        AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", memPublic.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
+                        AldaRaSub.AldaRaFun.FunTsxx("操作成功！", memPublic.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
                     }
                     break;
                 #endregion
@@ -100,7 +100,7 @@ namespace TorleLor.Model
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
                             }
                         }
-                        AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (action));
+                        AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action));
                     }
                     break;
                 case "scsp":
@@ -242,7 +242,7 @@ namespace TorleLor.Model
         public static string BeltedorSjOrdersData(TalraRa.PrivaNix.GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.BeltedorEnCallalorHysj HeHysj)
         {
 
-            string cookieMem = AldaRaSub.AldaRaFun.AldaRaGetSesVal(TalraRa.AllVar.SesMem);
+            string cookieMem = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesMem);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             TorleLor.Share.FentaToPublic memPublic = new Share.FentaToPublic();
             Hegr.AdminHref = Hegr.AdminHref + "&lx=" + Hegr.lx; 
@@ -520,16 +520,16 @@ namespace TorleLor.Model
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdzt");
                     sql = "update  " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + CallalorType2 + " where  CallalorDdh='" + Ddh + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + Ddh));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + Ddh));
                     break;
                 case "scsp":
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(why, "");
+                    AldaRaSub.websafe.OutFeiFa(why, "");
                     sql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + why + "' And CallalorDdh In (select CallalorDdh from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorUid=" + id + ")";
                     FennoNor.AldaRaData.ExecuteCmd(sql);
                     sql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + why + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (Hegr.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (Hegr.AdminHref));
                     break;
                 case "payok":
                     {
@@ -543,7 +543,7 @@ namespace TorleLor.Model
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
-                            AldaRaSub.AldaRaFun.AldaRaErrorToBack("异常订单");
+                            AldaRaSub.AldaRaFun.FunHistoryBack("异常订单");
                         }
                         sql = "Select CallalorDdje from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
                         price = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdje");
@@ -552,7 +552,7 @@ namespace TorleLor.Model
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
-                            AldaRaSub.AldaRaFun.AldaRaErrorToBack("异常订单");
+                            AldaRaSub.AldaRaFun.FunHistoryBack("异常订单");
                         }
                         sql = "Select CallalorZflx from " + TalraRa.AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='s' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + CallalorZffs;
                         string CallalorZflx = FennoNor.AldaRaData.GetFieldValue(sql,"CallalorZflx");
@@ -569,7 +569,7 @@ namespace TorleLor.Model
                                 zhye = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorZhje");
                                 if (AldaRaSub.AldaRaFun.AldaRaGetDouble(zhye, 2) - AldaRaSub.AldaRaFun.AldaRaGetDouble(price, 2) < 0)
                                 {
-                                    AldaRaSub.AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
+                                    AldaRaSub.AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
                                 }
                                 double Hy_ln_je = AldaRaSub.AldaRaFun.AldaRaGetDouble(zhye, 2) - AldaRaSub.AldaRaFun.AldaRaGetDouble(price, 2);
                                 zhye = Hy_ln_je.ToString();
@@ -588,7 +588,7 @@ namespace TorleLor.Model
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
                                     mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                                 }
-                                AldaRaSub.AldaRaFun.AldaRaPromptBox("支付成功", mendurl);
+                                AldaRaSub.AldaRaFun.FunTsxx("支付成功", mendurl);
                                 break;
                             case "xjyf":
                             case "hdfk":
@@ -606,7 +606,7 @@ namespace TorleLor.Model
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
                                     mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                                 }
-                                AldaRaSub.AldaRaFun.AldaRaPromptBox("货到付款操作成功！", mendurl);
+                                AldaRaSub.AldaRaFun.FunTsxx("货到付款操作成功！", mendurl);
                                 break;
                             default:
                                 sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Set CallalorZffs=" + CallalorZffs + " Where CallalorDdh='" + Ddh + "'";
@@ -622,10 +622,10 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":
                     Ddh = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCp");
-                    AldaRaSub.AldaRaSafe.OutFeiFa(Ddh, "");
+                    AldaRaSub.websafe.OutFeiFa(Ddh, "");
                     sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + Ddh + "' And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                    AldaRaSub.AldaRaFun.AldaRaPromptBox("操作成功！", (Hegr.AdminHref + "&CallalorDdzt=6"));
+                    AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (Hegr.AdminHref + "&CallalorDdzt=6"));
                     break;
                 default:
                     #region 订单列表

@@ -17,7 +17,7 @@ namespace TorleLor.Model
         /// </summary>
         public static string BeltedorDnService(TalraRa.PrivaNix.GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
-             string SesMemuser = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+             string SesMemuser = AldaRaFun.FunGetSesVal(AllVar.SesMem);
              string CallalorKey = Hegr.CallalorKenbest;
              string AdminHref = Hegr.AdminHref;
             string ClztStr = AldaRaFun.AldaRaRequest("Clzt", 0);

@@ -22,7 +22,7 @@ namespace TorleLor.Model
         /// </summary>
         public void HdhGetLogionCookies()
         {
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
             {
                 HdhEnCallalorHysj h1 = new HdhEnCallalorHysj();
                 string LogCok = AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse);
@@ -72,7 +72,7 @@ namespace TorleLor.Model
             CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             if (CallalorYn != "1")
             {
-                AldaRaFun.AldaRaErrorToBack("操作错误！");
+                AldaRaFun.FunHistoryBack("操作错误！");
             }
             //用户名
             CallalorYh = AldaRaFun.AldaRaRequest("CallalorYhm").Trim();
@@ -82,10 +82,10 @@ namespace TorleLor.Model
                 //判断是否为系统保留用户名
                 if (AllVar.HdhSysNoRegUser.Contains(CallalorYh.ToLower()))
                 {
-                    AldaRaFun.AldaRaErrorToBack("不能使用“" + CallalorYh + "”作为用户名！");
+                    AldaRaFun.FunHistoryBack("不能使用“" + CallalorYh + "”作为用户名！");
                 }
                 //检查是否非法
-                AldaRaSafe.OutFeiFa(CallalorYh,"");
+                websafe.OutFeiFa(CallalorYh,"");
                 //需要验证码验证
                 if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
@@ -94,30 +94,30 @@ namespace TorleLor.Model
                 //判断用户名长度
                 if (CallalorYh.Length > 20 || CallalorYh.Length < 5)
                 {
-                    AldaRaFun.AldaRaErrorToBack("用户名长度限制在“5-10”字符的长度");
+                    AldaRaFun.FunHistoryBack("用户名长度限制在“5-10”字符的长度");
                 }
                 //密码
                 CallalorMm = AldaRaFun.AldaRaRequest("CallalorPwd");
                 if (CallalorMm.Length < 6)
                 {
-                    AldaRaFun.AldaRaErrorToBack("密码小于6位数！");
+                    AldaRaFun.FunHistoryBack("密码小于6位数！");
                 }
                 //确认密码
                 CallalorUser = AldaRaFun.AldaRaRequest("CallalorTwo");
                 if (CallalorMm != CallalorUser)
                 {
-                    AldaRaFun.AldaRaErrorToBack("两次密码输入不一致");
+                    AldaRaFun.FunHistoryBack("两次密码输入不一致");
                 }
                 #region
                 //手机号码
                 CallalorSj = AldaRaFun.AldaRaRequest("CallalorMob");
-                AldaRaSafe.OutFeiFa(CallalorSj, "");
+                websafe.OutFeiFa(CallalorSj, "");
                 //邮箱
                 CallalorDzyj = AldaRaFun.AldaRaRequest("CallalorEmail");
-                AldaRaSafe.OutFeiFa(CallalorDzyj, "");
+                websafe.OutFeiFa(CallalorDzyj, "");
                 //获取姓名
                 CallalorXm = AldaRaFun.AldaRaRequest("CallalorXm");
-                AldaRaSafe.OutFeiFa(CallalorXm,"");
+                websafe.OutFeiFa(CallalorXm,"");
                 CallalorSj = SqlSafe(CallalorSj);
                 CallalorDzyj = SqlSafe(CallalorDzyj);
                 CallalorXm = SqlSafe(CallalorXm);
@@ -130,7 +130,7 @@ namespace TorleLor.Model
                 if (AldaRaData.CountCmd(DbStr) > 0)
                 {
                     //替换成不能与管理员重名
-                    AldaRaFun.AldaRaErrorToBack("不能与管理员同名");
+                    AldaRaFun.FunHistoryBack("不能与管理员同名");
                 }
                 //需要缴纳会员费用
                 DbStr = "select CallalorDjz,CallalorCsjf,CallalorCsje From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorDsfId;
@@ -164,15 +164,15 @@ namespace TorleLor.Model
                 }
 
                 //未使用第三方登录
-                if (string.IsNullOrWhiteSpace(AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl)))
+                if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesDsfdl)))
                 {
                     DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\n                 values('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + "," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
                 }
                 else
                 {   //判断是否来自第三方登陆登陆用户只有单方式登陆
-                    if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                    if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                     {
-                        DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(\r\nCallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\nvalues('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + ",'" + AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0] + "'," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
+                        DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(\r\nCallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\nvalues('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + ",'" + AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0] + "'," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
                     }
                     else
                     {
@@ -216,7 +216,7 @@ namespace TorleLor.Model
             string DbStr = "";
             DateTime dNow = DateTime.Now;
             //非法检测
-            AldaRaSafe.OutFeiFa(CallalorYh,"");
+            websafe.OutFeiFa(CallalorYh,"");
             //替换HTML脚本
             CallalorYh = AldaRaFun.AldaRaReplaceHtml(CallalorYh);
             //需要验证码验证
@@ -245,12 +245,12 @@ namespace TorleLor.Model
                 //当前会员等级模块
                 AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, h1.CallalorHyLb);
                 CallalorUser = h1.CallalorYh;
-                DbStr = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetCusIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + CallalorUser + "'";
+                DbStr = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + CallalorUser + "'";
                 //修改网站录入的会员信息id
                 AldaRaData.ExecuteCmd(DbStr);
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, CallalorUser);
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, h1.CallalorXm);
-                string cip = AldaRaFun.AldaRaGetCusIp();//获取IP
+                string cip = AldaRaFun.AldaRaGetIp();//获取IP
                 string rqsj = dNow.ToString();
                 if (HttpContext.Current.Session[AllVar.SesDsfdl] == null)
                 {
@@ -259,7 +259,7 @@ namespace TorleLor.Model
                 else
                 {
                     //判断是否是单的第三方登陆
-                    if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                    if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                     {
                         DbStr = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorDlsj='" + rqsj + "',CallalorDlip='" + cip + "',CallalorDlcs=CallalorDlcs+1,CallalorDsfId='" + HttpContext.Current.Session[AllVar.SesDsfdl].ToString().Split(AllVar.VarFglDh)[0] + "' Where CallalorYh='" + CallalorUser + "'";
                     }

@@ -27,7 +27,7 @@ namespace TorleLor.Model
         #region ====登录判断====
         public void HdhGetLogionCookies()
         {
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
             {
                 HdhEnCallalorHysj HdhEnHysj = new HdhEnCallalorHysj();
                 string Cok = AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse, true);
@@ -63,7 +63,7 @@ namespace TorleLor.Model
             HdhHylbdz = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
             if (AldaRaFun.AldaRaRequest("CallalorYn", 0) != "1")
             {
-                AldaRaFun.AldaRaErrorToBack("操作错误！--018");
+                AldaRaFun.FunHistoryBack("操作错误！--018");
             }
             uname = AldaRaFun.AldaRaRequest("CallalorYhm", 0).Trim().Replace("'", "").Replace(" ", "");
             HdhEnHysj.setValue(uname, "CallalorUser", "", false);
@@ -71,38 +71,38 @@ namespace TorleLor.Model
             {
                 if (AllVar.HdhSysNoRegUser.Contains(uname.ToLower()))
                 {
-                    AldaRaFun.AldaRaErrorToBack("不能使用“" + uname + "”作为用户名！");
+                    AldaRaFun.FunHistoryBack("不能使用“" + uname + "”作为用户名！");
                 }
-                AldaRaSafe.OutFeiFa(uname, "");
+                websafe.OutFeiFa(uname, "");
                 if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     TalraRa.BeltedorModel.HdhVerifiCode.DoVerifiUserOk();
                 }
                 if (uname.Length > 20 || uname.Length < 5)
                 {
-                    AldaRaFun.AldaRaErrorToBack("用户名长度限制在“5-10”字符的长度");
+                    AldaRaFun.FunHistoryBack("用户名长度限制在“5-10”字符的长度");
                 }
                 string pwd0 = AldaRaFun.AldaRaRequest("CallalorPwd", 0);
                 if (pwd0.Length < 6)
                 {
-                    AldaRaFun.AldaRaErrorToBack("密码小于6位数！");
+                    AldaRaFun.FunHistoryBack("密码小于6位数！");
                 }
                 pwd1 = AldaRaFun.AldaRaRequest("CallalorTwo", 0);
                 if (pwd0 != pwd1)
                 {
-                    AldaRaFun.AldaRaErrorToBack("两次密码输入不一致");
+                    AldaRaFun.FunHistoryBack("两次密码输入不一致");
                 }
                 string mob = AldaRaFun.AldaRaRequest("CallalorMob", 0);
-                AldaRaSafe.OutFeiFa(mob, "");
+                websafe.OutFeiFa(mob, "");
                 string email = AldaRaFun.AldaRaRequest("CallalorEmail", 0);
-                AldaRaSafe.OutFeiFa(email, "");
+                websafe.OutFeiFa(email, "");
                 string xm = AldaRaFun.AldaRaRequest("CallalorXm", 0);
-                AldaRaSafe.OutFeiFa(xm, "");
+                websafe.OutFeiFa(xm, "");
                 pwd = AldaRaFun.AldaRaGetMd5(pwd0);
                 cmd = "select count(1) from " + AllVar.SjkQz() + "CallalorGlcy where admin='" + uname + "'";
                 if (AldaRaData.CountCmd(cmd) > 0)
                 {
-                    AldaRaFun.AldaRaErrorToBack("不能与管理员同名");
+                    AldaRaFun.FunHistoryBack("不能与管理员同名");
                 }
                 cmd = "select CallalorDjz,CallalorCsjf,CallalorCsje From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhHylbdz;
                 using (DataTable Dt = AldaRaData.GetDataTable(cmd))
@@ -129,16 +129,16 @@ namespace TorleLor.Model
                 {
                     sj = "'" + HdhSqlStr(HdhCsrq) + "'";
                 }
-                if (string.IsNullOrWhiteSpace(AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl)))
+                if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesDsfdl)))
                 {
                     cmd = "insert into " + AllVar.SjkQz() + @"CallalorHysj(CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) 
                  values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(email) + "','" + HdhSqlStr(AldaRaFun.AldaRaGetIp()) + "'," + HdhDjz + "," + HdhCsjf + "," + HdhCsje + "," + HdhCsqx + "," + HdhCsqy + ",'" + HdhSqlStr(xm) + "','" + HdhSqlStr(HdhXb) + "','" + HdhSqlStr(HdhSfz) + "'," + sj + ",'" + HdhSqlStr(HdhLxdz) + "','" + HdhSqlStr(HdhJgdz) + "','" + HdhSqlStr(HdhMz) + "','" + uname + "')";
                 }
-                else if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                else if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                 {
                     cmd = "insert into " + AllVar.SjkQz() + @"CallalorHysj(
 CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) 
-values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(email) + "','" + HdhSqlStr(AldaRaFun.AldaRaGetIp()) + "'," + HdhDjz + "," + HdhCsjf + "," + HdhCsje + ",'" + HdhSqlStr(AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0]) + "'," + HdhCsqx + "," + HdhCsqy + ",'" + HdhSqlStr(xm) + "','" + HdhSqlStr(HdhXb) + "','" + HdhSqlStr(HdhSfz) + "'," + sj + ",'" + HdhSqlStr(HdhLxdz) + "','" + HdhSqlStr(HdhJgdz) + "','" + HdhSqlStr(HdhMz) + "','" + uname + "')";
+values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(email) + "','" + HdhSqlStr(AldaRaFun.AldaRaGetIp()) + "'," + HdhDjz + "," + HdhCsjf + "," + HdhCsje + ",'" + HdhSqlStr(AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0]) + "'," + HdhCsqx + "," + HdhCsqy + ",'" + HdhSqlStr(xm) + "','" + HdhSqlStr(HdhXb) + "','" + HdhSqlStr(HdhSfz) + "'," + sj + ",'" + HdhSqlStr(HdhLxdz) + "','" + HdhSqlStr(HdhJgdz) + "','" + HdhSqlStr(HdhMz) + "','" + uname + "')";
                 }
                 else
                 {
@@ -177,7 +177,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             string cmd = "";
             string threeDay = AldaRaFun.AldaRaRequest("CallalorYn", 0);
             DateTime LastLoginTime = DateTime.Now;
-            AldaRaSafe.OutFeiFa(username, "");
+            websafe.OutFeiFa(username, "");
             username = AldaRaFun.AldaRaReplaceHtml(username,0);
             if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
@@ -185,7 +185,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 TalraRa.BeltedorModel.HdhVerifiCode.DoVerifiUserOk();
             }
             password = AldaRaFun.AldaRaGetMd5(password);
-            string ipK = HdhSqlStr(AldaRaFun.AldaRaGetCusIp());
+            string ipK = HdhSqlStr(AldaRaFun.AldaRaGetIp());
             string time = LastLoginTime.ToString();
             HdhEnCallalorHysj.setValue(username, "CallalorUser", password, false);
             if (HdhEnCallalorHysj.CallalorYh.Trim().Length < 2)
@@ -204,7 +204,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 }
                 AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, HdhEnCallalorHysj.CallalorHyLb);//会员类型ID
                 string Mem_Name = HdhEnCallalorHysj.CallalorYh;
-                cmd = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + HdhSqlStr(AldaRaFun.AldaRaGetCusIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + Mem_Name + "'";
+                cmd = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + HdhSqlStr(AldaRaFun.AldaRaGetIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + Mem_Name + "'";
                 AldaRaData.ExecuteCmd(cmd);
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, Mem_Name);//将用户名加入到Session中
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, HdhEnCallalorHysj.CallalorXm);
@@ -212,7 +212,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 {
                     cmd = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorDlsj='" + time + "',CallalorDlip='" + ipK + "',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='" + Mem_Name + "'";
                 }
-                else if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                else if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                 {
                     cmd = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorDlsj='" + time + "',CallalorDlip='" + ipK + "',CallalorDlcs=CallalorDlcs+1,CallalorDsfId='" + HdhSqlStr(System.Web.HttpContext.Current.Session[AllVar.SesDsfdl].ToString().Split(AllVar.VarFglDh)[0]) + "' Where CallalorYh='" + Mem_Name + "'";
                 }

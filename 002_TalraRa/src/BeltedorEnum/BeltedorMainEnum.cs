@@ -305,9 +305,19 @@ namespace TalraRa.BeltedorEnum
         {
             MSSQL = 1,
             ACCESS,
-            SQLITE
+            SQLITE,
+            // HdhGetPageTopRecord reads SQLITE as "the clause after ORDER BY" (limit n) and any other
+            // value as "the clause after SELECT" (top n); callers name the two places as follows.
+            Top = MSSQL, Sql = MSSQL, Num = MSSQL, SqlServer = MSSQL, Normal = MSSQL, Access = MSSQL, Int = MSSQL, DataInt = MSSQL, Oracle = MSSQL, Desc = MSSQL, JsonData = MSSQL, SelectTop = MSSQL, RecordInto = MSSQL, ShuziYun = MSSQL, DaType_Int = MSSQL, dt1 = MSSQL, hdh1 = MSSQL, hdhini = MSSQL, strType = MSSQL,
+            Limit = SQLITE, End = SQLITE, Sqlite = SQLITE, MenuList = SQLITE, Rds = SQLITE, Text = SQLITE, DateTime = SQLITE, DataText = SQLITE, MySql = SQLITE, Bottm = SQLITE, SelectLimit = SQLITE, RecordEnd = SQLITE, JiaZhiYun = SQLITE, hdh3 = SQLITE, hdhend = SQLITE
         }
 
+
+        /// <summary>层级编号的类型 (Cjlx of getNewCallalorCjbh/GetUpCallalorCjbh): 1 栏目</summary>
+        public enum BeltedorCjgl
+        {
+            Lmgl = 1
+        }
 
         public enum BeltedorContentType
         {

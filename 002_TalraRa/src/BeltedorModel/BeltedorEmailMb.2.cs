@@ -26,7 +26,7 @@ namespace TalraRa.BeltedorModel
             string BeltedorGetSql = "";
             string BeltedorSetSql = "";
             string BeltedorGDonCz = AldaRaFun.AldaRaRequest("CallalorType");//获得是执行何种操作
-            string BeltedorAnHref = AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref);//链接
+            string BeltedorAnHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref);//链接
             BeltedorOutValue = HdhStruct.AdminRightTop("邮件模板管理中心", "");
             BeltedorOutValue += HdhStruct.AdminRightL();
             BeltedorOutValue += HdhStruct.FunAnBackHref(Gh, "新增邮件模板", BeltedorAnHref + "&CallalorType=add", "auto");
@@ -50,14 +50,14 @@ namespace TalraRa.BeltedorModel
                     BeltedorIns.CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
                     BeltedorSetSql = "delete from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + BeltedorIns.CallalorId + "";
                     AldaRaData.ExecuteCmd(BeltedorSetSql);
-                    AldaRaFun.AldaRaPromptBox("删除成功！", BeltedorPageHref);
+                    AldaRaFun.FunTsxx("删除成功！", BeltedorPageHref);
                     break;
                 case "aok"://保存
                     BeltedorIns.CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
                     BeltedorIns.CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc").Trim();
                     BeltedorIns.CallalorMK = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMK"))).Trim();
                     if (BeltedorIns.CallalorMK.Equals("0"))
-                    { AldaRaFun.AldaRaErrorToBack("所属模块必须选择！"); }
+                    { AldaRaFun.FunHistoryBack("所属模块必须选择！"); }
                     BeltedorIns.CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr");
                     BeltedorIns.CallalorMrYn = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMrYn")));
                     if (AldaRaFun.AldaRaGetNum(BeltedorIns.CallalorMrYn) == 1)
@@ -75,7 +75,7 @@ namespace TalraRa.BeltedorModel
                         BeltedorSetSql = "update " + AllVar.SjkQz() + "CallalorEmailMb set  CallalorMc='" + BeltedorIns.CallalorMc.Replace("'", "''") + "',CallalorMK=" + BeltedorIns.CallalorMK + ",CallalorLr='" + BeltedorIns.CallalorLr.Replace("'", "''") + "',CallalorMrYn=" + BeltedorIns.CallalorMrYn + ",CallalorQyYn=" + BeltedorIns.CallalorQyYn + " where CallalorId=" + BeltedorIns.CallalorId;
                     }
                     AldaRaData.ExecuteCmd(BeltedorSetSql);
-                    AldaRaFun.AldaRaPromptBox("操作成功！", BeltedorPageHref);
+                    AldaRaFun.FunTsxx("操作成功！", BeltedorPageHref);
                     break;
                 case "add"://增加
                     BeltedorIns.CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));

@@ -24,7 +24,7 @@ namespace TalraRa.BeltedorModel
             string _Sql = "";
             string _Class = "";
             string _Action = AldaRaFun.AldaRaRequest("CallalorType", 0);
-            string HrefTwo = AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref);
+            string HrefTwo = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
             _Body += HdhStruct.AdminRightTop("邮件模板管理中心", "");
             _Body += HdhStruct.AdminRightL();
             _Body += HdhStruct.FunAnBackHref(Gh, "新增邮件模板", HrefTwo + "&CallalorType=add", "auto");
@@ -58,7 +58,7 @@ namespace TalraRa.BeltedorModel
                 HEDfmk.CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)));
                 _Sql = "delete from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + HEDfmk.CallalorId;
                 AldaRaData.ExecuteCmd(_Sql);
-                AldaRaFun.AldaRaPromptBox("删除成功！", _Temp);
+                AldaRaFun.FunTsxx("删除成功！", _Temp);
             }
             else if (_Action.Equals("aok"))
             {
@@ -67,7 +67,7 @@ namespace TalraRa.BeltedorModel
                 HEDfmk.CallalorMK = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMK", 0))).Trim();
                 if (HEDfmk.CallalorMK.Equals("0"))
                 {
-                    AldaRaFun.AldaRaErrorToBack("所属模块必须选择！");
+                    AldaRaFun.FunHistoryBack("所属模块必须选择！");
                 }
                 HEDfmk.CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr", 0);
                 HEDfmk.CallalorMrYn = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMrYn", 0)));
@@ -87,7 +87,7 @@ namespace TalraRa.BeltedorModel
                 }
 
                 AldaRaData.ExecuteCmd(_Sql);
-                AldaRaFun.AldaRaPromptBox("操作成功！", _Temp);
+                AldaRaFun.FunTsxx("操作成功！", _Temp);
             }
             else if (_Action.Equals("add"))
             {

@@ -45,7 +45,7 @@ namespace TalraRa.BeltedorModel
         /// </summary>
         public static bool FunIsAdmin(PrivaNix.GetBeltedor Gh)
         {
-            string session = AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin);
+            string session = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             if (session.Trim().Length < 1)
             {
                 session = AldaRaSub.AldaRaFun.AldaRaCookiesGet(AllVar.CokAdminSet, AllVar.CokAdminUse);
@@ -57,7 +57,7 @@ namespace TalraRa.BeltedorModel
                 return true;
             }
 
-            AldaRaSub.AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Qxbg, "login.aspx");
+            AldaRaSub.AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Qxbg, "login.aspx");
             return false;
         }
 
@@ -155,7 +155,7 @@ namespace TalraRa.BeltedorModel
             //设定权限一定要小于等于
             int DUp_GlcyQx = 1;
             string DUp_AdUserNow, BeltedorGetSql;
-            DUp_AdUserNow = AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin);
+            DUp_AdUserNow = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             BeltedorGetSql = BeltedorGetCxChar(BeltedorNumVar.DSqlSetCx).ToLower() + "  count(id) " + BeltedorGetCxChar(BeltedorNumVar.DSqlSetLz).ToLower() + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGlcy   " + BeltedorGetCxChar(BeltedorNumVar.DSqlSetTj).ToLower() + AllVar.DVarSpace + BeltedorGetCxChar(BeltedorNumVar.DefSetAdTwo).ToLower() + "='" + DUp_AdUserNow.Replace("'", "''") + "'";
             if (AldaRaData.CountCmd(BeltedorGetSql) > 0)
             {
@@ -203,11 +203,11 @@ namespace TalraRa.BeltedorModel
             if (PageCount > 0)
             {
                 PageStr = "<div class=\"pagekj\">";
-                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "首页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=1"), "", "auto", "");
+                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "首页", AldaRaFun.FunAddLink(PageHref, "PageNow=1"), "", "auto", "");
                 //判断上一页
                 if (PageNow > 1)
                 {
-                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "上一页", AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + (PageNow - 1).ToString()), "", "auto", "");
+                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "上一页", AldaRaFun.FunAddLink(PageHref, "PageNow=" + (PageNow - 1).ToString()), "", "auto", "");
                 }
                 else
                 {
@@ -228,11 +228,11 @@ namespace TalraRa.BeltedorModel
 
                         if (i == PageNow)
                         {
-                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "PageNow=" + i.ToString()), "checked", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.FunAddLink(PageHref, "PageNow=" + i.ToString()), "checked", "auto", "");
                         }
                         else
                         {
-                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.FunAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
                         }
                     }
                 }
@@ -253,7 +253,7 @@ namespace TalraRa.BeltedorModel
                     {
                         if (i <= PageCount)
                         {
-                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
+                            PageStr += HdhStruct.FunAnBackHrefCss(Gh, i.ToString(), AldaRaFun.FunAddLink(PageHref, "&PageNow=" + i.ToString()), "", "auto", "");
                         }
                         else
                         {
@@ -266,13 +266,13 @@ namespace TalraRa.BeltedorModel
                 //判断下一页
                 if (PageNow < PageCount)
                 {
-                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "下一页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + (PageNow + 1).ToString()), "", "auto", "");
+                    PageStr += HdhStruct.FunAnBackHrefCss(Gh, "下一页", AldaRaFun.FunAddLink(PageHref, "&PageNow=" + (PageNow + 1).ToString()), "", "auto", "");
                 }
                 else
                 {
                     PageStr += "<a>下一页</a>";
                 }
-                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "尾页", AldaRaFun.AldaRaAddLink(PageHref, "&PageNow=" + PageCount.ToString()), "", "auto", "");
+                PageStr += HdhStruct.FunAnBackHrefCss(Gh, "尾页", AldaRaFun.FunAddLink(PageHref, "&PageNow=" + PageCount.ToString()), "", "auto", "");
                 PageStr += "<a>" + PageNow + "/" + PageCount.ToString() + "[" + RecordAll + "]</a>";
                 PageStr += "</div>";
             }
@@ -415,7 +415,7 @@ namespace TalraRa.BeltedorModel
         /// </summary>
         public static string BeltedorGetSesAdmin()
         {
-            string session = AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin);
+            string session = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             if (session.Trim().Length < 1)
             {
                 session = AldaRaSub.AldaRaFun.AldaRaCookiesGet(AllVar.CokAdminSet, AllVar.CokAdminUse);
@@ -461,6 +461,51 @@ namespace TalraRa.BeltedorModel
             {
                 return false;
             }
+        }
+
+        // Forms without the request context, as the web pages call them.
+        public static bool FunAdminLogin()
+        {
+            return FunAdminLogin(HdhStruct.GhNow());
+        }
+
+        public static bool FunIsAdmin()
+        {
+            return FunIsAdmin(HdhStruct.GhNow());
+        }
+
+        public static string FunGetPage(int RecordAll, int PageSize, int PageNow, string PageHref)
+        {
+            return FunGetPage(HdhStruct.GhNow(), RecordAll, PageSize, PageNow, PageHref);
+        }
+
+        public static string BeltedorGetJtFileName(string Id)
+        {
+            return BeltedorGetJtFileName(Id, HdhStruct.GhNow());
+        }
+
+        /// <summary>
+        /// The template column of this visit, CallalorPcMb or CallalorSjMb, kept in the session
+        /// (SesGetPcSjDir). When the session has none yet, a "/m/" path picks the mobile column.
+        /// </summary>
+        public static string BeltedorSetPcSjMl()
+        {
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
+            {
+                string nowUrl = HttpContext.Current.Request.Url.ToString().Replace("://", "").Replace("/", "|");
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesGetPcSjDir, nowUrl.IndexOf("|m|") > 5 ? AllVar.SysGetSjDir : AllVar.SysGetPcDir);
+            }
+            return AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir);
+        }
+
+        /// <summary>
+        /// Stand-in: the visitor's province and city as JSON {"province":…,"city":…}. The
+        /// place lookup was an outside service that this build does not have (the label list marks
+        /// {garlevex:sheng}/{garlevex:shi} as removed), so both stay empty.
+        /// </summary>
+        public static string BeltedorGetCityInfo(string lx)
+        {
+            return "{\"province\":\"\",\"city\":\"\"}";
         }
     }
 }

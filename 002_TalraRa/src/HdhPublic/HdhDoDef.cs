@@ -16,7 +16,7 @@ namespace TalraRa.HdhPublic
         public static void AldaRaStart()
         {
 
-            bool rs = AldaRaData.TableIsExists(AllVar.SjkQz() + "CallalorHdh");
+            bool rs = AldaRaData.TableIsExists(AllVar.SjkQz() + "CallalorBeltedor");
 
 
             if (rs == false)
@@ -83,7 +83,7 @@ namespace TalraRa.HdhPublic
 
 
 
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Trim().Length < 1)
             {
 
                 mysql = "select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.HdhConectDsfdl + "'";
@@ -95,7 +95,7 @@ namespace TalraRa.HdhPublic
                 {
 
 
-                    mysql = "select CallalorYn,CallalorWbz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + HdhAllMk.QqDlbl + "' and CallalorLb=" + aldaRaDataType;
+                    mysql = "select CallalorYn,CallalorWbz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + aldaRaDataType;
 
                     using (DataTable dtTable = AldaRaData.GetDataTable(mysql))
                     {
@@ -116,7 +116,7 @@ namespace TalraRa.HdhPublic
                             AldaRaFun.AldaRaSetSesVal(AllVar.SesDsfdlId, hdhFenIdd);
                             AldaRaFun.AldaRaSetSesVal(AllVar.SesDsfdlKey, hdhFenKeyy);
 
-                            mysql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0].ToString().Replace("'", "''") + "'";
+                            mysql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0].ToString().Replace("'", "''") + "'";
 
 
 
@@ -143,7 +143,7 @@ namespace TalraRa.HdhPublic
                 if (!string.IsNullOrEmpty(hdhLrZhengshu))
                 {
 
-                    mysql = "select CallalorYn,CallalorWbz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + HdhAllMk.QqDlbl + "' and CallalorLb=" + hdhLrZhengshu;
+                    mysql = "select CallalorYn,CallalorWbz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + hdhLrZhengshu;
 
                     using (DataTable dtTable = AldaRaData.GetDataTable(mysql))
                     {
@@ -175,7 +175,7 @@ namespace TalraRa.HdhPublic
         }
 
 
-        public static void HdhRunIsStop(GetHdh Gh)
+        public static void HdhRunIsStop(GetBeltedor Gh)
         {  //限制站点关闭
 
 
@@ -184,7 +184,7 @@ namespace TalraRa.HdhPublic
 
             string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
 
-            string NewJym = AldaRaWeb.HdhGetMainDomain();
+            string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
 
             string strTitle = "高级功能使用需要授权";
@@ -232,7 +232,7 @@ namespace TalraRa.HdhPublic
         }
 
 
-        public static void HdhOaRunIsStop(GetHdh Gh) {
+        public static void HdhOaRunIsStop(GetBeltedor Gh) {
 
 
 
@@ -248,7 +248,7 @@ namespace TalraRa.HdhPublic
 
             string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
 
-            string NewJym = AldaRaWeb.HdhGetMainDomain();
+            string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
 
             string strTitle = string.Format( "客户总数超过{0}人，需要对域名授权。", AllVar.AldaraCustomerFreeTotal);
@@ -302,12 +302,12 @@ namespace TalraRa.HdhPublic
         public static void HdhRunIsOk(string NewJym,string strTitle="")
         {
 
-            string mycdkey = AldaRaRsa.HdhJmEncrypt(NewJym, AllVar.HdhJmKey);
+            string mycdkey = AldaRaRsa.BeltedorJmEncrypt(NewJym, AllVar.HdhJmKey);
 
             int rs = AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYmrz where HdhRegCode='" + mycdkey + "'");
 
 
-            mycdkey = AldaRaRsa.HdhJmEncrypt(DateTime.Now.ToString()+"|"+ NewJym + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
+            mycdkey = AldaRaRsa.BeltedorJmEncrypt(DateTime.Now.ToString()+"|"+ NewJym + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
 
             if (rs == 0)
             {
@@ -406,7 +406,7 @@ namespace TalraRa.HdhPublic
 
         #region 域名相关
 
-        public static string HdhRunIsOk(string CallalorLr, GetHdh Gh)
+        public static string HdhRunIsOk(string CallalorLr, GetBeltedor Gh)
         {  
 
             bool rs = false;
@@ -414,7 +414,7 @@ namespace TalraRa.HdhPublic
 
             string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
 
-            string NewJym = AldaRaWeb.HdhGetMainDomain();
+            string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
 
             string mycdkey = "";
@@ -458,12 +458,12 @@ namespace TalraRa.HdhPublic
             if (rs && NewJym.Split('.')[0] != "192")
             {
 
-                mycdkey = AldaRaRsa.HdhJmEncrypt(NewJym, AllVar.HdhJmKey);
+                mycdkey = AldaRaRsa.BeltedorJmEncrypt(NewJym, AllVar.HdhJmKey);
 
                 myrs = AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYmrz where HdhRegCode='" + mycdkey + "'");
 
 
-                mycdkey = AldaRaRsa.HdhJmEncrypt(DateTime.Now.ToString() + "|" + NewJym + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
+                mycdkey = AldaRaRsa.BeltedorJmEncrypt(DateTime.Now.ToString() + "|" + NewJym + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
 
                 if (myrs == 0)
                 {
@@ -515,6 +515,14 @@ namespace TalraRa.HdhPublic
 
 
 
+
+        /// <summary>
+        /// The main domain of this request, as the domain checks above read it.
+        /// </summary>
+        public static string GetMainCom()
+        {
+            return AldaRaWeb.BeltedorGetMainDomain();
+        }
 
         #endregion
 

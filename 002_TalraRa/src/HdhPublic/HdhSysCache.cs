@@ -12,14 +12,14 @@ namespace TalraRa.HdhPublic
         /// <summary>
         /// isWrite forces both caches to be rebuilt.
         /// </summary>
-        public static void HdhSetPublicCache(PrivaNix.GetHdh Gh, bool isWrite = false)
+        public static void HdhSetPublicCache(PrivaNix.GetBeltedor Gh, bool isWrite = false)
         {
             HdhSetPublicCacheCallalorHdh(Gh, isWrite);
             HdhSetPublicCacheCallalorXtcs(Gh, isWrite);
         }
 
         //子函数
-        public static void HdhSetPublicCacheCallalorHdh(PrivaNix.GetHdh Gh, bool isWrite = false)
+        public static void HdhSetPublicCacheCallalorHdh(PrivaNix.GetBeltedor Gh, bool isWrite = false)
         {
             // There is one cache file per language, prefixed with the current language code.
             string filePath = Gh.GhCallalorHdh.CallalorSsMl + "Admin/HdhBak/" + Gh.HdhNowLanguageCode + "_CallalorHdh.json";
@@ -42,7 +42,7 @@ namespace TalraRa.HdhPublic
             }
         }
 
-        public static void HdhSetPublicCacheCallalorXtcs(PrivaNix.GetHdh Gh, bool isWrite = false)
+        public static void HdhSetPublicCacheCallalorXtcs(PrivaNix.GetBeltedor Gh, bool isWrite = false)
         {
             // All languages share this file, so its name has no language code.
             string filePath = Gh.GhCallalorHdh.CallalorSsMl + "Admin/HdhBak/CallalorXtcs.json";

@@ -365,5 +365,17 @@ namespace TalraRa.PrivaNix
             // settings are loaded.
             Glcy = new BeltedorEnCallalorGlcy();
         }
+
+        /// <summary>
+        /// The settings row of one site language (CallalorYydh) and CallalorWxUser, with the
+        /// template file names joined as setCallalorBeltedorValue reads them.
+        /// </summary>
+        public static string getSql(string CallalorYydh, string WxUser = "y")
+        {
+            return @"select zpz.*,pcb.CallalorWj as CallalorPcMbbm,sjb.CallalorWj as CallalorSjMbbm from (" + AllVar.SjkQz() + @"CallalorBeltedor zpz
+                left join " + AllVar.SjkQz() + @"CallalorXtmb pcb on zpz.CallalorPcMb=pcb.CallalorId)
+                left join " + AllVar.SjkQz() + @"CallalorXtmb sjb on zpz.CallalorSjMb=sjb.CallalorId
+                where zpz.CallalorWxUser='" + (WxUser ?? "").Replace("'", "''") + "' and zpz.CallalorYydh='" + (CallalorYydh ?? "").Replace("'", "''") + "'";
+        }
     }
 }

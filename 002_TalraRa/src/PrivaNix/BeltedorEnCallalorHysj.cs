@@ -181,10 +181,10 @@ namespace TalraRa.PrivaNix
                 //--获取会员类
                 if (HyCallalorYh.Trim().Length == 0)
                 {
-                    HyCallalorYh = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
+                    HyCallalorYh = AldaRaFun.FunGetSesVal(AllVar.SesMem);
                 }
-                BeltedorEnCallalorHysj hehys = HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)) ? AldaRaFun.AldaRaGetSesValObject<BeltedorEnCallalorHysj>(AllVar.SesMemBeltedorEnCallalorHysj) : null;
-                if (hehys == null || !HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)))
+                BeltedorEnCallalorHysj hehys = HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem)) ? AldaRaFun.AldaRaGetSesValObject<BeltedorEnCallalorHysj>(AllVar.SesMemBeltedorEnCallalorHysj) : null;
+                if (hehys == null || !HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem)))
                 {
                     hehys = new BeltedorEnCallalorHysj();
                     if (HyCallalorYh.Trim().Length > 1)
@@ -249,7 +249,7 @@ namespace TalraRa.PrivaNix
                                 }
                                 hehys.CallalorHyGwzk = (Convert.ToDouble(hehys.CallalorHyGwzk) / 100).ToString();
                                 //--缓存对象
-                                if (HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)))
+                                if (HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem)))
                                 {
                                     AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, hehys);
                                 }

@@ -143,7 +143,7 @@ namespace TalraRa.PrivaNix
                     // This selects the siblings under the target parent: the parent's length plus
                     // 3, with the parent as a prefix. An empty parent drops the prefix test and
                     // selects top-level codes. Descending order puts the highest code first.
-                    sqlcmd = "select CallalorJgbm from " + AllVar.SjkQz() + "CallalorZzjg where " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorJgbm)=" + (h.AldaraJgbm.Length + 3).ToString() + ((h.AldaraJgbm.Length + 3).Equals(3) ? "" : " and " + BeltedorSqlAcsFun.HdhGetSomeString() + "(CallalorJgbm,1," + h.AldaraJgbm.Length.ToString() + ")='" + SqlStr(h.AldaraJgbm) + "'") + " order by CallalorJgbm desc ";
+                    sqlcmd = "select CallalorJgbm from " + AllVar.SjkQz() + "CallalorZzjg where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorJgbm)=" + (h.AldaraJgbm.Length + 3).ToString() + ((h.AldaraJgbm.Length + 3).Equals(3) ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorJgbm,1," + h.AldaraJgbm.Length.ToString() + ")='" + SqlStr(h.AldaraJgbm) + "'") + " order by CallalorJgbm desc ";
                     jgbm = AldaRaData.GetFieldValue(sqlcmd, "CallalorJgbm");
                     if (jgbm.Trim().Length.Equals(0))
                     {
@@ -162,7 +162,7 @@ namespace TalraRa.PrivaNix
                     // digits. For example, with old code "100101" and new code "102100", row
                     // "100101100" becomes "102100100". The WHERE clause matches the record itself
                     // and every code below it.
-                    sqlcmd= "update " + AllVar.SjkQz() + "CallalorZzjg set CallalorJgbm=Replace('aldara'+CallalorJgbm,'aldara" + SqlStr(h.CallalorJgbm) + "','" + SqlStr(jgbm) + "')  where " +BeltedorSqlAcsFun.HdhGetSomeString() +"(CallalorJgbm,1,"+ h.CallalorJgbm.Length.ToString() +")='" + SqlStr(h.CallalorJgbm) + "'";
+                    sqlcmd= "update " + AllVar.SjkQz() + "CallalorZzjg set CallalorJgbm=Replace('aldara'+CallalorJgbm,'aldara" + SqlStr(h.CallalorJgbm) + "','" + SqlStr(jgbm) + "')  where " +HdhSqlAcsFun.HdhGetSomeString() +"(CallalorJgbm,1,"+ h.CallalorJgbm.Length.ToString() +")='" + SqlStr(h.CallalorJgbm) + "'";
                     ListSql.Add(sqlcmd);
                 }
                 else
@@ -195,7 +195,7 @@ namespace TalraRa.PrivaNix
             // Only a blank code leads to an insert. A caller-supplied code returns 0.
             if (h.CallalorJgbm.Trim().Length.Equals(0))
             {
-                sqlcmd = "select CallalorJgbm from " + AllVar.SjkQz() + "CallalorZzjg where " + BeltedorSqlAcsFun.HdhGetStringLong() +"(CallalorJgbm)="+ (h.AldaraJgbm.Length + 3).ToString() + ((h.AldaraJgbm.Length + 3).Equals(3) ? "" : " and " + BeltedorSqlAcsFun.HdhGetSomeString() +"(CallalorJgbm,1," + h.AldaraJgbm.Length.ToString() + ")='" + SqlStr(h.AldaraJgbm) + "'") + " order by CallalorJgbm desc ";
+                sqlcmd = "select CallalorJgbm from " + AllVar.SjkQz() + "CallalorZzjg where " + HdhSqlAcsFun.HdhGetStringLong() +"(CallalorJgbm)="+ (h.AldaraJgbm.Length + 3).ToString() + ((h.AldaraJgbm.Length + 3).Equals(3) ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() +"(CallalorJgbm,1," + h.AldaraJgbm.Length.ToString() + ")='" + SqlStr(h.AldaraJgbm) + "'") + " order by CallalorJgbm desc ";
                 string jgbm = AldaRaData.GetFieldValue(sqlcmd, "CallalorJgbm");
                 if (jgbm.Trim().Length.Equals(0))
                 {
@@ -227,7 +227,7 @@ namespace TalraRa.PrivaNix
                 else
                 {
                     // A top-level code is the largest three-character code plus one.
-                    sqlcmd = "select Max(CallalorJgbm) aaa from " + AllVar.SjkQz() + "CallalorZzjg where " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorJgbm)=3 ";
+                    sqlcmd = "select Max(CallalorJgbm) aaa from " + AllVar.SjkQz() + "CallalorZzjg where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorJgbm)=3 ";
                     h.CallalorJgbm = (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlcmd, "aaa")) + 1).ToString();
                     sqlcmd = @"insert into " + AllVar.SjkQz() + @"CallalorZzjg
                         (CallalorJgbm,CallalorJgmc,CallalorJgsx,CallalorLxr,CallalorLxdh)

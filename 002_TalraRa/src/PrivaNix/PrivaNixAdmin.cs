@@ -55,6 +55,8 @@ namespace TalraRa.PrivaNix
         public string CallalorBmmc { get; set; }
         public string CallalorWdmc { get; set; }
         public string BeltedorGetAdminRole { get; set; }
+        public int Khslxz { get; set; }
+        public int Ygtcbl { get; set; }
 
     
         public BeltedorEnCallalorGlcy()
@@ -103,6 +105,8 @@ namespace TalraRa.PrivaNix
             CallalorBmmc = "";
             CallalorWdmc = "";
             BeltedorGetAdminRole = "";
+            Khslxz = 0;
+            Ygtcbl = 0;
         }
         public static string getSql(string strCondition = "")
         {
@@ -121,7 +125,7 @@ namespace TalraRa.PrivaNix
         public void setValue(string IdAdmin = "", string FieldName = "Admin")
         {
             string IdNow, strSql;
-            IdNow = AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin);
+            IdNow = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
 
             if (IdAdmin.Trim().Length.Equals(0))
             {
@@ -322,6 +326,8 @@ namespace TalraRa.PrivaNix
             Lzrq = AldaRaFun.AldaRaObjectToString(Dr["Lzrq"]);
             CallalorBmmc = AldaRaFun.AldaRaObjectToString(Dr["CallalorBmmc"]);
             CallalorWdmc = AldaRaFun.AldaRaObjectToString(Dr["CallalorWdmc"]);
+            Khslxz = AldaRaFun.AldaRaGetNum(Dr["Khslxz"]);
+            Ygtcbl = AldaRaFun.AldaRaGetNum(Dr["Ygtcbl"]);
         }
         public void requestValue()
         {
@@ -373,6 +379,8 @@ namespace TalraRa.PrivaNix
             Jbgz = AldaRaFun.AldaRaGetDoubleAll(AldaRaFun.AldaRaRequest("Jbgz"));
             Rzrq = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaRequest("Rzrq"));
             Lzrq = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaRequest("Lzrq"));
+            Khslxz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Khslxz"));
+            Ygtcbl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Ygtcbl"));
         }
     }
     public class BeltedorEnCallalorGljs

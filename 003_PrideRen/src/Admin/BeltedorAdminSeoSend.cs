@@ -144,7 +144,7 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("参数错误或没有设置接口数据！");
+                        AldaRaFun.FunHistoryBack("参数错误或没有设置接口数据！");
                     }
                     break;
                 case "sendindex":
@@ -281,11 +281,11 @@ namespace PrideRen.Admin
                     int Yccg = den.updateValue(den);
                     if (Yccg.Equals(0))
                     {
-                        AldaRaFun.AldaRaErrorToBack("接口配置失败！");
+                        AldaRaFun.FunHistoryBack("接口配置失败！");
                     }
                     else
                     {
-                        AldaRaFun.AldaRaPromptBox("接口配置成功！", "hdhadmin.aspx?CallalorKenbest=" + Hegr.CallalorKenbest);
+                        AldaRaFun.FunTsxx("接口配置成功！", "hdhadmin.aspx?CallalorKenbest=" + Hegr.CallalorKenbest);
                     }
                     break;
                 default:
@@ -632,7 +632,7 @@ function CancelSendBaidu(bl){
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("参数错误或没有设置接口数据！");
+                        AldaRaFun.FunHistoryBack("参数错误或没有设置接口数据！");
                     }
                     break;
                 case "sendindex":
@@ -683,7 +683,7 @@ function CancelSendBaidu(bl){
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("参数错误或没有设置接口数据！");
+                        AldaRaFun.FunHistoryBack("参数错误或没有设置接口数据！");
                     }
                     break;
                 case "sendlm":
@@ -747,7 +747,7 @@ function CancelSendBaidu(bl){
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("参数错误或没有设置接口数据！");
+                        AldaRaFun.FunHistoryBack("参数错误或没有设置接口数据！");
                     }
                     break;
                 case "modiok":
@@ -756,11 +756,11 @@ function CancelSendBaidu(bl){
                     int Yccg = den.updateValue(den);
                     if (Yccg.Equals(0))
                     {
-                        AldaRaFun.AldaRaErrorToBack("接口配置失败！");
+                        AldaRaFun.FunHistoryBack("接口配置失败！");
                     }
                     else
                     {
-                        AldaRaFun.AldaRaPromptBox("接口配置成功！", "hdhadmin.aspx?CallalorKenbest=" + Hegr.CallalorKenbest);
+                        AldaRaFun.FunTsxx("接口配置成功！", "hdhadmin.aspx?CallalorKenbest=" + Hegr.CallalorKenbest);
                     }
                     break;
                 default:

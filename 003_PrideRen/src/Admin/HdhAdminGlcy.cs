@@ -48,7 +48,7 @@ namespace PrideRen.Admin
 					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
                         int admin_qz = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
-                        AldaRaSafe.OutFeiFa( id,"");
+                        websafe.OutFeiFa( id,"");
                         intid = AldaRaFun.AldaRaGetNum( id);
                         strid = intid.ToString();
                         BeltedorEnCallalorGlcy tm1 = new BeltedorEnCallalorGlcy();
@@ -100,7 +100,7 @@ namespace PrideRen.Admin
                         if( intid > 0 ){
                             sql = "select count(id) from " + AllVar.SjkQz() + "CallalorGlcy where id=" + strid;
                             if( AldaRaData.CountCmd( sql ) == 0 ){
-                                AldaRaFun.AldaRaErrorToBack(HdhCw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(HdhCw.Error_Czcw);
                             }
                             sql = "select adminuser from " + AllVar.SjkQz() + "CallalorGlcy where id=" + strid;
                             strjs = AldaRaData.GetFieldValue( sql, "adminuser" );
@@ -144,7 +144,7 @@ namespace PrideRen.Admin
                         }
                         str.Append(HdhStruct.BtnSubHide("JcYn", tm1.JcYn.ToString(), ""));
                         //当前登录的管理员不能修改自己的权限
-                        if( AldaRaFun.AldaRaGetSesVal(AllVar.AdminName) == strjs ){
+                        if( AldaRaFun.FunGetSesVal(AllVar.AdminName) == strjs ){
                             str.Append("<input type='hidden' name='Admin_Qx' value='" + tm1.Admin_Qx.ToString() + "'>\n");
                             str.Append(HdhStruct.BtnSubHide("QyYn", tm1.QyYn.ToString(), ""));
                         }else{
@@ -348,9 +348,9 @@ namespace PrideRen.Admin
 						}
 						strLb = "0";
 						strsmdz = "0";
-						AldaRaSafe.OutFeiFa( tm.AdminUser, "" );
-						AldaRaSafe.OutFeiFa( tm.Admin_Qx.ToString(), "" );
-						AldaRaSafe.OutFeiFa( id, "" );
+						websafe.OutFeiFa( tm.AdminUser, "" );
+						websafe.OutFeiFa( tm.Admin_Qx.ToString(), "" );
+						websafe.OutFeiFa( id, "" );
 						intid = AldaRaFun.AldaRaGetNum( id);
 						strid = intid.ToString();
 						//检查权限值
@@ -360,7 +360,7 @@ namespace PrideRen.Admin
 						if( intid > 0 ){
 							sql = "select count(admin) from " + AllVar.SjkQz() +"CallalorGlcy where id=" + strid;
 							if( AldaRaData.CountCmd( sql ) == 0 ){
-								AldaRaFun.AldaRaErrorToBack(HdhCw.Error_Czcw);
+								AldaRaFun.FunHistoryBack(HdhCw.Error_Czcw);
 							}
 							Hdt = Enum.GetName( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx.ToString() ) );
 							sql = "select admin from " + AllVar.SjkQz() +"CallalorGlcy where id=" + tm.Id;
@@ -381,7 +381,7 @@ namespace PrideRen.Admin
 							tm.Pwd = AldaRaFun.AldaRaGetMd5( tm.Pwd );
 							sql = "select count(1) from " + AllVar.SjkQz() +"CallalorHysj Where CallalorUser='" + HdhSqlStr(tm.AdminUser) + "'";
 							if( AldaRaData.CountCmd( sql ) > 0 ){
-								AldaRaFun.AldaRaErrorToBack("该管理员已经存在，请不要重复建立管理员！");
+								AldaRaFun.FunHistoryBack("该管理员已经存在，请不要重复建立管理员！");
 							}
                             strjs = "HT" + AldaRaFun.AldaRaGetDateToString(3, 3);
 							sql = "select count(1) from " + AllVar.SjkQz() +"CallalorHysj Where CallalorYh='" + strjs + "'";
@@ -391,7 +391,7 @@ namespace PrideRen.Admin
 							}
 							sql = "select count(1) from " + AllVar.SjkQz() +"CallalorGlcy where adminuser='" + HdhSqlStr(tm.AdminUser) + "'";
 							if( AldaRaData.CountCmd( sql ) > 0 ){
-								AldaRaFun.AldaRaErrorToBack("该管理员已经存在，请不要重复建立管理员！");
+								AldaRaFun.FunHistoryBack("该管理员已经存在，请不要重复建立管理员！");
 							}
 							Hdt = Enum.GetName( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGllx ), AldaRaFun.AldaRaGetNum( tm.Admin_Qx ) );
 							sql = "insert into " + AllVar.SjkQz() +"CallalorGlcy (\r\n                            admin,adminuser,pwd,admin_qx,admin_sm,admin_xm,CallalorSsfj,Dlcs,Glfw,Jsid\r\n                            ,Xb,Zjhm,Zjdqrq,Csrq,Rzzt,Lxdh,Xl,Yjlxr,Yjlxdh,Gh,Gzdh,Wxh,Qqh,Gzkzh,Gzkkhh\r\n                                ,Sspm,Khslxz,Ygtcbl\r\n                            ) \r\n                            values\r\n                            (\r\n                            '" + strjs + "','" + HdhSqlStr(tm.AdminUser) + "','" + tm.Pwd + "',"+ tm.Admin_Qx +",'" + Hdt + "','" + HdhSqlStr(tm.Admin_Xm) + "'," + tm.CallalorSsfj + ",0," + tm.Glfw + "," + (tm.Admin_Qx.ToString().Equals("2") ? intjsid : 0) + "\r\n                            ," + tm.Xb + ",'" + HdhSqlStr(tm.Zjhm) + "','" + HdhSqlStr(tm.Zjdqrq) + "','" + HdhSqlStr(tm.Csrq) + "'," + tm.Rzzt + ",'" + HdhSqlStr(tm.Lxdh) + "','" + tm.Xl + "','" + HdhSqlStr(tm.Yjlxr) + "','" + HdhSqlStr(tm.Yjlxdh) + "','" + HdhSqlStr(tm.Gh) + "','" + HdhSqlStr(tm.Gzdh) + "','" + HdhSqlStr(tm.Wxh) + "','" + HdhSqlStr(tm.Qqh) + "','" + HdhSqlStr(tm.Gzkzh) + "','" + HdhSqlStr(tm.Gzkkhh) + "'\r\n                                ," + tm.Sspm + " ," + tm.Khslxz + " ," + tm.Ygtcbl + "\r\n                            )";
@@ -457,7 +457,7 @@ namespace PrideRen.Admin
 						//------------------------
 						AldaRaVoid.AldaRaParentReload( "保存成功！", "" ,"parent");
 					}else{
-						AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+						AldaRaFun.FunHistoryBack("没有操作权限！");
 					}
                     break;
 
@@ -515,7 +515,7 @@ namespace PrideRen.Admin
                     //-检查是否是体验帐号
                     if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                         break;
                     }
                     tyn = AllVar.DVarSpace + " where admin_qx>0  order by id desc";
@@ -532,7 +532,7 @@ namespace PrideRen.Admin
 
                     }
                     AldaRaData.ExecuteMoreCmd(strsql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=bqsz");
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=bqsz");
                     break;
 
                 case "bmgl":
@@ -550,20 +550,20 @@ namespace PrideRen.Admin
 					TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemo(Gh,"");
 					if( Gh.HdhGetAdminRoleIsOk(Gh,"sqygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
-						AldaRaSafe.OutFeiFa( id, "" );
+						websafe.OutFeiFa( id, "" );
 						strid = AldaRaFun.AldaRaGetNum( id ).ToString();
 						sql = "select admin from " + AllVar.SjkQz() +"CallalorGlcy where id=" + strid;
 						strjs = AldaRaData.GetFieldValue( sql,"admin" );
-						if( strjs == AldaRaFun.AldaRaGetSesVal(AllVar.AdminName) ){
-							AldaRaFun.AldaRaErrorToBack(HdhCw.Error_Sccw);
+						if( strjs == AldaRaFun.FunGetSesVal(AllVar.AdminName) ){
+							AldaRaFun.FunHistoryBack(HdhCw.Error_Sccw);
 						}
                         sql = "delete from " + AllVar.SjkQz() +"CallalorGlqx where CallalorGly='" + strjs + "'";
                         AldaRaData.ExecuteCmd( sql );
                         sql = "delete from " + AllVar.SjkQz() +"CallalorGlcy where id=" + strid;
 						AldaRaData.ExecuteCmd( sql );
-						AldaRaFun.AldaRaPromptBox( BeltedorAllTs.Tsxx_Czcg, gourl );
+						AldaRaFun.FunTsxx( BeltedorAllTs.Tsxx_Czcg, gourl );
 					}else{
-						AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+						AldaRaFun.FunHistoryBack("没有操作权限！");
 					}
                     break;
 
@@ -571,7 +571,7 @@ namespace PrideRen.Admin
                     //-检查是否是体验帐号
                     if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                         break;
                     }
                     tyn = AllVar.DVarSpace + " where admin_qx>0  order by id desc";
@@ -587,7 +587,7 @@ namespace PrideRen.Admin
                         }
                     }
                     AldaRaData.ExecuteMoreCmd(strsql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=set");
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, gourl + "&CallalorType=set");
                     break;
 
 				//员工列表
@@ -715,7 +715,7 @@ namespace PrideRen.Admin
 					tyn = "select  id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId from   " + AllVar.SjkQz() +"CallalorGlcy   " + tyn + "  order by id asc";
 					//判断是否是超级管理员
 					if( TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx() > 1 ){
-						tyn = "select  \r\n                        id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId \r\n                        from   " + AllVar.SjkQz() +"CallalorGlcy where  adminuser='" + HdhSqlStr(AldaRaFun.AldaRaGetSesVal(AllVar.AdminName)) + "' order by id asc";
+						tyn = "select  \r\n                        id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId \r\n                        from   " + AllVar.SjkQz() +"CallalorGlcy where  adminuser='" + HdhSqlStr(AldaRaFun.FunGetSesVal(AllVar.AdminName)) + "' order by id asc";
 					}
 															
 					using (DataTable dt = AldaRaData.GetDataTable(tyn))

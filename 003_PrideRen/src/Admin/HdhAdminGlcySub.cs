@@ -40,16 +40,16 @@ namespace PrideRen.Admin
                         }
                         if (IntReturn > 0)
                         {
-                            AldaRaFun.AldaRaPromptBox("删除成功！", AdminHref);
+                            AldaRaFun.FunTsxx("删除成功！", AdminHref);
                         }
                         else
                         {
-                            AldaRaFun.AldaRaErrorToBack("删除失败！请检查是否有下级部门或员工或客户！");
+                            AldaRaFun.FunHistoryBack("删除失败！请检查是否有下级部门或员工或客户！");
                         }
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                     }
                     break;
                 case "addok":
@@ -76,7 +76,7 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                     }
                     break;
                 case "add"://添加下级节点
@@ -197,17 +197,17 @@ namespace PrideRen.Admin
                         SqlListStr.Add(SqlEnStr);
                         if (AldaRaData.ExecuteMoreCmd(SqlListStr) > 0)
                         {
-                            AldaRaFun.AldaRaPromptBox("删除成功！", AdminHref);
+                            AldaRaFun.FunTsxx("删除成功！", AdminHref);
                         }
                         else
                         {
-                            AldaRaFun.AldaRaErrorToBack("删除失败！");
+                            AldaRaFun.FunHistoryBack("删除失败！");
                         }
 
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                     }
                     break;
                 case "addok":
@@ -234,7 +234,7 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                     }
                     break;
                 case "add":
@@ -313,7 +313,7 @@ namespace PrideRen.Admin
                         string EnLbStr = AldaRaFun.AldaRaRequest("CallalorLb", 0);
                         if (AldaRaFun.AldaRaGetNum(EnLbStr).Equals(0))
                         {
-                            AldaRaFun.AldaRaErrorToBack("角色ID错误！");
+                            AldaRaFun.FunHistoryBack("角色ID错误！");
                         }
                         else
                         {
@@ -341,17 +341,17 @@ namespace PrideRen.Admin
 
                                     if (AldaRaData.ExecuteMoreCmd(SqlListStr) > 0)
                                     {
-                                        AldaRaFun.AldaRaPromptBox("角色设置成功！", Hegr.AdminHref + "&CallalorLb=" + EnLbStr + "");
+                                        AldaRaFun.FunTsxx("角色设置成功！", Hegr.AdminHref + "&CallalorLb=" + EnLbStr + "");
                                     }
                                     else
                                     {
-                                        AldaRaFun.AldaRaErrorToBack("角色处理错误！");
+                                        AldaRaFun.FunHistoryBack("角色处理错误！");
                                     }
                                     AldaRaFun.AldaRaOver(EnLbStr + "<br>" + QxStr);
                                 }
                                 else
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("参数错误！");
+                                    AldaRaFun.FunHistoryBack("参数错误！");
                                 }
                             }
                             catch
@@ -362,7 +362,7 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有操作权限！");
+                        AldaRaFun.FunHistoryBack("没有操作权限！");
                     }
                     break;
                 default:

@@ -43,17 +43,17 @@ namespace PrideRen.Admin
                         if (HdhidNumber > 0)
                         {
                             TalraRa.BeltedorDataProcess.BeltedorWriteLog(Gh, 10.ToString(), hdhrz, "", "0");
-                            AldaRaSub.AldaRaFun.AldaRaPromptBox("删除成功！", AdminHref);
+                            AldaRaSub.AldaRaFun.FunTsxx("删除成功！", AdminHref);
 
                         }
                         else
                         {
-                            AldaRaSub.AldaRaFun.AldaRaErrorToBack("删除失败！请检查是否有下级或产品档案！");
+                            AldaRaSub.AldaRaFun.FunHistoryBack("删除失败！请检查是否有下级或产品档案！");
                         }
                     }
                     else
                     {
-                        AldaRaSub.AldaRaFun.AldaRaErrorToBack("删除失败！没有【产品档案中=>产品分类管理】的权限！");
+                        AldaRaSub.AldaRaFun.FunHistoryBack("删除失败！没有【产品档案中=>产品分类管理】的权限！");
                     }
                     break;
                 case "addok":
@@ -91,7 +91,7 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        AldaRaSub.AldaRaFun.AldaRaErrorToBack("新增或修改失败！没有【产品档案中=>产品分类管理】的权限！");
+                        AldaRaSub.AldaRaFun.FunHistoryBack("新增或修改失败！没有【产品档案中=>产品分类管理】的权限！");
                     }
                     break;
                 case "add":

@@ -41,20 +41,20 @@ namespace PrideRen.Admin
                        select 
                          '" + jym + "'||'" + ssMl + @"'||lm.CallalorMlm||'/index.html' loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          '" + jym + "'||'" + ssMl + @"'||yj.CallalorMlm||'/'||lm.CallalorMlm||'/index.html' loc,'0.60' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
                         left join " + AllVar.SjkQz() + @"CallalorWzlm yj on lm.CallalorLb=yj.CallalorId
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'html/'||REPLACE(cast(lm.CallalorSj as text),'-','')||'/'||cast(lm.CallalorId  as text)||'.html' loc,'0.60' priority,cast(lm.CallalorSj as text) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by Random()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -66,21 +66,21 @@ namespace PrideRen.Admin
                        select 
                          '" + jym + "'+'" + ssMl + @"'+lm.CallalorMlm+'/index.html' loc,'0.80' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          '" + jym + "'+'" + ssMl + @"'+yj.CallalorMlm+'/'+lm.CallalorMlm+'/index.html' loc,'0.60' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
                         left join " + AllVar.SjkQz() + @"CallalorWzlm yj on lm.CallalorLb=yj.CallalorId
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          --zz.CallalorJym+zz.CallalorSsMl+'html/'+REPLACE(CONVERT(varchar(10),lm.CallalorSj,120),'-','')+'/'+CONVERT(varchar,lm.CallalorId)+'.html' loc,'0.60' priority,CONVERT(varchar(16),lm.CallalorSj,120) lastmod,'daily' changefreq 
                           '" + jym + "'+'" + ssMl + @"'+'html/'+REPLACE(CONVERT(varchar(10),lm.CallalorSj,120),'-','')+'/'+CONVERT(varchar,lm.CallalorId)+'.html' loc,'0.60' priority,CONVERT(varchar(16),lm.CallalorSj,120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -100,19 +100,19 @@ namespace PrideRen.Admin
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx/dyj'||cast(lm.CallalorId as text) loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx/dej'||cast(lm.CallalorId as text) loc,'0.60' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx/did'||cast(lm.CallalorId as text) loc,'0.60' priority,cast(lm.CallalorSj as text) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by RanDom()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -124,19 +124,19 @@ namespace PrideRen.Admin
                         select 
                          '" + jym + "'+'" + ssMl + @"'+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc,'0.80' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          '" + jym + "'+'" + ssMl + @"'+'default.aspx/dej'+CONVERT(varchar,lm.CallalorId) loc,'0.60' priority,CONVERT(varchar(16),"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          '" + jym + "'+'" + ssMl + @"'+'default.aspx/did'+CONVERT(varchar,lm.CallalorId) loc,'0.60' priority,CONVERT(varchar(16),lm.CallalorSj,120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -154,19 +154,19 @@ namespace PrideRen.Admin
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx?dyj='||cast(lm.CallalorId as text) loc,'0.80' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx?dej='||cast(lm.CallalorId as text) loc,'0.60' priority,"+TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh)+@" lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          '" + jym + "'||'" + ssMl + @"'||'default.aspx?did='||cast(lm.CallalorId as text) loc,'0.60' priority,cast(lm.CallalorSj as text) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        --left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        --left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by Random()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -178,19 +178,19 @@ namespace PrideRen.Admin
                         select 
                          zz.CallalorJym+zz.CallalorSsMl+'default.aspx?dyj='+CONVERT(varchar,lm.CallalorId) loc,'0.80' priority,CONVERT(varchar(16)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0  and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union 
                         select 
                          zz.CallalorJym+zz.CallalorSsMl+'default.aspx?dej='+CONVERT(varchar,lm.CallalorId) loc,'0.60' priority,CONVERT(varchar(16)," + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlm lm
-                        left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null) and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         union
                         select 
                          zz.CallalorJym+zz.CallalorSsMl+'default.aspx?did='+CONVERT(varchar,lm.CallalorId) loc,'0.60' priority,CONVERT(varchar(16),lm.CallalorSj,120) lastmod,'daily' changefreq 
                         from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                        left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+                        left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
                         where lm.CallalorLmh>0 and lm.CallalorYn='y' and "+TalraRa.HdhSqlAcsFun.HdhGetStringLong()+@"("+cssj+@")>5
                         )aa order by NEWID()
                         "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -213,19 +213,19 @@ select "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorM
 select 
  'default.aspx?dyj='||cast(lm.CallalorId as text) loc
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union 
 select 
  'default.aspx?dej='||cast(lm.CallalorId as text) loc
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select 
  'default.aspx?did='||cast(lm.CallalorId  as text) loc
 from " + AllVar.SjkQz() + @"CallalorWzlr lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorLmh>0 and lm.CallalorYn='y'
 )abc order by random()
 "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -238,21 +238,21 @@ select
  --zz.CallalorJym+zz.CallalorSsMl+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc
  'default.aspx?dyj='+CONVERT(varchar,lm.CallalorId) loc
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union 
 select 
  --zz.CallalorJym+zz.CallalorSsMl+'default.aspx/dej'+CONVERT(varchar,lm.CallalorId) loc
  'default.aspx?dej='+CONVERT(varchar,lm.CallalorId) loc
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select 
  --zz.CallalorJym+zz.CallalorSsMl+'default.aspx/did'+CONVERT(varchar,lm.CallalorId) loc
  'default.aspx?did='+CONVERT(varchar,lm.CallalorId) loc
 from " + AllVar.SjkQz() + @"CallalorWzlr lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser='y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
 where lm.CallalorLmh>0 and lm.CallalorYn='y'
 )abc order by newid()
 "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -278,19 +278,19 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     select 
                      'default.aspx?dyj='||cast(lm.CallalorId as text) loc
                     from "+AllVar.SjkQz()+@"CallalorWzlm lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
                     union 
                     select 
                      'default.aspx?dej='||cast(lm.CallalorId as text) loc
                     from "+AllVar.SjkQz()+@"CallalorWzlm lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
                     union
                     select 
                      'default.aspx?did='||cast(lm.CallalorId as text) loc
                     from "+AllVar.SjkQz()+@"CallalorWzlr lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     )abc order by Random()
                     "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -303,21 +303,21 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                      --'Allow:'+zz.CallalorSsMl+'default.aspx/dyj'+CONVERT(varchar,lm.CallalorId) loc
                      'default.aspx?dyj='+CONVERT(varchar,lm.CallalorId) loc
                     from "+AllVar.SjkQz()+@"CallalorWzlm lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb=0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
                     union 
                     select 
                      --'Allow:'+zz.CallalorSsMl+'default.aspx/dej'+CONVERT(varchar,lm.CallalorId) loc
                      'default.aspx?dej='+CONVERT(varchar,lm.CallalorId) loc
                     from "+AllVar.SjkQz()+@"CallalorWzlm lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorYymx=1 and lm.CallalorYn='y' and lm.CallalorLb>0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
                     union
                     select 
                      --'Allow:'+zz.CallalorSsMl+'default.aspx/did'+CONVERT(varchar,lm.CallalorId) loc
                      'default.aspx?did='+CONVERT(varchar,lm.CallalorId) loc
                     from " + AllVar.SjkQz() + @"CallalorWzlr lm
-                    left join "+AllVar.SjkQz()+@"CallalorHdh zz on zz.CallalorWxUser='y'
+                    left join "+AllVar.SjkQz()+@"CallalorBeltedor zz on zz.CallalorWxUser='y'
                     where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     )abc order by NEWID()
                     "+TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -344,21 +344,21 @@ select
  'default.aspx?dyj='||cast(lm.CallalorId as text) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorYymx = 1 and lm.CallalorYn = 'y' and lm.CallalorLb = 0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select
  'default.aspx?dej=' || cast(lm.CallalorId as text) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorYymx = 1 and lm.CallalorYn = 'y' and lm.CallalorLb > 0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select
  'default.aspx?did=' || cast(lm.CallalorId as text) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlr lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
 )abc order by Random()
 " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(1000,1, BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sqlite,1);
@@ -372,7 +372,7 @@ select
  'default.aspx?dyj='+CONVERT(varchar,lm.CallalorId) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorYymx = 1 and lm.CallalorYn = 'y' and lm.CallalorLb = 0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select
@@ -380,7 +380,7 @@ select
  'default.aspx?dej=' + CONVERT(varchar, lm.CallalorId) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlm lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorYymx = 1 and lm.CallalorYn = 'y' and lm.CallalorLb > 0 and (lm.CallalorUrl='' or lm.CallalorUrl is null)
 union
 select
@@ -389,7 +389,7 @@ select
  'default.aspx?did=' + CONVERT(varchar, lm.CallalorId) loc
  ,lm.CallalorMc name
 from " + AllVar.SjkQz() + @"CallalorWzlr lm
-left join " + AllVar.SjkQz() + @"CallalorHdh zz on zz.CallalorWxUser = 'y'
+left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser = 'y'
 where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
 )abc order by NewId()
 ";

@@ -39,7 +39,7 @@ namespace PrideRen.Admin
                 // error.
                 case "addok":
                     mx.requestValue();
-                    if (mx.setInsertUpdate(Gh, mx) > 0) { AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, AdminHref); } else { AldaRaFun.AldaRaErrorToBack("数据保存失败！"); }
+                    if (mx.setInsertUpdate(Gh, mx) > 0) { AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, AdminHref); } else { AldaRaFun.FunHistoryBack("数据保存失败！"); }
                     break;
                 case "add":
                     // CallalorYyid comes from the request; when it is above zero setValue loads that
@@ -131,17 +131,17 @@ namespace PrideRen.Admin
                             // The delete targets CallalorXtsz by CallalorId with the numeric id, which
                             // requires the id to be above zero as checked above.
                             AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + mx.CallalorYyid);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, AdminHref);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, AdminHref);
                         }
                         else
                         {
-                            AldaRaFun.AldaRaErrorToBack("已经存在栏目数据，不允许删除！");
+                            AldaRaFun.FunHistoryBack("已经存在栏目数据，不允许删除！");
                         }
                     }
                     else
                     {
                         // Reached when no positive id was supplied.
-                        AldaRaFun.AldaRaErrorToBack("删除失败！");
+                        AldaRaFun.FunHistoryBack("删除失败！");
                     }
                     break;
                 default:

@@ -50,40 +50,40 @@ switch(CallalorThree) {
 				break;
 		case "addok"://增加
 				HdhAdminMain.AdminIsDemo(Gh, "");
-				AldaRaSafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
+				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				mylxa=AldaRaFun.AldaRaRequest("CallalorGl", 0);
-				AldaRaSafe.OutFeiFa(mylxa, "");
+				websafe.OutFeiFa(mylxa, "");
 				mylxc=AldaRaFun.AldaRaRequest("CallalorBh", 0);
-				AldaRaSafe.OutFeiFa(mylxc, "");
+				websafe.OutFeiFa(mylxc, "");
 				string CallalorSm=AldaRaFun.AldaRaRequest("CallalorSm", 0);
-				AldaRaSafe.OutFeiFa(CallalorSm, "");
+				websafe.OutFeiFa(CallalorSm, "");
 				string CallalorWyx=AldaRaFun.AldaRaRequest("CallalorWyx", 0);
-				AldaRaSafe.OutFeiFa(CallalorWyx, "");
+				websafe.OutFeiFa(CallalorWyx, "");
 				mkxcx=AldaRaFun.AldaRaRequest("CallalorXcxYn", 0);
-				AldaRaSafe.OutFeiFa(mkxcx, "");
+				websafe.OutFeiFa(mkxcx, "");
 				string CallalorDz=AldaRaFun.AldaRaRequest("CallalorDz", 0);
-				AldaRaSafe.OutFeiFa(CallalorDz, "");
+				websafe.OutFeiFa(CallalorDz, "");
 				BeltedorMxlx callalorMxlx=(BeltedorMxlx)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMxlx", 0));
 				if (Donforid>0) {
 						// On edit, the code check is passed the module's own id so its current
 						// code is not counted as a clash with itself; on insert, 0 is passed so
 						// any existing match fails.
 						if (HdhAdminMain.HdhQxbhIsExist(mylxc,Donforid,0)) {
-								AldaRaFun.AldaRaErrorToBack(hac.Error_Czcw);
+								AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 								return null; 
 						}
 						sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorGl='"+mylxa.Replace("'","''")+"',CallalorBh='"+mylxc.Replace("'","''")+"' ,CallalorSm='"+CallalorSm.Replace("'","''")+"',CallalorWx="+AldaRaFun.AldaRaGetNum(CallalorWyx)+",CallalorXcxYn="+AldaRaFun.AldaRaGetNum(mkxcx)+",CallalorMxlx="+(int)callalorMxlx+",CallalorDz='"+CallalorDz.Replace("'","''")+"'  where CallalorId="+Donforid;
 				} else {
 						if (HdhAdminMain.HdhQxbhIsExist(mylxc,0,0)) {
-								AldaRaFun.AldaRaErrorToBack(hac.Error_Czcw);
+								AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 								return null; 
 						}
 						// A second duplicate check on the code by direct count; it runs only on
 						// insert.
 						sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorBh='"+mylxc.Replace("'","''")+"'";
 						if (AldaRaData.CountCmd(sqls)>0) {
-						AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+						AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
 						}
 				
 						// The count is checked first so that an empty table, where Max would
@@ -112,14 +112,14 @@ switch(CallalorThree) {
 				mylxa=AldaRaFun.AldaRaRequest("CallalorId", 0);
 				BeltedorEnCallalorGnmk Hedg=new BeltedorEnCallalorGnmk();
 				Hedg.setValue(mylxa,1);
-				AldaRaSafe.OutFeiFa(mylxa, "");
+				websafe.OutFeiFa(mylxa, "");
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
 				strb.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
 				strb.Append("<tr><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
 				if (Donforid>0) {
 						sqls="Select Count(CallalorId) From "+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 						if (AldaRaData.CountCmd(sqls)==0) {
-								AldaRaFun.AldaRaErrorToBack("error!");
+								AldaRaFun.FunHistoryBack("error!");
 						}
 						strb.Append(BeltedorAllAn.An_Xg+haz.Gnmk);
 				}  else {
@@ -191,19 +191,19 @@ switch(CallalorThree) {
 		case "del"://删除
 				HdhAdminMain.AdminIsDemo(Gh, "");
 				mylxa=AldaRaFun.AldaRaRequest("CallalorId", 0);
-				AldaRaSafe.OutFeiFa(mylxa, "");
+				websafe.OutFeiFa(mylxa, "");
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
 				sqls="delete from "+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				AldaRaData.ExecuteCmd(sqls);
-				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "upp"://上移
 				HdhAdminMain.AdminIsDemo(Gh, "");
-				AldaRaSafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
+				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				if (AldaRaData.CountCmd(sqls)==0) {
-				AldaRaFun.AldaRaErrorToBack(hac.Error_Czcw);
+				AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 				}
 				sqls="select CallalorPl from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				mylxc=AldaRaData.GetFieldValue(sqls,"CallalorPl");
@@ -222,15 +222,15 @@ switch(CallalorThree) {
 				sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorPl="+mylxc+" Where CallalorId="+mylxa;
 				AldaRaData.ExecuteCmd(sqls);
 				}
-				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "dnn"://下移
 				HdhAdminMain.AdminIsDemo(Gh, "");
-				AldaRaSafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
+				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				if (AldaRaData.CountCmd(sqls)==0) {
-				AldaRaFun.AldaRaErrorToBack(hac.Error_Czcw);
+				AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 				}
 				sqls="select CallalorPl from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				mylxc=AldaRaData.GetFieldValue(sqls,"CallalorPl");
@@ -249,7 +249,7 @@ switch(CallalorThree) {
 				sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorPl="+mylxc+" Where CallalorId="+mylxa;
 				AldaRaData.ExecuteCmd(sqls);
 				}
-				AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,smallhref);
+				AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		default:
 				BeltedorEnCallalorGnmk Hedg2=new BeltedorEnCallalorGnmk();
@@ -355,9 +355,9 @@ switch(CallalorThree) {
 						// After deleting, the module code is carried back so the list reopens on
 						// the same module's entries.
 						string btys=smallhref + "&CallalorBh=" + Hddm.CallalorBh;
-						AldaRaFun.AldaRaPromptBox("删除成功！",btys);
+						AldaRaFun.FunTsxx("删除成功！",btys);
 				} else {
-						AldaRaFun.AldaRaErrorToBack("删除失败！");
+						AldaRaFun.FunHistoryBack("删除失败！");
 				}
 				break;			
 		case "addok"://执行--增加
@@ -368,7 +368,7 @@ switch(CallalorThree) {
 						// count as a duplicate; the last argument 1 makes the check apply to
 						// permission entries rather than modules.
 						if (HdhAdminMain.HdhQxbhIsExist(Hedg.CallalorQxdh,Hedg.CallalorId,1)) {
-								AldaRaFun.AldaRaErrorToBack("修改失败，编码或代号已经存在");
+								AldaRaFun.FunHistoryBack("修改失败，编码或代号已经存在");
 								return null;
 						}
 						if (Hedg.updateValue(Hedg)==0) {
@@ -378,7 +378,7 @@ switch(CallalorThree) {
 						}
 				} else {
 						if (HdhAdminMain.HdhQxbhIsExist(Hedg.CallalorQxdh,0,0)) {
-								AldaRaFun.AldaRaErrorToBack("新增失败，编码或代号已经存在");
+								AldaRaFun.FunHistoryBack("新增失败，编码或代号已经存在");
 								return null;
 						}
 						if (Hedg.insertValue(Hedg)==0) {

@@ -2,7 +2,7 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
-using TalraRa.PrivaNix.BeltedorSys;
+using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using PrideRen.Public;
@@ -585,7 +585,7 @@ namespace BrimeRix.BeltedorAdmin
             if (heKhRequest.beltedorShzt > 0) { sbMyWhere.Append(" and CallalorSzzt=" + heKhRequest.beltedorShzt); } //审核状态
             if (heKhRequest.beltedorSzlb.Length > 0) { sbMyWhere.Append(" and CallalorSzlb='" + heKhRequest.beltedorSzlb.Replace("'", "''") + "'"); } //收支类别
             if (heKhRequest.beltedorSzfs.Length > 0) { sbMyWhere.Append(" and CallalorSzfs='" + heKhRequest.beltedorSzfs.Replace("'", "''") + "'"); } //收支方式
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz)) { bEffective = false; }
+            if (websafe.CheckData(heKhRequest.beltedorSsz)) { bEffective = false; }
             if (bEffective && heKhRequest.beltedorSsz.Trim().Length > 0)
             {
                 string sSsz = heKhRequest.beltedorSsz.Replace("'", "''");
@@ -760,7 +760,7 @@ namespace BrimeRix.BeltedorAdmin
             if (heKhRequest.beltedorShzt > 0) { sbMyWhere.Append(" and CallalorSzzt=" + heKhRequest.beltedorShzt); } //审核状态
             if (heKhRequest.beltedorSzlb.Length > 0) { sbMyWhere.Append(" and CallalorSzlb='" + heKhRequest.beltedorSzlb.Replace("'", "''") + "'"); } //收支类别
             if (heKhRequest.beltedorSzfs.Length > 0) { sbMyWhere.Append(" and CallalorSzfs='" + heKhRequest.beltedorSzfs.Replace("'", "''") + "'"); } //收支方式
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz)) { bEffective = false; }
+            if (websafe.CheckData(heKhRequest.beltedorSsz)) { bEffective = false; }
             if (bEffective && heKhRequest.beltedorSsz.Trim().Length > 0)
             {
                 string sSsz = heKhRequest.beltedorSsz.Replace("'", "''");

@@ -443,7 +443,7 @@ namespace BrimeRix.BeltedorAdmin
             }
 
 
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 beltedorHalf = false;
             }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
-using TalraRa.PrivaNix.BeltedorSys;
+using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorModel;
 using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using FennoNor;
@@ -1077,16 +1077,16 @@ namespace BrimeRix.BeltedorAdmin
                                     {
                                         if (hecsfj.CallalorWjdz.Trim().Length > 10) { AldaRaFile.AldaRaDeleteFile(hecsfj.CallalorWjdz, "../"); }
 
-                                        AldaRaFun.AldaRaPromptBox("删除成功！", "?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=detail&CallalorCsid=" + hecsfj.CallalorCsid.ToString());
+                                        AldaRaFun.FunTsxx("删除成功！", "?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=detail&CallalorCsid=" + hecsfj.CallalorCsid.ToString());
                                     }
                                     else
                                     {
-                                        AldaRaFun.AldaRaErrorToBack("删除失败！");
+                                        AldaRaFun.FunHistoryBack("删除失败！");
                                     }
                                 }
                                 else
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("参数错误！");
+                                    AldaRaFun.FunHistoryBack("参数错误！");
                                 }
                                 #endregion
                                 break;
@@ -1154,11 +1154,11 @@ namespace BrimeRix.BeltedorAdmin
                                     }
                                     AldaRaData.ExecuteMoreCmd(sqlList);
                                     sqlList.Clear();
-                                    AldaRaFun.AldaRaPromptBox("附件上传成功！", "?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=addannex&CallalorCsid=" + heYpcs.CallalorCsid);
+                                    AldaRaFun.FunTsxx("附件上传成功！", "?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=addannex&CallalorCsid=" + heYpcs.CallalorCsid);
                                 }
                                 else
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("附件增加错误！");
+                                    AldaRaFun.FunHistoryBack("附件增加错误！");
                                 }
                                 #endregion
                                 break;
@@ -1551,7 +1551,7 @@ namespace BrimeRix.BeltedorAdmin
                 sbWhere.Append(" and CallalorYyczfl='" + heKhRequest.beltedorYyczfl.Replace("'", "''") + "' ");
             }
 
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 boolCanIputBeltedorSql = false;
             }
@@ -1754,7 +1754,7 @@ namespace BrimeRix.BeltedorAdmin
                 }
             }
             //判断使用不同的数据库开始
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 boolCanIputBeltedorSql = false;
             }
@@ -1927,7 +1927,7 @@ namespace BrimeRix.BeltedorAdmin
                 }
             }
             //判断使用不同的数据库开始
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 boolCanIputBeltedorSql = false;
             }

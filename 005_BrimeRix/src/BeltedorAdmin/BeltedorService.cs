@@ -2,7 +2,7 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
-using TalraRa.PrivaNix.BeltedorSys;
+using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorEnum;
 using TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
@@ -485,7 +485,7 @@ namespace BrimeRix.BeltedorAdmin
                 whereSql.Append(" and CallalorClzt=" + heKhRequest.beltedorClzt + @"");
             }
 
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 bonobo = false;
             }

@@ -388,7 +388,7 @@ function beltedorSignbillsave(){
         }
         if (AldaRaSub.AldaRaFun.AldaRaGetNum(heKhRequest.beltedorFlid) > 0) sbstr.Append(" and CallalorMxlx=" + AldaRaSub.AldaRaFun.AldaRaGetNum(heKhRequest.beltedorFlid));
         if (heKhRequest.beltedorShzt > 0) sbstr.Append(" and CallalorShzt=" + heKhRequest.beltedorShzt);
-        if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz)) myRupdh = false;
+        if (websafe.CheckData(heKhRequest.beltedorSsz)) myRupdh = false;
         if (myRupdh && heKhRequest.beltedorSsz.Trim().Length > 0)
         {
             string beltedorSsz = heKhRequest.beltedorSsz.Replace("'", "''");

@@ -818,7 +818,7 @@ namespace BrimeRix.BeltedorAdmin
             {
                 strValueSearch.Append(" and CallalorFhzt=" + heKhRequest.beltedorFhzt);
             }
-            if (AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (websafe.CheckData(heKhRequest.beltedorSsz))
                 issqllike = false;
             //如果有搜索条件，根据关键词搜索
             if (issqllike && heKhRequest.beltedorSsz.Trim().Length > 0)

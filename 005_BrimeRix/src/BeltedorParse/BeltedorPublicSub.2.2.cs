@@ -10,7 +10,7 @@ using TalraRa;
 using TalraRa.BeltedorModel;
 namespace BrimeRix.BeltedorParse
 {
-    public class BeltedorPublicSub
+    public partial class BeltedorPublicSub
     {
         /// <summary>
         /// Builds the whole dashboard page as one string, or returns an empty string for visitors

@@ -118,7 +118,7 @@ namespace BrimeRix.BeltedorParse
                     myrs = "select CallalorWz from " + AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     BeltedorWzId = AldaRaData.GetFieldValue(myrs, "CallalorWz");
                     Hr.BeltedorJtwz(BeltedorWzId, Gh);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
                     break;
                 case "delall":
                     AdminIsDemo(Gh);
@@ -131,7 +131,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else { myrs = "delete from " + AllVar.SjkQz() + "CallalorWzPl"; }
                     AldaRaData.ExecuteCmd(myrs);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
                     break;
                 case "scxx":
                     AdminIsDemo(Gh);
@@ -143,7 +143,7 @@ namespace BrimeRix.BeltedorParse
                     myrs = "delete from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzPl" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorId;
                     AldaRaData.ExecuteCmd(myrs);
                     Hr.BeltedorJtwz(BeltedorWzId, Gh);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, BeltedorXzsq);
                     break;
                 case "donfordoallchoice":
                     AdminIsDemo(Gh);
@@ -192,10 +192,10 @@ namespace BrimeRix.BeltedorParse
                             BeltedorPlz = BeltedorPlz + "&CallalorPlYn=n";
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox(LsCw.Error_Czcw, BeltedorPlz);
+                            AldaRaFun.FunTsxx(LsCw.Error_Czcw, BeltedorPlz);
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, BeltedorPlz);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, BeltedorPlz);
                     break;
                 default:
                     int ii = 0;

@@ -81,7 +81,7 @@ namespace BrimeRix.BeltedorParse
                     CallalorBook = "select CallalorWz from " + AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     wzId = AldaRaData.GetFieldValue(CallalorBook, "CallalorWz");
                     publicSub.BeltedorJtwz(wzId, Gh);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "delall":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -95,7 +95,7 @@ namespace BrimeRix.BeltedorParse
                         CallalorBook = "delete from " + AllVar.SjkQz() + "CallalorWzPl";
                     }
                     AldaRaData.ExecuteCmd(CallalorBook);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "scxx":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -106,7 +106,7 @@ namespace BrimeRix.BeltedorParse
                         + "CallalorWzPl" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorId;
                     AldaRaData.ExecuteCmd(CallalorBook);
                     publicSub.BeltedorJtwz(wzId, Gh);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "donfordoallchoice":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -150,10 +150,10 @@ namespace BrimeRix.BeltedorParse
                             backUrl = backUrl + "&CallalorPlYn=n";
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox(Lan.Error_Czcw,backUrl);
+                            AldaRaFun.FunTsxx(Lan.Error_Czcw,backUrl);
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,backUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,backUrl);
                     break;
                 default:
                     int rowCount = 0;

@@ -47,7 +47,7 @@ namespace BrimeRix.BeltedorParse
             sqlwhere = AllVar.DVarKg + " where rz.CallalorId>0";
             if (AldaRaFun.AldaRaGetNum(Gh.BeltedorGetAdminRole.Split('|')[0].Replace("[", "").Replace("]", "")) > 1)
             {
-                sqlwhere = sqlwhere + " and rz.CallalorYh='" + System.Convert.ToString(AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin)).Replace("'", "''") + "' ";
+                sqlwhere = sqlwhere + " and rz.CallalorYh='" + System.Convert.ToString(AldaRaFun.FunGetSesVal(AllVar.SesAdmin)).Replace("'", "''") + "' ";
             }
             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "xtrzsc", false))
             {
@@ -84,11 +84,11 @@ namespace BrimeRix.BeltedorParse
                             sqlstr = "delete from " + AllVar.SjkQz() + "CallalorXtrz";
                         }
                         AldaRaData.ExecuteCmd(sqlstr);
-                        AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, Hadminhref);
+                        AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Hadminhref);
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                        AldaRaFun.FunHistoryBack("没有日志删除的权限");
                     }
                     break;
                 case "scxx":
@@ -99,11 +99,11 @@ namespace BrimeRix.BeltedorParse
                         CallalorId = Hlx.ToString();
                         sqlstr = "delete from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorXtrz" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(sqlstr);
-                        AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, Hadminhref);
+                        AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Hadminhref);
                     }
                     else
                     {
-                        AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                        AldaRaFun.FunHistoryBack("没有日志删除的权限");
                     }
                     break;
                 case "donfordoallchoice":
@@ -131,14 +131,14 @@ namespace BrimeRix.BeltedorParse
                             }
                             else
                             {
-                                AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                                AldaRaFun.FunHistoryBack("没有日志删除的权限");
                             }
                             break;
                         default:
-                            AldaRaFun.AldaRaPromptBox(hwzt.Error_Czcw, Donforyh);
+                            AldaRaFun.FunTsxx(hwzt.Error_Czcw, Donforyh);
                             break;
                     }
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, Donforyh);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Donforyh);
                     break;
                 default:
                     int i = 0;

@@ -37,7 +37,7 @@ namespace BrimeRix.BeltedorParse
         CallalorHTML += AdminRightL();
         string CallalorViewCjwhere = AllVar.DVarKg + " where rz.CallalorId>0";
         if (AldaRaFun.AldaRaGetNum(Gh.BeltedorGetAdminRole.Split('|')[0].Replace("[", "").Replace("]", ""))>1){
-            CallalorViewCjwhere = CallalorViewCjwhere+ " and rz.CallalorYh='" + AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin) + "' ";
+            CallalorViewCjwhere = CallalorViewCjwhere+ " and rz.CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesAdmin) + "' ";
         }
         if (AdminIsDemoIsTrue(Gh, "xtrzsc", false)){
             CallalorHTML += FunAnBackHrefCss(Gh, "删除所有日志", AdminHref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有日志？删除后不可恢复');", "xan", "auto", "");
@@ -80,11 +80,11 @@ namespace BrimeRix.BeltedorParse
                         CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorXtrz";
                     }
                     AldaRaData.ExecuteCmd(CallalorSql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
                 }
                 else
                 {
-                    AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                    AldaRaFun.FunHistoryBack("没有日志删除的权限");
                 }
                 break;
             case "scxx":
@@ -95,11 +95,11 @@ namespace BrimeRix.BeltedorParse
                     CallalorMessageNames = beltedorLx.ToString();
                     CallalorSql = "delete from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorXtrz" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorMessageNames + "";
                     AldaRaData.ExecuteCmd(CallalorSql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
                 }
                 else
                 {
-                    AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                    AldaRaFun.FunHistoryBack("没有日志删除的权限");
                 }
                 break;
             case "donfordoallchoice"://--------固定-----所有选中操作
@@ -124,14 +124,14 @@ namespace BrimeRix.BeltedorParse
                         }
                         else
                         {
-                            AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
+                            AldaRaFun.FunHistoryBack("没有日志删除的权限");
                         }
                         break;
                         default:
-                        AldaRaFun.AldaRaPromptBox(beltedorAllCw.Error_Czcw, CallalorViewCjuser);
+                        AldaRaFun.FunTsxx(beltedorAllCw.Error_Czcw, CallalorViewCjuser);
                         break;
                 }
-                AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorViewCjuser);
+                AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorViewCjuser);
                 break;
             default:
 

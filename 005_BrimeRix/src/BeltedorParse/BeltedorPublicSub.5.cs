@@ -30,22 +30,22 @@ namespace BrimeRix.BeltedorParse {
             BeltedorToLabel beltedorTl = new BeltedorToLabel();
             #region 公共代码
             //定义公共变量,特别注意，这些变量在后台不太好使用，所以要慎重使用。
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1) {
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1) {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse, true));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, Gh.GhCallalorBeltedor.Glcy.Admin_Xm);
-            string strWxh = AldaRaFun.AldaRaGetSesVal(AllVar.Wxh);
+            string strWxh = AldaRaFun.FunGetSesVal(AllVar.Wxh);
             // A session with no member but a stored Wxh longer than 5 characters is matched to a
             // member record by CallalorWxh, and that record's user name is put into the session.
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length == 0 && strWxh.Length > 5) {
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length == 0 && strWxh.Length > 5) {
                 BeltedorEnCallalorHysj Fdhy = new BeltedorEnCallalorHysj();
                 Fdhy.setValue(strWxh, "CallalorWxh");
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Fdhy.CallalorYh);
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
 
             //自定义路径处理
-            string strtempList = AldaRaFun.AldaRaGetSesVal(AllVar.Wxh);
+            string strtempList = AldaRaFun.FunGetSesVal(AllVar.Wxh);
             beltedorTl.SetDefDir(Gh);
             // Lead maintenance runs on every call unless AldaRaDataType is "2", and only when
             // the rule's BeltedorKhbhqYn switch is 1.

@@ -22,20 +22,20 @@ namespace BrimeRix.BeltedorParse
         {
             BeltedorToLabel hdhfun = new BeltedorToLabel();
             // With no member session, the member name comes from the cookie.
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse, true));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, Gh.GhCallalorBeltedor.Glcy.Admin_Xm);
-            string boolwxh = AldaRaFun.AldaRaGetSesVal(AllVar.Wxh);
+            string boolwxh = AldaRaFun.FunGetSesVal(AllVar.Wxh);
             // Still no member session: a session Wxh value longer than 5 characters is looked up
             // in CallalorWxh, and its CallalorYh becomes the member name.
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length == 0 && boolwxh.Length > 5)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length == 0 && boolwxh.Length > 5)
             {
                 BeltedorEnCallalorHysj Fdfh = new BeltedorEnCallalorHysj();
                 Fdfh.setValue(boolwxh, "CallalorWxh", "", false);
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Fdfh.CallalorYh);
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             hdhfun.SetDefDir(Gh);
             if (!Gh.AldaRaDataType.Equals("2"))

@@ -116,7 +116,7 @@ namespace BrimeRix.BeltedorParse
                 // The template name is stored in the session and then read back to build the path,
                 // so the session always holds the last template used.
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, sss);
-                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.AldaRaGetSesVal(AllVar.SesTempFile));
+                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 HtmlStr = Templable(HtmlStr, Hegr, Gh);
                 return HtmlStr;
             }
@@ -151,7 +151,7 @@ namespace BrimeRix.BeltedorParse
                     return null;
                 }
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, Gh.GhCallalorBeltedor.TempIndex);
-                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.AldaRaGetSesVal(AllVar.SesTempFile));
+                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 HtmlStr = Templable(HtmlStr, Hegr, Gh);
                 return HtmlStr;
             }
@@ -184,7 +184,7 @@ namespace BrimeRix.BeltedorParse
                     return null;
                 }
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, Gh.GhCallalorBeltedor.TempComment);
-                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.AldaRaGetSesVal(AllVar.SesTempFile));
+                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 HtmlStr = Templable(HtmlStr, Hegr, Gh);
                 return HtmlStr;
             }
@@ -239,7 +239,7 @@ namespace BrimeRix.BeltedorParse
                             {
                                 // The insert runs only when CheckData returns false. Otherwise no
                                 // row is written for a new keyword.
-                                if (AldaRaSafe.CheckData(key) == false)
+                                if (websafe.CheckData(key) == false)
                                 {
                                     rtSql = "insert into " + AllVar.SjkQz() + "CallalorTagsLr(CallalorGjcmc,CallalorSszs,CallalorSsfl,CallalorDkfs,CallalorZxfs,CallalorKqzt,CallalorSzm,CallalorYydh) values('" + sqlKey + "',1,0,2,1,2,'" + Szm + "','" + Gh.BeltedorNowLanguageCode + "')";
                                 }
@@ -282,7 +282,7 @@ namespace BrimeRix.BeltedorParse
                     return null;
                 }
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, Gh.GhCallalorBeltedor.TempSearch);
-                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.AldaRaGetSesVal(AllVar.SesTempFile));
+                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 HtmlStr = Templable(HtmlStr, Hegr, Gh);
                 return HtmlStr;
             }
@@ -315,7 +315,7 @@ namespace BrimeRix.BeltedorParse
                     return "";
                 }
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, Gh.GhCallalorBeltedor.TempSpace);
-                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.AldaRaGetSesVal(AllVar.SesTempFile));
+                HtmlStr = AldaRaFile.AldaRaGetFileContent(ssDir + MbDir + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 HtmlStr = Templable(HtmlStr, Hegr, Gh);
                 return HtmlStr;
             }

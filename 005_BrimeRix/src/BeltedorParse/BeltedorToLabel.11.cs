@@ -6,7 +6,7 @@ using System.Web;
 using TalraRa;
 using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
-using TalraRa.PrivaNix.BeltedorSys;
+using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorEnum;
 using FennoNor;
 using TalraRa.BeltedorInterface;

@@ -12,7 +12,7 @@ using TalraRa.BeltedorEnum;
 
 namespace BrimeRix.BeltedorParse
 {
-    public class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel : IBeltedorToLabel
     {
         /****************************
         * 函数名：GarleVexPageNoOne
@@ -313,7 +313,7 @@ namespace BrimeRix.BeltedorParse
                         if (strUrlData2.IndexOf("search") > 0)
                         {
                             strSmoo = "1";
-                            AldaRaSafe.OutFeiFa(strCId, "");
+                            websafe.OutFeiFa(strCId, "");
                             if (strCId.Trim().Length > 0)
                             {
                                 switch (Gh.AldaRaDataType)

@@ -18,7 +18,7 @@ namespace BrimeRix.BeltedorParse
     /// Expands one family of template tags per method. Each method returns the rewritten content
     /// and leaves untouched any text that matches none of its tags.
     /// </summary>
-    public class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel : IBeltedorToLabel
     {
         /// <summary>
         /// 大标签上标签最新标签替换
@@ -313,7 +313,7 @@ namespace BrimeRix.BeltedorParse
         /// <returns></returns>
         public string GarleVexOrderCount(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            // Expands each {aldara:ordercount num=N sort=S}body{/aldara:ordercount} block. The
+            // Expands each {garlevex:ordercount num=N sort=S}body{/garlevex:ordercount} block. The
             // body is repeated once per ranked member, highest completed order total first.
             string CallalorSql;
             string CallalorCount = "0";
@@ -329,11 +329,11 @@ namespace BrimeRix.BeltedorParse
             string CallalorChange, CallalorValue;
             string CallalorResult = "";
             string SjkQz = AllVar.SjkQz();
-            CallalorEndLable = "{/aldara:ordercount}";
+            CallalorEndLable = "{/garlevex:ordercount}";
             // The [\D|\d]+ part crosses line breaks and runs to the last closing tag in the
             // content. "num=" and the "}" after it must be on one line, because .* stops at a line
             // break.
-            CallalorMatch = @"{aldara:ordercount num=.*}[\D|\d]+" + CallalorEndLable;
+            CallalorMatch = @"{garlevex:ordercount num=.*}[\D|\d]+" + CallalorEndLable;
             Hz = Regex.Match(CallalorLr, CallalorMatch);
             CallalorLable = Hz.ToString();
             // Cut the match at the first closing tag. A block of this kind therefore cannot be
@@ -348,7 +348,7 @@ namespace BrimeRix.BeltedorParse
             {
                 CallalorLable = CallalorLable.Substring(0, CallalorLable.IndexOf(CallalorEndLable) + CallalorEndLable.Length);
                 CallalorAllLable = CallalorAllLable + CallalorLable;
-                // For {aldara:ordercount num=10 sort=1}, Sort is "1". The quantity match "num=10
+                // For {garlevex:ordercount num=10 sort=1}, Sort is "1". The quantity match "num=10
                 // sort" gives 10, so "sort" must follow num.
                 string Sort = AldaRaFun.AldaRaGetNum(Regex.Match(CallalorLable, @"=(\w+)}").ToString().Replace("=", "").Replace("}", "")).ToString();
                 string CallalorQuantity = AldaRaFun.AldaRaGetNum(Regex.Match(CallalorLable, @"num=(\w+)\W+sort").ToString().Replace("num=", "").Replace("sort", "").Trim()).ToString();//数量
@@ -361,13 +361,13 @@ namespace BrimeRix.BeltedorParse
                 // block is removed.
                 if (AldaRaData.CountCmd(CallalorSql) > 0)
                 {
-                    string CallalorContent = Regex.Match(CallalorLable, @"{aldara:ordercount(.*)sort=(\d+)}").ToString();
+                    string CallalorContent = Regex.Match(CallalorLable, @"{garlevex:ordercount(.*)sort=(\d+)}").ToString();
                     // If the opening-tag pattern took in the whole block, the text up to the first
                     // '}' is used as the opening tag instead.
                     if (CallalorContent == CallalorLable.Trim()) { CallalorContent = CallalorLable.Split('}')[0] + "}"; }
                     if (!string.IsNullOrEmpty(CallalorContent))
                     {
-                        CallalorValue = CallalorLable.Replace(CallalorContent, "").Replace("{/aldara:ordercount}", "");
+                        CallalorValue = CallalorLable.Replace(CallalorContent, "").Replace("{/garlevex:ordercount}", "");
                         if (!string.IsNullOrEmpty(CallalorValue))
                         {
                             // sort=1 sums only orders with CallalorDdlx=2. Any other sort sums
@@ -430,7 +430,7 @@ namespace BrimeRix.BeltedorParse
         /// <param name="Hegr">请求类</param>
         public string GarleVexfixedif(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            // Expands {aldara:fixedif[left op right]}then{aldara:fixedelse}else{/aldara:fixedif},
+            // Expands {garlevex:fixedif[left op right]}then{garlevex:fixedelse}else{/garlevex:fixedif},
             // keeping one branch. A right side of did takes the request Did. A left side of
             // goodsnorms tests for spec rows instead of comparing.
             string CallalorDid = AldaRaFun.AldaRaObjectToString(Hegr.Did);
@@ -442,9 +442,9 @@ namespace BrimeRix.BeltedorParse
             string CallalorValue;
             Match Hz;
             string CallalorResult = "";
-            CallalorEndLabel = "{aldara:fixedelse}";
-            string CallalorEndLable = "{/aldara:fixedif}";
-            string CallalorMatch = @"{aldara:fixedif[\D|\d]+" + CallalorEndLable;
+            CallalorEndLabel = "{garlevex:fixedelse}";
+            string CallalorEndLable = "{/garlevex:fixedif}";
+            string CallalorMatch = @"{garlevex:fixedif[\D|\d]+" + CallalorEndLable;
             Hz = Regex.Match(CallalorLr, CallalorMatch);
             CallalorLable = Hz.ToString();
             if (CallalorLable.Length > CallalorLable.IndexOf(CallalorEndLable) + CallalorEndLable.Length)
@@ -456,17 +456,17 @@ namespace BrimeRix.BeltedorParse
             while (Hz.Success && CallalorResult.IndexOf(CallalorLable) == -1)
             {
                 CallalorLable = CallalorLable.Substring(0, CallalorLable.IndexOf(CallalorEndLable) + CallalorEndLable.Length);
-                // Every block must contain {aldara:fixedelse}. Without it, IndexOf gives -1 and
+                // Every block must contain {garlevex:fixedelse}. Without it, IndexOf gives -1 and
                 // Substring throws.
                 CallalorStart = CallalorLable.Substring(0, CallalorLable.IndexOf(CallalorEndLabel));
                 CallalorSenond = CallalorLable.Replace(CallalorStart, "").Replace(CallalorEndLabel, "").Replace(CallalorEndLable, "");
                 // This match is greedy up to the last '}' on the line. If the then-text on the
                 // same line holds braces, the condition takes them in, so the opening tag should
                 // end its line.
-                CallalorDecide = Regex.Match(CallalorLable, @"{aldara:fixedif(.*)}").ToString();
+                CallalorDecide = Regex.Match(CallalorLable, @"{garlevex:fixedif(.*)}").ToString();
                 CallalorStart = CallalorStart.Replace(CallalorDecide, "");
                 // All spaces are removed, so "a b" and "ab" compare equal.
-                CallalorCondition = CallalorDecide.Trim().Replace(" ", "").Replace("{aldara:fixedif[", "").Replace("]}", "");
+                CallalorCondition = CallalorDecide.Trim().Replace(" ", "").Replace("{garlevex:fixedif[", "").Replace("]}", "");
                 // '=' is looked for first, then '>', then '<'. "5>=3" is taken as '=' with left
                 // "5>" and right "3". A condition with none of the three has no second part, and
                 // the index [1] below throws.
@@ -552,7 +552,7 @@ namespace BrimeRix.BeltedorParse
         /// <returns></returns>
         public string GarleVexif(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            // Expands {aldara:if[left op right]}then{else}else{/aldara:if} with the same operator
+            // Expands {garlevex:if[left op right]}then{else}else{/garlevex:if} with the same operator
             // rules as fixedif, but without the did or goodsnorms cases.
             string CallalorLable;
             string CallalorEndLabel;
@@ -563,8 +563,8 @@ namespace BrimeRix.BeltedorParse
             Match Hz;
             string CallalorResult = "";
             CallalorEndLabel = "{else}";
-            string CallalorEndLable = "{/aldara:if}";
-            string CallalorMatch = @"{aldara:if[\D|\d]+" + CallalorEndLable;
+            string CallalorEndLable = "{/garlevex:if}";
+            string CallalorMatch = @"{garlevex:if[\D|\d]+" + CallalorEndLable;
             Hz = Regex.Match(CallalorLr, CallalorMatch);
             CallalorLable = Hz.ToString();
             if (CallalorLable.Length > CallalorLable.IndexOf(CallalorEndLable) + CallalorEndLable.Length)
@@ -588,7 +588,7 @@ namespace BrimeRix.BeltedorParse
                 CallalorSenond = CallalorLable.Replace(CallalorFront, "").Replace(CallalorEndLabel, "").Replace(CallalorEndLable, "");
                 // The condition must end with "]}". The match is greedy to the last "]}" on that
                 // line.
-                CallalorDecide = AldaRaFun.AldaRaObjectToString(Regex.Match(CallalorLable, @"{aldara:if(.*)]}"));
+                CallalorDecide = AldaRaFun.AldaRaObjectToString(Regex.Match(CallalorLable, @"{garlevex:if(.*)]}"));
                 if (String.IsNullOrEmpty(CallalorDecide))
                 {
                     CallalorDecide = "";
@@ -596,10 +596,10 @@ namespace BrimeRix.BeltedorParse
                 // A missing or unbracketed condition is reported with this message.
                 if (CallalorDecide.Trim().Length.Equals(0))
                 {
-                    AldaRaFun.AldaRaOver("“{aldara:if[LeftContent操作符RightContent]}”标签使用错误！注意前后“[]”。");
+                    AldaRaFun.AldaRaOver("“{garlevex:if[LeftContent操作符RightContent]}”标签使用错误！注意前后“[]”。");
                 }
                 CallalorStart = CallalorStart.Replace(CallalorDecide, "");
-                CallalorCondition = CallalorDecide.Trim().Replace(" ", "").Replace("{aldara:if[", "").Replace("]}", "");
+                CallalorCondition = CallalorDecide.Trim().Replace(" ", "").Replace("{garlevex:if[", "").Replace("]}", "");
                 // The operator is chosen in the same order: '=' first, then '>', then '<'.
                 if (CallalorCondition.IndexOf("=") > -1) CallalorWhich = '='; else if (CallalorCondition.IndexOf(">") > -1) CallalorWhich = '>'; else CallalorWhich = '<';
                 string CallalorLeftContent = CallalorCondition.Split(CallalorWhich)[0];
@@ -659,14 +659,14 @@ namespace BrimeRix.BeltedorParse
         /// <returns></returns>
         public string GarleVexFor(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            // Expands {aldara:for start=a end=b step=c}body{/aldara:for}. The body repeats with
+            // Expands {garlevex:for start=a end=b step=c}body{/garlevex:for}. The body repeats with
             // [for:value], [for:indexzero] and [for:indexone] filled in.
             string CallalorLable;
-            string CallalorEndLable = "{/aldara:for}";
+            string CallalorEndLable = "{/garlevex:for}";
             // num is not reset between blocks. Index tags keep counting across all for blocks on a
             // page.
             int num = 0;
-            string CallalorMatch = @"{aldara:for[\D|\d]+" + CallalorEndLable;
+            string CallalorMatch = @"{garlevex:for[\D|\d]+" + CallalorEndLable;
             Match Hz;
             bool CallalorPD = true;
             bool CallalorOnce = false;
@@ -696,10 +696,10 @@ namespace BrimeRix.BeltedorParse
                 CallalorStep = AldaRaFun.AldaRaGetNum(Regex.Match(CallalorLable, @"step=(\w+)").ToString().Replace("step=", ""));
                 // This is greedy to the last '}' on the line. The flag tests below search this
                 // whole text, including any body text on that line.
-                DonforchangeHz = Regex.Match(CallalorLable, @"{aldara:for.*}").ToString();
+                DonforchangeHz = Regex.Match(CallalorLable, @"{garlevex:for.*}").ToString();
                 // A step of 0 becomes 1, so the loop always advances.
                 if (CallalorStep == 0) { CallalorStep = 1; }
-                // "{aldara:for" fills indices 0–10. Only a "--" after the tag name selects the
+                // "{garlevex:for" fills indices 0–12. Only a "--" after the tag name selects the
                 // other branch.
                 if (DonforchangeHz.IndexOf("--") > 10) { CallalorPD = false; }
                 // A "once" after the tag name turns on the once option.

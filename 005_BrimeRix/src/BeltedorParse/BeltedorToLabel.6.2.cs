@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 
 namespace BrimeRix.BeltedorParse
 {
-    public class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel : IBeltedorToLabel
     {
         public string GarleVexBigVideo(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {

@@ -297,7 +297,7 @@ namespace BrimeRix.BeltedorParse
                         if (FunReplaceHtml.IndexOf("search") > 0)
                         {
                             BeltedorSerach = "1";
-                            AldaRaSub.AldaRaSafe.OutFeiFa(FunDjc, "");
+                            AldaRaSub.websafe.OutFeiFa(FunDjc, "");
                             if (FunDjc.Trim().Length > 0)
                             {
                                 // Data type "3" joins the two columns with ||, and other types use

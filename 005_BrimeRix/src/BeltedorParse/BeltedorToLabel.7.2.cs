@@ -16,7 +16,7 @@ namespace BrimeRix.BeltedorParse
     /// <summary>
     /// 系统标签库转化
     /// </summary>
-    public class BeltedorToLabel: IBeltedorToLabel
+    public partial class BeltedorToLabel: IBeltedorToLabel
     {
         /// <summary>
         /// 文章标签处理

@@ -20,27 +20,27 @@ namespace BrimeRix.BeltedorParse
         /// </summary>
         public void SetDefDir(GetBeltedor Gh)
         {
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, System.Web.HttpContext.Current.Session.SessionID);//获取一个游客默认ID
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesLx).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesLx).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesLx,"wx");
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesJmh).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesJmh).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh,AldaRaFun.AldaRaGetSesVal(AllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh,AldaRaFun.FunGetSesVal(AllVar.Jmh).Trim());
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Length > 5)
+            if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(AllVar.Wxh).Length > 5)
             {
-                string selectSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'","") + "'";
+                string selectSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'","") + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(selectSql, "CallalorYh"));
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
-                BeltedorDataProcess.BeltedorSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                BeltedorDataProcess.BeltedorSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.AdminName).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminName,AllVar.WxUser);
             }

@@ -26,7 +26,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="Hegr"></param>
         /// <param name="Gh"></param>
         /// <returns></returns>
-        public string HdhContractMain(TalraRa.PrivaNix.HdhEnGlobalRequset Hegr, TalraRa.PrivaNix.GetHdh Gh)
+        public string HdhContractMain(TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             StringBuilder sreStr = new StringBuilder();
             HeKhht.requestValue();
@@ -960,7 +960,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="heKhRequest">合同请求类</param>
         /// <param name="Gh">GetHdh实体</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSql(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetHdh Gh)
+        public static string HdhContractMainGetSql(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             bool isrn = true;
             StringBuilder sreWhere = new StringBuilder();
@@ -1024,7 +1024,7 @@ namespace BrimeRix.HdhAdmin
             {
                 sreWhere.Append(" and CallalorHtzt=" + heKhRequest.beltedorHtzt.ToString() + " ");
             }
-            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (AldaRaSub.websafe.CheckData(heKhRequest.beltedorSsz))
             { isrn = false; }
             if (isrn && heKhRequest.beltedorSsz.Trim().Length > 0)
             {
@@ -1143,7 +1143,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="heKhRequest">合同请求类</param>
         /// <param name="Gh">GetHdh实体</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSqlField(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetHdh Gh)
+        public static string HdhContractMainGetSqlField(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             string strSql = HdhContractMainGetSql(heKhRequest, Gh);//查询
             StringBuilder sreWhere = new StringBuilder();
@@ -1197,7 +1197,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="Gh">GetHdh实体</param>
         /// <param name="intRecordCount">全部数量参数</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSqlPage(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetHdh Gh, out int intRecordCount)
+        public static string HdhContractMainGetSqlPage(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh, out int intRecordCount)
         {
             if (heKhRequest.beltedorPage <= 0)
             { heKhRequest.beltedorPage = 1; }
@@ -1217,7 +1217,7 @@ namespace BrimeRix.HdhAdmin
         /// 续签记录
         /// </summary>
         /// <param name="Gh">登陆值对象</param>
-        public string RenewalsRecord(TalraRa.PrivaNix.GetHdh Gh)
+        public string RenewalsRecord(TalraRa.PrivaNix.GetBeltedor Gh)
         {
             TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq mkhqsegr = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq(Gh);//合同请求参数
             mkhqsegr.requestValue();//客户请求对象

@@ -19,7 +19,7 @@ namespace BrimeRix.HdhAdmin
 
     public class HdhFollow
     {
-        public static string HdhFollowMain(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public static string HdhFollowMain(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             StringBuilder builder = new StringBuilder();
             HdhEnCallalorKhgd _khgdall = new HdhEnCallalorKhgd();
@@ -339,7 +339,7 @@ layui.use(['form', 'util', 'laydate'], function(){
             }
             return builder.ToString();
         }
-        public static string HdhFollowMainGetSql(HdhEnCrmRequest heKhRequest, GetHdh Gh)
+        public static string HdhFollowMainGetSql(HdhEnCrmRequest heKhRequest, GetBeltedor Gh)
         {
 
             bool adminok = true;
@@ -418,7 +418,7 @@ layui.use(['form', 'util', 'laydate'], function(){
             {
                 sbWhere.Append(" and CallalorGdfs=" + heKhRequest.beltedorGdfs + "");
             }
-            if (AldaRaSub.AldaRaSafe.CheckData(heKhRequest.beltedorSsz))
+            if (AldaRaSub.websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 adminok = false;
             }
@@ -538,7 +538,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                      ";
             return hdhSql;
         }
-        public static string HdhFollowMainGetSqlField(HdhEnCrmRequest heKhRequest, GetHdh Gh)
+        public static string HdhFollowMainGetSqlField(HdhEnCrmRequest heKhRequest, GetBeltedor Gh)
         {
             string sb = HdhFollowMainGetSql(heKhRequest, Gh);
             StringBuilder sball = new StringBuilder();
@@ -560,7 +560,7 @@ layui.use(['form', 'util', 'laydate'], function(){
             ");
             return sball.ToString();
         }
-        public static string HdhFollowMainGetSqlPage(HdhEnCrmRequest heKhRequest, GetHdh Gh, out int intRecordCount)
+        public static string HdhFollowMainGetSqlPage(HdhEnCrmRequest heKhRequest, GetBeltedor Gh, out int intRecordCount)
         {
             if (heKhRequest.beltedorPage <= 0)
             {

@@ -7,14 +7,14 @@ using TalraRa.BeltedorInterface;
 using FennoNor;
 using static AldaRaSub.AldaRaFun;
 
-namespace BrimeRix.HdhParse
+namespace BrimeRix.BeltedorParse
 {
-    public partial class HdhToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel : IBeltedorToLabel
     {
         /// <summary>
         /// 主导航菜单
         /// </summary>
-        public string GarleVexMainMenu(string CallalorLr, HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public string GarleVexMainMenu(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             var Dyj = Hegr.Dyj.ToString(); var Dej = Hegr.Dej.ToString(); var Dsj = Hegr.Dsj.ToString(); var Did = Hegr.Did.ToString(); var Dym = Hegr.Dym.ToString(); var Dzj = Hegr.Dzj.ToString(); var Dlr = Hegr.Dlr.ToString(); var Dzl = Hegr.Dzl.ToString(); var Dzt = Hegr.Dzt.ToString(); var CallalorGjc = Hegr.CallalorGjc.ToString(); var Space = Hegr.Space;
             string CallalorSql, CallalorM1, CallalorEnd, CallalorM2, CallalorM3, CallalorM5, CallalorOne, CallalorOnez, CallalorOnem, CallalorMc, CallalorUrl, CallalorSj, CallalorFbt, CallalorLmms, CallalorLmtOne, CallalorLmtTwo, CallalorLmtBnt, CallalorFi, CallalorNr2, CallalorM7, CallalorJs, CallalorI1;
@@ -464,7 +464,7 @@ namespace BrimeRix.HdhParse
         /// <summary>
         /// 头图详情
         /// </summary>
-        public string GarleVexPhotoAlbum(string CallalorLr, HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public string GarleVexPhotoAlbum(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             var Dyj = Hegr.Dyj.ToString(); var Dej = Hegr.Dej.ToString(); var Dsj = Hegr.Dsj.ToString(); var Did = Hegr.Did.ToString(); var Dym = Hegr.Dym.ToString(); var Dzj = Hegr.Dzj.ToString(); var Dlr = Hegr.Dlr.ToString(); var Dzl = Hegr.Dzl.ToString(); var Dzt = Hegr.Dzt.ToString(); var CallalorGjc = Hegr.CallalorGjc.ToString(); var Space = Hegr.Space;
 

@@ -6,39 +6,39 @@ using TalraRa;
 using System.Data;
 using FennoNor;
 using System.Web;
-namespace BrimeRix.HdhParse
+namespace BrimeRix.BeltedorParse
 {
-    public class HdhToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+    public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
     {
         private FennoNor.AldaRaData hdhHcd = new FennoNor.AldaRaData();
-        public HdhToLabel()
+        public BeltedorToLabel()
         {
             hdhHcd.SetDataBase();
         }
-        public void SetDefDir(TalraRa.PrivaNix.GetHdh Gh)
+        public void SetDefDir(TalraRa.PrivaNix.GetBeltedor Gh)
         {
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
                 //如果会话会员名等于空则赋值
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, System.Web.HttpContext.Current.Session.SessionID);
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesLx).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesLx).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesLx, "wx");
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesJmh).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesJmh).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh, AldaRaFun.AldaRaGetSesVal(AllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh, AldaRaFun.FunGetSesVal(AllVar.Jmh).Trim());
             }
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Length > 5)
+            if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(AllVar.Wxh).Length > 5)
             {
-                string hdhSqlStr1 = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "") + "'";
+                string hdhSqlStr1 = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "") + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, FennoNor.AldaRaData.GetFieldValue(hdhSqlStr1, "CallalorYh"));
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
-                TalraRa.BeltedorDataProcess.HdhSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                TalraRa.BeltedorDataProcess.HdhSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
-            if (AldaRaFun.AldaRaGetSesVal(AllVar.AdminName).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, AllVar.WxUser);
             }
@@ -54,7 +54,7 @@ namespace BrimeRix.HdhParse
                 }
             }
         }
-        public string GarleVexDoChangeAll(string CallalorLr, TalraRa.PrivaNix.HdhEnGlobalRequset Hegr, TalraRa.PrivaNix.GetHdh Gh)
+        public string GarleVexDoChangeAll(string CallalorLr, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             string visitUrl = System.Web.HttpContext.Current.Request.Url.ToString();
             string hdhDyj = Hegr.Dyj.ToString();
@@ -476,7 +476,7 @@ namespace BrimeRix.HdhParse
                 }
                 if (Gh.GhCallalorHdh.CallalorHcsj > 0)
                 {
-                    hdhCmScript = "<script>document.write(\"<iframe src='" + Gh.GhCallalorHdh.CallalorSsMl + "hdhcount.aspx?Lx=cachedel&setrDir=" + AldaRaRsa.HdhJmEncrypt(deleterDir, "YOUR_ENCRYPTION_KEY") + "&Hcsj=" + Gh.GhCallalorHdh.CallalorHcsj + "' style='width:0px;height:0px;overflow:hidden;position:fixed;left:-5px;bottom:-5px;'></iframe>\");</script>";
+                    hdhCmScript = "<script>document.write(\"<iframe src='" + Gh.GhCallalorHdh.CallalorSsMl + "hdhcount.aspx?Lx=cachedel&setrDir=" + AldaRaRsa.BeltedorJmEncrypt(deleterDir, "YOUR_ENCRYPTION_KEY") + "&Hcsj=" + Gh.GhCallalorHdh.CallalorHcsj + "' style='width:0px;height:0px;overflow:hidden;position:fixed;left:-5px;bottom:-5px;'></iframe>\");</script>";
                 }
             }
             CallalorLr = CallalorLr.Replace("{garlevex:deletecachedir}", hdhCmScript);

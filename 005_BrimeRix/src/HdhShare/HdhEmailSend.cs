@@ -4,7 +4,7 @@ using System.Text;
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using BrimeRix.HdhParse;
+using BrimeRix.BeltedorParse;
 using System.Net.Mail;
 
 
@@ -16,7 +16,7 @@ namespace BrimeRix.HdhShare
         /// 邮件推送
         /// EmailYn：是否会员浏览中发送；EmailType：模型管理邮件类型；ReZdylr：true是自定义内容返回页面;Zdylr：自定义内容
         /// </summary>
-        public static string HdhEmailSendOk(string CallalorYh, GetHdh Gh, string EmailYn = "0", int EmailType = 3, string Zdylr = "", string ReZdylr = "0")
+        public static string HdhEmailSendOk(string CallalorYh, GetBeltedor Gh, string EmailYn = "0", int EmailType = 3, string Zdylr = "", string ReZdylr = "0")
         {
             string strRes = ""; bool boolMerFlag = true;
             string HdhNowLanguageCode = Gh.AldaRaDataType;
@@ -69,7 +69,7 @@ namespace BrimeRix.HdhShare
                                 // below.
                                 MailBody = memlb.GarleVexMemInfo(CallalorYh, MailBody).Replace("{garlevex:sendzdylr}", Zdylr);
 
-                                HdhEnGlobalRequset reqYhu = new HdhEnGlobalRequset();
+                                BeltedorEnGlobalRequset reqYhu = new BeltedorEnGlobalRequset();
                                 reqYhu.requestValue(Gh);
 
                                 // Parsed twice so that tags produced by the first pass are
@@ -132,7 +132,7 @@ namespace BrimeRix.HdhShare
         /// <param name="mailContent">内容</param>
         /// <param name="Receive">发送给谁,0等于系统配置的收件人</param>
         /// <param name="Attachment">附件</param>
-        public static string HdhSendMail(string mailTitle, string mailContent, string Receive, TalraRa.PrivaNix.GetHdh Gh, string Attachment = "")
+        public static string HdhSendMail(string mailTitle, string mailContent, string Receive, TalraRa.PrivaNix.GetBeltedor Gh, string Attachment = "")
         {
             string restr = "";
 
@@ -147,7 +147,7 @@ namespace BrimeRix.HdhShare
             {
                 // Settings are read from the first row only; an empty CallalorHdh table makes
                 // Rows[0] throw outside the try.
-                using (System.Data.DataTable dt = AldaRaData.GetDataTable("select EmailAddr,EmailUser,EmailPwd,EmailSmtp,EmailSender,EmailReceive,EmailPort from " + AllVar.SjkQz() + "CallalorHdh"))
+                using (System.Data.DataTable dt = AldaRaData.GetDataTable("select EmailAddr,EmailUser,EmailPwd,EmailSmtp,EmailSender,EmailReceive,EmailPort from " + AllVar.SjkQz() + "CallalorBeltedor"))
                 {
                     EmailAddr = dt.Rows[0][0].ToString();
                     EmailUser = dt.Rows[0][1].ToString();

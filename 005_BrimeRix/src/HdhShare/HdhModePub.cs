@@ -9,7 +9,7 @@ using TalraRa.BeltedorModel;
 using QuameNo.HdhApiSon;
 using PrideRen;
 using AldaRaSub;
-using BrimeRix.HdhParse;
+using BrimeRix.BeltedorParse;
 
 
 namespace BrimeRix.HdhShare
@@ -20,7 +20,7 @@ namespace BrimeRix.HdhShare
         /// <summary>
         /// 操作记录和日志导出通用程序 模型管理也在用
         /// </summary>
-        public static string HdhDataOutWebFace(HdhEnGlobalRequset Hegr, GetHdh Gh, string hdhHiddenBtn, string hdhOutField)
+        public static string HdhDataOutWebFace(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh, string hdhHiddenBtn, string hdhOutField)
         {
             StringBuilder sbs = new StringBuilder();
             string[] HdhmxzField = hdhOutField.Split(',');
@@ -49,15 +49,15 @@ namespace BrimeRix.HdhShare
         /// <summary>
         /// 操作记录和日志导出通用 模型管理也在用
         /// </summary>
-        public static void HdhDataOutHandle(HdhEnGlobalRequset Hegr, GetHdh Gh, string strSql,  string hdhFileName)
+        public static void HdhDataOutHandle(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh, string strSql,  string hdhFileName)
         {
-            if (Hegr.HdhDataOutField.Trim().Length.Equals(0)) { AldaRaFun.AldaRaErrorToBack("请正确选择要导出的字段！"); return; }
+            if (Hegr.HdhDataOutField.Trim().Length.Equals(0)) { AldaRaFun.FunHistoryBack("请正确选择要导出的字段！"); return; }
             switch (Hegr.lx)
             {
                 case "2":
                     // The field list is spliced straight into SQL, so only word characters,
                     // brackets, dots and commas are allowed through.
-                    if (!System.Text.RegularExpressions.Regex.IsMatch(Hegr.HdhDataOutField, @"^[\w\[\]\.,]+$")) { AldaRaFun.AldaRaErrorToBack("请正确选择要导出的字段！"); return; }
+                    if (!System.Text.RegularExpressions.Regex.IsMatch(Hegr.HdhDataOutField, @"^[\w\[\]\.,]+$")) { AldaRaFun.FunHistoryBack("请正确选择要导出的字段！"); return; }
                     // The alias aldara is needed because a derived table in a FROM clause must be
                     // named.
                     strSql = "select " + Hegr.HdhDataOutField + " from (" + strSql + ")aldara"; ;
@@ -82,7 +82,7 @@ namespace BrimeRix.HdhShare
         /// <summary>
         /// 退出会员后台 前台和后台退出的时候要清除session 存储的信息
         /// </summary>
-        public static void HdhLoginOutOverSession(GetHdh Gh)
+        public static void HdhLoginOutOverSession(GetBeltedor Gh)
         {
             // The admin entity is stored once per language code, so both the front-end and the
             // admin language keys are cleared.

@@ -1,4 +1,4 @@
-using BrimeRix.HdhParse;
+using BrimeRix.BeltedorParse;
 using TalraRa.PrivaNix;
 using AldaRaSub;
 
@@ -9,7 +9,7 @@ namespace BrimeRix.HdhShare
         /// <summary>
         /// 获取模板内容 并处理好标签
         /// </summary>
-        public static string HdhGetFileContentReplaceLabel(string HdhFileName, HdhEnGlobalRequset Hegr,GetHdh Gh)
+        public static string HdhGetFileContentReplaceLabel(string HdhFileName, BeltedorEnGlobalRequset Hegr,GetBeltedor Gh)
         {
             return Parsing(AldaRaFile.AldaRaGetFileContent(HdhFileName), Hegr, Gh);
         }
@@ -17,12 +17,12 @@ namespace BrimeRix.HdhShare
         /// <summary>
         /// 处理标签
         /// </summary>
-        public static string Parsing(string CallalorLr, HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public static string Parsing(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            HdhToLabel htl = new HdhToLabel();
+            BeltedorToLabel htl = new BeltedorToLabel();
             FentaToLabel memlb = new FentaToLabel();
-            HdhLabelSpecial hspe = new HdhLabelSpecial();
-            QuameNo.HdhMode.BeltedorWechatLabel hwc = new QuameNo.HdhMode.BeltedorWechatLabel();
+            BeltedorLabelSpecial hspe = new BeltedorLabelSpecial();
+            QuameNo.BeltedorMode.BeltedorWechatLabel hwc = new QuameNo.BeltedorMode.BeltedorWechatLabel();
             // Expands included template files before anything else, so their tags take part in the
             // passes below.
             CallalorLr = htl.GarleVexTemplateWj(CallalorLr, Hegr, Gh);
@@ -33,7 +33,7 @@ namespace BrimeRix.HdhShare
             CallalorLr = htl.GarleVexPosition(CallalorLr, Hegr, Gh);
             CallalorLr = htl.GarleVexSiteTitle(CallalorLr, Hegr, Gh);
             CallalorLr = htl.GarleVexMenuInfo(CallalorLr, Hegr, Gh);
-            CallalorLr = htl.HdhWebsiteLanguage(CallalorLr, Hegr, Gh);//网站语言标签
+            CallalorLr = htl.BeltedorWebsiteLanguage(CallalorLr, Hegr, Gh);//网站语言标签
             CallalorLr = htl.GarleVexMainMenu(CallalorLr, Hegr, Gh);
             CallalorLr = htl.GarleVexMenuList(CallalorLr, Hegr, Gh);
             CallalorLr = htl.GarleVexAdvertBt(CallalorLr, Hegr, Gh);
@@ -82,7 +82,7 @@ namespace BrimeRix.HdhShare
             CallalorLr = hspe.AldaRaSpecialattribute(CallalorLr, Hegr, Gh);
 
 
-            CallalorLr = htl.HdhPubPublicPage(CallalorLr, Hegr, Gh);
+            CallalorLr = htl.BeltedorPubPublicPage(CallalorLr, Hegr, Gh);
             CallalorLr = hwc.GarleVexAppShare(CallalorLr, Hegr, Gh);
 
 

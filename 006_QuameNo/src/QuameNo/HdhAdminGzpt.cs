@@ -114,7 +114,7 @@ namespace QuameNo
                 AldaRaFun.AldaRaOver(sSql + "<br>" + ex.ToString());
             }
             HttpContext.Current.Session[AllVar.SysGzptType] = "wx";
-            CallalorGzptType1 = AldaRaFun.AldaRaGetSesVal(AllVar.SysGzptType);
+            CallalorGzptType1 = AldaRaFun.FunGetSesVal(AllVar.SysGzptType);
             // 读取公众平台基础参数
             Mresult += HdhStruct.AdminRightL();
             BeltedorEnCallalorGzjk HegzjkXt = new BeltedorEnCallalorGzjk();
@@ -218,7 +218,7 @@ namespace QuameNo
                             HdhAdminMain.AdminIsDemo(Gh);
                             Url = "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + GetAccessToken(CallalorGzptType1, Gh);
                             AldaRaWebRequest.DGetPostUrlData(Url, "post", "text/html", "utf-8");
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Cgscjl, sLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Cgscjl, sLx);
                             break;
                         case "set":
                             HdhAdminMain.AdminIsDemo(Gh);
@@ -236,13 +236,13 @@ namespace QuameNo
                                 }
                             }
 
-                            AldaRaFun.AldaRaPromptBox(CallalorHflbMc, sLx);
+                            AldaRaFun.FunTsxx(CallalorHflbMc, sLx);
                             break;
                         case "add":
                             AldaRaNum HegNum = new AldaRaNum();
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
                             sSx = AldaRaFun.AldaRaRequest("CallalorSx", 0);
@@ -252,7 +252,7 @@ namespace QuameNo
                                 sMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
                                 if (HegNum.AldaRaGetByteLen(sMc) > 8)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("一级菜单限制在4个汉字或8个英文字段范围之内！");
+                                    AldaRaFun.FunHistoryBack("一级菜单限制在4个汉字或8个英文字段范围之内！");
                                 }
                             }
                             else
@@ -260,7 +260,7 @@ namespace QuameNo
                                 sMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
                                 if (HegNum.AldaRaGetByteLen(sMc) > 14)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("一级菜单限制在7个汉字或14个英文字段范围之内！");
+                                    AldaRaFun.FunHistoryBack("一级菜单限制在7个汉字或14个英文字段范围之内！");
                                 }
                             }
                             AldaRaVoid.AldaRaSubEmptyBack(sMc, BeltedorAllTs.Tsxx_Mcbnwk);
@@ -269,7 +269,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                    AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                 }
                                 if (CallalorLx == "0")
                                 {
@@ -277,7 +277,7 @@ namespace QuameNo
                                     Callalor18bg = AldaRaData.GetFieldValue(sSql, "CallalorSx");
                                     sSql = "select Count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorGzptOnlyId;
                                     if (Callalor18bg == "0" && AldaRaData.CountCmd(sSql) > 0 && sSx != "0")
-                                        AldaRaFun.AldaRaErrorToBack(Varcw.Error_Clmxezl);
+                                        AldaRaFun.FunHistoryBack(Varcw.Error_Clmxezl);
                                 }
                                 sSql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorMc='" + SqlText(sMc) +
                                     "',CallalorSx='" + SqlText(sSx) +
@@ -290,17 +290,17 @@ namespace QuameNo
                                 {//一级菜单最多三个
                                     if (AldaRaData.CountCmd(sSql) >= 3)
                                     {
-                                        AldaRaFun.AldaRaErrorToBack("一级菜单限制在三个菜单或目录项！");
+                                        AldaRaFun.FunHistoryBack("一级菜单限制在三个菜单或目录项！");
                                     }
                                 }
                                 else if (AldaRaData.CountCmd(sSql) >= 5)
                                 {//二级菜单只能有五个
-                                    AldaRaFun.AldaRaErrorToBack("二级菜单限制在5个菜单项！");
+                                    AldaRaFun.FunHistoryBack("二级菜单限制在5个菜单项！");
                                 }
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 //---获取插入序号
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzcd where CallalorPl>=0 and CallalorLb=" + CallalorLx;
@@ -316,12 +316,12 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorGzcd (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sSx) + "'," + sPl + "," + CallalorLx + ")";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             sLb = AldaRaData.GetFieldValue(sSql, "CallalorLb");
@@ -330,7 +330,7 @@ namespace QuameNo
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(Varcw.Error_Qxscclmxzl);
+                                    AldaRaFun.FunHistoryBack(Varcw.Error_Qxscclmxzl);
                                 }
                             }
                             else
@@ -339,17 +339,17 @@ namespace QuameNo
                             }
                             sSql = "delete from " + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
 
                             sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
@@ -365,17 +365,17 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
                             sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -390,7 +390,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         default:
                             sSql = "select CallalorMc From " + AllVar.SjkQz() + "CallalorHflb Where CallalorLb>0";
@@ -557,7 +557,7 @@ namespace QuameNo
                             CallalorKeyword = time.ToString();
                             sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + SqlText(CallalorKey) + "',CallalorAccessTime='" + SqlText(CallalorKeyword) + "' where CallalorYyid='" + SqlText(CallalorGzptYyid) + "' And CallalorYyms='" + SqlText(CallalorGzptYyms) + "'";
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
 
@@ -584,7 +584,7 @@ namespace QuameNo
                     AldaRaData.ExecuteCmd(sSql);
                     sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + SqlText(CallalorLx) + "' And CallalorLb=" + CallalorGzptType + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "jkok":
@@ -633,14 +633,14 @@ namespace QuameNo
                             " values('" + SqlText(CallalorGzptType1) + "','" + SqlText(CallalorGzptGzhMc) + "','" + SqlText(CallalorGzptGzhGzh) + "','" + SqlText(CallalorGzptGzhYsid) + "','" + SqlText(CallalorGzptGzhToken) + "','" + SqlText(CallalorGzptGzhYx) + "','" + SqlText(CallalorGzptGzhGjrz) + "'," + CallalorLx + ",'" + SqlText(CallalorGzptGzhGzwz) + "','" + SqlText(CallalorGzptGzhJbjs) + "','" + SqlText(CallalorGzptYyid) + "','" + SqlText(CallalorGzptYyms) + "','" + SqlText(Sxbts) + "','" + SqlText(Sbsj) + "','" + SqlText(Xbsj) + "','" + SqlText(Tslr) + "')";
                     }
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "ghgzh":
                     HdhAdminMain.AdminIsDemo(Gh);
                     sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + SqlText(CallalorGzptType1) + "' and  CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
-                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                     break;
 
                 case "gzhhf":
@@ -694,12 +694,12 @@ namespace QuameNo
                         case "upp":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
                             sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -714,17 +714,17 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
                             sSql = "select CallalorPl from " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -739,7 +739,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "lb":
                             sLx = sLx + "&DMbSj=" + DMbSj;
@@ -749,7 +749,7 @@ namespace QuameNo
                                 case "add":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
                                     sSx = AldaRaFun.AldaRaRequest("CallalorSx", 0);
@@ -760,7 +760,7 @@ namespace QuameNo
                                         sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                         if (AldaRaData.CountCmd(sSql) == 0)
                                         {
-                                            AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                            AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                         }
                                         sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorMc='" + SqlText(sMc) + "',CallalorSx='" + SqlText(sSx) + "',CallalorLb=" + CallalorLx + "  where CallalorId=" + CallalorGzptOnlyId;
                                     }
@@ -769,7 +769,7 @@ namespace QuameNo
                                         sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sSql) > 0)
                                         {
-                                            AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                            AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                         }
                                         sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflb where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                         if (AldaRaData.CountCmd(sSql) > 0)
@@ -784,31 +784,31 @@ namespace QuameNo
                                         sSql = "insert into " + AllVar.SjkQz() + "CallalorHflb (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sSx) + "'," + sPl + "," + CallalorLx + ")";
                                     }
                                     AldaRaData.ExecuteCmd(sSql);
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "del":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorGzptOnlyId;
                                     if (AldaRaData.CountCmd(sSql) > 0)
                                     {
-                                        AldaRaFun.AldaRaErrorToBack(Varcw.Error_Qxscclmxzl);
+                                        AldaRaFun.FunHistoryBack(Varcw.Error_Qxscclmxzl);
                                     }
                                     sSql = "delete from " + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     AldaRaData.ExecuteCmd(sSql);
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "upp":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     if (AldaRaData.CountCmd(sSql) == 0)
                                     {
-                                        AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                        AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                     }
                                     sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -823,17 +823,17 @@ namespace QuameNo
                                         sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                         AldaRaData.ExecuteCmd(sSql);
                                     }
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "dnn":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     if (AldaRaData.CountCmd(sSql) == 0)
                                     {
-                                        AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                        AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                     }
                                     sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -848,12 +848,12 @@ namespace QuameNo
                                         sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + sPl + " Where CallalorId=" + sOtherId;
                                         AldaRaData.ExecuteCmd(sSql);
                                     }
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "gzwm":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorGz='y'";
                                     AldaRaData.ExecuteCmd(sSql);
@@ -861,23 +861,23 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxgz":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorId=" + CallalorGzptOnlyId;
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "tyhf":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where CallalorTy='y'";
                                     AldaRaData.ExecuteCmd(sSql);
@@ -885,18 +885,18 @@ namespace QuameNo
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxty":
                                     HdhAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                                    AldaRaSafe.OutFeiFa(sId, "");
+                                    websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                                     sSql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where  CallalorId=" + CallalorGzptOnlyId;
                                     AldaRaData.ExecuteCmd(sSql);
                                     sSql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorGzptOnlyId;
                                     CallalorLx = AldaRaData.GetFieldValue(sSql, "CallalorLb");
-                                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 default:
                                     CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx", 0)).ToString();
@@ -1038,7 +1038,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                    AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                 }
                                 sSql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorMc='" + SqlText(sMc) + "',CallalorTp='" + SqlText(sTp) + "',CallalorLb=" + sLb + ",CallalorLr='" + SqlText(sLr) + "' where CallalorId=" + CallalorGzptOnlyId;
                             }
@@ -1047,7 +1047,7 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + sLb + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflr where CallalorPl>=0 and CallalorLb=" + sLb;
                                 if (AldaRaData.CountCmd(sSql) > 0)
@@ -1062,7 +1062,7 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorHflr (CallalorMc,CallalorTp,CallalorLr,CallalorPl,CallalorLb) values('" + SqlText(sMc) + "','" + SqlText(sTp) + "','" + SqlText(sLr) + "'," + sPl + "," + sLb + ")";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + sLb);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + sLb);
                             break;
                         case "add":
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
@@ -1088,7 +1088,7 @@ namespace QuameNo
                                 sSql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl;
                                 if (AldaRaData.CountCmd(sSql) >= articleCount)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("多图文回复不能超过" + articleCount.ToString() + "条。");
+                                    AldaRaFun.FunHistoryBack("多图文回复不能超过" + articleCount.ToString() + "条。");
                                 }
                             }
                             sSql = "select CallalorMc,CallalorTp,CallalorLb,CallalorLr from " + AllVar.SjkQz() + "CallalorHflr Where CallalorId=" + CallalorGzptOnlyId;
@@ -1240,7 +1240,7 @@ namespace QuameNo
                                 "CallalorGzjk Set Callalor" + SqlName(CallalorLx) +
                                 "='n' Where CallalorSsPt='" + SqlText(CallalorGzptType1) + "' and  CallalorYn='y'";
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
                             sSql = "select CallalorGzt,CallalorEwm From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
@@ -1307,12 +1307,12 @@ namespace QuameNo
                     {
                         case "addok":
                             HdhAdminMain.AdminIsDemo(Gh);
-                            AldaRaSafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
+                            websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             CallalorGzptGzhMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
-                            AldaRaSafe.OutFeiFa(CallalorGzptGzhMc, "");
+                            websafe.OutFeiFa(CallalorGzptGzhMc, "");
                             CallalorGzptGzhDh = AldaRaFun.AldaRaRequest("CallalorDh", 0);
-                            AldaRaSafe.OutFeiFa(CallalorGzptGzhDh, "");
+                            websafe.OutFeiFa(CallalorGzptGzhDh, "");
                             CallalorGzptGzhYn = AldaRaFun.AldaRaRequest("CallalorYn", 0);
                             CallalorGzptGzhMrYn = AldaRaFun.AldaRaRequest("CallalorMrYn", 0);
 
@@ -1321,12 +1321,12 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                    AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                 }
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorGzptOnlyId + " And CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + SqlText(CallalorGzptGzhMc) +
                                     "',CallalorDh='" + SqlText(CallalorGzptGzhDh) +
@@ -1337,12 +1337,12 @@ namespace QuameNo
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack(BeltedorAllTs.Tsxx_Sjyjcz);
+                                    AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
                                 sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
@@ -1357,13 +1357,13 @@ namespace QuameNo
                                 sSql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorPl,CallalorLb,CallalorDh) values('" + SqlText(CallalorGzptGzhMc) + "','" + SqlText(CallalorGzptGzhYn) + "','" + SqlText(CallalorGzptGzhMrYn) + "'," + sPl + "," + CallalorGzptType + ",'" + SqlText(CallalorGzptGzhDh) + "')";
                             }
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         case "add":
 
                             var CallalorGzptOnlyType1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy", 0)).ToString();
                             CallalorGzptOnlyId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(CallalorGzptOnlyId, "");
+                            websafe.OutFeiFa(CallalorGzptOnlyId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(CallalorGzptOnlyId).ToString();
                             CallalorGzptGzhYn = AldaRaFun.AldaRaRequest("CallalorYn", 0);
                             if (CallalorGzptGzhYn == "0" || CallalorGzptGzhYn == "1")
@@ -1376,7 +1376,7 @@ namespace QuameNo
                             {
                                 if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId) == 0)
                                 {
-                                    AldaRaFun.AldaRaErrorToBack("error!");
+                                    AldaRaFun.FunHistoryBack("error!");
                                 }
                                 sSql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorGzptOnlyId;
 
@@ -1401,7 +1401,7 @@ namespace QuameNo
                                 {
                                     if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyType1) == 0)
                                     {
-                                        AldaRaFun.AldaRaErrorToBack("error!");
+                                        AldaRaFun.FunHistoryBack("error!");
                                     }
                                     sSql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorGzptOnlyType1;
 
@@ -1481,17 +1481,17 @@ namespace QuameNo
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             sSql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
                             AldaRaData.ExecuteCmd(sSql);
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo(Gh);
                             CallalorGzptOnlyId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(CallalorGzptOnlyId, "");
+                            websafe.OutFeiFa(CallalorGzptOnlyId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(CallalorGzptOnlyId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
 
                             sSql = "select CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
@@ -1507,17 +1507,17 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorGzptType + " And CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
-                            AldaRaSafe.OutFeiFa(sId, "");
+                            websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
                             sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
-                                AldaRaFun.AldaRaErrorToBack(Varcw.Error_Czcw);
+                                AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                             }
                             sSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
                             sPl = AldaRaData.GetFieldValue(sSql, "CallalorPl");
@@ -1534,7 +1534,7 @@ namespace QuameNo
                                 sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + sPl + " Where CallalorLb=" + CallalorGzptType + " And CallalorId=" + sOtherId;
                                 AldaRaData.ExecuteCmd(sSql);
                             }
-                            AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
+                            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         default:
                             Mresult = Mresult + "<p>" + HdhStruct.FunAnBackHrefCss(Gh, "增加新公公众平台类型", sLx + "&CallalorType=" + CallalorType + "&DMbSj=add", "anblue", "auto") + "</p>";

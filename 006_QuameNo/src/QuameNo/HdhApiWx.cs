@@ -28,7 +28,7 @@ namespace QuameNo
             string[] ArrTmp = { Token, timestamp, nonce };
             Array.Sort(ArrTmp);     //字典序排序
             string tmpStr = string.Join("", ArrTmp);
-            tmpStr = AldaRaFun.AldaRaGetHashSHA1(tmpStr);
+            tmpStr = AldaRaFun.AldaRaSHA1One(tmpStr);
             if (tmpStr.ToLower().Equals(signature))
             {
                 return true;
@@ -479,19 +479,19 @@ namespace QuameNo
                 Hdh8tmp = AldaRaData.GetFieldValue( SQL, "CallalorYyms" );
                 //更新微信获取地址
                 Josnurl = "https://api.weixin.qq.com/sns/oauth2/access_token?appid=" + Hdh7tmp + "&secret=" + Hdh8tmp + "&code=" + Code + "&grant_type=authorization_code";
-                string HdhGetstr = AldaRaWebRequest.DGetUrlData( Josnurl, "GET", "text/html;charset=UTF-8", "utf-8" );
+                string HdhGetstr = AldaRaWebRequest.DGetPostUrlData( Josnurl, "GET", "text/html;charset=UTF-8", "utf-8" );
                 JObject obj = JObject.Parse( HdhGetstr );
                 try
                 {
                     Wxh = obj[ "openid" ].ToString();
                     AldaRaGetPerson( Gh, Wxh, "1" );
-                    if (AldaRaFun.AldaRaGetSesVal( AllVar.SesMem ).Length > 1)
+                    if (AldaRaFun.FunGetSesVal( AllVar.SesMem ).Length > 1)
                     {
-                        AldaRaData.ExecuteCmd( "update " + AllVar.SjkQz() + "CallalorHysj set CallalorWxh='" + Wxh.Replace( "'", "''" ) + "' where CallalorYh='" + AldaRaFun.AldaRaGetSesVal( AllVar.SesMem ).Replace( "'", "''" ) + "'" );
+                        AldaRaData.ExecuteCmd( "update " + AllVar.SjkQz() + "CallalorHysj set CallalorWxh='" + Wxh.Replace( "'", "''" ) + "' where CallalorYh='" + AldaRaFun.FunGetSesVal( AllVar.SesMem ).Replace( "'", "''" ) + "'" );
                     }
                     AldaRaFun.AldaRaSetSesVal( "Wxh", Wxh );
                     AldaRaFun.AldaRaSetSesVal( AllVar.Jms, (AldaRaFun.AldaRaGetRandomInt( 2 ) + 1).ToString() );
-                    AldaRaFun.AldaRaSetSesVal( "Jmh", AldaRaGetSub.CharAddCode( AldaRaFun.AldaRaGetSesVal( AllVar.Wxh ), AldaRaFun.AldaRaGetNum( AldaRaFun.AldaRaGetSesVal( AllVar.Jms ) ) ) );
+                    AldaRaFun.AldaRaSetSesVal( "Jmh", AldaRaGetSub.CharAddCode( AldaRaFun.FunGetSesVal( AllVar.Wxh ), AldaRaFun.AldaRaGetNum( AldaRaFun.FunGetSesVal( AllVar.Jms ) ) ) );
                 }
                 catch
                 {
@@ -559,7 +559,7 @@ namespace QuameNo
                                 if (AldaRaData.CountCmd( Hxy ) > 0)
                                 {
                                     Hxy = "update " + AllVar.SjkQz() + "CallalorHysjJr set CallalorGzYn=" + HdhGetyn + ",CallalorUnID='" + HdhGetunion.Replace( "'", "''" ) + "',CallalorTx='" + HdhGettx.Replace( "'", "''" ) + "',CallalorNc='" + HdhGetnc.Replace( "'", "''" ) + "'";
-                                    if (AldaRaFun.AldaRaGetSesVal( AllVar.SesMem ).Trim().Length > 1)
+                                    if (AldaRaFun.FunGetSesVal( AllVar.SesMem ).Trim().Length > 1)
                                     {
                                         Hxy += ",CallalorYh='" + AldaRaData.GetFieldValue( "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + OpenId.Replace( "'", "''" ) + "'", "CallalorYh" ).Replace( "'", "''" ) + "'";
                                     }
@@ -569,9 +569,9 @@ namespace QuameNo
                                 {
                                     Hxy = @"insert into " + AllVar.SjkQz() + @"CallalorHysjJr(CallalorWxh,CallalorGzYn,CallalorUnID,CallalorTx,CallalorNc,[CallalorYhm])
                                     values('" + OpenId.Replace( "'", "''" ) + "','" + HdhGetyn.Replace( "'", "''" ) + "','" + HdhGetunion.Replace( "'", "''" ) + "','" + HdhGettx.Replace( "'", "''" ) + "','" + HdhGetnc.Replace( "'", "''" ) + "',[CallalorYhmz])";
-                                    if (AldaRaFun.AldaRaGetSesVal( AllVar.SesMem ).Trim().Length > 1)
+                                    if (AldaRaFun.FunGetSesVal( AllVar.SesMem ).Trim().Length > 1)
                                     {
-                                        Hxy = Hxy.Replace( "[CallalorYhm]", "CallalorYh" ).Replace( "[CallalorYhmz]", "'" + AldaRaFun.AldaRaGetSesVal( AllVar.SesMem ).Replace( "'", "''" ) + "'" );
+                                        Hxy = Hxy.Replace( "[CallalorYhm]", "CallalorYh" ).Replace( "[CallalorYhmz]", "'" + AldaRaFun.FunGetSesVal( AllVar.SesMem ).Replace( "'", "''" ) + "'" );
                                     }
                                     else
                                     {
@@ -734,7 +734,7 @@ namespace QuameNo
             //删除菜单
             AldaRaWebRequest.DGetPostUrlData( "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + Hdh.GetAccessToken( HttpContext.Current.Session[ AllVar.SysGzptType ].ToString(), Gh ), "post", "text/html", "utf-8" );
             //更新微信菜单
-            return AldaRaWebRequest.HdhWebRequest( _HdhSC, SbLr.ToString(), "POST", "application/x-www-form-urlencoded", "UTF-8", "" );
+            return AldaRaWebRequest.HdhPostData( _HdhSC, SbLr.ToString(), "POST", "application/x-www-form-urlencoded", "UTF-8", "" );
 
         }//end function菜单重建＊
 

@@ -1,7 +1,7 @@
 namespace TalraRa.PrivaNix.BeltedorCrm
 {
     using FennoNor;
-    using TalraRa.BeltedorEnum.BeltedorOaEnum;
+    using static TalraRa.BeltedorEnum.BeltedorOaEnum;
     using AldaRaSub;
     using System;
     using System.Data;

@@ -5,7 +5,7 @@ using System.Web;
 using Newtonsoft.Json;
 using AldaRaSub;
 using FennoNor;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.PrivaNix.BeltedorOa;
 using Newtonsoft.Json.Linq;
 
@@ -194,7 +194,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorQdxm = "";
             CallalorQdlsh = "";
             CallalorQdje = 0;
-            CallalorShzt = (int)BeltedorQdzt.未审核;
+            CallalorShzt = (int)BeltedorQdzt.待审;
             CallalorYsje = 0;
             CallalorZqje = 0;
             CallalorGjyw = "";

@@ -1,4 +1,4 @@
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using System;
 using System.Data;
 using System.Linq;
@@ -64,7 +64,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorLrsj = "";
             CallalorShbj = 0;
             CallalorYsje = 0;
-            CallalorLrlx = (int)BeltedorLrlx.BeltedorAdmin;
+            CallalorLrlx = (int)BeltedorLrlx.员工;
             CallalorKhmc = "";
             CallalorKhlxrxm = "";
             CallalorClztm = "";
@@ -132,8 +132,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                ,cl.admin_xm CallalorClryxm
                ,yw.admin_xm CallalorYwyxm
                ,case 
-                 when sh.CallalorLrlx=" + (int)BeltedorLrlx.BeltedorAdmin + @" then lryg.admin_xm
-                 when sh.CallalorLrlx=" + (int)BeltedorLrlx.BeltedorKh + @" then lrkh.CallalorXm
+                 when sh.CallalorLrlx=" + (int)BeltedorLrlx.员工 + @" then lryg.admin_xm
+                 when sh.CallalorLrlx=" + (int)BeltedorLrlx.客户 + @" then lrkh.CallalorXm
                  else ''
                 end
                 CallalorLrryxm
@@ -144,8 +144,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
               left join " + AllVar.SjkQz() + @"CallalorHysj lx on Sh.CallalorKhlxr=lx.CallalorYh
               left join " + AllVar.SjkQz() + @"CallalorGlcy cl on sh.CallalorClry=cl.admin
               left join " + AllVar.SjkQz() + @"CallalorGlcy yw on sh.CallalorYwy=yw.admin
-              left join " + AllVar.SjkQz() + @"CallalorGlcy lryg on sh.CallalorLrry=lryg.admin and sh.CallalorLrlx=" + (int)BeltedorLrlx.BeltedorAdmin + @"
-              left join " + AllVar.SjkQz() + @"CallalorHysj lrkh on sh.CallalorLrry=lrkh.CallalorYh and sh.CallalorLrlx=" + (int)BeltedorLrlx.BeltedorKh + @"
+              left join " + AllVar.SjkQz() + @"CallalorGlcy lryg on sh.CallalorLrry=lryg.admin and sh.CallalorLrlx=" + (int)BeltedorLrlx.员工 + @"
+              left join " + AllVar.SjkQz() + @"CallalorHysj lrkh on sh.CallalorLrry=lrkh.CallalorYh and sh.CallalorLrlx=" + (int)BeltedorLrlx.客户 + @"
               ";
 
             // The outer select numbers each row as id. For data type "3" a correlated count

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using AldaRaSub;
 using System.Data;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using FennoNor;
 using hc = AldaRaSub.AldaRaFun;
 
@@ -53,6 +53,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         public String CallalorJgbm { get; set; }//机构编码
         public String CallalorBmmc { get; set; }//部门名称
         public String CallalorBmbm { get; set; }//部门编码
+        public String CallalorKhsx { get; set; }//客户属性
         #endregion
 
         #region 默认参数
@@ -68,6 +69,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorXxdz = "";
             CallalorDzyj = "";
             CallalorKhbj = "";
+            CallalorKhsx = "";
             CallalorKhly = 0;
             CallalorLrr = "0";
             CallalorLrsj = "";
@@ -180,6 +182,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorJgbm = hc.AldaRaRequestSubStr("CallalorJgbm", 20);
             CallalorBmmc = hc.AldaRaRequestSubStr("CallalorBmmc", 20);
             CallalorBmbm = hc.AldaRaRequestSubStr("CallalorBmbm", 20);
+            CallalorKhsx = hc.AldaRaRequest("CallalorKhsx");
         }
 
         /// <summary>
@@ -248,6 +251,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             this.CallalorJgbm = Dr["CallalorJgbm"].AldaRaObjectToString();
             this.CallalorBmmc = Dr["CallalorBmmc"].AldaRaObjectToString();
             this.CallalorBmbm = Dr["CallalorBmbm"].AldaRaObjectToString();
+            this.CallalorKhsx = Dr["CallalorKhsx"].AldaRaObjectToString();
         }
     }
 }

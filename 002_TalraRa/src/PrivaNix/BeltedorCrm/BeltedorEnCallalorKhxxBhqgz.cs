@@ -133,12 +133,17 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         ///检索方式，序列化，暂时不用
         /// </summary>
         public string beltedorSzfs { get; set; }
+        public int ParaYpid { get; set; }
+        public string beltedorYyczfl { get; set; }
+        public string beltedorYyjqfx { get; set; }
+        public int beltedorFhzt { get; set; }
         public BeltedorEnCrmRequest()
         {
             beltedorPage = 0; beltedorSize = 0; beltedorSslx = 0; beltedorSsz = ""; ParaKhid = 0; ParaQdid = 0; beltedorGllx = 0; beltedorFlid = "";
             beltedorShzt = 0; beltedorFflx = 0; beltedorSjgl = 0; beltedorKhlx = 0; beltedorKhjb = 0; beltedorFfzt = 0; beltedorGdjd = 0; beltedorGdfs = 0; beltedorKclx = 0;
             beltedorClzt = 0; beltedorWtfl = ""; beltedorHtzt = 0; beltedorHtfl = "";
             beltedorSzlx = 0; beltedorSzlb = ""; beltedorSzfs = "";
+            ParaYpid = 0; beltedorYyczfl = ""; beltedorYyjqfx = ""; beltedorFhzt = 0;
         }
         /// <summary>
         /// Numeric fields go through AldaRaGetNum, string fields are taken from the request as
@@ -176,6 +181,10 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             beltedorSzlx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("beltedorSzlx"));
             beltedorSzlb = AldaRaFun.AldaRaRequest("beltedorSzlb");
             beltedorSzfs = AldaRaFun.AldaRaRequest("beltedorSzfs");
+            ParaYpid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("ParaYpid"));
+            beltedorYyczfl = AldaRaFun.AldaRaRequest("beltedorYyczfl");
+            beltedorYyjqfx = AldaRaFun.AldaRaRequest("beltedorYyjqfx");
+            beltedorFhzt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("beltedorFhzt"));
         }
     }
 }

@@ -1,4 +1,4 @@
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using AldaRaSub;
 using FennoNor;
 using System;
@@ -332,7 +332,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             BeltedorEnCallalorKhqd HeKhqd = new BeltedorEnCallalorKhqd();
             // The order is loaded only for its CallalorQdxm, which goes into the log text.
             HeKhqd.setValue(Gh, HeQdmx.CallalorQdid);
-            BeltedorEnCallalorCpdasj HeCpdasj = new BeltedorEnCallalorCpdasj();
+            HdhCrm.HdhEnCallalorCpdasj HeCpdasj = new HdhCrm.HdhEnCallalorCpdasj();
             if (HeQdmx.CallalorMxid.Equals(0))
             {
                 if (HeQdmx.CallalorQdid > 0)
@@ -365,7 +365,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                         if (HeQdmx.CallalorSsid > 0)
                         {
                             HeCpdasj.setValue(Gh, HeQdmx.CallalorSsid);
-                            if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.导入产品))
+                            if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.产品档案))
                             {
                                 strSqlCmd = @"update " + AllVar.SjkQz() + @"CallalorCpdasj set CallalorKcsl=CallalorKcsl-" + HeQdmx.CallalorGmsl.ToString() + @" where CallalorCpid=" + HeQdmx.CallalorSsid.ToString();
                                 lisSqlCmd.Add(strSqlCmd);
@@ -407,14 +407,14 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                 // type stays the same and is not 导入产品, stock is untouched.
                 if (HeQdmx.CallalorMxlx != HeQdmxOld.CallalorMxlx)
                 {
-                    if (HeQdmxOld.CallalorMxlx == ((int)BeltedorQdmxlx.导入产品))
+                    if (HeQdmxOld.CallalorMxlx == ((int)BeltedorQdmxlx.产品档案))
                     {
                         strSqlCmd = @"update " + AllVar.SjkQz() + @"CallalorCpdasj set CallalorKcsl=CallalorKcsl+" + HeQdmxOld.CallalorGmsl.ToString() + @" where CallalorCpid=" + HeQdmxOld.CallalorSsid.ToString();
                         lisSqlCmd.Add(strSqlCmd);
                         strCrmContent += "|" + Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "在" + DateTime.Now.ToString() + "修改了签单“" + HeQdmx.CallalorQdxm + "”由于导入产品做了修改" + HeQdmxOld.CallalorMxmc + "增加了" + HeQdmxOld.CallalorGmsl.ToString() + "份";
 
                     }
-                    if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.导入产品))
+                    if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.产品档案))
                     {
                         strSqlCmd = @"update " + AllVar.SjkQz() + @"CallalorCpdasj set CallalorKcsl=CallalorKcsl-" + HeQdmx.CallalorGmsl.ToString() + @" where CallalorCpid=" + HeQdmx.CallalorSsid.ToString();
                         lisSqlCmd.Add(strSqlCmd);
@@ -423,7 +423,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                 }
                 else
                 {
-                    if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.导入产品))
+                    if (HeQdmx.CallalorMxlx == ((int)BeltedorQdmxlx.产品档案))
                     {
                         // Same type but a different product, so the old product gets its old
                         // quantity back and the new product loses the new quantity.
@@ -470,7 +470,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                 // Both kinds of log are written only when the batch reports a positive result.
                 if (iReturn > 0)
                 {
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorCrmLogType.签单中操作).ToString(), strWriteLog,"","0");
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorEnum.BeltedorMainEnum.BeltedorLogType.签单明细).ToString(), strWriteLog,"","0");
                     // Entries shorter than 11 characters after trimming are dropped. This removes
                     // the empty first piece, since edit entries start with "|" and the insert
                     // entry does not.
@@ -478,7 +478,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                     {
                         if (strCrmContent.Split('|')[j].Trim().Length > 10)
                         {
-                            BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorCrmLogType.添加跟访).ToString(), strCrmContent.Split('|')[j],"","0");
+                            BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorEnum.BeltedorMainEnum.BeltedorLogType.产品档案).ToString(), strCrmContent.Split('|')[j],"","0");
                         }
                     }
                 }

@@ -36,6 +36,11 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorSsid = 0; CallalorShsj = ""; CallalorSqzt = ""; CallalorShzt = ""; CallalorShr = "";
             CallalorShrxm = ""; CallalorShrdh = ""; CallalorShsm = "";
         }
+        /// <summary>The form the admin pages call, with the request context first.</summary>
+        public static string getSql(GetBeltedor Gh, string strCondition = "")
+        {
+            return getSql(strCondition);
+        }
         /// <summary>
         /// strCondition is appended unchanged after the table name, so it must be a full clause
         /// including its own "where"; the default empty string selects every row.
@@ -126,7 +131,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
                     // The dictionary value is "table,field". With fewer than two parts,
                     // CallalorDybm and CallalorDyzd keep their incoming values. An enum name
                     // absent from BeltedorShmkBdzd is not handled here.
-                    string[] BeltedorMkmcBdzd = BeltedorDictionary.HdhShmkBdzd[beltedorShjl.CallalorMkmc].ToString().Split(',');
+                    string[] BeltedorMkmcBdzd = HdhPublic.HdhDictionary.HdhShmkBdzd[beltedorShjl.CallalorMkmc].ToString().Split(',');
                     if (BeltedorMkmcBdzd.Length > 1)
                     {
                         beltedorShjl.CallalorDybm = BeltedorMkmcBdzd[0]; beltedorShjl.CallalorDyzd = BeltedorMkmcBdzd[1];

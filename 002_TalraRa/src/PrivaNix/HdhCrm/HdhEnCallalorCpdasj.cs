@@ -119,7 +119,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// <param name="Gh"></param>
         /// <param name="strCondition"></param>
         /// <returns></returns>
-        public static string getSql(GetHdh Gh, string strCondition = "")
+        public static string getSql(GetBeltedor Gh, string strCondition = "")
         {
             // The listing is numbered by row_number ordered by CallalorCpid descending, so id 1 is
             // the newest product and ids shift whenever rows are added or removed. strCondition is
@@ -174,7 +174,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// </summary>
         /// <param name="Gh"></param>
         /// <param name="hdhCpid">产品ID</param>
-        public void setValue(GetHdh Gh, int hdhCpid = 0)
+        public void setValue(GetBeltedor Gh, int hdhCpid = 0)
         {
             string strCondition = "";
             // Ids of zero or below skip the query and leave the object with its current values, so

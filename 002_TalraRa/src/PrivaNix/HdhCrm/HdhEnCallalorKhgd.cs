@@ -5,7 +5,7 @@ using FennoNorfig;
 using AldaRaSub;
 using System.Data;
 using FennoNor;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using System.Text;
 
 namespace TalraRa.PrivaNix.HdhCrm
@@ -107,6 +107,16 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// </summary>
         public string CallalorYwydh { get; set; }
 
+        /// <summary>
+        /// 上次跟单编号（列 CallalorScid）
+        /// </summary>
+        public int CallalorScId { get; set; }
+
+        /// <summary>
+        /// 跟进状态（BeltedorGjzt）
+        /// </summary>
+        public int CallalorGjzt { get; set; }
+
 
         #endregion
 
@@ -132,6 +142,8 @@ namespace TalraRa.PrivaNix.HdhCrm
             CallalorLxrsj = "";
             CallalorYwyxm = "";
             CallalorYwydh = "";
+            CallalorScId = 0;
+            CallalorGjzt = (int)BeltedorGjzt.等待跟进;
 
 
         }
@@ -145,7 +157,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// <param name="Gh"></param>
         /// <param name="strCondition"></param>
         /// <returns></returns>
-        public static string getSql(GetHdh Gh, string strCondition = "")
+        public static string getSql(GetBeltedor Gh, string strCondition = "")
         {
 
             // Builds a SQL CASE that maps each HdhGdfs value to its enum member name, e.g. " when
@@ -204,7 +216,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// </summary>
         /// <param name="Gh"></param>
         /// <param name="HdhGdId"></param>
-        public void setValue(GetHdh Gh, int HdhGdId = 0)
+        public void setValue(GetBeltedor Gh, int HdhGdId = 0)
         {
             // Non-positive ids leave the object unchanged without querying.
             if (HdhGdId > 0)
@@ -248,6 +260,8 @@ namespace TalraRa.PrivaNix.HdhCrm
             this.CallalorLxrsj = AldaRaFun.AldaRaObjectToString(Dr["CallalorLxrsj"]);
             this.CallalorYwyxm = AldaRaFun.AldaRaObjectToString(Dr["CallalorYwyxm"]);
             this.CallalorYwydh = AldaRaFun.AldaRaObjectToString(Dr["CallalorYwydh"]);
+            this.CallalorScId = AldaRaFun.AldaRaGetNum(Dr["CallalorScid"]);
+            this.CallalorGjzt = AldaRaFun.AldaRaGetNum(Dr["CallalorGjzt"]);
         }
 
 
@@ -271,6 +285,8 @@ namespace TalraRa.PrivaNix.HdhCrm
             // ParaKhid is read only from the request and kept apart from CallalorKhid, which is
             // the stored customer link.
             this.ParaKhid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("ParaKhid"));
+            this.CallalorScId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorScid"));
+            this.CallalorGjzt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorGjzt"));
         }
 
 

@@ -92,7 +92,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// hdhen
         /// </summary>
         /// <param name="Gh"></param>
-        public HdhEnCallalorKhhtxq(GetHdh Gh)
+        public HdhEnCallalorKhhtxq(GetBeltedor Gh)
         {
             #region 传值区
 
@@ -156,7 +156,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// <param name="strParameter"></param>
         /// <param name="intType"></param>
         /// <returns></returns>
-        public String getSql(GetHdh Gh, String strParameter, Int32 intType = 1)
+        public String getSql(GetBeltedor Gh, String strParameter, Int32 intType = 1)
         {
             var strWhereSql = "";
             switch (intType)
@@ -206,7 +206,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// </summary>
         /// <param name="Gh"></param>
         /// <param name="hdhXqid"></param>
-        public void setValue(GetHdh Gh, Int32 hdhXqid = 0)
+        public void setValue(GetBeltedor Gh, Int32 hdhXqid = 0)
         {
             // An id of zero or less leaves the object as it is, and so does an id with no matching
             // row.

@@ -12,7 +12,7 @@ namespace QuameNo.BrivaRaApi
     public class AldaRaMSend
     {
         //发起者的姓名
-        private static string OaUser = AldaRaFun.AldaRaGetSesVal("OaAdmin");
+        private static string OaUser = AldaRaFun.FunGetSesVal("OaAdmin");
 
         /// <summary>
         /// 微信消息推送：任何事件推送关键词+链接 单个账号
@@ -43,7 +43,7 @@ namespace QuameNo.BrivaRaApi
         private static string DrvTemplateReplaceContent(int TypesId, string SendId)
         {
             string strContent = ""; //模板具体内容
-            AldaRaFun.AldaRaGetSesVal("OaAdmin"); //发起的人姓名
+            AldaRaFun.FunGetSesVal("OaAdmin"); //发起的人姓名
             SendId = AldaRaFun.AldaRaGetNum(SendId).ToString();
             return strContent;
         }

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Text;
 using AldaRa.AppCode;
 using AldaRa.AppCode.HdhContent;
+using AldaRa.AppCode.BeltedorContent;
 using AldaRa.AppCode.AppSys;
 namespace AldaRa.Admin
 {
@@ -19,7 +20,7 @@ namespace AldaRa.Admin
         {
            string donformStart = DateTime.Now.ToString();
             hdhNews HdhNews = new hdhNews();
-            hdhActivity hdhActivity = new hdhActivity();
+            beltedorActivity hdhActivity = new beltedorActivity();
             HdhGetSub.SubRunValue();
             HdhAdminPub HdhAdminPub = new HdhAdminPub();
             GetGlyInfo GetGlyInfo = new GetGlyInfo();
@@ -42,19 +43,19 @@ namespace AldaRa.Admin
             string callalorLbname = "";
             string callalorTab = HdhAllVar.SysGgsxCpgg;
             string donforlsStr = "";
-            string DMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+            string DMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             string callalorDmsss = "";
-            string callalorYn = AldaRaFun.FunRequest("CallalorYn");
+            string callalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             System.Text.StringBuilder sbBuilder = new System.Text.StringBuilder();
 
             HdhListStr = "";
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
-            string callalorAllCs = AldaRaFun.FunRequest("CallalorAllCs");
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+            string callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
             websafe.OutFeiFa(callalorAllCs);
-            string callalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
+            string callalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
             websafe.OutFeiFa(callalorKenbest);
-            donforlsStr = AldaRaFun.FunRequest("HdhKey");
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+            donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
             HdhGetSub.DoDirExists(callalorAllCs);
             string donforzl = HdhGetData.GetDirData(callalorAllCs);
             string donformklx = HdhGetData.GetMklx(callalorAllCs);
@@ -73,14 +74,14 @@ namespace AldaRa.Admin
 
             HdhListStr += HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
 
-            string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.FunGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+            string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
             using (DataTable dt = AldaRaData.GetDataTable(strSql))
             {
                 foreach (DataRow dr in dt.Rows)
                 {
                     callalorAdmission = dr[0].ToString();
                     callalorLbname = dr[1].ToString();
-                    if (AldaRaFun.FunRequest("CallalorLb") == callalorAdmission)
+                    if (AldaRaFun.AldaRaRequest("CallalorLb") == callalorAdmission)
                     {
                         HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
                     }
@@ -114,14 +115,14 @@ namespace AldaRa.Admin
                     break;
 
                 case "zkmx":
-                    int iedonforId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    int iedonforId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     callalorDmsss = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + callalorKenbest + "&CallalorId=" + iedonforId + "";
-                    string callalorZkr = AldaRaFun.FunRequest("StrTime");
-                    string callalorEnd = AldaRaFun.FunRequest("EndTime");
-                    string callalorZkrName = AldaRaFun.FunRequest("Zkr");
+                    string callalorZkr = AldaRaFun.AldaRaRequest("StrTime");
+                    string callalorEnd = AldaRaFun.AldaRaRequest("EndTime");
+                    string callalorZkrName = AldaRaFun.AldaRaRequest("Zkr");
                     string sumCommon = "0";
                    
-                    if (!AldaRaFun.FunIsDate(callalorZkr) || string.IsNullOrEmpty(callalorZkr))
+                    if (!AldaRaFun.AldaRaIsDate(callalorZkr) || string.IsNullOrEmpty(callalorZkr))
                     {
                         callalorZkr = DateTime.Now.AddDays(-20.0).ToString("yyyy-MM-dd");
                     }
@@ -130,7 +131,7 @@ namespace AldaRa.Admin
                         callalorZkr = DateTime.Parse(callalorZkr).ToString("yyyy-MM-dd");
                     }
 
-                    if (!AldaRaFun.FunIsDate(callalorEnd) || string.IsNullOrEmpty(callalorZkr))
+                    if (!AldaRaFun.AldaRaIsDate(callalorEnd) || string.IsNullOrEmpty(callalorZkr))
                     {
                         callalorEnd = DateTime.Now.ToString("yyyy-MM-dd");
                     }
@@ -198,7 +199,7 @@ namespace AldaRa.Admin
                         
                     }
 
-                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                    if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                     {
                         strWhere = strWhere + " and (CallalorXdsj>'" + callalorZkr + "' and CallalorXdsj<'" + callalorEnd + "')";
                         if (callalorZkrName.Length > 0)

@@ -46,16 +46,16 @@ namespace AldaRa.Admin
             HdhAllCw CallalorObjAllCw = new HdhAllCw();
             HdhToLabel CallalorObjToLabel = new HdhToLabel();
             this.HdhListStr = "";
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminMenuId, "1");
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
             //取得传过来的值
-            CallalorAllCs = AldaRaFun.FunRequest("CallalorAllCs"); websafe.OutFeiFa(CallalorAllCs);
-            CallalorKenbest = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm); websafe.OutFeiFa(CallalorKenbest);
-            HdhKey = AldaRaFun.FunRequest("HdhKey");
+            CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs"); websafe.OutFeiFa(CallalorAllCs);
+            CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm); websafe.OutFeiFa(CallalorKenbest);
+            HdhKey = AldaRaFun.AldaRaRequest("HdhKey");
             CallalorShr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
             #region 刷新清空变量
             // AdminHref is reset on every load from CallalorAllCs alone, so a search key or
             // category added on an earlier request does not pile up in later links.
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
             #endregion
             HdhGetSub.DoDirExists(CallalorAllCs);//创建指定目录
             Ymc = HdhGetData.GetDirData(CallalorAllCs);//名称
@@ -77,7 +77,7 @@ namespace AldaRa.Admin
                 // Appending HdhKey to the stored AdminHref happens after the toolbar links are
                 // built, so management, publish and all-entries links drop the search key while
                 // the category buttons below keep it.
-                AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&HdhKey=" + HdhKey);
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&HdhKey=" + HdhKey);
             }
             HdhListStr += HdhGetData.HdhHtSearch(HdhKey, CallalorAllCs, "0");
             #endregion
@@ -98,7 +98,7 @@ namespace AldaRa.Admin
                     DtempTwo = dr[1].ToString();//名称
                     // The category matching the requested CallalorLb is drawn with the "xan_red"
                     // style to mark the active filter; all others use "xan".
-                    if (AldaRaFun.FunRequest("CallalorLb") == DtempOne)
+                    if (AldaRaFun.AldaRaRequest("CallalorLb") == DtempOne)
                     {
                         this.HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }

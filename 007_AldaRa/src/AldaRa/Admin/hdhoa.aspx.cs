@@ -47,8 +47,8 @@ namespace AldaRa.Admin
                 HdhRequest.AdminHref = href;
             }
             //数据检测
-            AldaRaSafe.CheckAllGetData();
-            AldaRaSafe.CheckAllPostData();
+            websafe.CheckAllGetData();
+            websafe.CheckAllPostData();
             HdhDoDef.HdhRunIsStop(Gh);
             // An unknown or empty module key matches no case and leaves the page list empty.
             switch (strCallalorKenbest)

@@ -16,12 +16,12 @@ namespace AldaRa.Admin
     {
         protected void Page_Load(object sender, System.EventArgs e)
         {
-            string callalorHlx = AldaRaFun.FunRequest("Hlx");
+            string callalorHlx = AldaRaFun.AldaRaRequest("Hlx");
             switch (callalorHlx)
             {
                 case "cjhd":
                     //动态表头和表数据源
-                    int msg = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("AmId"));
+                    int msg = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("AmId"));
                     string donformAmid = msg.ToString();
                     BeltedorWhdBasic Basic = new BeltedorWhdBasic();
                     Basic.SetActiveValue(donformAmid);

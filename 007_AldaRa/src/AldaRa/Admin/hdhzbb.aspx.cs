@@ -29,14 +29,14 @@ namespace AldaRa.Admin
             BeltedorGetSub.SubRunValue();
             BeltedorGetFun.FunTopQxOk();
             string BeltedorOne, AdminHref;
-            BeltedorOne = AldaRaFun.FunRequest("BeltedorOne");
+            BeltedorOne = AldaRaFun.AldaRaRequest("BeltedorOne");
             AdminHref = AldaRaFun.FunAddLink("hdhzbb.aspx", "");
-            AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminHref, AdminHref);
-            int CallalorLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("BeltedorLb"));
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, AdminHref);
+            int CallalorLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("BeltedorLb"));
 
             string TempOne;
             TempOne = CallalorLb.ToString();
-            AldaRa.AppCode.websafe.OutFeiFa(TempOne);
+            AldaRaSub.websafe.OutFeiFa(TempOne);
 
             BeltedorListStr += HdhStruct.AdminRightTop("值班表插件");
             BeltedorListStr += HdhStruct.AdminRightL();
@@ -82,7 +82,7 @@ namespace AldaRa.Admin
             {
                 case "scj":
                     BeltedorAdminMain.AdminIsDemo();
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     if (TempOne == "0")
                     {
                         AldaRaFun.FunHistoryBack("参数错误");
@@ -94,7 +94,7 @@ namespace AldaRa.Admin
                     AldaRaFun.FunTsxx("删除成功！", AdminHref);
                     break;
                 case "add":
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     if (TempOne == "0")
                     {
                         AldaRaFun.FunHistoryBack("参数错误");
@@ -166,11 +166,11 @@ namespace AldaRa.Admin
                     break;
                 case "aok"://修改
                     BeltedorAdminMain.AdminIsDemo();
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    DtempOne = AldaRaFun.FunRequest("CallalorMc");
-                    DtempTwo = AldaRaFun.FunRequest("CallalorLr");
-                    DtempThr = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSx")).ToString();
-                    DtempFor = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCf")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    DtempOne = AldaRaFun.AldaRaRequest("CallalorMc");
+                    DtempTwo = AldaRaFun.AldaRaRequest("CallalorLr");
+                    DtempThr = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSx")).ToString();
+                    DtempFor = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCf")).ToString();
                     Sql = "select CallalorCf from CjCallalorZbb where CallalorId=" + TempOne;
                     DtempTen = AldaRaData.GetFieldValue(Sql, "CallalorCf");
                     if (TempOne.Equals("0"))
@@ -202,15 +202,15 @@ namespace AldaRa.Admin
                     break;
                 case "lb":
                     AdminHref = AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=" + BeltedorOne);
-                    BeltedorTwo = AldaRaFun.FunRequest("BeltedorTwo");
+                    BeltedorTwo = AldaRaFun.AldaRaRequest("BeltedorTwo");
                     switch (BeltedorTwo)
                     {
                         case "aok":
                             BeltedorAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            DtempOne = AldaRaFun.FunRequest("CallalorMc");
-                            DtempTwo = AldaRaFun.FunRequest("CallalorSx");
-                            DtempThr = AldaRaFun.FunRequest("CallalorCf");
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            DtempOne = AldaRaFun.AldaRaRequest("CallalorMc");
+                            DtempTwo = AldaRaFun.AldaRaRequest("CallalorSx");
+                            DtempThr = AldaRaFun.AldaRaRequest("CallalorCf");
                             if (DtempOne.Trim().Length == 0 || DtempTwo.Trim().Length == 0)
                             {
                                 AldaRaFun.FunHistoryBack("操作错误！");
@@ -241,7 +241,7 @@ namespace AldaRa.Admin
                             break;
                         case "sok":
                             BeltedorAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             Sql = "select count(*) from CjCallalorZbb where CallalorLb='" + CallalorId + "'";
                             if (AldaRaData.CountCmd(Sql) > 0)
                             {
@@ -306,7 +306,7 @@ namespace AldaRa.Admin
                                     BeltedorListStr += "<select name=\"CallalorSx\" >";
                                     foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.CjZbbLrsx)))
                                     {
-                                        if (DtempI == AldaRaFun.FunGetNum(DtempThr))
+                                        if (DtempI == AldaRaFun.AldaRaGetNum(DtempThr))
                                         {
                                             BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.CjZbbLrsx), DtempI) + "</option>";
                                         }
@@ -321,7 +321,7 @@ namespace AldaRa.Admin
                                     BeltedorListStr += "<select name=\"CallalorCf\" >";
                                     foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
                                     {
-                                        if (DtempI == AldaRaFun.FunGetNum(DtempFor))
+                                        if (DtempI == AldaRaFun.AldaRaGetNum(DtempFor))
                                         {
                                             BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.YesNo), DtempI) + "</option>";
                                         }
@@ -349,7 +349,7 @@ namespace AldaRa.Admin
                     break;
 
                 default:
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.PageHref, AdminHref);
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref, AdminHref);
                     BeltedorListStr += "<table border=\"0\" width=\"100%\" cellapdding=\"2\" cellspacing=\"0\" class=\"lb\">";
                     BeltedorListStr += "<tbody>";
                     BeltedorListStr += "<tr class=\"bjsls\"><td width=\"10\"></td>";

@@ -7,7 +7,7 @@ using System.Web.SessionState;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorAdminMain
+    public partial class HdhAdminMain
     {
         public string BeltedorPlzx(string CallalorKenbest)
         {
@@ -18,10 +18,10 @@ namespace AldaRa.AppCode
             string sCallalorWz = "";
             string sCallalorWzIdNew = "";
 
-            string CallalorYn = AldaRaSub.AldaRaFun.FunRequest("CallalorPlYn");
-            string Donforacton = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
-            string callalorTyId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorPlLb")).ToString();
-            string callalorWzId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorPlWz")).ToString();
+            string CallalorYn = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorPlYn");
+            string Donforacton = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
+            string callalorTyId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorPlLb")).ToString();
+            string callalorWzId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorPlWz")).ToString();
             string CallalorId;
             string CallalorWzSl;
             string CallalorSj;
@@ -92,7 +92,7 @@ namespace AldaRa.AppCode
                 //审核评论
                 case "ok":
                     AdminIsDemo();
-                    CallalorId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl set CallalorYn='y' where CallalorId=" + CallalorId;
                     FennoNor.AldaRaData.ExecuteCmd(sSql);
                     sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPlsl=CallalorPlsl+1 where CallalorId=(select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId + ")";
@@ -106,7 +106,7 @@ namespace AldaRa.AppCode
 
                 case "delall":
                     AdminIsDemo();
-                    sCallalorWz = AldaRaSub.AldaRaFun.FunRequest("CallalorZt");
+                    sCallalorWz = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorZt");
                     if (sCallalorWz.Trim().Length > 0)
                     {
                         sSql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl where CallalorYn='" + sCallalorWz.Replace("'", "''") + "'";
@@ -122,7 +122,7 @@ namespace AldaRa.AppCode
                 //删除评论
                 case "scxx":
                     AdminIsDemo();
-                    CallalorId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     sCallalorWz = FennoNor.AldaRaData.GetFieldValue(sSql, "CallalorWz");
                     sSql = "delete from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.DVarKg + "where CallalorId=" + CallalorId;
@@ -134,8 +134,8 @@ namespace AldaRa.AppCode
                 //审核删除等操作
                 case "donfordoallchoice":
                     AdminIsDemo();
-                    string callalorCountSl = AldaRaSub.AldaRaFun.FunRequest("CallalorCount");
-                    string callalorDoChoice = AldaRaSub.AldaRaFun.FunRequest("DoChoice");
+                    string callalorCountSl = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCount");
+                    string callalorDoChoice = AldaRaSub.AldaRaFun.AldaRaRequest("DoChoice");
                     sCallalorWz = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
                     switch (callalorDoChoice)
                     {
@@ -143,7 +143,7 @@ namespace AldaRa.AppCode
                         case "delerecord":
                             for (callalorNoflNum = 1; callalorNoflNum <= Convert.ToInt16(callalorCountSl); callalorNoflNum++)
                             {
-                                CallalorId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
+                                CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
                                 if (CallalorId != "0")
                                 {
                                     sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
@@ -158,7 +158,7 @@ namespace AldaRa.AppCode
                         case "tongguo":
                             for (callalorNoflNum = 1; callalorNoflNum <= Convert.ToInt16(callalorCountSl); callalorNoflNum++)
                             {
-                                CallalorId = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
+                                CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
                                 if (CallalorId != "0")
                                 {
                                     sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl set CallalorYn='y' where CallalorId=" + CallalorId;
@@ -188,7 +188,7 @@ namespace AldaRa.AppCode
                     int callalor_everyPageNum = 20;
                     int callalor_pageNumNow = 0;
                     callalor_everyPageNum = 20;
-                    callalor_pageNumNow = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+                    callalor_pageNumNow = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
                     if (callalor_pageNumNow == 0)
                     {
                         callalor_pageNumNow = 1;

@@ -18,7 +18,7 @@ namespace AldaRa.AppCode
 	/// <summary>
 	/// BeltedorAdminMain 静态生成类
 	/// </summary>
-	public partial class BeltedorAdminMain
+	public partial class HdhAdminMain
 	{
 		/// <summary>
 		/// 静态生成
@@ -48,7 +48,7 @@ namespace AldaRa.AppCode
 			Dym = "1";
 			Dzj = "0";
 			Dlr = "0";
-			Did = AldaRaFun.FunGetNum(Did).ToString();
+			Did = AldaRaFun.AldaRaGetNum(Did).ToString();
 			BeltedorUp = "";
 			BeltedorHz = "";
 			
@@ -75,13 +75,13 @@ namespace AldaRa.AppCode
                 //获取栏目
                 Dsj = AldaRaData.GetFieldValue(SqlWhere, "CallalorLb");
 
-                myHdhsaveEntity.Dyj = AldaRaFun.FunGetNum(Dyj);
-                myHdhsaveEntity.Dej = AldaRaFun.FunGetNum(Dej);
-                myHdhsaveEntity.Dsj = AldaRaFun.FunGetNum(Dsj);
-                myHdhsaveEntity.Did = AldaRaFun.FunGetNum(Did);
-                myHdhsaveEntity.Dym = AldaRaFun.FunGetNum(Dym);
-                myHdhsaveEntity.Dzj = AldaRaFun.FunGetNum(Dzj);
-                myHdhsaveEntity.Dlr = AldaRaFun.FunGetNum(Dlr);
+                myHdhsaveEntity.Dyj = AldaRaFun.AldaRaGetNum(Dyj);
+                myHdhsaveEntity.Dej = AldaRaFun.AldaRaGetNum(Dej);
+                myHdhsaveEntity.Dsj = AldaRaFun.AldaRaGetNum(Dsj);
+                myHdhsaveEntity.Did = AldaRaFun.AldaRaGetNum(Did);
+                myHdhsaveEntity.Dym = AldaRaFun.AldaRaGetNum(Dym);
+                myHdhsaveEntity.Dzj = AldaRaFun.AldaRaGetNum(Dzj);
+                myHdhsaveEntity.Dlr = AldaRaFun.AldaRaGetNum(Dlr);
                 myHdhsaveEntity.CallalorGjc = BeltedorUp;
                 myHdhsaveEntity.Space =BeltedorHz;
 
@@ -175,15 +175,15 @@ namespace AldaRa.AppCode
             Int32 IntSleep = 500, IntAdd = 800, IntAlert = 1200, i = 0;
             strReturn += "<div id=\"hdhid\" style='height:500px;overflow-y:scroll;'></div>";
             strReturn += "<script language=\"javascript\">";
-            PageNow = AldaRaSub.AldaRaFun.FunGetNum((AldaRaSub.AldaRaFun.FunRequest("PageNow"))).ToString();
+            PageNow = AldaRaSub.AldaRaFun.AldaRaGetNum((AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"))).ToString();
             if (PageNow == "0") PageNow = "1";
 
             SqlOrder = " order by CallalorSj Desc";
-            ShowYn = "where CallalorYn='y' and CallalorId=" + AldaRaSub.AldaRaFun.FunGetNum(Did) + "";
+            ShowYn = "where CallalorYn='y' and CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Did) + "";
 
             SqlWhere = "select Count(CallalorId) from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr" + BeltedorAllVar.DVarKg + ShowYn + ""; int wi = FennoNor.AldaRaData.CountCmd(SqlWhere); ErrorCode = wi.ToString();
 
-            int wiPageAll = (AldaRaSub.AldaRaFun.FunGetNum(ErrorCode) - 1) / AldaRaSub.AldaRaFun.FunGetNum("10") + 1;
+            int wiPageAll = (AldaRaSub.AldaRaFun.AldaRaGetNum(ErrorCode) - 1) / AldaRaSub.AldaRaFun.AldaRaGetNum("10") + 1;
             PageAll = wiPageAll.ToString();
 
             if (PageNow == "1")
@@ -194,7 +194,7 @@ namespace AldaRa.AppCode
             else
             {
                 Strjs = "select  top 10 CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr" + BeltedorAllVar.DVarKg + "";
-                SqlWhere = Strjs + ShowYn + " And CallalorId Not in(select Top " + ((AldaRaSub.AldaRaFun.FunGetNum(PageNow) - 1) * AldaRaSub.AldaRaFun.FunGetNum("10")) + " CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + ShowYn + SqlOrder + " )" + SqlOrder;
+                SqlWhere = Strjs + ShowYn + " And CallalorId Not in(select Top " + ((AldaRaSub.AldaRaFun.AldaRaGetNum(PageNow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum("10")) + " CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + ShowYn + SqlOrder + " )" + SqlOrder;
             }
             DataTable wiFor = FennoNor.AldaRaData.GetDataTable(SqlWhere); try
             {
@@ -234,7 +234,7 @@ namespace AldaRa.AppCode
             {
                 if (wiFor != null) ((IDisposable)wiFor).Dispose();
             }
-            if ((AldaRaSub.AldaRaFun.FunGetNum(PageNow) + 1) > AldaRaSub.AldaRaFun.FunGetNum(PageAll))
+            if ((AldaRaSub.AldaRaFun.AldaRaGetNum(PageNow) + 1) > AldaRaSub.AldaRaFun.AldaRaGetNum(PageAll))
             {
                 IntSleep = IntSleep + IntAdd;
                 strReturn += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>本次静态生成完成！<b>'," + IntSleep + ");";
@@ -242,10 +242,10 @@ namespace AldaRa.AppCode
             else
             {
                 IntSleep = IntSleep + IntAdd;
-                PageNow = (AldaRaSub.AldaRaFun.FunGetNum(PageNow) + 1).ToString();
+                PageNow = (AldaRaSub.AldaRaFun.AldaRaGetNum(PageNow) + 1).ToString();
                 strReturn += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b style=\"color:#f00;\">总共有" + PageAll + "页同时" + ErrorCode + "条记录需要生成，即将生成第" + PageNow + "页下" + (10) + "条内容！</b>'," + IntSleep + ");";
                 IntSleep = IntSleep + IntAlert;
-                strReturn += "aa=setTimeout(function (){location.href='" + Backurl + "&BeltedorTo=hdhlr&Dyj=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.FunRequest("Dyj")) + "&Dej=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.FunRequest("Dej")) + "&Dsj=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.FunRequest("Dsj")) + "&PageNow=" + PageNow + "'," + IntSleep + "},"+IntSleep+");";
+                strReturn += "aa=setTimeout(function (){location.href='" + Backurl + "&BeltedorTo=hdhlr&Dyj=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.AldaRaRequest("Dyj")) + "&Dej=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.AldaRaRequest("Dej")) + "&Dsj=" + EncodeScriptQueryValue(AldaRaSub.AldaRaFun.AldaRaRequest("Dsj")) + "&PageNow=" + PageNow + "'," + IntSleep + "},"+IntSleep+");";
             }
             strReturn += "</script>";
 
@@ -266,7 +266,7 @@ namespace AldaRa.AppCode
 			string strReturn="";
 			if (! BeltedorGetFun.FunAdminLogin())
 			{
-                AldaRaSub.AldaRaFun.FunToDirection("login.aspx");
+                AldaRaSub.AldaRaFun.AldaRaToDirection("login.aspx");
 			}
 			else
 			{

@@ -6,7 +6,7 @@ using AldaRaSub;
 using System.Web.UI.WebControls;
 namespace AldaRa.AppCode
 {
-    public class BeltedorAdminMain
+    public partial class HdhAdminMain
     {
 
         #region 提交后台注册码=== 

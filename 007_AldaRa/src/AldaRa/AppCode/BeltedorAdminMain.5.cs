@@ -12,7 +12,7 @@ namespace AldaRa.AppCode
     /// Builds the admin side menu as an HTML string. The links depend on the admin's permission
     /// level, the site feature switches and the per-admin rows in CallalorGlqx.
     /// </summary>
-    public class BeltedorAdminMain
+    public partial class HdhAdminMain
     {
         /// <summary>
         /// 获得控制菜单
@@ -39,7 +39,7 @@ namespace AldaRa.AppCode
             bool CallalorHdhcpgggl = Gh._boolDonforhdhcpgggl;
 
             string[] Arrwzlmtg = BeltedorGetData.GetWzlmTgYn();
-            string TypeValue = AldaRaFun.FunRequest("BeltedorType");
+            string TypeValue = AldaRaFun.AldaRaRequest("BeltedorType");
             // Single quotes in the session admin name are doubled because the name is pasted into
             // SQL string literals below. A missing session value becomes "", so the name queries
             // match only rows with an empty admin name.

@@ -12,7 +12,7 @@ using FennoNor;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorAdminMain
+    public partial class HdhAdminMain
     {
         public static string BeltedorFileAdmin(string CallalorDalvobex, string strAdminHref)
         {
@@ -43,22 +43,22 @@ namespace AldaRa.AppCode
             strsbHtml.Append(HdhStruct.AdminRightR());
 
             strsbHtml.Append(HdhStruct.AdminRightL());
-            switch (AldaRaFun.FunRequest("CallalorType"))
+            switch (AldaRaFun.AldaRaRequest("CallalorType"))
             {
                 case "addok":
                     {
                         AdminIsDemo();
-                        websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                        numId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
-                        strGl = AldaRaFun.FunRequest("CallalorGl");
+                        websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                        numId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
+                        strGl = AldaRaFun.AldaRaRequest("CallalorGl");
                         websafe.OutFeiFa(strGl);
-                        strBh = AldaRaFun.FunRequest("CallalorBh");
+                        strBh = AldaRaFun.AldaRaRequest("CallalorBh");
                         websafe.OutFeiFa(strBh);
-                        strSm = AldaRaFun.FunRequest("CallalorSm");
+                        strSm = AldaRaFun.AldaRaRequest("CallalorSm");
                         websafe.OutFeiFa(strSm);
-                        strWyx = AldaRaFun.FunRequest("CallalorWyx");
+                        strWyx = AldaRaFun.AldaRaRequest("CallalorWyx");
                         websafe.OutFeiFa(strWyx);
-                        strXcxYn = AldaRaFun.FunRequest("CallalorXcxYn");
+                        strXcxYn = AldaRaFun.AldaRaRequest("CallalorXcxYn");
                         websafe.OutFeiFa(strXcxYn);
 
                         if (numId > 0)
@@ -69,7 +69,7 @@ namespace AldaRa.AppCode
                             }
 
                             strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorGl='" + SqlSafeText(strGl) + "',CallalorBh='" + SqlSafeText(strBh) + "' ,CallalorSm='" + SqlSafeText(strSm) + "'"
-                                + ",CallalorWx=" + AldaRaFun.FunGetNum(strWyx) + ",CallalorXcxYn=" + AldaRaFun.FunGetNum(strXcxYn) + "  where CallalorId=" + numId;
+                                + ",CallalorWx=" + AldaRaFun.AldaRaGetNum(strWyx) + ",CallalorXcxYn=" + AldaRaFun.AldaRaGetNum(strXcxYn) + "  where CallalorId=" + numId;
 
                         }
                         else
@@ -91,7 +91,7 @@ namespace AldaRa.AppCode
                                 strPl = "0";
                             }
 
-                            strSql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn) values('" + SqlSafeText(strGl) + "','" + SqlSafeText(strBh) + "','" + SqlSafeText(strSm) + "'," + AldaRaFun.FunGetNum(strWyx) + "," + strPl + "," + AldaRaFun.FunGetNum(strXcxYn) + ")";
+                            strSql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn) values('" + SqlSafeText(strGl) + "','" + SqlSafeText(strBh) + "','" + SqlSafeText(strSm) + "'," + AldaRaFun.AldaRaGetNum(strWyx) + "," + strPl + "," + AldaRaFun.AldaRaGetNum(strXcxYn) + ")";
                         }
                         AldaRaData.ExecuteCmd(strSql);
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
@@ -99,9 +99,9 @@ namespace AldaRa.AppCode
                     } break;
                 case "add":
                     {
-                        strId = AldaRaFun.FunRequest("CallalorId");
+                        strId = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(strId);
-                        numId = AldaRaFun.FunGetNum(strId);
+                        numId = AldaRaFun.AldaRaGetNum(strId);
 
                         strsbHtml.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                         strsbHtml.Append("<tr><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
@@ -131,7 +131,7 @@ namespace AldaRa.AppCode
                             strsbHtml.Append(BeltedorSetAn.An_Xz + AllXm.Gnmk);
                         }
 
-                        if (AldaRaFun.FunGetNum(strXcxYn) == 0)
+                        if (AldaRaFun.AldaRaGetNum(strXcxYn) == 0)
                         {
                             strXcxYn = "2";
                         }
@@ -173,7 +173,7 @@ namespace AldaRa.AppCode
                         strsbHtml.Append("</tr>\n");
                         strsbHtml.Append("<input type='hidden' value='" + CallalorDalvobex + "' name='CallalorDalvobex' />\n");
                         strsbHtml.Append("<input type='hidden' value='addok' name='CallalorType' />\n");
-                        strsbHtml.Append("<input type='hidden' value='" + AldaRaFun.FunGetNum(strWyx) + "' name='CallalorWyx' />\n");
+                        strsbHtml.Append("<input type='hidden' value='" + AldaRaFun.AldaRaGetNum(strWyx) + "' name='CallalorWyx' />\n");
                         strsbHtml.Append("<input type='hidden' value='" + numId + "' name='CallalorId' />\n");
                         strsbHtml.Append("</form>\n");
                         strsbHtml.Append("</table>\n");
@@ -183,9 +183,9 @@ namespace AldaRa.AppCode
                 case "del":
                     {
                         AdminIsDemo();
-                        strId = AldaRaFun.FunRequest("CallalorId");
+                        strId = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(strId);
-                        numId = AldaRaFun.FunGetNum(strId);
+                        numId = AldaRaFun.AldaRaGetNum(strId);
 
                         strSql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         AldaRaData.ExecuteCmd(strSql);
@@ -196,9 +196,9 @@ namespace AldaRa.AppCode
                     {
                         AdminIsDemo();
 
-                        strId = AldaRaFun.FunRequest("CallalorId");
+                        strId = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(strId);
-                        numId = AldaRaFun.FunGetNum(strId);
+                        numId = AldaRaFun.AldaRaGetNum(strId);
 
                         strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
@@ -227,9 +227,9 @@ namespace AldaRa.AppCode
                 case "dnn":
                     {
                         AdminIsDemo();
-                        strId = AldaRaFun.FunRequest("CallalorId");
+                        strId = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(strId);
-                        numId = AldaRaFun.FunGetNum(strId);
+                        numId = AldaRaFun.AldaRaGetNum(strId);
 
                         strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
@@ -279,7 +279,7 @@ namespace AldaRa.AppCode
                                 strWyx = drr["CallalorYn"].ToString();
                                 strPl = drr["CallalorWx"].ToString();
                                 strXcxYn = drr["CallalorXcxYn"].ToString();
-                                if (AldaRaFun.FunGetNum(strXcxYn) == 0)
+                                if (AldaRaFun.AldaRaGetNum(strXcxYn) == 0)
                                 {
                                     strXcxYn = "2";
                                 }
@@ -288,7 +288,7 @@ namespace AldaRa.AppCode
                                 strsbHtml.Append("<td width=10></td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strGl) + "</td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strBh) + "</td>\n");
-                                strsbHtml.Append("<td align='center'>\n" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaFun.FunGetNum(strXcxYn)) + "</td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaFun.AldaRaGetNum(strXcxYn)) + "</td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strSm) + "</td>\n");
                                 strsbHtml.Append("<td height=\"30\" align='center'>\n");
 

@@ -14,7 +14,7 @@ namespace AldaRa.AppCode
     /// <summary>
     /// 后台程序
     /// </summary>
-    public partial class BeltedorAdminMain
+    public partial class HdhAdminMain
     {
         /// <summary>
         /// 子栏目功能模块
@@ -26,13 +26,13 @@ namespace AldaRa.AppCode
         {
             // Forced to a number so the section id can be put straight into every SQL string
             // below. Every query and link on this page is scoped by this value.
-            CallalorAllCs = AldaRaFun.FunGetNum(CallalorAllCs).ToString();
+            CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
             string mrdata = "", idno = "", donformlm = "", donfordzys = "", mclm = "子栏目名称", donforpcmb = "", donforsjmb = "", mysql, xgzd;
             string donforseobt = "", donforseogjc = "", donforseoms = "", CallalorLmdz = "", CallalorFbt = "", CallalorLmms = "";
             string fermc, ferbj, fernr;
             // The open flag comes from the posted form. A missing or non-numeric value reads as 0
             // and is turned into 1 below, so a new or edited sub-section defaults to open.
-            string DonforyNs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorYn")).ToString();
+            string DonforyNs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorYn")).ToString();
             if (DonforyNs == "0")
             {
                 DonforyNs = "1";
@@ -47,7 +47,7 @@ namespace AldaRa.AppCode
             donforsjmb = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorSjZmb");
             donfordzys = AldaRaData.GetFieldValue(mysql, "CallalorMs");
 
-            string mydotype = AldaRaFun.FunRequest("CallalorType");
+            string mydotype = AldaRaFun.AldaRaRequest("CallalorType");
             mysql = "select CallalorMs From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs;
             string CallalorMsLm = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorMs");
             // A section in "recruit" mode lists departments, so only the column caption changes.
@@ -72,11 +72,11 @@ namespace AldaRa.AppCode
                     {
                         // Clears one of the three image columns of a sub-section. LmtId is forced
                         // to a number for the WHERE clause.
-                        fermc = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("LmtId")).ToString();
+                        fermc = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("LmtId")).ToString();
                         // The column name is built from the request, so non-word characters are
                         // stripped first. The links below send one, two or bnt, which gives
                         // CallalorLmtone, CallalorLmttwo or CallalorLmtbnt.
-                        ferbj = "CallalorLmt" + Regex.Replace(AldaRaFun.FunRequest("CallalorLx").Trim(), "\\W", "");
+                        ferbj = "CallalorLmt" + Regex.Replace(AldaRaFun.AldaRaRequest("CallalorLx").Trim(), "\\W", "");
                         mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb set " + ferbj + "='' where CallalorId=" + fermc;
                         AldaRaData.ExecuteCmd(mysql);
                         AldaRaFun.FunTsxx("图片清除成功！", "?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb");
@@ -90,24 +90,24 @@ namespace AldaRa.AppCode
                         // One form posts both creates and edits. CallalorId 0 (the blank row)
                         // inserts, and any positive id (an existing row's form) updates that row.
                         AdminIsDemo();
-                        idno = AldaRaFun.FunRequest("CallalorId");
+                        idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
-                        int adminid = AldaRaFun.FunGetNum(idno);
-                        idno = AldaRaFun.FunRequest("CallalorMc");
-                        donforpcmb = AldaRaFun.FunRequest("CallalorPcmb");
-                        donforsjmb = AldaRaFun.FunRequest("CallalorSjMb");
+                        int adminid = AldaRaFun.AldaRaGetNum(idno);
+                        idno = AldaRaFun.AldaRaRequest("CallalorMc");
+                        donforpcmb = AldaRaFun.AldaRaRequest("CallalorPcmb");
+                        donforsjmb = AldaRaFun.AldaRaRequest("CallalorSjMb");
                         // The name is required. It is checked before the folder name is derived
                         // from it.
                         BeltedorGetSub.SubEmptyBack(idno, "子栏目名称不能为空！");
-                        donforseobt = AldaRaFun.FunRequest("CallalorSeoBt");
-                        donforseogjc = AldaRaFun.FunRequest("CallalorSeoGjc");
-                        donforseoms = AldaRaFun.FunRequest("CallalorSeoMs");
+                        donforseobt = AldaRaFun.AldaRaRequest("CallalorSeoBt");
+                        donforseogjc = AldaRaFun.AldaRaRequest("CallalorSeoGjc");
+                        donforseoms = AldaRaFun.AldaRaRequest("CallalorSeoMs");
                         // Length caps on the free text fields: folder 100, link 150, subtitle 50,
                         // description 200 characters. Values over the cap are cut, not rejected.
-                        donformlm = AldaRaFun.FunRequestSubStr("CallalorMlm", 100);
-                        CallalorLmdz = AldaRaFun.FunRequestSubStr("CallalorUrl", 150);
-                        CallalorFbt = AldaRaFun.FunRequestSubStr("CallalorFbt", 50);
-                        CallalorLmms = AldaRaFun.FunRequestSubStr("CallalorLmms", 200);
+                        donformlm = AldaRaFun.AldaRaRequestSubStr("CallalorMlm", 100);
+                        CallalorLmdz = AldaRaFun.AldaRaRequestSubStr("CallalorUrl", 150);
+                        CallalorFbt = AldaRaFun.AldaRaRequestSubStr("CallalorFbt", 50);
+                        CallalorLmms = AldaRaFun.AldaRaRequestSubStr("CallalorLmms", 200);
                         // With no folder name given, one is built from the spelling of the Chinese
                         // name with DVarKg replaced by DVarNoThing. Editing a row with an empty
                         // folder field therefore regenerates the name and changes it.
@@ -157,7 +157,7 @@ namespace AldaRa.AppCode
                             if (AldaRaData.CountCmd(mysql) > 0)
                             {
                                 mysql = "select top 1 CallalorPl from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorDlb=" + CallalorAllCs + " order by CallalorPl Desc";
-                                fernr = Convert.ToString(AldaRaFun.FunGetNum(FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorPl")) + 1);
+                                fernr = Convert.ToString(AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorPl")) + 1);
                             }
                             else
                             {
@@ -180,9 +180,9 @@ namespace AldaRa.AppCode
                         // Delete order matters. The page file paths are read from this row and its
                         // parent rows, so the files go first and the row is deleted last.
                         AdminIsDemo();
-                        idno = AldaRaFun.FunRequest("CallalorId");
+                        idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
-                        int adminid = AldaRaFun.FunGetNum(idno);
+                        int adminid = AldaRaFun.AldaRaGetNum(idno);
                         idno = adminid.ToString();
                         // The parent section's mode decides what happens to the sub-section's
                         // content. "form" sections lose their content rows along with the
@@ -244,19 +244,19 @@ namespace AldaRa.AppCode
                                     if (fynr.IndexOf("pageno") > 0)
                                     {
                                         // Page size is the number after "num=" in the matched tag.
-                                        fnum = AldaRaFun.FunGetNum(Regex.Match(fynr, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
-                                        fcount = AldaRaFun.FunGetNum(AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + fid)).ToString();
+                                        fnum = AldaRaFun.AldaRaGetNum(Regex.Match(fynr, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                        fcount = AldaRaFun.AldaRaGetNum(AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + fid)).ToString();
                                         // Page count rounds up with integer division. For example,
                                         // 25 items at 10 per page give (25-1)/10+1 = 3. No items
                                         // give (0-1)/10+1 = 1, since integer division truncates
                                         // toward zero.
-                                        fcount = ((AldaRaFun.FunGetNum(fcount) - 1) / AldaRaFun.FunGetNum(fnum) + 1).ToString();
-                                        if (AldaRaFun.FunGetNum(fcount) > 1)
+                                        fcount = ((AldaRaFun.AldaRaGetNum(fcount) - 1) / AldaRaFun.AldaRaGetNum(fnum) + 1).ToString();
+                                        if (AldaRaFun.AldaRaGetNum(fcount) > 1)
                                         {
                                             // Page 1 is the base file already deleted above, so
                                             // numbering starts at 2. Both naming schemes get each
                                             // page removed.
-                                            for (int i = 2; i <= AldaRaFun.FunGetNum(fcount); i++)
+                                            for (int i = 2; i <= AldaRaFun.AldaRaGetNum(fcount); i++)
                                             {
                                                 BeltedorGetSub.DoDeleteFile(fermc + i + BeltedorAllVar.BeltedorKzm);
                                                 BeltedorGetSub.DoDeleteFile(ferbj + i + BeltedorAllVar.BeltedorKzm);
@@ -284,9 +284,9 @@ namespace AldaRa.AppCode
                     {
                         // Moving up swaps order values with the nearest row in the same parent
                         // that has a strictly lower value. The first row is left as it is.
-                        idno = AldaRaFun.FunRequest("CallalorId");
+                        idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
-                        int adminid = AldaRaFun.FunGetNum(idno);
+                        int adminid = AldaRaFun.AldaRaGetNum(idno);
                         // An unknown id gets the operation-error message before any order value is
                         // read.
                         if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
@@ -322,9 +322,9 @@ namespace AldaRa.AppCode
                     {
                         // Mirror of "upp": swaps with the nearest row in the same parent that has
                         // a strictly higher order value. The last row is left as it is.
-                        idno = AldaRaFun.FunRequest("CallalorId");
+                        idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
-                        int adminid = AldaRaFun.FunGetNum(idno);
+                        int adminid = AldaRaFun.AldaRaGetNum(idno);
                         mysql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                         if (AldaRaData.CountCmd(mysql) == 0)
                         {
@@ -397,14 +397,14 @@ namespace AldaRa.AppCode
             // A template column is shown only when a template set is chosen in the session and the
             // template option or top-level rights allow it. The mobile column also needs the
             // mobile site option.
-            if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td width=100><b class='white'>PC模板:</b></td>";
                 }
             }
-            if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
@@ -437,7 +437,7 @@ namespace AldaRa.AppCode
                 // handler then builds the folder name from the name's spelling.
                 mrdata += HdhStruct.BtnSubHide("CallalorMlm", "");
             }
-            if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
@@ -473,7 +473,7 @@ namespace AldaRa.AppCode
             {
                 mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
             }
-            if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
@@ -568,7 +568,7 @@ namespace AldaRa.AppCode
                     {
                         mrdata += HdhStruct.BtnSubHide("CallalorMlm", donformlm);
                     }
-                    if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
                     {
                         if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {
@@ -602,7 +602,7 @@ namespace AldaRa.AppCode
                     {
                         mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                     }
-                    if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
                     {
                         if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {

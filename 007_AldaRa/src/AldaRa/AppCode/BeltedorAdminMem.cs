@@ -19,7 +19,7 @@ using AldaRaSub;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorAdminMem
+    public partial class HdhAdminMem
 	{
         /// <summary>
         /// 皮肤样式文件
@@ -32,8 +32,8 @@ namespace AldaRa.AppCode
 			string CallalorSubmit="";
 			string DGetLx="";
 			string CallalorYm="";
-       		CallalorSubmit=AldaRaFun.FunRequest("CallalorSubmit");
-			DGetLx= AldaRaFun.FunRequest("DGetLx");
+       		CallalorSubmit=AldaRaFun.AldaRaRequest("CallalorSubmit");
+			DGetLx= AldaRaFun.AldaRaRequest("DGetLx");
             CallalorYm="";
             // The stylesheet path is built from the CallalorSsml folder of the row marked
             // CallalorWxUser='y', so both files live under that folder.
@@ -56,7 +56,7 @@ namespace AldaRa.AppCode
 					// The demo check runs before anything is written, so a demo administrator
 					// cannot change the file.
 					BeltedorAdminMain.AdminIsDemo();
-					CallalorHtml=AldaRaSub.AldaRaFun.FunRequest("BeltedorGetLr");
+					CallalorHtml=AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorGetLr");
 					// Content of 50 characters or fewer after trimming is not written, so an empty
 					// or nearly empty post cannot overwrite the stylesheet; the success message is
 					// still shown.
@@ -167,8 +167,8 @@ namespace AldaRa.AppCode
 					CallalorXm = dr["CallalorXm"].ToString();
 					// Totals and counts are read as text and passed through FunGetDoubleAll so a
 					// null or empty column still renders as a number.
-					CallalorZk = AldaRaFun.FunGetDoubleAll(dr["CallalorZk"].ToString()).ToString();
-					CallalorCs = AldaRaFun.FunGetDoubleAll(dr["CallalorCs"].ToString()).ToString();
+					CallalorZk = AldaRaFun.AldaRaGetDoubleAll(dr["CallalorZk"].ToString()).ToString();
+					CallalorCs = AldaRaFun.AldaRaGetDoubleAll(dr["CallalorCs"].ToString()).ToString();
 					sb.Append("<tr><td></td>\n");
 					// Member name and real name are HTML-encoded because they come from member
 					// data and are written straight into the page.
@@ -250,8 +250,8 @@ namespace AldaRa.AppCode
 				{
 					CallalorO = dr["CallalorYh"].ToString();
 					CallalorXm = dr["CallalorXm"].ToString();
-					CallalorZk = AldaRaFun.FunGetDoubleAll(dr["CallalorZk"].ToString()).ToString();
-					CallalorCs = AldaRaFun.FunGetDoubleAll(dr["CallalorCs"].ToString()).ToString();
+					CallalorZk = AldaRaFun.AldaRaGetDoubleAll(dr["CallalorZk"].ToString()).ToString();
+					CallalorCs = AldaRaFun.AldaRaGetDoubleAll(dr["CallalorCs"].ToString()).ToString();
 					sb.Append("<tr><td></td>\n");
 					sb.Append("<td align='center'>"+HttpUtility.HtmlEncode(CallalorO)+"【"+HttpUtility.HtmlEncode(CallalorXm)+"】</td>\n");
 					sb.Append("<td align='center'>"+CallalorZk+"</td>\n");

@@ -29,11 +29,11 @@ namespace AldaRa.AppCode
             // "0" and the concatenation into SQL use a numeric form. "0" means the page works on
             // specification names. Any other value is the CallalorId of a parent name, whose values
             // are listed.
-            string CallalorClass = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLb")).ToString();
+            string CallalorClass = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLb")).ToString();
             int CallalorId = 0;
 
-            string CallalorClass2 = AldaRaFun.FunRequest("CallalorType");
-            string zlm = AldaRaFun.FunRequest(BeltedorAllVar.BeltedorVarZblm);
+            string CallalorClass2 = AldaRaFun.AldaRaRequest("CallalorType");
+            string zlm = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
 
             BeltedorAllXm HdhxmClass = new BeltedorAllXm();
 
@@ -54,14 +54,14 @@ namespace AldaRa.AppCode
             {
                 case "addok":
                     BeltedorAdminMain.AdminIsDemo();
-                    websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     Donforxh = CallalorId.ToString();
-                    Donformc = AldaRaFun.FunRequest("CallalorMc");
+                    Donformc = AldaRaFun.AldaRaRequest("CallalorMc");
                     websafe.OutFeiFa(Donformc);
-                    Donforbl = AldaRaFun.FunRequest("CallalorBl");
+                    Donforbl = AldaRaFun.AldaRaRequest("CallalorBl");
                     websafe.OutFeiFa(Donforbl);
-                    Donforbz = AldaRaFun.FunRequest("CallalorSm");
+                    Donforbz = AldaRaFun.AldaRaRequest("CallalorSm");
                     websafe.OutFeiFa(Donforbz);
 
                     // A positive CallalorId edits an existing row. Zero or less inserts a new one.
@@ -142,7 +142,7 @@ namespace AldaRa.AppCode
 
                 case "del":
                     BeltedorAdminMain.AdminIsDemo();
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     string CallalorBl;
 
                     // The variable name is read before the row is deleted, because it is needed to
@@ -179,9 +179,9 @@ namespace AldaRa.AppCode
                 case "upp":
 
                     BeltedorAdminMain.AdminIsDemo();
-                    Donforxh = AldaRaFun.FunRequest("CallalorId");
+                    Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     // The id must belong to the current level. Otherwise the browser goes back
                     // with an error.
                     sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
@@ -220,9 +220,9 @@ namespace AldaRa.AppCode
 
                 case "dnn":
                     BeltedorAdminMain.AdminIsDemo();
-                    Donforxh = AldaRaFun.FunRequest("CallalorId");
+                    Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     if (AldaRaData.CountCmd(sql) == 0)
                     {

@@ -22,16 +22,16 @@ namespace AldaRa.AppCode
             {
                 CallalorBz = CallalorBz.Trim().Substring(0, 200);
             }
-            CallalorLm = AldaRaFun.FunGetNum(CallalorLm).ToString();
-            if (AldaRaFun.FunGetNum(CallalorLx) == 0)
+            CallalorLm = AldaRaFun.AldaRaGetNum(CallalorLm).ToString();
+            if (AldaRaFun.AldaRaGetNum(CallalorLx) == 0)
             {
                 CallalorLx = "0";
             }
             else
             {
-                CallalorLx = AldaRaFun.FunGetNum(CallalorLx).ToString();
+                CallalorLx = AldaRaFun.AldaRaGetNum(CallalorLx).ToString();
             }
-            string str2 = AldaRaFun.FunGetIp();
+            string str2 = AldaRaFun.AldaRaGetIp();
             string user = SqlText(CallalorYh);
             string note = SqlText(CallalorBz);
             string ip = SqlText(str2);

@@ -91,7 +91,7 @@ namespace AldaRa.AppCode
             // case, contains the configured main domain. The test is a substring match and is
             // case-sensitive on the MainDomain side, so MainDomain must be stored in lower case or
             // this never matches.
-            if (AldaRaSub.AldaRaFun.FunGetDomain().ToLower().Contains(TalraRa.BeltedorAllVar.MainDomain) == true)
+            if (AldaRaSub.AldaRaFun.AldaRaGetDomain().ToLower().Contains(TalraRa.BeltedorAllVar.MainDomain) == true)
             {
                 txt.Append("<h1>官网域名授权代码</h1>");
                 txt.Append("<div class='dmk'><pre>");
@@ -710,7 +710,7 @@ order 的取值为以上“[content:”与“]”中间的值，如果是以编�
             string hdhname = "";
             // Whatever string arrives in Dyj is inserted into the sample. The HtmlEncode that
             // follows is what keeps markup in it from rendering on the admin page.
-            string Dyj = AldaRaSub.AldaRaFun.FunRequest("Dyj");
+            string Dyj = AldaRaSub.AldaRaFun.AldaRaRequest("Dyj");
             txt.Append("<div class='xsk'>");
             txt.Append("<h1>频道页标签</h1>");
             txt.Append("<div class='dmk'><pre>");
@@ -802,8 +802,8 @@ order 的取值为以上“[content:”与“]”中间的值，如果是以编�
         {
             System.Text.StringBuilder txt = new System.Text.StringBuilder();
             string hdhname = "";
-            string Dyj = AldaRaSub.AldaRaFun.FunRequest("Dyj");
-            string Dej = AldaRaSub.AldaRaFun.FunRequest("Dej");
+            string Dyj = AldaRaSub.AldaRaFun.AldaRaRequest("Dyj");
+            string Dej = AldaRaSub.AldaRaFun.AldaRaRequest("Dej");
             txt.Append("<div class='xsk'>");
             txt.Append("<h1>一级栏目标签</h1>");
             txt.Append("<div class='dmk'><pre>");
@@ -838,9 +838,9 @@ order 的取值为以上“[content:”与“]”中间的值，如果是以编�
         {
             System.Text.StringBuilder txt = new System.Text.StringBuilder();
             string hdhname = "";
-            string Dyj = AldaRaSub.AldaRaFun.FunRequest("Dyj");
-            string Dej = AldaRaSub.AldaRaFun.FunRequest("Dej");
-            string Dsj = AldaRaSub.AldaRaFun.FunRequest("Dsj");
+            string Dyj = AldaRaSub.AldaRaFun.AldaRaRequest("Dyj");
+            string Dej = AldaRaSub.AldaRaFun.AldaRaRequest("Dej");
+            string Dsj = AldaRaSub.AldaRaFun.AldaRaRequest("Dsj");
             txt.Append("<div class='xsk'>");
             txt.Append("<h1>一级栏目标签</h1>");
             txt.Append("<div class='dmk'><pre>");
@@ -887,11 +887,11 @@ order 的取值为以上“[content:”与“]”中间的值，如果是以编�
             string dschlm = "";
             // A Dej that is not a positive number, after FunGetNum, skips the lookup completely.
             // The method then returns an empty string.
-            if (AldaRaSub.AldaRaFun.FunGetNum(Dej) > 0)
+            if (AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) > 0)
             {
                 // The ID is placed into the SQL as the number returned by FunGetNum, not as the
                 // raw request text, so only a number reaches the query.
-                hdhname = "select CallalorMs from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaSub.AldaRaFun.FunGetNum(Dej);
+                hdhname = "select CallalorMs from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej);
                 dschlm = AldaRaData.GetFieldValue(hdhname, "CallalorMs");
                 // CallalorMs holds the section's module type. An unknown type, an empty value or a
                 // missing row falls to default, which appends nothing.
@@ -2721,7 +2721,7 @@ Num：显示的记录条数
             DataTable dt;
             // Dyj comes from the request and is made numeric. A non-numeric value becomes "0",
             // which also triggers the home banner block in case "4".
-            int djco = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("Dyj"));
+            int djco = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("Dyj"));
             string Dyj = djco.ToString();
             BeltedorLabelList BeltedorLs = new BeltedorLabelList();
             switch (Dmk)
@@ -2730,7 +2730,7 @@ Num：显示的记录条数
                     txt.Append("<div class='xsk'>");
                     // Dej goes through FunGetNum before it goes into the SQL, so only a number is
                     // placed in the query. An empty result gives a div with no sections.
-                    hdhstr = "select CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -2753,7 +2753,7 @@ Num：显示的记录条数
                     txt.Append("<div class='xsk'>");
                     // CallalorLx=0 selects image ad groups, and case "3" selects CallalorLx=1, the
                     // text link groups. Both are ordered by CallalorPl ascending.
-                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=0 and CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=0 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -2828,7 +2828,7 @@ URL：[urlads:广告内容ID]
                 case "3":
 
                     txt.Append("<div class='xsk'>");
-                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=1 and CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=1 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {

@@ -18,9 +18,9 @@ namespace AldaRa.AppCode
             langzdnums = 0;
 
             //页面中变量
-            string RequestDB = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
-            string theaction = AldaRaSub.AldaRaFun.FunRequest("DMbSj");
-            string hdhvarurl = AldaRaSub.AldaRaFun.FunRequest(TalraRa.BeltedorAllVar.BeltedorVarZblm);
+            string RequestDB = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
+            string theaction = AldaRaSub.AldaRaFun.AldaRaRequest("DMbSj");
+            string hdhvarurl = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.BeltedorAllVar.BeltedorVarZblm);
 
             //实例化变量
             langstrsql = "select CallalorMc,CallalorBl,CallalorCd from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb  Order By CallalorPl Asc";
@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
 
             langstr = langstr + "<div class='lsfixed'>";
             langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
-            langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.FunRequest("CallalorGjc") + "\" />";
+            langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc") + "\" />";
             langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
             langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
             langstr = langstr + "</form>";
@@ -73,19 +73,19 @@ namespace AldaRa.AppCode
                         case "addok":
                             //接收参数
                             BeltedorAdminMain.AdminIsDemo();
-                            websafe.OutFeiFa(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
-                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                            langstrname = AldaRaSub.AldaRaFun.FunRequest("CallalorMc");
-                            websafe.OutFeiFa(langstrname);
-                            langstrbl = AldaRaSub.AldaRaFun.FunRequest("CallalorBl");
-                            websafe.OutFeiFa(langstrbl);
-                            langstrcd = AldaRaSub.AldaRaFun.FunRequest("CallalorCd");
+                            AldaRaSub.websafe.OutFeiFa(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId"));
+                            langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            langstrname = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorMc");
+                            AldaRaSub.websafe.OutFeiFa(langstrname);
+                            langstrbl = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorBl");
+                            AldaRaSub.websafe.OutFeiFa(langstrbl);
+                            langstrcd = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCd");
                             if (Convert.ToInt16(langstrcd) > 255)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack("字段最大长度不能超过255");
                             }
-                            websafe.OutFeiFa(langstrcd);
-                            langstrzd = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+                            AldaRaSub.websafe.OutFeiFa(langstrcd);
+                            langstrzd = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
 
                             //添加与修改
                             if (Convert.ToInt16(langstrid) > 0)
@@ -140,7 +140,7 @@ namespace AldaRa.AppCode
                         case "del":
                             //删除
                             BeltedorAdminMain.AdminIsDemo();
-                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             langstrsql = "select CallalorBl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
                             {
@@ -162,8 +162,8 @@ namespace AldaRa.AppCode
 
                         case "upp":
                             BeltedorAdminMain.AdminIsDemo();
-                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                            websafe.OutFeiFa(langstrid);
+                            langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            AldaRaSub.websafe.OutFeiFa(langstrid);
 
                             langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
@@ -189,8 +189,8 @@ namespace AldaRa.AppCode
 
                         case "dnn":
                             BeltedorAdminMain.AdminIsDemo();
-                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                            websafe.OutFeiFa(langstrid);
+                            langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            AldaRaSub.websafe.OutFeiFa(langstrid);
                             langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
@@ -214,7 +214,7 @@ namespace AldaRa.AppCode
 
                         case "def":
                             BeltedorAdminMain.AdminIsDemo();
-                            langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                            langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             langstrsql = "Select Count(CallalorYn) From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
@@ -230,7 +230,7 @@ namespace AldaRa.AppCode
                             langcount = 0;
                             langcountadd = 0;
                             langstrname = "";
-                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoId"));
+                            RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
                             BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
                             langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
@@ -244,7 +244,7 @@ namespace AldaRa.AppCode
                             string[] langylb = langstrname.Split('$');
 
                             langstrsql = "select Top 1 CallalorPl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorId>0 Order By CallalorPl Desc";
-                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1;
+                            RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1;
                             langmaxid = RequestUrl.ToString();
                             for (int j = 0; j < langylb.Length; j++)
                             {
@@ -267,7 +267,7 @@ namespace AldaRa.AppCode
                                     langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorDh," + langdbsj + ",CallalorPl) values" +
                                         "('" + langylb[j].Split('|')[0].Replace("'", "''") + "','" + langylb[j].Split('|')[1].Replace("'", "''") + "','" + langylb[j].Split('|')[2].Replace("'", "''") + "'," + langmaxid + ")";
                                     langcountadd = langcountadd + 1;
-                                    langmaxid = (AldaRaSub.AldaRaFun.FunGetNum(langmaxid) + 1).ToString();
+                                    langmaxid = (AldaRaSub.AldaRaFun.AldaRaGetNum(langmaxid) + 1).ToString();
                                 }
                                 if (langstrsql != "0")
                                 {
@@ -280,7 +280,7 @@ namespace AldaRa.AppCode
                         case "dcbb":
                             langstrname = "";
                             langcount = 0;
-                            RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorDoId"));
+                            RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
                             BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
                             langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
@@ -381,14 +381,14 @@ namespace AldaRa.AppCode
                     langy1 = "";
                     langy2 = "";
                     langy3 = "";
-                    websafe.OutFeiFa(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
-                    RequestUrl = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId"));
+                    AldaRaSub.websafe.OutFeiFa(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId"));
+                    RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId"));
                     langstrid = RequestUrl.ToString();
-                    langstrname = AldaRaSub.AldaRaFun.FunRequest("CallalorMc");
-                    websafe.OutFeiFa(langstrname);
-                    langstrcanshu = AldaRaSub.AldaRaFun.FunRequest("CallalorDh");
-                    websafe.OutFeiFa(langstrcanshu);
-                    langstrzd = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+                    langstrname = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorMc");
+                    AldaRaSub.websafe.OutFeiFa(langstrname);
+                    langstrcanshu = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDh");
+                    AldaRaSub.websafe.OutFeiFa(langstrcanshu);
+                    langstrzd = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
 
                     if (langzdnums > 0)
                     {
@@ -397,25 +397,25 @@ namespace AldaRa.AppCode
                             langcount = 0;
                             do
                             {
-                                if (AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).IndexOf('|') >= 0 || AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).IndexOf('$') >= 0)
+                                if (AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).IndexOf('|') >= 0 || AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).IndexOf('$') >= 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack("请不要输入“|”或“$”类字符！");
                                 }
-                                if (AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Length > AldaRaSub.AldaRaFun.FunGetNum(langzdcdt[langcount]))
+                                if (AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).Length > AldaRaSub.AldaRaFun.AldaRaGetNum(langzdcdt[langcount]))
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(langzdabct[langcount] + "不能超过" + langzdcdt[langcount] + "个字符！");
                                 }
                                 if (langcount == 0)
                                 {
                                     langy1 = "," + langzdabct[langcount];
-                                    langy2 = ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
-                                    langy3 = "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy2 = ",'" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy3 = "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).Replace("'", "''") + "'";
                                 }
                                 else
                                 {
                                     langy1 = langy1 + "," + langzdabct[langcount];
-                                    langy2 = langy2 + ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
-                                    langy3 = langy3 + "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy2 = langy2 + ",'" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).Replace("'", "''") + "'";
+                                    langy3 = langy3 + "," + langzdabct[langcount] + "='" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdabct[langcount]).Replace("'", "''") + "'";
                                 }
                                 langcount = langcount + 1;
                             }
@@ -423,13 +423,13 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            if (AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Length > AldaRaSub.AldaRaFun.FunGetNum(langzdcd))
+                            if (AldaRaSub.AldaRaFun.AldaRaRequest(langzdtxt).Length > AldaRaSub.AldaRaFun.AldaRaGetNum(langzdcd))
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langzdtxt + "不能超过" + langzdcd + "个字符！");
                             }
                             langy1 = "," + langzdtxt;
-                            langy2 = ",'" + AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Replace("'", "''") + "'";
-                            langy3 = "," + langzdtxt + "='" + AldaRaSub.AldaRaFun.FunRequest(langzdtxt).Replace("'", "''") + "'";
+                            langy2 = ",'" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdtxt).Replace("'", "''") + "'";
+                            langy3 = "," + langzdtxt + "='" + AldaRaSub.AldaRaFun.AldaRaRequest(langzdtxt).Replace("'", "''") + "'";
                         }
                     }
 
@@ -480,7 +480,7 @@ namespace AldaRa.AppCode
                 case "del":
                     //删除
                     BeltedorAdminMain.AdminIsDemo();
-                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     langstrsql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                     AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
@@ -488,8 +488,8 @@ namespace AldaRa.AppCode
 
                 case "upp":
                     BeltedorAdminMain.AdminIsDemo();
-                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                    websafe.OutFeiFa(langstrid);
+                    langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    AldaRaSub.websafe.OutFeiFa(langstrid);
 
                     langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
@@ -515,8 +515,8 @@ namespace AldaRa.AppCode
 
                 case "dnn":
                     BeltedorAdminMain.AdminIsDemo();
-                    langstrid = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                    websafe.OutFeiFa(langstrid);
+                    langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    AldaRaSub.websafe.OutFeiFa(langstrid);
                     langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                     {
@@ -594,13 +594,13 @@ namespace AldaRa.AppCode
 
                     //列表
                     langpagesize = 20;
-                    pagenow = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+                    pagenow = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
                     if (pagenow == 0)
                     {
                         pagenow = 1;
                     }
                     langwhere = TalraRa.BeltedorAllVar.DVarSpace + "where CallalorId>0";
-                    langstrgeo = AldaRaSub.AldaRaFun.FunRequest("CallalorGjc");
+                    langstrgeo = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc");
                     if (langstrgeo != null && langstrgeo != "")
                     {
                         langwhere = langwhere + " And (CallalorMc like '%" + langstrgeo.Replace("'", "''") + "%' Or CallalorDh like '%" + langstrgeo.Replace("'", "''") + "%')";

@@ -31,13 +31,13 @@ namespace AldaRa.AppCode
 
 
 
-            string CallalorType = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
+            string CallalorType = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
 
             string CallalorSjHyTbj = "", CallalorSjHybjt = "", CallalorSjHdbjt = "";
 
-            string CallalorYsbh = AldaRaSub.AldaRaFun.FunRequest("CallalorYsbh");
+            string CallalorYsbh = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYsbh");
 
-            string CallalorZdm = AldaRaSub.AldaRaFun.FunRequest("CallalorZdm");
+            string CallalorZdm = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorZdm");
 
 
 

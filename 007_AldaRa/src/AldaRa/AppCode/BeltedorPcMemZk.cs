@@ -35,17 +35,17 @@ namespace AldaRa.AppCode
             System.Text.StringBuilder tempid = new System.Text.StringBuilder();
             BeltedorAllCw czscs = new BeltedorAllCw();
 
-            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString(); 
-            DMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString(); 
+            DMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             BeltedorAllXm Xm = new BeltedorAllXm();
             
-            CurrPage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString();
+            CurrPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
             if (BeltedorGetData.GetCsYn("donforhdhzxzkgl") == false)
             {
                 AldaRaFun.FunHistoryBack("操作错误！");
             }
-            string CallalorType = AldaRaFun.FunRequest("CallalorType");
-            string CallalorWgZt = AldaRaFun.FunRequest("CallalorWgZt");
+            string CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
+            string CallalorWgZt = AldaRaFun.AldaRaRequest("CallalorWgZt");
             outstr += "<dl>";
             switch (CallalorWgZt)
             {
@@ -89,30 +89,30 @@ namespace AldaRa.AppCode
             switch (CallalorType)
             {
                 case "aok": //保存
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
-                    CallalorGjc = AldaRaFun.FunRequest("CallalorGjc");
-                    CallalorMc = AldaRaFun.FunRequest("CallalorMc");
-                    CallalorNin = AldaRaFun.FunRequest("CallalorNin");
-                    CallalorTp = AldaRaFun.FunRequest("CallalorTp");
-                    CallalorEig = AldaRaFun.FunRequest("CallalorEig");
-                    CallalorStr = AldaRaFun.FunRequest("CallalorStr");
-                    CallalorSj = AldaRaFun.FunRequest("CallalorSj");
-                    CallalorEnd = AldaRaFun.FunRequest("CallalorEnd");
-                    CallalorTwo = AldaRaFun.FunRequest("CallalorTwo");
-                    CallalorOne = AldaRaFun.FunRequest("CallalorOne");
-                    CallalorThr = AldaRaFun.FunRequest("CallalorThr");
-                    CallalorFor = AldaRaFun.FunRequest("CallalorFor");
-                    CallalorFiv = AldaRaFun.FunRequest("CallalorFiv");
-                    CallalorSix = AldaRaFun.FunRequest("CallalorSix");
-                    CallalorZy = AldaRaFun.FunRequest("CallalorZy");
-                    CallalorZro = AldaRaFun.FunRequest("CallalorZro");
-                    CallalorSev = AldaRaFun.FunRequest("CallalorSev");
-                    CallalorLr = AldaRaFun.FunRequest("CallalorLr");
-                    CallalorYhj = AldaRaFun.FunRequest("CallalorYhj");
-                    CallalorLy = AldaRaFun.FunRequest("CallalorLy");
-                    CallalorPcmb = AldaRaFun.FunRequest("CallalorPcmb");
-                    CallalorSjmb = AldaRaFun.FunRequest("CallalorSjmb");
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
+                    CallalorGjc = AldaRaFun.AldaRaRequest("CallalorGjc");
+                    CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc");
+                    CallalorNin = AldaRaFun.AldaRaRequest("CallalorNin");
+                    CallalorTp = AldaRaFun.AldaRaRequest("CallalorTp");
+                    CallalorEig = AldaRaFun.AldaRaRequest("CallalorEig");
+                    CallalorStr = AldaRaFun.AldaRaRequest("CallalorStr");
+                    CallalorSj = AldaRaFun.AldaRaRequest("CallalorSj");
+                    CallalorEnd = AldaRaFun.AldaRaRequest("CallalorEnd");
+                    CallalorTwo = AldaRaFun.AldaRaRequest("CallalorTwo");
+                    CallalorOne = AldaRaFun.AldaRaRequest("CallalorOne");
+                    CallalorThr = AldaRaFun.AldaRaRequest("CallalorThr");
+                    CallalorFor = AldaRaFun.AldaRaRequest("CallalorFor");
+                    CallalorFiv = AldaRaFun.AldaRaRequest("CallalorFiv");
+                    CallalorSix = AldaRaFun.AldaRaRequest("CallalorSix");
+                    CallalorZy = AldaRaFun.AldaRaRequest("CallalorZy");
+                    CallalorZro = AldaRaFun.AldaRaRequest("CallalorZro");
+                    CallalorSev = AldaRaFun.AldaRaRequest("CallalorSev");
+                    CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr");
+                    CallalorYhj = AldaRaFun.AldaRaRequest("CallalorYhj");
+                    CallalorLy = AldaRaFun.AldaRaRequest("CallalorLy");
+                    CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb");
+                    CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb");
                     Sql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorLmh = AldaRaData.GetFieldValue(Sql, "CallalorLb");
                     Sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
@@ -165,9 +165,9 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
                     break;
                 case "add": //增加
-                    RecordCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+                    RecordCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
                     CallalorLb = RecordCount;
-                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                     istuijian = "n";
                     if (CallalorId == null || CallalorId == "")
                     {
@@ -180,7 +180,7 @@ namespace AldaRa.AppCode
                     }
                     else   //修改
                     {
-                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.FunGetNum(CallalorId);
+                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             CallalorLb = Rz.Rows[0][0].ToString();
@@ -190,14 +190,14 @@ namespace AldaRa.AppCode
                             CallalorTp = Rz.Rows[0][4].ToString();
                             CallalorEig = Rz.Rows[0][5].ToString();
                             CallalorStr = Rz.Rows[0][6].ToString();
-                            if (AldaRaFun.FunIsDate(CallalorStr))
+                            if (AldaRaFun.AldaRaIsDate(CallalorStr))
                             {
                                 DateTime datetn = DateTime.Parse(CallalorStr);
                                 CallalorStr = datetn.ToString("yyyy-MM-dd");
                             }
                             CallalorSj = Rz.Rows[0][7].ToString();
                             CallalorEnd = Rz.Rows[0][8].ToString();
-                            if (AldaRaFun.FunIsDate(CallalorEnd))
+                            if (AldaRaFun.AldaRaIsDate(CallalorEnd))
                             {
                                 DateTime datetn = DateTime.Parse(CallalorEnd);
                                 CallalorEnd = datetn.ToString("yyyy-MM-dd");
@@ -348,7 +348,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "</table>\n";
                     break;
                 case "scwz": //单个删除
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
@@ -374,15 +374,15 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref)].ToString());
                     break;
                 case "donfordoallchoice":
-                    string CallalorCount = AldaRaFun.FunRequest("CallalorCount");
-                    string DoChoice = AldaRaFun.FunRequest("DoChoice");
-                    RecordCount = AldaRaFun.FunRequest("CallalorZlb");
+                    string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
+                    string DoChoice = AldaRaFun.AldaRaRequest("DoChoice");
+                    RecordCount = AldaRaFun.AldaRaRequest("CallalorZlb");
                     switch (DoChoice)
                     {
                         case "delerecord": //批量删除（按照ID）
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
-                                CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i)).ToString();
+                                CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
                                 Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
                                 if (CallalorId != "0" && AldaRaData.CountCmd(Sql) > 0)
                                 {
@@ -413,7 +413,7 @@ namespace AldaRa.AppCode
                             }
                             break;
                         case "moveto": //批量转移（按照ID）
-                            string CallalorMoveToInput = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorMoveToInput")).ToString();
+                            string CallalorMoveToInput = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMoveToInput")).ToString();
                             Sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
@@ -421,7 +421,7 @@ namespace AldaRa.AppCode
                             }
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
-                                CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i)).ToString();
+                                CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
                                 Sql = "select CallalorDlb From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
                                 CurrPage = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                                 Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + BeltedorAllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
@@ -436,11 +436,11 @@ namespace AldaRa.AppCode
                     break;
                 case "zkmx": //捐赠明细
                     tiaozhuan = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&CallalorId=" + CallalorId;
-                    string StrTime = AldaRaFun.FunRequest("StrTime");
-                    string EndTime = AldaRaFun.FunRequest("EndTime");
-                    string Zkr = AldaRaFun.FunRequest("Zkr");
+                    string StrTime = AldaRaFun.AldaRaRequest("StrTime");
+                    string EndTime = AldaRaFun.AldaRaRequest("EndTime");
+                    string Zkr = AldaRaFun.AldaRaRequest("Zkr");
                     string CallalorDdj = "0";
-                    if (AldaRaFun.FunIsDate(StrTime) == false || string.IsNullOrEmpty(StrTime))
+                    if (AldaRaFun.AldaRaIsDate(StrTime) == false || string.IsNullOrEmpty(StrTime))
                     {
                         DateTime da = DateTime.Now;
                         da = da.AddDays(-20);
@@ -451,7 +451,7 @@ namespace AldaRa.AppCode
                         DateTime da = DateTime.Parse(StrTime);
                         StrTime = da.ToString("yyyy-MM-dd");
                     }
-                    if (AldaRaFun.FunIsDate(EndTime) == false || string.IsNullOrEmpty(StrTime))
+                    if (AldaRaFun.AldaRaIsDate(EndTime) == false || string.IsNullOrEmpty(StrTime))
                     {
                         DateTime da = DateTime.Now;
                         EndTime = da.ToString("yyyy-MM-dd");
@@ -510,7 +510,7 @@ namespace AldaRa.AppCode
                     {
                         fl = fl + " and CallalorDdzt=" + DMs;
                     }
-                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                    if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                     {
                         fl = fl + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<='" + EndTime + "')";
                         if (Zkr.Length > 0)
@@ -535,10 +535,10 @@ namespace AldaRa.AppCode
                         }
                     }
                     HtmlStr += "</tbody></table>\n";
-                    HtmlStr = HtmlStr + "<br><b>本次查询涉及捐款金额：" + AldaRaFun.FunGetDoubleAll(CallalorDdj) + "元";
+                    HtmlStr = HtmlStr + "<br><b>本次查询涉及捐款金额：" + AldaRaFun.AldaRaGetDoubleAll(CallalorDdj) + "元";
                     break;
                 default:
-                    CallalorWgZt = AldaRaFun.FunRequest("CallalorWgZt");
+                    CallalorWgZt = AldaRaFun.AldaRaRequest("CallalorWgZt");
                     websafe.OutFeiFa(CallalorWgZt);
                     HtmlStr += "<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n";
                     HtmlStr += "<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >";
@@ -550,7 +550,7 @@ namespace AldaRa.AppCode
                         {
                             string CallalorDlb = Rzr[0].ToString();
                             CallalorMc = Rzr[1].ToString();
-                            if (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString() == CallalorDlb)
+                            if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == CallalorDlb)
                             {
                                 HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
@@ -560,18 +560,18 @@ namespace AldaRa.AppCode
                             }
                         }
                     }
-                    CurrPage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString();
+                    CurrPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
                     HtmlStr += "</div>";
                     HtmlStr += "</td>";
                     HtmlStr += "<td valign=\"top\">";
                     int xh = 0;
-                    CallalorLb = AldaRaFun.FunRequest("CallalorLb");
+                    CallalorLb = AldaRaFun.AldaRaRequest("CallalorLb");
                     RecordCount = CallalorLb;
-                    CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                    CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
                     HttpContext.Current.Session[BeltedorAllVar.PageHref] = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
                     int PageSize = 20;
                     int iPageNo = 0;
-                    iPageNo = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+                    iPageNo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     tempid.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
                     tempid.Append(",(select isnull(sum(CallalorDdje),0) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
                     if (iPageNo == 0)
@@ -591,7 +591,7 @@ namespace AldaRa.AppCode
                     }
                     if (CallalorLb != null && CallalorLb.Length > 0)
                     {
-                        SqlWhere = SqlWhere + " And CallalorLb=" + AldaRaFun.FunGetNum(CallalorLb);
+                        SqlWhere = SqlWhere + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(CallalorLb);
                     }
                     if (CurrPage == "0")
                     {
@@ -695,13 +695,13 @@ namespace AldaRa.AppCode
             System.Text.StringBuilder tempid = new System.Text.StringBuilder();
             BeltedorAllCw czscs = new BeltedorAllCw();
 
-            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-            DMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+            DMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             BeltedorAllXm Xm = new BeltedorAllXm();
 
-            CurrPage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString();
-            string CallalorType = AldaRaFun.FunRequest("CallalorType");
-            string CallalorWgZt = AldaRaFun.FunRequest("CallalorWgZt");
+            CurrPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
+            string CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
+            string CallalorWgZt = AldaRaFun.AldaRaRequest("CallalorWgZt");
             outstr += "<dl>";
             switch (CallalorWgZt)
             {
@@ -745,30 +745,30 @@ namespace AldaRa.AppCode
             switch (CallalorType)
             {
                 case "aok": //保存
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
-                    CallalorGjc = AldaRaFun.FunRequest("CallalorGjc");
-                    CallalorMc = AldaRaFun.FunRequest("CallalorMc");
-                    CallalorNin = AldaRaFun.FunRequest("CallalorNin");
-                    CallalorTp = AldaRaFun.FunRequest("CallalorTp");
-                    CallalorEig = AldaRaFun.FunRequest("CallalorEig");
-                    CallalorStr = AldaRaFun.FunRequest("CallalorStr");
-                    CallalorSj = AldaRaFun.FunRequest("CallalorSj");
-                    CallalorEnd = AldaRaFun.FunRequest("CallalorEnd");
-                    CallalorTwo = AldaRaFun.FunRequest("CallalorTwo");
-                    CallalorOne = AldaRaFun.FunRequest("CallalorOne");
-                    CallalorThr = AldaRaFun.FunRequest("CallalorThr");
-                    CallalorFor = AldaRaFun.FunRequest("CallalorFor");
-                    CallalorFiv = AldaRaFun.FunRequest("CallalorFiv");
-                    CallalorSix = AldaRaFun.FunRequest("CallalorSix");
-                    CallalorZy = AldaRaFun.FunRequest("CallalorZy");
-                    CallalorZro = AldaRaFun.FunRequest("CallalorZro");
-                    CallalorSev = AldaRaFun.FunRequest("CallalorSev");
-                    CallalorLr = AldaRaFun.FunRequest("CallalorLr");
-                    CallalorYhj = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorYhj")).ToString();
-                    CallalorLy = AldaRaFun.FunRequest("CallalorLy");
-                    CallalorPcmb = AldaRaFun.FunRequest("CallalorPcmb");
-                    CallalorSjmb = AldaRaFun.FunRequest("CallalorSjmb");
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
+                    CallalorGjc = AldaRaFun.AldaRaRequest("CallalorGjc");
+                    CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc");
+                    CallalorNin = AldaRaFun.AldaRaRequest("CallalorNin");
+                    CallalorTp = AldaRaFun.AldaRaRequest("CallalorTp");
+                    CallalorEig = AldaRaFun.AldaRaRequest("CallalorEig");
+                    CallalorStr = AldaRaFun.AldaRaRequest("CallalorStr");
+                    CallalorSj = AldaRaFun.AldaRaRequest("CallalorSj");
+                    CallalorEnd = AldaRaFun.AldaRaRequest("CallalorEnd");
+                    CallalorTwo = AldaRaFun.AldaRaRequest("CallalorTwo");
+                    CallalorOne = AldaRaFun.AldaRaRequest("CallalorOne");
+                    CallalorThr = AldaRaFun.AldaRaRequest("CallalorThr");
+                    CallalorFor = AldaRaFun.AldaRaRequest("CallalorFor");
+                    CallalorFiv = AldaRaFun.AldaRaRequest("CallalorFiv");
+                    CallalorSix = AldaRaFun.AldaRaRequest("CallalorSix");
+                    CallalorZy = AldaRaFun.AldaRaRequest("CallalorZy");
+                    CallalorZro = AldaRaFun.AldaRaRequest("CallalorZro");
+                    CallalorSev = AldaRaFun.AldaRaRequest("CallalorSev");
+                    CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr");
+                    CallalorYhj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorYhj")).ToString();
+                    CallalorLy = AldaRaFun.AldaRaRequest("CallalorLy");
+                    CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb");
+                    CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb");
                     Sql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorLmh = AldaRaData.GetFieldValue(Sql, "CallalorLb");
                     Sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
@@ -821,9 +821,9 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
                     break;
                 case "add": //增加
-                    RecordCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+                    RecordCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
                     CallalorLb = RecordCount;
-                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                     istuijian = "n";
                     if (CallalorId == null || CallalorId == "")
                     {
@@ -837,7 +837,7 @@ namespace AldaRa.AppCode
                     }
                     else   //修改
                     {
-                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.FunGetNum(CallalorId);
+                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             CallalorLb = Rz.Rows[0][0].ToString();
@@ -847,14 +847,14 @@ namespace AldaRa.AppCode
                             CallalorTp = Rz.Rows[0][4].ToString();
                             CallalorEig = Rz.Rows[0][5].ToString();
                             CallalorStr = Rz.Rows[0][6].ToString();
-                            if (AldaRaFun.FunIsDate(CallalorStr))
+                            if (AldaRaFun.AldaRaIsDate(CallalorStr))
                             {
                                 DateTime datetn = DateTime.Parse(CallalorStr);
                                 CallalorStr = datetn.ToString("yyyy-MM-dd");
                             }
                             CallalorSj = Rz.Rows[0][7].ToString();
                             CallalorEnd = Rz.Rows[0][8].ToString();
-                            if (AldaRaFun.FunIsDate(CallalorEnd))
+                            if (AldaRaFun.AldaRaIsDate(CallalorEnd))
                             {
                                 DateTime datetn = DateTime.Parse(CallalorEnd);
                                 CallalorEnd = datetn.ToString("yyyy-MM-dd");
@@ -979,7 +979,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "</table>\n";
                     break;
                 case "scwz": //单个删除
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
@@ -1005,15 +1005,15 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref)].ToString());
                     break;
                 case "donfordoallchoice":
-                    string CallalorCount = AldaRaFun.FunRequest("CallalorCount");
-                    string DoChoice = AldaRaFun.FunRequest("DoChoice");
-                    RecordCount = AldaRaFun.FunRequest("CallalorZlb");
+                    string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
+                    string DoChoice = AldaRaFun.AldaRaRequest("DoChoice");
+                    RecordCount = AldaRaFun.AldaRaRequest("CallalorZlb");
                     switch (DoChoice)
                     {
                         case "delerecord": //批量删除（按照ID）
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
-                                CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i)).ToString();
+                                CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
                                 Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
                                 if (CallalorId != "0" && AldaRaData.CountCmd(Sql) > 0)
                                 {
@@ -1044,7 +1044,7 @@ namespace AldaRa.AppCode
                             }
                             break;
                         case "moveto": //批量转移（按照ID）
-                            string CallalorMoveToInput = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorMoveToInput")).ToString();
+                            string CallalorMoveToInput = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMoveToInput")).ToString();
                             Sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
@@ -1052,7 +1052,7 @@ namespace AldaRa.AppCode
                             }
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
-                                CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i)).ToString();
+                                CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
                                 Sql = "select CallalorDlb From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
                                 CurrPage = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                                 Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + BeltedorAllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
@@ -1066,7 +1066,7 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx("操作成功！", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));//跳转页面提示
                     break;
                 default:
-                    CallalorWgZt = AldaRaFun.FunRequest("CallalorWgZt");
+                    CallalorWgZt = AldaRaFun.AldaRaRequest("CallalorWgZt");
                     websafe.OutFeiFa(CallalorWgZt);
                     HtmlStr += "<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n";
                     HtmlStr += "<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >";
@@ -1078,7 +1078,7 @@ namespace AldaRa.AppCode
                         {
                             string CallalorDlb = Rzr[0].ToString();
                             CallalorMc = Rzr[1].ToString();
-                            if (AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString() == CallalorDlb)
+                            if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == CallalorDlb)
                             {
                                 HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
@@ -1088,18 +1088,18 @@ namespace AldaRa.AppCode
                             }
                         }
                     }
-                    CurrPage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDlb")).ToString();
+                    CurrPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
                     HtmlStr += "</div>";
                     HtmlStr += "</td>";
                     HtmlStr += "<td valign=\"top\">";
                     int xh = 0;
-                    CallalorLb = AldaRaFun.FunRequest("CallalorLb");
+                    CallalorLb = AldaRaFun.AldaRaRequest("CallalorLb");
                     RecordCount = CallalorLb;
-                    CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                    CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
                     HttpContext.Current.Session[BeltedorAllVar.PageHref] = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
                     int PageSize = 20;
                     int iPageNo = 0;
-                    iPageNo = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+                    iPageNo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     tempid.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
                     if (iPageNo == 0)
                         iPageNo = 1;
@@ -1118,7 +1118,7 @@ namespace AldaRa.AppCode
                     }
                     if (CallalorLb != null && CallalorLb.Length > 0)
                     {
-                        SqlWhere = SqlWhere + " And CallalorLb=" + AldaRaFun.FunGetNum(CallalorLb);
+                        SqlWhere = SqlWhere + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(CallalorLb);
                     }
                     if (CurrPage == "0")
                     {

@@ -5,7 +5,7 @@ using System;
 namespace AldaRa.AppCode{
     public class BeltedorSqlAcsFun{
         public static string BeltedorGetAcsOrSql(){
-            string Gate = AldaRaFun.FunGetAppVar("AldaRaDataType");
+            string Gate = AldaRaFun.AldaRaAppVarGet("AldaRaDataType");
             // A blank or whitespace-only setting falls back to "1".
             if (Gate.Trim().Length == 0){
                 Gate = "1";
@@ -32,7 +32,7 @@ namespace AldaRa.AppCode{
             String[] SjkTpfAry = BeltedorAllVar.BeltedorSjkTpf.Split('|');
             // The data type picks a '|'-separated entry by index, so the list needs an entry for
             // each data type.
-            string SjkTpf = SjkTpfAry[AldaRaFun.FunGetNum(Gate)];
+            string SjkTpf = SjkTpfAry[AldaRaFun.AldaRaGetNum(Gate)];
             return SjkTpf;
         }
 

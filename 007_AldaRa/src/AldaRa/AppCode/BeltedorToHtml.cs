@@ -82,7 +82,7 @@ namespace AldaRa.AppCode
 
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return "";
                 }
                 else
@@ -98,7 +98,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                            AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                         }
                     }
                     else if (Hegr.Dzl > 0)
@@ -112,7 +112,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                            AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                         }
                     }
                     else
@@ -120,7 +120,7 @@ namespace AldaRa.AppCode
                         CallalorLr = "";
                         return null;
                     }
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, CallalorLr);
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, CallalorLr);
                     CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
                     return CallalorLr;
@@ -128,7 +128,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return "";
             }
         }
@@ -165,18 +165,18 @@ namespace AldaRa.AppCode
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return null;
                 }
 
                 sql = "select CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSm"));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSm"));
                 CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
 
                 string _strUrl = HttpContext.Current.Request.Url.ToString();
                 if (_strUrl.IndexOf(FromPath) == -1)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return null;
                 }
 
@@ -186,7 +186,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return null;
             }
         }
@@ -217,13 +217,13 @@ namespace AldaRa.AppCode
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return null;
                 }
                 else
                 {
                     sql = "select CallalorComment from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorComment"));
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorComment"));
                     CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
 
@@ -232,7 +232,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return null;
             }
         }
@@ -250,8 +250,8 @@ namespace AldaRa.AppCode
             //是否是第三方（文件寄存在服务器的用户）
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
 
-            CallalorGjc = AldaRaFun.FunToString(CallalorGjc);
-            if (CallalorGjc.Trim().Length > 1 && CallalorGjc.Trim().Length < 21 && !AldaRaFun.FunIsContainSpecialChar(CallalorGjc, ""))
+            CallalorGjc = AldaRaFun.AldaRaObjectToString(CallalorGjc);
+            if (CallalorGjc.Trim().Length > 1 && CallalorGjc.Trim().Length < 21 && !AldaRaFun.AldaRaStringIsContainSpecialChar(CallalorGjc, ""))
             {
                 string Vszm = AldaRaSpell.GetHeadOfSingleChs(CallalorGjc);
                 if (Vszm.Trim().Length != 1)
@@ -283,12 +283,12 @@ namespace AldaRa.AppCode
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return null;
                 }
 
                 sql = "select CallalorSearch from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSearch"));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSearch"));
                 CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
                 CallalorLr = Templable(CallalorLr, Hegr);
 
@@ -296,7 +296,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return null;
             }
         }
@@ -329,13 +329,13 @@ namespace AldaRa.AppCode
 
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return "";
                 }
                 else
                 {
                     sql = "select CallalorSpace from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorWj='" + CallalorResourcesFileName + "'";
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSpace"));
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSpace"));
                     CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
 
@@ -344,7 +344,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return "";
             }
         }
@@ -382,12 +382,12 @@ namespace AldaRa.AppCode
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
-                    BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                    AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                     return null;
                 }
                 if (callalorLmId != "0")
                 {
-                    if (AldaRaFun.FunGetNum(callalorFLmId) == 0)
+                    if (AldaRaFun.AldaRaGetNum(callalorFLmId) == 0)
                     {
                         sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
                         if (AldaRaData.CountCmd(sql) > 0)
@@ -397,7 +397,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                            AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                         }
                     }
                 }
@@ -405,7 +405,7 @@ namespace AldaRa.AppCode
                 {
                     if (callalorFLmId != "0")
                     {
-                        if (AldaRaFun.FunGetNum(callalorZtId) == 0 && AldaRaFun.FunGetNum(CallalorNrId) == 0)
+                        if (AldaRaFun.AldaRaGetNum(callalorZtId) == 0 && AldaRaFun.AldaRaGetNum(CallalorNrId) == 0)
                         {
                             sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
                             if (AldaRaData.CountCmd(sql) > 0)
@@ -417,7 +417,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                                AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                             }
                         }
                     }
@@ -428,7 +428,7 @@ namespace AldaRa.AppCode
                     {
                         if (callalorZtId != "0")
                         {
-                            if (AldaRaFun.FunGetNum(CallalorNrId) == 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorNrId) == 0)
                             {
                                 sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
                                 if (AldaRaData.CountCmd(sql) > 0)
@@ -438,7 +438,7 @@ namespace AldaRa.AppCode
                                 }
                                 else
                                 {
-                                    BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                                    AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                                 }
                             }
                         }
@@ -454,7 +454,7 @@ namespace AldaRa.AppCode
                     }
                     else
                     {
-                        BeltedorGetSub.CallalorOver(H_AllCw.Error_Mbwjicz);
+                        AldaRaFun.AldaRaOver(H_AllCw.Error_Mbwjicz);
                     }
                 }
 
@@ -471,7 +471,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                BeltedorGetSub.CallalorOver(Callalor_Error_Qszwzmb);
+                AldaRaFun.AldaRaOver(Callalor_Error_Qszwzmb);
                 return null;
             }
         }

@@ -17,7 +17,7 @@ using AldaRa.AppCode.AppSql;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// Expands every votelist block and then every display block in CallalorLr and returns the
@@ -117,7 +117,7 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    str = AldaRaFun.FunGetNum(MatchS.ToString().Replace("donforwz=", "").Replace("}", "")).ToString();
+                    str = AldaRaFun.AldaRaGetNum(MatchS.ToString().Replace("donforwz=", "").Replace("}", "")).ToString();
                 }
                 if (str == "0")
                 {
@@ -230,21 +230,21 @@ namespace AldaRa.AppCode
                 // first article of the small class, then the first article of the big class with
                 // no small class, then the first article of the column with neither. A value that
                 // is not a positive number skips that level and leaves Did unchanged.
-                if (AldaRaFun.FunGetNum(Dnr) > 0)
+                if (AldaRaFun.AldaRaGetNum(Dnr) > 0)
                 {
                     Did = Dnr;
                 }
-                else if (AldaRaFun.FunGetNum(Dxlb) > 0)
+                else if (AldaRaFun.AldaRaGetNum(Dxlb) > 0)
                 {
                     sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + SqlNum(Dxlb);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
-                else if (AldaRaFun.FunGetNum(Ddlb) > 0)
+                else if (AldaRaFun.AldaRaGetNum(Ddlb) > 0)
                 {
                     sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=" + SqlNum(Ddlb);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
-                else if (AldaRaFun.FunGetNum(Dlmj) > 0)
+                else if (AldaRaFun.AldaRaGetNum(Dlmj) > 0)
                 {
                     sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=0 and CallalorLmh=" + SqlNum(Dlmj);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
@@ -261,12 +261,12 @@ namespace AldaRa.AppCode
                         if (Dsj == "0")
                         {
                             sqlstr = "select CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorDlb=" + SqlNum(Dej) + " And CallalorLb=0";
-                            Did = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
+                            Did = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
                         }
                         else
                         {
                             sqlstr = "select CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + SqlNum(Dsj) + " And CallalorDlb=" + SqlNum(Dej);
-                            Did = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
+                            Did = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
                         }
                     }
                 }
@@ -349,15 +349,15 @@ namespace AldaRa.AppCode
                     // this article. After it is set, repeat views from the same browser are not
                     // counted again while the cookie lasts. The lifetime value 4 is passed
                     // unchanged to FunSetCookies.
-                    if (string.IsNullOrEmpty(AldaRaSub.AldaRaFun.FunGetCookies("ListDid", "Did" + Did)))
+                    if (string.IsNullOrEmpty(AldaRaSub.AldaRaFun.AldaRaCookiesGet("ListDid", "Did" + Did)))
                     {
-                        AldaRaSub.AldaRaFun.FunSetCookies("ListDid", "Did" + Did, Did, 4);
+                        AldaRaSub.AldaRaFun.AldaRaCookiesSet("ListDid", "Did" + Did, Did, 4);
                         sqlstr = "update" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
                         AldaRaData.ExecuteCmd(sqlstr);
                     }
-                    else if (AldaRaSub.AldaRaFun.FunGetCookies("ListDid", "Did" + Did) != (Did))
+                    else if (AldaRaSub.AldaRaFun.AldaRaCookiesGet("ListDid", "Did" + Did) != (Did))
                     {
-                        AldaRaSub.AldaRaFun.FunSetCookies("ListDid", "Did" + Did, Did, 4);
+                        AldaRaSub.AldaRaFun.AldaRaCookiesSet("ListDid", "Did" + Did, Did, 4);
                         sqlstr = "update" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
                         AldaRaData.ExecuteCmd(sqlstr);
                     }
@@ -488,11 +488,11 @@ namespace AldaRa.AppCode
                                     // htmltype 1 outputs the stored content as it is. Type 2
                                     // decodes HTML entities and turns line breaks into <br>. Any
                                     // other value only decodes.
-                                    if (AldaRaFun.FunGetNum(htmltype) == 1)
+                                    if (AldaRaFun.AldaRaGetNum(htmltype) == 1)
                                     {
                                         htmlcontent = getdata3;
                                     }
-                                    else if (AldaRaFun.FunGetNum(htmltype) == 2)
+                                    else if (AldaRaFun.AldaRaGetNum(htmltype) == 2)
                                     {
                                         htmlcontent = HttpContext.Current.Server.HtmlDecode(getdata3);
                                         // "\b\n" is replaced first so that pair yields a single

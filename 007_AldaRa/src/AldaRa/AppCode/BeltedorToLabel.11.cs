@@ -13,7 +13,7 @@ namespace AldaRa.AppCode
     /// Expands the custom template tags taglist, parameter, parametercount and publicpage into HTML
     /// by filling each block's inner template once per item.
     /// </summary>
-    public class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// Expands every {garlevex:taglist ...}...{/garlevex:taglist} block. Keywords come from the
@@ -109,7 +109,7 @@ namespace AldaRa.AppCode
                     }
 
                     where += " order by " + orders + " " + sorts;
-                    var num1 = AldaRaFun.FunGetNum(Regex.Match(totalStr, "num=(\\w+)").ToString().Replace("num=", ""));
+                    var num1 = AldaRaFun.AldaRaGetNum(Regex.Match(totalStr, "num=(\\w+)").ToString().Replace("num=", ""));
                     // num missing, non-numeric or 0 gives 0, which means a default of 50 rows.
                     if (num1.Equals(num))
                     {
@@ -203,7 +203,7 @@ namespace AldaRa.AppCode
                 {
                     //取得显示的数目
                     int numint =
-                        AldaRaFun.FunGetNum(
+                        AldaRaFun.AldaRaGetNum(
                             Regex.Match(totalStr, "num=(\\w+)").ToString().Replace("num=", ""));
                     // num and id are declared outside the loop. A later block without num= or id=
                     // keeps the values from an earlier block.
@@ -213,7 +213,7 @@ namespace AldaRa.AppCode
                 if (tagLs.IndexOf("id=") > 0)
                 {
                     //取得自定义列表的ID
-                    int nid = AldaRaFun.FunGetNum(Regex.Match(totalStr, "id=(\\w+)").ToString().Replace("id=", ""));
+                    int nid = AldaRaFun.AldaRaGetNum(Regex.Match(totalStr, "id=(\\w+)").ToString().Replace("id=", ""));
                     id = nid.ToString();
                 }
 
@@ -222,7 +222,7 @@ namespace AldaRa.AppCode
                 if (id == "0")
                 {
                     //如果没有定义ID,则取系统当前的ID
-                    id = AldaRaFun.FunGetNum(Did).ToString();
+                    id = AldaRaFun.AldaRaGetNum(Did).ToString();
                 }
 
                 sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + id;
@@ -353,13 +353,13 @@ namespace AldaRa.AppCode
 
                 pagecountStr = tourlStr1.Split(' ')[0];
                 var numStr1 = Regex.Match(totalStr, "num=(.*) ").ToString().Split(',')[0].Replace("num=", "");
-                int num = AldaRaFun.FunGetNum(numStr1.Split(' ')[0]);
+                int num = AldaRaFun.AldaRaGetNum(numStr1.Split(' ')[0]);
 
                 // records= may be the last attribute, so its trailing '}' is stripped before
                 // parsing.
                 var recordsStr = Regex.Match(totalTr, @"records=[\s\S]*.}").ToString().Split(',')[0].Replace("records=",
                                                                                                             "");
-                z = AldaRaFun.FunGetNum(recordsStr.Split(' ')[0].Replace("}", ""));
+                z = AldaRaFun.AldaRaGetNum(recordsStr.Split(' ')[0].Replace("}", ""));
                 // Ceiling division gives the page count. For example, 25 records at 10 per page
                 // gives (24/10)+1 = 3. 0 records gives 1 page, because -1/10 truncates to 0.
                 zr = (z - 1)/num + 1;
@@ -426,7 +426,7 @@ namespace AldaRa.AppCode
                     xmm = Regex.Match(pagenumHtml, @"{checked:[\D|\d]+}").ToString().Replace("{checked:", "").Replace("}",
                                                                                                                     "");
                     aldaraNow =
-                        AldaRaFun.FunGetNum(
+                        AldaRaFun.AldaRaGetNum(
                             Regex.Match(pagenumStr, @"{pagenum:\d+}").ToString().Replace("{pagenum:", "").
                                 Replace("}", "")).ToString();
                     // The window is at least 3 links wide.

@@ -12,7 +12,7 @@ namespace AldaRa.AppCode
     /// <summary>
     ///模板标签解析类
     /// </summary>
-    public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         #region 合动画通用标签
 
@@ -236,8 +236,8 @@ namespace AldaRa.AppCode
             JObject o = JObject.Parse(strprov);
             String prov = o["province"].ToString();
             String city = o["city"].ToString();
-            string serveri = AldaRaSub.AldaRaFun.FunGetIpServer();
-            string ip = AldaRaSub.AldaRaFun.FunGetIp();
+            string serveri = AldaRaSub.AldaRaFun.AldaRaGetIpServer();
+            string ip = AldaRaSub.AldaRaFun.AldaRaGetIp();
             CallalorLr = CallalorLr.Replace("{garlevex:sheng}", prov);
             CallalorLr = CallalorLr.Replace("{garlevex:shi}", city);
             CallalorLr = CallalorLr.Replace("{garlevex:fwqip}", serveri);
@@ -254,15 +254,15 @@ namespace AldaRa.AppCode
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:indexlink}", donforsite7);
             }
-            CallalorLr = CallalorLr.Replace("{garlevex:randomten}", AldaRaSub.AldaRaFun.FunGetRandomNum(10, "1"));
-            CallalorLr = CallalorLr.Replace("{garlevex:dyj}", AldaRaSub.AldaRaFun.FunGetNum(Dyj).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dej}", AldaRaSub.AldaRaFun.FunGetNum(Dej).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dsj}", AldaRaSub.AldaRaFun.FunGetNum(Dsj).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:did}", AldaRaSub.AldaRaFun.FunGetNum(Did).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dzj}", AldaRaSub.AldaRaFun.FunGetNum(Dzj).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dlr}", AldaRaSub.AldaRaFun.FunGetNum(Dlr).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dzl}", AldaRaSub.AldaRaFun.FunGetNum(Dzl).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:dzt}", AldaRaSub.AldaRaFun.FunGetNum(Dzt).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:randomten}", AldaRaSub.AldaRaFun.AldaRaGetRandomNum(10, "1"));
+            CallalorLr = CallalorLr.Replace("{garlevex:dyj}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dyj).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dej}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dej).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dsj}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dsj).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:did}", AldaRaSub.AldaRaFun.AldaRaGetNum(Did).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dzj}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dzj).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dlr}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dlr).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dzl}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dzl).ToString());
+            CallalorLr = CallalorLr.Replace("{garlevex:dzt}", AldaRaSub.AldaRaFun.AldaRaGetNum(Dzt).ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:yzm}", "<img src=\"" + Fdh.CallalorSsMl + "yzm.aspx\" onclick=\"this.src='" + Fdh.CallalorSsMl + "yzm.aspx?hdha='+Math.random();\" /> ");
             CallalorLr = CallalorLr.Replace("{garlevex:year}", System.DateTime.Now.Year.ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:month}", System.DateTime.Now.Month.ToString());

@@ -15,7 +15,7 @@ using System.Web.UI;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
 
         #region 位置标签
@@ -67,16 +67,16 @@ namespace AldaRa.AppCode
                     CallalorLink = Dtoa + "?dzt=" + Dzt;
                     dt = null;
                     dt = AldaRaData.GetDataTable(BeltedorSql);
-                    if (dt.Rows.Count>0 || AldaRaFun.FunGetNum(Dzl)>0)
+                    if (dt.Rows.Count>0 || AldaRaFun.AldaRaGetNum(Dzl)>0)
                     {
-                        if (AldaRaFun.FunGetNum(Dzt)>0)
+                        if (AldaRaFun.AldaRaGetNum(Dzt)>0)
                         {
                             MButil = AldaRaData.GetFieldValue(BeltedorSql, "abc"); 
                             CallalorCjbh = MButil.Split('|')[5];
                         }
 
 
-                        if (AldaRaFun.FunGetNum(Dzl)>0)
+                        if (AldaRaFun.AldaRaGetNum(Dzl)>0)
                         {
                             BeltedorSql = "select CallalorCjbh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Dzl;
                             CallalorCjbh = AldaRaData.GetFieldValue(BeltedorSql, "CallalorCjbh");
@@ -94,7 +94,7 @@ namespace AldaRa.AppCode
                             }
                         }
 
-                        if (AldaRaFun.FunGetNum(Dzt)>0)
+                        if (AldaRaFun.AldaRaGetNum(Dzt)>0)
                         {
                             string CsTxt = MButil.Split('|')[0];
                             CallalorLink = Dtoa + "?dzt=" + Dzt;
@@ -403,7 +403,7 @@ namespace AldaRa.AppCode
                     }
 
                 }
-                else if (string.IsNullOrEmpty(AldaRaFun.FunRequest("Get")))//读取首页
+                else if (string.IsNullOrEmpty(AldaRaFun.AldaRaRequest("Get")))//读取首页
                 {
                     Sbs.Clear();
                     CallalorSeoBt = "select CallalorBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + TalraRa.BeltedorAllVar.WxUser + "'";
@@ -424,23 +424,23 @@ namespace AldaRa.AppCode
                         if (CallalorSeoBts.Trim().Length == 0) CallalorSeoBts = Sbs.ToString();
                     }
                 }
-                if (!string.IsNullOrEmpty(AldaRaFun.FunRequest("CallalorGjc")) && AldaRaFun.FunRequest("Get") == "3")
+                if (!string.IsNullOrEmpty(AldaRaFun.AldaRaRequest("CallalorGjc")) && AldaRaFun.AldaRaRequest("Get") == "3")
                 {
                     //加载搜索的关键字
                     if (WeiSpace2.Trim().Length > 0)
                     {
                         if (CallalorSeoBts != "")
                         {
-                            CallalorSeoBts = CallalorSeoBts + WeiSpace2 + HttpUtility.HtmlEncode(AldaRaFun.FunRequest("CallalorGjc"));
+                            CallalorSeoBts = CallalorSeoBts + WeiSpace2 + HttpUtility.HtmlEncode(AldaRaFun.AldaRaRequest("CallalorGjc"));
                         }
                         else
                         {
-                            CallalorSeoBts = HttpUtility.HtmlEncode(AldaRaFun.FunRequest("CallalorGjc"));
+                            CallalorSeoBts = HttpUtility.HtmlEncode(AldaRaFun.AldaRaRequest("CallalorGjc"));
                         }
                     }
                     else
                     {
-                        if (CallalorSeoBts.Trim().Length == 0) CallalorSeoBts = HttpUtility.HtmlEncode(AldaRaFun.FunRequest("CallalorGjc"));
+                        if (CallalorSeoBts.Trim().Length == 0) CallalorSeoBts = HttpUtility.HtmlEncode(AldaRaFun.AldaRaRequest("CallalorGjc"));
                     }
                 }
                 if (string.IsNullOrEmpty(CallalorSeoBts))
@@ -530,7 +530,7 @@ namespace AldaRa.AppCode
                             string matchStr = m.Groups[1].Value;
                             for (int j = 0; j < 5; j++)
                             {
-                                if (AldaRaFun.BeltedorGetString(matchStr, 0, Type[j].Length) == Type[j])
+                                if (AldaRaFun.AldaRaGetString(matchStr, 0, Type[j].Length) == Type[j])
                                 {
                                     strResult[j] = matchStr.Remove(0, Type[j].Length);
                                     break;

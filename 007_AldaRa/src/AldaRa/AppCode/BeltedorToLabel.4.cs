@@ -14,7 +14,7 @@ using System.Data.Common;
 using AldaRa.AppCode.AppStruct;
 namespace AldaRa.AppCode
 {
-public partial class BeltedorToLabel : IBeltedorToLabel
+public partial class BeltedorToLabel
 {
     /// <summary> 
     /// 主菜单标签
@@ -165,9 +165,9 @@ public partial class BeltedorToLabel : IBeltedorToLabel
                 string member=Regex.Match(UserChar,"num=\\w+").ToString().Replace("num=","").Trim();
                 // "num=" becomes a TOP clause. 0 or a non-numeric value means no limit, as handled
                 // at the "Topnum" check below.
-                StartNum = AldaRaFun.FunGetNum(member);
+                StartNum = AldaRaFun.AldaRaGetNum(member);
                 Topnum=StartNum.ToString();
-                COrderType = AldaRaFun.FunGetNum(COrderType).ToString(); // 只允许数字
+                COrderType = AldaRaFun.AldaRaGetNum(COrderType).ToString(); // 只允许数字
                 CColumn = System.Text.RegularExpressions.Regex.Match(UserChar, "column=\\w+").ToString().Replace("column=", "").Trim();
                 if (string.IsNullOrEmpty(CColumn))
                 {
@@ -181,7 +181,7 @@ public partial class BeltedorToLabel : IBeltedorToLabel
                 }
                 if(CColumn != "0" && !string.IsNullOrEmpty(CColumn))
                 {
-                    SQLCL = " and b.CallalorLmh=" + AldaRaFun.FunGetNum(CColumn);
+                    SQLCL = " and b.CallalorLmh=" + AldaRaFun.AldaRaGetNum(CColumn);
                 }else{
                     SQLCL = " and b.CallalorLmh>0";
                 }
@@ -192,9 +192,9 @@ public partial class BeltedorToLabel : IBeltedorToLabel
                 {
                     CBigClass = Dej;
                 }
-                StartNum = AldaRaFun.FunGetNum(CBigClass);         //只允许数字
+                StartNum = AldaRaFun.AldaRaGetNum(CBigClass);         //只允许数字
                 CBigClass = StartNum.ToString();
-                if (AldaRaFun.FunGetNum(CBigClass)>0)
+                if (AldaRaFun.AldaRaGetNum(CBigClass)>0)
                 {
                    SQLCL= SQLCL+" and b.CallalorDlb="+CBigClass;
                 }
@@ -203,8 +203,8 @@ public partial class BeltedorToLabel : IBeltedorToLabel
                 {
                     CSmallClass = Dsj;
                 }
-                CSmallClass = AldaRaFun.FunGetNum(CSmallClass).ToString(); //只允许数字
-                if (AldaRaFun.FunGetNum(CSmallClass)>0)
+                CSmallClass = AldaRaFun.AldaRaGetNum(CSmallClass).ToString(); //只允许数字
+                if (AldaRaFun.AldaRaGetNum(CSmallClass)>0)
                 {
                     SQLCL = SQLCL + " and b.CallalorLb=" + CSmallClass;
                 }
@@ -623,19 +623,19 @@ public partial class BeltedorToLabel : IBeltedorToLabel
             // 获取返回条数
             if (MathlTemp.IndexOf("num=") > 0)
             {
-                int BeltedorNum = AldaRaSub.AldaRaFun.FunGetNum(Regex.Match(ArticleMark, @"num=(\w+)").ToString().Replace("num=", ""));
+                int BeltedorNum = AldaRaSub.AldaRaFun.AldaRaGetNum(Regex.Match(ArticleMark, @"num=(\w+)").ToString().Replace("num=", ""));
                 RtnNumber = BeltedorNum.ToString();
             }
             // The "id=" attribute picks the album's article. When it is absent or not numeric, the
             // current article's Did is used. A null Did is treated as empty, so TypeId stays "0".
             if (MathlTemp.IndexOf("id=") > 0)
             {
-                TypeId = AldaRaSub.AldaRaFun.FunGetNum(Regex.Match(ArticleMark, @"id=(\w+)").ToString().Replace("id=", "")).ToString();
+                TypeId = AldaRaSub.AldaRaFun.AldaRaGetNum(Regex.Match(ArticleMark, @"id=(\w+)").ToString().Replace("id=", "")).ToString();
             }
 
             if (TypeId == "0")
             {
-                TypeId = AldaRaSub.AldaRaFun.FunGetNum(Did ?? "").ToString();
+                TypeId = AldaRaSub.AldaRaFun.AldaRaGetNum(Did ?? "").ToString();
             }
 
             SqlText = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId;

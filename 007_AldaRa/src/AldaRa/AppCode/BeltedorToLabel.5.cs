@@ -8,7 +8,7 @@ using FennoNor;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorToLabel : TalraRa.BeltedorInterface.IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// Replaces two kinds of template tags in CallalorLr and returns the result. First every
@@ -314,7 +314,7 @@ namespace AldaRa.AppCode
                                 {
                                     CallalorDlb = Dej;
                                 }
-                                CallalorDlb = AldaRaFun.FunGetNum(CallalorDlb).ToString();
+                                CallalorDlb = AldaRaFun.AldaRaGetNum(CallalorDlb).ToString();
                                 if (CallalorDlb != "0" && !string.IsNullOrEmpty(CallalorDlb))
                                 {
                                     Donforj += " And CallalorDlb=" + CallalorDlb;
@@ -334,7 +334,7 @@ namespace AldaRa.AppCode
                             {
                                 CallalorLbm = Dsj;
                             }
-                            CallalorLbm = AldaRaFun.FunGetNum(CallalorLbm).ToString();
+                            CallalorLbm = AldaRaFun.AldaRaGetNum(CallalorLbm).ToString();
                             if (CallalorLbm != "0" && !string.IsNullOrEmpty(CallalorLbm))
                             {
                                 Donforj += " And CallalorLb=" + CallalorLbm;
@@ -347,7 +347,7 @@ namespace AldaRa.AppCode
                             {
                                 CallalorLbm = Dsj;
                             }
-                            CallalorLbm = AldaRaFun.FunGetNum(CallalorLbm).ToString();
+                            CallalorLbm = AldaRaFun.AldaRaGetNum(CallalorLbm).ToString();
                         }
                         // The sort and order values are parsed in the same split-at-first-space
                         // way as keyword=. Order reads up to the closing brace.
@@ -478,7 +478,7 @@ namespace AldaRa.AppCode
                         }
                         Donfordz = MathLs.Replace(MathLsLs.ToString(), "").Replace(hdhhdhkeyEnd, "").Replace("\n", "");
                         // Any num= value is reduced to a number and used as the TOP count.
-                        string topBeltedor = AldaRaFun.FunGetNum(Regex.Match(MathLs, "num=(\\w+)").ToString().Replace("num=", "")).ToString(); //调用条数
+                        string topBeltedor = AldaRaFun.AldaRaGetNum(Regex.Match(MathLs, "num=(\\w+)").ToString().Replace("num=", "")).ToString(); //调用条数
                         //自定义标签记录条数
                         MatchCollection regNumOneTagCount = Regex.Matches(MathLs, @"\[record:callalor(\w+)]");
                         if (regNumOneTagCount.Count > 0)

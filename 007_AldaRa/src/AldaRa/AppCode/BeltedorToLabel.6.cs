@@ -14,7 +14,7 @@ namespace AldaRa.AppCode
     /// second- and third-level categories and marking the entries of the current page with the
     /// template's highlight classes.
     /// </summary>
-    public class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// 栏目树GARLEVEX:MENULIST标签(动态网站生成)
@@ -142,9 +142,9 @@ namespace AldaRa.AppCode
                 // && binds tighter than ||. Second-level rows under Dyj are listed when Dyj is set
                 // and Dej is not, or when Dej is set but has no third-level rows. Otherwise, with
                 // Dej set, its third-level rows are listed.
-                if (AldaRaFun.FunGetNum(Dyj) > 0 && AldaRaFun.FunGetNum(Dej) == 0 || AldaRaFun.FunGetNum(Dej) > 0 && AldaRaData.CountCmd("select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.FunGetNum(Dej)) == 0)//--Ej
+                if (AldaRaFun.AldaRaGetNum(Dyj) > 0 && AldaRaFun.AldaRaGetNum(Dej) == 0 || AldaRaFun.AldaRaGetNum(Dej) > 0 && AldaRaData.CountCmd("select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej)) == 0)//--Ej
                 {
-                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.FunGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
+                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
                     using (DataTable dataY = AldaRaData.GetDataTable(y))
                     {
                         jsQ = 1;
@@ -174,9 +174,9 @@ namespace AldaRa.AppCode
                         }
                     }
                 }
-                else if (AldaRaFun.FunGetNum(Dej) > 0)//--Sj
+                else if (AldaRaFun.AldaRaGetNum(Dej) > 0)//--Sj
                 {
-                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.FunGetNum(Dej) + " order by CallalorPl asc";
+                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     using (DataTable dataE = AldaRaData.GetDataTable(y))
                     {
                         jsE = 1;
@@ -275,7 +275,7 @@ namespace AldaRa.AppCode
                 x = m.Replace("=", Str).Replace("}", Str);
                 if (x == "dyj") { x = Dyj; }
                 if (x == "dej") { x = Dej; }
-                x = AldaRaFun.FunGetNum(x).ToString();
+                x = AldaRaFun.AldaRaGetNum(x).ToString();
                 // y holds the opening tag with its attributes. It is searched for num=, single and
                 // allmenu, and later cut from the block to leave the body in sj11.
                 y = Regex.Match(a, "{garlevex:menulist(.*)}").ToString();
@@ -285,7 +285,7 @@ namespace AldaRa.AppCode
                 // num= is read up to the first space after it, so it must be followed by a space
                 // inside the tag. For example, "num=5 single}" gives 5. A missing or non-numeric
                 // value gives 0, which means no limit.
-                myNum = AldaRaFun.FunGetNum(Regex.Match(y, "num=[\\s\\S]*. ").ToString().Split(' ')[0].Replace("num=", Str));
+                myNum = AldaRaFun.AldaRaGetNum(Regex.Match(y, "num=[\\s\\S]*. ").ToString().Split(' ')[0].Replace("num=", Str));
                 if (myNum > 0)
                 {
                     // Written into every select as "top N". The matching row counts are capped at
@@ -493,13 +493,13 @@ namespace AldaRa.AppCode
                     if (sj7 == Str)//------------------
                     {
                         cg = 0;
-                        y = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.FunGetNum(Dyj) + "  " + ch;
+                        y = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch;
                         sj15 = AldaRaData.CountCmd(y);
                         if (myNum > 0 && sj15 > myNum)
                         {
                             sj15 = myNum;
                         }
-                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.FunGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
+                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
 
                         using (DataTable dataE = AldaRaData.GetDataTable(y))
                         {
@@ -521,16 +521,16 @@ namespace AldaRa.AppCode
                         // Third-level rows exist only for the current second-level id. Without a
                         // current second level, sj17 is set to 0 so no third-level entries are
                         // written.
-                        if (AldaRaFun.FunGetNum(Dej) > 0)
+                        if (AldaRaFun.AldaRaGetNum(Dej) > 0)
                         {
                             cg = 0;
-                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.FunGetNum(Dej) + " and CallalorYn=1";
+                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
                             sj17 = AldaRaData.CountCmd(y);
                             if (myNum > 0 && sj17 > myNum)
                             {
                                 sj17 = myNum;
                             }
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.FunGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
 
                             using (DataTable dataS = AldaRaData.GetDataTable(y))
                             {
@@ -872,16 +872,16 @@ namespace AldaRa.AppCode
 
                         // Third-level rows are read only when the template has a {menusj} block
                         // and a current second level is set.
-                        if (AldaRaFun.FunGetNum(Dej) > 0 && sj5 != Str)
+                        if (AldaRaFun.AldaRaGetNum(Dej) > 0 && sj5 != Str)
                         {
                             cg = 0;
-                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.FunGetNum(Dej) + " and CallalorYn=1";
+                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
                             sj17 = AldaRaData.CountCmd(y);
                             if (myNum > 0 && sj17 > myNum)
                             {
                                 sj17 = myNum;
                             }
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.FunGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
 
                             using (DataTable dataS = AldaRaData.GetDataTable(y))
                             {

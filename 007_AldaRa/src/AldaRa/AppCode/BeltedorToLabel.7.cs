@@ -10,7 +10,7 @@ using AldaRaSub;
 using TalraRa.BeltedorInterface;
 namespace AldaRa.AppCode
 {
-    public class BeltedorToLabel:IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         public string GarleVexProGoodsNorms(string CallalorLr, string Dyj, string Dej, string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, string Space)
         {

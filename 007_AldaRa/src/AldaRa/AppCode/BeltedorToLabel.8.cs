@@ -13,7 +13,7 @@ namespace AldaRa.AppCode
     /// <summary>
     /// 解析内容标签
     /// </summary>
-    public partial class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// Expands every {garlevex:content ...}...{/garlevex:content} block in CallalorLr into one
@@ -98,9 +98,9 @@ namespace AldaRa.AppCode
             }
             // dym is the requested page number. A missing, non-numeric or zero value means page 1,
             // and the incoming Dym argument is always replaced.
-            if (AldaRaSub.AldaRaFun.FunGetNum(TalraRa.AldaRaGetSub.GetUrlValue(nowpage, "dym")) > 0)
+            if (AldaRaSub.AldaRaFun.AldaRaGetNum(TalraRa.AldaRaGetSub.GetUrlValue(nowpage, "dym")) > 0)
             {
-                Dym = AldaRaSub.AldaRaFun.FunGetNum(TalraRa.AldaRaGetSub.GetUrlValue(nowpage, "dym")).ToString();
+                Dym = AldaRaSub.AldaRaFun.AldaRaGetNum(TalraRa.AldaRaGetSub.GetUrlValue(nowpage, "dym")).ToString();
             }
             else
             {
@@ -155,7 +155,7 @@ namespace AldaRa.AppCode
                 // Reads the number after num=. Example: "num=12 sort=desc" yields 12, which
                 // becomes " Top 12 ". A missing or zero value gives no Top clause, so every
                 // matching row is returned.
-                CallalorNum = AldaRaSub.AldaRaFun.FunGetNum(System.Text.RegularExpressions.Regex.Match(hdhtp, "num=(\\w+)\\W+").ToString().Replace("num=", "").Replace("sort", "").Trim()).ToString();
+                CallalorNum = AldaRaSub.AldaRaFun.AldaRaGetNum(System.Text.RegularExpressions.Regex.Match(hdhtp, "num=(\\w+)\\W+").ToString().Replace("num=", "").Replace("sort", "").Trim()).ToString();
                 if (CallalorNum == "0")
                 {
                     CallalorNum = "";
@@ -171,7 +171,7 @@ namespace AldaRa.AppCode
                 {
                     CallalorBigClass = Dej;
                 }
-                CallalorBigClass = AldaRaSub.AldaRaFun.FunGetNum(CallalorBigClass).ToString();
+                CallalorBigClass = AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorBigClass).ToString();
                 if (CallalorBigClass != "0" && !string.IsNullOrEmpty(CallalorBigClass))
                 {
                     hdhwhere = hdhwhere + " And CallalorDlb=" + CallalorBigClass;
@@ -185,7 +185,7 @@ namespace AldaRa.AppCode
                 {
                     CallalorSmallClass = Dsj;
                 }
-                CallalorSmallClass = AldaRaSub.AldaRaFun.FunGetNum(CallalorSmallClass).ToString();
+                CallalorSmallClass = AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorSmallClass).ToString();
                 if (CallalorSmallClass != "0" && !string.IsNullOrEmpty(CallalorSmallClass))
                 {
                     hdhwhere = hdhwhere + " And CallalorLb=" + CallalorSmallClass;
@@ -823,7 +823,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorColumn = Dyj;
                     }
-                    CallalorColumn = AldaRaSub.AldaRaFun.FunGetNum(CallalorColumn).ToString();
+                    CallalorColumn = AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorColumn).ToString();
                     if (CallalorColumn != "0" && !string.IsNullOrEmpty(CallalorColumn))
                     {
                         hdhwhere = hdhwhere + " And CallalorLmh=" + CallalorColumn;
@@ -993,7 +993,7 @@ namespace AldaRa.AppCode
                                 // The page is first clamped to the row count, then to the page
                                 // count below. The second clamp is the one that limits it to real
                                 // pages.
-                                if (AldaRaSub.AldaRaFun.FunGetNum(Dym) > AldaRaSub.AldaRaFun.FunGetNum(outpageCount))
+                                if (AldaRaSub.AldaRaFun.AldaRaGetNum(Dym) > AldaRaSub.AldaRaFun.AldaRaGetNum(outpageCount))
                                 {
                                     Dym = outpageCount;
                                 }

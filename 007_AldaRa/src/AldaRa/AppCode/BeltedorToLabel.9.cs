@@ -7,7 +7,7 @@ using TalraRa.BeltedorInterface;
 
 namespace AldaRa.AppCode
 {
-    public class BeltedorToLabel:IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         /// <summary>
         /// 超级视频

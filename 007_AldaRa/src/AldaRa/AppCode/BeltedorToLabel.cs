@@ -15,7 +15,7 @@ using AldaRa.AppCode.AppSys;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
        
         public string PubWebUrl = string.Empty;
@@ -79,10 +79,10 @@ namespace AldaRa.AppCode
             // still has a key.
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem).Trim().Length < 1)
             {
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.MemName, HttpContext.Current.Session.SessionID);
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, HttpContext.Current.Session.SessionID);
             }
 
-            AldaRaFun.FunSetSesVal("BeltedorHtmlYn", BeltedorGetData.GetCsYn("donforsitehtml"));
+            AldaRaFun.AldaRaSetSesVal("BeltedorHtmlYn", BeltedorGetData.GetCsYn("donforsitehtml"));
 
             
             // Closes every vote entry whose end time has passed, limited to entries in columns of
@@ -97,25 +97,25 @@ namespace AldaRa.AppCode
                 // Only reached when the stored id is all digits, so the unquoted id cannot carry
                 // text into the query.
                 SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysPcmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysPcmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysPcmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysPcmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp));
             }
 
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().Length > 0 && AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().All(char.IsDigit))
             {
                 SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb);
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysSjmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SysSjmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysSjmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysSjmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb));
             }
             // Defaults the visitor type to "wx" only when nothing is set yet.
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesLx).Trim().Length < 1)
             {
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesLx, "wx");
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesLx, "wx");
             }
 
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesJmh).Trim().Length < 1)
             {
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesJmh, AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesJmh, AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Trim());
             }
 
             // The length checks skip short or empty values before looking up the linked member
@@ -123,18 +123,18 @@ namespace AldaRa.AppCode
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Length > 5)
             {
                 SetSql = "select CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Replace("'", "''") + "'";
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
                 // Rewrites SesMem with its own value, then passes that value to BeltedorSetMem.
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.SesMem, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesMem, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
                 BeltedorGetData.BeltedorSetMem(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
             }
             // Records the connecting address as the server reports it, with no proxy header
             // consulted.
-            AldaRaFun.FunSetSesVal(BeltedorAllVar.SysGetUserIp, HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
+            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysGetUserIp, HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
             // An empty admin name falls back to the messaging-app user name.
             if (AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName).Trim().Length < 1)
             {
-                AldaRaFun.FunSetSesVal(BeltedorAllVar.AdminName, BeltedorAllVar.WxUser);
+                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminName, BeltedorAllVar.WxUser);
             }
             // The desktop or mobile choice is made once per session and kept until the session
             // value is cleared.
@@ -145,11 +145,11 @@ namespace AldaRa.AppCode
                 // part, so only a later "/m/" path picks the mobile set.
                 if (SetNowUrl.IndexOf("|m|") > 5)
                 {
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetSjDir);
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetSjDir);
                 }
                 else
                 {
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetPcDir);
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetPcDir);
                 }
             }
         }

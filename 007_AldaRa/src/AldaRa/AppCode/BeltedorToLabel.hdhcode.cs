@@ -11,7 +11,7 @@ using AldaRa.AppCode.AppStruct;
 
 namespace AldaRa.AppCode
 {
-    public partial class BeltedorToLabel:IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         public string GarleVexfixedif(string CallalorLr, string Dyj, string Dej, string Dsj,
             string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, string Space)
@@ -84,7 +84,7 @@ namespace AldaRa.AppCode
                         // For goodsnorms the operator is ignored. The true branch is kept when at
                         // least one CallalorGgzh row has CallalorWz equal to the numeric value of
                         // the right operand.
-                        lr2 = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + AldaRaFun.FunGetNum(Dbl);
+                        lr2 = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + AldaRaFun.AldaRaGetNum(Dbl);
                         if (AldaRaData.CountCmd(lr2) > 0)
                         {
                             tt1 = lr22;
@@ -112,7 +112,7 @@ namespace AldaRa.AppCode
                             case '>':
                                 // '>' and '<' compare both sides as numbers, with the left side
                                 // tested against the right. "10>9" keeps the true branch.
-                                if (AldaRaFun.FunGetDoubleAll(lrdybz) > AldaRaFun.FunGetDoubleAll(Dbl))
+                                if (AldaRaFun.AldaRaGetDoubleAll(lrdybz) > AldaRaFun.AldaRaGetDoubleAll(Dbl))
                                 {
                                     tt1 = lr22;
                                 }
@@ -122,7 +122,7 @@ namespace AldaRa.AppCode
                                 }
                                 break;
                             case '<':
-                                if (AldaRaFun.FunGetDoubleAll(lrdybz) < AldaRaFun.FunGetDoubleAll(Dbl))
+                                if (AldaRaFun.AldaRaGetDoubleAll(lrdybz) < AldaRaFun.AldaRaGetDoubleAll(Dbl))
                                 {
                                     tt1 = lr22;
                                 }
@@ -225,7 +225,7 @@ namespace AldaRa.AppCode
                         }
                         break;
                     case '>':
-                        if (AldaRaFun.FunGetDoubleAll(lrdy) > AldaRaFun.FunGetDoubleAll(Dbl))
+                        if (AldaRaFun.AldaRaGetDoubleAll(lrdy) > AldaRaFun.AldaRaGetDoubleAll(Dbl))
                         {
                             tt1 = lr2;
                         }
@@ -235,7 +235,7 @@ namespace AldaRa.AppCode
                         }
                         break;
                     case '<':
-                        if (AldaRaFun.FunGetDoubleAll(lrdy) < AldaRaFun.FunGetDoubleAll(Dbl))
+                        if (AldaRaFun.AldaRaGetDoubleAll(lrdy) < AldaRaFun.AldaRaGetDoubleAll(Dbl))
                         {
                             tt1 = lr2;
                         }
@@ -288,11 +288,11 @@ namespace AldaRa.AppCode
                 int start = 0;
                 // start, end and step are read as numbers from "start=", "end=" and "step=". A
                 // missing value reads as 0.
-                start = AldaRaFun.FunGetNum(Regex.Match(lr1, "start=(\\w+)").ToString().Replace("start=", ""));
+                start = AldaRaFun.AldaRaGetNum(Regex.Match(lr1, "start=(\\w+)").ToString().Replace("start=", ""));
                 int end = 0;
-                end = AldaRaFun.FunGetNum(Regex.Match(lr1, "end=(\\w+)").ToString().Replace("end=", ""));
+                end = AldaRaFun.AldaRaGetNum(Regex.Match(lr1, "end=(\\w+)").ToString().Replace("end=", ""));
                 int step = 0;
-                step = AldaRaFun.FunGetNum(Regex.Match(lr1, "step=(\\w+)").ToString().Replace("step=", ""));
+                step = AldaRaFun.AldaRaGetNum(Regex.Match(lr1, "step=(\\w+)").ToString().Replace("step=", ""));
                 // A step of 0 is raised to 1, so the counting loops always move.
                 if (step == 0)
                 {
@@ -438,7 +438,7 @@ namespace AldaRa.AppCode
                     }
                     else
                     {
-                        mzVarCode = AldaRaFun.FunGetNum(mzVarBanner).ToString();
+                        mzVarCode = AldaRaFun.AldaRaGetNum(mzVarBanner).ToString();
                     }
                 }
                 mzVarDh = Regex.Match(lr1, "code=(\\w+)").ToString().Replace("code=", "");
@@ -449,17 +449,17 @@ namespace AldaRa.AppCode
                     // code= names a list by its CallalorDh code. Its CallalorId then replaces the
                     // numeric id.
                     sql = "select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorDh='" + mzVarDh + "'";
-                    mVarLm = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sql, "CallalorId")).ToString();
+                    mVarLm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorId")).ToString();
                 }
                 else
                 {
-                    mVarLm = AldaRaFun.FunGetNum(lr9.Replace("=", "").Replace("}", "")).ToString();
+                    mVarLm = AldaRaFun.AldaRaGetNum(lr9.Replace("=", "").Replace("}", "")).ToString();
                 }
                 // 广告类型
                 string mVarLmModel = "";
                 // The list's CallalorLx type restricts the rows read when no banner is given.
                 sql = "select CallalorLx from " + BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorId=" + mVarLm;
-                mVarLmModel = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sql, "CallalorLx")).ToString();
+                mVarLmModel = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorLx")).ToString();
                 string num;
                 // Without num the query is capped at 100 rows. num=0 removes the cap, and num=5
                 // becomes " Top 5 ".
@@ -469,7 +469,7 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    num = AldaRaFun.FunGetNum(Regex.Match(lr1, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                    num = AldaRaFun.AldaRaGetNum(Regex.Match(lr1, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                 }
                 if (num == "0")
                 {
@@ -483,7 +483,7 @@ namespace AldaRa.AppCode
                 // equal to the banner code.
                 if (mzVarBanner.Trim().Length > 0)
                 {
-                    lr9 = BeltedorAllVar.DVarSpace + "where CallalorLx=" + "3" + " and CallalorLb=" + AldaRaFun.FunGetNum(mzVarCode) + " and CallalorWyh='y'";
+                    lr9 = BeltedorAllVar.DVarSpace + "where CallalorLx=" + "3" + " and CallalorLb=" + AldaRaFun.AldaRaGetNum(mzVarCode) + " and CallalorWyh='y'";
                 }
                 else
                 {
@@ -703,7 +703,7 @@ dr[12].ToString(),
                     if (mVarChild != "")
                     {
                         sql = "select " + mVarChild + ",CallalorId from " + BeltedorAllVar.SjkQz() +
-                            "CallalorZjLr Where CallalorWz=" + AldaRaFun.FunGetNum(Did) + " order by CallalorPl asc";
+                            "CallalorZjLr Where CallalorWz=" + AldaRaFun.AldaRaGetNum(Did) + " order by CallalorPl asc";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
                         {
                             foreach (DataRow dr in dt.Rows)
@@ -752,13 +752,13 @@ dr[12].ToString(),
                     {
                         // CallalorMs is selected as well, to supply the video address.
                         sql = "select " + mVarChild + ",CallalorId,CallalorMs from " + BeltedorAllVar.SjkQz() +
-                            "CallalorZjLr Where CallalorWz=" + AldaRaFun.FunGetNum(Did) + " order by CallalorPl asc";
+                            "CallalorZjLr Where CallalorWz=" + AldaRaFun.AldaRaGetNum(Did) + " order by CallalorPl asc";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
                         {
                             mcount = 0;
                             foreach (DataRow dr in dt.Rows)
                             {
-                                var lrsipin = AldaRaSub.AldaRaFun.FunToString(dr["CallalorMs"]);
+                                var lrsipin = AldaRaSub.AldaRaFun.AldaRaObjectToString(dr["CallalorMs"]);
                                 lrnr3 = lrnr4;
                                 for (lrcll = 0; lrcll < mVarChild.Split(new char[] { ',' }).Length; lrcll++)
                                 {

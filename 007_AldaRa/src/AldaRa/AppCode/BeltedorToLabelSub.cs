@@ -13,7 +13,7 @@ namespace AldaRa.AppCode
     /// <summary>
     /// 标签类 
     /// </summary>
-    public partial class BeltedorToLabel : IBeltedorToLabel
+    public partial class BeltedorToLabel
     {
         #region 分页
         /// 无参数的分页
@@ -78,7 +78,7 @@ namespace AldaRa.AppCode
                     {
                         // With no keyword passed in, the keyword is taken from the CallalorGjc
                         // request value and written back to BeltedorGjc.
-                        cv = AldaRaFun.FunRequest("CallalorGjc");
+                        cv = AldaRaFun.AldaRaRequest("CallalorGjc");
                         BeltedorGjc = cv;
                     }
                 }
@@ -92,7 +92,7 @@ namespace AldaRa.AppCode
                     }
                 }
                                 //显示数目
-                 ci = AldaRaFun.FunGetNum(Regex.Match(t, "num=(\\w+)\\W+").ToString().Replace("num=", "").Replace("sort","").Trim()).ToString();
+                 ci = AldaRaFun.AldaRaGetNum(Regex.Match(t, "num=(\\w+)\\W+").ToString().Replace("num=", "").Replace("sort","").Trim()).ToString();
                 // A num option that is missing or not numeric gives 10 rows per page.
                 if (ci == "0")
                 {
@@ -128,7 +128,7 @@ namespace AldaRa.AppCode
                     {
                         cn = Dej;
                     }
-                    cn = AldaRaFun.FunGetNum(cn).ToString();
+                    cn = AldaRaFun.AldaRaGetNum(cn).ToString();
                     if (cn != "0" && !string.IsNullOrEmpty(cn))
                     {
                         cs = cs + " And CallalorDlb=" + cn;
@@ -143,7 +143,7 @@ namespace AldaRa.AppCode
                     {
                        co = Dsj;
                     }
-                    co = AldaRaFun.FunGetNum(co).ToString();
+                    co = AldaRaFun.AldaRaGetNum(co).ToString();
                     if (co != "0" && !string.IsNullOrEmpty(co))
                     {
                         cs = cs + " And CallalorLb=" + co;
@@ -219,7 +219,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            cs = cs + " and CallalorLmh= " + AldaRaFun.FunGetNum(CallalorYh);
+                            cs = cs + " and CallalorLmh= " + AldaRaFun.AldaRaGetNum(CallalorYh);
                             c = c + "?DYj=" + CallalorYh;
                         }
                     }
@@ -241,7 +241,7 @@ namespace AldaRa.AppCode
                             cs = cs + " And CallalorDlb=" + cn;
                             if (bt == "1")
                             {
-                                cs = cs + " And CallalorWz=" + AldaRaFun.FunGetNum(Did);
+                                cs = cs + " And CallalorWz=" + AldaRaFun.AldaRaGetNum(Did);
                             }
                             c = c + "&DEj=" + cn;
                         }
@@ -501,7 +501,7 @@ namespace AldaRa.AppCode
                                     cb = Regex.Match(ca, "{class:[\\D|\\d]+}{").ToString().Replace("{class:", "").Replace("}{", "");
                                     cw = Regex.Match(ca, "{checked:[\\D|\\d]+}").ToString().Replace("{checked:", "").Replace("}", "");
                                     cx = Regex.Match(tqz, "{pagenum:\\d+}").ToString().Replace("{pagenum:", "").Replace("}", "");
-                                    cx = AldaRaFun.FunGetNum(cx).ToString();
+                                    cx = AldaRaFun.AldaRaGetNum(cx).ToString();
                                     // The page-number window is never narrower than 3 pages, and a
                                     // missing or non-numeric width also becomes 3.
                                     if (Convert.ToInt32(cx) < 3)

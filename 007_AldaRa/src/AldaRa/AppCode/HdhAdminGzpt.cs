@@ -46,13 +46,13 @@ namespace AldaRa.AppCode
 
             string[] Naidaran = { "allan", "allan", "allan", "allan", "allan", "allan", "allan", "allan" };
 
-            CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
-            CallalorZl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZl")).ToString();
-            DMbSj = AldaRaFun.FunRequest("DMbSj");
+            CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
+            CallalorZl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZl")).ToString();
+            DMbSj = AldaRaFun.AldaRaRequest("DMbSj");
             HdhAllCw AllCw = new HdhAllCw();
 
             string strd = "";
-            string CallalorGzptType = AldaRaFun.FunRequest("CallalorType");
+            string CallalorGzptType = AldaRaFun.AldaRaRequest("CallalorType");
             strd += HdhStruct.AdminRightTop("公众平台管理中心");
             strd += HdhStruct.AdminRightL();
 
@@ -65,7 +65,7 @@ namespace AldaRa.AppCode
             {
                 //判断是否存在可用平台
                 CallalorLxSql = "select top 1 CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' Order By CallalorPl Asc";
-                CallalorId = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorLxSql, "CallalorId").Trim()).ToString();
+                CallalorId = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorLxSql, "CallalorId").Trim()).ToString();
                 CallalorLxSql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz set CallalorMrYn='y' where CallalorId=" + CallalorId;
                 AldaRaData.ExecuteCmd(CallalorLxSql);
             }
@@ -99,7 +99,7 @@ namespace AldaRa.AppCode
             }
             catch (Exception Exc)
             {
-                HdhGetSub.CallalorOver(CallalorLxSql + "<br>" + Exc.ToString());
+                AldaRaFun.AldaRaOver(CallalorLxSql + "<br>" + Exc.ToString());
             }
 
             BrivaRa Gzpt = new BrivaRa();
@@ -232,24 +232,24 @@ namespace AldaRa.AppCode
                         case "add":
                             AldaRaNum CallalorNum = new AldaRaNum();
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
-                            CallalorXh = AldaRaFun.FunGetNum(CallalorId).ToString();
-                            CallalorId = AldaRaFun.FunRequest("CallalorMc");
-                            CallalorMc = AldaRaFun.FunRequest("CallalorSx");
-                            CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
+                            CallalorXh = AldaRaFun.AldaRaGetNum(CallalorId).ToString();
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorMc");
+                            CallalorMc = AldaRaFun.AldaRaRequest("CallalorSx");
+                            CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
                             if (CallalorLx == "0")
                             {
-                                CallalorId = AldaRaFun.FunRequest("CallalorMc");
-                                if (CallalorNum.GetByteLen(CallalorId) > 8)
+                                CallalorId = AldaRaFun.AldaRaRequest("CallalorMc");
+                                if (CallalorNum.AldaRaGetByteLen(CallalorId) > 8)
                                 {
                                     AldaRaFun.FunHistoryBack("一级菜单限制在4个汉字或8个英文字段范围之内！");
                                 }
                             }
                             else
                             {
-                                CallalorId = AldaRaFun.FunRequest("CallalorMc");
-                                if (CallalorNum.GetByteLen(CallalorId) > 14)
+                                CallalorId = AldaRaFun.AldaRaRequest("CallalorMc");
+                                if (CallalorNum.AldaRaGetByteLen(CallalorId) > 14)
                                 {
                                     AldaRaFun.FunHistoryBack("一级菜单限制在7个汉字或14个英文字段范围之内！");
                                 }
@@ -310,7 +310,7 @@ namespace AldaRa.AppCode
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
                             sql = "select CallalorLb from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
@@ -334,7 +334,7 @@ namespace AldaRa.AppCode
                         case "upp":
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
                             if (DMbSj == "upp")
@@ -384,7 +384,7 @@ namespace AldaRa.AppCode
                                     }
                                 }
                             }
-                            CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
+                            CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
                             strd += "<table width=\"100%\" class=\"lb\" cellspacing=\"0\">\n";
                             strd += "<form action=\"?action=ok\" method=\"post\">\n";
                             strd += "<tr>\n";
@@ -517,12 +517,12 @@ namespace AldaRa.AppCode
                             CallalorId = "https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid=" + CallalorYyid + "&secret=" + CallalorYyms;
                         }
                         CallalorMc = AldaRaWebRequest.DGetPostUrlData(CallalorId, "get", "text/html", "utf-8");
-                        if (AldaRaFun.DGetJsonValue(CallalorMc, "errcode") == "40164")
+                        if (AldaRaFun.AldaRaGetJsonValue(CallalorMc, "errcode") == "40164")
                         {
-                            HdhGetSub.CallalorOver(CallalorMc);
+                            AldaRaFun.AldaRaOver(CallalorMc);
                         }
-                        CallalorMrYn = AldaRaFun.DGetJsonValue(CallalorMc, "access_token");
-                        CallalorYn = AldaRaFun.DGetJsonValue(CallalorMc, "expires_in");
+                        CallalorMrYn = AldaRaFun.AldaRaGetJsonValue(CallalorMc, "access_token");
+                        CallalorYn = AldaRaFun.AldaRaGetJsonValue(CallalorMc, "expires_in");
                         DateTime CallalorTime = DateTime.Now;
                         CallalorTime = CallalorTime.AddSeconds(Convert.ToInt32(CallalorYn));
                         CallalorYn = CallalorTime.ToString();
@@ -549,7 +549,7 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                     break;
                 case "xzch":
-                    CallalorLx = AldaRaFun.FunRequest("CallalorLx").ToString();
+                    CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx").ToString();
                     HdhAdminMain.AdminIsDemo();
                     sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='n' Where  CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
@@ -559,7 +559,7 @@ namespace AldaRa.AppCode
                     break;
                 case "gzhhf":
                     HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
-                    DFor = AldaRaFun.FunRequest("DFor");
+                    DFor = AldaRaFun.AldaRaRequest("DFor");
                     strd += HdhStruct.AldaRaAdminKjL("", "");
                     strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[7], CallalorHref + "&CallalorType=" + CallalorGzptType + "&DMbSj=lb", "danred", "auto", "");
                     sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorLb=0 Order By CallalorPl Asc";
@@ -600,12 +600,12 @@ namespace AldaRa.AppCode
                         }
                     }
                     strd += HdhStruct.AldaRaAdminKjC("");
-                    CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
+                    CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
                     switch (DMbSj)
                     {
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
                             sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
@@ -630,7 +630,7 @@ namespace AldaRa.AppCode
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
                             sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
@@ -655,17 +655,17 @@ namespace AldaRa.AppCode
                             break;
                         case "lb":
                             HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&DMbSj=" + DMbSj;
-                            DFor = AldaRaFun.FunRequest("DFor");
+                            DFor = AldaRaFun.AldaRaRequest("DFor");
                             switch (DFor)
                             {
                                 case "add":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
-                                    CallalorXh = AldaRaFun.FunGetNum(CallalorId).ToString();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorMc");
-                                    CallalorMc = AldaRaFun.FunRequest("CallalorSx");
-                                    CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
+                                    CallalorXh = AldaRaFun.AldaRaGetNum(CallalorId).ToString();
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorMc");
+                                    CallalorMc = AldaRaFun.AldaRaRequest("CallalorSx");
+                                    CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
                                     HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                                     if (CallalorXh != "0")
                                     {
@@ -700,7 +700,7 @@ namespace AldaRa.AppCode
                                     break;
                                 case "del":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorXh;
@@ -715,7 +715,7 @@ namespace AldaRa.AppCode
                                 case "upp":
                                 case "dnn":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     if (DFor == "upp")
@@ -750,7 +750,7 @@ namespace AldaRa.AppCode
                                     break;
                                 case "gzwm":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorGz='y'";
@@ -763,7 +763,7 @@ namespace AldaRa.AppCode
                                     break;
                                 case "qxgz":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorId=" + CallalorXh;
@@ -774,7 +774,7 @@ namespace AldaRa.AppCode
                                     break;
                                 case "tyhf":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where CallalorTy='y'";
@@ -787,7 +787,7 @@ namespace AldaRa.AppCode
                                     break;
                                 case "qxty":
                                     HdhAdminMain.AdminIsDemo();
-                                    CallalorId = AldaRaFun.FunRequest("CallalorId");
+                                    CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
                                     sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where  CallalorId=" + CallalorXh;
@@ -797,7 +797,7 @@ namespace AldaRa.AppCode
                                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 default:
-                                    CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
+                                    CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
                                     strd += "<table width=\"100%\" class=\"lb\" cellspacing=\"0\">\n";
                                     strd += "<form action=\"?action=ok\" method=\"post\">\n";
                                     strd += "<tr>\n";
@@ -923,11 +923,11 @@ namespace AldaRa.AppCode
                             break;
                         case "aok":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            CallalorId = AldaRaFun.FunRequestSubStr("CallalorMc", 60);
-                            CallalorMc = AldaRaFun.FunRequestSubStr("CallalorTp", 150);
-                            CallalorMrYn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorGjc")).ToString();
-                            CallalorYn = AldaRaFun.FunRequestSubStr("CallalorLr", 200);
+                            CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 60);
+                            CallalorMc = AldaRaFun.AldaRaRequestSubStr("CallalorTp", 150);
+                            CallalorMrYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorGjc")).ToString();
+                            CallalorYn = AldaRaFun.AldaRaRequestSubStr("CallalorLr", 200);
                             HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                             if (CallalorXh != "0")
                             {
@@ -961,8 +961,8 @@ namespace AldaRa.AppCode
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorMrYn);
                             break;
                         case "add":
-                            CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            int CallalorTwNum = AldaRaFun.FunGetNum(AldaRaFun.GetXmlSelfVar("WechatArticleCount", "configuration", "~/Self.config"));
+                            CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            int CallalorTwNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaXmlSelfVarGet("WechatArticleCount", "configuration", "~/Self.config"));
                             if (CallalorTwNum == 0)
                             {
                                 CallalorTwNum = 1;
@@ -1131,7 +1131,7 @@ namespace AldaRa.AppCode
                     if (DMbSj == "over")
                     {
                         HdhAdminMain.AdminIsDemo();
-                        CallalorLx = AldaRaFun.FunRequest("CallalorLx");
+                        CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx");
                         if (CallalorLx == "gzt" || CallalorLx == "ewm")
                         {
                             sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set Callalor" + CallalorLx + "='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
@@ -1196,14 +1196,14 @@ namespace AldaRa.AppCode
                     {
                         case "addok":
                             HdhAdminMain.AdminIsDemo();
-                            websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                            CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            CallalorPtMc = AldaRaFun.FunRequest("CallalorMc");
+                            websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                            CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            CallalorPtMc = AldaRaFun.AldaRaRequest("CallalorMc");
                             websafe.OutFeiFa(CallalorPtMc);
-                            CallalorMrYn = AldaRaFun.FunRequest("CallalorDh");
+                            CallalorMrYn = AldaRaFun.AldaRaRequest("CallalorDh");
                             websafe.OutFeiFa(CallalorMrYn);
-                            CallalorKq = AldaRaFun.FunRequest("CallalorYn");
-                            CallalorMr = AldaRaFun.FunRequest("CallalorMrYn");
+                            CallalorKq = AldaRaFun.AldaRaRequest("CallalorYn");
+                            CallalorMr = AldaRaFun.AldaRaRequest("CallalorMrYn");
                             if (System.Convert.ToInt16(CallalorXh) > 0)
                             {
                                 sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
@@ -1241,17 +1241,17 @@ namespace AldaRa.AppCode
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         case "add":
-                            string CallalorCopy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")).ToString();
-                            CallalorXh = AldaRaFun.FunRequest("CallalorId");
+                            string CallalorCopy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")).ToString();
+                            CallalorXh = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorXh);
-                            CallalorKq = AldaRaFun.FunRequest("CallalorYn");
+                            CallalorKq = AldaRaFun.AldaRaRequest("CallalorYn");
                             if (CallalorKq == "0" || CallalorKq == "1")
                             {
                                 strd += HdhStruct.FunAnBackHref("新增公众平台", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&CallalorType=add", "auto");
                             }
                             strd += "<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n";
                             strd += "<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n";
-                            if (AldaRaFun.FunGetNum(CallalorXh) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorXh) > 0)
                             {
                                 if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh) == 0)
                                 {
@@ -1347,14 +1347,14 @@ namespace AldaRa.AppCode
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorXh = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             sql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
                             AldaRaData.ExecuteCmd(sql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorXh = AldaRaFun.FunRequest("CallalorId");
+                            CallalorXh = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorXh);
                             sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
@@ -1378,7 +1378,7 @@ namespace AldaRa.AppCode
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
                             sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
@@ -1465,17 +1465,17 @@ namespace AldaRa.AppCode
                     break;
                 case "jkok":
                     HdhAdminMain.AdminIsDemo();
-                    CallalorPtMc = AldaRaFun.FunRequestSubStr("CallalorMc", 50);
-                    CallalorGzh = AldaRaFun.FunRequestSubStr("CallalorGzh", 50);
-                    CallalorYsid = AldaRaFun.FunRequestSubStr("CallalorYsid", 50);
-                    CallalorToken = AldaRaFun.FunRequestSubStr("CallalorToKen", 50);
-                    CallalorYx = AldaRaFun.FunRequestSubStr("CallalorYx", 50);
-                    CallalorGjrz = AldaRaFun.FunRequestSubStr("CallalorGjrz", 1);
-                    CallalorLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLx")).ToString();
-                    CallalorGzwz = AldaRaFun.FunRequestSubStr("CallalorGzwz", 150);
-                    CallalorJbjs = AldaRaFun.FunRequestSubStr("CallalorJbjs", 150);
-                    CallalorYyid = AldaRaFun.FunRequestSubStr("CallalorYyid", 50);
-                    CallalorYyms = AldaRaFun.FunRequestSubStr("CallalorYyms", 50);
+                    CallalorPtMc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50);
+                    CallalorGzh = AldaRaFun.AldaRaRequestSubStr("CallalorGzh", 50);
+                    CallalorYsid = AldaRaFun.AldaRaRequestSubStr("CallalorYsid", 50);
+                    CallalorToken = AldaRaFun.AldaRaRequestSubStr("CallalorToKen", 50);
+                    CallalorYx = AldaRaFun.AldaRaRequestSubStr("CallalorYx", 50);
+                    CallalorGjrz = AldaRaFun.AldaRaRequestSubStr("CallalorGjrz", 1);
+                    CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
+                    CallalorGzwz = AldaRaFun.AldaRaRequestSubStr("CallalorGzwz", 150);
+                    CallalorJbjs = AldaRaFun.AldaRaRequestSubStr("CallalorJbjs", 150);
+                    CallalorYyid = AldaRaFun.AldaRaRequestSubStr("CallalorYyid", 50);
+                    CallalorYyms = AldaRaFun.AldaRaRequestSubStr("CallalorYyms", 50);
                     sql = "select count(donforid) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
@@ -1576,7 +1576,7 @@ namespace AldaRa.AppCode
                     {
                         foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.SysGzhType)))
                         {
-                            if (AldaRaFun.FunGetNum(CallalorLx) == CallalorEnum)
+                            if (AldaRaFun.AldaRaGetNum(CallalorLx) == CallalorEnum)
                             {
                                 strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.SysGzhType), CallalorEnum) + "</option>";
                             }
@@ -1590,7 +1590,7 @@ namespace AldaRa.AppCode
                     {
                         foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.SysWeChatType)))
                         {
-                            if (AldaRaFun.FunGetNum(CallalorLx) == CallalorEnum)
+                            if (AldaRaFun.AldaRaGetNum(CallalorLx) == CallalorEnum)
                             {
                                 strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.SysWeChatType), CallalorEnum) + "</option>";
                             }
@@ -1694,8 +1694,8 @@ namespace AldaRa.AppCode
 
                 if (wbStatusCodeDesc.IndexOf("access_token") > 0)
                 {
-                    CallalorAccessToken = AldaRaFun.DGetJsonValue(wbStatusCodeDesc, "access_token");
-                    wbStatusMessage = AldaRaFun.DGetJsonValue(wbStatusCodeDesc, "expires_in");
+                    CallalorAccessToken = AldaRaFun.AldaRaGetJsonValue(wbStatusCodeDesc, "access_token");
+                    wbStatusMessage = AldaRaFun.AldaRaGetJsonValue(wbStatusCodeDesc, "expires_in");
                     DateTime dt = DateTime.Now;
                     dt = dt.AddSeconds(Convert.ToInt32(wbStatusMessage));
                     CallalorAccessTime = dt.ToString();
@@ -1705,7 +1705,7 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    HdhGetSub.CallalorOver(wbStatusCodeDesc);
+                    AldaRaFun.AldaRaOver(wbStatusCodeDesc);
                     return null;
                 }
             }

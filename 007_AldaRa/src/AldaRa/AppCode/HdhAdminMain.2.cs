@@ -19,10 +19,10 @@ namespace AldaRa.AppCode
         {
             //声明变量
             string CallalorLjXz = "";
-            string CallalorCss = AldaRaFun.FunRequest("CallalorLbId");
-            string CallalorKenbestLb = AldaRaFun.FunRequest("CallalorLrId");
+            string CallalorCss = AldaRaFun.AldaRaRequest("CallalorLbId");
+            string CallalorKenbestLb = AldaRaFun.AldaRaRequest("CallalorLrId");
             string CallalorKenbestLrId = "0";
-            string CallalorType = AldaRaFun.FunRequest("CallalorType");
+            string CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
             string CallalorQuery = "";
             string CallalorFbt = "";
             string CallalorLjmc = "";
@@ -42,10 +42,10 @@ namespace AldaRa.AppCode
             HdhAllXm DopamMaTe = new HdhAllXm();
             new HdhAllCw();
             string CallalorAdminHtml = "";
-            CallalorType = AldaRaFun.FunRequest("CallalorType");
-            CallalorAllCs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorAllCs")).ToString();
-            AldaRaFun.FunSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorAllCs=" + CallalorAllCs);
-            CallalorCss = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLbId").Trim()).ToString();
+            CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
+            CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorAllCs=" + CallalorAllCs);
+            CallalorCss = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLbId").Trim()).ToString();
 
             //内容开始……
             CallalorAdminHtml += AdminGetFzMenu(CallalorAllCs, 3);
@@ -96,16 +96,16 @@ namespace AldaRa.AppCode
             {
                 case "upok":
                     AdminIsDemo();//演示判断	
-                    CallalorMc = AldaRaFun.FunRequest("CallalorMc");
-                    CallalorLb = AldaRaFun.FunRequest("CallalorLb");
-                    CallalorFbt = AldaRaFun.FunRequest("CallalorFbt").Trim();
-                    CallalorLjmc = AldaRaFun.FunRequest("CallalorLjmc").Trim();
-                    CallalorWz = AldaRaFun.FunRequest("CallalorWz");
-                    CallalorSm = AldaRaFun.FunRequestSubStr("CallalorSm", 200);
-                    CallalorXzOne = AldaRaFun.FunRequest("CallalorXzOne");
-                    CallalorXzTwo = AldaRaFun.FunRequest("CallalorXzTwo");
-                    CallalorXzThr = AldaRaFun.FunRequest("CallalorXzThr");
-                    CallalorKenbestLrId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLrId")).ToString();
+                    CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc");
+                    CallalorLb = AldaRaFun.AldaRaRequest("CallalorLb");
+                    CallalorFbt = AldaRaFun.AldaRaRequest("CallalorFbt").Trim();
+                    CallalorLjmc = AldaRaFun.AldaRaRequest("CallalorLjmc").Trim();
+                    CallalorWz = AldaRaFun.AldaRaRequest("CallalorWz");
+                    CallalorSm = AldaRaFun.AldaRaRequestSubStr("CallalorSm", 200);
+                    CallalorXzOne = AldaRaFun.AldaRaRequest("CallalorXzOne");
+                    CallalorXzTwo = AldaRaFun.AldaRaRequest("CallalorXzTwo");
+                    CallalorXzThr = AldaRaFun.AldaRaRequest("CallalorXzThr");
+                    CallalorKenbestLrId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLrId")).ToString();
                     websafe.OutFeiFa(CallalorMc);
                     websafe.OutFeiFa(CallalorLb);
                     CallalorQuery = "update " + HdhAllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx;
@@ -114,7 +114,7 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorCss);
                     break;
                 case "upgg":
-                    CallalorKenbestLrId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLrId")).ToString();
+                    CallalorKenbestLrId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLrId")).ToString();
                     CallalorQuery = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGgLr where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + HdhAllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(CallalorQuery) > 0)
                     {
@@ -197,7 +197,7 @@ namespace AldaRa.AppCode
                     CallalorAdminHtml += "</table>\n";
                     break;
                 case "del":
-                    CallalorKenbestLb = AldaRaFun.FunGetNum(CallalorKenbestLb).ToString();
+                    CallalorKenbestLb = AldaRaFun.AldaRaGetNum(CallalorKenbestLb).ToString();
                     CallalorQuery = "delete from " + HdhAllVar.SjkQz() + "CallalorGglr where CallalorId=" + CallalorKenbestLb;
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     AldaRaFun.FunTsxx("操作成功！", "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss);
@@ -233,7 +233,7 @@ namespace AldaRa.AppCode
                             }
                             catch
                             {
-                                HdhGetSub.CallalorOver(CallalorWj);
+                                AldaRaFun.AldaRaOver(CallalorWj);
                             }
                             CallalorAdminHtml += "<tr class='bjsls'><td width=10></td>\n";
                             CallalorAdminHtml += "<td>" + CallalorMp.ToString() + "</td>\n";
@@ -265,16 +265,16 @@ namespace AldaRa.AppCode
         {
             string CallalorQuery = string.Empty;
             string CallalorWj = string.Empty;
-            string CallalorPhDiZ = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhPhotosCount")).ToString();
+            string CallalorPhDiZ = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhPhotosCount")).ToString();
             string CallalorTpData = string.Empty;
             string CallalorTm = string.Empty;
             int CallalorPl = 0;
-            if (AldaRaFun.FunGetNum(CallalorPhDiZ) > 0)
+            if (AldaRaFun.AldaRaGetNum(CallalorPhDiZ) > 0)
             {
-                for (int i = 1; i <= AldaRaFun.FunGetNum(CallalorPhDiZ); i++)
+                for (int i = 1; i <= AldaRaFun.AldaRaGetNum(CallalorPhDiZ); i++)
                 {
-                    CallalorTpData = AldaRaFun.FunRequestPost("HdhPhones" + i + "t");
-                    CallalorTm = AldaRaFun.FunRequestPost("HdhPhones" + i + "m");
+                    CallalorTpData = AldaRaFun.AldaRaRequestPost("HdhPhones" + i + "t");
+                    CallalorTm = AldaRaFun.AldaRaRequestPost("HdhPhones" + i + "m");
                     if (CallalorTpData.Length > 20)
                     {
                         CallalorWj = HdhUpFile.Base64ToImage(CallalorTpData, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, "", "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");

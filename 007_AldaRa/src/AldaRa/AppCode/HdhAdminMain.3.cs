@@ -40,7 +40,7 @@ namespace AldaRa.AppCode
             // This value is read here but nothing in this method depends on it.
             var boolDonforpagepreview = HdhGetData.GetWzlmTgYn();
 
-            string HdhType = AldaRaSub.AldaRaFun.FunRequest("HdhType");
+            string HdhType = AldaRaSub.AldaRaFun.AldaRaRequest("HdhType");
 
             string SesAdmin = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
             // Doubles each single quote because the administrator name is pasted inside quoted SQL

@@ -62,8 +62,8 @@ namespace AldaRa.AppCode
             // Every iframe points here with HdhTo=html, so each scheduled step comes back into
             // this method and generates one file server-side.
             string HdhStrQueryStr = HdhQueryStr + "&HdhTo=html";
-            string HdhStrHdhPageDq = AldaRaFun.FunRequest("HdhTo");
-            string HdhStrupage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DYm")).ToString();
+            string HdhStrHdhPageDq = AldaRaFun.AldaRaRequest("HdhTo");
+            string HdhStrupage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DYm")).ToString();
             BeltedorToHtml My_HdhToHtml = new BeltedorToHtml();
             HdhAllCw My_HdhAllCw = new HdhAllCw();
             HdhAdminMain = HdhStruct.AdminRightTop("静态文件生成管理中心");
@@ -90,7 +90,7 @@ namespace AldaRa.AppCode
             {
                 case "html":
                     AdminIsDemo();
-                    AldaRaFun.CallalorWrite("<span style='font-size:12px;'>");
+                    AldaRaFun.AldaRaWrite("<span style='font-size:12px;'>");
                     // Dyj=0 means the site home page. Any other value builds a channel or article
                     // path from the ids that are present.
                     if (HdhStrgdyi == "0")
@@ -101,7 +101,7 @@ namespace AldaRa.AppCode
                         // The inner query picks the template-set column configured for this WeChat
                         // user. The outer query turns it into the template folder name
                         // (CallalorWj).
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrXym = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrXym, "CallalorWj");
                         HdhStrpcxxsql = "select CallalorSm from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + HdhStrMbmc + "'";
@@ -112,7 +112,7 @@ namespace AldaRa.AppCode
                         HdhStrXym = TalraRa.AldaRaGetSub.GetFileContent(HdhStrBasePath + HdhStrMbmc + HttpContext.Current.Session[TalraRa.HdhAllVar.SesTempFile].ToString());
                         HdhStrXym = My_HdhToHtml.Templable(HdhStrXym, My_HdhEnGlobalRequset);
                         HdhGetSub.DoCreateTxtFile(HdhStrPcXx, HdhStrXym);
-                        AldaRaFun.CallalorWrite(HdhStrPcXx);
+                        AldaRaFun.AldaRaWrite(HdhStrPcXx);
                     }
                     else
                     {
@@ -121,13 +121,13 @@ namespace AldaRa.AppCode
                         // HdhStrPcXx starts empty, so this is the save root. Each level below
                         // appends its directory name plus HdhZfjFxg.
                         HdhStrPcXx = HdhStrPcXx + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorHdh where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrMbmc = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrMbmc, "CallalorWj");
                         // The levels are told apart by the first zero id. Dej=0 means a
                         // first-level channel, Dsj=0 a second-level one, Did=0 a third-level one,
                         // and a nonzero Did an article.
-                        if (HdhStrgdyi != "0" && AldaRaFun.FunGetNum(HdhStrgdej) == 0)
+                        if (HdhStrgdyi != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdej) == 0)
                         {
                             HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
@@ -142,10 +142,10 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                HdhGetSub.CallalorOver(My_HdhAllCw.Error_Mbwjicz);
+                                AldaRaFun.AldaRaOver(My_HdhAllCw.Error_Mbwjicz);
                             }
                         }
-                        if (HdhStrgdyi != "0" && HdhStrgdej != "0" && AldaRaFun.FunGetNum(HdhStrgdsan) == 0)
+                        if (HdhStrgdyi != "0" && HdhStrgdej != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdsan) == 0)
                         {
                             // Second-level files live under first-level dir/second-level dir, so
                             // both names are appended in that order.
@@ -162,10 +162,10 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                HdhGetSub.CallalorOver(My_HdhAllCw.Error_Mbwjicz);
+                                AldaRaFun.AldaRaOver(My_HdhAllCw.Error_Mbwjicz);
                             }
                         }
-                        if (HdhStrgdyi != "0" && HdhStrgdej != "0" && HdhStrgdsan != "0" && AldaRaFun.FunGetNum(HdhStrgdsi) == 0)
+                        if (HdhStrgdyi != "0" && HdhStrgdej != "0" && HdhStrgdsan != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdsi) == 0)
                         {
                             HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
                             HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
@@ -181,7 +181,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                HdhGetSub.CallalorOver(My_HdhAllCw.Error_Mbwjicz);
+                                AldaRaFun.AldaRaOver(My_HdhAllCw.Error_Mbwjicz);
                             }
                         }
                         // Articles go under a fixed directory (SysJtml) below the save root. The
@@ -199,7 +199,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                HdhGetSub.CallalorOver(My_HdhAllCw.Error_Mbwjicz);
+                                AldaRaFun.AldaRaOver(My_HdhAllCw.Error_Mbwjicz);
                             }
                             SqlStr = "select CallalorSj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorSj");
@@ -214,7 +214,7 @@ namespace AldaRa.AppCode
                         // the channel's default file name.
                         if (HdhStrgdsi == "0")
                         {
-                            if (AldaRaFun.FunGetNum(HdhStrupage) > 1)
+                            if (AldaRaFun.AldaRaGetNum(HdhStrupage) > 1)
                             {
                                 HdhStrPcXx = HdhStrPcXx + HdhAllVar.HdhZwjm + HdhStrupage + HdhAllVar.HdhKzm;
                             }
@@ -229,11 +229,11 @@ namespace AldaRa.AppCode
                         HdhStrXym = TalraRa.AldaRaGetSub.GetFileContent(HdhStrBasePath + HdhStrMbmc + HdhStrMbtj);
                         HdhStrXym = My_HdhToHtml.Templable(HdhStrXym, My_HdhEnGlobalRequset);
                         HdhGetSub.DoCreateTxtFile(HdhStrPcXx, HdhStrXym);
-                        AldaRaFun.CallalorWrite(HdhStrPcXx);
+                        AldaRaFun.AldaRaWrite(HdhStrPcXx);
                     }
                     // Runs after both branches, so each iframe shows the written path followed by
                     // the finish message.
-                    HdhGetSub.CallalorOver("生成完成！");
+                    AldaRaFun.AldaRaOver("生成完成！");
                     break;
                 case "hdhpt":
                     //标识生成频道
@@ -303,7 +303,7 @@ namespace AldaRa.AppCode
                     HdhStrMatch = Regex.Match(HdhStrTemp, "{garlevex:content(.*)}");
                     if (HdhStrTemp.IndexOf("column") > 0)
                     {
-                        HdhStrcolumn = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "column=(\\w+)\\W+").ToString().Replace("column=", "")).ToString();
+                        HdhStrcolumn = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "column=(\\w+)\\W+").ToString().Replace("column=", "")).ToString();
                     }
                     else
                     {
@@ -311,7 +311,7 @@ namespace AldaRa.AppCode
                     }
                     // With no Dyj, the home page is scheduled first and all top-level enabled
                     // channels follow. Otherwise only the channel whose id was resolved above.
-                    if (AldaRaFun.FunGetNum(HdhStrgdyi) == 0)
+                    if (AldaRaFun.AldaRaGetNum(HdhStrgdyi) == 0)
                     {
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【首页频道】<b><br><iframe width=100% height=30 src=\"" + HdhStrQueryStr + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                         Liji = Liji + Litime;
@@ -345,19 +345,19 @@ namespace AldaRa.AppCode
                                     // Reads the value after "num=". The pattern needs a non-word
                                     // character after the value, and a missing or non-numeric
                                     // value reads as 0.
-                                    HdhStrcolumn1 = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                    HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
                                     SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLmh=" + HdhStrcolumn;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Page count rounds up: 25 records at num=10 gives (24/10)+1 =
                                     // 3 pages. For 0 records, integer division truncates -1/10 to
                                     // 0, so it still gives 1 page.
-                                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
-                                    if (AldaRaFun.FunGetNum(HdhStrcolumn2) > 1)
+                                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
+                                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn2) > 1)
                                     {
                                         // One iframe per page number 1..N, each passing DYm so the
                                         // page suffix is added to the file name.
-                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.FunGetNum(HdhStrcolumn2); HdhNumTtz++)
+                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.AldaRaGetNum(HdhStrcolumn2); HdhNumTtz++)
                                         {
                                             HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrcolumn + "&DYm=" + HdhNumTtz;
                                             HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrLmMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
@@ -402,7 +402,7 @@ namespace AldaRa.AppCode
                 case "yjlm-没分页的":
                     HdhAdminMain += "<div id=\"hdhid\" style='height:500px;overflow-y:scroll;'></div>";
                     HdhAdminMain += "<script language=\"javascript\">";
-                    if (AldaRaFun.FunGetNum(HdhStrgdyi) == 0)
+                    if (AldaRaFun.AldaRaGetNum(HdhStrgdyi) == 0)
                     {
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【首页频道】<b><br><iframe width=100% height=30 src=\"" + HdhStrQueryStr + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                         Liji = Liji + Litime;
@@ -441,7 +441,7 @@ namespace AldaRa.AppCode
                     HdhAdminMain += "<script language=\"javascript\">";
                     // Without Dej, all enabled children of Dyj are taken. With Dej, only that
                     // child, and only if its parent is Dyj.
-                    if (AldaRaFun.FunGetNum(HdhStrgdej) == 0)
+                    if (AldaRaFun.AldaRaGetNum(HdhStrgdej) == 0)
                     {
                         SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + " And CallalorYn='y' order by CallalorPl Asc";
                     }
@@ -464,20 +464,20 @@ namespace AldaRa.AppCode
                                 HdhStrTemp = HdhStrMatch.ToString();
                                 if (HdhStrTemp.IndexOf("pageno") > 0)
                                 {
-                                    HdhStrcolumn1 = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                    HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
                                     SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Same round-up as the first-level count, but counting by
                                     // CallalorDlb. For example, 31 records at num=10 gives 30/10+1
                                     // = 4 pages.
-                                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
-                                    if (AldaRaFun.FunGetNum(HdhStrcolumn2) > 1)
+                                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
+                                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn2) > 1)
                                     {
                                         // numStr is the first page of the current batch. A missing
                                         // or non-numeric value reads as 0 and is treated as page
                                         // 1.
-                                        HdhPageStart = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("numStr"));
+                                        HdhPageStart = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("numStr"));
                                         if (HdhPageStart == 0)
                                         {
                                             HdhPageStart = 1;
@@ -486,9 +486,9 @@ namespace AldaRa.AppCode
                                         // total. For example, with 25 pages: start 1 gives end 10,
                                         // start 21 gives end 25.
                                         HdhPageEnd = HdhPageStart + HdhPageSize - 1;
-                                        if (HdhPageEnd > AldaRaFun.FunGetNum(HdhStrcolumn2))
+                                        if (HdhPageEnd > AldaRaFun.AldaRaGetNum(HdhStrcolumn2))
                                         {
-                                            HdhPageEnd = AldaRaFun.FunGetNum(HdhStrcolumn2);
+                                            HdhPageEnd = AldaRaFun.AldaRaGetNum(HdhStrcolumn2);
                                         }
                                         for (HdhNumTtz = HdhPageStart; HdhNumTtz <= HdhPageEnd; HdhNumTtz++)
                                         {
@@ -500,7 +500,7 @@ namespace AldaRa.AppCode
                                         // carrying numStr is scheduled after the last iframe.
                                         // HdhPageNextYn=false then suppresses the completion link
                                         // below.
-                                        if (HdhPageEnd < AldaRaFun.FunGetNum(HdhStrcolumn2))
+                                        if (HdhPageEnd < AldaRaFun.AldaRaGetNum(HdhStrcolumn2))
                                         {
                                             HdhPageNextYn = false;
                                             HdhPageStart = HdhPageEnd + 1;
@@ -508,7 +508,7 @@ namespace AldaRa.AppCode
                                             // This batching uses one shared HdhPageStart, so
                                             // numStr is applied to every paged channel in the
                                             // loop, not just one.
-                                            HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=ejlm&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dej")) + "&numStr=" + HdhPageStart + "'," + Liji + "}," + Liji + ");";
+                                            HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=ejlm&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dej")) + "&numStr=" + HdhPageStart + "'," + Liji + "}," + Liji + ");";
                                         }
                                     }
                                     else
@@ -581,17 +581,17 @@ namespace AldaRa.AppCode
                                 HdhStrTemp = HdhStrMatch.ToString();
                                 if (HdhStrTemp.IndexOf("pageno") > 0)
                                 {
-                                    HdhStrcolumn1 = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                    HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
                                     SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per second-level channel. For example,
                                     // 10 records at num=10 gives 9/10+1 = 1, so the single-link
                                     // branch is used.
-                                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
-                                    if (AldaRaFun.FunGetNum(HdhStrcolumn2) > 1)
+                                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
+                                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn2) > 1)
                                     {
-                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.FunGetNum(HdhStrcolumn2); HdhNumTtz++)
+                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.AldaRaGetNum(HdhStrcolumn2); HdhNumTtz++)
                                         {
                                             HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrLmId + "&DYm=" + HdhNumTtz;
                                             HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrLmMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
@@ -657,16 +657,16 @@ namespace AldaRa.AppCode
                                 HdhStrTemp = HdhStrMatch.ToString();
                                 if (HdhStrTemp.IndexOf("pageno") > 0)
                                 {
-                                    HdhStrcolumn1 = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                    HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
                                     SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per third-level channel, counted by
                                     // CallalorLb.
-                                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
-                                    if (AldaRaFun.FunGetNum(HdhStrcolumn2) > 1)
+                                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
+                                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn2) > 1)
                                     {
-                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.FunGetNum(HdhStrcolumn2); HdhNumTtz++)
+                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.AldaRaGetNum(HdhStrcolumn2); HdhNumTtz++)
                                         {
                                             HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrgdej + "&Dsj=" + HdhStrLmId + "&DYm=" + HdhNumTtz;
                                             HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrLmMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
@@ -732,16 +732,16 @@ namespace AldaRa.AppCode
                                 HdhStrTemp = HdhStrMatch.ToString();
                                 if (HdhStrTemp.IndexOf("pageno") > 0)
                                 {
-                                    HdhStrcolumn1 = AldaRaFun.FunGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
+                                    HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
                                     SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per third-level channel, counted by
                                     // CallalorLb, as in "sjlm".
-                                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
-                                    if (AldaRaFun.FunGetNum(HdhStrcolumn2) > 1)
+                                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
+                                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn2) > 1)
                                     {
-                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.FunGetNum(HdhStrcolumn2); HdhNumTtz++)
+                                        for (HdhNumTtz = 1; HdhNumTtz <= AldaRaFun.AldaRaGetNum(HdhStrcolumn2); HdhNumTtz++)
                                         {
                                             HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrgdej + "&Dsj=" + HdhStrLmId + "&DYm=" + HdhNumTtz;
                                             HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrLmMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
@@ -787,7 +787,7 @@ namespace AldaRa.AppCode
                     HdhStrcolumn1 = "10"; //每页生成的记录数
                     // PageNow is the batch number. A missing or non-numeric value reads as 0 and
                     // is treated as batch 1.
-                    HdhStrcolumn3 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow")).ToString(); //标识翻到的页数
+                    HdhStrcolumn3 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow")).ToString(); //标识翻到的页数
                     if (HdhStrcolumn3 == "0")
                     {
                         HdhStrcolumn3 = "1";
@@ -826,7 +826,7 @@ namespace AldaRa.AppCode
                     HdhStrcolumn4 = AldaRaData.CountCmd(HdhStrpcxxsql).ToString();
                     // Batch count at 10 articles per batch. For example, 45 matching articles
                     // gives 44/10+1 = 5 batches, so the page reloads four times.
-                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
+                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
                     if (HdhStrcolumn3 == "1")
                     {
                         SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg;
@@ -839,7 +839,7 @@ namespace AldaRa.AppCode
                         // (PageNow-1)*10 ids in the same order. For example, PageNow=3 excludes
                         // the top 20. Both parts must use the same youX and youXOrder, or batches
                         // overlap or skip rows.
-                        SqlStr = SqlStr + youX + " And CallalorId Not in(select Top " + ((AldaRaFun.FunGetNum(HdhStrcolumn3) - 1) * AldaRaFun.FunGetNum(HdhStrcolumn1)) + " CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLr " + youX + youXOrder + " )" + youXOrder;
+                        SqlStr = SqlStr + youX + " And CallalorId Not in(select Top " + ((AldaRaFun.AldaRaGetNum(HdhStrcolumn3) - 1) * AldaRaFun.AldaRaGetNum(HdhStrcolumn1)) + " CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLr " + youX + youXOrder + " )" + youXOrder;
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -886,7 +886,7 @@ namespace AldaRa.AppCode
                     // Stops when the next batch number would pass the batch count. With 5 batches,
                     // PageNow=5 shows the completion link, and any lower value schedules a reload
                     // with PageNow+1.
-                    if (AldaRaFun.FunGetNum(HdhStrcolumn3) + 1 > AldaRaFun.FunGetNum(HdhStrcolumn2))
+                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn3) + 1 > AldaRaFun.AldaRaGetNum(HdhStrcolumn2))
                     {
                         Liji = Liji + Litime;
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>本次静态生成完成！<b><br><b><a href=\"" + HdhQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrgdej + "&Dsj=" + HdhStrgdsan + "\">返回上层</a></b>'," + Liji + ");";
@@ -896,7 +896,7 @@ namespace AldaRa.AppCode
                         Liji = Liji + Litime;
                         // The next batch number is computed before the message, so the message
                         // names the batch about to run.
-                        HdhStrcolumn3 = (AldaRaFun.FunGetNum(HdhStrcolumn3) + 1).ToString();
+                        HdhStrcolumn3 = (AldaRaFun.AldaRaGetNum(HdhStrcolumn3) + 1).ToString();
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b style=\"color:#f00;\">总共有" + HdhStrcolumn2 + "页同时" + HdhStrcolumn4 + "条记录需要生成，即将生成第" + HdhStrcolumn3 + "页下" + HdhStrcolumn1 + "条内容！</b>'," + Liji + ");";
                         // The reload waits Livwh (700 ms) past the message so that it shows before
                         // the page navigates away.
@@ -904,7 +904,7 @@ namespace AldaRa.AppCode
                         // The reload takes Dyj, Dej and Dsj from the request, not from the
                         // variables, because the row loop above overwrote those variables with the
                         // last article's channel ids.
-                        HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dej")) + "&Dsj=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dsj")) + "&PageNow=" + HdhStrcolumn3 + "'," + Liji + "}," + Liji + ");";
+                        HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dej")) + "&Dsj=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dsj")) + "&PageNow=" + HdhStrcolumn3 + "'," + Liji + "}," + Liji + ");";
                     }
                     HdhAdminMain += "</script>";
                     break;
@@ -912,7 +912,7 @@ namespace AldaRa.AppCode
                     HdhAdminMain += "<div id=\"hdhid\" style='height:500px;overflow-y:scroll;'></div>";
                     HdhAdminMain += "<script language=\"javascript\">";
                     HdhStrcolumn1 = "10";
-                    HdhStrcolumn3 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow")).ToString(); //标识翻到的页数
+                    HdhStrcolumn3 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow")).ToString(); //标识翻到的页数
                     if (HdhStrcolumn3 == "0")
                     {
                         HdhStrcolumn3 = "1";
@@ -925,7 +925,7 @@ namespace AldaRa.AppCode
 
                     HdhStrpcxxsql = "select Count(CallalorId) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg + youX;
                     HdhStrcolumn4 = AldaRaData.CountCmd(HdhStrpcxxsql).ToString();
-                    HdhStrcolumn2 = ((AldaRaFun.FunGetNum(HdhStrcolumn4) - 1) / AldaRaFun.FunGetNum(HdhStrcolumn1) + 1).ToString();
+                    HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
                     // No offset is applied here. Every batch re-runs the top 10 of the filtered
                     // set, and PageNow only feeds the stop test and the progress message below.
                     SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg;
@@ -946,7 +946,7 @@ namespace AldaRa.AppCode
                     }
                     // Same stop rule as the full content run: the batch after the last one ends
                     // the chain.
-                    if (AldaRaFun.FunGetNum(HdhStrcolumn3) + 1 > AldaRaFun.FunGetNum(HdhStrcolumn2))
+                    if (AldaRaFun.AldaRaGetNum(HdhStrcolumn3) + 1 > AldaRaFun.AldaRaGetNum(HdhStrcolumn2))
                     {
                         Liji = Liji + Litime;
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>本次静态生成完成！<b><br><b><a href=\"" + HdhQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrgdej + "&Dsj=" + HdhStrgdsan + "\">返回上层</a></b>'," + Liji + ");";
@@ -954,12 +954,12 @@ namespace AldaRa.AppCode
                     else
                     {
                         Liji = Liji + Litime;
-                        HdhStrcolumn3 = (AldaRaFun.FunGetNum(HdhStrcolumn3) + 1).ToString();
+                        HdhStrcolumn3 = (AldaRaFun.AldaRaGetNum(HdhStrcolumn3) + 1).ToString();
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b style=\"color:#f00;\">总共有" + HdhStrcolumn2 + "页同时" + HdhStrcolumn4 + "条记录需要生成，即将生成第" + HdhStrcolumn3 + "页下" + HdhStrcolumn1 + "条内容！</b>'," + Liji + ");";
                         Liji = Liji + Livwh;
                         // As in the full run, the original request ids are carried forward, since
                         // the loop replaced the variables with the last row's values.
-                        HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=hdhzj&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dej")) + "&Dsj=" + HttpUtility.UrlEncode(AldaRaFun.FunRequest("Dsj")) + "&PageNow=" + HdhStrcolumn3 + "'," + Liji + "}," + Liji + ");";
+                        HdhAdminMain += "aa=setTimeout(function (){location.href='" + HdhQueryStr + "&HdhTo=hdhzj&Dyj=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dyj")) + "&Dej=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dej")) + "&Dsj=" + HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("Dsj")) + "&PageNow=" + HdhStrcolumn3 + "'," + Liji + "}," + Liji + ");";
                     }
                     HdhAdminMain += "</script>";
                     break;

@@ -9,7 +9,7 @@ using FennoNor;
 using AldaRaSub;
 using AldaRa;
 using AldaRa.AppCode;
-using AldaRa.AppCode.HdhAdmin;
+using AldaRa.AppCode.BeltedorAdmin;
 using AldaRa.AppCode.AppSys;
 using AldaRa.AppCode.AppStruct;
 
@@ -64,8 +64,8 @@ namespace AldaRa.AppCode
             string CallalorHylbId = HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberLbMc);
             string CallalorHyzbId = HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberZbMc);
             string callalorCsLb, callalorCsZb;
-            callalorCsLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DCsLb")).ToString();
-            callalorCsZb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DCsZb")).ToString();
+            callalorCsLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsLb")).ToString();
+            callalorCsZb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsZb")).ToString();
             System.Text.StringBuilder Str = new System.Text.StringBuilder();
             string CallalorZblm = HdhAllVar.HdhMemberZbMc;
             string CallalorZbId = "";
@@ -122,14 +122,14 @@ namespace AldaRa.AppCode
             string CallalorQyyh = "";
             string CallalorGjc = "";
             string CallalorFields = "";
-            string CallalorCssName = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("HdhLx")).ToString();
-            string LbLx = AldaRaFun.FunRequest("DGetLx");
+            string CallalorCssName = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhLx")).ToString();
+            string LbLx = AldaRaFun.AldaRaRequest("DGetLx");
             HdhAdminPub hdhadminpublic = new HdhAdminPub();
-            string donforhuiyuanMclx = AldaRaFun.FunRequest("CallalorType");
-            string CallalorHyMbSj = AldaRaFun.FunRequest("DMbSj");
-            string callalorYhYn = AldaRaFun.FunRequest("DCsYn");
-            string CallalorLbkey = AldaRaFun.FunRequest(HdhAllVar.HdhVarZblm);
-            callalorZbMenu = AldaRaFun.FunRequest("HdhKey");
+            string donforhuiyuanMclx = AldaRaFun.AldaRaRequest("CallalorType");
+            string CallalorHyMbSj = AldaRaFun.AldaRaRequest("DMbSj");
+            string callalorYhYn = AldaRaFun.AldaRaRequest("DCsYn");
+            string CallalorLbkey = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+            callalorZbMenu = AldaRaFun.AldaRaRequest("HdhKey");
             HdhStruct.AdminRightTop("会员管理中心");
             HdhStruct.AdminRightL();
             HdhStruct.AdminRightR();
@@ -195,7 +195,7 @@ namespace AldaRa.AppCode
                 case "whyk":
                     for (p = 0; p < CallalorCssValues.Split(',').Length; p++)
                     {
-                        if (p == AldaRaFun.FunGetNum(CallalorCssName))
+                        if (p == AldaRaFun.AldaRaGetNum(CallalorCssName))
                         {
                             if (p == 0)
                             {
@@ -423,27 +423,27 @@ namespace AldaRa.AppCode
                     {
                         case "addok":
                             HdhAdminMain.AdminIsDemo();
-                            websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            CallalorTitMp = AldaRaFun.FunRequest("CallalorMc");
+                            websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            CallalorTitMp = AldaRaFun.AldaRaRequest("CallalorMc");
                             websafe.OutFeiFa(CallalorTitMp);
-                            CallalorDh = AldaRaFun.FunRequest("CallalorDh");
+                            CallalorDh = AldaRaFun.AldaRaRequest("CallalorDh");
                             websafe.OutFeiFa(CallalorDh);
-                            Hdonforxtsz.CallalorSz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSz")).ToString();
+                            Hdonforxtsz.CallalorSz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSz")).ToString();
                             CallalorHdhwbsz = Hdonforxtsz.CallalorSz;
                             websafe.OutFeiFa(CallalorHdhwbsz);
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
-                            CallalorMbLx = AldaRaFun.FunRequest("CallalorMrYn");
-                            CallalorZdYn = AldaRaFun.FunRequest("CallalorZdYn");
-                            CallalorDjz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDjz")).ToString();
-                            CallalorHdhhy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSjJf")).ToString();
-                            CallalorHdhfz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCsJf")).ToString();
-                            CallalorHdhzf = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCsJe")).ToString();
-                            CallalorHdhwl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorGwZk")).ToString();
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
+                            CallalorMbLx = AldaRaFun.AldaRaRequest("CallalorMrYn");
+                            CallalorZdYn = AldaRaFun.AldaRaRequest("CallalorZdYn");
+                            CallalorDjz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDjz")).ToString();
+                            CallalorHdhhy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSjJf")).ToString();
+                            CallalorHdhfz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCsJf")).ToString();
+                            CallalorHdhzf = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCsJe")).ToString();
+                            CallalorHdhwl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorGwZk")).ToString();
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
@@ -468,7 +468,7 @@ namespace AldaRa.AppCode
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "  order by CallalorPl Desc";
-                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
+                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
@@ -481,10 +481,10 @@ namespace AldaRa.AppCode
                             #endregion;
                             break;
                         case "add":
-                            CallalorCopy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")).ToString();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorCopy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
@@ -494,7 +494,7 @@ namespace AldaRa.AppCode
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
                             #region::"修改信息"
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId) == 0)
                                 {
@@ -511,9 +511,9 @@ namespace AldaRa.AppCode
                                     CallalorDjz = DgetCallalorWzMenu.Rows[0]["CallalorDjz"].ToString();
                                     CallalorHdhhy = DgetCallalorWzMenu.Rows[0]["CallalorSjJf"].ToString();
                                     CallalorHdhfz = DgetCallalorWzMenu.Rows[0]["CallalorCsJf"].ToString();
-                                    CallalorHdhzf = AldaRaFun.FunGetDouble(DgetCallalorWzMenu.Rows[0]["CallalorCsJe"].ToString(), 2).ToString();
+                                    CallalorHdhzf = AldaRaFun.AldaRaGetDouble(DgetCallalorWzMenu.Rows[0]["CallalorCsJe"].ToString(), 2).ToString();
                                     CallalorHdhwl = DgetCallalorWzMenu.Rows[0]["CallalorGwZk"].ToString();
-                                    Hdonforxtsz.CallalorSz = (AldaRaFun.FunGetNum(DgetCallalorWzMenu.Rows[0]["CallalorSz"].ToString())).ToString();
+                                    Hdonforxtsz.CallalorSz = (AldaRaFun.AldaRaGetNum(DgetCallalorWzMenu.Rows[0]["CallalorSz"].ToString())).ToString();
                                 }
                                 Str.Append("修改会员级别");
                             }
@@ -543,7 +543,7 @@ namespace AldaRa.AppCode
                                         CallalorHdhfz = DgetCallalorWzCopy.Rows[0]["CallalorCsJf"].ToString();
                                         CallalorHdhzf = DgetCallalorWzCopy.Rows[0]["CallalorCsJe"].ToString();
                                         CallalorHdhwl = DgetCallalorWzCopy.Rows[0]["CallalorGwZk"].ToString();
-                                        Hdonforxtsz.CallalorSz = (AldaRaFun.FunGetNum(DgetCallalorWzCopy.Rows[0]["CallalorSz"].ToString())).ToString();
+                                        Hdonforxtsz.CallalorSz = (AldaRaFun.AldaRaGetNum(DgetCallalorWzCopy.Rows[0]["CallalorSz"].ToString())).ToString();
                                     }
                                 }
                             }
@@ -658,14 +658,14 @@ namespace AldaRa.AppCode
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
@@ -689,7 +689,7 @@ namespace AldaRa.AppCode
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorWzPl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
@@ -746,7 +746,7 @@ namespace AldaRa.AppCode
                                     CallalorHdhhy = WDgetCallalorZbMenu["CallalorSjJf"].ToString();
                                     CallalorHdhfz = WDgetCallalorZbMenu["CallalorCsJf"].ToString();
                                     CallalorHdhzf = WDgetCallalorZbMenu["CallalorCsJe"].ToString();
-                                    CallalorHdhwl = Convert.ToString(AldaRaFun.FunGetDoubleAll(WDgetCallalorZbMenu["CallalorGwZk"].ToString()) / AldaRaFun.FunGetDoubleAll("100"));
+                                    CallalorHdhwl = Convert.ToString(AldaRaFun.AldaRaGetDoubleAll(WDgetCallalorZbMenu["CallalorGwZk"].ToString()) / AldaRaFun.AldaRaGetDoubleAll("100"));
                                     CallalorHdhlx = WDgetCallalorZbMenu["CallalorYn"].ToString();
                                     CallalorZdYn = WDgetCallalorZbMenu["CallalorZdYn"].ToString();
                                     Hdonforxtsz.CallalorSz = WDgetCallalorZbMenu["CallalorSz"].ToString();
@@ -821,20 +821,20 @@ namespace AldaRa.AppCode
                     {
                         case "addok":
                             HdhAdminMain.AdminIsDemo();
-                            websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            CallalorTitMp = AldaRaFun.FunRequest("CallalorMc");
+                            websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            CallalorTitMp = AldaRaFun.AldaRaRequest("CallalorMc");
                             websafe.OutFeiFa(CallalorTitMp);
-                            CallalorDh = AldaRaFun.FunRequest("CallalorDh");
+                            CallalorDh = AldaRaFun.AldaRaRequest("CallalorDh");
                             websafe.OutFeiFa(CallalorDh);
-                            Hdonforxtsz.CallalorSz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSz")).ToString();
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
-                            CallalorMbLx = AldaRaFun.FunRequest("CallalorMrYn");
-                            CallalorZdYn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZdYn")).ToString();
+                            Hdonforxtsz.CallalorSz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSz")).ToString();
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
+                            CallalorMbLx = AldaRaFun.AldaRaRequest("CallalorMrYn");
+                            CallalorZdYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZdYn")).ToString();
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
@@ -859,7 +859,7 @@ namespace AldaRa.AppCode
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
-                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
+                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
@@ -872,11 +872,11 @@ namespace AldaRa.AppCode
                             #endregion;
                             break;
                         case "add":
-                            CallalorCopy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")).ToString();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorCopy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
-                            CallalorZdYn = AldaRaFun.FunRequest("CallalorZdYn");
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
+                            CallalorZdYn = AldaRaFun.AldaRaRequest("CallalorZdYn");
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
@@ -885,7 +885,7 @@ namespace AldaRa.AppCode
                             }
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
@@ -1019,14 +1019,14 @@ namespace AldaRa.AppCode
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
@@ -1050,7 +1050,7 @@ namespace AldaRa.AppCode
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorWzPl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
@@ -1122,7 +1122,7 @@ namespace AldaRa.AppCode
                                     Str.Append("</td>\n");
                                     if (Hgethdh._boolDonformemberartic)
                                     {
-                                        Str.Append("<td align='center'>" + System.Enum.GetName(typeof(AldaRaEnum.ZeroYn), (AldaRaFun.FunGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
+                                        Str.Append("<td align='center'>" + System.Enum.GetName(typeof(AldaRaEnum.ZeroYn), (AldaRaFun.AldaRaGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
                                     Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
@@ -1151,19 +1151,19 @@ namespace AldaRa.AppCode
                     {
                         case "addok":
                             HdhAdminMain.AdminIsDemo();
-                            websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                            CallalorTitMp = AldaRaFun.FunRequest("CallalorMc");
+                            websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                            CallalorTitMp = AldaRaFun.AldaRaRequest("CallalorMc");
                             websafe.OutFeiFa(CallalorTitMp);
-                            CallalorDh = AldaRaFun.FunRequest("CallalorDh");
+                            CallalorDh = AldaRaFun.AldaRaRequest("CallalorDh");
                             websafe.OutFeiFa(CallalorDh);
-                            CallalorHdhwbsz = AldaRaFun.FunRequest("CallalorSz");
+                            CallalorHdhwbsz = AldaRaFun.AldaRaRequest("CallalorSz");
                             websafe.OutFeiFa(CallalorHdhwbsz);
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
@@ -1188,7 +1188,7 @@ namespace AldaRa.AppCode
                                 if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
-                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
+                                    CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
@@ -1201,10 +1201,10 @@ namespace AldaRa.AppCode
                             #endregion;
                             break;
                         case "add":
-                            CallalorCopy = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")).ToString();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorCopy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHdhlx = AldaRaFun.FunRequest("CallalorYn");
+                            CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
                             CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
@@ -1213,7 +1213,7 @@ namespace AldaRa.AppCode
                             }
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
-                            if (AldaRaFun.FunGetNum(CallalorId) > 0)
+                            if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
                                 if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
@@ -1277,14 +1277,14 @@ namespace AldaRa.AppCode
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
@@ -1308,7 +1308,7 @@ namespace AldaRa.AppCode
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
-                            CallalorWzPl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                            CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
                             CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
@@ -1377,38 +1377,38 @@ namespace AldaRa.AppCode
                 #endregion;
                 #region::"切换用户"
                 case "login":
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
                     FieldHyCallalorHysj Hloginhysj = new FieldHyCallalorHysj();
                     Hloginhysj.setFieldCallalorHysj(callalorYh, "CallalorYh");
-                    AldaRaFun.FunSetSesVal(HdhAllVar.SesMem, callalorYh);
-                    AldaRaFun.FunSetSesVal(HdhAllVar.MemName, Hloginhysj._CallalorXm);
-                    AldaRaFun.FunToDirection("../member/");
+                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, callalorYh);
+                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, Hloginhysj._CallalorXm);
+                    AldaRaFun.AldaRaToDirection("../member/");
                     break;
                 #endregion;
                 #region::"保存会员"
                 case "modi":
                     CallalorEmailRe = "";
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
                     switch (CallalorHyMbSj)
                     {
                         case "modk":
                             HdhAdminMain.AdminIsDemo();
-                            Hdonforhysj._CallalorXm = AldaRaFun.FunRequestSubStr("CallalorXm", 50);
-                            Hdonforhysj._CallalorXb = AldaRaFun.FunRequestSubStr("CallalorXb", 10);
-                            Hdonforhysj._CallalorSj = AldaRaFun.FunRequestSubStr("CallalorSj", 20);
-                            Hdonforhysj._CallalorDh = AldaRaFun.FunRequestSubStr("CallalorDh", 20);
-                            Hdonforhysj._CallalorGsm = AldaRaFun.FunRequestSubStr("CallalorGsm", 100);
-                            Hdonforhysj._CallalorQy = AldaRaFun.FunRequestSubStr("CallalorQy", 20);
-                            Hdonforhysj._CallalorLxdz = AldaRaFun.FunRequestSubStr("CallalorLxdz", 100);
-                            Hdonforhysj._CallalorYzbm = AldaRaFun.FunRequestSubStr("CallalorYzbm", 7);
-                            Hdonforhysj._CallalorSfz = AldaRaFun.FunRequestSubStr("CallalorSfz", 50);
-                            Hdonforhysj._CallalorDzyj = AldaRaFun.FunRequestSubStr("CallalorDzyj", 100);
-                            Hdonforhysj._CallalorYn = AldaRaFun.FunRequestSubStr("CallalorYn", 1);
-                            Hdonforhysj._CallalorHyLb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorHylb")).ToString();
-                            Hdonforhysj._CallalorHyzb = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorHyzb")).ToString();
-                            Hdonforhysj._CallalorMz = AldaRaFun.FunRequestSubStr("CallalorMz", 50);
-                            Hdonforhysj._CallalorJgdz = AldaRaFun.FunRequestSubStr("CallalorJgdz", 100);
-                            Hdonforhysj._CallalorUser = AldaRaFun.FunRequestSubStr("CallalorUser", 100).Trim().Replace(" ", "");
+                            Hdonforhysj._CallalorXm = AldaRaFun.AldaRaRequestSubStr("CallalorXm", 50);
+                            Hdonforhysj._CallalorXb = AldaRaFun.AldaRaRequestSubStr("CallalorXb", 10);
+                            Hdonforhysj._CallalorSj = AldaRaFun.AldaRaRequestSubStr("CallalorSj", 20);
+                            Hdonforhysj._CallalorDh = AldaRaFun.AldaRaRequestSubStr("CallalorDh", 20);
+                            Hdonforhysj._CallalorGsm = AldaRaFun.AldaRaRequestSubStr("CallalorGsm", 100);
+                            Hdonforhysj._CallalorQy = AldaRaFun.AldaRaRequestSubStr("CallalorQy", 20);
+                            Hdonforhysj._CallalorLxdz = AldaRaFun.AldaRaRequestSubStr("CallalorLxdz", 100);
+                            Hdonforhysj._CallalorYzbm = AldaRaFun.AldaRaRequestSubStr("CallalorYzbm", 7);
+                            Hdonforhysj._CallalorSfz = AldaRaFun.AldaRaRequestSubStr("CallalorSfz", 50);
+                            Hdonforhysj._CallalorDzyj = AldaRaFun.AldaRaRequestSubStr("CallalorDzyj", 100);
+                            Hdonforhysj._CallalorYn = AldaRaFun.AldaRaRequestSubStr("CallalorYn", 1);
+                            Hdonforhysj._CallalorHyLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorHylb")).ToString();
+                            Hdonforhysj._CallalorHyzb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorHyzb")).ToString();
+                            Hdonforhysj._CallalorMz = AldaRaFun.AldaRaRequestSubStr("CallalorMz", 50);
+                            Hdonforhysj._CallalorJgdz = AldaRaFun.AldaRaRequestSubStr("CallalorJgdz", 100);
+                            Hdonforhysj._CallalorUser = AldaRaFun.AldaRaRequestSubStr("CallalorUser", 100).Trim().Replace(" ", "");
                             websafe.OutFeiFa(Hdonforhysj._CallalorXm);
                             websafe.OutFeiFa(Hdonforhysj._CallalorXb);
                             websafe.OutFeiFa(Hdonforhysj._CallalorSj);
@@ -1498,7 +1498,7 @@ namespace AldaRa.AppCode
                                     {
                                         CallalorOptId = WDrCallalorHysql[0].ToString();
                                         CallalorHylbmc = WDrCallalorHysql[1].ToString();
-                                        if (AldaRaFun.FunGetNum(Hdonforhysj._CallalorHyLb) == 0)
+                                        if (AldaRaFun.AldaRaGetNum(Hdonforhysj._CallalorHyLb) == 0)
                                         {
                                             Hdonforhysj._CallalorHyLb = CallalorOptId;
                                         }
@@ -1533,7 +1533,7 @@ namespace AldaRa.AppCode
                                     {
                                         CallalorOptId = WDrCallalorHysqlzb[0].ToString();
                                         CallalorHylbmc = WDrCallalorHysqlzb[1].ToString();
-                                        if (AldaRaFun.FunGetNum(Hdonforhysj._CallalorHyzb) == 0)
+                                        if (AldaRaFun.AldaRaGetNum(Hdonforhysj._CallalorHyzb) == 0)
                                         {
                                             Hdonforhysj._CallalorHyzb = CallalorOptId;
                                         }
@@ -1696,16 +1696,16 @@ namespace AldaRa.AppCode
                 #region::"批量操作"
                 case "donfordoallchoice":
                     HdhAdminMain.AdminIsDemo();
-                    CallalorCount = AldaRaFun.FunRequest("CallalorCount");
-                    DoChoice = AldaRaFun.FunRequest("DoChoice");
+                    CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
+                    DoChoice = AldaRaFun.AldaRaRequest("DoChoice");
                     switch (DoChoice)
                     {
                         case "sendemail":
                             CallalorEmail = "";
                             CallalorSendRe = "";
-                            for (recordIndex = 1; recordIndex <= AldaRaFun.FunGetNum(CallalorCount); recordIndex++)
+                            for (recordIndex = 1; recordIndex <= AldaRaFun.AldaRaGetNum(CallalorCount); recordIndex++)
                             {
-                                CallalorRecordId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + recordIndex)).ToString();
+                                CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
                                 if (CallalorRecordId != "0")
                                 {
                                     CallalorHysql = "select CallalorDzyj from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
@@ -1720,9 +1720,9 @@ namespace AldaRa.AppCode
                             AldaRaFun.FunHistoryBack(CallalorSendRe);
                             break;
                         case "delerecord":
-                            for (recordIndex = 1; recordIndex <= AldaRaFun.FunGetNum(CallalorCount); recordIndex++)
+                            for (recordIndex = 1; recordIndex <= AldaRaFun.AldaRaGetNum(CallalorCount); recordIndex++)
                             {
-                                CallalorRecordId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + recordIndex)).ToString();
+                                CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
                                 if (CallalorRecordId != "0")
                                 {
                                     CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
@@ -1731,10 +1731,10 @@ namespace AldaRa.AppCode
                             }
                             break;
                         case "moveto":
-                            CallalorMoveTo = AldaRaFun.FunRequest("CallalorMoveToInput");
-                            for (recordIndex = 1; recordIndex <= AldaRaFun.FunGetNum(CallalorCount); recordIndex++)
+                            CallalorMoveTo = AldaRaFun.AldaRaRequest("CallalorMoveToInput");
+                            for (recordIndex = 1; recordIndex <= AldaRaFun.AldaRaGetNum(CallalorCount); recordIndex++)
                             {
-                                CallalorRecordId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + recordIndex)).ToString();
+                                CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
                                 CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorYn='" + CallalorSqlStr(CallalorMoveTo) + "' where CallalorId=" + CallalorRecordId;
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
@@ -1749,7 +1749,7 @@ namespace AldaRa.AppCode
                 #region::"删除会员"
                 case "scwz":
                     HdhAdminMain.AdminIsDemo();
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
                     AldaRaData.ExecuteCmd(CallalorHysql);
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
@@ -1758,20 +1758,20 @@ namespace AldaRa.AppCode
                 #region::"密码置初"
                 case "mmzc":
                     HdhAdminMain.AdminIsDemo();
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
                     Hdonforhysj.setFieldCallalorHysj(callalorYh, "CallalorYh");
                     websafe.OutFeiFa(callalorYh);
-                    CallalorTitMp = AldaRaFun.FunGetRandomNum(6, "1");
-                    Hdonforhysj._CallalorMm = AldaRaFun.FunGetMd5(CallalorTitMp);
+                    CallalorTitMp = AldaRaFun.AldaRaGetRandomNum(6, "1");
+                    Hdonforhysj._CallalorMm = AldaRaFun.AldaRaGetMd5(CallalorTitMp);
                     CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorMm='" + Hdonforhysj._CallalorMm + "'  where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.CallalorOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
+                    AldaRaFun.AldaRaOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
                     break;
                 #endregion;
                 #region::"会员头像"
                 case "head":
                     HdhAdminMain.AdminIsDemo();
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     if (CallalorId == "0")
                     {
                         AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -1803,15 +1803,15 @@ namespace AldaRa.AppCode
                 #endregion;
                 #region::"捐款明细"
                 case "zkmx":
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorDMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorDMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
                     CallalorProgrum = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
-                    CallalorStrTime = AldaRaFun.FunRequest("StrTime");
-                    CallalorEndTime = AldaRaFun.FunRequest("EndTime");
-                    CallalorZkr = AldaRaFun.FunRequest("Zkr");
+                    CallalorStrTime = AldaRaFun.AldaRaRequest("StrTime");
+                    CallalorEndTime = AldaRaFun.AldaRaRequest("EndTime");
+                    CallalorZkr = AldaRaFun.AldaRaRequest("Zkr");
                     donforhyzkcmd = "0";
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
-                    if (AldaRaFun.FunIsDate(CallalorStrTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
+                    if (AldaRaFun.AldaRaIsDate(CallalorStrTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
                     {
                         CallalorStrTime = System.DateTime.Now.AddDays(-20).ToString("yyyy-MM-dd");
                     }
@@ -1819,7 +1819,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorStrTime = Convert.ToDateTime(CallalorStrTime).ToString("yyyy-MM-dd");
                     }
-                    if (AldaRaFun.FunIsDate(CallalorEndTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
+                    if (AldaRaFun.AldaRaIsDate(CallalorEndTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
                     {
                         CallalorEndTime = System.DateTime.Now.ToString("yyyy-MM-dd");
                     }
@@ -1873,7 +1873,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and CallalorDdzt=" + CallalorDMs + "";
                     }
-                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                    if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and (CallalorXdsj>'" + CallalorStrTime + "' and CallalorXdsj<'" + CallalorEndTime + "')";
                         if (CallalorZkr.Length > 0)
@@ -1907,7 +1907,7 @@ namespace AldaRa.AppCode
                 #region::"采集明细"
                 case "cjmx":
                     rowpages = 20;
-                    pagenow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+                    pagenow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     if (pagenow == 0)
                     {
                         pagenow = 1;
@@ -1919,15 +1919,15 @@ namespace AldaRa.AppCode
                     {
                         pagenow = pagecount;
                     }
-                    CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorDMs = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
+                    CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorDMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
                     CallalorProgrum = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
-                    CallalorStrTime = AldaRaFun.FunRequest("StrTime");
-                    CallalorEndTime = AldaRaFun.FunRequest("EndTime");
-                    CallalorZkr = AldaRaFun.FunRequest("Zkr");
+                    CallalorStrTime = AldaRaFun.AldaRaRequest("StrTime");
+                    CallalorEndTime = AldaRaFun.AldaRaRequest("EndTime");
+                    CallalorZkr = AldaRaFun.AldaRaRequest("Zkr");
                     donforhyzkcmd = "0";
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
-                    if (AldaRaFun.FunIsDate(CallalorStrTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
+                    if (AldaRaFun.AldaRaIsDate(CallalorStrTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
                     {
                         CallalorStrTime = System.DateTime.Now.AddDays(-20).ToString("yyyy-MM-dd");
                     }
@@ -1935,7 +1935,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorStrTime = Convert.ToDateTime(CallalorStrTime).ToString("yyyy-MM-dd");
                     }
-                    if (AldaRaFun.FunIsDate(CallalorEndTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
+                    if (AldaRaFun.AldaRaIsDate(CallalorEndTime) == false || string.IsNullOrEmpty(CallalorStrTime) == true)
                     {
                         CallalorEndTime = System.DateTime.Now.ToString("yyyy-MM-dd");
                     }
@@ -1963,7 +1963,7 @@ namespace AldaRa.AppCode
                     Str.Append("<td height='30' align='center'><b class='white'>处理时间</b></td>\n");
                     Str.Append("</tr>\n");
                     CallalorPxZbbd = " where a.CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
-                    if (AldaRaFun.FunRequest("Ss") == "ok")
+                    if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and (a.CallalorSj>'" + CallalorStrTime + "' and a.CallalorSj<'" + CallalorEndTime + "')";
                     }
@@ -2002,7 +2002,7 @@ namespace AldaRa.AppCode
                 #endregion;
                 #region::"微信二维码"
                 case "ewm":
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh");
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
                     CallalorHysql = "select CallalorLr from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDh='memberhyewmgz')";
                     CallalorEwmText = AldaRaData.GetFieldValue(CallalorHysql, "CallalorLr");
                     CallalorEwmFields = "CallalorYh,CallalorDzyj,CallalorXm,CallalorXb,CallalorSj,CallalorDh,CallalorGsm,CallalorLxdz,CallalorYzbm,CallalorSfz,CallalorCsrq,CallalorMz,CallalorJgdz";
@@ -2048,7 +2048,7 @@ namespace AldaRa.AppCode
                     </script>
                     <div id='code' align='center'></div>
                     ";
-                    HdhGetSub.CallalorOver(CallalorEwmHtml);
+                    AldaRaFun.AldaRaOver(CallalorEwmHtml);
                     break;
                 #endregion;
                 #region::"会员推送-email"
@@ -2056,18 +2056,18 @@ namespace AldaRa.AppCode
                     switch (CallalorHyMbSj)
                     {
                         case "email":
-                            callalorYh = AldaRaFun.FunRequest("CallalorYh");
-                            AldaRaFun.CallalorOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
+                            callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
+                            AldaRaFun.AldaRaOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
                             break;
                     }
                     break;
                 #endregion;
                 #region::"迁移稿件"
                 case "qygj":
-                    callalorYh = AldaRaFun.FunRequest("CallalorYh").Trim();
-                    CallalorXm = AldaRaFun.FunRequest("CallalorXm").Trim();
-                    CallalorDzyj = AldaRaFun.FunRequest("CallalorDzyj").Trim();
-                    CallalorQyyh = AldaRaFun.FunRequest("Qyyh").Trim();
+                    callalorYh = AldaRaFun.AldaRaRequest("CallalorYh").Trim();
+                    CallalorXm = AldaRaFun.AldaRaRequest("CallalorXm").Trim();
+                    CallalorDzyj = AldaRaFun.AldaRaRequest("CallalorDzyj").Trim();
+                    CallalorQyyh = AldaRaFun.AldaRaRequest("Qyyh").Trim();
                     if (CallalorQyyh.Trim().Length > 2 && callalorYh.Trim().Length > 2)
                     {
                         CallalorHysql = "Update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorYh='" + CallalorSqlStr(CallalorQyyh) + "' where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
@@ -2075,7 +2075,7 @@ namespace AldaRa.AppCode
                         AldaRaFun.HdhReLoadParentPage("迁移成功！");
                         break;
                     }
-                    CallalorGjc = AldaRaFun.FunRequest("QygjGjc");
+                    CallalorGjc = AldaRaFun.AldaRaRequest("QygjGjc");
                     Str.Append("<table border='0' width='100%' cellapdding='15' cellspacing='0' class='lb'>\n");
                     Str.Append("<tbody><tr class='bjsls'><td width='10'></td>\n");
                     Str.Append("<td width='30%' align='center'><b class='white'>当前所迁移的会员是：" + CallalorHtml(CallalorXm) + "【" + CallalorHtml(CallalorDzyj) + "】</b></td>\n");
@@ -2130,12 +2130,12 @@ namespace AldaRa.AppCode
                 #endregion;
                 default:
                     #region::"会员管理"
-                    callalorYhYn = AldaRaFun.FunRequestSubStr("DCsYn", 1);
+                    callalorYhYn = AldaRaFun.AldaRaRequestSubStr("DCsYn", 1);
                     CallalorZdzl = "0";
                     HttpContext.Current.Session[HdhAllVar.PageHref] = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
                     CallalorCjCount = AldaRaData.CountCmd("select count(*) from " + HdhAllVar.SjkQz() + "CallalorSbCj");
                     rowpages = 20;
-                    pagenow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+                    pagenow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     if (pagenow == 0)
                     {
                         pagenow = 1;
@@ -2152,11 +2152,11 @@ namespace AldaRa.AppCode
                         CallalorPxZbbd = CallalorPxZbbd + " and (CallalorDzyj like '%" + CallalorSqlStr(callalorZbMenu) + "%' Or CallalorYh like '%" + CallalorSqlStr(callalorZbMenu) + "%' Or CallalorXm like '%" + CallalorSqlStr(callalorZbMenu) + "%'"
                             + " Or CallalorYh in(select CallalorYh from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorKh like '%" + CallalorSqlStr(callalorZbMenu) + "%'))";
                     }
-                    if (AldaRaFun.FunGetNum(callalorCsLb) > 0)
+                    if (AldaRaFun.AldaRaGetNum(callalorCsLb) > 0)
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and CallalorHylb=" + callalorCsLb + "";
                     }
-                    if (AldaRaFun.FunGetNum(callalorCsZb) > 0)
+                    if (AldaRaFun.AldaRaGetNum(callalorCsZb) > 0)
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and CallalorHyzb=" + callalorCsZb + "";
                     }

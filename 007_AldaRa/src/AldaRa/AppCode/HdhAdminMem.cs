@@ -26,8 +26,8 @@ namespace AldaRa.AppCode
             int CallalorRsCount, CallalorPageCount;
             int CallalorNum;
 			StringBuilder sbHtml=new StringBuilder();
-			string CallalorLx = AldaRaFun.FunRequest("HdhLx"); ;
-			string CallalorDo = AldaRaFun.FunRequest("HdhDo");
+			string CallalorLx = AldaRaFun.AldaRaRequest("HdhLx"); ;
+			string CallalorDo = AldaRaFun.AldaRaRequest("HdhDo");
             string CallalorId, CallalorHyk, CallalorMc, CallalorJksj, CallalorSj, CallalorLr;
             string CallalorMc1 = "", CallalorQz = "", CallalorBy = "", CallalorXfhg = "", CallalorXfmm = "123456";
 			string CallalorSql = "";
@@ -35,7 +35,7 @@ namespace AldaRa.AppCode
             string CallalorTxt1, CallalorTxt2, CallalorLb;
 			string CallalorLsll = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType; ;
 			//关键词
-			string CallalorGjc = AldaRaFun.FunRequest("CallalorGjc"); ;
+			string CallalorGjc = AldaRaFun.AldaRaRequest("CallalorGjc"); ;
 			string CallalorDone = "n", CallalorDtwo = "n", CallalorDthr = "", CallalorDfou = "", CallalorDfiv = "", CallalorDsix = "", CallalorDsvn = "", CallalorDnie = "";
 
             HdhAllXm xmxm = new HdhAllXm();
@@ -63,11 +63,11 @@ namespace AldaRa.AppCode
 					}
 					if (CallalorDo == "szok")
 					{
-						CallalorMc1 = AldaRaFun.FunRequestSubStr("CallalorMc", 20);
-						CallalorQz = AldaRaFun.FunRequestSubStr("CallalorQz", 4);
-						CallalorBy = AldaRaFun.FunRequestSubStr("CallalorBy", 20);
-						CallalorXfhg = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorXfhg")).ToString();
-						CallalorXfmm = AldaRaFun.FunRequestSubStr("CallalorXfmm", 20);
+						CallalorMc1 = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 20);
+						CallalorQz = AldaRaFun.AldaRaRequestSubStr("CallalorQz", 4);
+						CallalorBy = AldaRaFun.AldaRaRequestSubStr("CallalorBy", 20);
+						CallalorXfhg = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXfhg")).ToString();
+						CallalorXfmm = AldaRaFun.AldaRaRequestSubStr("CallalorXfmm", 20);
 						CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
 						if (AldaRaData.CountCmd(CallalorSql) > 0)
 						{
@@ -124,32 +124,32 @@ namespace AldaRa.AppCode
 					if (AldaRaData.CountCmd(CallalorSql) == 0)
 					{
 						CallalorDfou = "1";
-						CallalorDfou = CallalorDfou.PadLeft(AldaRaFun.FunGetNum(CallalorDthr), '0');
+						CallalorDfou = CallalorDfou.PadLeft(AldaRaFun.AldaRaGetNum(CallalorDthr), '0');
 						CallalorDfiv = "还没有发过卡";
 					}
 					else
 					{
 						CallalorSql = "select top 1 CallalorKh from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + HdhAllVar.WxUser + "' order by CallalorId desc";
-						CallalorDfou = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorKh").Replace(CallalorQz, "")).ToString();
+						CallalorDfou = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorKh").Replace(CallalorQz, "")).ToString();
 						CallalorDfiv = CallalorDfou;
-						CallalorDfou = (AldaRaFun.FunGetNum(CallalorDfou.Replace(CallalorQz, "")) + 1).ToString();
-						CallalorDfiv = AldaRaFun.FunGetNum(CallalorDfiv.Replace(CallalorQz, "")).ToString();
+						CallalorDfou = (AldaRaFun.AldaRaGetNum(CallalorDfou.Replace(CallalorQz, "")) + 1).ToString();
+						CallalorDfiv = AldaRaFun.AldaRaGetNum(CallalorDfiv.Replace(CallalorQz, "")).ToString();
 						CallalorDfiv = CallalorDfiv.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
 						CallalorDfou = CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
 					}
 					if (CallalorDo == "szok")
 					{
-						CallalorDsvn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorSl")).ToString();
+						CallalorDsvn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSl")).ToString();
 						if (CallalorDsvn != "0")
 						{
 							CallalorDnie = CallalorDsvn;
 						}
-						for (int i = 1; i <= AldaRaFun.FunGetNum(CallalorDnie); i++)
+						for (int i = 1; i <= AldaRaFun.AldaRaGetNum(CallalorDnie); i++)
 						{
 							CallalorDsix = CallalorQz + CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
 							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj(CallalorKh,CallalorWxUser,CallalorYn) values('" + SqlStr(CallalorDsix) + "','" + HdhAllVar.WxUser + "','y')";
 							AldaRaData.ExecuteCmd(CallalorSql);
-							CallalorDfou = (AldaRaFun.FunGetNum(CallalorDfou) + 1).ToString();
+							CallalorDfou = (AldaRaFun.AldaRaGetNum(CallalorDfou) + 1).ToString();
 						}
 						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgzjhyk.Replace(HdhAllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
 					}
@@ -180,7 +180,7 @@ namespace AldaRa.AppCode
                     CallalorLsll += "&HdhLx=" + CallalorLx;
                     for (int i = 0; i <= CallalorZcss.Split(',').Length - 1; i++)
                     {
-                        if (i == AldaRaFun.FunGetNum(CallalorDo))
+                        if (i == AldaRaFun.AldaRaGetNum(CallalorDo))
                         {
                             if (i == 0)
                             {
@@ -225,15 +225,15 @@ namespace AldaRa.AppCode
 							break;
 						
 						case "zt":
-							CallalorDone = AldaRaFun.FunRequest("CallalorZt"); ;
-							CallalorDtwo = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString() ;
+							CallalorDone = AldaRaFun.AldaRaRequest("CallalorZt"); ;
+							CallalorDtwo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString() ;
 							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYn='" + SqlStr(CallalorDone) + "' Where CallalorId=" + CallalorDtwo + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						
 						case "zc":
-							CallalorDone = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+							CallalorDone = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYh='n' Where CallalorId=" + CallalorDone + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
@@ -247,7 +247,7 @@ namespace AldaRa.AppCode
 						default:
 							HttpContext.Current.Session[HdhAllVar.PageHref] = CallalorLsll + "&HdhDo=" + CallalorDo;
 							CallalorPageSize = 20;
-							CallalorPageNow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+							CallalorPageNow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
 							if (CallalorPageNow == 0)
 							{
 								CallalorPageNow = 1;
@@ -376,13 +376,13 @@ namespace AldaRa.AppCode
 					switch (CallalorDo)
 					{
 						case "zok":
-							CallalorZcss = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
-                            CallalorId = AldaRaFun.FunRequest("CallalorId");
-                            CallalorMc = AldaRaFun.FunRequestSubStr("CallalorMc", 50);
-                            CallalorDone = AldaRaFun.FunRequestSubStr("CallalorGjc", 50);
-							CallalorDtwo = AldaRaFun.FunRequestSubStr("CallalorZy", 150);
-                            CallalorHyk = AldaRaFun.FunRequest("CallalorSj");
-                            CallalorJksj = AldaRaFun.FunRequest("CallalorLr");
+							CallalorZcss = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
+                            CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
+                            CallalorMc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50);
+                            CallalorDone = AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 50);
+							CallalorDtwo = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 150);
+                            CallalorHyk = AldaRaFun.AldaRaRequest("CallalorSj");
+                            CallalorJksj = AldaRaFun.AldaRaRequest("CallalorLr");
 							CallalorJksj = CallalorJksj.Replace("net/../../", "../");
 							CallalorSj = CallalorMc;
 							CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + HdhAllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
@@ -404,7 +404,7 @@ namespace AldaRa.AppCode
 									foreach (DataRow dr in dt.Rows)
 									{
                                         CallalorDtwo = dr["CallalorWj"].ToString();
-										CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorZcss + ",'" + SqlStr(CallalorSj) + "','" + SqlStr(CallalorMc.Trim().Substring(0, Math.Min(28, CallalorMc.Trim().Length))) + "','" + CallalorDtwo + "'," + AldaRaFun.FunGetNum(CallalorId) + ")";
+										CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorZcss + ",'" + SqlStr(CallalorSj) + "','" + SqlStr(CallalorMc.Trim().Substring(0, Math.Min(28, CallalorMc.Trim().Length))) + "','" + CallalorDtwo + "'," + AldaRaFun.AldaRaGetNum(CallalorId) + ")";
 										AldaRaData.ExecuteCmd(CallalorSql);
 									}
 								}
@@ -415,7 +415,7 @@ namespace AldaRa.AppCode
 							break;
 						
 						case "zlr":
-							CallalorZcss = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb")).ToString();
+							CallalorZcss = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
 							if (CallalorZcss != "0")
 							{
 								CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
@@ -490,9 +490,9 @@ namespace AldaRa.AppCode
 							break;
 						
 						case "del":
-							CallalorId = AldaRaFun.FunRequest("CallalorId");
+							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
-							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
 							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							AldaRaData.ExecuteCmd(CallalorSql);
 							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorNum;
@@ -500,9 +500,9 @@ namespace AldaRa.AppCode
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						case "upp":
-							CallalorId = AldaRaFun.FunRequest("CallalorId");
+							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
-							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
 							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
@@ -521,9 +521,9 @@ namespace AldaRa.AppCode
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						case "dnn":
-							CallalorId = AldaRaFun.FunRequest("CallalorId");
+							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
-							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
+							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
 							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
@@ -545,11 +545,11 @@ namespace AldaRa.AppCode
 							break;
 						
 						case "add":
-							CallalorId = AldaRaFun.FunRequest("CallalorId");
+							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
-							CallalorNum = AldaRaFun.FunGetNum(CallalorId);
-							CallalorId = AldaRaFun.FunRequest("CallalorMc");
-							CallalorMc = AldaRaFun.FunRequest("CallalorDh");
+							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
+							CallalorId = AldaRaFun.AldaRaRequest("CallalorMc");
+							CallalorMc = AldaRaFun.AldaRaRequest("CallalorDh");
 							if (CallalorNum > 0)
 							{
 								if (CallalorLb == "0")
@@ -566,7 +566,7 @@ namespace AldaRa.AppCode
 									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
 								HdhGetSub.SubEmptyBack(CallalorId, "页面标题不能为空！");
 								CallalorSql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Desc";
-								CallalorLr = Convert.ToString(AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorPl")) + 1);
+								CallalorLr = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorPl")) + 1);
 								if (CallalorLr.Trim().Length.Equals(0))
 								{
 									CallalorLr = "0";

@@ -46,18 +46,18 @@ namespace AldaRa.AppCode
             {
                 case "addok":
                     HdhAdminMain.AdminIsDemo();
-                    websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                    CallalorId1 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorMc = AldaRaFun.FunRequest("CallalorMc");
+                    websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                    CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc");
                     websafe.OutFeiFa(CallalorMc);
-                    CallalorDh = AldaRaFun.FunRequest("CallalorDh");
+                    CallalorDh = AldaRaFun.AldaRaRequest("CallalorDh");
                     websafe.OutFeiFa(CallalorDh);
-                    CallalorSz = AldaRaFun.FunRequest("CallalorSz");
+                    CallalorSz = AldaRaFun.AldaRaRequest("CallalorSz");
                     websafe.OutFeiFa(CallalorSz);
-                    CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                    CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
 
-                    CallalorAppId = AldaRaFun.FunRequest("CallalorAppId");
-                    CallalorAppKey = AldaRaFun.FunRequest("CallalorAppKey");
+                    CallalorAppId = AldaRaFun.AldaRaRequest("CallalorAppId");
+                    CallalorAppKey = AldaRaFun.AldaRaRequest("CallalorAppKey");
                     CallalorWbz = CallalorAppId.Trim() + "," + CallalorAppKey.Trim();
                     if (Convert.ToInt16(CallalorId1) > 0)
                     {
@@ -102,11 +102,11 @@ namespace AldaRa.AppCode
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
                 case "add":
-                    object timetiao = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorCopy")); //被复制的第三方登录ID
+                    object timetiao = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")); //被复制的第三方登录ID
                     string Copggg = timetiao.ToString();
-                    websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                    CallalorId1 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                    CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+                    websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                    CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
                     Callalor02 = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbm;
                     CallalorDh = AldaRaData.GetFieldValue(Callalor02, "CallalorDh");
                     if (CallalorYn == "0" || CallalorYn == "1")
@@ -115,7 +115,7 @@ namespace AldaRa.AppCode
                     }
                     strHasZyj += "<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n";
                     strHasZyj += "<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n";
-                    if (AldaRaFun.FunGetNum(CallalorId1) > 0)
+                    if (AldaRaFun.AldaRaGetNum(CallalorId1) > 0)
                     {
                         if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1) == 0)
                         {
@@ -207,7 +207,7 @@ namespace AldaRa.AppCode
 
                 case "del":
                     HdhAdminMain.AdminIsDemo();
-                    CallalorId1 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 
                     Callalor02 = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
                     AldaRaData.ExecuteCmd(Callalor02);
@@ -217,8 +217,8 @@ namespace AldaRa.AppCode
 
                 case "upp":
                     HdhAdminMain.AdminIsDemo();
-                    websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                    CallalorId1 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                    CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 
                     Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
@@ -243,8 +243,8 @@ namespace AldaRa.AppCode
 
                 case "dnn":
                     HdhAdminMain.AdminIsDemo();
-                    websafe.OutFeiFa(AldaRaFun.FunRequest("CallalorId"));
-                    CallalorId1 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
+                    CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
                     {
@@ -314,7 +314,7 @@ namespace AldaRa.AppCode
             GetHdh CsXt01 = new GetHdh(); CsXt01.SetValue("y");
             bool CallalorZc = HdhGetData.GetCsYn("donforhdhkqglyjc");
             string strCallalorLogin = "";
-            AldaRaFun.FunSetSesVal("HdhLoginSes", AldaRaFun.FunGetRandomOne(4));
+            AldaRaFun.AldaRaSetSesVal("HdhLoginSes", AldaRaFun.FunGetRandomOne(4));
             strCallalorLogin += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\r\n";
             strCallalorLogin += "             <head>\r\n";
             strCallalorLogin += "             <meta name=\"renderer\" content=\"webkit\"><meta http-equiv='Content-Type' content='text/html; charset=utf-8'>\r\n";
@@ -323,7 +323,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "             <meta name=\"description\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //描述
             strCallalorLogin += "             <meta name=\"Author\" content=\"Dalvobex\" />\r\n";
             strCallalorLogin += "             </head>\r\n";
-            strCallalorLogin += "              <link type=\"text/css\" rel=\"Stylesheet\" href=\"images/" + Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhAdminCssValue), AldaRaFun.FunGetNum(CsXt01.CallalorCss)) + ".css\" />\r\n";
+            strCallalorLogin += "              <link type=\"text/css\" rel=\"Stylesheet\" href=\"images/" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorAdminCssValue), AldaRaFun.AldaRaGetNum(CsXt01.CallalorCss)) + ".css\" />\r\n";
             strCallalorLogin += "              <script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/md5.js\"></script>\r\n";
             strCallalorLogin += "             <body>\r\n";
             strCallalorLogin += "            <div class=\"allkj\">\r\n";
@@ -360,7 +360,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "             <meta name=\"description\" content=\"" + CsXt01.CallalorGs + "\" />\r\n"; //描述
             strCallalorLogin += "             <meta name=\"Author\" content=\"Dalvobex\" />\r\n";
             strCallalorLogin += "             </head>\r\n";
-            strCallalorLogin += "              <link type=\"text/css\" rel=\"Stylesheet\" href=\"images/" + Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhAdminCssValue), AldaRaFun.FunGetNum(CsXt01.CallalorCss)) + ".css\" />\r\n";
+            strCallalorLogin += "              <link type=\"text/css\" rel=\"Stylesheet\" href=\"images/" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorAdminCssValue), AldaRaFun.AldaRaGetNum(CsXt01.CallalorCss)) + ".css\" />\r\n";
             strCallalorLogin += "             <body>\r\n";
             strCallalorLogin += "            <div class=\"allkj\">\r\n";
             strCallalorLogin += "            <div class=\"center\"><div class=\"loginkj\"><div class=\"srk\"><form action=\"login.aspx\" method=\"post\"><strong>在线注册</strong>\r\n";
@@ -377,7 +377,7 @@ namespace AldaRa.AppCode
                 strCallalorLogin += "<span><input type='submit' value='注册' class=\"tjk\" /></span>";
                 strCallalorLogin += "<span><input type='button' value='登录' class=\"tjk\" onclick=\"location.href='" + maxLink + "';\"  /></span>";
             }
-            else { AldaRaFun.FunToDirection(maxLink); }
+            else { AldaRaFun.AldaRaToDirection(maxLink); }
             strCallalorLogin += "<input type='hidden' value='ok' name=\"HdhLx\" />";
             strCallalorLogin += "</form></div></div></div>\r\n";
             strCallalorLogin += "            </div>\r\n";
@@ -401,12 +401,12 @@ namespace AldaRa.AppCode
             strAdminTop += "<META HTTP-EQUIV='expires' CONTENT='0'>";
             strAdminTop += "<head>";
             strAdminTop += "<title>" + CsXt01.CallalorGs + BeltedorSetMk.Htglzx + "</title>";
-            strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/" + Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhAdminCssValue), AldaRaFun.FunGetNum(CsXt01.CallalorCss)) + ".css' />";
+            strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorAdminCssValue), AldaRaFun.AldaRaGetNum(CsXt01.CallalorCss)) + ".css' />";
             strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/ico.css' />";
             strAdminTop += "<script type='text/javascript' charset='utf-8' src='../js/js.js'></script>";
             if (!HdhGetData.GetCsYn("donfortestonline"))
             {
-                AldaRaFun.CallalorWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
+                AldaRaFun.AldaRaWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
             }
 
             strAdminTop += "</head>";
@@ -449,27 +449,27 @@ namespace AldaRa.AppCode
             int Callalor04;
             int Callalor05;
             int Callalor06;
-            Callalor01 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dyj"));
+            Callalor01 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dyj"));
             //一级ID
             strYjId = Callalor01.ToString();
-            Callalor02 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dej"));
+            Callalor02 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dej"));
             //二级ID
             strEjId = Callalor02.ToString();
-            Callalor03 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dsj"));
+            Callalor03 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dsj"));
             //三级ID
             strSjId = Callalor03.ToString();
-            Callalor04 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dmk"));
+            Callalor04 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dmk"));
             //模块ID
             wangzimk = Callalor04.ToString();
-            Callalor05 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dzl"));
+            Callalor05 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dzl"));
             tu_Version = Callalor05.ToString();
-            Callalor06 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("Dzt"));
+            Callalor06 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Dzt"));
             tu_IP = Callalor06.ToString();
             CallalorYj = "0";
             CallalorEj = "0";
             CallalorSj = "0";
             param = "?CallalorDalvobex=" + CallalorDalvobex;
-            int Callalor07 = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DState"));
+            int Callalor07 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DState"));
             string CallalorState = Callalor07.ToString();
             HdhLabelList CallalorLabel = new HdhLabelList();
             strQh_T = "";
@@ -484,21 +484,21 @@ namespace AldaRa.AppCode
                 if (Callalor08 == Callalor09.ToString())
                 {
                     strQh_T = strQh_T + "<li class='yj'>";
-                    strQh_T = strQh_T + "<a href='" + param + "&DState=1' class='axz'>" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminState), AldaRaFun.FunGetNum(CallalorState)) + "</a>";
+                    strQh_T = strQh_T + "<a href='" + param + "&DState=1' class='axz'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), AldaRaFun.AldaRaGetNum(CallalorState)) + "</a>";
                     strQh_T = strQh_T + "</li>";
-                    foreach (int Callalor11 in Enum.GetValues(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel)))
+                    foreach (int Callalor11 in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel)))
                     {
                         strQh_T = strQh_T + "<li class='ej'>";
                         if (wangzimk.Trim() == Callalor11.ToString())
                         {
                             strQh_T = strQh_T + "<a href='" + param + "&DState=" + CallalorState + "&Dmk=" + Callalor11.ToString();
-                            strQh_T = strQh_T + "' class='axz'>|_" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel), Callalor11);
+                            strQh_T = strQh_T + "' class='axz'>|_" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel), Callalor11);
                             strQh_T = strQh_T + "</a>";
                         }
                         else
                         {
                             strQh_T = strQh_T + "<a href='" + param + "&DState=" + CallalorState + "&Dmk=" + Callalor11.ToString();
-                            strQh_T = strQh_T + "'>|_" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel), Callalor11);
+                            strQh_T = strQh_T + "'>|_" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel), Callalor11);
                             strQh_T = strQh_T + "</a>";
                         }
                         strQh_T = strQh_T + "</li>";
@@ -507,14 +507,14 @@ namespace AldaRa.AppCode
                 else
                 {
                     strQh_T = strQh_T + "<li class='yj'>";
-                    strQh_T = strQh_T + "<a href='" + param + "&DState=1'>" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminState), 1) + "</a>";
+                    strQh_T = strQh_T + "<a href='" + param + "&DState=1'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), 1) + "</a>";
                     strQh_T = strQh_T + "</li>";
                 }
             }
             else
             {
                 strQh_T = strQh_T + "<li class='yj'>";
-                strQh_T = strQh_T + "<a href='" + param + "&DState=1'>" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminState), 1) + "</a>";
+                strQh_T = strQh_T + "<a href='" + param + "&DState=1'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), 1) + "</a>";
                 strQh_T = strQh_T + "</li>";
             }
             string adminsql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 order by CallalorPl asc";
@@ -529,17 +529,17 @@ namespace AldaRa.AppCode
                         strQh_T = strQh_T + "<li class='yj'>";
                         strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "' class='axz'>" + strYjMc + "</a>";
                         strQh_T = strQh_T + "</li>";
-                        foreach (int Callalor13 in Enum.GetValues(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel)))
+                        foreach (int Callalor13 in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel)))
                         {
                             strQh_T = strQh_T + "<li class='ej'>";
                             if (wangzimk.Trim() == Callalor13.ToString())
                             {
-                                strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "&Dmk=" + Callalor13.ToString() + "' class='axz'>|_" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel), Callalor13);
+                                strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "&Dmk=" + Callalor13.ToString() + "' class='axz'>|_" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel), Callalor13);
                                 strQh_T = strQh_T + "</a>";
                             }
                             else
                             {
-                                strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "&Dmk=" + Callalor13.ToString() + "'>|_" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminModel), Callalor13);
+                                strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "&Dmk=" + Callalor13.ToString() + "'>|_" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminModel), Callalor13);
                                 strQh_T = strQh_T + "</a>";
                             }
                             strQh_T = strQh_T + "</li>";
@@ -591,7 +591,7 @@ namespace AldaRa.AppCode
                     strQh_T = strQh_T + "</li>";
                 }
             }
-            foreach (int Callalor17 in Enum.GetValues(typeof(TalraRa.AldaRaEnum.AldaRaAdminState)))
+            foreach (int Callalor17 in Enum.GetValues(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState)))
             {
                 if (Callalor17 != 1)
                 {
@@ -605,13 +605,13 @@ namespace AldaRa.AppCode
                     if (Callalor18)
                     {
                         strQh_T = strQh_T + "<li class='yj'>";
-                        if (Callalor17.Equals(AldaRaFun.FunGetNum(CallalorState)))
+                        if (Callalor17.Equals(AldaRaFun.AldaRaGetNum(CallalorState)))
                         {
-                            strQh_T = strQh_T + "<a href='" + param + "&DState=" + Callalor17.ToString() + "' class='axz'>" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminState), Callalor17) + "</a>";
+                            strQh_T = strQh_T + "<a href='" + param + "&DState=" + Callalor17.ToString() + "' class='axz'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), Callalor17) + "</a>";
                         }
                         else
                         {
-                            strQh_T = strQh_T + "<a href='" + param + "&DState=" + Callalor17.ToString() + "'>" + Enum.GetName(typeof(TalraRa.AldaRaEnum.AldaRaAdminState), Callalor17) + "</a>";
+                            strQh_T = strQh_T + "<a href='" + param + "&DState=" + Callalor17.ToString() + "'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), Callalor17) + "</a>";
                         }
                         strQh_T = strQh_T + "</li>";
                     }
@@ -623,7 +623,7 @@ namespace AldaRa.AppCode
             strQh_T = strQh_T + " <div class='labelzlrk'>";
             if (strYjId == "0" && tu_IP.Equals("0"))
             {
-                Callalor01 = AldaRaFun.FunGetNum(CallalorState);
+                Callalor01 = AldaRaFun.AldaRaGetNum(CallalorState);
                 switch (Callalor01)
                 {
                     case 3:      //专题栏目。

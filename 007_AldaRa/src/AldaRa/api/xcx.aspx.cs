@@ -20,7 +20,7 @@ namespace AldaRa.api
         {
             // The query value is reduced to a number before it is joined into the SQL, so only
             // digits reach the WHERE clause.
-            string varLx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("lx")).ToString();
+            string varLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("lx")).ToString();
             // Defaults to "2", so when no settings row exists the signature check still runs, with
             // an empty token.
             string varTszt = "2";
@@ -57,7 +57,7 @@ namespace AldaRa.api
                         AldaRaData.ExecuteCmd(Sql);
                         // The settings are marked verified before the challenge is echoed, so a
                         // failed echo still leaves the row at state 1.
-                        BeltedorGetSub.CallalorOver(echoStr);
+                        AldaRaFun.AldaRaOver(echoStr);
                     }
                 }
                 // Reached whether or not the signature matched, so a bad signature ends the

@@ -28,7 +28,7 @@ namespace AldaRa.webservice
     public class admincustomer : System.Web.Services.WebService
     {
         GetHdh Gh = new GetHdh();
-        HdhEnCallalorKhxx HeKhxx = new HdhEnCallalorKhxx();
+        BeltedorEnCallalorKhxx HeKhxx = new BeltedorEnCallalorKhxx();
         public admincustomer()
         {
             Gh.SetValue("CallalorPcMb", "y");
@@ -45,7 +45,7 @@ namespace AldaRa.webservice
         public void HdhCustomerMain()
         {
             HdhEnGlobalRequset HgsRe = new HdhEnGlobalRequset();
-            HdhEnCrmRequest HeCrmRe = new HdhEnCrmRequest();
+            BeltedorEnCrmRequest HeCrmRe = new BeltedorEnCrmRequest();
             HeCrmRe.requestValue();
             int CountAll = 0;
             int DisplayPage = 1;
@@ -79,7 +79,7 @@ namespace AldaRa.webservice
             }
             StringBuilder strWhere = new StringBuilder();
             string DepositLog = "";
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             HdhAdminMain.AdminIsDemo(Gh, "khxxlr");
             HdhEnCallalorHysj HysjNew = new HdhEnCallalorHysj();
             if (HeKhxx.CallalorKhid > 0)
@@ -111,7 +111,7 @@ namespace AldaRa.webservice
                     RowsAffected = FennoNor.AldaRaData.ExecuteCmd(CmdText);
                     if (RowsAffected > 0)
                     {
-                        HdhEnCallalorShjl ShjlXinZeng = new HdhEnCallalorShjl
+                        BeltedorEnCallalorShjl ShjlXinZeng = new BeltedorEnCallalorShjl
                         {
                             CallalorShmk = 1,
                             CallalorSsid = HeKhxx.CallalorKhid,
@@ -216,7 +216,7 @@ namespace AldaRa.webservice
         {
             List<string> SqlStringList = new List<string>();
             string CmdText;
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.requestValue();
             int RowsAffected = 0;
             string Msg = "";
@@ -263,7 +263,7 @@ namespace AldaRa.webservice
                 Msg = AldaRaJson.JsonSuccess((RowsAffected > 0 ? Msg + "：" + CallalorKhxx.CallalorKhmc : "") + "信息删除成功！");
                 CmdText = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + CallalorKhxx.CallalorKhmc + "”的数据";
                 BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), CmdText, "", "0");
-                HdhEnCallalorShjl ShjlXinZeng = new HdhEnCallalorShjl
+                BeltedorEnCallalorShjl ShjlXinZeng = new BeltedorEnCallalorShjl
                 {
                     CallalorShmk = 1,
                     CallalorSsid = CallalorKhxx.CallalorKhid
@@ -288,7 +288,7 @@ namespace AldaRa.webservice
                 type.Read(b, 0, (int)type.Length);
                 string Postd = System.Text.Encoding.UTF8.GetString(b);
                 JObject jo = JObject.Parse(Postd);
-                HdhEnCallalorKhxxBhqgz redconTest = new HdhEnCallalorKhxxBhqgz();
+                BeltedorEnCallalorKhxxBhqgz redconTest = new BeltedorEnCallalorKhxxBhqgz();
                 if (Postd.Contains("HdhKhbhqYn"))
                 {
                     redconTest.BeltedorKhbhqYn = AldaRaFun.AldaRaGetNum(jo["HdhKhbhqYn"].ToString());
@@ -346,7 +346,7 @@ namespace AldaRa.webservice
         public void HdhCustomerGrab()
         {
             string DepositLog = "";
-            HdhEnCallalorKhxx HeCallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx HeCallalorKhxx = new BeltedorEnCallalorKhxx();
             HeCallalorKhxx.requestValue();
             bool ZhihCheng = false;
             HeCallalorKhxx.setValue(Gh, HeCallalorKhxx.CallalorKhid);
@@ -427,7 +427,7 @@ namespace AldaRa.webservice
                     }
                     else
                     {
-                        HdhEnCallalorKhxx CallalorKhxxTest = new HdhEnCallalorKhxx();
+                        BeltedorEnCallalorKhxx CallalorKhxxTest = new BeltedorEnCallalorKhxx();
                         CallalorKhxxTest.setValue(Gh, CallalorHysj.CallalorBdkhid);
                         RetStr = AldaRaJson.JsonFail("该手机号所绑定的联系人已经被【" + CallalorKhxxTest.CallalorKhmc + "】客户绑定，请重新录入其它联系或更换手机号后绑定！");
                     }
@@ -446,7 +446,7 @@ namespace AldaRa.webservice
             string RetStr;
             string DepositLog;
             List<string> SqlStringList = new List<string>();
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
             CallalorHysj.requestValue();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
@@ -496,7 +496,7 @@ namespace AldaRa.webservice
             List<string> SqlStringList = new List<string>();
             HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
             CallalorHysj.requestValue();
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
             bool ActFunIs = false;
             if (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin) || HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr"))
@@ -532,7 +532,7 @@ namespace AldaRa.webservice
             HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
             CallalorHysj.requestValue();
             CallalorHysj.setValue(CallalorHysj.CallalorYh, "CallalorYh", "", false);
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
             if (AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId) > 0)
             {
@@ -558,7 +558,7 @@ namespace AldaRa.webservice
         public void HdhAllotOut()
         {
             string strResult;
-            HdhEnCallalorKhxx CallalorKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.requestValue();
             CallalorKhxx.setValue(Gh, CallalorKhxx.CallalorKhid);
 

@@ -29,10 +29,10 @@ namespace AldaRa.webservice
     [SoapDocumentService(RoutingStyle = SoapServiceRoutingStyle.RequestElement)]//SOAP格式传输数据
     public class adminfinance : System.Web.Services.WebService
     {
-        private PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
-        private HdhEnCallalorKhxx heKhxx = new HdhEnCallalorKhxx();
-        private HdhEnCrmRequest heRequest = new HdhEnCrmRequest();
-        private HdhEnCallalorCwsz HeCwsz = new HdhEnCallalorCwsz();
+        private PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
+        private BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
+        private BeltedorEnCrmRequest heRequest = new BeltedorEnCrmRequest();
+        private BeltedorEnCallalorCwsz HeCwsz = new BeltedorEnCallalorCwsz();
 
         public adminfinance()
         {
@@ -152,7 +152,7 @@ namespace AldaRa.webservice
                             string content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于“" + DateTime.Now.ToString() + "”删除了【" + HeCwsz.CallalorSzmc + "】财务收支信息";
                             BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Finance_delete).ToString(), content, "");
                             //财务关联审核记录删除
-                            HdhEnCallalorShjl test = new HdhEnCallalorShjl();
+                            BeltedorEnCallalorShjl test = new BeltedorEnCallalorShjl();
                             test.CallalorShmk = (int)AldaRaGlobal.HdhShstatus.Finance_type;
                             test.CallalorSsid = HeCwsz.CallalorCwid;
                             test.deleteValue(test);

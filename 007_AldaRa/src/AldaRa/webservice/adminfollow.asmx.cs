@@ -35,8 +35,8 @@ namespace AldaRa.webservice
     public class adminfollow : System.Web.Services.WebService
     {
         private HdhEnCallalorKhgd heKhgd = new HdhEnCallalorKhgd();
-        private HdhEnCallalorKhxx heKhxx = new HdhEnCallalorKhxx();
-        private PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
+        private BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
+        private PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
         public adminfollow()
         {
             Gh.SetValue("CallalorPcMb", "y");
@@ -55,9 +55,9 @@ namespace AldaRa.webservice
         public void HdhFollowMain()
         {
             HdhEnGlobalRequset heGlobal = new HdhEnGlobalRequset();
-            HdhEnCrmRequest heRequest = new HdhEnCrmRequest();
+            BeltedorEnCrmRequest heRequest = new BeltedorEnCrmRequest();
             heRequest.requestValue();
-            PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
+            PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int pageCount = 0;
             DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhFollow.HdhFollowMainGetSqlPage(heRequest, Gh, out pageCount));
@@ -67,20 +67,20 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true), HttpMethod]
         public void HdhFollowCustomer()
         {
-            HdhEnCallalorKhxx heKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
             heKhxx.requestValue();
             string results = "";
-            if (!AldaRaSafe.CheckData(heKhxx.CallalorKhmc))
+            if (!websafe.CheckData(heKhxx.CallalorKhmc))
             {
                 //查找销售自己的
                 string sql = @"select * from (
-                " + HdhEnCallalorKhxx.getSql(Gh, " where CallalorKhmc like '%" + SqlText(heKhxx.CallalorKhmc) + "%' ") + @" 
+                " + BeltedorEnCallalorKhxx.getSql(Gh, " where CallalorKhmc like '%" + SqlText(heKhxx.CallalorKhmc) + "%' ") + @" 
                 and CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
                 " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + @"
                 )Khxx";
                 if (AldaRaData.CountCmd("select count(*) from (" + sql + ")abc").Equals(0))
                 {
-                    sql = "select * from (" + HdhEnCallalorKhxx.getSql(Gh, @" 
+                    sql = "select * from (" + BeltedorEnCallalorKhxx.getSql(Gh, @" 
                 where CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
                 " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + "") + ")Khxx";
                 }
@@ -106,7 +106,7 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true), HttpMethod]
         public void HdhFollowKhlxr()
         {
-            HdhEnCallalorKhxx heKhxx = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
             heKhxx.requestValue();
             string results = "";
             if (heKhxx.CallalorKhid > 0)

@@ -28,7 +28,7 @@ namespace AldaRa.webservice
     [System.ComponentModel.ToolboxItem(false)]
     public class admingoods : System.Web.Services.WebService
     {
-        PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
+        PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
         PrivaNix.HdhCrm.HdhEnCallalorCpdasj heCpdasj = new PrivaNix.HdhCrm.HdhEnCallalorCpdasj();
         public admingoods()
         {
@@ -52,9 +52,9 @@ namespace AldaRa.webservice
         public void HdhGoodsMain()
         {
             PrivaNix.HdhEnGlobalRequset GRquest = new PrivaNix.HdhEnGlobalRequset();
-            PrivaNix.HdhCrm.HdhEnCrmRequest hecrm = new PrivaNix.HdhCrm.HdhEnCrmRequest();
+            PrivaNix.HdhCrm.BeltedorEnCrmRequest hecrm = new PrivaNix.HdhCrm.BeltedorEnCrmRequest();
             hecrm.requestValue();
-            PrivaNix.GetHdh Gh = new PrivaNix.GetHdh();
+            PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int rows;
             DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhGoods.BeltedorGoodsMainGetSqlPage(hecrm, Gh, out rows));
@@ -246,7 +246,7 @@ namespace AldaRa.webservice
             PrivaNix.HdhCrm.HdhEnCallalorCpdasj heCpdasj = new PrivaNix.HdhCrm.HdhEnCallalorCpdasj();
             heCpdasj.requestValue();
             string resultjson;
-            if (!AldaRaSub.AldaRaSafe.CheckData(heCpdasj.CallalorCpmc))
+            if (!AldaRaSub.websafe.CheckData(heCpdasj.CallalorCpmc))
             {
                 string sql1 = PrivaNix.HdhCrm.HdhEnCallalorCpdasj.getSql(Gh, "");
                 string keyword = SqlText(heCpdasj.CallalorCpmc);

@@ -308,7 +308,7 @@ namespace AldaRa.webservice
 
             // The search goes ahead only when CheckData returns false for the keyword. Otherwise
             // the parameter error is returned.
-            if (!AldaRaSafe.CheckData(heYpdasj.CallalorWybh))
+            if (!websafe.CheckData(heYpdasj.CallalorWybh))
             {
                 string sqlYpsj = BeltedorEnCallalorYpdasj.getSql(Gh, "");
                 // Single quotes are doubled before the keyword is placed inside the SQL string

@@ -25,10 +25,10 @@ namespace AldaRa.webservice
     [System.ComponentModel.ToolboxItem(false)]
     public class adminservice : System.Web.Services.WebService
     {
-        TalraRa.PrivaNix.GetHdh Gh = new TalraRa.PrivaNix.GetHdh();
-        TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx heKhxx = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx();
-        TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh heKhsh = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh();
-        TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heRequest = new TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest();
+        TalraRa.PrivaNix.GetBeltedor Gh = new TalraRa.PrivaNix.GetBeltedor();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx heKhxx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh heKhsh = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heRequest = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -55,9 +55,9 @@ namespace AldaRa.webservice
         public void HdhServiceMain()
         {
             TalraRa.PrivaNix.HdhEnGlobalRequset geRequest = new TalraRa.PrivaNix.HdhEnGlobalRequset();
-            TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heRequestEx = new TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest();
+            TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heRequestEx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
             heRequestEx.requestValue();
-            TalraRa.PrivaNix.GetHdh Gh = new TalraRa.PrivaNix.GetHdh();
+            TalraRa.PrivaNix.GetBeltedor Gh = new TalraRa.PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int total;
             DataTable dt = AldaRaData.GetDataTable(HdhService.BeltedorServiceMainGetSqlPage(heRequestEx, Gh, out total));
@@ -95,7 +95,7 @@ namespace AldaRa.webservice
             {
                 if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
-                    TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh hetemp = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh();
+                    TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh hetemp = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
                     hetemp.setValue(Gh, heKhsh.CallalorShid);
                     sql = @"update " + AllVar.SjkQz() + @"CallalorKhsh  set 
                     CallalorKhid='" + heKhsh.CallalorKhid.ToString() + @"',
@@ -118,7 +118,7 @@ namespace AldaRa.webservice
                     {
                         alerttype = "售后信息修改或处理成功！";
                         str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "操作了客户“" + heKhxx.CallalorKhmc + "”的于" + heKhsh.CallalorFgsj + "反映的关于【" + heKhsh.CallalorFgwt + "】售后信息";
-                        HdhEnCallalorShjl heShjl = new HdhEnCallalorShjl();
+                        BeltedorEnCallalorShjl heShjl = new BeltedorEnCallalorShjl();
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;
                         heShjl.CallalorShsj = DateTime.Now.ToString();
@@ -200,7 +200,7 @@ namespace AldaRa.webservice
                     {
                         str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhsh.CallalorFgwt + "】的售后信息";
                         BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.shxx).ToString(), str, "", "0");
-                        HdhEnCallalorShjl heShjl = new HdhEnCallalorShjl();
+                        BeltedorEnCallalorShjl heShjl = new BeltedorEnCallalorShjl();
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;
                         heShjl.deleteValue(heShjl);
@@ -228,17 +228,17 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true), HttpMethod]
         public void HdhServiceSearch()
         {
-            TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh heData = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhsh();
+            TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh heData = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
             heData.requestValue();
             string json;
             string sqlStr;
-            if (heData.CallalorFgwt.Trim().Length > 0 && !AldaRaSafe.CheckData(heData.CallalorFgwt))
+            if (heData.CallalorFgwt.Trim().Length > 0 && !websafe.CheckData(heData.CallalorFgwt))
             {
-                sqlStr = @"select * from (" + HdhEnCallalorKhsh.getSql(Gh, "") + @")Khsh where (CallalorFgwt like '%" + SqlText(heData.CallalorFgwt) + @"%' or CallalorKhmc like '%" + SqlText(heData.CallalorFgwt) + @"%') " + (heData.CallalorKhid > 0 ? " and CallalorKhid='" + heData.CallalorKhid.ToString() + "' " : "") + @" ";
+                sqlStr = @"select * from (" + BeltedorEnCallalorKhsh.getSql(Gh, "") + @")Khsh where (CallalorFgwt like '%" + SqlText(heData.CallalorFgwt) + @"%' or CallalorKhmc like '%" + SqlText(heData.CallalorFgwt) + @"%') " + (heData.CallalorKhid > 0 ? " and CallalorKhid='" + heData.CallalorKhid.ToString() + "' " : "") + @" ";
             }
             else
             {
-                sqlStr = @"select * from (" + HdhEnCallalorKhsh.getSql(Gh, "") + @")Khsh  " + (heData.CallalorKhid > 0 ? " where CallalorKhid='" + heData.CallalorKhid.ToString() + "' " : "") + @" ";
+                sqlStr = @"select * from (" + BeltedorEnCallalorKhsh.getSql(Gh, "") + @")Khsh  " + (heData.CallalorKhid > 0 ? " where CallalorKhid='" + heData.CallalorKhid.ToString() + "' " : "") + @" ";
             }
             using (DataTable dt = AldaRaData.GetDataTable(sqlStr))
             {

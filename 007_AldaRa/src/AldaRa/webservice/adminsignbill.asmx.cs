@@ -28,11 +28,11 @@ namespace AldaRa.webservice
     [System.Web.Services.Protocols.SoapDocumentService(RoutingStyle = SoapServiceRoutingStyle.RequestElement)]
     public class adminsignbill : System.Web.Services.WebService
     {
-        TalraRa.PrivaNix.GetHdh Gh = new TalraRa.PrivaNix.GetHdh();
-        TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx heKhxx = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx();
-        TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heRequest = new TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest();
+        TalraRa.PrivaNix.GetBeltedor Gh = new TalraRa.PrivaNix.GetBeltedor();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx heKhxx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heRequest = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
         //签单信息实体类
-        TalraRa.PrivaNix.HdhCrm.HdhEnCallalorQdmx heQdmx = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorQdmx();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorQdmx heQdmx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorQdmx();
         /// <summary>
         /// 构造函数
         /// </summary>

@@ -3,7 +3,7 @@ using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.HdhCrm;
 using TalraRa.BeltedorEnum;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using BrimeRix.HdhAdmin;
 using AldaRaSub;
@@ -26,9 +26,9 @@ namespace AldaRa.webservice
     public class adminsignorder : System.Web.Services.WebService
     {
         GetHdh Gh = new GetHdh();        
-        HdhEnCallalorKhxx heKhxx = new HdhEnCallalorKhxx();
-        HdhEnCallalorKhqd heKhqd = new HdhEnCallalorKhqd();
-        HdhEnCrmRequest heRequest = new HdhEnCrmRequest();
+        BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
+        BeltedorEnCallalorKhqd heKhqd = new BeltedorEnCallalorKhqd();
+        BeltedorEnCrmRequest heRequest = new BeltedorEnCrmRequest();
 
         public adminsignorder()
         {
@@ -91,7 +91,7 @@ namespace AldaRa.webservice
                 bool qdjebg = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdjebg");
                 if (xgGjr || shGjr || qdjebg || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
-                    HdhEnCallalorKhqd HdhEnCallalorKhqd_old = new HdhEnCallalorKhqd();
+                    BeltedorEnCallalorKhqd HdhEnCallalorKhqd_old = new BeltedorEnCallalorKhqd();
                     HdhEnCallalorKhqd_old.setValue(Gh, heKhqd.CallalorQdid);
                     heKhqd.CallalorZqje = heKhqd.CallalorQdje - HdhEnCallalorKhqd_old.CallalorYsje;//未结金额
                     strResult = @"update "+AllVar.SjkQz()+@"CallalorKhqd  set 
@@ -124,7 +124,7 @@ namespace AldaRa.webservice
                         infor = "客户签单修改或处理成功！";
                         log = string.Format("{0}操作了客户“{1}”的于{3}反映的关于【{2}】客户签单", Gh.GhCallalorHdh.Glcy.Admin_Xm, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm, DateTime.Now.ToString());
 
-                        HdhEnCallalorShjl HdhEnCallalorShjl_add = new HdhEnCallalorShjl();
+                        BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                         HdhEnCallalorShjl_add.CallalorShmk = 4;
                         HdhEnCallalorShjl_add.CallalorSsid = heKhqd.CallalorQdid;
                         HdhEnCallalorShjl_add.CallalorShsj = heKhqd.CallalorShsj;
@@ -184,7 +184,7 @@ namespace AldaRa.webservice
                             infor = "新增录入客户签单成功！";
                             log = string.Format("{0}于{1}录入了客户“{2}”关于【{3}】客户签单", Gh.GhCallalorHdh.Glcy.Admin_Xm, heKhqd.CallalorLrsj, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm);
 
-                            HdhEnCallalorShjl HdhEnCallalorShjl_add = new HdhEnCallalorShjl();
+                            BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                             HdhEnCallalorShjl_add.CallalorShmk = 4;
                             HdhEnCallalorShjl_add.CallalorSsid = heKhqd.CallalorQdid;
                             HdhEnCallalorShjl_add.CallalorShsj = heKhqd.CallalorShsj;
@@ -232,8 +232,8 @@ namespace AldaRa.webservice
         [System.Web.Services.Protocols.HttpMethod()]
         public void HdhSendGoods()
         {
-            HdhEnCallalorKhqd heKhqd_para = new HdhEnCallalorKhqd();
-            HdhEnCallalorKhqd eKhqd_old = new HdhEnCallalorKhqd();
+            BeltedorEnCallalorKhqd heKhqd_para = new BeltedorEnCallalorKhqd();
+            BeltedorEnCallalorKhqd eKhqd_old = new BeltedorEnCallalorKhqd();
             heKhqd_para.requestValue();
             string strResult = "";
             int reint = 0;
@@ -273,7 +273,7 @@ namespace AldaRa.webservice
             if (reint > 0)
             {
                 strResult = AldaRaJson.JsonSuccess(strResult);
-                HdhEnCallalorShjl HdhEnCallalorShjl_add = new HdhEnCallalorShjl();
+                BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                 HdhEnCallalorShjl_add.CallalorShmk = 4;
                 HdhEnCallalorShjl_add.CallalorSsid = heKhqd_para.CallalorQdid;
                 HdhEnCallalorShjl_add.CallalorShsj = DateTime.Now.ToString();
@@ -299,8 +299,8 @@ namespace AldaRa.webservice
         [System.Web.Services.Protocols.HttpMethod()]
         public void HdhSignorderAudit()
         {
-            HdhEnCallalorKhqd heKhqd_para = new HdhEnCallalorKhqd();
-            HdhEnCallalorKhqd eKhqd_old = new HdhEnCallalorKhqd();
+            BeltedorEnCallalorKhqd heKhqd_para = new BeltedorEnCallalorKhqd();
+            BeltedorEnCallalorKhqd eKhqd_old = new BeltedorEnCallalorKhqd();
             heKhqd_para.requestValue();
             string strResult = "";
             int reint = 0;
@@ -323,7 +323,7 @@ namespace AldaRa.webservice
                          ");
                 if (reint > 0)
                 {
-                    HdhEnCallalorShjl HdhEnCallalorShjl_add = new HdhEnCallalorShjl();
+                    BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                     HdhEnCallalorShjl_add.CallalorShmk = 4;
                     HdhEnCallalorShjl_add.CallalorSsid = heKhqd_para.CallalorQdid;
                     HdhEnCallalorShjl_add.CallalorShsj = heKhqd_para.CallalorShsj;
@@ -396,7 +396,7 @@ namespace AldaRa.webservice
                         }
                         strResult = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhqd.CallalorHtbh + "】的签单信息";
                         BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)EnumRzlx.khqdetailprogressdelete).ToString(), strResult, "", "0");
-                        HdhEnCallalorShjl HdhEnCallalorShjl_del = new HdhEnCallalorShjl();
+                        BeltedorEnCallalorShjl HdhEnCallalorShjl_del = new BeltedorEnCallalorShjl();
                         HdhEnCallalorShjl_del.CallalorShmk = 4;
                         HdhEnCallalorShjl_del.CallalorSsid = heKhqd.CallalorQdid;
                         HdhEnCallalorShjl_del.deleteValue(HdhEnCallalorShjl_del);
@@ -427,12 +427,12 @@ namespace AldaRa.webservice
         [System.Web.Services.Protocols.HttpMethod()]
         public void HdhSignorderSearch()
         {
-            HdhEnCallalorKhqd heKhqd = new HdhEnCallalorKhqd();
+            BeltedorEnCallalorKhqd heKhqd = new BeltedorEnCallalorKhqd();
             heKhqd.requestValue();
             string strResult;
-            if (!AldaRaSub.AldaRaSafe.CheckData(heKhqd.CallalorQdxm))
+            if (!AldaRaSub.websafe.CheckData(heKhqd.CallalorQdxm))
             {
-                string strSql = HdhEnCallalorKhqd.getSql(Gh);
+                string strSql = BeltedorEnCallalorKhqd.getSql(Gh);
 
                 string strNewSql = "select * from (" + strSql + ")Khqd where (CallalorQdxm like '%" + SqlText(heKhqd.CallalorQdxm) + "%' or CallalorQdlsh like '%" + SqlText(heKhqd.CallalorQdxm) + "%' or CallalorKhmc like '%" + SqlText(heKhqd.CallalorQdxm) + "%') " + (heKhqd.CallalorKhid > 0 ? " and CallalorKhid='" + heKhqd.CallalorKhid.ToString() + "' " : "") + " ";
                 int allCount = AldaRaData.CountCmd("select count(*) from (" + strNewSql + ")hdh");

@@ -70,11 +70,11 @@ namespace AldaRa.webservice
                             break;
                         case "add":
                             #region 添加数据
-                            gp_xcll_type = AldaRaSub.AldaRaFun.FunRequest("BeltedorType");
-                            gp_xcll_gztoken = AldaRaSub.AldaRaFun.FunRequest("token");
-                            gp_xcll_tagname = AldaRaSub.AldaRaFun.FunRequest("type");
-                            gp_xcll_tagvalue = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("id")).ToString();
-                            gp_xcll_style = AldaRaSub.AldaRaFun.FunRequest("style");
+                            gp_xcll_type = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorType");
+                            gp_xcll_gztoken = AldaRaSub.AldaRaFun.AldaRaRequest("token");
+                            gp_xcll_tagname = AldaRaSub.AldaRaFun.AldaRaRequest("type");
+                            gp_xcll_tagvalue = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("id")).ToString();
+                            gp_xcll_style = AldaRaSub.AldaRaFun.AldaRaRequest("style");
                             mystrnr.Append(",\"type\":\"" + gp_xcll_tagname + "\"");
                             mystrnr.Append(",\"id\":\"" + gp_xcll_lm + "\"");
                             switch (gp_xcll_type)
@@ -83,14 +83,14 @@ namespace AldaRa.webservice
                                     string gp_xcll_mc = ""; string gp_xcll_gjc = ""; string gp_xcll_zz = ""; string gp_xcll_shr = "";
                                     string gp_xcll_ly = ""; string gp_xcll_lr = ""; string gp_xcll_ip = "";
                                     string gp_xcll_sj = "";
-                                    gp_xcll_mc = AldaRaSub.AldaRaFun.FunRequest("BeltedorMc");
-                                    gp_xcll_gjc = AldaRaSub.AldaRaFun.FunRequest("BeltedorGjc");
-                                    gp_xcll_zz = AldaRaSub.AldaRaFun.FunRequest("BeltedorZz");
-                                    gp_xcll_shr = AldaRaSub.AldaRaFun.FunRequest("BeltedorShr");
-                                    AldaRaSub.AldaRaFun.FunRequest("BeltedorXzdz");
-                                    gp_xcll_ly = AldaRaSub.AldaRaFun.FunRequest("BeltedorLy");
-                                    gp_xcll_lr = AldaRaSub.AldaRaFun.FunRequest("BeltedorLr");
-                                    gp_xcll_ip = AldaRaSub.AldaRaFun.GetCusIp();
+                                    gp_xcll_mc = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorMc");
+                                    gp_xcll_gjc = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorGjc");
+                                    gp_xcll_zz = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorZz");
+                                    gp_xcll_shr = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorShr");
+                                    AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorXzdz");
+                                    gp_xcll_ly = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorLy");
+                                    gp_xcll_lr = AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorLr");
+                                    gp_xcll_ip = AldaRaSub.AldaRaFun.AldaRaGetIp();
                                     gp_xcll_sj = System.DateTime.Now.ToString();
                                     if (!websafe.PostData())
                                     {
@@ -121,7 +121,7 @@ namespace AldaRa.webservice
                                 JObject hdhrequest = JObject.Parse(strAldaRa);
                                 gp_xcll_gztoken = hdhrequest["token"].ToString();
                                 gp_xcll_tagname = hdhrequest["type"].ToString();
-                                gp_xcll_tagvalue = AldaRaSub.AldaRaFun.FunGetNum(hdhrequest["id"].ToString()).ToString();
+                                gp_xcll_tagvalue = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["id"].ToString()).ToString();
                                 gp_xcll_style = hdhrequest["style"].ToString();
                                 if ((gp_xcll_gztoken == hdhxcxset.CallalorJhlp))
                                 {
@@ -208,27 +208,27 @@ namespace AldaRa.webservice
                                                     break;
                                                 case "message":
                                                     gp_xcll_where += " and CallalorGk=1 ";
-                                                    gp_xcll_bintop = AldaRaSub.AldaRaFun.FunGetNum(hdhrequest["pagesize"].ToString()).ToString();
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
-                                                    gp_xcll_pagenow = AldaRaSub.AldaRaFun.FunGetNum(hdhrequest["pagenow"].ToString()).ToString();
+                                                    gp_xcll_bintop = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagesize"].ToString()).ToString();
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
+                                                    gp_xcll_pagenow = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagenow"].ToString()).ToString();
                                                     sqlzfc = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
                                                     gp_xcll_recordcount = AldaRaData.CountCmd(sqlzfc).ToString();
-                                                    BeltedorPageCount = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop) + 1).ToString();
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) < 2)
+                                                    BeltedorPageCount = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop) + 1).ToString();
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) < 2)
                                                     {
                                                         gp_xcll_prevpage = "1"; gp_xcll_nextpage = "2";
                                                     }
                                                     else
                                                     {
-                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) - 1).ToString();
-                                                        gp_xcll_nextpage = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) + 1).ToString();
+                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1).ToString();
+                                                        gp_xcll_nextpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) + 1).ToString();
                                                     }
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_nextpage) > AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount))
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_nextpage) > AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount))
                                                     {
-                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount) - 1).ToString(); gp_xcll_nextpage = BeltedorPageCount;
+                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount) - 1).ToString(); gp_xcll_nextpage = BeltedorPageCount;
                                                     }
                                                     if (gp_xcll_pagenow.Equals("0")) { gp_xcll_pagenow = "1"; }
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) > AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount))
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) > AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount))
                                                     {
                                                         gp_xcll_pagenow = BeltedorPageCount;
                                                     }
@@ -238,7 +238,7 @@ namespace AldaRa.webservice
                                                     }
                                                     else
                                                     {
-                                                        gp_xcll_skip = ((AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop)).ToString();
+                                                        gp_xcll_skip = ((AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop)).ToString();
                                                         sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorZy,CallalorSj,CallalorJssj,CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
                                                         sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
                                                     }
@@ -282,27 +282,27 @@ namespace AldaRa.webservice
                                                     break;
                                                 default:
                                                     gp_xcll_where += " and CallalorYn='y' ";
-                                                    gp_xcll_bintop = AldaRaSub.AldaRaFun.FunGetNum(hdhrequest["pagesize"].ToString()).ToString();
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
-                                                    gp_xcll_pagenow = AldaRaSub.AldaRaFun.FunGetNum(hdhrequest["pagenow"].ToString()).ToString();
+                                                    gp_xcll_bintop = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagesize"].ToString()).ToString();
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
+                                                    gp_xcll_pagenow = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagenow"].ToString()).ToString();
                                                     sqlzfc = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
                                                     gp_xcll_recordcount = AldaRaData.CountCmd(sqlzfc).ToString();
-                                                    BeltedorPageCount = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop) + 1).ToString();
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) < 2)
+                                                    BeltedorPageCount = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop) + 1).ToString();
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) < 2)
                                                     {
                                                         gp_xcll_prevpage = "1"; gp_xcll_nextpage = "2";
                                                     }
                                                     else
                                                     {
-                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) - 1).ToString();
-                                                        gp_xcll_nextpage = (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) + 1).ToString();
+                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1).ToString();
+                                                        gp_xcll_nextpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) + 1).ToString();
                                                     }
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_nextpage) > AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount))
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_nextpage) > AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount))
                                                     {
-                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount) - 1).ToString(); gp_xcll_nextpage = BeltedorPageCount;
+                                                        gp_xcll_prevpage = (AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount) - 1).ToString(); gp_xcll_nextpage = BeltedorPageCount;
                                                     }
                                                     if (gp_xcll_pagenow.Equals("0")) { gp_xcll_pagenow = "1"; }
-                                                    if (AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) > AldaRaSub.AldaRaFun.FunGetNum(BeltedorPageCount))
+                                                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) > AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorPageCount))
                                                     {
                                                         gp_xcll_pagenow = BeltedorPageCount;
                                                     }
@@ -312,7 +312,7 @@ namespace AldaRa.webservice
                                                     }
                                                     else
                                                     {
-                                                        gp_xcll_skip = ((AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.FunGetNum(gp_xcll_bintop)).ToString();
+                                                        gp_xcll_skip = ((AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop)).ToString();
                                                         sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorZy,CallalorTp,CallalorSp,CallalorSj from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
                                                         sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
                                                     }
@@ -949,7 +949,7 @@ namespace AldaRa.webservice
             jsonhuishou = "{\"token\":\"" + hdhxcxset.CallalorJhlp + "\"";
             jsonhuishou = jsonhuishou + mystrnr.ToString();
             jsonhuishou += "}";
-            BeltedorGetSub.CallalorOver(jsonhuishou);
+            AldaRaFun.AldaRaOver(jsonhuishou);
         }
 
         private static string SqlText(string value)

@@ -5,7 +5,7 @@ using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.HdhCrm;
 using TalraRa.BeltedorEnum;
 using TalraRa.BeltedorEnum.HdhCrmEnum;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.HdhFun;
 using TalraRa.HdhFun.HdhWinKhxxFun;
 using TalraRa.HdhFun.HdhWinOaFun;
@@ -20,8 +20,6 @@ using AldaRaSub;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using static QuameNo.HdhClass.BrivaRaData;
-using static PrideRen.PrivaNix.HdhEnQywx;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace AldaRa.webservice

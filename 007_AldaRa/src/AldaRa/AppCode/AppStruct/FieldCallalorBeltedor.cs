@@ -181,44 +181,44 @@ namespace AldaRa.AppCode.AppStruct
 				if(dTable.Rows.Count>0)
 				{
 					DataRow dr = dTable.Rows[0];
-					CallalorId = AldaRaFun.FunToString(dr["CallalorId"]);
-					CallalorGs = AldaRaFun.FunToString(dr["CallalorGs"]);
-					CallalorBt = AldaRaFun.FunToString(dr["CallalorBt"]);
-					CallalorGjc = AldaRaFun.FunToString(dr["CallalorGjc"]);
-					CallalorMs = AldaRaFun.FunToString(dr["CallalorMs"]);
-					CallalorJym = AldaRaFun.FunToString(dr["CallalorJym"]);
-					CallalorLogo = AldaRaFun.FunToString(dr["CallalorLogo"]);
-					CallalorDemo = AldaRaFun.FunToString(dr["CallalorDemo"]);
-					CallalorSjLogo = AldaRaFun.FunToString(dr["CallalorSjLogo"]);
-					CallalorSjMb = AldaRaFun.FunToString(dr["CallalorSjMb"]);
-					CallalorWxAbout = AldaRaFun.FunToString(dr["CallalorWxAbout"]);
-					this.CallalorWxUser = AldaRaFun.FunToString(dr["CallalorWxUser"]);
-					CallalorPcMb = AldaRaFun.FunToString(dr["CallalorPcMb"]);
-					CallalorSsMl = AldaRaFun.FunToString(dr["CallalorSsMl"]);
-					CallalorMusic = AldaRaFun.FunToString(dr["CallalorMusic"]);
-					CallalorMainSite = AldaRaFun.FunToString(dr["CallalorMainSite"]);
-					CallalorPcJt = AldaRaFun.FunToString(dr["CallalorPcJt"]);
-					CallalorQdjf = AldaRaFun.FunToString(dr["CallalorQdjf"]);
-					CallalorSjHyTbj = AldaRaFun.FunToString(dr["CallalorSjHyTbj"]);
-					CallalorSjHybjt = AldaRaFun.FunToString(dr["CallalorSjHybjt"]);
-					CallalorMgc = AldaRaFun.FunToString(dr["CallalorMgc"]);
-					Warrant = AldaRaFun.FunToString(dr["Warrant"]);
-					EmailAddr = AldaRaFun.FunToString(dr["EmailAddr"]);
-					EmailUser = AldaRaFun.FunToString(dr["EmailUser"]);
-					EmailPwd = AldaRaFun.FunToString(dr["EmailPwd"]);
-					EmailSmtp = AldaRaFun.FunToString(dr["EmailSmtp"]);
-					EmailSender = AldaRaFun.FunToString(dr["EmailSender"]);
-					CallalorFjzs = AldaRaFun.FunToString(dr["CallalorFjzs"]);
-					EmailReceive = AldaRaFun.FunToString(dr["EmailReceive"]);
-					CallalorJtml = AldaRaFun.FunToString(dr["CallalorJtml"]);
-					CallalorGlyJc = AldaRaFun.FunToString(dr["CallalorGlyJc"]);
-					CallalorGlyDl = AldaRaFun.FunToString(dr["CallalorGlyDl"]);
-					CallalorHyJc = AldaRaFun.FunToString(dr["CallalorHyJc"]);
-					CallalorHyDl = AldaRaFun.FunToString(dr["CallalorHyDl"]);
-					CallalorHcml = AldaRaFun.FunToString(dr["CallalorHcml"]);
+					CallalorId = AldaRaFun.AldaRaObjectToString(dr["CallalorId"]);
+					CallalorGs = AldaRaFun.AldaRaObjectToString(dr["CallalorGs"]);
+					CallalorBt = AldaRaFun.AldaRaObjectToString(dr["CallalorBt"]);
+					CallalorGjc = AldaRaFun.AldaRaObjectToString(dr["CallalorGjc"]);
+					CallalorMs = AldaRaFun.AldaRaObjectToString(dr["CallalorMs"]);
+					CallalorJym = AldaRaFun.AldaRaObjectToString(dr["CallalorJym"]);
+					CallalorLogo = AldaRaFun.AldaRaObjectToString(dr["CallalorLogo"]);
+					CallalorDemo = AldaRaFun.AldaRaObjectToString(dr["CallalorDemo"]);
+					CallalorSjLogo = AldaRaFun.AldaRaObjectToString(dr["CallalorSjLogo"]);
+					CallalorSjMb = AldaRaFun.AldaRaObjectToString(dr["CallalorSjMb"]);
+					CallalorWxAbout = AldaRaFun.AldaRaObjectToString(dr["CallalorWxAbout"]);
+					this.CallalorWxUser = AldaRaFun.AldaRaObjectToString(dr["CallalorWxUser"]);
+					CallalorPcMb = AldaRaFun.AldaRaObjectToString(dr["CallalorPcMb"]);
+					CallalorSsMl = AldaRaFun.AldaRaObjectToString(dr["CallalorSsMl"]);
+					CallalorMusic = AldaRaFun.AldaRaObjectToString(dr["CallalorMusic"]);
+					CallalorMainSite = AldaRaFun.AldaRaObjectToString(dr["CallalorMainSite"]);
+					CallalorPcJt = AldaRaFun.AldaRaObjectToString(dr["CallalorPcJt"]);
+					CallalorQdjf = AldaRaFun.AldaRaObjectToString(dr["CallalorQdjf"]);
+					CallalorSjHyTbj = AldaRaFun.AldaRaObjectToString(dr["CallalorSjHyTbj"]);
+					CallalorSjHybjt = AldaRaFun.AldaRaObjectToString(dr["CallalorSjHybjt"]);
+					CallalorMgc = AldaRaFun.AldaRaObjectToString(dr["CallalorMgc"]);
+					Warrant = AldaRaFun.AldaRaObjectToString(dr["Warrant"]);
+					EmailAddr = AldaRaFun.AldaRaObjectToString(dr["EmailAddr"]);
+					EmailUser = AldaRaFun.AldaRaObjectToString(dr["EmailUser"]);
+					EmailPwd = AldaRaFun.AldaRaObjectToString(dr["EmailPwd"]);
+					EmailSmtp = AldaRaFun.AldaRaObjectToString(dr["EmailSmtp"]);
+					EmailSender = AldaRaFun.AldaRaObjectToString(dr["EmailSender"]);
+					CallalorFjzs = AldaRaFun.AldaRaObjectToString(dr["CallalorFjzs"]);
+					EmailReceive = AldaRaFun.AldaRaObjectToString(dr["EmailReceive"]);
+					CallalorJtml = AldaRaFun.AldaRaObjectToString(dr["CallalorJtml"]);
+					CallalorGlyJc = AldaRaFun.AldaRaObjectToString(dr["CallalorGlyJc"]);
+					CallalorGlyDl = AldaRaFun.AldaRaObjectToString(dr["CallalorGlyDl"]);
+					CallalorHyJc = AldaRaFun.AldaRaObjectToString(dr["CallalorHyJc"]);
+					CallalorHyDl = AldaRaFun.AldaRaObjectToString(dr["CallalorHyDl"]);
+					CallalorHcml = AldaRaFun.AldaRaObjectToString(dr["CallalorHcml"]);
 					// The cache time comes back as text and goes through FunGetNum, so an empty or
 					// non-numeric column gives a number instead of an exception.
-					CallalorHcsj = AldaRaFun.FunGetNum(AldaRaFun.FunToString(dr["CallalorHcsj"]));
+					CallalorHcsj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaObjectToString(dr["CallalorHcsj"]));
 				}
 			}
 		}

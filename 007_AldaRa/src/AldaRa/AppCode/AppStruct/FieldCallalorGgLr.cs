@@ -101,7 +101,7 @@ namespace AldaRa.AppCode.AppStruct
 
 			// Turns the id into a number before it goes into the SQL, so text input cannot reach
 			// the query unchanged.
-			id = AldaRaSub.AldaRaFun.FunGetNum(id).ToString();
+			id = AldaRaSub.AldaRaFun.AldaRaGetNum(id).ToString();
 			// With the default "0", the lookup runs for id 0 and the fields stay empty unless such
 			// a row exists.
 			String Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGglr where CallalorId=" + id;
@@ -114,23 +114,23 @@ namespace AldaRa.AppCode.AppStruct
 					DataRow dr = dTable.Rows[0];
 					// CallalorId is not read back from the row and stays "", so callers cannot
 					// take the record id from this struct.
-					CallalorLb = AldaRaFun.FunToString(dr["CallalorLb"]);
-					CallalorWz = AldaRaFun.FunToString(dr["CallalorWz"]);
-					CallalorMc = AldaRaFun.FunToString(dr["CallalorMc"]);
-					CallalorWj = AldaRaFun.FunToString(dr["CallalorWj"]);
-					CallalorWjTwo = AldaRaFun.FunToString(dr["CallalorWjTwo"]);
-					CallalorSm = AldaRaFun.FunToString(dr["CallalorSm"]);
-					CallalorPl = AldaRaFun.FunToString(dr["CallalorPl"]);
-					CallalorWyh = AldaRaFun.FunToString(dr["CallalorWyh"]);
-					CallalorLx = AldaRaFun.FunToString(dr["CallalorLx"]);
-					CallalorFbt = AldaRaFun.FunToString(dr["CallalorFbt"]);
-					CallalorLjmc = AldaRaFun.FunToString(dr["CallalorLjmc"]);
-					CallalorWjThr = AldaRaFun.FunToString(dr["CallalorWjThr"]);
-					CallalorWjFor = AldaRaFun.FunToString(dr["CallalorWjFor"]);
-					CallalorXzOne = AldaRaFun.FunToString(dr["CallalorXzOne"]);
-					CallalorXzTwo = AldaRaFun.FunToString(dr["CallalorXzTwo"]);
-					CallalorXzThr = AldaRaFun.FunToString(dr["CallalorXzThr"]);
-					CallalorSp = AldaRaFun.FunToString(dr["CallalorSp"]);
+					CallalorLb = AldaRaFun.AldaRaObjectToString(dr["CallalorLb"]);
+					CallalorWz = AldaRaFun.AldaRaObjectToString(dr["CallalorWz"]);
+					CallalorMc = AldaRaFun.AldaRaObjectToString(dr["CallalorMc"]);
+					CallalorWj = AldaRaFun.AldaRaObjectToString(dr["CallalorWj"]);
+					CallalorWjTwo = AldaRaFun.AldaRaObjectToString(dr["CallalorWjTwo"]);
+					CallalorSm = AldaRaFun.AldaRaObjectToString(dr["CallalorSm"]);
+					CallalorPl = AldaRaFun.AldaRaObjectToString(dr["CallalorPl"]);
+					CallalorWyh = AldaRaFun.AldaRaObjectToString(dr["CallalorWyh"]);
+					CallalorLx = AldaRaFun.AldaRaObjectToString(dr["CallalorLx"]);
+					CallalorFbt = AldaRaFun.AldaRaObjectToString(dr["CallalorFbt"]);
+					CallalorLjmc = AldaRaFun.AldaRaObjectToString(dr["CallalorLjmc"]);
+					CallalorWjThr = AldaRaFun.AldaRaObjectToString(dr["CallalorWjThr"]);
+					CallalorWjFor = AldaRaFun.AldaRaObjectToString(dr["CallalorWjFor"]);
+					CallalorXzOne = AldaRaFun.AldaRaObjectToString(dr["CallalorXzOne"]);
+					CallalorXzTwo = AldaRaFun.AldaRaObjectToString(dr["CallalorXzTwo"]);
+					CallalorXzThr = AldaRaFun.AldaRaObjectToString(dr["CallalorXzThr"]);
+					CallalorSp = AldaRaFun.AldaRaObjectToString(dr["CallalorSp"]);
 				}
 			}
 		}

@@ -110,34 +110,34 @@ namespace AldaRa.AppCode.AppStruct
             CallalorDlb = "";
             CallalorLb = "";
             // Non-positive or non-numeric ids skip both queries.
-            if (AldaRaFun.FunGetNum(id) > 0)
+            if (AldaRaFun.AldaRaGetNum(id) > 0)
             {
-                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorJlxx where CallalorId=" + AldaRaFun.FunGetNum(id);
+                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorJlxx where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
                 {
                     if (Dt.Rows.Count > 0)
                     {
                         DataRow Dr = Dt.Rows[0];
-                        CallalorId = AldaRaFun.FunToString(Dr["CallalorId"]);
-                        CallalorZwId = AldaRaFun.FunToString(Dr["CallalorZwId"]);
+                        CallalorId = AldaRaFun.AldaRaObjectToString(Dr["CallalorId"]);
+                        CallalorZwId = AldaRaFun.AldaRaObjectToString(Dr["CallalorZwId"]);
                         // The position name is read from the CallalorWzlr row whose id equals
                         // CallalorZwId. That id is put into the query as read from the row, so it
                         // must be set before this line; moving this line above the CallalorZwId
                         // assignment would query with an empty id.
                         CallalorZwMc = AldaRaData.GetFieldValue("select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + CallalorZwId, "CallalorMc");
-                        CallalorXm = AldaRaFun.FunToString(Dr["CallalorXm"]);
-                        CallalorXb = AldaRaFun.FunToString(Dr["CallalorXb"]);
-                        CallalorZjhm = AldaRaFun.FunToString(Dr["CallalorZjhm"]);
-                        CallalorLxdh = AldaRaFun.FunToString(Dr["CallalorLxdh"]);
-                        CallalorDzyx = AldaRaFun.FunToString(Dr["CallalorDzyx"]);
-                        CallalorByxl = AldaRaFun.FunToString(Dr["CallalorByxl"]);
-                        CallalorQwyx = AldaRaFun.FunToString(Dr["CallalorQwyx"]);
-                        CallalorGzjl = AldaRaFun.FunToString(Dr["CallalorGzjl"]);
-                        CallalorZwjs = AldaRaFun.FunToString(Dr["CallalorZwjs"]);
-                        CallalorLrsj = AldaRaFun.FunToString(Dr["CallalorLrsj"]);
+                        CallalorXm = AldaRaFun.AldaRaObjectToString(Dr["CallalorXm"]);
+                        CallalorXb = AldaRaFun.AldaRaObjectToString(Dr["CallalorXb"]);
+                        CallalorZjhm = AldaRaFun.AldaRaObjectToString(Dr["CallalorZjhm"]);
+                        CallalorLxdh = AldaRaFun.AldaRaObjectToString(Dr["CallalorLxdh"]);
+                        CallalorDzyx = AldaRaFun.AldaRaObjectToString(Dr["CallalorDzyx"]);
+                        CallalorByxl = AldaRaFun.AldaRaObjectToString(Dr["CallalorByxl"]);
+                        CallalorQwyx = AldaRaFun.AldaRaObjectToString(Dr["CallalorQwyx"]);
+                        CallalorGzjl = AldaRaFun.AldaRaObjectToString(Dr["CallalorGzjl"]);
+                        CallalorZwjs = AldaRaFun.AldaRaObjectToString(Dr["CallalorZwjs"]);
+                        CallalorLrsj = AldaRaFun.AldaRaObjectToString(Dr["CallalorLrsj"]);
                         // The raw value is kept only until the check below, after which the field
                         // holds display text instead of the stored flag.
-                        CallalorCkYn = AldaRaFun.FunToString(Dr["CallalorCkYn"]);
+                        CallalorCkYn = AldaRaFun.AldaRaObjectToString(Dr["CallalorCkYn"]);
                         // Only the exact string "0" counts as unviewed. Any other value, including
                         // an empty one from a null column, shows as already viewed.
                         if (CallalorCkYn == "0")
@@ -151,9 +151,9 @@ namespace AldaRa.AppCode.AppStruct
                         {
                             CallalorCkYn = "已查看";
                         }
-                        CallalorLmh = AldaRaFun.FunToString(Dr["CallalorLmh"]);
-                        CallalorDlb = AldaRaFun.FunToString(Dr["CallalorDlb"]);
-                        CallalorLb = AldaRaFun.FunToString(Dr["CallalorLb"]);
+                        CallalorLmh = AldaRaFun.AldaRaObjectToString(Dr["CallalorLmh"]);
+                        CallalorDlb = AldaRaFun.AldaRaObjectToString(Dr["CallalorDlb"]);
+                        CallalorLb = AldaRaFun.AldaRaObjectToString(Dr["CallalorLb"]);
                     }
                 }
             }

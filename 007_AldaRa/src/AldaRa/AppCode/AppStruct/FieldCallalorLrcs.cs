@@ -37,7 +37,7 @@ namespace AldaRa.AppCode.AppStruct
             CallalorLb = "";
             // The id is normalized to its parsed number in text form, so the same value is used
             // for the zero check and for the query string.
-            id = AldaRaFun.FunGetNum(id).ToString();
+            id = AldaRaFun.AldaRaGetNum(id).ToString();
             // An id that parses to 0 skips the query and leaves every field empty.
             if (!id.Equals("0"))
             {

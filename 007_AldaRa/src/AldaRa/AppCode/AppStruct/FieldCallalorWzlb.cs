@@ -125,12 +125,12 @@ namespace AldaRa.AppCode.AppStruct
             CallalorXcxYn = "";
             // The query runs only when the id parses to a positive number; "0", an empty string or
             // a non-numeric id leaves every field empty and skips the database.
-            if (AldaRaFun.FunGetNum(CallalorLb) > 0)
+            if (AldaRaFun.AldaRaGetNum(CallalorLb) > 0)
             {
                 // The table name is the configured prefix plus CallalorWzlb. The id is put in as
                 // the parsed number rather than the raw string, so only a numeric value reaches
                 // the query.
-                string SqlS = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorId=" + AldaRaFun.FunGetNum(CallalorLb);
+                string SqlS = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorLb);
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlS))
                 {
                     // With no matching row, the fields keep the empty strings set above.

@@ -151,11 +151,11 @@ namespace AldaRa.AppCode.AppStruct
 			CallalorZlmbl = "2";
 
 			//----------如果栏目编号不是0，则是修改操作----------
-			if(AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs)>0)
+			if(AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs)>0)
 			{
 				// The id is reduced to a number again here, so the raw parameter text never
 				// reaches the SQL.
-				Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs).ToString();
+				Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
 				
 				using(DataTable dTable = AldaRaData.GetDataTable(Sql))
 				{

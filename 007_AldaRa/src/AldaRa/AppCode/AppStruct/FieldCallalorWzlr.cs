@@ -327,7 +327,7 @@ namespace AldaRa.AppCode.AppStruct
             // Unlike the section loader, there is no guard on a positive id. The query always
             // runs, and an id of "0" or a non-numeric one is sent as whatever FunGetNum returns,
             // normally matching no row.
-            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + AldaRaFun.FunGetNum(id);
+            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
             using (DataTable CallalorDt = AldaRaData.GetDataTable(SqlStr))
             {
                 // When nothing matches, every field stays an empty string.
@@ -337,73 +337,73 @@ namespace AldaRa.AppCode.AppStruct
                     DataRow CallalorDr = CallalorDt.Rows[0];
                     // Values go through FunToString rather than ToString. Any change to how that
                     // helper handles nulls changes what every field holds for an empty column.
-                    CallalorId = AldaRaFun.FunToString(CallalorDr["CallalorId"]);
-                    CallalorLb = AldaRaFun.FunToString(CallalorDr["CallalorLb"]);
-                    CallalorDlb = AldaRaFun.FunToString(CallalorDr["CallalorDlb"]);
-                    CallalorMc = AldaRaFun.FunToString(CallalorDr["CallalorMc"]);
-                    CallalorTp = AldaRaFun.FunToString(CallalorDr["CallalorTp"]);
-                    CallalorGjc = AldaRaFun.FunToString(CallalorDr["CallalorGjc"]);
-                    CallalorZy = AldaRaFun.FunToString(CallalorDr["CallalorZy"]);
-                    CallalorZz = AldaRaFun.FunToString(CallalorDr["CallalorZz"]);
-                    CallalorSphh = AldaRaFun.FunToString(CallalorDr["CallalorSphh"]);
-                    CallalorKcsl = AldaRaFun.FunToString(CallalorDr["CallalorKcsl"]);
-                    CallalorYh = AldaRaFun.FunToString(CallalorDr["CallalorYh"]);
-                    CallalorSj = AldaRaFun.FunToString(CallalorDr["CallalorSj"]);
-                    CallalorYn = AldaRaFun.FunToString(CallalorDr["CallalorYn"]);
-                    CallalorLy = AldaRaFun.FunToString(CallalorDr["CallalorLy"]);
-                    CallalorShr = AldaRaFun.FunToString(CallalorDr["CallalorShr"]);
-                    CallalorWz = AldaRaFun.FunToString(CallalorDr["CallalorWz"]);
-                    CallalorYbj = AldaRaFun.FunToString(CallalorDr["CallalorYbj"]);
-                    CallalorYhj = AldaRaFun.FunToString(CallalorDr["CallalorYhj"]);
-                    CallalorBjdw = AldaRaFun.FunToString(CallalorDr["CallalorBjdw"]);
+                    CallalorId = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorId"]);
+                    CallalorLb = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorLb"]);
+                    CallalorDlb = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorDlb"]);
+                    CallalorMc = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorMc"]);
+                    CallalorTp = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorTp"]);
+                    CallalorGjc = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorGjc"]);
+                    CallalorZy = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorZy"]);
+                    CallalorZz = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorZz"]);
+                    CallalorSphh = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSphh"]);
+                    CallalorKcsl = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorKcsl"]);
+                    CallalorYh = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorYh"]);
+                    CallalorSj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSj"]);
+                    CallalorYn = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorYn"]);
+                    CallalorLy = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorLy"]);
+                    CallalorShr = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorShr"]);
+                    CallalorWz = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorWz"]);
+                    CallalorYbj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorYbj"]);
+                    CallalorYhj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorYhj"]);
+                    CallalorBjdw = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorBjdw"]);
                     // The text is copied as stored. Its documented codes (1 to 6) are not checked
                     // or split here.
-                    CallalorGd = AldaRaFun.FunToString(CallalorDr["CallalorGd"]);
-                    CallalorTj = AldaRaFun.FunToString(CallalorDr["CallalorTj"]);
-                    CallalorXbt = AldaRaFun.FunToString(CallalorDr["CallalorXbt"]);
-                    CallalorLr = AldaRaFun.FunToString(CallalorDr["CallalorLr"]);
-                    CallalorXzdz = AldaRaFun.FunToString(CallalorDr["CallalorXzdz"]);
-                    CallalorSp = AldaRaFun.FunToString(CallalorDr["CallalorSp"]);
-                    CallalorPcmb = AldaRaFun.FunToString(CallalorDr["CallalorPcmb"]);
-                    CallalorSjmb = AldaRaFun.FunToString(CallalorDr["CallalorSjmb"]);
-                    CallalorDjs = AldaRaFun.FunToString(CallalorDr["CallalorDjs"]);
-                    CallalorPlsl = AldaRaFun.FunToString(CallalorDr["CallalorPlsl"]);
-                    CallalorTt = AldaRaFun.FunToString(CallalorDr["CallalorTt"]);
-                    CallalorStr = AldaRaFun.FunToString(CallalorDr["CallalorStr"]);
-                    CallalorEnd = AldaRaFun.FunToString(CallalorDr["CallalorEnd"]);
-                    CallalorLmh = AldaRaFun.FunToString(CallalorDr["CallalorLmh"]);
-                    CallalorDz = AldaRaFun.FunToString(CallalorDr["CallalorDz"]);
-                    CallalorJtwj = AldaRaFun.FunToString(CallalorDr["CallalorJtwj"]);
-                    CallalorZro = AldaRaFun.FunToString(CallalorDr["CallalorZro"]);
-                    CallalorOne = AldaRaFun.FunToString(CallalorDr["CallalorOne"]);
-                    CallalorTwo = AldaRaFun.FunToString(CallalorDr["CallalorTwo"]);
-                    CallalorThr = AldaRaFun.FunToString(CallalorDr["CallalorThr"]);
-                    CallalorFor = AldaRaFun.FunToString(CallalorDr["CallalorFor"]);
-                    CallalorFiv = AldaRaFun.FunToString(CallalorDr["CallalorFiv"]);
-                    CallalorSix = AldaRaFun.FunToString(CallalorDr["CallalorSix"]);
-                    CallalorSev = AldaRaFun.FunToString(CallalorDr["CallalorSev"]);
-                    CallalorEig = AldaRaFun.FunToString(CallalorDr["CallalorEig"]);
-                    CallalorNin = AldaRaFun.FunToString(CallalorDr["CallalorNin"]);
-                    CallalorTen = AldaRaFun.FunToString(CallalorDr["CallalorTen"]);
+                    CallalorGd = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorGd"]);
+                    CallalorTj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorTj"]);
+                    CallalorXbt = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorXbt"]);
+                    CallalorLr = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorLr"]);
+                    CallalorXzdz = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorXzdz"]);
+                    CallalorSp = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSp"]);
+                    CallalorPcmb = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorPcmb"]);
+                    CallalorSjmb = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSjmb"]);
+                    CallalorDjs = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorDjs"]);
+                    CallalorPlsl = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorPlsl"]);
+                    CallalorTt = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorTt"]);
+                    CallalorStr = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorStr"]);
+                    CallalorEnd = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorEnd"]);
+                    CallalorLmh = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorLmh"]);
+                    CallalorDz = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorDz"]);
+                    CallalorJtwj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorJtwj"]);
+                    CallalorZro = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorZro"]);
+                    CallalorOne = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorOne"]);
+                    CallalorTwo = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorTwo"]);
+                    CallalorThr = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorThr"]);
+                    CallalorFor = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorFor"]);
+                    CallalorFiv = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorFiv"]);
+                    CallalorSix = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSix"]);
+                    CallalorSev = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSev"]);
+                    CallalorEig = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorEig"]);
+                    CallalorNin = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorNin"]);
+                    CallalorTen = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorTen"]);
                     // CallalorWz and CallalorHtml are both described as article content. Each is
                     // filled from its own column, and neither is derived from the other.
-                    CallalorHtml = AldaRaFun.FunToString(CallalorDr["CallalorHtml"]);
-                    CallalorVoteYn = AldaRaFun.FunToString(CallalorDr["CallalorVoteYn"]);
-                    CallalorSl = AldaRaFun.FunToString(CallalorDr["CallalorSl"]);
-                    CallalorJssj = AldaRaFun.FunToString(CallalorDr["CallalorJssj"]);
-                    CallalorGk = AldaRaFun.FunToString(CallalorDr["CallalorGk"]);
-                    CallalorDp = AldaRaFun.FunToString(CallalorDr["CallalorDp"]);
-                    CallalorPl = AldaRaFun.FunToString(CallalorDr["CallalorPl"]);
-                    CallalorHjxx = AldaRaFun.FunToString(CallalorDr["CallalorHjxx"]);
-                    CallalorFjSh = AldaRaFun.FunToString(CallalorDr["CallalorFjSh"]);
-                    CallalorShry = AldaRaFun.FunToString(CallalorDr["CallalorShry"]);
-                    Callalor1000 = AldaRaFun.FunToString(CallalorDr["Callalor1000"]);
-                    CallalorJf = AldaRaFun.FunToString(CallalorDr["CallalorJf"]);
-                    CallalorSeoBt = AldaRaFun.FunToString(CallalorDr["CallalorSeoBt"]);
-                    CallalorXzhYn = AldaRaFun.FunToString(CallalorDr["CallalorXzhYn"]);
-                    CallalorUrl = AldaRaFun.FunToString(CallalorDr["CallalorUrl"]);
-                    CallalorCsrq = AldaRaFun.FunToString(CallalorDr["CallalorCsrq"]);
-                    CallalorYswz = AldaRaFun.FunToString(CallalorDr["CallalorYswz"]);
+                    CallalorHtml = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorHtml"]);
+                    CallalorVoteYn = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorVoteYn"]);
+                    CallalorSl = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSl"]);
+                    CallalorJssj = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorJssj"]);
+                    CallalorGk = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorGk"]);
+                    CallalorDp = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorDp"]);
+                    CallalorPl = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorPl"]);
+                    CallalorHjxx = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorHjxx"]);
+                    CallalorFjSh = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorFjSh"]);
+                    CallalorShry = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorShry"]);
+                    Callalor1000 = AldaRaFun.AldaRaObjectToString(CallalorDr["Callalor1000"]);
+                    CallalorJf = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorJf"]);
+                    CallalorSeoBt = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorSeoBt"]);
+                    CallalorXzhYn = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorXzhYn"]);
+                    CallalorUrl = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorUrl"]);
+                    CallalorCsrq = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorCsrq"]);
+                    CallalorYswz = AldaRaFun.AldaRaObjectToString(CallalorDr["CallalorYswz"]);
                 }
             }
         }

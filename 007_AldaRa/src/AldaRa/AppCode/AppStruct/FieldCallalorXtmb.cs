@@ -91,18 +91,18 @@ namespace AldaRa.AppCode.AppStruct
                     if (Dt.Rows.Count > 0)
                     {
                         DataRow Dr = Dt.Rows[0];
-                        CallalorId = AldaRaFun.FunToString(Dr["CallalorId"]);
-                        CallalorLb = AldaRaFun.FunToString(Dr["CallalorLb"]);
-                        CallalorMbm = AldaRaFun.FunToString(Dr["CallalorMbm"]);
-                        CallalorWyh = AldaRaFun.FunToString(Dr["CallalorWyh"]);
-                        CallalorWj = AldaRaFun.FunToString(Dr["CallalorWj"]);
-                        CallalorPl = AldaRaFun.FunToString(Dr["CallalorPl"]);
-                        CallalorSm = AldaRaFun.FunToString(Dr["CallalorSm"]);
-                        CallalorYn = AldaRaFun.FunToString(Dr["CallalorYn"]);
-                        CallalorLm = AldaRaFun.FunToString(Dr["CallalorLm"]);
-                        CallalorComment = AldaRaFun.FunToString(Dr["CallalorComment"]);
-                        CallalorSearch = AldaRaFun.FunToString(Dr["CallalorSearch"]);
-                        CallalorSpace = AldaRaFun.FunToString(Dr["CallalorSpace"]);
+                        CallalorId = AldaRaFun.AldaRaObjectToString(Dr["CallalorId"]);
+                        CallalorLb = AldaRaFun.AldaRaObjectToString(Dr["CallalorLb"]);
+                        CallalorMbm = AldaRaFun.AldaRaObjectToString(Dr["CallalorMbm"]);
+                        CallalorWyh = AldaRaFun.AldaRaObjectToString(Dr["CallalorWyh"]);
+                        CallalorWj = AldaRaFun.AldaRaObjectToString(Dr["CallalorWj"]);
+                        CallalorPl = AldaRaFun.AldaRaObjectToString(Dr["CallalorPl"]);
+                        CallalorSm = AldaRaFun.AldaRaObjectToString(Dr["CallalorSm"]);
+                        CallalorYn = AldaRaFun.AldaRaObjectToString(Dr["CallalorYn"]);
+                        CallalorLm = AldaRaFun.AldaRaObjectToString(Dr["CallalorLm"]);
+                        CallalorComment = AldaRaFun.AldaRaObjectToString(Dr["CallalorComment"]);
+                        CallalorSearch = AldaRaFun.AldaRaObjectToString(Dr["CallalorSearch"]);
+                        CallalorSpace = AldaRaFun.AldaRaObjectToString(Dr["CallalorSpace"]);
                     }
                 }
             }

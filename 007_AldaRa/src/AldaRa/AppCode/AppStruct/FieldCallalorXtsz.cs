@@ -51,7 +51,7 @@ namespace AldaRa.AppCode.AppStruct
             CallalorGwZk = "";
             CallalorWbz = "";
             // The query runs for any id, including zero or non-numeric input.
-            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetNum(id);
+            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
             using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
             {
                 // Each returned row overwrites the fields, so the last row read wins.
@@ -63,7 +63,7 @@ namespace AldaRa.AppCode.AppStruct
                     CallalorPl = Dr["CallalorPl"].ToString();
                     // This is the only field normalized to a number. A null or non-numeric value
                     // is stored as whatever FunGetNum returns, never as the raw text.
-                    CallalorSz = AldaRaFun.FunGetNum(Dr["CallalorSz"].ToString()).ToString();
+                    CallalorSz = AldaRaFun.AldaRaGetNum(Dr["CallalorSz"].ToString()).ToString();
                     CallalorYn = Dr["CallalorYn"].ToString();
                     CallalorMrYn = Dr["CallalorMrYn"].ToString();
                     CallalorZdYn = Dr["CallalorZdYn"].ToString();

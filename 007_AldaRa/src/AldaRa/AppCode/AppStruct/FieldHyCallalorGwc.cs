@@ -61,7 +61,7 @@ namespace AldaRa.AppCode.AppStruct
 			_CallalorSj = "";
 			
 			//----------安全过滤----------
-			int IntVarCallalorCp = AldaRaSub.AldaRaFun.FunGetNum(varCallalorCp);
+			int IntVarCallalorCp = AldaRaSub.AldaRaFun.AldaRaGetNum(varCallalorCp);
 			// The product id is reduced to a number before it goes into the SQL; only the account
 			// value has its quotes doubled.
 			varCallalorCp = IntVarCallalorCp.ToString();

@@ -159,7 +159,7 @@ namespace AldaRa.AppCode.AppSys
             if (BeltedorPtlx.Trim().Length == 0)
             {
                 // When no type is passed in, the "lx" request value is used instead.
-                BeltedorPtlx = AldaRaFun.FunRequest("lx");
+                BeltedorPtlx = AldaRaFun.AldaRaRequest("lx");
             }
             // CallalorGzptDh keeps the type that was requested, even though BeltedorPtlx may be
             // replaced below.
@@ -170,7 +170,7 @@ namespace AldaRa.AppCode.AppSys
 
                 // Without the parent category record, nothing more is loaded and the properties
                 // stay at their reset values.
-                if (AldaRaFun.FunGetNum(Bianhao) > 0)
+                if (AldaRaFun.AldaRaGetNum(Bianhao) > 0)
                 {
                     Strsql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " And CallalorYn='y' and CallalorMrYn='y'";
                     if (AldaRaData.CountCmd(Strsql) > 0)
@@ -189,7 +189,7 @@ namespace AldaRa.AppCode.AppSys
                     }
 
                     // The chosen type is stored in the session so later requests can read it.
-                    AldaRaFun.FunSetSesVal(BeltedorAllVar.SysGzptType, BeltedorPtlx);
+                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysGzptType, BeltedorPtlx);
 
                     Strsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " and CallalorDh='" + BeltedorPtlx.Replace("'", "''") + "' And CallalorYn='y' and CallalorMrYn='y' Order By CallalorPl Asc";
                     CallalorGzptMc = AldaRaData.GetFieldValue(Strsql, "CallalorMc");

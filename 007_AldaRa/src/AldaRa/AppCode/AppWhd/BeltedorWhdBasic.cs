@@ -36,7 +36,7 @@ namespace AldaRa.AppCode.AppWhd
 
             // The id is forced through FunGetNum before it is placed in the SQL, so the query text
             // only ever holds a number.
-            string Mysql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where Amid=" + AldaRaFun.FunGetNum(Amid);
+            string Mysql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where Amid=" + AldaRaFun.AldaRaGetNum(Amid);
             using (DataTable Dt = AldaRaData.GetDataTable(Mysql))
             {
                 // With no row, the user is sent back with a message, and FHdfb keeps whatever
@@ -44,66 +44,66 @@ namespace AldaRa.AppCode.AppWhd
                 if (Dt.Rows.Count > 0)
                 {
                     DataRow Dr = Dt.Rows[0];
-                    FHdfb.AmName = AldaRaFun.FunToString(Dr["AmName"]);
-                    FHdfb.AmBack = AldaRaFun.FunToString(Dr["AmBack"]);
-                    FHdfb.AmMusic = AldaRaFun.FunToString(Dr["AmMusic"]);
-                    FHdfb.AmPrizes = AldaRaFun.FunToString(Dr["AmPrizes"]);
-                    FHdfb.AmStr = AldaRaFun.FunToString(Dr["AmStr"]);
-                    FHdfb.AmEnd = AldaRaFun.FunToString(Dr["AmEnd"]);
-                    FHdfb.AmOutline = AldaRaFun.FunToString(Dr["AmOutline"]);
-                    FHdfb.AmDemo = AldaRaFun.FunToString(Dr["AmDemo"]);
-                    FHdfb.AmCode = AldaRaFun.FunToString(Dr["AmCode"]);
-                    FHdfb.AmMost = AldaRaFun.FunToString(Dr["AmMost"]);
-                    FHdfb.AmSigns = AldaRaFun.FunToString(Dr["AmSigns"]);
-                    FHdfb.AmOverman = AldaRaFun.FunToString(Dr["AmOverman"]);
-                    FHdfb.AmOverYn = AldaRaFun.FunToString(Dr["AmOverYn"]);
-                    FHdfb.AmState = AldaRaFun.FunToString(Dr["AmState"]);
-                    FHdfb.AmYn = AldaRaFun.FunToString(Dr["AmYn"]);
-                    FHdfb.AmTicket = AldaRaFun.FunToString(Dr["AmTicket"]);
-                    FHdfb.AmEwm = AldaRaFun.FunToString(Dr["AmEwm"]);
-                    FHdfb.AmIvalid = AldaRaFun.FunToString(Dr["AmIvalid"]);
-                    FHdfb.AmMainPic = AldaRaFun.FunToString(Dr["AmMainPic"]);
+                    FHdfb.AmName = AldaRaFun.AldaRaObjectToString(Dr["AmName"]);
+                    FHdfb.AmBack = AldaRaFun.AldaRaObjectToString(Dr["AmBack"]);
+                    FHdfb.AmMusic = AldaRaFun.AldaRaObjectToString(Dr["AmMusic"]);
+                    FHdfb.AmPrizes = AldaRaFun.AldaRaObjectToString(Dr["AmPrizes"]);
+                    FHdfb.AmStr = AldaRaFun.AldaRaObjectToString(Dr["AmStr"]);
+                    FHdfb.AmEnd = AldaRaFun.AldaRaObjectToString(Dr["AmEnd"]);
+                    FHdfb.AmOutline = AldaRaFun.AldaRaObjectToString(Dr["AmOutline"]);
+                    FHdfb.AmDemo = AldaRaFun.AldaRaObjectToString(Dr["AmDemo"]);
+                    FHdfb.AmCode = AldaRaFun.AldaRaObjectToString(Dr["AmCode"]);
+                    FHdfb.AmMost = AldaRaFun.AldaRaObjectToString(Dr["AmMost"]);
+                    FHdfb.AmSigns = AldaRaFun.AldaRaObjectToString(Dr["AmSigns"]);
+                    FHdfb.AmOverman = AldaRaFun.AldaRaObjectToString(Dr["AmOverman"]);
+                    FHdfb.AmOverYn = AldaRaFun.AldaRaObjectToString(Dr["AmOverYn"]);
+                    FHdfb.AmState = AldaRaFun.AldaRaObjectToString(Dr["AmState"]);
+                    FHdfb.AmYn = AldaRaFun.AldaRaObjectToString(Dr["AmYn"]);
+                    FHdfb.AmTicket = AldaRaFun.AldaRaObjectToString(Dr["AmTicket"]);
+                    FHdfb.AmEwm = AldaRaFun.AldaRaObjectToString(Dr["AmEwm"]);
+                    FHdfb.AmIvalid = AldaRaFun.AldaRaObjectToString(Dr["AmIvalid"]);
+                    FHdfb.AmMainPic = AldaRaFun.AldaRaObjectToString(Dr["AmMainPic"]);
                     //判断地址如果非http开头的则加上域名/换成绝对地址
                     if(!FHdfb.AmMainPic.Trim().ToLower().StartsWith("http://") && !FHdfb.AmMainPic.Trim().ToLower().StartsWith("https://"))
                     {
                         FHdfb.AmMainPic = VarRoot.CallalorSsMl + FHdfb.AmMainPic;
                     }
-                    FHdfb.AmWechatPic = AldaRaFun.FunToString(Dr["AmWechatPic"]);
+                    FHdfb.AmWechatPic = AldaRaFun.AldaRaObjectToString(Dr["AmWechatPic"]);
 
-                    FHdfb.AmInTicket = AldaRaFun.FunToString(Dr["AmInTicket"]);
-                    FHdfb.AmInEwm = AldaRaFun.FunToString(Dr["AmInEwm"]);
-                    FHdfb.AmInTime = AldaRaFun.FunToString(Dr["AmInTime"]);
-                    FHdfb.AmOutTicket = AldaRaFun.FunToString(Dr["AmOutTicket"]);
-                    FHdfb.AmOutEwm = AldaRaFun.FunToString(Dr["AmOutEwm"]);
-                    FHdfb.AmOutTime = AldaRaFun.FunToString(Dr["AmOutTime"]);
-                    FHdfb.AmLottery = AldaRaFun.FunToString(Dr["AmLottery"]);
-                    FHdfb.AmAddr = AldaRaFun.FunToString(Dr["AmAddr"]);
-                    FHdfb.AmLoc = AldaRaFun.FunToString(Dr["AmLoc"]);
+                    FHdfb.AmInTicket = AldaRaFun.AldaRaObjectToString(Dr["AmInTicket"]);
+                    FHdfb.AmInEwm = AldaRaFun.AldaRaObjectToString(Dr["AmInEwm"]);
+                    FHdfb.AmInTime = AldaRaFun.AldaRaObjectToString(Dr["AmInTime"]);
+                    FHdfb.AmOutTicket = AldaRaFun.AldaRaObjectToString(Dr["AmOutTicket"]);
+                    FHdfb.AmOutEwm = AldaRaFun.AldaRaObjectToString(Dr["AmOutEwm"]);
+                    FHdfb.AmOutTime = AldaRaFun.AldaRaObjectToString(Dr["AmOutTime"]);
+                    FHdfb.AmLottery = AldaRaFun.AldaRaObjectToString(Dr["AmLottery"]);
+                    FHdfb.AmAddr = AldaRaFun.AldaRaObjectToString(Dr["AmAddr"]);
+                    FHdfb.AmLoc = AldaRaFun.AldaRaObjectToString(Dr["AmLoc"]);
                     // The map link is built from AmLoc, AmName and AmAddr as they were just read,
                     // so those three must be filled before this line. The values are joined into
                     // the URL without any encoding.
                     FHdfb.AmQqMapUrl = "https://apis.map.qq.com/uri/v1/marker?marker=coord:" + FHdfb.AmLoc + ";title:" + FHdfb.AmName + ";addr:" + FHdfb.AmAddr + "&referer=myapp";
-                    FHdfb.AmMoney = AldaRaFun.FunToString(Dr["AmMoney"]);
-                    FHdfb.AmSignOver = AldaRaFun.FunToString(Dr["AmSignOver"]);
-                    FHdfb.AmType = AldaRaFun.FunToString(Dr["AmType"]);
-                    FHdfb.AmGiftYn = AldaRaFun.FunToString(Dr["AmGiftYn"]);
-                    FHdfb.AmGiftEwm = AldaRaFun.FunToString(Dr["AmGiftEwm"]);
-                    FHdfb.AmGiftTicket = AldaRaFun.FunToString(Dr["AmGiftTicket"]);
+                    FHdfb.AmMoney = AldaRaFun.AldaRaObjectToString(Dr["AmMoney"]);
+                    FHdfb.AmSignOver = AldaRaFun.AldaRaObjectToString(Dr["AmSignOver"]);
+                    FHdfb.AmType = AldaRaFun.AldaRaObjectToString(Dr["AmType"]);
+                    FHdfb.AmGiftYn = AldaRaFun.AldaRaObjectToString(Dr["AmGiftYn"]);
+                    FHdfb.AmGiftEwm = AldaRaFun.AldaRaObjectToString(Dr["AmGiftEwm"]);
+                    FHdfb.AmGiftTicket = AldaRaFun.AldaRaObjectToString(Dr["AmGiftTicket"]);
 
                     //以下是报名签到的开关
-                    FHdfb.AmStrIsSignUp = AldaRaFun.FunToString(Dr["AmStrIsSignUp"]);
-                    FHdfb.AmStrIsSignIn = AldaRaFun.FunToString(Dr["AmStrIsSignIn"]);
-                    FHdfb.AmIsSignIn = AldaRaFun.FunToString(Dr["AmIsSignIn"]);
-                    FHdfb.AmIsSignOut = AldaRaFun.FunToString(Dr["AmIsSignOut"]);
-                    FHdfb.AmIsLottery = AldaRaFun.FunToString(Dr["AmIsLottery"]);
-                    FHdfb.AmIsList = AldaRaFun.FunToString(Dr["AmIsList"]);
-                    FHdfb.AmSignInLoc = AldaRaFun.FunToString(Dr["AmSignInLoc"]);
-                    FHdfb.AmSignInLimit = AldaRaFun.FunToString(Dr["AmSignInLimit"]);
-                    FHdfb.AmSignInAddr = AldaRaFun.FunToString(Dr["AmSignInAddr"]);
-                    FHdfb.AmSignOutLoc = AldaRaFun.FunToString(Dr["AmSignOutLoc"]);
-                    FHdfb.AmSignOutLimit = AldaRaFun.FunToString(Dr["AmSignOutLimit"]);
-                    FHdfb.AmSignOutAddr = AldaRaFun.FunToString(Dr["AmSignOutAddr"]);
-                    FHdfb.AmSignField = AldaRaFun.FunToString(Dr["AmSignField"]);
+                    FHdfb.AmStrIsSignUp = AldaRaFun.AldaRaObjectToString(Dr["AmStrIsSignUp"]);
+                    FHdfb.AmStrIsSignIn = AldaRaFun.AldaRaObjectToString(Dr["AmStrIsSignIn"]);
+                    FHdfb.AmIsSignIn = AldaRaFun.AldaRaObjectToString(Dr["AmIsSignIn"]);
+                    FHdfb.AmIsSignOut = AldaRaFun.AldaRaObjectToString(Dr["AmIsSignOut"]);
+                    FHdfb.AmIsLottery = AldaRaFun.AldaRaObjectToString(Dr["AmIsLottery"]);
+                    FHdfb.AmIsList = AldaRaFun.AldaRaObjectToString(Dr["AmIsList"]);
+                    FHdfb.AmSignInLoc = AldaRaFun.AldaRaObjectToString(Dr["AmSignInLoc"]);
+                    FHdfb.AmSignInLimit = AldaRaFun.AldaRaObjectToString(Dr["AmSignInLimit"]);
+                    FHdfb.AmSignInAddr = AldaRaFun.AldaRaObjectToString(Dr["AmSignInAddr"]);
+                    FHdfb.AmSignOutLoc = AldaRaFun.AldaRaObjectToString(Dr["AmSignOutLoc"]);
+                    FHdfb.AmSignOutLimit = AldaRaFun.AldaRaObjectToString(Dr["AmSignOutLimit"]);
+                    FHdfb.AmSignOutAddr = AldaRaFun.AldaRaObjectToString(Dr["AmSignOutAddr"]);
+                    FHdfb.AmSignField = AldaRaFun.AldaRaObjectToString(Dr["AmSignField"]);
                 }
                 else
                 {
@@ -122,10 +122,10 @@ namespace AldaRa.AppCode.AppWhd
             string mysql = string.Empty;
             // Each event has its own sign-up table, named from the numeric event id. For example,
             // event 12 uses the prefix + "CallalorHdfb12Sign".
-            string ChatTable = BeltedorAllVar.SjkQz() + "CallalorHdfb" + AldaRaFun.FunGetNum(Amid) + "Sign";
+            string ChatTable = BeltedorAllVar.SjkQz() + "CallalorHdfb" + AldaRaFun.AldaRaGetNum(Amid) + "Sign";
             // Nothing is queried unless there is a positive AsId or a WeChat id longer than 8
             // characters. Otherwise FHdbm is left as it was.
-            if (AldaRaFun.FunGetNum(AsId) > 0 || Wxh.Trim().Length > 8)
+            if (AldaRaFun.AldaRaGetNum(AsId) > 0 || Wxh.Trim().Length > 8)
             {
                 mysql = "select * from " + ChatTable;
                 // The WeChat id takes priority over AsId when both are given. Single quotes are
@@ -134,9 +134,9 @@ namespace AldaRa.AppCode.AppWhd
                 {
                     mysql += " where WechatId='" + Wxh.Replace("'", "''") + "'";
                 }
-                else if (AldaRaFun.FunGetNum(AsId) > 0)
+                else if (AldaRaFun.AldaRaGetNum(AsId) > 0)
                 {
-                    mysql += " where AsId=" + AldaRaFun.FunGetNum(AsId);
+                    mysql += " where AsId=" + AldaRaFun.AldaRaGetNum(AsId);
                 }
                 using (DataTable CallalorTable = AldaRaData.GetDataTable(mysql))
                 {
@@ -145,29 +145,29 @@ namespace AldaRa.AppCode.AppWhd
                         DataRow Dr = CallalorTable.Rows[0];
                         // AsId is replaced with the stored value from the row, so FHdbm.AsId is
                         // correct even when the lookup was by WeChat id.
-                        AsId = AldaRaFun.FunToString(Dr["AsId"]);
-                        FHdbm.AsId = AldaRaFun.FunGetNum(AsId);
-                        FHdbm.WechatId = AldaRaFun.FunToString(Dr["WechatId"]);
-                        FHdbm.AsName = AldaRaFun.FunToString(Dr["AsName"]);
-                        FHdbm.AsHead = AldaRaFun.FunToString(Dr["AsHead"]);
-                        FHdbm.AsMobile = AldaRaFun.FunToString(Dr["AsMobile"]);
-                        FHdbm.AsPrize = AldaRaFun.FunToString(Dr["AsPrize"]);
-                        FHdbm.AsGetTime = AldaRaFun.FunToString(Dr["AsGetTime"]);
-                        FHdbm.AsAccTime = AldaRaFun.FunToString(Dr["AsAccTime"]);
-                        FHdbm.AsOverYn = AldaRaFun.FunToString(Dr["AsOverYn"]);
-                        FHdbm.AsSignOver = AldaRaFun.FunToString(Dr["AsSignOver"]);
-                        FHdbm.AmSignIn = AldaRaFun.FunToString(Dr["AmSignIn"]);
-                        FHdbm.AmSignInLoc = AldaRaFun.FunToString(Dr["AmSignInLoc"]);
-                        FHdbm.AmSignOut = AldaRaFun.FunToString(Dr["AmSignOut"]);
-                        FHdbm.AmSignOutLoc = AldaRaFun.FunToString(Dr["AmSignOutLoc"]);
-                        FHdbm.AmSignTime = AldaRaFun.FunToString(Dr["AmSignTime"]);
-                        FHdbm.AmSignLoc = AldaRaFun.FunToString(Dr["AmSignLoc"]);
-                        FHdbm.OrderId = AldaRaFun.FunToString(Dr["OrderId"]);
-                        FHdbm.AmGiftTime = AldaRaFun.FunToString(Dr["AmGiftTime"]);
-                        FHdbm.AmGiftLoc = AldaRaFun.FunToString(Dr["AmGiftLoc"]);
+                        AsId = AldaRaFun.AldaRaObjectToString(Dr["AsId"]);
+                        FHdbm.AsId = AldaRaFun.AldaRaGetNum(AsId);
+                        FHdbm.WechatId = AldaRaFun.AldaRaObjectToString(Dr["WechatId"]);
+                        FHdbm.AsName = AldaRaFun.AldaRaObjectToString(Dr["AsName"]);
+                        FHdbm.AsHead = AldaRaFun.AldaRaObjectToString(Dr["AsHead"]);
+                        FHdbm.AsMobile = AldaRaFun.AldaRaObjectToString(Dr["AsMobile"]);
+                        FHdbm.AsPrize = AldaRaFun.AldaRaObjectToString(Dr["AsPrize"]);
+                        FHdbm.AsGetTime = AldaRaFun.AldaRaObjectToString(Dr["AsGetTime"]);
+                        FHdbm.AsAccTime = AldaRaFun.AldaRaObjectToString(Dr["AsAccTime"]);
+                        FHdbm.AsOverYn = AldaRaFun.AldaRaObjectToString(Dr["AsOverYn"]);
+                        FHdbm.AsSignOver = AldaRaFun.AldaRaObjectToString(Dr["AsSignOver"]);
+                        FHdbm.AmSignIn = AldaRaFun.AldaRaObjectToString(Dr["AmSignIn"]);
+                        FHdbm.AmSignInLoc = AldaRaFun.AldaRaObjectToString(Dr["AmSignInLoc"]);
+                        FHdbm.AmSignOut = AldaRaFun.AldaRaObjectToString(Dr["AmSignOut"]);
+                        FHdbm.AmSignOutLoc = AldaRaFun.AldaRaObjectToString(Dr["AmSignOutLoc"]);
+                        FHdbm.AmSignTime = AldaRaFun.AldaRaObjectToString(Dr["AmSignTime"]);
+                        FHdbm.AmSignLoc = AldaRaFun.AldaRaObjectToString(Dr["AmSignLoc"]);
+                        FHdbm.OrderId = AldaRaFun.AldaRaObjectToString(Dr["OrderId"]);
+                        FHdbm.AmGiftTime = AldaRaFun.AldaRaObjectToString(Dr["AmGiftTime"]);
+                        FHdbm.AmGiftLoc = AldaRaFun.AldaRaObjectToString(Dr["AmGiftLoc"]);
 
-                        FHdbm.AsCompany = AldaRaFun.FunToString(Dr["AsCompany"]);
-                        FHdbm.AsCertificate = AldaRaFun.FunToString(Dr["AsCertificate"]);
+                        FHdbm.AsCompany = AldaRaFun.AldaRaObjectToString(Dr["AsCompany"]);
+                        FHdbm.AsCertificate = AldaRaFun.AldaRaObjectToString(Dr["AsCertificate"]);
                     }
                     else
                     {

@@ -20,10 +20,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string href = BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.BeltedorVarZblm + "=" + CallalorDalvobex;
 
             //类型
-            String BeltedorLx = AldaRaFun.FunRequest("BeltedorLx");
+            String BeltedorLx = AldaRaFun.AldaRaRequest("BeltedorLx");
 
 
-            if (AldaRaFun.FunGetNum(BeltedorLx) < 1)
+            if (AldaRaFun.AldaRaGetNum(BeltedorLx) < 1)
             {
                 funout = HdhStruct.AdminRightTop("大屏幕活动管理中心");
                 funout += HdhStruct.AdminRightL();
@@ -38,7 +38,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             }
             else
             {
-                int BeltedorLx_Num = AldaRaFun.FunGetNum(BeltedorLx);
+                int BeltedorLx_Num = AldaRaFun.AldaRaGetNum(BeltedorLx);
 
                 // Only sign-in draws have a page. Any other positive type returns an empty string.
                 if(BeltedorLx_Num== (int)BeltedorEnumMenu.BeltedorDrawType.签到抽奖)

@@ -35,12 +35,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
             int PageSize = 20;                                              //单页记录数
 
             //活动状态
-            string WxActiveState = BeltedorFun.FunRequest("WxActiveState");      //活动状态
-            string ActiveName = BeltedorFun.FunRequest("ActiveName");           //活动名称
-            string BeltedorLx = BeltedorFun.FunRequest("BeltedorLx");                      //类型值
-            string BeltedorFs = BeltedorFun.FunRequest("BeltedorFs");                      //方式
-            string BeltedorMk = BeltedorFun.FunRequest("BeltedorMk");                      //模块值
-            string Tstd = "抽奖活动>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawType), BeltedorFun.FunGetNum(BeltedorLx));
+            string WxActiveState = BeltedorFun.AldaRaRequest("WxActiveState");      //活动状态
+            string ActiveName = BeltedorFun.AldaRaRequest("ActiveName");           //活动名称
+            string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");                      //类型值
+            string BeltedorFs = BeltedorFun.AldaRaRequest("BeltedorFs");                      //方式
+            string BeltedorMk = BeltedorFun.AldaRaRequest("BeltedorMk");                      //模块值
+            string Tstd = "抽奖活动>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawType), BeltedorFun.AldaRaGetNum(BeltedorLx));
 
             string FinUrl = BeltedorHref;
             string[] ActiveSelected = new string[] { "an", "an" };
@@ -54,21 +54,21 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     break;
             }
 
-            if (BeltedorFun.FunGetNum(BeltedorFs) > 0)
+            if (BeltedorFun.AldaRaGetNum(BeltedorFs) > 0)
             {
-                AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+                AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
 
                 switch (BeltedorFs)
                 {
                     case "1"://二维码
-                        string CodeID = BeltedorFun.FunRequest("CodeID");
+                        string CodeID = BeltedorFun.AldaRaRequest("CodeID");
                         BeltedorPt += _GetQRcode(AmId, CodeID);
                         break;
                     case "2"://删除活动
                         _DelActive(AmId);
                         break;
                     case "3"://定点签到的二维码
-                        string ApOrder = BeltedorFun.FunRequest("ApOrder");
+                        string ApOrder = BeltedorFun.AldaRaRequest("ApOrder");
                         BeltedorPt += _GetQRcodePoint(AmId, ApOrder);
                         break;
                     case "4"://启用或者禁用
@@ -90,19 +90,19 @@ namespace AldaRa.AppCode.BeltedorAdmin
             switch (BeltedorFs)
             {
                 case "kry"://参与人员
-                    string Cylx = BeltedorFun.FunRequest("Cylx");
+                    string Cylx = BeltedorFun.AldaRaRequest("Cylx");
                     if (Cylx == "sc")
                     {//删除参与人员
-                        string ScId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("ScId")).ToString();
+                        string ScId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("ScId")).ToString();
                         SqlStr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign where AsId=" + ScId;
                         AldaRaData.ExecuteCmd(SqlStr);
                         BeltedorFun.FunTsxxNodo("删除成功！");
                     }
-                    AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
-                    string strPrize = BeltedorFun.FunRequest("strPrize");
-                    string strState = BeltedorFun.FunRequest("strState");
-                    string FindName = BeltedorFun.FunRequest("FindName");
-                    string AcMoney = BeltedorFun.FunRequest("AcMoney");
+                    AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
+                    string strPrize = BeltedorFun.AldaRaRequest("strPrize");
+                    string strState = BeltedorFun.AldaRaRequest("strState");
+                    string FindName = BeltedorFun.AldaRaRequest("FindName");
+                    string AcMoney = BeltedorFun.AldaRaRequest("AcMoney");
                     BeltedorPt += HdhStruct.AdminRightR();
                     BeltedorPt += HdhStruct.AdminRightFot();
                     BeltedorPt += HdhStruct.AdminRightTop("");
@@ -113,12 +113,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorPt += _SignActives(AmId, strPrize, strState, FindName, AcMoney);
                     break;
                 case "str"://开始活动
-                    AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+                    AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
                     _StratActive(AmId, BeltedorHref);
                     break;
                 case "qdd"://签到点设置
                     BeltedorHref += "&BeltedorFs=" + BeltedorFs;
-                    AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+                    AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
 
                     if (BeltedorMk == "sok")
                     {//执行
@@ -131,7 +131,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     break;
                 case "jsz"://奖数设置
                     BeltedorHref += "&BeltedorFs=" + BeltedorFs;
-                    AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+                    AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
 
                     if (BeltedorMk == "sok")
                     {
@@ -146,7 +146,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorPt += SignDrawAok(CallalorDalvobex, BeltedorFs, BeltedorHref, "0");
                     break;
                 case "add":
-                    AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+                    AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
                     BeltedorPt += SignDrawAdd(CallalorDalvobex, BeltedorFs, BeltedorHref, AmId);
                     break;
                 default:
@@ -157,7 +157,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     PageCount = 1;                                              //总页数
                     RecordCount = 1;                                            //总记录数
                     PageSize = 20;                                              //单页记录数
-                    PageNow = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("PageNow"));
+                    PageNow = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("PageNow"));
                     if (PageNow == 0) { PageNow = 1; }
 
                     #endregion
@@ -165,7 +165,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                     if (!string.IsNullOrEmpty(WxActiveState))
                     {
-                        WHereSql += " and AmState=" + BeltedorFun.FunGetNum(WxActiveState);
+                        WHereSql += " and AmState=" + BeltedorFun.AldaRaGetNum(WxActiveState);
                         FinUrl += "&WxActiveState=" + WxActiveState;
                     }
                     if (!string.IsNullOrEmpty(ActiveName))
@@ -215,7 +215,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             var AmSignOver = DR["AmSignOver"].ToString(); //报名截止日期
                             var AmYn = DR["AmYn"].ToString(); //是否启用
                             var AmState = DR["AmState"].ToString(); //活动状态
-                            var AmSigns = BeltedorFun.FunGetNum(DR["AmSigns"].ToString()).ToString(); //定点签到次数
+                            var AmSigns = BeltedorFun.AldaRaGetNum(DR["AmSigns"].ToString()).ToString(); //定点签到次数
                             var AmLottery = DR["AmLottery"].ToString(); //开始抽奖
                             var AmMoney = DR["AmMoney"].ToString(); //报名费
                             var AmWechatPic = "../" + DR["AmWechatPic"].ToString(); //公众号主图
@@ -236,17 +236,17 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorPt += "<img src=\"" + AmMainPic + "\" style=\"float:left;width:75px;height:120px;\" />";
                             BeltedorPt += "<div style=\"float:right;width:220px;\">";
                             BeltedorPt += "<b>报名截止：</b>&nbsp;&nbsp;" + AmSignOver + "<br>";
-                            BeltedorPt += "<b>是否启用：</b>" + Enum.GetName(typeof(AldaRaEnum.YesNo), BeltedorFun.FunGetNum(AmYn)) + "<br>";
+                            BeltedorPt += "<b>是否启用：</b>" + Enum.GetName(typeof(AldaRaEnum.YesNo), BeltedorFun.AldaRaGetNum(AmYn)) + "<br>";
                             if (AmYn == "1")
                             {
-                                BeltedorPt += "<b>活动状态：</b>&nbsp;&nbsp;" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.FunGetNum(AmState)) + "<br>";
-                                if (BeltedorFun.FunGetNum(AmSigns) > 0)
+                                BeltedorPt += "<b>活动状态：</b>&nbsp;&nbsp;" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(AmState)) + "<br>";
+                                if (BeltedorFun.AldaRaGetNum(AmSigns) > 0)
                                 {
                                     BeltedorPt += "<b>定点签到：</b>&nbsp;&nbsp;" + AmSigns + "次<br>";
                                 }
-                                if (BeltedorFun.FunGetNum(AmIsLottery) == 1)
+                                if (BeltedorFun.AldaRaGetNum(AmIsLottery) == 1)
                                 {
-                                    BeltedorPt += "<b>抽奖状态：</b>&nbsp;&nbsp;" + Enum.GetName(typeof(BeltedorEnumMenu.ActiveAmLottery), BeltedorFun.FunGetNum(AmLottery)) + "<br>";
+                                    BeltedorPt += "<b>抽奖状态：</b>&nbsp;&nbsp;" + Enum.GetName(typeof(BeltedorEnumMenu.ActiveAmLottery), BeltedorFun.AldaRaGetNum(AmLottery)) + "<br>";
                                 }
                                 if (BeltedorFun.FunGetFloat(AmMoney) > 0)
                                 {
@@ -269,12 +269,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                             BeltedorPt += "<a class=\"xan\" onclick=\"OnSignCode(" + AmId + ",'1')\">报名码 </a>";
 
-                            if (BeltedorFun.FunGetNum(AmIsSignIn) == 1)
+                            if (BeltedorFun.AldaRaGetNum(AmIsSignIn) == 1)
                             {
                                 BeltedorPt += "<a class=\"xan\" onclick=\"OnSignCode(" + AmId + ",'2')\">签到码 </a>";
                             }
 
-                            if (BeltedorFun.FunGetNum(AmIsSignOut) == 1)
+                            if (BeltedorFun.AldaRaGetNum(AmIsSignOut) == 1)
                             {
                                 BeltedorPt += "<a class=\"xan\" onclick=\"OnSignCode(" + AmId + ",'3')\">签退码 </a>";
                             }
@@ -283,7 +283,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorPt += "<a class=\"xan\" onclick=\"OnDelActive(" + AmId + ",'1')\">删  除 </a>";
                             BeltedorPt += "<a class=\"xan\" onclick=\"OnSetPrize(" + AmId + ",'1')\">奖项设置 </a>";
 
-                            if (BeltedorFun.FunGetNum(AmSigns) > 0)
+                            if (BeltedorFun.AldaRaGetNum(AmSigns) > 0)
                             {
                                 BeltedorPt += "<a class=\"xan\" onclick=\"OnSignPoint(" + AmId + ",'1')\">签到设置 </a>";
                             }
@@ -563,10 +563,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         AmIsList = DR["AmIsList"].ToString(); //前台显示参与人
                         AmSignInAddr = DR["AmSignInAddr"].ToString(); //签到位置
                         AmSignInLoc = DR["AmSignInLoc"].ToString(); //签到坐标
-                        AmSignInLimit = BeltedorFun.FunGetNum(DR["AmSignInLimit"].ToString()).ToString(); //签到范围
+                        AmSignInLimit = BeltedorFun.AldaRaGetNum(DR["AmSignInLimit"].ToString()).ToString(); //签到范围
                         AmSignOutAddr = DR["AmSignOutAddr"].ToString(); //签退位置
                         AmSignOutLoc = DR["AmSignOutLoc"].ToString(); //签退坐标
-                        AmSignOutLimit = BeltedorFun.FunGetNum(DR["AmSignOutLimit"].ToString()).ToString(); //签退范围
+                        AmSignOutLimit = BeltedorFun.AldaRaGetNum(DR["AmSignOutLimit"].ToString()).ToString(); //签退范围
                         AmSignField = DR["AmSignField"].ToString(); //报名要录入的字段
                     }
                 }
@@ -753,7 +753,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*是否启用：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmYn) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmYn) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmYn"" id=""AmYnB"" checked=""checked"" value=""1"">是
@@ -770,7 +770,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*签到礼品：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmGiftYn) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmGiftYn) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmGiftYn"" id=""AmGiftYnB"" checked=""checked"" value=""1"">是
@@ -787,7 +787,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*活动开始后允许报名：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmStrIsSignUp) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmStrIsSignUp) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmStrIsSignUp"" id=""AmStrIsSignUpB"" checked=""checked"" value=""1"">是
@@ -804,7 +804,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*活动开始后允许签到：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmStrIsSignIn) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmStrIsSignIn) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmStrIsSignIn"" id=""AmStrIsSignInB"" checked=""checked"" value=""1"">是
@@ -821,7 +821,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*活动是否要签到：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmIsSignIn) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmIsSignIn) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmIsSignIn"" id=""AmIsSignInB"" checked=""checked"" value=""1"">是
@@ -839,7 +839,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*活动是否要签退：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmIsSignOut) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmIsSignOut) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmIsSignOut"" id=""AmIsSignOutB"" checked=""checked"" value=""1"">是
@@ -856,7 +856,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"">*活动是否开启抽奖：</td><td align=""left"">
             ";
-            if (BeltedorFun.FunGetNum(AmIsLottery) == 1)
+            if (BeltedorFun.AldaRaGetNum(AmIsLottery) == 1)
             {
                 BeltedorPt += @"
                 <input type=""radio"" name=""AmIsLottery"" id=""AmIsLotteryB"" checked=""checked"" value=""1"">是
@@ -1193,59 +1193,59 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string AmSignField = ""; //报名要录入的字段
             #region 读取信息
             string isType = "0";
-            AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();
+            AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();
             if (AmId != "0")
             {
                 isType = "1";
             }
 
-            AmName = BeltedorFun.FunRequest("AmName").Replace("'", "''");//活动名称
-            AmMusic = BeltedorFun.FunRequest("AmMusic").Replace("'", "''");//活动背景音乐
-            AmPrizes = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmPrizes")).ToString();//奖数
-            AmStr = Convert.ToDateTime(BeltedorFun.FunRequest("AmStr")).ToString("yyyy-MM-dd HH:mm");//活动时间起
-            AmEnd = Convert.ToDateTime(BeltedorFun.FunRequest("AmEnd")).ToString("yyyy-MM-dd HH:mm"); //活动时间止
-            AmOutline = System.Web.HttpContext.Current.Server.HtmlEncode(BeltedorFun.FunRequest("AmOutline"));//activeSummary
-            AmDemo = BeltedorFun.FunRequest("AmDemo").Replace("'", "''");//活动介绍
+            AmName = BeltedorFun.AldaRaRequest("AmName").Replace("'", "''");//活动名称
+            AmMusic = BeltedorFun.AldaRaRequest("AmMusic").Replace("'", "''");//活动背景音乐
+            AmPrizes = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmPrizes")).ToString();//奖数
+            AmStr = Convert.ToDateTime(BeltedorFun.AldaRaRequest("AmStr")).ToString("yyyy-MM-dd HH:mm");//活动时间起
+            AmEnd = Convert.ToDateTime(BeltedorFun.AldaRaRequest("AmEnd")).ToString("yyyy-MM-dd HH:mm"); //活动时间止
+            AmOutline = System.Web.HttpContext.Current.Server.HtmlEncode(BeltedorFun.AldaRaRequest("AmOutline"));//activeSummary
+            AmDemo = BeltedorFun.AldaRaRequest("AmDemo").Replace("'", "''");//活动介绍
             if (AmDemo == "")
             {
                 BeltedorFun.FunHistoryBack("活动介绍不能为空");
             }
-            AmMost = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmMost")).ToString();//人数限制
+            AmMost = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmMost")).ToString();//人数限制
             if (AmMost == "1")//限制人数
             {
-                AmMost = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmMostxz")).ToString();//限制的人数
+                AmMost = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmMostxz")).ToString();//限制的人数
             }
-            AmSigns = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmSigns")).ToString();//签到次数
-            AmOverman = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmOverman")).ToString();//是否允许超员
+            AmSigns = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmSigns")).ToString();//签到次数
+            AmOverman = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmOverman")).ToString();//是否允许超员
             if (AmOverman != "1")
             {
                 AmOverman = "2";
             }
 
-            AmOverYn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmOverYn")).ToString();//允许超员抽奖
-            AmState = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmState")).ToString();//活动状态
+            AmOverYn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmOverYn")).ToString();//允许超员抽奖
+            AmState = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmState")).ToString();//活动状态
 
-            AmYn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmYn")).ToString();//是否启用
-            AmAddr = BeltedorFun.FunRequest("AmAddr").Replace("'", "''");//地址
-            AmLoc = BeltedorFun.FunRequest("AmLoc").Replace("'", "''");//坐标
-            Amsignover = Convert.ToDateTime(BeltedorFun.FunRequest("Amsignover")).ToString("yyyy-MM-dd HH:mm");// //报名截止日期
-            amMoney = BeltedorFun.FunGetFloat(BeltedorFun.FunRequest("amMoney")).ToString();//报名费
+            AmYn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmYn")).ToString();//是否启用
+            AmAddr = BeltedorFun.AldaRaRequest("AmAddr").Replace("'", "''");//地址
+            AmLoc = BeltedorFun.AldaRaRequest("AmLoc").Replace("'", "''");//坐标
+            Amsignover = Convert.ToDateTime(BeltedorFun.AldaRaRequest("Amsignover")).ToString("yyyy-MM-dd HH:mm");// //报名截止日期
+            amMoney = BeltedorFun.FunGetFloat(BeltedorFun.AldaRaRequest("amMoney")).ToString();//报名费
 
-            AmStrIsSignUp = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmStrIsSignUp")).ToString();//活动开始后允许报名
-            AmStrIsSignIn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmStrIsSignIn")).ToString();//活动开始后允许签到
-            AmIsSignIn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmIsSignIn")).ToString();//活动是否要签到
-            AmIsSignOut = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmIsSignOut")).ToString();//活动是否要签退
-            AmGiftYn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmGiftYn")).ToString();//签到礼品
-            AmIsLottery = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmIsLottery")).ToString();//活动是否开启抽奖
+            AmStrIsSignUp = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmStrIsSignUp")).ToString();//活动开始后允许报名
+            AmStrIsSignIn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmStrIsSignIn")).ToString();//活动开始后允许签到
+            AmIsSignIn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsSignIn")).ToString();//活动是否要签到
+            AmIsSignOut = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsSignOut")).ToString();//活动是否要签退
+            AmGiftYn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmGiftYn")).ToString();//签到礼品
+            AmIsLottery = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsLottery")).ToString();//活动是否开启抽奖
 
-            AmIsList = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmIsList")).ToString();//前台显示参与人
-            AmSignInAddr = BeltedorFun.FunRequest("AmSignInAddr").Replace("'", "''");//签到位置
-            AmSignInLoc = BeltedorFun.FunRequest("AmSignInLoc").Replace("'", "''");//签到坐标
-            AmSignInLimit = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmSignInLimit")).ToString();//签到范围
-            AmSignOutAddr = BeltedorFun.FunRequest("AmSignOutAddr").Replace("'", "''");//签退位置
-            AmSignOutLoc = BeltedorFun.FunRequest("AmSignOutLoc").Replace("'", "''");//签退坐标
-            AmSignOutLimit = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmSignOutLimit")).ToString();//签退范围
-            AmSignField = "|" + BeltedorFun.FunRequest("AmSignField").Replace(",", "|").Replace("'", "''") + "|";//报名要录入的字段
+            AmIsList = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsList")).ToString();//前台显示参与人
+            AmSignInAddr = BeltedorFun.AldaRaRequest("AmSignInAddr").Replace("'", "''");//签到位置
+            AmSignInLoc = BeltedorFun.AldaRaRequest("AmSignInLoc").Replace("'", "''");//签到坐标
+            AmSignInLimit = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmSignInLimit")).ToString();//签到范围
+            AmSignOutAddr = BeltedorFun.AldaRaRequest("AmSignOutAddr").Replace("'", "''");//签退位置
+            AmSignOutLoc = BeltedorFun.AldaRaRequest("AmSignOutLoc").Replace("'", "''");//签退坐标
+            AmSignOutLimit = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmSignOutLimit")).ToString();//签退范围
+            AmSignField = "|" + BeltedorFun.AldaRaRequest("AmSignField").Replace(",", "|").Replace("'", "''") + "|";//报名要录入的字段
             if (AmSignField.Trim().Length > 200)
             {
                 BeltedorFun.FunHistoryBack("报名必填字段超过200个字符！");
@@ -1330,8 +1330,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                 /*检测定点签到预留空间重新预留*/
                 Sqlstr = "select AmSigns from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
-                int RuleSigns = BeltedorFun.FunGetNum(AldaRaData.GetFieldValue(Sqlstr, "AmSigns"));
-                if (BeltedorFun.FunGetNum(AmSigns) != RuleSigns)
+                int RuleSigns = BeltedorFun.AldaRaGetNum(AldaRaData.GetFieldValue(Sqlstr, "AmSigns"));
+                if (BeltedorFun.AldaRaGetNum(AmSigns) != RuleSigns)
                 {
                     Sqlstr = " delete from " + BeltedorAllVar.SjkQz() + "CallalorHdfb" + AmId + "SignPoint";
                     SqlList.Add(Sqlstr);
@@ -1387,10 +1387,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                 }
 
-                AmStrIsSignUp = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmStrIsSignUp")).ToString();//活动开始后允许报名
-                AmStrIsSignIn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmStrIsSignIn")).ToString();//活动开始后允许签到
-                AmIsSignIn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmIsSignIn")).ToString();//活动是否要签到
-                AmGiftYn = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmGiftYn")).ToString();//签到礼品
+                AmStrIsSignUp = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmStrIsSignUp")).ToString();//活动开始后允许报名
+                AmStrIsSignIn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmStrIsSignIn")).ToString();//活动开始后允许签到
+                AmIsSignIn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsSignIn")).ToString();//活动是否要签到
+                AmGiftYn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmGiftYn")).ToString();//签到礼品
 
                 Sqlstr = " insert into " + BeltedorAllVar.SjkQz() + "CallalorHdfb(AmName,AmBack,AmMusic,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn";
                 Sqlstr += @"
@@ -1411,7 +1411,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 if (GetSet.AldaRaDataType == "2")
                 {//
                     Sqlstr = "select (max(AmId)) as TopId from " + BeltedorAllVar.SjkQz() + "CallalorHdfb";
-                    AmId2 = BeltedorFun.FunGetNum(AldaRaData.GetFieldValue(Sqlstr, "TopId"));
+                    AmId2 = BeltedorFun.AldaRaGetNum(AldaRaData.GetFieldValue(Sqlstr, "TopId"));
                     BeltedorFun.FunTsxx("添加活动成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1");
                 }
                 else
@@ -1439,8 +1439,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public string getImgURL(string Url, string ConumName)
         {
             string Returnvalue = "";
-            string BeltedorTpwj = BeltedorFun.FunGetAppVar("UpWj_Tpwj");
-            string spFilePath = BeltedorFun.FunGetAppVar("UpWj_Sczml") + BeltedorFun.FunGetAppVar("UpWj_Tpml");//我们在上传图片时，文件夹的路径;
+            string BeltedorTpwj = BeltedorFun.AldaRaAppVarGet("UpWj_Tpwj");
+            string spFilePath = BeltedorFun.AldaRaAppVarGet("UpWj_Sczml") + BeltedorFun.AldaRaAppVarGet("UpWj_Tpml");//我们在上传图片时，文件夹的路径;
             float maxFileSize = BeltedorUpWj.UpWj_Tpdx;
             Returnvalue = BeltedorUpFile.upfileadd(ConumName, spFilePath, BeltedorTpwj, maxFileSize);
             return Returnvalue;
@@ -1467,7 +1467,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             {
                 TimeDtabl = "getdate()";
             }
-            if (BeltedorFun.FunGetNum(WAmId) > 0)
+            if (BeltedorFun.AldaRaGetNum(WAmId) > 0)
             {
                 TableName = "CallalorHdfb" + WAmId + "Sign";
                 if (!AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
@@ -1509,7 +1509,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         {
             string SqlStr1 = string.Empty;
             string TableName = string.Empty;//表名
-            if (BeltedorFun.FunGetNum(WAmId) > 0)
+            if (BeltedorFun.AldaRaGetNum(WAmId) > 0)
             {
                 TableName = "CallalorHdfbSign";
                 if (AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
@@ -1655,10 +1655,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string GzptType = BeltedorFun.FunGetSesVal(BeltedorAllVar.SysGzptType);
             if (AmId.Trim().Length == 0 || ApOrder.Trim().Length == 0)
             {
-                BeltedorGetSub.CallalorOver("参数错误！");
+                AldaRaFun.AldaRaOver("参数错误！");
                 return null;
             }
-            ApOrder = BeltedorFun.FunGetNum(ApOrder).ToString();
+            ApOrder = BeltedorFun.AldaRaGetNum(ApOrder).ToString();
             YnSql = "";
             FieldName = "ApCode";
             YnWherer = " and ApInvalid > " + TimeDtabl;
@@ -1700,7 +1700,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             DataTable DT = AldaRaData.GetDataTable(SqlStr);
             if (DT.Rows.Count == 0)
             {
-                BeltedorGetSub.CallalorOver(SqlStr);
+                AldaRaFun.AldaRaOver(SqlStr);
             }
 
             string imgUrl = DT.Rows[0]["AmBack"].ToString();
@@ -1721,11 +1721,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             if (tkz >= 1)
             {
-                BeltedorGetSub.CallalorOver("1");
+                AldaRaFun.AldaRaOver("1");
             }
             else
             {
-                BeltedorGetSub.CallalorOver("0");
+                AldaRaFun.AldaRaOver("0");
             }
         }
 
@@ -1735,16 +1735,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string QArgument = "";
             string BeltedorPt = "";
 
-            string CallalorDalvobex = BeltedorFun.FunRequest("CallalorDalvobex");
-            string BeltedorLx = BeltedorFun.FunRequest("BeltedorLx");
-            string BeltedorFs = BeltedorFun.FunRequest("BeltedorFs");
+            string CallalorDalvobex = BeltedorFun.AldaRaRequest("CallalorDalvobex");
+            string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");
+            string BeltedorFs = BeltedorFun.AldaRaRequest("BeltedorFs");
 
             QArgument = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
             DataTable DT = AldaRaData.GetDataTable(QArgument);
 
             #region 第一部分 活动基本信息
 
-            int APeizeLen = BeltedorFun.FunGetNum(DT.Rows[0]["AmPrizes"].ToString()); //奖数
+            int APeizeLen = BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmPrizes"].ToString()); //奖数
             #endregion
 
             #region 活动奖项信息
@@ -1757,9 +1757,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动名称</td>
                             <td>" + DT.Rows[0]["AmName"] + @"</td>
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动状态</td>
-                            <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.FunGetNum(DT.Rows[0]["AmState"].ToString())) + @" </td>
+                            <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmState"].ToString())) + @" </td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否启用</td>
-                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(DT.Rows[0]["AmYn"].ToString())) + @"</td>
+                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmYn"].ToString())) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">奖别等级数</td>
@@ -1779,9 +1779,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
             BeltedorPt += @"</tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否允许超员</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(DT.Rows[0]["AmOverman"].ToString())) + @"</td>
+                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverman"].ToString())) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">允许超员抽奖</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(DT.Rows[0]["AmOverYn"].ToString())) + @"</td>
+                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverYn"].ToString())) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">开始日期</td>
@@ -1926,9 +1926,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
         private void _AddPrize()
         {
             BeltedorAdminMain.AdminIsDemo();
-            int PeizeN = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("peize"));  //单页显示奖数
+            int PeizeN = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("peize"));  //单页显示奖数
             string strSQL = "";
-            string AmId = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmId")).ToString();   //活动ID
+            string AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();   //活动ID
             int RecordCount = 0;                                        //增加记录数
             string strPeizeID = "";                                     //奖项ID
             string PostPeizeName = "";                                  //奖项名称
@@ -1947,19 +1947,19 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 Peize.ArLevel = i;
 
                 PostPeizeName = "PeizeName_" + strPeizeID;
-                Peize.ArName = BeltedorFun.FunRequest(PostPeizeName).Replace("'", "''");
+                Peize.ArName = BeltedorFun.AldaRaRequest(PostPeizeName).Replace("'", "''");
 
                 PostPeizeCount = "PeizeCount_" + strPeizeID;
-                Peize.ArCount = BeltedorFun.FunGetNum(BeltedorFun.FunRequest(PostPeizeCount));
+                Peize.ArCount = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest(PostPeizeCount));
 
                 PostPeizeConten = "PeizeConten_" + strPeizeID;
-                Peize.ArExplain = BeltedorFun.FunRequest(PostPeizeConten).Replace("'", "''");
+                Peize.ArExplain = BeltedorFun.AldaRaRequest(PostPeizeConten).Replace("'", "''");
 
                 PostPeizeUnit = "PeizeUnit_" + strPeizeID;
-                Peize.ArUnit = BeltedorFun.FunRequest(PostPeizeUnit).Replace("'", "''");
+                Peize.ArUnit = BeltedorFun.AldaRaRequest(PostPeizeUnit).Replace("'", "''");
 
                 PostPeizeLevelName = "PeizeLevelName_" + strPeizeID;
-                Peize.ArLevelName = BeltedorFun.FunRequest(PostPeizeLevelName).Replace("'", "''");
+                Peize.ArLevelName = BeltedorFun.AldaRaRequest(PostPeizeLevelName).Replace("'", "''");
                 ListPeize.Add(Peize);
             }
             #endregion
@@ -2002,9 +2002,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
         /// <returns></returns>
         public string _SetPoint(string Amid = "", string BeltedorHref = "")
         {
-            string CallalorDalvobex = BeltedorFun.FunRequest("CallalorDalvobex");
-            string BeltedorLx = BeltedorFun.FunRequest("BeltedorLx");
-            string BeltedorFs = BeltedorFun.FunRequest("BeltedorFs");
+            string CallalorDalvobex = BeltedorFun.AldaRaRequest("CallalorDalvobex");
+            string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");
+            string BeltedorFs = BeltedorFun.AldaRaRequest("BeltedorFs");
             string strSQL = "";
             string AmId = "";                                     //活动ID
             int AmSigns = 0;                                      //签到数
@@ -2012,7 +2012,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             strSQL = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + Amid;
             DataTable DT_Wx = AldaRaData.GetDataTable(strSQL);
             AmId = DT_Wx.Rows[0]["AmId"].ToString();
-            AmSigns = BeltedorFun.FunGetNum(DT_Wx.Rows[0]["AmSigns"].ToString()); //签到数
+            AmSigns = BeltedorFun.AldaRaGetNum(DT_Wx.Rows[0]["AmSigns"].ToString()); //签到数
             string AmName = DT_Wx.Rows[0]["AmName"].ToString();
             string AmState = DT_Wx.Rows[0]["AmState"].ToString();
             string AmYn = DT_Wx.Rows[0]["AmYn"].ToString();
@@ -2037,9 +2037,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动名称</td>
                             <td>" + AmName + @"</td>
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动状态</td>
-                            <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.FunGetNum(AmState)) + @"</td>
+                            <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(AmState)) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否启用</td>
-                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(AmYn)) + @"</td>
+                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmYn)) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">奖别等级数</td>
@@ -2059,9 +2059,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
             BeltedorPt += @"</tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否允许超员</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(AmOverman)) + @"</td>
+                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverman)) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">允许超员抽奖</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.FunGetNum(AmOverYn)) + @"</td>
+                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverYn)) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">开始日期</td>
@@ -2238,8 +2238,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
         {
             BeltedorAdminMain.AdminIsDemo();
             int RecordCount = 0;                                         //增加记录数
-            int AmSigns = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("AmSigns"));//签到数
-            string AmId = BeltedorFun.FunRequest("AmId");                     //活动ID
+            int AmSigns = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmSigns"));//签到数
+            string AmId = BeltedorFun.AldaRaRequest("AmId");                     //活动ID
 
             string strSQL = "";
             string strSignsOrd = "";                              //签到顺序
@@ -2252,7 +2252,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             {
                 BeltedorFun.FunTsxx("会话已过期，请重新登录。", "login.aspx");
             }
-            AmId = BeltedorFun.FunGetNum(AmId).ToString();
+            AmId = BeltedorFun.AldaRaGetNum(AmId).ToString();
             try
             {
                 strSQL = "delete from  " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + AmId;
@@ -2261,10 +2261,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 for (int i = 1; i <= AmSigns; i++)
                 {
                     str = i.ToString();
-                    strSignsOrd = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("SignsOrd_" + str)).ToString();
-                    strApAddr = BeltedorFun.FunRequest("ApAddr_" + str).Replace("'", "''");
-                    strApPoint = BeltedorFun.FunRequest("ApPoint_" + str).Replace("'", "''");
-                    strSignsLimit = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("SignsLimit_" + str)).ToString();
+                    strSignsOrd = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("SignsOrd_" + str)).ToString();
+                    strApAddr = BeltedorFun.AldaRaRequest("ApAddr_" + str).Replace("'", "''");
+                    strApPoint = BeltedorFun.AldaRaRequest("ApPoint_" + str).Replace("'", "''");
+                    strSignsLimit = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("SignsLimit_" + str)).ToString();
 
                     strSQL = " insert into " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint(ApOrder,ApAddr,ApPoint,ApLimit,AmId)";
                     strSQL += " values(" + strSignsOrd + ",'" + strApAddr + "','" + strApPoint + "'," + strSignsLimit + "," + AmId + ")";
@@ -2310,13 +2310,13 @@ namespace AldaRa.AppCode.BeltedorAdmin
         private void _BeltedorActiveYn(string Amid = "")
         {
             BeltedorAdminMain.AdminIsDemo();
-            string YnVal = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("amYn")).ToString();
+            string YnVal = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("amYn")).ToString();
             string SqlStr = "";
             List<string> SqlList = new List<string>();
             SqlStr = "update " + BeltedorAllVar.SjkQz() + "CallalorHdfb set AmYn =" + YnVal + " where AmId=" + Amid;
             SqlList.Add(SqlStr);
-            string CallalorDalvobex = BeltedorFun.FunRequest("CallalorDalvobex");
-            string BeltedorLx = BeltedorFun.FunRequest("BeltedorLx");
+            string CallalorDalvobex = BeltedorFun.AldaRaRequest("CallalorDalvobex");
+            string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");
             string BeltedorHref = "?CallalorDalvobex=" + CallalorDalvobex + "&BeltedorLx=" + BeltedorLx;
             try
             {
@@ -2362,10 +2362,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             BeltedorWhdBasic ActiveBase = new BeltedorWhdBasic();
             ActiveBase.SetActiveValue(Amid);
-            int AmSigns = BeltedorFun.FunGetNum(ActiveBase.FHdfb.AmSigns);
-            int AmIsLottery = BeltedorFun.FunGetNum(ActiveBase.FHdfb.AmIsLottery);
-            int AmIsSignIn = BeltedorFun.FunGetNum(ActiveBase.FHdfb.AmIsSignIn);
-            int AmIsSignOut = BeltedorFun.FunGetNum(ActiveBase.FHdfb.AmIsSignOut);
+            int AmSigns = BeltedorFun.AldaRaGetNum(ActiveBase.FHdfb.AmSigns);
+            int AmIsLottery = BeltedorFun.AldaRaGetNum(ActiveBase.FHdfb.AmIsLottery);
+            int AmIsSignIn = BeltedorFun.AldaRaGetNum(ActiveBase.FHdfb.AmIsSignIn);
+            int AmIsSignOut = BeltedorFun.AldaRaGetNum(ActiveBase.FHdfb.AmIsSignOut);
             string GetSignPoint = "";
 
             BeltedorPt = "select ApOrder,ApAddr,ApPoint from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + Hbid;
@@ -2375,7 +2375,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 {
                     foreach (DataRow item in dtable.Rows)
                     {
-                        GetSignPoint += "|" + BeltedorFun.FunToString(item["ApOrder"]) + "#" + BeltedorFun.FunToString(item["ApAddr"]) + "#" + BeltedorFun.FunToString(item["ApPoint"]);
+                        GetSignPoint += "|" + BeltedorFun.AldaRaObjectToString(item["ApOrder"]) + "#" + BeltedorFun.AldaRaObjectToString(item["ApAddr"]) + "#" + BeltedorFun.AldaRaObjectToString(item["ApPoint"]);
                     }
                 }
 
@@ -2390,7 +2390,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             int PageCount = 1;                                              //总页数
             int RecordCount = 1;                                            //总记录数
             int PageSize = 20;                                              //单页记录数
-            PageNow = BeltedorFun.FunGetNum(BeltedorFun.FunRequest("PageNow"));
+            PageNow = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("PageNow"));
             if (PageNow == 0) { PageNow = 1; }
 
             BeltedorPt = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
@@ -2445,7 +2445,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                     AsMobile = DR["AsMobile"].ToString();
                     AsPrize = DR["AsPrize"].ToString();
-                    if (BeltedorFun.FunGetNum(AsPrize) < 1)
+                    if (BeltedorFun.AldaRaGetNum(AsPrize) < 1)
                     {
                         AsPrize = "待抽奖";
                     }
@@ -2495,7 +2495,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         string[] GetFields = BeltedorFields.Split('|');
                         for (int i = 0; i < GetFields.Length; i++)
                         {
-                            int FieldVal = BeltedorFun.FunGetNum(GetFields[i]);
+                            int FieldVal = BeltedorFun.AldaRaGetNum(GetFields[i]);
                             SB_Pt.Append(Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), FieldVal) + "：" + HttpUtility.HtmlEncode(DR[Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileValue), FieldVal)].ToString()) + "<br>");
                         }
                     }
@@ -2535,9 +2535,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                                 {
                                     if (dttt.Rows.Count > 0)
                                     {
-                                        string ApSignPoint = BeltedorFun.FunToString(dttt.Rows[0]["ApSignPoint"]);
-                                        string AsDistance = BeltedorFun.FunToString(dttt.Rows[0]["AsDistance"]);
-                                        string AsTime = BeltedorFun.FunToString(dttt.Rows[0]["AsTime"]);
+                                        string ApSignPoint = BeltedorFun.AldaRaObjectToString(dttt.Rows[0]["ApSignPoint"]);
+                                        string AsDistance = BeltedorFun.AldaRaObjectToString(dttt.Rows[0]["AsDistance"]);
+                                        string AsTime = BeltedorFun.AldaRaObjectToString(dttt.Rows[0]["AsTime"]);
                                         SB_Pt.Append(AsTime);
                                         if (BeltedorFun.FunGetFloat(AsDistance) > 0)
                                         {

@@ -58,8 +58,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string Whe = "";
             // Read before the switch so the add branch can tell editing (Id above 0) from a new
             // record.
-            Id = AldaRaSub.AldaRaFun.FunRequest("CallalorId");
-            Type = AldaRaSub.AldaRaFun.FunRequest("CallalorType");
+            Id = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId");
+            Type = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightTop("设备管理中心");
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightL();
             BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("新增设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add", "auto");
@@ -71,7 +71,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorAdminMain.AdminIsDemo();
                     // The Id is passed through FunGetNum before it is joined into the SQL text, so
                     // only a number reaches the delete statement.
-                    Id = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
+                    Id = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorSbgl where CallalorId=" + Id;
                     FennoNor.AldaRaData.ExecuteCmd(Sql);
                     AldaRaSub.AldaRaFun.FunTsxx("删除成功！", BeltedorRange);
@@ -80,19 +80,19 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorAdminMain.AdminIsDemo();
                     // Numeric fields go through FunGetNum and are put into SQL unquoted; text
                     // fields are quoted and passed through SqlText.
-                    Id = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorId")).ToString();
-                    Lb = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorLb")).ToString();
-                    Mc = AldaRaSub.AldaRaFun.FunRequest("CallalorMc");
-                    Zt = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorZt")).ToString();
-                    Qy = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorQy")).ToString();
-                    Bh = AldaRaSub.AldaRaFun.FunRequest("CallalorBh");
-                    Ip = AldaRaSub.AldaRaFun.FunRequest("CallalorIp");
-                    Dk = AldaRaSub.AldaRaFun.FunRequest("CallalorDk");
-                    Zj = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorZj")).ToString();
-                    Fs = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("CallalorFs")).ToString();
-                    Bj = AldaRaSub.AldaRaFun.FunRequest("CallalorBj");
+                    Id = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                    Lb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb")).ToString();
+                    Mc = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorMc");
+                    Zt = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorZt")).ToString();
+                    Qy = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorQy")).ToString();
+                    Bh = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorBh");
+                    Ip = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorIp");
+                    Dk = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDk");
+                    Zj = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorZj")).ToString();
+                    Fs = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorFs")).ToString();
+                    Bj = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorBj");
                     // An Id above 0 updates that row; 0 or a non-number inserts a new row instead.
-                    if (AldaRaSub.AldaRaFun.FunGetNum(Id) > 0)
+                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(Id) > 0)
                     {
                         // The embedded line breaks are only whitespace inside the SQL text.
                         Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorSbgl set CallalorLb=" + Lb + ",CallalorMc='" + SqlText(Mc) + "',CallalorZt=" + Zt + ",CallalorQy=" + Qy + "\r\n                        ,CallalorBh='" + SqlText(Bh) + "',CallalorIp='" + SqlText(Ip) + "',CallalorDk='" + SqlText(Dk) + "',CallalorZj=" + Zj + ",CallalorFs=" + Fs + ",CallalorBj='" + SqlText(Bj) + "' \r\n                        where CallalorId=" + Id;
@@ -107,9 +107,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 case "add":
                     // With no Id, the form shows the defaults declared above, such as status "0"
                     // and points mode "0".
-                    if (AldaRaSub.AldaRaFun.FunGetNum(Id.Trim()) > 0)
+                    if (AldaRaSub.AldaRaFun.AldaRaGetNum(Id.Trim()) > 0)
                     {
-                        Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaSub.AldaRaFun.FunGetNum(Id.Trim()).ToString();
+                        Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Id.Trim()).ToString();
                         var RecordTable = AldaRaData.GetDataTable(Sql);
                         try
                         {
@@ -150,7 +150,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     // status.
                     foreach (int _I in StateValues)
                     {
-                        if (AldaRaSub.AldaRaFun.FunGetNum(Zt) == _I)
+                        if (AldaRaSub.AldaRaFun.AldaRaGetNum(Zt) == _I)
                         {
                             BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.OpenClose), _I) + "</option>";
                         }
@@ -212,7 +212,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     var PointValues = Enum.GetValues(typeof(AldaRaEnum.BeltedorJfZjZt));
                     foreach (int _I in PointValues)
                     {
-                        if (AldaRaSub.AldaRaFun.FunGetNum(Zj) == _I)
+                        if (AldaRaSub.AldaRaFun.AldaRaGetNum(Zj) == _I)
                         {
                             BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.BeltedorJfZjZt), _I) + "</option>";
                         }
@@ -242,11 +242,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "</table></form>\n";
                     break;
                 default:
-                    AldaRaSub.AldaRaFun.FunSetSesVal(BeltedorAllVar.PageHref, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
                     // Page size; the page count and the skip count below both derive from it.
                     int BeltedorCount = 20;
                     int PageNum = 0;
-                    PageNum = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+                    PageNum = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
                     // A missing or non-numeric page number is treated as page 1.
                     if ((PageNum == 0))
                     {
@@ -311,8 +311,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorReturn = BeltedorReturn + "<td><input type=checkbox name='CallalorDoRecord" + Record + "' value='" + HttpUtility.HtmlEncode(Id) + "' style='Border:0px;'></td>\n";
                             // Status names come from OpenClose by number; a number with no
                             // matching name shows as empty.
-                            BeltedorReturn = BeltedorReturn + "<td>\n 名称：" + HttpUtility.HtmlEncode(Mc) + "【" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.FunGetNum(Zt)) + "】<br>编码：" + HttpUtility.HtmlEncode(Bh) + "  </td>\n";
-                            BeltedorReturn = BeltedorReturn + "<td>\n 区域：" + HttpUtility.HtmlEncode(Qym) + "<br>状态：" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.FunGetNum(Zt)) + "  </td>\n";
+                            BeltedorReturn = BeltedorReturn + "<td>\n 名称：" + HttpUtility.HtmlEncode(Mc) + "【" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "】<br>编码：" + HttpUtility.HtmlEncode(Bh) + "  </td>\n";
+                            BeltedorReturn = BeltedorReturn + "<td>\n 区域：" + HttpUtility.HtmlEncode(Qym) + "<br>状态：" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n  IP：" + HttpUtility.HtmlEncode(Ip) + "<br>端口：" + HttpUtility.HtmlEncode(Dk) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n " + HttpUtility.HtmlEncode(Bj) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td width=100>\n";

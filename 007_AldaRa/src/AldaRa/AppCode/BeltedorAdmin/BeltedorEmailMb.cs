@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Web;
 using FennoNor;
 using TalraRa;
-using TalraRa.AldaRaEnum;
+using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 using AldaRa.AppCode.AppStruct;
 using AldaRa.AppCode.AppSys;
 using AldaRa.AppCode.ParseLabel;
@@ -26,14 +26,14 @@ namespace AldaRa.AppCode.BeltedorAdmin
 		{
 			BeltedorEmailMbSet EmailMbset = new BeltedorEmailMbSet();
 			string Donforurl = "?CallalorDalvobex=" + CallalorDalvobex;
-			string CallalorId2 = AldaRaFun.FunRequest("CallalorId");
+			string CallalorId2 = AldaRaFun.AldaRaRequest("CallalorId");
 			// Non-numeric or missing CallalorLb becomes "0", which means the "all emails" tab. Any
 			// other value filters by that EmailModular key.
-			string CallalorLB = AldaRaFun.FunToString(AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorLb")));
+			string CallalorLB = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLb")));
 			string CallalorRe = "";
 			string CallalorSql = "";
 			string CallalorSqlPlus = "";
-			string CallalorMoth = AldaRaFun.FunRequest("CallalorType");
+			string CallalorMoth = AldaRaFun.AldaRaRequest("CallalorType");
 			string CallalorPageHref = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref);
 			CallalorRe += HdhStruct.AdminRightTop("邮件模板管理中心");
 			CallalorRe += HdhStruct.AdminRightL();
@@ -70,13 +70,13 @@ namespace AldaRa.AppCode.BeltedorAdmin
 				case "del":
 					// The id goes through FunGetNum before it is concatenated into the delete
 					// statement, so only a number reaches the SQL text.
-					EmailMbset._CallalorId = AldaRaFun.FunToString(AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")));
+					EmailMbset._CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
 					CallalorSql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + EmailMbset._CallalorId;
 					AldaRaData.ExecuteCmd(CallalorSql);
 					AldaRaFun.FunTsxx("删除成功！",Donforurl);
 					break;
 				case "add":
-					EmailMbset._CallalorId = AldaRaFun.FunToString(AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")));
+					EmailMbset._CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
 					EmailMbset.BeltedorSetValue(EmailMbset._CallalorId);
 					string CallalorMbBq = "<span class='anblue' onclick=\"window.parent.frames.OpenIframeNo('模板标签','900','500','BeltedorAdmin.aspx?CallalorDalvobex=label','modelLable')\">查看可用标签</span>";
 					// Loads the record for the raw CallalorId request value. An id with no
@@ -94,7 +94,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					// selected.
 					foreach (int CallalorKey in Enum.GetValues(typeof(EmailModular))) 
 					{
-						if (CallalorKey == AldaRaFun.FunGetNum(EmailMbset._CallalorMK))
+						if (CallalorKey == AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMK))
 						{
 							CallalorRe += "<option value='" + CallalorKey.ToString() + "' selected>" + Enum.GetName(typeof(EmailModular), CallalorKey) + "</option>";
 						}
@@ -119,7 +119,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "<select required name=\"CallalorMrYn\" size=\"1\">";
 					foreach (int CallalorKey in Enum.GetValues(typeof(YesNo)))
 					{
-						if (CallalorKey == AldaRaFun.FunGetNum(EmailMbset._CallalorMrYn))
+						if (CallalorKey == AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMrYn))
 						{
 							CallalorRe += "<option value='" + CallalorKey.ToString() + "' selected>" + Enum.GetName(typeof(YesNo), CallalorKey) + "</option>";
 						}
@@ -135,7 +135,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "<select required name=\"CallalorQyYn\" size=\"1\">";
 					foreach (int CallalorKey in Enum.GetValues(typeof(YesNo)))
 					{
-						if (CallalorKey == AldaRaFun.FunGetNum(EmailMbset._CallalorQyYn))
+						if (CallalorKey == AldaRaFun.AldaRaGetNum(EmailMbset._CallalorQyYn))
 						{
 							CallalorRe += "<option value='" + CallalorKey.ToString() + "' selected>" + Enum.GetName(typeof(YesNo), CallalorKey) + "</option>";
 						}
@@ -170,25 +170,25 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					
 					break;
 				case "aok":
-					EmailMbset._CallalorId = AldaRaFun.FunToString(AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")));
-					EmailMbset._CallalorMc = AldaRaFun.FunRequest("CallalorMc").Trim();
+					EmailMbset._CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
+					EmailMbset._CallalorMc = AldaRaFun.AldaRaRequest("CallalorMc").Trim();
 					// A missing or non-numeric module becomes "0" and is rejected here as "module
 					// must be chosen".
-					EmailMbset._CallalorMK = AldaRaFun.FunToString(AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorMK"))).Trim();
+					EmailMbset._CallalorMK = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMK"))).Trim();
 					if (EmailMbset._CallalorMK.Equals("0"))
 					{
 						AldaRaFun.FunHistoryBack("所属模块必须选择！");
 					}
-					EmailMbset._CallalorLr = AldaRaFun.FunRequest("CallalorLr");
-					EmailMbset._CallalorMrYn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorMrYn")).ToString();
+					EmailMbset._CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr");
+					EmailMbset._CallalorMrYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMrYn")).ToString();
 					// Runs before the insert or update, whenever the submitted record is flagged
 					// as default.
-					if (AldaRaFun.FunGetNum(EmailMbset._CallalorMrYn) == 1)
+					if (AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMrYn) == 1)
 					{
 						CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorEmailMb set  CallalorMk=" + "2" + " where CallalorMk=" + EmailMbset._CallalorMK;
 						AldaRaData.ExecuteCmd(CallalorSql);
 					}
-					EmailMbset._CallalorQyYn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorQyYn")).ToString();
+					EmailMbset._CallalorQyYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorQyYn")).ToString();
 					// An id of "0" means no existing record, so a new row is inserted. Otherwise
 					// the row with that id is overwritten.
 					if (EmailMbset._CallalorId.Equals("0"))
@@ -207,7 +207,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 				default:
 					// Stores this page's link in the session, so the pager below builds its links
 					// from it.
-					AldaRaFun.FunSetSesVal(BeltedorAllVar.PageHref,CallalorPageHref);
+					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref,CallalorPageHref);
 					if (!CallalorLB.Equals("0"))
 					{
 						CallalorSqlPlus = " where CallalorMk=" + CallalorLB;
@@ -216,7 +216,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					int CallalorRecordTotalpage  = 0;
 					// PageNow is 1-based. A missing or non-numeric value becomes 0 and is treated
 					// as page 1.
-					CallalorRecordTotalpage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+					CallalorRecordTotalpage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
 					if (CallalorRecordTotalpage == 0)
 					{
 						CallalorRecordTotalpage = 1;
@@ -262,12 +262,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					{
 						foreach (DataRow CallalorRow in CallalorRsdt.Rows)
 						{
-							EmailMbset._CallalorId = AldaRaFun.FunToString(CallalorRow["CallalorId"]);
-							EmailMbset._CallalorMc = AldaRaFun.FunToString(CallalorRow["CallalorMc"]);
-							EmailMbset._CallalorMK = AldaRaFun.FunToString(CallalorRow["CallalorMk"]);
-							EmailMbset._CallalorSj = AldaRaFun.FunToString(CallalorRow["CallalorSj"]);
-							EmailMbset._CallalorMrYn = AldaRaFun.FunGetNum(AldaRaFun.FunToString(CallalorRow["CallalorMrYn"])).ToString();
-							EmailMbset._CallalorQyYn = AldaRaFun.FunGetNum(AldaRaFun.FunToString(CallalorRow["CallalorQyYn"])).ToString();
+							EmailMbset._CallalorId = AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorId"]);
+							EmailMbset._CallalorMc = AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorMc"]);
+							EmailMbset._CallalorMK = AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorMk"]);
+							EmailMbset._CallalorSj = AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorSj"]);
+							EmailMbset._CallalorMrYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorMrYn"])).ToString();
+							EmailMbset._CallalorQyYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaObjectToString(CallalorRow["CallalorQyYn"])).ToString();
 							CallalorRowCount ++;
 							CallalorRe += "<tr >\n";
 							// Checkboxes are numbered from 1 to CallalorRowCount. The select-all,
@@ -275,10 +275,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
 							// that numbering.
 							CallalorRe += "<td><input type=checkbox name='CallalorDoRecord" + CallalorRowCount.ToString() + "' value='" + EmailMbset._CallalorId + "' style='Border:0px;'></td>\n";
 							CallalorRe += "<td>\n" + HttpUtility.HtmlEncode(EmailMbset._CallalorMc) + "</td>\n";
-							CallalorRe += "<td>\n" + Enum.GetName(typeof(EmailModular), AldaRaFun.FunGetNum(EmailMbset._CallalorMK)) + "</td>\n";
+							CallalorRe += "<td>\n" + Enum.GetName(typeof(EmailModular), AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMK)) + "</td>\n";
 							CallalorRe += "<td>\n" + EmailMbset._CallalorSj + "</td>\n";
-							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.FunGetNum(EmailMbset._CallalorQyYn)) + "</td>\n";
-							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.FunGetNum(EmailMbset._CallalorMrYn)) + "</td>\n";
+							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.AldaRaGetNum(EmailMbset._CallalorQyYn)) + "</td>\n";
+							CallalorRe += "<td>\n" + Enum.GetName(typeof(YesNo), AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMrYn)) + "</td>\n";
 							CallalorRe += "<td width=100>\n";
 							CallalorRe += HdhStruct.FunAnBackHrefCss("查看",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
 							CallalorRe += HdhStruct.FunAnBackHrefCss("修改",CallalorPageHref + "&CallalorType=add&CallalorId=" + EmailMbset._CallalorId,"anblue","auto","");
@@ -337,7 +337,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			BeltedorEmailMbSet EmailMbset = new BeltedorEmailMbSet();
 			// Minimum number of days between push emails, read from Self.config. Zero or a missing
 			// value falls back to 30 days below.
-			int CallalorTime = AldaRaFun.FunGetNum(AldaRaFun.FunGetXmlSelfVar("MemberSendDays","configuration","~/Self.config"));
+			int CallalorTime = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaXmlSelfVarGet("MemberSendDays","configuration","~/Self.config"));
 			bool CallalorBoolok = EmailMbset.BeltedorIsEmailOk(EmailType);
 			UserSele.SetBoolWebSiteFunction();
 			string CallalorEmailNr = "";
@@ -509,7 +509,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			_CallalorMrYn = "";
 			_CallalorQyYn = "";
 			// The id is forced to a number before being put into SQL. Non-numeric input becomes 0.
-			BeltedorId = AldaRaFun.FunGetNum(BeltedorId).ToString();
+			BeltedorId = AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
 			string CallalorSql = "";
 			
 			switch (BeltedorLx)

@@ -20,8 +20,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public static string BeltedorImportMem(string CallalorDalvobex)
         {
             string returnstr = "";
-            string mgType = AldaRaFun.FunRequest("CallalorType");
-            String Mdondfr = AldaRaFun.FunRequest("CallalorThr");
+            string mgType = AldaRaFun.AldaRaRequest("CallalorType");
+            String Mdondfr = AldaRaFun.AldaRaRequest("CallalorThr");
             string CallalorUrl = "";
             switch (mgType)
             {
@@ -241,7 +241,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                                                 tableRow1 = wangcontent[0, i];
                                                 if (tableRow1 == "密码")
                                                 {
-                                                    tableEow = tableEow + ",'" + AldaRaFun.FunGetMd5(dr[tableRow1].ToString()) + "'";
+                                                    tableEow = tableEow + ",'" + AldaRaFun.AldaRaGetMd5(dr[tableRow1].ToString()) + "'";
                                                 }
                                                 else
                                                 {
@@ -252,7 +252,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                                             }
                                             catch (Exception EMaxPlu)
                                             {
-                                               BeltedorGetSub.CallalorOver(EMaxPlu.ToString()+"<br><br>"+i.ToString());
+                                               AldaRaFun.AldaRaOver(EMaxPlu.ToString()+"<br><br>"+i.ToString());
                                             }
                                             
                                         }
@@ -291,7 +291,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                     catch (Exception ErrEor)
                     {
-                       BeltedorGetSub.CallalorOver("<br>" + sqlStrList.Count.ToString() + "<br>" + ErrEor.ToString()); 
+                       AldaRaFun.AldaRaOver("<br>" + sqlStrList.Count.ToString() + "<br>" + ErrEor.ToString()); 
                     }
                     finally
                     {
@@ -306,7 +306,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             }
             
              
-            BeltedorGetSub.CallalorOver("<br><br><b>成功导入【" + sqlStrList.Count.ToString() + "】条会员数据</b><br><br>" + errmemeStr);
+            AldaRaFun.AldaRaOver("<br><br><b>成功导入【" + sqlStrList.Count.ToString() + "】条会员数据</b><br><br>" + errmemeStr);
             return fileviewStr;
         }
         #endregion

@@ -10,7 +10,7 @@ using System.Drawing.Imaging;
 
 using Newtonsoft.Json;
 
-namespace AldaRa.AppCode.BeltedorContent
+namespace AldaRa.AppCode.HdhContent
 {
     /// <summary>
     /// Internal, so visible only inside this assembly; every member returns a string. NewsList's

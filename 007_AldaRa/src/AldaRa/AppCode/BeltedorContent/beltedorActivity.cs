@@ -43,11 +43,11 @@ namespace AldaRa.AppCode.BeltedorContent
             string CallalorTt = "";
             string CallalorGdzt, CallalorXtzt;
             string CallalorGrade, CallalorLx;
-            int DonforiNum = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs"));
+            int DonforiNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
             string DonforiName = DonforiNum.ToString();
             string CallalorJe = "";
-            string CallalorCallalorZptp = AldaRaFun.FunRequest("BeltedorXslx");
-            string CallalorHd_Hb_Fgdd = AldaRaFun.FunRequest("CallalorYn");
+            string CallalorCallalorZptp = AldaRaFun.AldaRaRequest("BeltedorXslx");
+            string CallalorHd_Hb_Fgdd = AldaRaFun.AldaRaRequest("CallalorYn");
             //分页公共变量
             int pagesize = 20;
             int pagenow = 0;
@@ -55,18 +55,18 @@ namespace AldaRa.AppCode.BeltedorContent
             //取栏目
             BeltedorGetData.GetDirData(CallalorAllCs);
             DonforlxMs = BeltedorGetData.GetMklx(CallalorAllCs);
-            CallalorPx = AldaRaFun.FunRequest("CallalorLb");
+            CallalorPx = AldaRaFun.AldaRaRequest("CallalorLb");
             CallalorGrade = CallalorPx;
-            CallalorLx = AldaRaFun.FunRequest("CallalorYn");
+            CallalorLx = AldaRaFun.AldaRaRequest("CallalorYn");
             string CallalorLy = "?CallalorAllCs=" + HttpUtility.UrlEncode(CallalorAllCs) + "&CallalorLb=" + HttpUtility.UrlEncode(CallalorPx) + "&BeltedorXslx=" + HttpUtility.UrlEncode(CallalorCallalorZptp) + "&CallalorYn=" + HttpUtility.UrlEncode(CallalorHd_Hb_Fgdd);
             pagesize = 20;
-            pagenow = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+            pagenow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
             if (pagenow == 0)
             {
                 pagenow = 1;
             }
 
-            CallalorSql = BeltedorAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.FunGetNum(CallalorAllCs);
+            CallalorSql = BeltedorAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs);
             if ((CallalorLx != null) && CallalorLx.Length > 0)
             {
                 CallalorSql = CallalorSql + " And CallalorYn='" + CallalorLx.Replace("'", "''") + "'";
@@ -75,7 +75,7 @@ namespace AldaRa.AppCode.BeltedorContent
 
             if ((CallalorPx != null) && CallalorPx.Length > 0)
             {
-                CallalorSql = CallalorSql + " And CallalorLb=" + AldaRaFun.FunGetNum(CallalorPx);
+                CallalorSql = CallalorSql + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(CallalorPx);
             }
 
             //搜索
@@ -140,7 +140,7 @@ namespace AldaRa.AppCode.BeltedorContent
                 CallalorTj = CallalorPubRow[7].ToString();
                 CallalorSp = CallalorPubRow[8].ToString();
                 CallalorXtzt = CallalorPubRow[10].ToString();
-                double CallalorDb = AldaRaFun.FunGetDoubleAll(CallalorPubRow[11].ToString());
+                double CallalorDb = AldaRaFun.AldaRaGetDoubleAll(CallalorPubRow[11].ToString());
                 CallalorJe = CallalorDb.ToString();
                 CallalorLrr = CallalorPubRow["CallalorYh"].ToString();
                 CallalorKon = CallalorPubRow["CallalorPl"].ToString();

@@ -52,28 +52,28 @@ namespace AldaRa.AppCode.BeltedorContent
             string CallalorSh;//审核
             string Donforguid;
 
-            int CallalorDc = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs"));
+            int CallalorDc = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
             CallalorDc.ToString();
             Donforguid = "";
-            string BeltedorXslx = AldaRaFun.FunRequest("BeltedorXslx");
-            string CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+            string BeltedorXslx = AldaRaFun.AldaRaRequest("BeltedorXslx");
+            string CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             int CallalorPageS = 20;//每页记录数
             int CallalorPageN = 0;//当前页
             int CallalorA_Z = 1;//记录计算
             BeltedorGetData.GetDirData(CallalorAllCs);//id|目录id|目录名|栏目模式|内容属性|图片|图片存放目录|引用连接|修饰语|模式|辅助模式|画布专题模式|共享||字段组|参数|||文件夹类型|文件夹属性|文件夹打开方式||
             string CallalorMklx = BeltedorGetData.GetMklx(CallalorAllCs);
-            CallalorLbxs = AldaRaFun.FunRequest("CallalorLb");
+            CallalorLbxs = AldaRaFun.AldaRaRequest("CallalorLb");
 
             #region "分页设置参数"
             CallalorZlb = CallalorLbxs;
             CallalorUrl = "?CallalorAllCs=" + HttpUtility.UrlEncode(CallalorAllCs);
             CallalorPageUrl = CallalorUrl + "&CallalorLb=" + HttpUtility.UrlEncode(CallalorZlb) + "&BeltedorXslx=" + HttpUtility.UrlEncode(BeltedorXslx) + "&CallalorYn=" + HttpUtility.UrlEncode(CallalorYn);
-            CallalorYn = AldaRaFun.FunRequest("CallalorYn");
+            CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             CallalorPageS = 20;
-            CallalorPageN = AldaRaFun.FunGetNum((AldaRaFun.FunRequest("PageNow")));if (CallalorPageN == 0) { CallalorPageN = 1; }
-            CallalorSql = BeltedorAllVar.DVarSpace + "where " + "CallalorDlb=" + AldaRaFun.FunGetNum(CallalorAllCs) ;
+            CallalorPageN = AldaRaFun.AldaRaGetNum((AldaRaFun.AldaRaRequest("PageNow")));if (CallalorPageN == 0) { CallalorPageN = 1; }
+            CallalorSql = BeltedorAllVar.DVarSpace + "where " + "CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs) ;
             if (!string.IsNullOrEmpty(CallalorYn)) { CallalorSql = CallalorSql + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'"; }
-            if (!string.IsNullOrEmpty(CallalorLbxs)) { CallalorSql = CallalorSql + " And CallalorLb=" + AldaRaFun.FunGetNum(CallalorLbxs); }
+            if (!string.IsNullOrEmpty(CallalorLbxs)) { CallalorSql = CallalorSql + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(CallalorLbxs); }
             if (glyInfoOb.Glfw == "2")//自己
             {
                 if (AdminQxTemp == 2)
@@ -134,7 +134,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     CallalorZdTj = sqlDtDataBaseRow[7].ToString();//推荐调用
                     CallalorZdSp = sqlDtDataBaseRow[8].ToString();//视频
                     CallalorZdTt = sqlDtDataBaseRow[9].ToString();
-                    double TotalMoney = AldaRaFun.FunGetDoubleAll(sqlDtDataBaseRow[10].ToString());
+                    double TotalMoney = AldaRaFun.AldaRaGetDoubleAll(sqlDtDataBaseRow[10].ToString());
                     CallalorWzbt = TotalMoney.ToString();
                     PxsqlAddNum = sqlDtDataBaseRow["CallalorPl"].ToString();
                     if (PxsqlAdd.Length < 1)

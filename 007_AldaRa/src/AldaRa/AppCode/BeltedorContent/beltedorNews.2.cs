@@ -7,9 +7,9 @@ using FennoNor;
 using AldaRaSub;
 using AldaRa.AppCode.AppStruct;
 
-namespace AldaRa.AppCode.BeltedorContent
+namespace AldaRa.AppCode.HdhContent
 {
-    public partial class beltedorNews: IhdhNews
+    public partial class hdhNews : IhdhNews
     {
         #region 宸ヨ祫缁勪欢锛堢粺涓€鎿嶄綔锛岀Щ鍔ㄣ€佺Щ闄ゅ埌鍏朵粬鐩綍銆侀噸鏂板垎鏋愶級---鏂伴椈鍚嶇О
         /// <summary>
@@ -24,29 +24,29 @@ namespace AldaRa.AppCode.BeltedorContent
             BeltedorAllXm hdhallxm = new BeltedorAllXm();
             BeltedorAdminMain.AdminIsDemo(); Fdh._setCallalorBeltedorValue("y");
             string BeltedorNewsAllValue = "?CallalorAllCs=" + CallalorAllCs;
-            string CallalorCount = AldaRaFun.FunRequest("CallalorCount");
-            string DoChoice = AldaRaFun.FunRequest("DoChoice");
-            string sCallalorZlb = AldaRaFun.FunRequest("CallalorZlb");
+            string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
+            string DoChoice = AldaRaFun.AldaRaRequest("DoChoice");
+            string sCallalorZlb = AldaRaFun.AldaRaRequest("CallalorZlb");
             string Sqlstr, Sqlstrid = "", Sqlstrtp = "", mkmc = ""; int i = 0;
             string FunCallalorTp = "", RsDlb = "", Jtfilename = "";
             if (CallalorAllCs == "0") { string Beltedor = Convert.ToString(hdhallxm.Wgshzx); mkmc = "news"; } else { BeltedorGetSub.DoDirExists(CallalorAllCs); BeltedorGetData.GetDirData(CallalorAllCs); mkmc = BeltedorGetData.GetMklx(CallalorAllCs); }
             switch (DoChoice)
             {
                 case "sortnow":
-                    string Sqlstrpx = string.Empty; Jtfilename = string.Empty; string PxCount = AldaRaFun.FunRequest("PxAddHidn");
+                    string Sqlstrpx = string.Empty; Jtfilename = string.Empty; string PxCount = AldaRaFun.AldaRaRequest("PxAddHidn");
                     if (PxCount.Length > 0)
                     {
                         if (PxCount.IndexOf(",") >= 0)
                         {
-                            for (i = 0; i < PxCount.Split(',').Length; i++) { Sqlstrpx = PxCount.Split(',')[i]; Jtfilename = AldaRaFun.FunGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
+                            for (i = 0; i < PxCount.Split(',').Length; i++) { Sqlstrpx = PxCount.Split(',')[i]; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
                         }
-                        else { Sqlstrpx = PxCount; Jtfilename = AldaRaFun.FunGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
+                        else { Sqlstrpx = PxCount; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
                     }
                     break;
                 case "delerecord":
                     for (i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                     {
-                        int hdhnum = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i)); Sqlstrid = hdhnum.ToString();
+                        int hdhnum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)); Sqlstrid = hdhnum.ToString();
                         if (Sqlstrid != "0")
                         {
                             Sqlstr = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid + " Order By CallalorSj Desc";
@@ -71,21 +71,21 @@ namespace AldaRa.AppCode.BeltedorContent
                     }
                     break;
                 case "moveto":
-                    string FunTbSels = AldaRaFun.FunRequest("CallalorMoveToInput");
+                    string FunTbSels = AldaRaFun.AldaRaRequest("CallalorMoveToInput");
                     if (FunTbSels.IndexOf("|") >= 0)
                     {
-                        FunCallalorTp = AldaRaFun.FunGetNum(FunTbSels.Split('|')[0]).ToString();
-                        RsDlb = AldaRaFun.FunGetNum(FunTbSels.Split('|')[1]).ToString();
+                        FunCallalorTp = AldaRaFun.AldaRaGetNum(FunTbSels.Split('|')[0]).ToString();
+                        RsDlb = AldaRaFun.AldaRaGetNum(FunTbSels.Split('|')[1]).ToString();
                         Sqlstr = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + RsDlb + " And CallalorDlb=" + FunCallalorTp;
                     }
-                    else { FunCallalorTp = AldaRaFun.FunGetNum(FunTbSels).ToString(); RsDlb = "0"; Sqlstr = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp + " And CallalorMs='" + mkmc + "'"; }
+                    else { FunCallalorTp = AldaRaFun.AldaRaGetNum(FunTbSels).ToString(); RsDlb = "0"; Sqlstr = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp + " And CallalorMs='" + mkmc + "'"; }
                     if (AldaRaData.CountCmd(Sqlstr) == 0) { AldaRaFun.FunHistoryBack(hdhallcw.Error_Jlbcz); }
                     Sqlstr = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp;
                     string RsMClb = AldaRaData.GetFieldValue(Sqlstr, "CallalorLb");
                     for (i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                     {
-                        Sqlstrid = AldaRaFun.FunRequest("CallalorDoRecord" + i);
-                        if (AldaRaFun.BeltedorIsNum(Sqlstrid))
+                        Sqlstrid = AldaRaFun.AldaRaRequest("CallalorDoRecord" + i);
+                        if (AldaRaFun.AldaRaIsNum(Sqlstrid))
                         {
                             Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorLb=" + RsDlb + BeltedorAllVar.DVarSpace + ",CallalorLmh='" + RsMClb + "',CallalorDlb=" + FunCallalorTp + BeltedorAllVar.DVarKg + "where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
                         }
@@ -110,11 +110,11 @@ namespace AldaRa.AppCode.BeltedorContent
             BeltedorAllCw hdhallcw = new BeltedorAllCw(); BeltedorAllXm hdhallxm = new BeltedorAllXm();
             string Sqlstr = "", Sqlstrid = "", FunCallalorTp = "", Jtfilename = ""; string BeltedorNewsAllValue = "?CallalorAllCs=" + CallalorAllCs;
             BeltedorAdminMain.AdminIsDemo();
-            string CallalorType = AldaRaFun.FunRequest("CallalorType");
+            string CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
             switch (CallalorType)
             {
                 case "gdcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNum = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")); Sqlstrid = BeltedorNum.ToString();
+                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNum.ToString();
                     Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -127,7 +127,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "tjcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtj = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")); Sqlstrid = BeltedorNumtj.ToString();
+                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtj.ToString();
                     Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -140,7 +140,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "ttcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtt = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")); Sqlstrid = BeltedorNumtt.ToString();
+                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtt.ToString();
                     Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -152,8 +152,8 @@ namespace AldaRa.AppCode.BeltedorContent
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue); break;
                 case "scwz"://鍒犻櫎鏂伴椈缁嗙珷淇℃伅鍙婂浘鐗囩瓑
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorXxId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")); Sqlstrid = BeltedorXxId.ToString();
-                    Fdlr.setFieldCallalorWzlr(Sqlstrid); int intNum = AldaRaFun.FunGetNum(Fdlr.CallalorId);
+                    BeltedorAdminMain.AdminIsDemo(); int BeltedorXxId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorXxId.ToString();
+                    Fdlr.setFieldCallalorWzlr(Sqlstrid); int intNum = AldaRaFun.AldaRaGetNum(Fdlr.CallalorId);
                     if (intNum > 0)
                     {
                         Fdh._setCallalorBeltedorValue("y");BeltedorGetSub.BeltedorCacheFileDelete(Fdlr, Fdh);

@@ -5,14 +5,14 @@ using TalraRa;
 using FennoNor;
 using AldaRaSub;
 
-namespace AldaRa.AppCode.BeltedorContent
+namespace AldaRa.AppCode.HdhContent
 {
     /// <summary>
     /// beltedorNews 的摘要说明
     /// 组图新闻管理中心
     /// 组图新闻内容发布管理中心
     /// </summary>
-    public class beltedorNews : IhdhNews
+    public partial class hdhNews : IhdhNews
     {
         //组图新闻内容结构体
         AldaRa.AppCode.AppStruct.FieldCallalorWzlr Fdlr = new AldaRa.AppCode.AppStruct.FieldCallalorWzlr();
@@ -49,7 +49,7 @@ namespace AldaRa.AppCode.BeltedorContent
             string beltedorUrl = "";
 
             string CallalorZlb = "-1";
-            int CallalorZlbx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+            int CallalorZlbx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
 
             string CurrentAdminCs = "";
             string AldaRaSqlTop2 = "";
@@ -81,17 +81,17 @@ namespace AldaRa.AppCode.BeltedorContent
             PageSize = 20;
             PageCount = 0;
             //接收基本参数
-            int XxIdz = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("XxId"));
+            int XxIdz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("XxId"));
             beltedorId = XxIdz.ToString();
-            beltedorUrl = AldaRaFun.FunRequest("CallalorIdh");
+            beltedorUrl = AldaRaFun.AldaRaRequest("CallalorIdh");
 
             strx = "?CallalorAllCs=" + CallalorAllCs + "&CallalorKenbest=" + CallalorKenbest + "&CallalorIdh=" + beltedorUrl;
 
             //获取组图新闻内容的标题信息
-            sqlx = "select CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AldaRaFun.FunGetNum(beltedorUrl);
+            sqlx = "select CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AldaRaFun.AldaRaGetNum(beltedorUrl);
             String CallalorWzMc = AldaRaData.GetFieldValue(sqlx, "CallalorMc");
 
-            int CallalorZlbxx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+            int CallalorZlbxx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
             CallalorZlb = CallalorZlbxx.ToString();
 
             BeltedorGetSub.SubIsNumeric(beltedorUrl, beltedorAllCw.Error_Czcw);
@@ -114,7 +114,7 @@ namespace AldaRa.AppCode.BeltedorContent
 
             #region >>组图新闻内容的增删改管理
 
-            string AldaRaType = AldaRaFun.FunRequest("CallalorType");
+            string AldaRaType = AldaRaFun.AldaRaRequest("CallalorType");
             switch (AldaRaType)
             {
                 case "szl":
@@ -123,10 +123,10 @@ namespace AldaRa.AppCode.BeltedorContent
 
                         BeltedorAdminMain.AdminIsDemo();
 
-                        int CallalorIdhIdx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorIdh"));
+                        int CallalorIdhIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh"));
                         beltedorUrl = CallalorIdhIdx.ToString();
 
-                        int CallalorIdx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                        int CallalorIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
 
 
 
@@ -149,11 +149,11 @@ namespace AldaRa.AppCode.BeltedorContent
 
                         BeltedorAdminMain.AdminIsDemo();
 
-                        int CallalorIdhIdx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorIdh"));
+                        int CallalorIdhIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh"));
                         beltedorUrl = CallalorIdhIdx.ToString();
 
-                        int CallalorIdx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
-                        CallalorTm = AldaRaFun.FunRequestSubStr("CallalorMc", 20);
+                        int CallalorIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
+                        CallalorTm = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 20);
                         string CallalorTmSql = (CallalorTm ?? "").Replace("'", "''");
 
                         if (CallalorIdx == 0)
@@ -207,7 +207,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     break;
                 case "add":
                     {
-                        int CallalorIdx = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId"));
+                        int CallalorIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
 
                         sb.Append("<table class=\"lb\" cellspacing=\"0\">\n");
                         sb.Append("<form action=\"?action=ok\" method=\"post\"  enctype=\"multipart/form-data\" onsubmit='addlr()'>\n");
@@ -243,9 +243,9 @@ namespace AldaRa.AppCode.BeltedorContent
                         BeltedorAdminMain.AdminIsDemo();
 
                         int i1 = 0;
-                        CallalorCount = AldaRaFun.FunRequest("CallalorCount");
-                        CallalorChoice = AldaRaFun.FunRequest("DoChoice");
-                        CallalorZlb = AldaRaFun.FunRequest("CallalorZlb");
+                        CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
+                        CallalorChoice = AldaRaFun.AldaRaRequest("DoChoice");
+                        CallalorZlb = AldaRaFun.AldaRaRequest("CallalorZlb");
 
                         switch (CallalorChoice)
                         {
@@ -261,7 +261,7 @@ namespace AldaRa.AppCode.BeltedorContent
 
                         while (i1 > 0 && i1 <= Convert.ToInt16(CallalorCount))
                         {
-                            DelChoice = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorDoRecord" + i1)).ToString();
+                            DelChoice = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i1)).ToString();
                             if (DelChoice != "0")
                             {
                                 sqlx = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;
@@ -286,14 +286,14 @@ namespace AldaRa.AppCode.BeltedorContent
                     {
                         BeltedorAdminMain.AdminIsDemo();
 
-                        CallalorId = AldaRaFun.FunRequest("CallalorId");
+                        CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
 
                         websafe.OutFeiFa(CallalorId);
 
-                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.FunGetNum(CallalorId);
+                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         CallalorWz = AldaRaData.GetFieldValue(sqlx, "CallalorWz");
 
-                        int CallalorIdx = AldaRaFun.FunGetNum(CallalorId);
+                        int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
                         sqlx = "select  count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
 
@@ -308,8 +308,8 @@ namespace AldaRa.AppCode.BeltedorContent
                         if (AldaRaData.CountCmd(sqlx) > 0)
                         {
                             sqlx = "select  Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl<" + CallalorId + " order by CallalorPl desc";
-                            CallalorTp = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
-                            CallalorTm = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
+                            CallalorTp = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
+                            CallalorTm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
                             sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                             AldaRaData.ExecuteCmd(sqlx);
                             sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
@@ -322,13 +322,13 @@ namespace AldaRa.AppCode.BeltedorContent
                     {
                         BeltedorAdminMain.AdminIsDemo();
 
-                        CallalorId = AldaRaFun.FunRequest("CallalorId");
-                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.FunGetNum(CallalorId);
+                        CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
+                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         CallalorWz = AldaRaData.GetFieldValue(sqlx, "CallalorWz");
 
                         websafe.OutFeiFa(CallalorId);
 
-                        int CallalorIdx = AldaRaFun.FunGetNum(CallalorId);
+                        int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
                         sqlx = "select  count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                         if (AldaRaData.CountCmd(sqlx) == 0)
@@ -341,8 +341,8 @@ namespace AldaRa.AppCode.BeltedorContent
                         if (AldaRaData.CountCmd(sqlx) > 0)
                         {
                             sqlx = "select  Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl>" + CallalorId + " order by CallalorPl Asc";
-                            CallalorTp = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
-                            CallalorTm = AldaRaFun.FunGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
+                            CallalorTp = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
+                            CallalorTm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
                             sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                             AldaRaData.ExecuteCmd(sqlx);
                             sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
@@ -357,12 +357,12 @@ namespace AldaRa.AppCode.BeltedorContent
 
                         CallalorClearweb = strx;
                         PageSize = 20;
-                        CurrentPage = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+                        CurrentPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                         if (CurrentPage == 0)
                         {
                             CurrentPage = 1;
                         }
-                        SqlWhere = " where CallalorWz=" + AldaRaFun.FunGetNum(beltedorUrl);
+                        SqlWhere = " where CallalorWz=" + AldaRaFun.AldaRaGetNum(beltedorUrl);
 
                         sqlx = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjlb" + SqlWhere;
                         Counts = AldaRaData.CountCmd(sqlx);

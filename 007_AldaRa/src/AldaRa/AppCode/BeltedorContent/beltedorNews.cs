@@ -4,12 +4,12 @@ using System.Text;
 using AldaRaSub;
 using System.Web;
 
-namespace AldaRa.AppCode.BeltedorContent
+namespace AldaRa.AppCode.HdhContent
 {
     /// <summary>
     /// 综合：会员浏览额外功能扩展接口
     /// </summary>
-    public partial class beltedorNews : IhdhNews
+    public partial class hdhNews : IhdhNews
     {
         #region 播放视频
         /// <summary>
@@ -20,7 +20,7 @@ namespace AldaRa.AppCode.BeltedorContent
         public string NewsPlayVideo(string CallalorId)
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            CallalorId = AldaRaFun.FunGetNum(CallalorId).ToString();
+            CallalorId = AldaRaFun.AldaRaGetNum(CallalorId).ToString();
             sb.Append("");
             // Any input that FunGetNum maps to 0 returns an empty string with no lookup. The query
             // inlines only this numeric form of the id.

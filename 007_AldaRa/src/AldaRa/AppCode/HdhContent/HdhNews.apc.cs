@@ -33,23 +33,23 @@ namespace AldaRa.AppCode.HdhContent
 				HdhGetSub.DoDirExists(CallalorAllCs);
 				string CallalorMknrList="",HdhPxzdStr = "", HdhPxfsStr = "", CallalorMknrListPx = "";
 				string CallalorId = "0", CallalorLm = "", CallalorYn = "", CallalorZlb = "", CallalorMkMs = "", CallalorLmFbqx = "";
-				int CallalorGetLen=AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+				int CallalorGetLen=AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
 				if(CallalorGetLen==0) CallalorGetLen=1;
 				int CallalorCount = 0;
 				int CallalorN = 0; //行数
 				DataTable CallalorMknrDt, CallalorMknrDt1;
 
 				//选择排序字段
-				int HdhPxzdInt=AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("HdhPxzd"));
+				int HdhPxzdInt=AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("HdhPxzd"));
 				HdhPxzdStr=HdhPxzdInt.ToString();
 				string HdhChoice="";
-				int HdhPxfsInt=AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("HdhPxfs"));
+				int HdhPxfsInt=AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("HdhPxfs"));
 				HdhPxfsStr=HdhPxfsInt.ToString();
-				HdhChoice=System.Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhNewPxzdm),AldaRaSub.AldaRaFun.FunGetNum(HdhPxzdStr)) + " "+System.Enum.GetName(typeof(TalraRa.AldaRaEnum.HdhNewPxfsm),AldaRaSub.AldaRaFun.FunGetNum(HdhPxfsStr));
+				HdhChoice=System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorNewPxzdm),AldaRaSub.AldaRaFun.AldaRaGetNum(HdhPxzdStr)) + " "+System.Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorNewPxfsm),AldaRaSub.AldaRaFun.AldaRaGetNum(HdhPxfsStr));
 			
 				//列表变量
 				string CallalorDataSql = "0",CallalorSelDataSql;
-				string HdhGjzRequest = AldaRaSub.AldaRaFun.FunRequest("HdhKey");
+				string HdhGjzRequest = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
 				string CallalorAdminRoot = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
 				string CallalorAdminHref = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref);
 				HdhGetData.GetDirData(CallalorAllCs);
@@ -57,10 +57,10 @@ namespace AldaRa.AppCode.HdhContent
 				int CallalorGetMaxPerPage =20;
 				int CallalorGetCountPerPage = 0;
 
-				string CallalorShYn=AldaRaSub.AldaRaFun.FunRequest("CallalorShYn");
-				string HdhXslx=AldaRaSub.AldaRaFun.FunRequest("HdhXslx");
-				CallalorZlb=AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
-				CallalorYn=AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+				string CallalorShYn=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorShYn");
+				string HdhXslx=AldaRaSub.AldaRaFun.AldaRaRequest("HdhXslx");
+				CallalorZlb=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
+				CallalorYn=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
 				string CallalorHref="?CallalorAllCs=" + CallalorAllCs;
 				string CallalorPageUrl=CallalorHref + "&CallalorLb=" + HttpUtility.UrlEncode(CallalorZlb) + "&HdhXslx=" + HttpUtility.UrlEncode(HdhXslx) + "&CallalorYn=" + HttpUtility.UrlEncode(CallalorYn) + "&HdhPxzd=" + HdhPxzdStr + "&HdhPxfs=" + HdhPxfsStr;
 
@@ -77,7 +77,7 @@ namespace AldaRa.AppCode.HdhContent
 				}
 				else
 				{
-					CallalorLmFbqx=" where CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs);
+					CallalorLmFbqx=" where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
 					if(CallalorShYn!=null && CallalorShYn.Length>0)
 					{
 						CallalorLmFbqx=CallalorLmFbqx + " And CallalorYn='" + CallalorShYn.Replace("'", "''") + "'";
@@ -90,7 +90,7 @@ namespace AldaRa.AppCode.HdhContent
 					CallalorLmFbqx=CallalorLmFbqx + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'";
 
 				if(CallalorZlb !=null && CallalorZlb.Length > 0)
-					CallalorLmFbqx=CallalorLmFbqx + " And CallalorLb=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorZlb);
+					CallalorLmFbqx=CallalorLmFbqx + " And CallalorLb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorZlb);
 
 				if(HdhGetGlyIfYemian.Glfw=="2" && CallalorQxFwRequsetInt > 1 && Control.CallalorHdhzdshysh)
 				{

@@ -49,19 +49,19 @@ namespace AldaRa.AppCode.HdhContent
             int PageSize, TotalPage, TotalNumber, PageNumber;
             PageSize = 20;
             PageNumber = 0; TotalNumber = 1;
-            string CallalorIdn = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("DMs")).ToString();
-            string ReturnValue = ""; string XslxWz = AldaRaFun.FunRequest("HdhXslx");
+            string CallalorIdn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
+            string ReturnValue = ""; string XslxWz = AldaRaFun.AldaRaRequest("HdhXslx");
 
             HdhGetData.GetDirData(CallalorAllCs);
             string HdhZlb = HdhGetData.GetMklx(CallalorAllCs);
             string HrefNews = "?CallalorAllCs=" + CallalorAllCs;
-            HdhYn = AldaRaFun.FunRequest("CallalorYn");
+            HdhYn = AldaRaFun.AldaRaRequest("CallalorYn");
 
             PageSize = 20;
-            PageNumber= AldaRaFun.FunGetNum(AldaRaFun.FunRequest("PageNow"));
+            PageNumber= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
             if (PageNumber == 0) { PageNumber = 1; }
 
-              HdhSelect = TalraRa.HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.FunGetNum(CallalorAllCs).ToString() + "";
+              HdhSelect = TalraRa.HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString() + "";
             
             if (HdhYn != null)
             {
@@ -70,13 +70,13 @@ namespace AldaRa.AppCode.HdhContent
                     HdhSelect = HdhSelect + " And CallalorYn='" + HdhYn.Replace("'", "''") + "'";
                 }
             }
-            HdhTypeCnHdm = AldaRaFun.FunRequest("CallalorLb");
+            HdhTypeCnHdm = AldaRaFun.AldaRaRequest("CallalorLb");
 
             if (HdhTypeCnHdm != null)
             {
                 if (HdhTypeCnHdm.Length > 0)
                 {
-                    HdhSelect = HdhSelect + " And CallalorLb=" + AldaRaFun.FunGetNum(HdhTypeCnHdm).ToString() + "";
+                    HdhSelect = HdhSelect + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(HdhTypeCnHdm).ToString() + "";
                 }
             }
             if (!string.IsNullOrEmpty(HdhGjz))
@@ -145,7 +145,7 @@ namespace AldaRa.AppCode.HdhContent
                         HdhSelect = ZkDr[8].ToString();
                         HdhTt = ZkDr[9].ToString();
                         //捐赠数量
-                        Double HdhDmNum2 = AldaRaFun.FunGetDoubleAll(ZkDr[10].ToString());
+                        Double HdhDmNum2 = AldaRaFun.AldaRaGetDoubleAll(ZkDr[10].ToString());
                         ReturnValue = HdhDmNum2.ToString();
                         RowLx = ZkDr["CallalorPl"].ToString();
                         if (PxAddHidn.Length < 1)

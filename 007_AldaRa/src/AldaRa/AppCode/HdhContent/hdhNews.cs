@@ -35,7 +35,7 @@ namespace AldaRa.AppCode.HdhContent
             AldaRaData _data = new AldaRaData();
             FieldCallalorLrcs Flcs = new FieldCallalorLrcs();
             _data.SetDataBase();
-            CallalorAllCs = AldaRaFun.FunGetNum(CallalorAllCs).ToString();
+            CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
             string strHdhId = "";
             string strBackTp = "";
             string strHdhSp = "";
@@ -46,14 +46,14 @@ namespace AldaRa.AppCode.HdhContent
             string strDzChecked = " ";
             int iCount, i;
             string CallalorLb, CallalorWj = "", CallalorSql = "";
-            iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+            iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
             CallalorLb = iCount.ToString();
             GetControl control = new GetControl();
             AldaRa.AppCode.AppStruct.FieldCallalorWzlb Fdlb = new AldaRa.AppCode.AppStruct.FieldCallalorWzlb();
             control.getCsYn();
             control.getWzlm(CallalorAllCs);
             int iQx = BeltedorGetFun.FunGetAdminQx();
-            string strType = AldaRaFun.FunRequest("CallalorType");
+            string strType = AldaRaFun.AldaRaRequest("CallalorType");
             switch (strType)
             {
                 default:
@@ -100,7 +100,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsPicDelete()
             {
                 HdhAdminMain.AdminIsDemo();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 strSql = "select Count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
@@ -115,9 +115,9 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsPicUpdateOk()
             {
                 HdhAdminMain.AdminIsDemo();
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 strSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
@@ -135,7 +135,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsPicUpdate()
             {
                 HdhAdminMain.AdminIsDemo();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 {
@@ -157,12 +157,12 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsPicAddOk()
             {
                 HdhAdminMain.AdminIsDemo();
-                CallalorWj = AldaRaFun.FunRequest("CallalorWj");
+                CallalorWj = AldaRaFun.AldaRaRequest("CallalorWj");
                 if (CallalorWj.Trim().Length >= 50)
                 {
-                    iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                    iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                     CallalorLb = iCount.ToString();
-                    strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                    strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                     strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                     strSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
@@ -182,7 +182,7 @@ namespace AldaRa.AppCode.HdhContent
             }
             void LogicNewsPicAdd()
             {
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 {
@@ -227,12 +227,12 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsMediaAddOk()
             {
                 HdhAdminMain.AdminIsDemo();
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
-                strHdhSp = AldaRaFun.FunRequest("CallalorXz");
+                strHdhSp = AldaRaFun.AldaRaRequest("CallalorXz");
                 switch (strHdhSp)
                 {
                     case "scsp":
@@ -249,7 +249,7 @@ namespace AldaRa.AppCode.HdhContent
                         }
                         break;
                     case "tjdz":
-                        strHdhWj = AldaRaFun.FunRequest("CallalorDz");
+                        strHdhWj = AldaRaFun.AldaRaRequest("CallalorDz");
                         if (!string.IsNullOrEmpty(strBackTp) && strBackTp != strHdhWj)
                         {
                             if (strBackTp.Trim().Length > 7)
@@ -276,7 +276,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsMediaDelete()
             {
                 HdhAdminMain.AdminIsDemo();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
                 strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorSp='n' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
@@ -288,7 +288,7 @@ namespace AldaRa.AppCode.HdhContent
             }
             void LogicNewsMediaUpdate()
             {
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
                 if (strBackTp.Trim().Length > 7)
@@ -372,7 +372,7 @@ namespace AldaRa.AppCode.HdhContent
             }
             void LogicNewsFileUpdate()
             {
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
                 if (strBackTp.Trim().Length > 7)
@@ -422,12 +422,12 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsFileUpdateOk()
             {
                 HdhAdminMain.AdminIsDemo();
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
-                strHdhSp = AldaRaFun.FunRequest("CallalorXz");
+                strHdhSp = AldaRaFun.AldaRaRequest("CallalorXz");
                 switch (strHdhSp)
                 {
                     case "scsp":
@@ -444,7 +444,7 @@ namespace AldaRa.AppCode.HdhContent
                         }
                         break;
                     case "tjdz":
-                        strHdhWj = AldaRaFun.FunRequest("CallalorDz");
+                        strHdhWj = AldaRaFun.AldaRaRequest("CallalorDz");
                         if (!string.IsNullOrEmpty(strBackTp) && strBackTp != strHdhWj)
                         {
                             if (strBackTp.Trim().Length > 7)
@@ -470,9 +470,9 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsFileDelete()
             {
                 HdhAdminMain.AdminIsDemo();
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("XxId"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("XxId"));
                 string strXh = iCount.ToString();
-                strHdhId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
+                strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
                 strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='n' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
@@ -488,15 +488,15 @@ namespace AldaRa.AppCode.HdhContent
                 string CallalorSp = "";
                 HdhAdminMain.AdminIsDemo();
                 _hdh.SetValue("y");
-                CallalorLb = AldaRaFun.FunRequest("CallalorZlb");
+                CallalorLb = AldaRaFun.AldaRaRequest("CallalorZlb");
                 if (CallalorLb.IndexOf("|") > 0)
                 {
-                    Fdlr.CallalorDlb = AldaRaFun.FunGetNum(CallalorLb.Split('|')[0]).ToString();
-                    CallalorLb = AldaRaFun.FunGetNum(CallalorLb.Split('|')[0]).ToString();
+                    Fdlr.CallalorDlb = AldaRaFun.AldaRaGetNum(CallalorLb.Split('|')[0]).ToString();
+                    CallalorLb = AldaRaFun.AldaRaGetNum(CallalorLb.Split('|')[0]).ToString();
                 }
                 else
                 {
-                    iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                    iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                     CallalorLb = iCount.ToString();
                     Fdlr.CallalorDlb = CallalorAllCs;
                 }
@@ -507,75 +507,75 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 else
                 {
-                    Fdlr.CallalorHtml = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorHtml")).ToString();
+                    Fdlr.CallalorHtml = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorHtml")).ToString();
                 }
-                Fdlr.CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId")).ToString();
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorId) > 0)
+                Fdlr.CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorId) > 0)
                 {
                     CallalorWj = "select CallalorJtwj from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
                     CallalorSql = AldaRaData.GetFieldValue(CallalorWj, "CallalorJtwj");
-                    AldaRaFun.DoDeleteFile(CallalorSql, "../");
+                    AldaRaFile.AldaRaDeleteFile(CallalorSql, "../");
                 }
-                Fdlr.CallalorMc = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorMc", 50));
-                Fdlr.CallalorJtwj = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorJtwj", 100));
-                if (AldaRaFun.HdhGetString(Fdlr.CallalorJtwj, 0, _hdh.CallalorSsMl.Length).ToLower().Equals(_hdh.CallalorSsMl.ToLower()))
+                Fdlr.CallalorMc = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50));
+                Fdlr.CallalorJtwj = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorJtwj", 100));
+                if (AldaRaFun.AldaRaGetString(Fdlr.CallalorJtwj, 0, _hdh.CallalorSsMl.Length).ToLower().Equals(_hdh.CallalorSsMl.ToLower()))
                 {
                     Fdlr.CallalorJtwj = Fdlr.CallalorJtwj.Remove(0, _hdh.CallalorSsMl.Length);
                 }
-                Fdlr.CallalorGjc = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorGjc", 50)).Replace("|", ",");
-                Fdlr.CallalorZy = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorZy", 150));
-                Fdlr.CallalorSeoBt = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorSeoBt", 100));
+                Fdlr.CallalorGjc = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 50)).Replace("|", ",");
+                Fdlr.CallalorZy = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorZy", 150));
+                Fdlr.CallalorSeoBt = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorSeoBt", 100));
                 if (string.IsNullOrEmpty(Fdlr.CallalorSeoBt))
                 {
                     Fdlr.CallalorSeoBt = Fdlr.CallalorMc;
                 }
-                Fdlr.CallalorSj = Convert.ToDateTime(AldaRaFun.FunRequest("CallalorSj")).ToString("yyyy-MM-dd HH:mm:ss");
-                Fdlr.CallalorLr = AldaRaFun.FunRequest("CallalorLr");
+                Fdlr.CallalorSj = Convert.ToDateTime(AldaRaFun.AldaRaRequest("CallalorSj")).ToString("yyyy-MM-dd HH:mm:ss");
+                Fdlr.CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr");
                 Fdlr.CallalorLr = Fdlr.CallalorLr.Replace("net/../../", "../");
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorHtml) != 1)
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorHtml) != 1)
                 {
                     Fdlr.CallalorLr = HttpContext.Current.Server.HtmlEncode(Fdlr.CallalorLr);
                 }
                 Fdlr.CallalorLr = Fdlr.CallalorLr.Replace("'", "''");
-                Fdlr.CallalorZz = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorZz"));
+                Fdlr.CallalorZz = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorZz"));
                 HdhGetSub.SubCharOutLen(Fdlr.CallalorZz, 20, BeltedorTs.Zzxzeszf);
-                Fdlr.CallalorLy = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorLy"));
-                Fdlr.CallalorPcmb = AldaRaFun.FunRequest("CallalorPcmb").Replace("'", "''");
-                Fdlr.CallalorSjmb = AldaRaFun.FunRequest("CallalorSjmb").Replace("'", "''");
-                Fdlr.CallalorYn = AldaRaFun.FunRequest("CallalorYn").Replace("'", "''");
+                Fdlr.CallalorLy = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorLy"));
+                Fdlr.CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb").Replace("'", "''");
+                Fdlr.CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb").Replace("'", "''");
+                Fdlr.CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn").Replace("'", "''");
                 CallalorWj = "select CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
                 Fdlr.CallalorLmh = AldaRaData.GetFieldValue(CallalorWj, "CallalorLb");
-                Fdlr.CallalorUrl = AldaRaFun.FunRequest("CallalorUrl").Replace("'", "''");
-                Fdlr.CallalorXbt = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequestSubStr("CallalorXbt", 50));
+                Fdlr.CallalorUrl = AldaRaFun.AldaRaRequest("CallalorUrl").Replace("'", "''");
+                Fdlr.CallalorXbt = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorXbt", 50));
                 Fdlr.CallalorShr = "";
-                Fdlr.CallalorTp = AldaRaFun.FunRequest("CallalorTp");
-                Fdlr.CallalorDz = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorDz"));
-                Fdlr.CallalorWz = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorWz"));
-                Fdlr.CallalorJssj = AldaRaFun.FunRequest("CallalorJssj");
+                Fdlr.CallalorTp = AldaRaFun.AldaRaRequest("CallalorTp");
+                Fdlr.CallalorDz = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorDz"));
+                Fdlr.CallalorWz = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorWz"));
+                Fdlr.CallalorJssj = AldaRaFun.AldaRaRequest("CallalorJssj");
                 if (Fdlr.CallalorJssj.Length > 0)
                 {
-                    Fdlr.CallalorJssj = "'" + Convert.ToDateTime(AldaRaFun.FunRequest("CallalorJssj")).ToString("yyyy-MM-dd HH:mm:ss") + "'";
+                    Fdlr.CallalorJssj = "'" + Convert.ToDateTime(AldaRaFun.AldaRaRequest("CallalorJssj")).ToString("yyyy-MM-dd HH:mm:ss") + "'";
                 }
                 else
                 {
                     Fdlr.CallalorJssj = "null";
                 }
-                Fdlr.CallalorStr = AldaRaFun.FunRequest("CallalorStr").Replace("'", "''");
-                Fdlr.CallalorEnd = AldaRaFun.FunRequest("CallalorEnd").Replace("'", "''");
-                Fdlr.CallalorZro = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorZro"));
-                Fdlr.CallalorOne = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorOne"));
-                Fdlr.CallalorTwo = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorTwo"));
-                Fdlr.CallalorThr = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorThr"));
-                Fdlr.CallalorFor = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorFor"));
-                Fdlr.CallalorFiv = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorFiv"));
-                Fdlr.CallalorSix = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorSix"));
-                Fdlr.CallalorSev = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorSev"));
-                Fdlr.CallalorEig = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorEig"));
-                Fdlr.CallalorNin = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorNin"));
-                Fdlr.CallalorTen = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorTen"));
-                Fdlr.CallalorHjxx = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorHjxx"));
-                Fdlr.Callalor1000 = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("Callalor1000"));
-                Fdlr.CallalorCsrq = AldaRaFun.FunRequest("CallalorCsrq");
+                Fdlr.CallalorStr = AldaRaFun.AldaRaRequest("CallalorStr").Replace("'", "''");
+                Fdlr.CallalorEnd = AldaRaFun.AldaRaRequest("CallalorEnd").Replace("'", "''");
+                Fdlr.CallalorZro = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorZro"));
+                Fdlr.CallalorOne = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorOne"));
+                Fdlr.CallalorTwo = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorTwo"));
+                Fdlr.CallalorThr = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorThr"));
+                Fdlr.CallalorFor = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorFor"));
+                Fdlr.CallalorFiv = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorFiv"));
+                Fdlr.CallalorSix = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorSix"));
+                Fdlr.CallalorSev = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorSev"));
+                Fdlr.CallalorEig = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorEig"));
+                Fdlr.CallalorNin = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorNin"));
+                Fdlr.CallalorTen = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorTen"));
+                Fdlr.CallalorHjxx = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorHjxx"));
+                Fdlr.Callalor1000 = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("Callalor1000"));
+                Fdlr.CallalorCsrq = AldaRaFun.AldaRaRequest("CallalorCsrq");
                 if (Fdlr.CallalorCsrq.Length > 0)
                 {
                     Fdlr.CallalorCsrq = "'" + Convert.ToDateTime(Fdlr.CallalorCsrq).ToString("yyyy-MM-dd") + "'";
@@ -584,14 +584,14 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     Fdlr.CallalorCsrq = "null";
                 }
-                Fdlr.CallalorBjdw = AldaRaFun.FunRequest("CallalorBjdw").Replace("'", "''");
-                Fdlr.CallalorDp = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorDp"));
-                Fdlr.CallalorSphh = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorSphh"));
-                Fdlr.CallalorYswz = AldaRaFun.FunReplaceHtml(AldaRaFun.FunRequest("CallalorYswz"));
-                Fdlr.CallalorYhj = AldaRaFun.FunGetFloat(AldaRaFun.FunRequest("CallalorYhj")).ToString();
-                Fdlr.CallalorKcsl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorKcsl")).ToString();
-                Fdlr.CallalorYbj = AldaRaFun.FunGetFloat(AldaRaFun.FunRequest("CallalorYbj")).ToString();
-                Fdlr.CallalorSl = AldaRaFun.FunGetFloat(AldaRaFun.FunRequest("CallalorSl")).ToString();
+                Fdlr.CallalorBjdw = AldaRaFun.AldaRaRequest("CallalorBjdw").Replace("'", "''");
+                Fdlr.CallalorDp = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorDp"));
+                Fdlr.CallalorSphh = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorSphh"));
+                Fdlr.CallalorYswz = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequest("CallalorYswz"));
+                Fdlr.CallalorYhj = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaRequest("CallalorYhj")).ToString();
+                Fdlr.CallalorKcsl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorKcsl")).ToString();
+                Fdlr.CallalorYbj = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaRequest("CallalorYbj")).ToString();
+                Fdlr.CallalorSl = AldaRaFun.FunGetFloat(AldaRaFun.AldaRaRequest("CallalorSl")).ToString();
                 if (Fdlr.CallalorTp.Trim().Length > 20)
                 {
                     Fdlr.CallalorTp = HdhUpFile.Base64ToImage(Fdlr.CallalorTp, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, "", "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
@@ -650,7 +650,7 @@ namespace AldaRa.AppCode.HdhContent
                             '" + Fdlr.CallalorTp + @"'," + CallalorLb + "," + Fdlr.CallalorDlb + @",'" + Fdlr.CallalorMc + "','" + Fdlr.CallalorGjc + "','" + Fdlr.CallalorZy + "','" + Fdlr.CallalorLr + "','" + Fdlr.CallalorSj + "','" + Fdlr.CallalorYn + "','" + Fdlr.CallalorZz + "','" + Fdlr.CallalorLy + "','" + Fdlr.CallalorPcmb + @"'
                             ,'" + Fdlr.CallalorSjmb + "','" + Fdlr.CallalorShr + "'," + Fdlr.CallalorLmh + ",'" + Fdlr.CallalorUrl + "','" + Fdlr.CallalorXbt + "','" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminName) + "'," + Fdlr.CallalorHtml + ",'" + Fdlr.CallalorSeoBt + "','" + Fdlr.CallalorDz + "','" + Fdlr.CallalorWz + @"'
                             ,'" + Fdlr.CallalorZro + "','" + Fdlr.CallalorOne + "','" + Fdlr.CallalorTwo + "','" + Fdlr.CallalorThr + "','" + Fdlr.CallalorFor + "','" + Fdlr.CallalorFiv + "','" + Fdlr.CallalorSix + "','" + Fdlr.CallalorSev + "','" + Fdlr.CallalorEig + "','" + Fdlr.CallalorNin + "','" + Fdlr.CallalorTen + @"'
-                            ,'" + Fdlr.CallalorYswz + "','" + Fdlr.CallalorJtwj + "','" + AldaRaFun.GetCusIp() + @"'
+                            ,'" + Fdlr.CallalorYswz + "','" + Fdlr.CallalorJtwj + "','" + AldaRaFun.AldaRaGetIp() + @"'
                             ";
                     switch (control.Fdlm.CallalorMs)
                     {
@@ -699,7 +699,7 @@ namespace AldaRa.AppCode.HdhContent
                     CallalorWj = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlcy where Admin='" + strOldYh + "'";
                     if (AldaRaData.CountCmd(CallalorWj) > 0)
                     {
-                        CallalorWj = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.GetCusIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + strOldYh + "'";
+                        CallalorWj = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + strOldYh + "'";
                         AldaRaData.ExecuteCmd(CallalorWj);
                     }
                     //执行更新操作
@@ -785,16 +785,16 @@ namespace AldaRa.AppCode.HdhContent
                     _main.HdhJtwz(Fdlr.CallalorId);
                 }
                 //项目层数处理，修改和新增
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("iCount"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("iCount"));
                 if (iCount > 0)
                 {
                     List<string> CallalorSqlList = new List<string>();
                     for (i = 1; i <= iCount; i++)
                     {
-                        Flcs.CallalorXmm = AldaRaFun.FunRequestSubStr("xmm" + i.ToString(), 200).Replace("'", "''");
-                        Flcs.CallalorXmz = AldaRaFun.FunRequestSubStr("xmz" + i.ToString(), 200).Replace("'", "''");
-                        Flcs.CallalorPl = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("plz" + i.ToString())).ToString();
-                        Flcs.CallalorId = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorId" + i.ToString())).ToString();
+                        Flcs.CallalorXmm = AldaRaFun.AldaRaRequestSubStr("xmm" + i.ToString(), 200).Replace("'", "''");
+                        Flcs.CallalorXmz = AldaRaFun.AldaRaRequestSubStr("xmz" + i.ToString(), 200).Replace("'", "''");
+                        Flcs.CallalorPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("plz" + i.ToString())).ToString();
+                        Flcs.CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId" + i.ToString())).ToString();
                         if (Flcs.CallalorXmm.Trim().Length > 0)
                         {
                             if (Flcs.CallalorXmz.Trim().Length > 0)
@@ -812,14 +812,14 @@ namespace AldaRa.AppCode.HdhContent
                         };
 
                     }
-                    strSql = AldaRaFun.FunRequest("xnDelId");
+                    strSql = AldaRaFun.AldaRaRequest("xnDelId");
                     if (strSql.Trim().Length > 0)
                     {
                         strSql = strSql.Remove(0, 1);
                         List<string> DelIdList = new List<string>();
                         foreach (string strDelId in strSql.Split(','))
                         {
-                            DelIdList.Add(AldaRaFun.FunGetNum(strDelId).ToString());
+                            DelIdList.Add(AldaRaFun.AldaRaGetNum(strDelId).ToString());
                         }
                         strSql = string.Join(",", DelIdList.ToArray());
                         CallalorWj = "delete from " + HdhAllVar.SjkQz() + "CallalorLrcs where CallalorId in (" + strSql + ")";
@@ -841,7 +841,7 @@ namespace AldaRa.AppCode.HdhContent
                         foreach (DataRow dryiyang in dtyiyang.Rows) //手机发布图文
                         {
                             CallalorSql = dryiyang["CallalorWj"].ToString();
-                            strSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorLb + ",'" + strLmMs + "','" + AldaRaFun.HdhGetString(Fdlr.CallalorMc.Trim(), 0, 28) + "','" + CallalorSql + "','" + Fdlr.CallalorId + "')";
+                            strSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorLb + ",'" + strLmMs + "','" + AldaRaFun.AldaRaGetString(Fdlr.CallalorMc.Trim(), 0, 28) + "','" + CallalorSql + "','" + Fdlr.CallalorId + "')";
                             AldaRaData.ExecuteCmd(strSql);
                             if (string.IsNullOrEmpty(CallalorSp))
                             {
@@ -883,7 +883,7 @@ namespace AldaRa.AppCode.HdhContent
             {
                 FieldCallalorWzlr Fdlr = new FieldCallalorWzlr();
                 FieldCallalorWzlr tFdlr = new FieldCallalorWzlr();
-                iCount = AldaRaFun.FunGetNum(AldaRaFun.FunRequest("CallalorZlb"));
+                iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 Fdlr.CallalorLb = iCount.ToString();
                 Fdlb.setFieldCallalorWzlb(Fdlr.CallalorLb);
                 Fdlm.setFieldCallalorWzlm(CallalorAllCs);
@@ -894,10 +894,10 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 else
                 {
-                    Fdlr.CallalorId = AldaRaFun.FunRequest("CallalorId");
+                    Fdlr.CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                     if (!string.IsNullOrEmpty(Fdlr.CallalorId))
                     {
-                        Fdlr.CallalorId = AldaRaFun.FunGetNum(Fdlr.CallalorId).ToString();
+                        Fdlr.CallalorId = AldaRaFun.AldaRaGetNum(Fdlr.CallalorId).ToString();
                     }
                 }
                 if (string.IsNullOrEmpty(Fdlr.CallalorId))
@@ -1017,7 +1017,7 @@ namespace AldaRa.AppCode.HdhContent
                         Fdlr.CallalorDz = dt.Rows[0]["CallalorDz"].ToString();
                         Fdlr.CallalorWz = dt.Rows[0]["CallalorWz"].ToString();
                         Fdlr.CallalorJssj = dt.Rows[0]["CallalorJssj"].ToString();
-                        if (AldaRaFun.FunToString(Fdlr.CallalorJssj).Length > 0)
+                        if (AldaRaFun.AldaRaObjectToString(Fdlr.CallalorJssj).Length > 0)
                         {
                             Fdlr.CallalorJssj = DateTime.Parse(Fdlr.CallalorJssj).ToString("yyyy-MM-ddTHH:mm");
                         }
@@ -1041,7 +1041,7 @@ namespace AldaRa.AppCode.HdhContent
                         Fdlr.CallalorDp = dt.Rows[0]["CallalorDp"].ToString();
                         Fdlr.CallalorSphh = dt.Rows[0]["CallalorSphh"].ToString();
                         Fdlr.CallalorCsrq = dt.Rows[0]["CallalorCsrq"].ToString();
-                        if (AldaRaFun.FunToString(Fdlr.CallalorCsrq).Length > 0)
+                        if (AldaRaFun.AldaRaObjectToString(Fdlr.CallalorCsrq).Length > 0)
                         {
                             Fdlr.CallalorCsrq = DateTime.Parse(Fdlr.CallalorCsrq).ToString("yyyy-MM-dd");
                         }
@@ -1195,7 +1195,7 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 //数据显示输出
                 strBackTp = " ";
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorHtml) == 1)
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorHtml) == 1)
                 {
                     strBackTp = "addlr()";
                 }
@@ -1351,7 +1351,7 @@ namespace AldaRa.AppCode.HdhContent
                         strContent.Append("</td><td width=\"10\"></td></tr>\n");
                         break;
                 }
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorId) == 0)
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorId) == 0)
                 {
                     strContent.Append("<tr><td width=\"10\"></td><td ><b>批量上传影集：</b></td><td align=\"left\">\n");
                     strContent.Append("" + BeltedorGetFun.AldaRaPhones() + "");
@@ -1397,7 +1397,7 @@ namespace AldaRa.AppCode.HdhContent
                 //模板选择
                 if (HdhGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
-                    if (AldaRaFun.FunGetNum(HttpContext.Current.Session[HdhAllVar.SysPcmbId].ToString()) != 0)
+                    if (AldaRaFun.AldaRaGetNum(HttpContext.Current.Session[HdhAllVar.SysPcmbId].ToString()) != 0)
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorPcmb + "</b></td><td align=\"left\">\n");
                         strContent.Append("<select size=\"1\" name=\"CallalorPcmb\">\n");
@@ -1435,7 +1435,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         strContent.Append("" + HdhStruct.BtnSubHide("CallalorPcmb", Fdlr.CallalorPcmb) + "");
                     }
-                    if (AldaRaFun.FunGetNum(AldaRaFun.FunGetSesVal(HdhAllVar.SysSjmbId)) != 0 && HdhGetData.GetCsbData("donformobilesite") == "y")
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(HdhAllVar.SysSjmbId)) != 0 && HdhGetData.GetCsbData("donformobilesite") == "y")
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorSjmb + "</b></td><td align=\"left\"><select size=\"1\" name=\"CallalorSjmb\">\n");
                         strContent.Append("<option value=\"0\">--" + _xm.Qxz + "--</option>\n");
@@ -1600,10 +1600,10 @@ namespace AldaRa.AppCode.HdhContent
                     foreach (DataRow dryiyang in dypo.Rows)
                     {
                         XnCount++;
-                        Flcs.CallalorId = AldaRaFun.FunToString(dryiyang["CallalorId"]);
-                        Flcs.CallalorXmm = AldaRaFun.FunToString(dryiyang["CallalorXmm"]);
-                        Flcs.CallalorXmz = AldaRaFun.FunToString(dryiyang["CallalorXmz"]);
-                        Flcs.CallalorPl = AldaRaFun.FunToString(dryiyang["CallalorPl"]);
+                        Flcs.CallalorId = AldaRaFun.AldaRaObjectToString(dryiyang["CallalorId"]);
+                        Flcs.CallalorXmm = AldaRaFun.AldaRaObjectToString(dryiyang["CallalorXmm"]);
+                        Flcs.CallalorXmz = AldaRaFun.AldaRaObjectToString(dryiyang["CallalorXmz"]);
+                        Flcs.CallalorPl = AldaRaFun.AldaRaObjectToString(dryiyang["CallalorPl"]);
                         strContent.Append(@"<div><div class='Lrxncs' id='Lrxncs" + XnCount + "'><input type='hidden' value='" + Flcs.CallalorId + @"' id='CallalorId" + XnCount + "' name='CallalorId" + XnCount + "'><span class='xm'><input type='text' required value='" + Flcs.CallalorXmm + @"' name='xmm" + XnCount + "'></span><span class='xm'><input type='text' required value='" + Flcs.CallalorXmz + @"' name='xmz" + XnCount + "'></span><span class='xm'><input type='text' required value='" + Flcs.CallalorPl + @"' name='plz" + XnCount + @"'></span><span class='xm'><a onclick='XncsDel(" + XnCount + @")' class='iconfont icon-delete' title='移除当前参数'></a></span></div></div>");
                     }
                 }
@@ -1631,7 +1631,7 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     Fdlr.CallalorHtml = Fdlm.CallalorHtml;
                 }
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorHtml) == 1)
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorHtml) == 1)
                 {
                     strContent.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"ueditor.config.js\"></script>\n");
                     strContent.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"ueditor.all.min.js\"> </script>\n");
@@ -1657,7 +1657,7 @@ namespace AldaRa.AppCode.HdhContent
                     GetGlyInfo _gly = new GetGlyInfo();
                     _gly.SetValue("");
                     strContent.Append("<tr><td width=\"10\"></td><td style='width:100px;'><b>" + _xm.Shzt + "：</b></td><td align=\"left\">\n");
-                    if (iQx == 2 && AldaRaFun.FunGetNum(_gly.CallalorSsfj) == 0)
+                    if (iQx == 2 && AldaRaFun.AldaRaGetNum(_gly.CallalorSsfj) == 0)
                     {
                         strContent.Append(" <input type=\"radio\" name=\"CallalorYn\" value=\"n\" checked />" + BeltedorSetAn.An_Ds + "");
                     }
@@ -1704,7 +1704,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorYn", Fdlr.CallalorYn));
                 }
                 //此处添加编辑器格式排版
-                if (AldaRaFun.FunGetNum(Fdlr.CallalorHtml) == 2)
+                if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorHtml) == 2)
                 {
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                     strContent.Append("<input class=\"button\" title=\"仅用于删除文章内多余空行及空格\" onclick=\"javascript:format2()\" type=\"button\" value=\"消除空行\" name=\"body1\" style=\"background:#ffffff;color:#ff0000;Padding:4px;\">&nbsp;");

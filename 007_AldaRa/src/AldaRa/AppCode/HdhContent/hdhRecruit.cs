@@ -42,19 +42,19 @@ namespace AldaRa.AppCode.HdhContent
             string CallalorLmXm = HdhAllVar.SysGgsxCpgg;
             string CallalorLmXmA = "";
             string CallalorLb = "", CallalorPd = "", CallalorLmZw = "";
-            CallalorLb = AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
+            CallalorLb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
             CallalorLmXmA = CallalorLb;
             string CallalorYn;
             string CallalorSj, CallalorJg;
             string CallalorGd, CallalorTj;
             string CallalorLmMs;
             int Mss;
-            Mss = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("DMs"));
+            Mss = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("DMs"));
             Mss.ToString();
             string CallalorXslx = "", CallalorRsb = "";
             //信息类型
-            CallalorXslx = AldaRaSub.AldaRaFun.FunRequest("HdhXslx");
-            CallalorRsb = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+            CallalorXslx = AldaRaSub.AldaRaFun.AldaRaRequest("HdhXslx");
+            CallalorRsb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
             //每页显示公告数
             int CallalorDxs = 20;
             //当前页数
@@ -66,13 +66,13 @@ namespace AldaRa.AppCode.HdhContent
             string FunPageModalUrl = "?CallalorAllCs=" + CallalorAllCs;
             string FunPageModalUrlKuo = FunPageModalUrl + "&CallalorLb=" + CallalorLmXmA + "&HdhXslx=" + CallalorXslx + "&CallalorYn=" + CallalorRsb;
             int CallalorSl = 0;
-            CallalorLb = AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
+            CallalorLb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
             CallalorLmXmA = CallalorLb;
-            CallalorRsb = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+            CallalorRsb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
             CallalorDxs = 20;
 
             //接收页面类别及当前页号参数
-            CallalorYs = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+            CallalorYs = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
             if (CallalorYs == 0) CallalorYs = 1;
             //栏目条件
             if (CallalorAllCs == "0")
@@ -81,7 +81,7 @@ namespace AldaRa.AppCode.HdhContent
             }
             else
             {
-                CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs);
+                CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
             }
 
             //是否审核条件
@@ -90,10 +90,10 @@ namespace AldaRa.AppCode.HdhContent
                 CallalorPd = CallalorPd + " And CallalorYn='" + CallalorRsb.Replace("'", "''") + "'";
             }
             //大类小类识别
-            if ((AldaRaSub.AldaRaFun.FunGetNum(CallalorLmXmA) > 0) && (CallalorLmXmA.Length > 0))
+            if ((AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorLmXmA) > 0) && (CallalorLmXmA.Length > 0))
             {
                 //该栏目不细分大类
-                CallalorPd = CallalorPd + " And CallalorLb=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorLmXmA);
+                CallalorPd = CallalorPd + " And CallalorLb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorLmXmA);
             }
             //新闻个数
             if (CallalorAllCs == "0")
@@ -430,14 +430,14 @@ namespace AldaRa.AppCode.HdhContent
             DataTable dt;///临时变量            
             string CallalorSqlJu;//Sql语句            
             int JlZlb;
-            JlZlb = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("JlZlb"));
+            JlZlb = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("JlZlb"));
             string JlZlbss = JlZlb.ToString();
             int JlZwh;
-            JlZwh = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("JlZwh"));
+            JlZwh = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("JlZwh"));
             string JlZwhss = JlZwh.ToString();
 
             string CallalorRsb = "";
-            CallalorRsb = AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+            CallalorRsb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
             //每页显示公告数
             int CallalorDxs = 20;
             //当前页数
@@ -452,10 +452,10 @@ namespace AldaRa.AppCode.HdhContent
             int CallalorSl = 0;
             CallalorDxs = 20;
             //接收页面类别及当前页号参数
-            CallalorYs = AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+            CallalorYs = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
             if (CallalorYs == 0) CallalorYs = 1;
             //栏目条件
-            CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs);
+            CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
             //新闻个数
             CallalorSqlJu = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorJlxx" + CallalorPd;
 

@@ -17,9 +17,9 @@ namespace AldaRa.AppCode.HdhContent
 		{
 			HdhGetSub.DoDirExists(CallalorAllCs);
 			AldaRa.AppCode.AppSys.GetGlyInfo allglyInfo=new AldaRa.AppCode.AppSys.GetGlyInfo();
-			AldaRa.AppCode.HdhAllXm allxm=new AldaRa.AppCode.HdhAllXm();
+			TalraRa.BeltedorSetXm allxm=new TalraRa.BeltedorSetXm();
 			AldaRa.AppCode.HdhAllCw allcw=new AldaRa.AppCode.HdhAllCw();
-			int FunGetAdminQx=AldaRa.AppCode.BeltedorGetFun.FunGetAdminQx();
+			int FunGetAdminQx=TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
 			System.Text.StringBuilder sb=new System.Text.StringBuilder();
 			allglyInfo.SetValue("");
 			AldaRa.AppCode.AppSys.GetControl getctgl=new AldaRa.AppCode.AppSys.GetControl();
@@ -60,17 +60,17 @@ namespace AldaRa.AppCode.HdhContent
 			HdhGetData.GetDirData(CallalorAllCs);
 			
 			string CallalorMc=HdhGetData.GetMklx(CallalorAllCs);
-			Lbs=AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
+			Lbs=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
 			Recordlbs=Lbs;
 			string CallalorHdhMsCs=CallalorMc;
 			int iCountRecord;
 			string UrlCs;
 			int iDelerecord=0;
-			Lbs=AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
+			Lbs=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
 			Recordlbs=Lbs;
-			CallalorShYn=AldaRaSub.AldaRaFun.FunRequest("CallalorShYn");
-			strLx=AldaRaSub.AldaRaFun.FunRequest("HdhXslx");
-			CallalorYn=AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
+			CallalorShYn=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorShYn");
+			strLx=AldaRaSub.AldaRaFun.AldaRaRequest("HdhXslx");
+			CallalorYn=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
 			numPerPage=20;
 			ipageNow=0;
 			intReNumber=1;
@@ -79,10 +79,10 @@ namespace AldaRa.AppCode.HdhContent
 			UrlCs=urllx+"&CallalorLb="+HttpUtility.UrlEncode(Recordlbs)+"&HdhXslx="+HttpUtility.UrlEncode(strLx)+"&CallalorYn="+HttpUtility.UrlEncode(CallalorYn);;
 			iDelerecord=0;
 			
-			Lbs=AldaRaSub.AldaRaFun.FunRequest("CallalorLb");
+			Lbs=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
 			Recordlbs=Lbs;
-			CallalorYn=AldaRaSub.AldaRaFun.FunRequest("CallalorYn");
-			ipageNow=AldaRaSub.AldaRaFun.FunGetNum(AldaRaSub.AldaRaFun.FunRequest("PageNow"));
+			CallalorYn=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorYn");
+			ipageNow=AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
 			if(ipageNow==0)	//判断是否为0，如果为0则返回1
 			{
 				ipageNow=1;
@@ -97,7 +97,7 @@ namespace AldaRa.AppCode.HdhContent
 			}
 			else
 			{
-				Where =TalraRa.HdhAllVar.DVarSpace+"where CallalorDlb="+AldaRaSub.AldaRaFun.FunGetNum(CallalorAllCs);
+				Where =TalraRa.HdhAllVar.DVarSpace+"where CallalorDlb="+AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
 				if(!string.IsNullOrEmpty(CallalorShYn))
 				{
 					Where=Where+" And CallalorYn='"+CallalorShYn.Replace("'","''")+"'";
@@ -110,7 +110,7 @@ namespace AldaRa.AppCode.HdhContent
 			
 			if(Lbs !=null && Lbs.Length>0)
 			{
-				Where=Where+" And CallalorLb="+AldaRaSub.AldaRaFun.FunGetNum(Lbs);
+				Where=Where+" And CallalorLb="+AldaRaSub.AldaRaFun.AldaRaGetNum(Lbs);
 			}
 
 			if(CallalorAllCs=="0")

@@ -106,9 +106,9 @@ namespace AldaRa.AppCode.ParseLabel
             Match MchlistsQz = Regex.Match(CallalorLr, strR);
             // The page number comes from the URL, not from the Dym argument. A missing, zero or
             // non-numeric "dym" falls back to page 1.
-            if (AldaRaFun.FunGetNum(AldaRaGetSub.GetUrlValue(Url, "dym")) > 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaGetSub.GetUrlValue(Url, "dym")) > 0)
             {
-                int Tdym = AldaRaFun.FunGetNum(AldaRaGetSub.GetUrlValue(Url, "dym"));
+                int Tdym = AldaRaFun.AldaRaGetNum(AldaRaGetSub.GetUrlValue(Url, "dym"));
                 Dym = Tdym.ToString();
             }
             else
@@ -137,7 +137,7 @@ namespace AldaRa.AppCode.ParseLabel
                 string ZSmr = MchList.ToString();
                 // The num attribute is used as the TOP value of the query and as the page size. A
                 // missing or non-numeric value gives 0.
-                int ii = AldaRaFun.FunGetNum(Regex.Match(strM, "num=(\\w+)").ToString().Replace("num=", ""));
+                int ii = AldaRaFun.AldaRaGetNum(Regex.Match(strM, "num=(\\w+)").ToString().Replace("num=", ""));
                 strzs = ii.ToString();
                 lbbq = Regex.Match(ZSmr, "sort=(\\w+)").ToString().Replace("sort=", "");
                 jl = Regex.Match(ZSmr, "order=(\\w+)").ToString().Replace("order=", "");
@@ -377,9 +377,9 @@ namespace AldaRa.AppCode.ParseLabel
             string strR = "{garlevex:memberpage [\\D|\\d]+" + strRX;
             Match MchQZ = Regex.Match(CallalorLr, strR);
 
-            if (AldaRaFun.FunGetNum(AldaRaGetSub.GetUrlValue(Url, "dym")) > 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaGetSub.GetUrlValue(Url, "dym")) > 0)
             {
-                int Tdym = AldaRaFun.FunGetNum(AldaRaGetSub.GetUrlValue(Url, "dym"));
+                int Tdym = AldaRaFun.AldaRaGetNum(AldaRaGetSub.GetUrlValue(Url, "dym"));
                 Dym = Tdym.ToString();
             }
             else
@@ -402,7 +402,7 @@ namespace AldaRa.AppCode.ParseLabel
                 #region 会员类别
                 Match MchPage = Regex.Match(strM, "{garlevex:memberpage(.*)}");
                 string ZSmr = MchPage.ToString();
-                int ii = AldaRaFun.FunGetNum(Regex.Match(strM, "num=(\\w+)").ToString().Replace("num=", ""));
+                int ii = AldaRaFun.AldaRaGetNum(Regex.Match(strM, "num=(\\w+)").ToString().Replace("num=", ""));
                 strzs = ii.ToString();
                 strCallalorSql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
                 strCallalorSql+= strHwhere ;
@@ -500,7 +500,7 @@ namespace AldaRa.AppCode.ParseLabel
                     // present.
                     templet = Regex.Match(strPagenum0, "{class:[\\D|\\d]+}{").ToString().Replace("{class:", "").Replace("}{", "");
                     show = Regex.Match(strPagenum0, "{checked:[\\D|\\d]+}").ToString().Replace("{checked:", "").Replace("}", "");
-                    min = AldaRaFun.FunGetNum(Regex.Match(strPagenum, "{pagenum:\\d+}").ToString().Replace("{pagenum:", "").Replace("}", ""));
+                    min = AldaRaFun.AldaRaGetNum(Regex.Match(strPagenum, "{pagenum:\\d+}").ToString().Replace("{pagenum:", "").Replace("}", ""));
                     strmone = min.ToString();
                     // The window size N is raised to at least 3.
                     if (Convert.ToInt16(strmone) < 3)

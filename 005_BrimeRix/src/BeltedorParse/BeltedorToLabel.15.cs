@@ -13,13 +13,17 @@ using FennoNor;
 using AldaRaSub;
 using TalraRa.BeltedorInterface;
 using TalraRa.PrivaNix;
-namespace TalraRa.BeltedorPublic
+using TalraRa;
+namespace BrimeRix.BeltedorParse
 {
     public partial class BeltedorToLabel : IBeltedorToLabel
     {
+        // Site address (domain + root folder) put before relative download, video and picture links.
+        public string PubWebUrl = String.Empty;
         #region 信息标签内容
         public string GarleVexContent(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
+            PubWebUrl = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl;
             string Dyj = Hegr.Dyj.ToString();
             string Dej = Hegr.Dej.ToString();
             string Dsj = Hegr.Dsj.ToString();
@@ -260,7 +264,7 @@ namespace TalraRa.BeltedorPublic
                 if (GarleVexCotentStr.IndexOf("search") > 0)
                 { 
                     ifsearch = "1";
-                    AldaRaSafe.OutFeiFa(outs, "");
+                    websafe.OutFeiFa(outs, "");
                     if (outs.Trim().Length > 0)
                     {
                         where = where + " And (CallalorMc like '" + css + outs.Replace("'", "''") + css + "' or  CallalorGjc like '" + css + outs.Replace("'", "''") + css + "')";

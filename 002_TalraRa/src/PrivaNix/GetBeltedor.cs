@@ -1,0 +1,159 @@
+using System;
+using System.Data;
+using System.Linq;
+using AldaRaSub;
+using FennoNor;
+using TalraRa.BeltedorModel;
+
+namespace TalraRa.PrivaNix
+{
+    /// <summary>
+    /// 当前请求的站点环境（传给各方法的 Gh）：站点配置、数据库类型、语言、模板目录和功能开关。
+    /// </summary>
+    public class GetBeltedor
+    {
+        private BeltedorEnCallalorBeltedor _ghCallalorBeltedor;
+
+        /// <summary>站点配置（CallalorBeltedor 表的一行），第一次使用时读取</summary>
+        public BeltedorEnCallalorBeltedor GhCallalorBeltedor
+        {
+            get { if (_ghCallalorBeltedor == null) SetValue(BeltedorGetPcSjDir); return _ghCallalorBeltedor; }
+            set { _ghCallalorBeltedor = value; }
+        }
+
+        /// <summary>数据库类型：1 SQL Server，2 Access，3 SQLite</summary>
+        public string AldaRaDataType { get; set; }
+
+        /// <summary>当前模板字段：AllVar.SysGetPcDir 或 AllVar.SysGetSjDir</summary>
+        public string BeltedorGetPcSjDir { get; set; }
+
+        /// <summary>栏目排除列表（逗号分隔的编号，空为不排除）</summary>
+        public string BeltedorPcYjlmMenu = "", BeltedorPcEjlmMenu = "", BeltedorPcSjlmMenu = "", BeltedorSjYjlmMenu = "", BeltedorSjEjlmMenu = "", BeltedorSjSjlmMenu = "";
+
+        /// <summary>功能开关，取自 CallalorXtcs（CallalorBl=donforXxx，CallalorZhi='y' 为开）</summary>
+        public bool _boolDonforsitehtml, _boolDonforonlinepay, _boolDonformemberartic, _boolDonformemberyn, _boolDonformobilesite, _boolDonforhdhzlmgl,
+            _boolDonforhdhkqyjgn, _boolDonforhdhzdshysh, _boolDonforhdhkqhysm, _boolDonfororderadmin, _boolDonfortestonline, _boolDonforwebsitewjt,
+            _boolDonforyjlmmenugl, _boolDonforhdhkqxcxjr, _boolDonforhdhwhykgl, _boolDonforejlmmenugl, _boolDonforhdhxzzhfw, _boolDonforhdhzxzkgl,
+            _boolDonforpublicopen, _boolDonforhdhtagsssjl, _boolDonforhdhcpgggl, _boolDonforjzfwwzxt, _boolDonforhdhkqglyjc, _boolDonforkqymrzgn;
+
+        public GetBeltedor()
+        {
+            BeltedorGetPcSjDir = AllVar.SysGetPcDir;
+            SetDataBase();
+        }
+
+        /// <summary>读取数据库类型</summary>
+        public void SetDataBase()
+        {
+            AldaRaData data = new AldaRaData();
+            data.SetDataBase();
+            AldaRaDataType = data.AldaRaDataType;
+        }
+
+        /// <summary>
+        /// 读取站点配置。第一个参数是模板字段（AllVar.SysGetPcDir/SysGetSjDir）时设为当前模板目录，
+        /// 否则当作配置行的 CallalorWxUser（旧写法 SetValue("y")）。
+        /// </summary>
+        public void SetValue(string strValue, string WxUser = AllVar.WxUser)
+        {
+            if (strValue == AllVar.SysGetPcDir || strValue == AllVar.SysGetSjDir)
+            {
+                BeltedorGetPcSjDir = strValue;
+            }
+            else if (!string.IsNullOrEmpty(strValue))
+            {
+                WxUser = strValue;
+            }
+            BeltedorEnCallalorBeltedor fdh = new BeltedorEnCallalorBeltedor();
+            fdh.setCallalorBeltedorValue(WxUser, "n");
+            _ghCallalorBeltedor = fdh;
+            SetBoolWebSiteFunction();
+        }
+
+        /// <summary>从 CallalorXtcs 读取全部功能开关</summary>
+        public void SetBoolWebSiteFunction(int IsWrite = 1)
+        {
+            using (DataTable dt = AldaRaData.GetDataTable("select CallalorBl,CallalorZhi from " + AllVar.SjkQz() + "CallalorXtcs"))
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    string bl = AldaRaFun.AldaRaObjectToString(dr["CallalorBl"]).Trim().ToLower();
+                    var field = bl.StartsWith("donfor") ? GetType().GetField("_boolD" + bl.Substring(1)) : null;
+                    field?.SetValue(this, AldaRaFun.AldaRaObjectToString(dr["CallalorZhi"]).Trim() == "y");
+                }
+            }
+        }
+
+        /// <summary>后台登录检测，未登录转到登录页</summary>
+        public void AdminIsOk()
+        {
+            BeltedorGetFun.FunIsAdmin(this);
+        }
+
+        /// <summary>当前管理员的权限代号（逗号分隔）</summary>
+        public string BeltedorGetAdminRole => GhCallalorBeltedor.BeltedorGetAdminRole;
+
+        /// <summary>管理员是否有 codes（逗号分隔）中任一权限；TopOk 时超级管理员（权限 0、1）全部通过</summary>
+        public bool BeltedorGetAdminRoleIsOk(GetBeltedor Gh, string codes, bool TopOk = true)
+        {
+            BeltedorEnCallalorGlcy glcy = Gh.GhCallalorBeltedor.Glcy;
+            if (glcy.Id <= 0) return false;
+            if (TopOk && glcy.Admin_Qx <= 1) return true;
+            string[] role = ("" + Gh.GhCallalorBeltedor.BeltedorGetAdminRole).Split(',');
+            return ("" + codes).Split(',').Any(c => c.Trim().Length > 0 && role.Contains(c.Trim()));
+        }
+
+        /// <summary>管理员的标签权限（bqyn）</summary>
+        public bool AdminBqYn => GhCallalorBeltedor.Glcy.Bqyn == 1;
+
+        /// <summary>前台当前语言：?Change= 切换后存入会话，否则取默认语言</summary>
+        public string BeltedorNowLanguageCode
+        {
+            get
+            {
+                string change = AldaRaFun.AldaRaRequest("Change", 0);
+                if (change.Length > 0 && AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfqy=1 and CallalorYydh='" + change.Replace("'", "''") + "'") > 0)
+                {
+                    AldaRaFun.AldaRaSetSesVal("BeltedorNowLanguageCode", change);
+                }
+                string code = AldaRaFun.FunGetSesVal("BeltedorNowLanguageCode");
+                return code.Length > 0 ? code : BeltedorAdminLanguageCode;
+            }
+        }
+
+        /// <summary>后台语言：会话中的值，否则默认语言（CallalorYysz.CallalorSfmr=1）</summary>
+        public string BeltedorAdminLanguageCode
+        {
+            get
+            {
+                string code = AldaRaFun.FunGetSesVal("BeltedorAdminLanguageCode");
+                return code.Length > 0 ? code : AldaRaData.GetFieldValue("select CallalorYydh from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfmr=1 and CallalorSfqy=1 order by CallalorPlxx asc", "CallalorYydh");
+            }
+        }
+
+        /// <summary>会员组、会员类别在 CallalorXtsz 中的分类编号</summary>
+        public int CallalorXtszGetCallalorIddonforhyzb => XtszId(AllVar.HdhMemberZbMc);
+        public int CallalorXtszGetCallalorIddonforhylb => XtszId(AllVar.HdhMemberLbMc);
+
+        private static int XtszId(string dh)
+        {
+            return AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + dh + "' and CallalorLb=0", "CallalorId"));
+        }
+
+        /// <summary>CRM 客户总数</summary>
+        public int AldaRaCostomerCount => AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorKhxx");
+
+        #region 站点配置的常用字段
+        public string CallalorSsMl => GhCallalorBeltedor.CallalorSsMl;
+        public string CallalorGs => GhCallalorBeltedor.CallalorGs;
+        public string CallalorJym => GhCallalorBeltedor.CallalorJym;
+        public string CallalorLogo => GhCallalorBeltedor.CallalorLogo;
+        public string CallalorCss => GhCallalorBeltedor.CallalorCss;
+        public string CallalorHyJc => GhCallalorBeltedor.CallalorHyJc;
+        public string CallalorHyDl => GhCallalorBeltedor.CallalorHyDl;
+        public string EmailAddr => GhCallalorBeltedor.EmailAddr;
+        public string EmailUser => GhCallalorBeltedor.EmailUser;
+        public string EmailPwd => GhCallalorBeltedor.EmailPwd;
+        #endregion
+    }
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ok_copay_pczfbjsdz_payRequest" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ok_mopay_zfbsjwzzf_payRequest" %>

@@ -1,0 +1,1 @@
+adminsignbill.asmx
