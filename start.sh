@@ -25,7 +25,7 @@ wait_port() { for _ in $(seq 1 100); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev
 
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 stop >/dev/null
-mkdir -p "$RUN/tmp" "$RUN/mail" "$RUN/standin" "$WEB/Database"
+mkdir -p "$RUN/tmp" "$RUN/mail/tmp" "$RUN/mail/new" "$RUN/mail/cur" "$RUN/standin" "$WEB/Database"
 
 # Build if the site's assembly is missing or older than a source file.
 if [ "${ALDARA_NOBUILD:-}" != 1 ]; then
@@ -44,9 +44,10 @@ if [ -f "$ROOT/stubs/standin/standin.py" ]; then
   SPORT=$(free_port)
   "$PY" "$ROOT/stubs/standin/standin.py" "$SPORT" "$RUN/standin" >"$RUN/standin.log" 2>&1 &
   echo "$!" >>"$RUN/pids"; STANDIN_PID=$!
-  if [ -f "$ROOT/stubs/standin/hosts.txt" ]; then
-    HOSTMAP=$(grep -v '^\s*\(#\|$\)' "$ROOT/stubs/standin/hosts.txt" | sed "s/\s*$/=127.0.0.1:$SPORT/" | paste -sd';')
-  fi
+  # Every outside host the stand-in answers (the hosts of its ROUTES table) is sent to it.
+  HOSTMAP=$("$PY" -B -c "import sys; sys.path.insert(0, sys.argv[1]); import standin
+print(';'.join(sorted('%s=127.0.0.1:%s' % (h, sys.argv[2]) for h in {h for h, _ in standin.ROUTES} if '.' in h)))" \
+    "$ROOT/stubs/standin" "$SPORT")
 fi
 cat >"$WEB/Database/Local.config" <<EOF
 <appSettings>

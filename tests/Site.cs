@@ -185,9 +185,11 @@ namespace AldaRa.Tests
     }
 
     /// <summary>
-    /// Runs pages and handlers inside the test process. The application root is one fresh copy of
-    /// the web root per test process (InProc.Root; its Database folder starts empty); settings come
-    /// from the test assembly's .config, which is the site's Web.config.
+    /// Runs pages and handlers inside the test process. The application is one fresh copy of the web
+    /// root per test process (InProc.Root, its Database folder empty at first), mounted at the
+    /// virtual path /aldara (under Mono an application at "/" outside a server does not read its
+    /// Web.config). Without a request, settings come from the test assembly's .config, which is the
+    /// site's Web.config too.
     /// </summary>
     public static class InProc
     {
@@ -198,8 +200,9 @@ namespace AldaRa.Tests
             Root = Path.Combine(Path.GetTempPath(), "aldara-inproc-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Site.CopyWebRoot(Root);
             File.WriteAllText(Path.Combine(Root, "Database", "Local.config"), "<appSettings />");
-            AppDomain.CurrentDomain.SetData(".appVPath", "/");
+            AppDomain.CurrentDomain.SetData(".appVPath", "/aldara");
             AppDomain.CurrentDomain.SetData(".appPath", Root + Path.DirectorySeparatorChar);
+            AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes"); // Mono then reads Root/Web.config
             AppDomain.CurrentDomain.DomainUnload += (s, e) => { try { Directory.Delete(Root, true); } catch { } };
         }
 

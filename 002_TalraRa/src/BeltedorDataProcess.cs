@@ -138,12 +138,12 @@ namespace TalraRa
         {
             bool o_checked = true;
             string sql = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc)))
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc)))
             {
-                sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.BeltedorMemberLbMc + "'";
-                AldaRaFun.AldaRaSetSesVal(AllVar.BeltedorMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
+                sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.HdhMemberLbMc + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
             }
-            sql = "select CallalorMrYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc);
+            sql = "select CallalorMrYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc);
             if (AldaRaData.GetFieldValue(sql, "CallalorMrYn") == "n")
             {
                 o_checked = false;
@@ -159,12 +159,12 @@ namespace TalraRa
         {
             bool o_fbYn = true;
             string sql = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc)))
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc)))
             {
-                sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.BeltedorMemberLbMc + "'";
-                AldaRaFun.AldaRaSetSesVal(AllVar.BeltedorMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
+                sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.HdhMemberLbMc + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(sql, "CallalorId"));
             }
-            sql = "select CallalorZdYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.BeltedorMemberLbMc);
+            sql = "select CallalorZdYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc);
             if (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorZdYn")) == Convert.ToInt16(BeltedorEnum.BeltedorMainEnum.YesNo.否))
             {
                 o_fbYn = false;

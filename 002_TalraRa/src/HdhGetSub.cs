@@ -84,11 +84,6 @@ namespace TalraRa
         #endregion
 
         #region 输出
-        public static void CallalorOver(string text)
-        {
-            AldaRaFun.AldaRaOver(text);
-        }
-
         public static void CallalorEnd()
         {
             HttpContext.Current.Response.End();

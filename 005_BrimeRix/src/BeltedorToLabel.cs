@@ -423,7 +423,7 @@ namespace BrimeRix
                             string rndSqlNewid = "";
                             Match keyElement = Regex.Match(Jyb, "{garlevex:keyrecord(.*)}");
                             string getKeyElement = keyElement.ToString();
-                            string sqlRnd = TalraRa.BeltedorSqlAcsFun.BeltedorGetAcsOrSql();
+                            string sqlRnd = TalraRa.BeltedorSqlAcsFun.HdhGetAcsOrSql();
 
                             if(getKeyElement.IndexOf("random") > 0)
                             {

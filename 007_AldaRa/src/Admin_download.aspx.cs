@@ -25,15 +25,15 @@ public partial class Admin_download : System.Web.UI.Page
         hdhadmin.SetBoolWebSiteFunction();
         adminInfo.SetValue("");
         int fsKengYn = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
-        int hdhBqYn = hdhadmin.AdminBqYn;
-        string donforhdhzdshysh = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh");
-        string donformemberartic = TalraRa.HdhDataGet.GetCsYn("donformemberartic");
-        string donforhdhxzzhfw = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw");
+        var hdhBqYn = hdhadmin.AdminBqYn;
+        var donforhdhzdshysh = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh");
+        var donformemberartic = TalraRa.HdhDataGet.GetCsYn("donformemberartic");
+        var donforhdhxzzhfw = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw");
         string htzm = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
         AldaRa.AppCode.HdhAdminMain hdhAdminMain = new AldaRa.AppCode.HdhAdminMain();
         TalraRa.BeltedorSetXm hdhAllXm = new TalraRa.BeltedorSetXm();
-        AldaRa.AppCode.HdhAllCw hdhAllCw = new AldaRa.AppCode.HdhAllCw();
-        AldaRa.AppCode.HdhToLabel hdhToLabel = new AldaRa.AppCode.HdhToLabel();
+        AldaRa.AppCode.BeltedorAllCw hdhAllCw = new AldaRa.AppCode.BeltedorAllCw();
+        AldaRa.AppCode.BeltedorToLabel hdhToLabel = new AldaRa.AppCode.BeltedorToLabel();
         // Reset on every load so the toolbar and view are built fresh.
         HdhListStr = "";
         AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.HdhAllVar.AdminMenuId, "1");
@@ -106,7 +106,7 @@ public partial class Admin_download : System.Web.UI.Page
                 HdhListStr += hdhNews.NewsPicAddModi(callalorAllcs, zblm);
                 break;
             case "lb":
-                HdhListStr += hdhAdminMain.HdhSjlm(callalorAllcs, zblm);
+                HdhListStr += hdhAdminMain.BeltedorSjlm(callalorAllcs, zblm);
                 break;
             case "glq":
                 HdhListStr += hdhNews.NewsListState(callalorAllcs, zblm);

@@ -816,7 +816,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                 //栏目列表
                 case "lb":
-                    HdhListStr += AdminMain.HdhSjlm(CallalorAllCs, CallalorKenbest);
+                    HdhListStr += AdminMain.BeltedorSjlm(CallalorAllCs, CallalorKenbest);
                     break;
 
 

@@ -347,7 +347,7 @@ public partial class Admin_product : System.Web.UI.Page
                         }
                     case "lb":         // app
                         {
-                            HdhListStr += HdhMainAdm.HdhSjlm(strCallalorListAll, strVSetTp);
+                            HdhListStr += HdhMainAdm.BeltedorSjlm(strCallalorListAll, strVSetTp);
                             break;
                         }
                     case "glq":

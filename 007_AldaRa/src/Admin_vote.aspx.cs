@@ -42,8 +42,8 @@ public class Admin_vote : System.Web.UI.Page
         string dz;
         AldaRa.AppCode.HdhAdminMain page = new AldaRa.AppCode.HdhAdminMain();
         TalraRa.BeltedorSetXm xm = new TalraRa.BeltedorSetXm();
-        AldaRa.AppCode.HdhAllCw cw = new AldaRa.AppCode.HdhAllCw();
-        AldaRa.AppCode.HdhToLabel label = new AldaRa.AppCode.HdhToLabel();
+        AldaRa.AppCode.BeltedorAllCw cw = new AldaRa.AppCode.BeltedorAllCw();
+        AldaRa.AppCode.BeltedorToLabel label = new AldaRa.AppCode.BeltedorToLabel();
         HdhListStr = "";
         AldaRaSub.AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
         string xz, pc2;
@@ -410,7 +410,7 @@ public class Admin_vote : System.Web.UI.Page
                 #region 新闻程序资源列表
 
 
-                HdhListStr += page.HdhSjlm(a, b);
+                HdhListStr += page.BeltedorSjlm(a, b);
                 #endregion
                 break;
             case "glq":

@@ -20,7 +20,7 @@ public class Adminproduct : System.Web.UI.Page
     {
         int i, j, k, m, n, o, iGgzhId;
         TalraRa.HdhGetSub.SubRunValue();
-        AldaRa.AppCode.BeltedorAdminPub AdminPub = new AldaRa.AppCode.BeltedorAdminPub();
+        AldaRa.AppCode.HdhAdminPub AdminPub = new AldaRa.AppCode.HdhAdminPub();
 
         AldaRa.AppCode.AppSys.GetGlyInfo AdminGly = new AldaRa.AppCode.AppSys.GetGlyInfo();
         AldaRa.AppCode.AppSys.GetBeltedor AdminBeltedor = new AldaRa.AppCode.AppSys.GetBeltedor();
@@ -33,10 +33,10 @@ public class Adminproduct : System.Web.UI.Page
 
         int iCountLb = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
         /////////////////////////////////////////////////////////////////
-        string bAdminBqYn = AdminBeltedor.AdminBqYn; //判断管理者权限
-        string bBeltedorSqBz = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh"); //发表自动审核
-        string bMemberArtic = TalraRa.HdhDataGet.GetCsYn("donformemberartic"); //是否开启会员功能
-        string bBeltedorHhYn = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
+        var bAdminBqYn = AdminBeltedor.AdminBqYn; //判断管理者权限
+        var bBeltedorSqBz = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh"); //发表自动审核
+        var bMemberArtic = TalraRa.HdhDataGet.GetCsYn("donformemberartic"); //是否开启会员功能
+        var bBeltedorHhYn = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
         /////////////////////////////////////////////////////////////////
         AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
         /////////////////////////////////////////////////////////////////
@@ -56,7 +56,7 @@ public class Adminproduct : System.Web.UI.Page
         AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");//锁菜单状态
         sCallalorDlb = AldaRaFun.AldaRaRequest("CallalorAllCs");
         AldaRaSub.websafe.OutFeiFa(sCallalorDlb);
-        sCallalorLb = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        sCallalorLb = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
         AldaRaSub.websafe.OutFeiFa(sCallalorLb);        
         sBeltedorQuery = AldaRaFun.AldaRaRequest("BeltedorKey");
         /////////////////////////////////////////////
@@ -77,7 +77,7 @@ public class Adminproduct : System.Web.UI.Page
         {
             AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
         }
-        BeltedorListStr += TalraRa.HdhDataGet.BeltedorHtSearch(sBeltedorQuery, sCallalorDlb, "0");
+        BeltedorListStr += TalraRa.HdhDataGet.HdhHtSearch(sBeltedorQuery, sCallalorDlb, "0");
         /////////////////////////////////////////////////////////////////////////////////////////
         sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + sCallalorDlb + "  Order by CallalorPl Asc";        
         using (DataTable dtCallalorGgsx = AldaRaData.GetDataTable(sKus)) { 

@@ -17,6 +17,7 @@ using AldaRa.AppCode.BeltedorAdmin;
 using Newtonsoft.Json;
 using AppSys = AldaRa.AppCode.AppSys;
 using AppEntity = AldaRa.AppCode.AppStruct;
+using TalraRa.HdhPublic;
 public partial class member_Default : System.Web.UI.Page {
 	string CallalorKenbest,Sql,CallalorYn,DtempOne,DtempTwo,CallalorYhm,CallalorPwd,CallalorTwo,CallalorMob,CallalorEmail,CallalorXm;
 	public string HdhListStr="";
@@ -147,7 +148,7 @@ public partial class member_Default : System.Web.UI.Page {
 					}
 					AldaRaData.ExecuteCmd(Sql);
 					string def_sendmsg="";
-					def_sendmsg=BeltedorEmailMb.HdhEmailSend(CallalorYhm,"0",1,"","0");
+					def_sendmsg=BeltedorEmailMb.BeltedorEmailSend(CallalorYhm,"0",1,"","0");
                     Sql = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorUser='" + SqlText(CallalorYhm) + "'"; Def_getuser = CallalorYhm;
                     this.CallalorYhm = DateTime.Now.ToString("yyyyMMdd") + AldaRaData.GetFieldValue(Sql, "CallalorId");
 					Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj set  CallalorYh='"+SqlText(CallalorYhm)+"' where CallalorUser='"+SqlText(Def_getuser)+"'";
@@ -424,6 +425,6 @@ public partial class member_Default : System.Web.UI.Page {
 		sb.Append("</div>\n");
 		sb.Append("</body>\n");
 		sb.Append("</html>\n");
-		HdhListStr=HdhDoDef.HdhRunIsOk(sb.ToString());
+		HdhListStr=HdhDoDef.HdhRunIsOk(sb.ToString(), apiConfig);
 	}
 }

@@ -65,7 +65,7 @@ public partial class Receive : System.Web.UI.Page
         remark1 = Request["remark1"];
         remark2 = Request["remark2"];
 
-        nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.BeltedorVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + v_oid;
+        nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + v_oid;
 
         //校验签名
         string md5str = v_oid + v_pstatus + v_amount + v_moneytype + key;
@@ -79,7 +79,7 @@ public partial class Receive : System.Web.UI.Page
                 dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                 switch (dbw)
                 {
-                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.BeltedorVarZblm + "=zhye"; break;
+                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=zhye"; break;
                 }
                 AldaRaFun.FunTsxx("支付成功", nextUrl);
             }

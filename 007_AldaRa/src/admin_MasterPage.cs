@@ -12,6 +12,8 @@ using TalraRa.ModelDll;
 using AldaRa.AppCode;
 using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 using AldaRaSub;
+using TalraRa.HdhPublic;
+using AppSys = AldaRa.AppCode.AppSys;
 
 public class admin_MasterPage : System.Web.UI.MasterPage
 {

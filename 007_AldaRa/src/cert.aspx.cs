@@ -34,9 +34,9 @@ public partial class Admin_cert : System.Web.UI.Page
         GetGlyInfo.SetValue("");
         int intMmQx = BeltedorGetFun.FunGetAdminQx();
         bool blnAdminBqyn = GetHdh.AdminBqYn;
-        string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
-        string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
-        string donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+        var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
+        var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
+        var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
         AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
         HdhAdminMain HdhAdminMain = new HdhAdminMain();
         HdhAllXm HdhAllXm = new HdhAllXm();
@@ -100,7 +100,7 @@ public partial class Admin_cert : System.Web.UI.Page
                 HdhListStr = HdhListStr + HdhNews.NewsPicAddModi(callalorAllCs, callalorKenbest);
                 break;
             case "lb":     //栏目和属性标签管理
-                HdhListStr = HdhListStr + HdhAdminMain.HdhSjlm(callalorAllCs, callalorKenbest);
+                HdhListStr = HdhListStr + HdhAdminMain.BeltedorSjlm(callalorAllCs, callalorKenbest);
                 break;
             case "glq":
                 HdhListStr = HdhListStr + HdhNews.NewsListState(callalorAllCs, callalorKenbest);

@@ -24,7 +24,7 @@ public partial class admin_Default : System.Web.UI.Page
             ////获取前台运行数据
             BeltedorGetSub.SubRunValue();
             //////执行指定任务
-            AldaRaSub.AldaRaFun.AldaRaOver(BeltedorAdminMain.GetDefkj());
+            AldaRaSub.AldaRaFun.AldaRaOver(BeltedorAdminMain.GetDefault());
         }
     }
 }

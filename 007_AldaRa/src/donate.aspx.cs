@@ -20,11 +20,11 @@ public partial class Admin_donate : System.Web.UI.Page
         //加载时执行类
         BeltedorGetSub.SubRunValue();
 
-        BeltedorAdminPub bcpubz = new BeltedorAdminPub();
+        HdhAdminPub bcpubz = new HdhAdminPub();
         GetBeltedor bclbx = new GetBeltedor();
 
         bclbx.SetDataBase();
-        int BCmxbb = bclbx.AldaRaDataType;
+        var BCmxbb = bclbx.AldaRaDataType;
 
         GetGlyInfo bchkzb = new GetGlyInfo();
         GetBeltedor bckdyb = new GetBeltedor();
@@ -41,11 +41,11 @@ public partial class Admin_donate : System.Web.UI.Page
         int bcintq = BeltedorGetFun.FunGetAdminQx();
 
         //判断信息审核后可编辑情况
-        string bcgbzxsh = bckdyb.AdminBqYn;
+        var bcgbzxsh = bckdyb.AdminBqYn;
 
-        string JcZdshYn = BeltedorGetData.GetCsYn("donforhdhzdshysh");
-        string JcZdsczYn = BeltedorGetData.GetCsYn("donformemberartic");
-        string JcZdxzsczYn = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
+        var JcZdshYn = BeltedorGetData.GetCsYn("donforhdhzdshysh");
+        var JcZdsczYn = BeltedorGetData.GetCsYn("donformemberartic");
+        var JcZdxzsczYn = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
 
         //获取管理代码
         string bcadkey = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
@@ -83,7 +83,7 @@ public partial class Admin_donate : System.Web.UI.Page
         // The category parameter and the view selector are both checked before they reach a
         // session value, a directory lookup or a query.
         websafe.OutFeiFa(varnavclass);
-        BCvarhdhdt = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        BCvarhdhdt = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
         websafe.OutFeiFa(BCvarhdhdt);
         bcgjzXss = AldaRaFun.AldaRaRequest("BeltedorKey");
 
@@ -94,7 +94,7 @@ public partial class Admin_donate : System.Web.UI.Page
         BeltedorGetSub.DoDirExists(varnavclass);
 
         bcfenlei = BeltedorGetData.GetDirData(varnavclass);
-        int bcmlx2;
+        string bcmlx2;
 
         bcmlx2 = BeltedorGetData.GetMklx(varnavclass);
         //主功能菜单
@@ -120,7 +120,7 @@ public partial class Admin_donate : System.Web.UI.Page
             HttpContext.Current.Session[BeltedorAllVar.AdminHref] += "&BeltedorKey=" + HttpUtility.UrlEncode(bcgjzXss);
         }
 
-        BeltedorListStr += BeltedorGetData.BeltedorHtSearch(bcgjzXss, varnavclass, "0");
+        BeltedorListStr += BeltedorGetData.HdhHtSearch(bcgjzXss, varnavclass, "0");
         /////按发信人分类
 
         bcklsql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(varnavclass) + "  Order by CallalorPl Asc";

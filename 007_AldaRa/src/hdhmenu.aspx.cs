@@ -6,6 +6,7 @@ using TalraRa;
 using AldaRaSub;
 using FennoNor;
 using AldaRa.AppCode;
+using TalraRa.HdhPublic;
 
 public partial class Admin_hdhmenu : System.Web.UI.Page
 {
@@ -32,7 +33,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
             Str.Append("<div class='cdzx' id='cdmain'>");
             switch (AdminType)
             {
-                case "control":Str.Append(HdhAdminMain.HdhControlMenu(false, 1, 0));break;
+                case "control":Str.Append(HdhAdminMain.BeltedorControlMenu(false, 1, 0));break;
                 default:
                     // Levels below 2, and level 9, open the all-sections module list on click; for
                     // other levels the header is written without that opening div.
@@ -42,7 +43,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                     }
                     // Label index 41 of the comma list HdhHtglCd; the list must have at least 43
                     // entries, since index 42 is used below.
-                    Str.Append("<b><i class=\"iconfont icon-folder\"></i>" + HdhAllVar.HdhHtglCd.Split(',')[41] + "</b>\n");
+                    Str.Append("<b><i class=\"iconfont icon-folder\"></i>" + HdhAllVar.BeltedorHtglCd.Split(',')[41] + "</b>\n");
                     Str.Append("</div>");
                     QlxId = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0";
                     // With no top-level sections (CallalorLb=0), the page redirects to the control
@@ -87,7 +88,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                         {
                                             if (Qxnum < 2 || Qxnum == 9)
                                             {
-                                                Str.Append("<a onclick='HdhToRight(\"module.aspx?CallalorAllCs=" + QlxId + "&CallalorDalvobex=lb\")'><i class=\"iconfont icon-cart\"></i>" + HdhAllVar.HdhHtglCd.Split(',')[42] + "</a>\n");
+                                                Str.Append("<a onclick='HdhToRight(\"module.aspx?CallalorAllCs=" + QlxId + "&CallalorDalvobex=lb\")'><i class=\"iconfont icon-cart\"></i>" + HdhAllVar.BeltedorHtglCd.Split(',')[42] + "</a>\n");
                                             }
                                         }
                                         foreach (DataRow dr in dtNext.Rows)

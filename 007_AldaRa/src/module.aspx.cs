@@ -10,6 +10,8 @@ using TalraRa;
 using FennoNor;
 using AldaRaSub;
 using AldaRa.AppCode;
+using AppSys = AldaRa.AppCode.AppSys;
+using AppStruct = AldaRa.AppCode.AppStruct;
 
 public partial class Admin_module : System.Web.UI.Page
 {
@@ -447,12 +449,12 @@ public partial class Admin_module : System.Web.UI.Page
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                                 Sql = "select CallalorId,CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId + ")";
-                                DtempTwo = "Dyj" + AldaRaData.GetFieldValue(Sql, "CallalorLb") + HdhAllVar.HdhZfjFxg + "Dej" + AldaRaData.GetFieldValue(Sql, "CallalorId") + HdhAllVar.HdhZfjFxg + "Dsj" + DtempOne + HdhAllVar.HdhZfjFxg + HdhAllVar.HdhZwjm;
+                                DtempTwo = "Dyj" + AldaRaData.GetFieldValue(Sql, "CallalorLb") + HdhAllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(Sql, "CallalorId") + HdhAllVar.BeltedorZfjFxg + "Dsj" + DtempOne + HdhAllVar.BeltedorZfjFxg + HdhAllVar.BeltedorZwjm;
                                 Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 AldaRaData.ExecuteCmd(Sql);
                                 Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorId;
                                 AldaRaData.ExecuteCmd(Sql);
-                                HdhGetSub.DoDeleteFile(DtempTwo + HdhAllVar.HdhKzm);
+                                HdhGetSub.DoDeleteFile(DtempTwo + HdhAllVar.BeltedorKzm);
                                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
                                 break;
                             //上移

@@ -11,6 +11,7 @@ using AldaRa.AppCode.BeltedorContent;
 using AldaRa.AppCode;
 using AldaRa.AppCode.AppSys;
 using AldaRa.AppCode.WebSite;
+using BeltedorContent = AldaRa.AppCode.BeltedorContent;
 
 public partial class Admin_news : System.Web.UI.Page
 {
@@ -30,7 +31,7 @@ public partial class Admin_news : System.Web.UI.Page
     {
         BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
         BeltedorGetSub.SubRunValue();
-        BeltedorAdminPub BeltedorAdminPubObj = new BeltedorAdminPub();
+        HdhAdminPub BeltedorAdminPubObj = new HdhAdminPub();
         GetGlyInfo objgetgly = new GetGlyInfo();
 
         
@@ -61,7 +62,7 @@ public partial class Admin_news : System.Web.UI.Page
         CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();
         websafe.OutFeiFa(CallalorAllCs);     //参数
         CallalorShr = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName);     //审核人
-        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
         BeltedorKey = AldaRaFun.AldaRaRequest("BeltedorKey");                    //关键字
         websafe.OutFeiFa(CallalorDalvobex);
         // AdminHref in session is the base of every button link built below. It is rewritten on
@@ -126,7 +127,7 @@ public partial class Admin_news : System.Web.UI.Page
             // The keyword is URL-encoded so spaces, & or = in it cannot split the query string.
             HttpContext.Current.Session[BeltedorAllVar.AdminHref] = HttpContext.Current.Session[BeltedorAllVar.AdminHref] + "&BeltedorKey=" + HttpUtility.UrlEncode(BeltedorKey);
         }
-        BeltedorListStr = BeltedorListStr + BeltedorGetData.BeltedorHtSearch(BeltedorKey, CallalorAllCs, "0");
+        BeltedorListStr = BeltedorListStr + BeltedorGetData.HdhHtSearch(BeltedorKey, CallalorAllCs, "0");
        
         if (CallalorAllCs != "0")
         {

@@ -13,6 +13,7 @@ using AldaRa.AppCode.BeltedorContent;
 using AldaRa.AppCode;
 using AldaRa.AppCode.AppSys;
 using AldaRa.AppCode.WebSite;
+using BeltedorContent = AldaRa.AppCode.BeltedorContent;
 
 
 public partial class Admin_page : System.Web.UI.Page
@@ -42,7 +43,7 @@ public partial class Admin_page : System.Web.UI.Page
         AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //会员系统权限
         CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
-        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
         websafe.OutFeiFa(CallalorDalvobex);
         // An empty view value opens the editor, so the page never shows only buttons.
         if (CallalorDalvobex.Trim().Length < 1)

@@ -1,7 +1,7 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.BeltedorEnum.BeltedorMainEnum;
+using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 using TalraRa.BeltedorModel;
 using AldaRaSub;
 using System;
@@ -147,7 +147,7 @@ namespace TorleLor.Model
                     int Callalor37 = 0;
                     Callalor37 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow", 0));
                     SvrSb.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
-                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                    SvrSb.Append(",(select " + HdhSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
                     if (Callalor37 == 0)
                     {
                         Callalor37 = 1;
@@ -188,22 +188,22 @@ namespace TorleLor.Model
                     {
                         if (Callalor37 < 2)
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
                         else
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
 
                     }
                     else if (Callalor37 < 2)
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
                     else
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
 
@@ -709,7 +709,7 @@ namespace TorleLor.Model
                             Callalor14 += " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + Callalor13.Replace("'", "''") + "%')";
                         }
                     }
-                    SqlStr = "select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + Callalor14 + "";
+                    SqlStr = "select " + HdhSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + Callalor14 + "";
                     Callalor18 = AldaRaData.SumCmd(SqlStr);
                     SqlStr = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj,CallalorDdzt from " + AllVar.SjkQz() + "CallalorDdgl a join " + AllVar.SjkQz() + "CallalorHysj b on CallalorId=CallalorUid";
                     SqlStr += Callalor14;
@@ -844,7 +844,7 @@ namespace TorleLor.Model
                     Callalor1 = AldaRaFun.AldaRaRequest("CallalorLb", 0);
                     Callalor5 = AldaRaFun.AldaRaRequest("CallalorYn", 0);
                     SvrSb.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
-                    SvrSb.Append(",(select " + BeltedorSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5) CallalorDde");
+                    SvrSb.Append(",(select " + HdhSqlAcsFun.HdhGetNullName() + "(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5) CallalorDde");
                     SvrSb.Append(",CallalorYhj");
                     int Callalor36 = 20;
                     int Callalor37 = 0;
@@ -888,22 +888,22 @@ namespace TorleLor.Model
                     {
                         if (Callalor37 < 2)
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
                         else
                         {
-                            SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                            SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
                         }
 
                     }
                     else if (Callalor37 < 2)
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
                     else
                     {
-                        SqlStr = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
+                        SqlStr = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 1) + AllVar.DVarSpace + SvrSb.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + Callalor14 + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.Num, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + Callalor14 + " order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 2) + ") order by  CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(Callalor36, Callalor37, BeltedorDataType.End, 1) + "";
 
                     }
 

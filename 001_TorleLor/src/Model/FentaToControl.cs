@@ -18,7 +18,7 @@ namespace TorleLor.Model
         /// 收货地址-web
         /// </summary>
 
-        public static string HdhDnReceiveAddress(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public static string HdhDnReceiveAddress(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {  
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string adminhref = Hegr.AdminHref; //调用物理路径
@@ -273,7 +273,7 @@ namespace TorleLor.Model
         /// 账户余额-web
         /// </summary>
 
-        public static string HdhDnBalance(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj) {
+        public static string HdhDnBalance(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj) {
             string adminhref = Hegr.AdminHref;//调用物理路径
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string donforkenbest = Hegr.CallalorKenbest;//菜单
@@ -359,7 +359,7 @@ namespace TorleLor.Model
         /// 密码修改-web
         /// </summary>
 
-        public static string HdhDnPassword(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj) {
+        public static string HdhDnPassword(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj) {
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             string donforkenbest = Hegr.CallalorKenbest;//菜单
             string donfortype = Hegr.CallalorType;//类别
@@ -436,7 +436,7 @@ namespace TorleLor.Model
         /// 收货地址-APP
         /// </summary>
 
-        public static string HdhSjReceiveAddress(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public static string HdhSjReceiveAddress(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             TorleLor.Share.FentaToPublic fentato = new TorleLor.Share.FentaToPublic();
@@ -647,7 +647,7 @@ namespace TorleLor.Model
         /// 账户余额-app
         /// </summary>
 
-        public static string HdhSjBalance(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public static string HdhSjBalance(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string adminhref = Hegr.AdminHref;//调用物理路径
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
@@ -739,7 +739,7 @@ namespace TorleLor.Model
         /// 会员卡-app
         /// </summary>
 
-        public static string HdhSjCard(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public static string HdhSjCard(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
             TorleLor.Share.FentaToPublic fentato = new TorleLor.Share.FentaToPublic();
@@ -766,7 +766,7 @@ namespace TorleLor.Model
             //
             if (dbhykxx.Length < 5)
             {
-                dbhykxx = Gh.GhCallalorHdh.CallalorLogo; 
+                dbhykxx = Gh.GhCallalorBeltedor.CallalorLogo; 
             }
             dbhykxx = "../" + dbhykxx;
             //
@@ -864,7 +864,7 @@ namespace TorleLor.Model
             else
             {
                 sql = "select CallalorKh from" + AllVar.DVarKg +AllVar.SjkQz()+"CallalorHyksj where CallalorYh='" + ses + "'";
-                System.Web.HttpContext.Current.Session[HdhHy.HyKh] = AldaRaData.GetFieldValue(sql, "CallalorKh");
+                System.Web.HttpContext.Current.Session[BeltedorAllHy.HyKh] = AldaRaData.GetFieldValue(sql, "CallalorKh");
                 strb.Append("<div class='cardcenter' >\n");
                 strb.Append("<div class='card'>\n");
                 strb.Append("<img src='" + dbhybj + "' class='cardbg' onerror=\"this.src='images/card_bj.png'\" />\n");
@@ -873,7 +873,7 @@ namespace TorleLor.Model
                 strb.Append("<strong class='pdo verify'>\n");
                 strb.Append("<span class='cdnb' >\n");
                 strb.Append("<em>会员卡</em>\n");
-                strb.Append(System.Web.HttpContext.Current.Session[HdhHy.HyKh].ToString() + "\n");
+                strb.Append(System.Web.HttpContext.Current.Session[BeltedorAllHy.HyKh].ToString() + "\n");
                 strb.Append("</span>\n");
                 strb.Append("</strong>\n");
                 strb.Append("</div>\n");
@@ -883,7 +883,7 @@ namespace TorleLor.Model
                 //会员积分
                 strb.Append(HdhStruct.FunAnBackHrefCss(Gh, "<span onclick=\"HdhOpenDiv('wdjfone');\">我的积分</span>", "#", "bjktmbais", "auto", ""));
                 strb.Append("<div class=\"hykgbkq\" id=\"wdjfone\"> ");
-                strb.Append("账户积分：" + AldaRaFun.AldaRaObjectToString(System.Web.HttpContext.Current.Session[HdhHy.HyJf]) + "积分");
+                strb.Append("账户积分：" + AldaRaFun.AldaRaObjectToString(System.Web.HttpContext.Current.Session[BeltedorAllHy.HyJf]) + "积分");
                 strb.Append("</div>");
                 //
                 strb.Append(HdhStruct.FunAnBackHrefCss(Gh, "<span>交易明细</span>", "#", "bjktmbais", "auto", ""));
@@ -915,7 +915,7 @@ namespace TorleLor.Model
         /// 密码修改-app
         /// </summary>
 
-        public static string HdhSjPassword(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public static string HdhSjPassword(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string adminhref = Hegr.AdminHref;//调用物理路径
             string ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);

@@ -22,7 +22,7 @@ namespace TorleLor.Model
         }
 
         //捐助信息添加
-        public string HdhDnDonation(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public string HdhDnDonation(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string DKenbest = Hegr.CallalorKenbest;
             string lbug = "";
@@ -59,14 +59,14 @@ namespace TorleLor.Model
             string CallalorSjmb;
             string CallalorWz;
             string CallalorLmh;
-            HdhAllCw Hac = new HdhAllCw();
+            BeltedorAllCw Hac = new BeltedorAllCw();
             StringBuilder sqllb = new StringBuilder();
             string mid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
             string mktj = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             tid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
             mksql = AldaRaFun.AldaRaRequest("CallalorType");
             string CallalorWgZt = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorWgZt");
-            HdhAllXm Hax = new HdhAllXm();
+            BeltedorAllXm Hax = new BeltedorAllXm();
             lbug += "<dl>";
             string ABackHref = Hegr.AdminHref + "&CallalorKenbest=" + DKenbest;
             switch (CallalorWgZt)
@@ -142,7 +142,7 @@ namespace TorleLor.Model
                     CallalorWz = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorMs");
                     if (CallalorId == "0" || CallalorId == null)
                     {
-                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
+                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorBeltedor.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                         mksql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values(" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorZlb).ToString() + "," + tid + ",'" + SqlText(CallalorMc) + "','" + SqlText(CallalorGjc) + "','" + SqlText(CallalorZy) + "','" + SqlText(CallalorLr) + "','" + SqlText(CallalorSj) + "','n','" + SqlText(CallalorTp) + "','" + SqlText(CallalorEig) + "',0," + CallalorYhj + ",'" + SqlText(CallalorFiv) + "','" + SqlText(CallalorPcmb) + "','" + SqlText(CallalorSjmb) + "'," + CallalorLmh + ",'" + NZwz + "','" + NZwz + "','" + SqlText(CallalorNin) + "','" + SqlText(CallalorOne) + "','" + SqlText(CallalorTwo) + "','" + SqlText(CallalorThr) + "','" + SqlText(CallalorFor) + "','" + SqlText(CallalorSix) + "','" + SqlText(CallalorSev) + "','" + hdhSesMem + "自主添加','" + SqlText(CallalorZro) + "','" + hdhSesMem + "','" + SqlText(CallalorStr) + "','" + SqlText(CallalorEnd) + "')";
                     }
                     else
@@ -565,7 +565,7 @@ namespace TorleLor.Model
         }
 
         //捐助信息修改
-        public string HdhSjDonation(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
+        public string HdhSjDonation(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             string DKenbest = Hegr.CallalorKenbest;
             string lbug = "";
@@ -601,11 +601,11 @@ namespace TorleLor.Model
             string CallalorSjmb;
             string CallalorLmh;
             string CallalorWz;
-            HdhAllCw Hac = new HdhAllCw();
+            BeltedorAllCw Hac = new BeltedorAllCw();
             StringBuilder sqllb = new StringBuilder();
             string mid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
             string mktj = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
-            HdhAllXm Hax = new HdhAllXm();
+            BeltedorAllXm Hax = new BeltedorAllXm();
             tid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
             mksql = AldaRaFun.AldaRaRequest("CallalorType");
             string CallalorWgZt = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorWgZt");
@@ -688,7 +688,7 @@ namespace TorleLor.Model
                     CallalorWz = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorMs");
                     if (CallalorId == "0" || CallalorId == null)
                     {
-                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorHdh.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
+                        CallalorTp = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, Gh.GhCallalorBeltedor.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                         mksql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values(" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorZlb).ToString() + "," + tid + ",'" + SqlText(CallalorMc) + "','" + SqlText(CallalorGjc) + "','" + SqlText(CallalorZy) + "','" + SqlText(CallalorLr) + "','" + SqlText(CallalorSj) + "','n','" + SqlText(CallalorTp) + "','" + SqlText(CallalorEig) + "',0," + CallalorYhj + ",'" + SqlText(CallalorFiv) + "','" + SqlText(CallalorPcmb) + "','" + SqlText(CallalorSjmb) + "'," + CallalorLmh + ",'" + NZwz + "','" + NZwz + "','" + SqlText(CallalorNin) + "','" + SqlText(CallalorOne) + "','" + SqlText(CallalorTwo) + "','" + SqlText(CallalorThr) + "','" + SqlText(CallalorFor) + "','" + SqlText(CallalorSix) + "','" + SqlText(CallalorSev) + "','" + SqlText(CallalorLy) + "','" + SqlText(CallalorZro) + "','" + hdhSesMem + "','" + SqlText(CallalorStr) + "','" + SqlText(CallalorEnd) + "')";
                     }
                     else

@@ -43,7 +43,7 @@ namespace TorleLor.Model
             var qdsj = "";
             // Id of the member-level settings group. It is used below to turn CallalorHyzb into a
             // level name.
-            var hyzbid = BeltedorDataProcess.GetCallalorSetId(AllVar.BeltedorMemberZbMc);
+            var hyzbid = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
 
             // Columns are read back by position 0 to 12, so the select order must not change. Each
             // "--" part is a SQL line comment and ends with Environment.NewLine; without it, the
@@ -199,7 +199,7 @@ namespace TorleLor.Model
             var qdjf = "0";
             var qdsj = "";
             var xm = "";
-            var hyzbid = BeltedorDataProcess.GetCallalorSetId(AllVar.BeltedorMemberZbMc);
+            var hyzbid = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
 
             sql =
                 "Select " + Environment.NewLine +

@@ -123,14 +123,14 @@ namespace TorleLor.Model
                     // overlap or skip notes.
                     if (tpage < 2)
                     {
-                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) +@" 
+                        sql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) +@" 
                         CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc";
                     }
                     else
                     {
-                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + @" 
+                        sql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + @" 
                         CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from " + AllVar.SjkQz() + "CallalorLyzt" + txr + @" 
-                        And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorLyzt " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     int cnti = 0;
                     using (DataTable DTable = AldaRaData.GetDataTable(sql))
@@ -264,11 +264,11 @@ namespace TorleLor.Model
                     if (tpage > allp) { tpage = allp; }
                     if (tpage < 2)
                     {
-                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " order by  CallalorSj Desc";
+                        sql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " order by  CallalorSj Desc";
                     }
                     else
                     {
-                        sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from  " + AllVar.SjkQz() + "CallalorLyzt  " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        sql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 1) + " CallalorId,CallalorFxr,CallalorMsg,CallalorSj,CallalorYn,CallalorSxr from  " + AllVar.SjkQz() + "CallalorLyzt" + txr + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(perpage, tpage, BeltedorMainEnum.BeltedorDataType.strType, 2) + " CallalorId from  " + AllVar.SjkQz() + "CallalorLyzt  " + txr + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     int cnti = 0;
                     using (DataTable DTable = AldaRaData.GetDataTable(sql))

@@ -680,13 +680,13 @@ namespace TorleLor.Model
                                 switch (CallalorIsFk)
                                 {
                                     case "y":
-                                        cz = "<span style='color:#00983E;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#00983E;'>" + TalraRa.HdhPublic.HdhDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                     case "f":
-                                        cz = "<span style='color:#00f;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#00f;'>" + TalraRa.HdhPublic.HdhDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                     default:
-                                        cz = "<span style='color:#f00;'>" + TalraRa.BeltedorPublic.BeltedorDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
+                                        cz = "<span style='color:#f00;'>" + TalraRa.HdhPublic.HdhDictionary.HdhDdglIsFk[CallalorIsFk] + "</span>";
                                         break;
                                 }
                                 sb.Append("<td align='center'>\n" + Ddje2 + "</td>\n");

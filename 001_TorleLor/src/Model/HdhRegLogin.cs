@@ -29,7 +29,7 @@ namespace TorleLor.Model
         {
             if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
             {
-                HdhEnCallalorHysj HdhEnHysj = new HdhEnCallalorHysj();
+                BeltedorEnCallalorHysj HdhEnHysj = new BeltedorEnCallalorHysj();
                 string Cok = AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse, true);
                 HdhEnHysj.setValue(Cok, "CallalorUser", "", false);
                 if (HdhEnHysj.CallalorYh.Trim().Length > 2)
@@ -43,10 +43,10 @@ namespace TorleLor.Model
         #endregion
 
         #region 注册操作
-        public string HdhRegisterOk(GetHdh Gh)
+        public string HdhRegisterOk(GetBeltedor Gh)
         {
             string HdhResult = "";
-            HdhEnCallalorHysj HdhEnHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj HdhEnHysj = new BeltedorEnCallalorHysj();
             string uname, pwd, pwd1, cmd;
             string HdhDjz = "0";
             string HdhCsjf = "0";
@@ -170,7 +170,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
         #region 登录状态操作
         public string HdhLoginOk()
         {
-            HdhEnCallalorHysj HdhEnCallalorHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj BeltedorEnCallalorHysj = new BeltedorEnCallalorHysj();
             string UserMessage = "";
             string username = AldaRaFun.AldaRaRequest("CallalorYhm", 0);
             string password = AldaRaFun.AldaRaRequest("CallalorPwd", 0);
@@ -187,8 +187,8 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             password = AldaRaFun.AldaRaGetMd5(password);
             string ipK = HdhSqlStr(AldaRaFun.AldaRaGetIp());
             string time = LastLoginTime.ToString();
-            HdhEnCallalorHysj.setValue(username, "CallalorUser", password, false);
-            if (HdhEnCallalorHysj.CallalorYh.Trim().Length < 2)
+            BeltedorEnCallalorHysj.setValue(username, "CallalorUser", password, false);
+            if (BeltedorEnCallalorHysj.CallalorYh.Trim().Length < 2)
             {
                 UserMessage = "0|登录失败，用户名或密码错误！";
             }
@@ -202,12 +202,12 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 {
                     AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, username, 1, true);
                 }
-                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, HdhEnCallalorHysj.CallalorHyLb);//会员类型ID
-                string Mem_Name = HdhEnCallalorHysj.CallalorYh;
+                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, BeltedorEnCallalorHysj.CallalorHyLb);//会员类型ID
+                string Mem_Name = BeltedorEnCallalorHysj.CallalorYh;
                 cmd = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + HdhSqlStr(AldaRaFun.AldaRaGetIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + Mem_Name + "'";
                 AldaRaData.ExecuteCmd(cmd);
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, Mem_Name);//将用户名加入到Session中
-                AldaRaFun.AldaRaSetSesVal(AllVar.MemName, HdhEnCallalorHysj.CallalorXm);
+                AldaRaFun.AldaRaSetSesVal(AllVar.MemName, BeltedorEnCallalorHysj.CallalorXm);
                 if (System.Web.HttpContext.Current.Session[AllVar.SesDsfdl] == null)
                 {
                     cmd = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorDlsj='" + time + "',CallalorDlip='" + ipK + "',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='" + Mem_Name + "'";
@@ -230,12 +230,12 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
         #endregion
 
         #region 注册表单
-        public string HdhDnRegister(GetHdh Gh)
+        public string HdhDnRegister(GetBeltedor Gh)
         {
             StringBuilder SB = new StringBuilder();
-            if (Gh.GhCallalorHdh.CallalorHyJc.Trim().Length > 1)
+            if (Gh.GhCallalorBeltedor.CallalorHyJc.Trim().Length > 1)
             {
-                AldaRaFun.AldaRaToDirection(Gh.GhCallalorHdh.CallalorHyJc);
+                AldaRaFun.AldaRaToDirection(Gh.GhCallalorBeltedor.CallalorHyJc);
             }
             else
             {
@@ -382,7 +382,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 SB.Append("</div>\n");
                 SB.Append("<div id=\"zjxkxy\">");
                 SB.Append("<span>");
-                SB.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+                SB.Append(BeltedorDataProcess.DoGetMk(BeltedorSetMk.Hyjcxy));
                 SB.Append("</span>");
                 SB.Append("<a class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
                 SB.Append("</div>\n");
@@ -390,7 +390,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             return SB.ToString();
         }
 
-        public string HdhSjRegister(GetHdh Gh, TalraRa.PrivaNix.HdhEnGlobalRequset Hegr)
+        public string HdhSjRegister(GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr)
         {
             StringBuilder SB = new StringBuilder();
             SB.Append("<div class=\"midlog\">\n");
@@ -537,14 +537,14 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             SB.Append("</div>\n");
             SB.Append("<div id=\"zjxkxy\">");
             SB.Append("<span>");
-            SB.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+            SB.Append(BeltedorDataProcess.DoGetMk(BeltedorSetMk.Hyjcxy));
             SB.Append("</span>");
             SB.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\" style='float: left;margin: 5px 5%;'>OK</a>");
             SB.Append("</div>\n");
             return SB.ToString();
         }
 
-        public string HdhSjLogin(GetHdh Gh, TalraRa.PrivaNix.HdhEnGlobalRequset Hegr)
+        public string HdhSjLogin(GetBeltedor Gh, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr)
         {
             StringBuilder sb = new StringBuilder();
             TorleLor.Share.FentaToPublic FentaToPublic = new TorleLor.Share.FentaToPublic();
@@ -594,7 +594,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
             sb.Append("</div>\n");
             return sb.ToString();
         }
-        public string HdhDnLogin(GetHdh Gh)
+        public string HdhDnLogin(GetBeltedor Gh)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<div class=\"midlog\">\n");

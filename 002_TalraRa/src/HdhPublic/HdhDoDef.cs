@@ -182,7 +182,7 @@ namespace TalraRa.HdhPublic
             bool rs = false;
 
 
-            string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
+            string CallalorJym = Gh.GhCallalorBeltedor.CallalorJym;
 
             string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
@@ -190,7 +190,7 @@ namespace TalraRa.HdhPublic
             string strTitle = "高级功能使用需要授权";
 
 
-            DateTime hdhLrFbsj = Convert.ToDateTime(Gh.GhCallalorHdh.CallalorSj);
+            DateTime hdhLrFbsj = Convert.ToDateTime(Gh.GhCallalorBeltedor.CallalorSj);
 
 
             int hdhLrFbzt = (System.DateTime.Now - hdhLrFbsj).Days;
@@ -246,7 +246,7 @@ namespace TalraRa.HdhPublic
             bool rs = false;
 
 
-            string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
+            string CallalorJym = Gh.GhCallalorBeltedor.CallalorJym;
 
             string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
@@ -412,7 +412,7 @@ namespace TalraRa.HdhPublic
             bool rs = false;
 
 
-            string CallalorJym = Gh.GhCallalorHdh.CallalorJym;
+            string CallalorJym = Gh.GhCallalorBeltedor.CallalorJym;
 
             string NewJym = AldaRaWeb.BeltedorGetMainDomain();
 
@@ -423,7 +423,7 @@ namespace TalraRa.HdhPublic
 
             int myrs;
 
-            DateTime Donforfbsj = Convert.ToDateTime(Gh.GhCallalorHdh.CallalorSj);
+            DateTime Donforfbsj = Convert.ToDateTime(Gh.GhCallalorBeltedor.CallalorSj);
 
             int fbzt = (System.DateTime.Now - Donforfbsj).Days;
 

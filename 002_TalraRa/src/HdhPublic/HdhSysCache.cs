@@ -22,12 +22,12 @@ namespace TalraRa.HdhPublic
         public static void HdhSetPublicCacheCallalorHdh(PrivaNix.GetBeltedor Gh, bool isWrite = false)
         {
             // There is one cache file per language, prefixed with the current language code.
-            string filePath = Gh.GhCallalorHdh.CallalorSsMl + "Admin/HdhBak/" + Gh.HdhNowLanguageCode + "_CallalorHdh.json";
+            string filePath = Gh.GhCallalorBeltedor.CallalorSsMl + "Admin/HdhBak/" + Gh.BeltedorNowLanguageCode + "_CallalorHdh.json";
             // The | evaluates both sides; the cache is rebuilt when the file is missing or a
             // rewrite is forced.
             if (!AldaRaFile.AldaRaFileIsExists(filePath) | isWrite == true)
             {
-                string caSql = PrivaNix.BeltedorEnCallalorBeltedor.getSql(Gh.HdhNowLanguageCode, "y");
+                string caSql = PrivaNix.BeltedorEnCallalorBeltedor.getSql(Gh.BeltedorNowLanguageCode, "y");
                 if (AldaRaFile.AldaRaFileIsExists(filePath))
                 {
                     // This needs a live request, since HttpContext.Current is null outside one.
@@ -45,7 +45,7 @@ namespace TalraRa.HdhPublic
         public static void HdhSetPublicCacheCallalorXtcs(PrivaNix.GetBeltedor Gh, bool isWrite = false)
         {
             // All languages share this file, so its name has no language code.
-            string filePath = Gh.GhCallalorHdh.CallalorSsMl + "Admin/HdhBak/CallalorXtcs.json";
+            string filePath = Gh.GhCallalorBeltedor.CallalorSsMl + "Admin/HdhBak/CallalorXtcs.json";
             if (!AldaRaFile.AldaRaFileIsExists(filePath) | isWrite == true)
             {
                 string caSql = "select * from " + AllVar.SjkQz() + "CallalorXtcs";

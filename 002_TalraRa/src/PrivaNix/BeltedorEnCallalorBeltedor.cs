@@ -125,6 +125,7 @@ namespace TalraRa.PrivaNix
                             // whatever AldaRaGetNum returns for them.
                             BeltedorEnCallalorBeltedor.CallalorHcsj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaObjectToString(ddrBeltedor["CallalorHcsj"]));
                             BeltedorEnCallalorBeltedor.CallalorYymk = AldaRaFun.AldaRaObjectToString(ddrBeltedor["CallalorYymk"]);
+                            BeltedorEnCallalorBeltedor.CallalorSj = AldaRaFun.AldaRaObjectToString(ddrBeltedor["CallalorSj"]);
 
                             // These two columns come from the joined template rows, not from the
                             // settings table.
@@ -199,6 +200,7 @@ namespace TalraRa.PrivaNix
             // copy.
             CallalorHcsj = AldaRaFun.AldaRaGetNum(BeltedorEnCallalorBeltedor.CallalorHcsj);
             CallalorYymk = BeltedorEnCallalorBeltedor.CallalorYymk;
+            CallalorSj = BeltedorEnCallalorBeltedor.CallalorSj;
             BeltedorGetAdminRole = BeltedorEnCallalorBeltedor.BeltedorGetAdminRole;
             CallalorPcMbbm = BeltedorEnCallalorBeltedor.CallalorPcMbbm;
             CallalorSjMbbm = BeltedorEnCallalorBeltedor.CallalorSjMbbm;
@@ -297,6 +299,8 @@ namespace TalraRa.PrivaNix
         public int CallalorHcsj { get; set; }
         //供`CallalorYymk`
         public string CallalorYymk { get; set; }
+        //供`CallalorSj`（站点配置行的发布时间）
+        public string CallalorSj { get; set; }
 
         //供`BeltedorGetAdminRole`
         public string BeltedorGetAdminRole { get; set; }
@@ -358,6 +362,7 @@ namespace TalraRa.PrivaNix
             CallalorHcml = "";
             CallalorHcsj = 0;
             CallalorYymk = "";
+            CallalorSj = "";
             BeltedorGetAdminRole = "";
             CallalorPcMbbm = "";
             CallalorSjMbbm = "";

@@ -114,7 +114,7 @@ namespace PrideRen.Admin
                                             // "success" count. Unmarked rows still match getSql,
                                             // so a failed batch is picked up again on the next
                                             // loop pass and on the next send.
-                                            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorWzlr set CallalorXzhYn=" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " where CallalorId in (" + strIds + ")");
+                                            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorWzlr set CallalorXzhYn=" + HdhSqlAcsFun.HdhGetDateString(Gh) + " where CallalorId in (" + strIds + ")");
                                             num++;
                                             strAll.Append(" 当前是第" + num.ToString() + "次提交，内容如下：<br>" + strRequest + "<br><br>");
                                         }
@@ -299,7 +299,7 @@ namespace PrideRen.Admin
                     // is inserted with CallalorBl 1.
                     if (den.CallalorBl.Equals(0))
                     {
-                        den.CallalorMc = BeltedorMainEnum.BeltedorDygnpz.推送到百度搜索.ToString();
+                        den.CallalorMc = BeltedorMainEnum.BeltedorDygnpz.百度推送接口.ToString();
                         den.CallalorBl = 1;
                         den.insertValue(den); //处理数据				
                     }
@@ -600,7 +600,7 @@ function CancelSendBaidu(bl){
                                         {
                                             // This marks only the Bing field, so Baidu and Bing
                                             // progress are tracked separately on the same rows.
-                                            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorWzlr set CallalorBingYn=" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " where CallalorId in (" + strIds + ")");
+                                            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorWzlr set CallalorBingYn=" + HdhSqlAcsFun.HdhGetDateString(Gh) + " where CallalorId in (" + strIds + ")");
                                             num++;
                                             strAll.Append(" 当前是第" + num.ToString() + "次提交，内容如下：<br>" + strRequest + "<br>===========================================<br>" + Result + "<br>===========================================<br>");
                                         }
@@ -775,7 +775,7 @@ function CancelSendBaidu(bl){
                     // settings row is inserted.
                     if (den.CallalorBl.Equals(0))
                     {
-                        den.CallalorMc = BeltedorMainEnum.BeltedorDygnpz.推送到必应搜索.ToString();
+                        den.CallalorMc = BeltedorMainEnum.BeltedorDygnpz.必应推送接口.ToString();
                         den.CallalorBl = 2;
                         den.insertValue(den); //处理数据				
                     }
@@ -1004,11 +1004,11 @@ function CancelSendBaidu(bl){
 				strReturn=@"
                                     select loc,id from
                                     (
-                                    select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
+                                    select " + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
                                     zz.CallalorJym+zz.CallalorSsMl+'html/'+REPLACE(CONVERT(varchar(10),lm.CallalorSj,120),'-','')+'/'+CONVERT(varchar,lm.CallalorId)+'.html' loc,lm.CallalorId id 
                                     from " + AllVar.SjkQz() + @"CallalorWzlr lm
                                     left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
-                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
+                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc" + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
                                     )abc
                                     ";
 			}
@@ -1018,12 +1018,12 @@ function CancelSendBaidu(bl){
 				strReturn=@"
                                     select loc,id from
                                     (
-                                    select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
+                                    select " + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
                                     --zz.CallalorJym+zz.CallalorSsMl+'default.aspx/did'+CONVERT(varchar,lm.CallalorId) loc,lm.CallalorId id
                                     zz.CallalorJym+zz.CallalorSsMl+'did'+CONVERT(varchar,lm.CallalorId) loc,lm.CallalorId id
                                     from " + AllVar.SjkQz() + @"CallalorWzlr lm
                                     left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
-                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc\r\n                                    " + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
+                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc\r\n                                    " + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
                                     )abc
                                     ";
 			}
@@ -1034,11 +1034,11 @@ function CancelSendBaidu(bl){
 				strReturn=@"
                                     select loc,id from
                                     (
-                                    select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
+                                    select " + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.Oracle, 1) + @" 
                                     zz.CallalorJym+zz.CallalorSsMl+'default.aspx?did='+CONVERT(varchar,lm.CallalorId) loc,lm.CallalorId id 
                                     from " + AllVar.SjkQz() + @"CallalorWzlr lm
                                     left join " + AllVar.SjkQz() + @"CallalorBeltedor zz on zz.CallalorWxUser='y'
-                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc\r\n                                    " + BeltedorSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
+                                    where lm.CallalorLmh>0 and lm.CallalorYn='y' and lm." + SearchField + " is null order by lm.CallalorId asc\r\n                                    " + HdhSqlAcsFun.HdhGetPageTopRecord(topRecord, 1, BeltedorMainEnum.BeltedorDataType.MySql, 1) + @"
                                     )abc
                                     ";
 			}

@@ -20,12 +20,12 @@ namespace PrideRen.Admin
     /// </summary>
     public class HdhAdminGlcy
 	{
-		public static string HdhAdminGlcyMain( HdhEnGlobalRequset Hegr, GetHdh Gh )
+		public static string HdhAdminGlcyMain( BeltedorEnGlobalRequset Hegr, GetBeltedor Gh )
 		{
             HdhAdminGlcySub HdhDa = new HdhAdminGlcySub();
 			StringBuilder str = new StringBuilder();
 			List<string> strsql = new List<string>();
-			HdhAllCw HdhCw = new HdhAllCw();
+			BeltedorAllCw HdhCw = new BeltedorAllCw();
 			string Sarr,sql,strzt;
 			//开启互动的审核，检测是否开启
 			bool boolhdhkqsh = Gh._boolDonforhdhkqglyjc;
@@ -45,7 +45,7 @@ namespace PrideRen.Admin
 //开始
                 case "add":
 					//添加或修改管理员
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"lrygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
                         int admin_qz = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
                         websafe.OutFeiFa( id,"");
@@ -54,12 +54,12 @@ namespace PrideRen.Admin
                         BeltedorEnCallalorGlcy tm1 = new BeltedorEnCallalorGlcy();
                         tm1.setValue(strid,"id");
                         //对管理员数据赋值
-                        TalraRa.BeltedorModel.HdhAdminMain.HdhGetAdminRole(tm1.Admin);
+                        TalraRa.BeltedorModel.BeltedorAdminMain.HdhGetAdminRole(tm1.Admin);
                         //--性别
                         StringBuilder strXb = new StringBuilder();
-                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.HdhXb ) ) )
+                        foreach ( int i1 in Enum.GetValues( typeof( TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorXb ) ) )
                         {
-                            strXb.Append("<label for='hdhxb" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhxb" + i1.ToString() + "' " + (i1.Equals(tm1.Xb) ? " checked " : "") + "  value='" + i1.ToString() + "' name='Xb'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.HdhXb), i1) + "</label>");
+                            strXb.Append("<label for='hdhxb" + i1.ToString() + "' style='float:left;width:20%;margin-left:2%;'><input type='radio' id='hdhxb" + i1.ToString() + "' " + (i1.Equals(tm1.Xb) ? " checked " : "") + "  value='" + i1.ToString() + "' name='Xb'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorXb), i1) + "</label>");
                         }
                         //--任职状态
                         StringBuilder strRzzt = new StringBuilder();
@@ -184,8 +184,8 @@ namespace PrideRen.Admin
                             }else{
                                 str.Append("<span id='adminself' style='display:block;'>\n");
                             }
-                            if( AldaRaFun.AldaRaGetNum(Gh.GhCallalorHdh.CallalorFjzs) > 0 && Gh._boolDonforhdhzdshysh ){
-                                int intfjzs = AldaRaFun.AldaRaGetNum(Gh.GhCallalorHdh.CallalorFjzs);
+                            if( AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorFjzs) > 0 && Gh._boolDonforhdhzdshysh ){
+                                int intfjzs = AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorFjzs);
                                 str.Append("<b>审核级别:</b><select name='CallalorSsfj' size='1'>\n");
                                 str.Append("<option value='0'>文章录入员</option>");
                                 for (int k1 = 1; k1 <= intfjzs; k1++)
@@ -330,9 +330,9 @@ namespace PrideRen.Admin
 					BeltedorEnCallalorGlcy tm = new BeltedorEnCallalorGlcy();
 					tm.requestValue();
 					//-检查是否是体验帐号
-					TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemo(Gh,"");
+					TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
 					//添加或修改
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"lrygda",true) ){
                         //角色ID
                         int intjsid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Jsid", 0));
                         id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
@@ -354,7 +354,7 @@ namespace PrideRen.Admin
 						intid = AldaRaFun.AldaRaGetNum( id);
 						strid = intid.ToString();
 						//检查权限值
-						TalraRa.BeltedorModel.HdhGetSub.SubIsNumeric( tm.Admin_Qx.ToString(), "权限操作错误！" );
+						TalraRa.HdhGetSub.SubIsNumeric( tm.Admin_Qx.ToString(), "权限操作错误！" );
 						//资料必须录入
 						AldaRaVoid.AldaRaSubEmptyBack( tm.AdminUser, "管理员名称必须录入！" );
 						if( intid > 0 ){
@@ -513,7 +513,7 @@ namespace PrideRen.Admin
                     break;
                 case "bqok":
                     //-检查是否是体验帐号
-                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
                         AldaRaFun.FunHistoryBack("没有操作权限！");
                         break;
@@ -547,8 +547,8 @@ namespace PrideRen.Admin
 //删除
 				case "del":
 					//-检查是否是体验帐号
-					TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemo(Gh,"");
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"sqygda",true) ){
+					TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"sqygda",true) ){
 						id = AldaRaFun.AldaRaRequest( "CallalorId", 0 );
 						websafe.OutFeiFa( id, "" );
 						strid = AldaRaFun.AldaRaGetNum( id ).ToString();
@@ -569,7 +569,7 @@ namespace PrideRen.Admin
 
                 case "setok":
                     //-检查是否是体验帐号
-                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qthdpz", false))
                     {
                         AldaRaFun.FunHistoryBack("没有操作权限！");
                         break;
@@ -627,18 +627,18 @@ namespace PrideRen.Admin
 					intPgsize = intPgsize > intPagecount ? intPagecount : intPgsize;
 					//判断是否显示添加按扭权限
                     //--
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"lrygda",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"lrygda",true) ){
 						str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('新录员工','92%;','"+gourl+"&CallalorType=add','modelLable','gly','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>新录员工</a>");
 
 					}
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"jgbmgl",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"jgbmgl",true) ){
 						str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('部门管理','92%;','" + gourl + "&CallalorType=bmgl','modelLable','bmgl','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>部门管理</a>");
 					}
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"jsqxsz",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"jsqxsz",true) ){
 						str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('角色管理','92%;','" + gourl + "&CallalorType=jsgl','modelLable','jsgl','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>角色管理</a>"); 
 						str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('权限管理','92%;','" + gourl + "&CallalorType=qxgl','modelLable','qxgl','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>权限管理</a>");
 					}
-					if( Gh.HdhGetAdminRoleIsOk(Gh,"qthdpz",true) ){
+					if( Gh.BeltedorGetAdminRoleIsOk(Gh,"qthdpz",true) ){
 						str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('前台互动配置','92%;','" + gourl + "&CallalorType=set','modelLable','set','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>前台互动配置</a>");
 					}
 					str.Append("<a class='xan' onclick=\"aldaRaOpenIframes('模板标签','92%;','" + gourl + "&CallalorType=bqsz','modelLable','bqsz','hdhztl','hdhtckall','10')\"><i class=\"fa fa-sign-in\"></i>模板标签</a>");
@@ -745,7 +745,7 @@ namespace PrideRen.Admin
                                 tmpjs.setValue(jsid2);
                                 str.Append("【" + tmpjs.CallalorJsmc + "】");
                             }
-							if( AldaRaFun.AldaRaGetNum(Gh.GhCallalorHdh.CallalorFjzs) > 0 && Gh._boolDonforhdhzdshysh == true && AldaRaFun.AldaRaGetNum(strwz) > 1 ){
+							if( AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorFjzs) > 0 && Gh._boolDonforhdhzdshysh == true && AldaRaFun.AldaRaGetNum(strwz) > 1 ){
 								if( AldaRaFun.AldaRaGetNum(strLb) == 0 ){
 									str.Append("<span style='color:#f00'>【录入员】</span>");
 								}else{

@@ -19,7 +19,7 @@ namespace PrideRen.Admin
     {
         public object HdhListStr { get; private set; }
 
-        public string HdhAdminOrganization(HdhEnGlobalRequset Hegr, GetHdh Gh) //机构
+        public string HdhAdminOrganization(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh) //机构
         { //部门
             StringBuilder AdHTML = new StringBuilder();
             string AdminHref = Hegr.AdminHref;
@@ -27,7 +27,7 @@ namespace PrideRen.Admin
             switch (Hegr.CallalorThree)
             {
                 case "del":
-                    if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "jgbmgl", false))
+                    if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "jgbmgl", false))
                     {
                         AldaRaZzjg.requestValue();
                         AldaRaZzjg.setValue(AldaRaZzjg.CallalorId.ToString(), 1);
@@ -53,7 +53,7 @@ namespace PrideRen.Admin
                     }
                     break;
                 case "addok":
-                    if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "jgbmgl", false))
+                    if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "jgbmgl", false))
                     {
                         AldaRaZzjg.requestValue();
                         int Rebackint = 0;
@@ -175,7 +175,7 @@ namespace PrideRen.Admin
             return AdHTML.ToString();
         }
 
-        public string HdhAdminRoleManage(HdhEnGlobalRequset Hegr, GetHdh Gh)//角色管理
+        public string HdhAdminRoleManage(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)//角色管理
         { //角色管理
             StringBuilder AdHTML = new StringBuilder();
             List<string> SqlListStr = new List<string>();
@@ -185,7 +185,7 @@ namespace PrideRen.Admin
             switch (Hegr.CallalorThree)
             {
                 case "del":
-                    if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
+                    if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
                     {
                         AldaRaGljs.requestValue();
                         AldaRaGljs.setValue(AldaRaGljs.CallalorId);
@@ -211,7 +211,7 @@ namespace PrideRen.Admin
                     }
                     break;
                 case "addok":
-                    if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
+                    if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
                     {
                         AldaRaGljs.requestValue();
                         int Rebackint = 0;
@@ -293,20 +293,20 @@ namespace PrideRen.Admin
             return AdHTML.ToString();
         }
 
-        public string HdhAdminPowerManage(HdhEnGlobalRequset Hegr, GetHdh Gh)//权限管理
+        public string HdhAdminPowerManage(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)//权限管理
         {
-            string AdminYymk = Gh.GhCallalorHdh.CallalorYymk;
+            string AdminYymk = Gh.GhCallalorBeltedor.CallalorYymk;
             StringBuilder AdHTML = new StringBuilder();
             string SqlEnStr;
             string AdminHref = Hegr.AdminHref;
             string TempId, TempName;//临时变量
-            HdhEnCallalorZtlm AldaRaCate = new HdhEnCallalorZtlm();
+            BeltedorEnCallalorZtlm AldaRaCate = new BeltedorEnCallalorZtlm();
             BeltedorEnCallalorGljs AldaRaAdminG = null;
             
             switch (Hegr.CallalorThree)
             {
                 case "addok":
-                    if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
+                    if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "jsqxsz", false))
                     {
                         List<string> SqlListStr = new List<string>();
                         string QxStr = AldaRaFun.AldaRaRequest("CallalorQxh", 0);
@@ -419,7 +419,7 @@ namespace PrideRen.Admin
                             switch (Tempint)
                             {
                                 case 4:
-                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Ztlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.专题)).ToString() + "|"))
                                     {
                                         AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
                                         SqlEnStr = "select *  from " + AllVar.SjkQz() + "CallalorZtlm order by CallalorCjbh asc";
@@ -478,10 +478,10 @@ namespace PrideRen.Admin
                                     }
                                     break;
                                 case 2:
-                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Wzlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.办公)).ToString() + "|"))
                                     {
                                         AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
-                                        SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.Wzlm)).ToString() + "" + " Order By CallalorPl Asc";
+                                        SqlEnStr = "select * from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.办公)).ToString() + "" + " Order By CallalorPl Asc";
                                         using (DataTable QxTable = AldaRaData.GetDataTable(SqlEnStr))
                                         {
                                             foreach (DataRow QxDr in QxTable.Rows)
@@ -546,10 +546,10 @@ namespace PrideRen.Admin
                                     }
                                     break;
                                 case 1:
-                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.Dhlm)).ToString() + "|"))
+                                    if (AdminYymk.Contains("|" + ((int)(BeltedorMainEnum.BeltedorMxlx.网站)).ToString() + "|"))
                                     {
                                         AdHTML.Append("<h2 class='two'>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorMxlx), Tempint) + "管理权限设置</h2>");
-                                        SqlEnStr = "select CallalorId,CallalorMc,CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.Dhlm)).ToString() + "" + " Order By CallalorPl Asc";
+                                        SqlEnStr = "select CallalorId,CallalorMc,CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm" + "  where CallalorLb=0 and CallalorYymx =" + ((int)(BeltedorMainEnum.BeltedorMxlx.网站)).ToString() + "" + " Order By CallalorPl Asc";
                                         using (DataTable YjTable = AldaRaData.GetDataTable(SqlEnStr))
                                         {
                                             foreach (DataRow YjDr in YjTable.Rows)

@@ -12,17 +12,17 @@ namespace PrideRen.Admin
 {
    public class HdhAdminGoods
     {
-        public static string HdhGoodsCatagory(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public static string HdhGoodsCatagory(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             StringBuilder str = new StringBuilder();
             string hdhrz = "";
             string AdminHref = Hegr.AdminHref;
-            HdhEnCallalorCpdafl Henp = new HdhEnCallalorCpdafl();
+            BeltedorEnCallalorCpdafl Henp = new BeltedorEnCallalorCpdafl();
             string hdhls = Hegr.CallalorThree;
             switch (hdhls)
             {
                 case "del":
-                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
+                    if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
                     {
                         Henp.requestValue();
                         Henp.setValue(Henp.CallalorFlid);
@@ -37,7 +37,7 @@ namespace PrideRen.Admin
                             {
                                 strdel = "delete from  " + AllVar.SjkQz() + "CallalorCpdafl where CallalorFlid=" + Henp.CallalorFlid + "";
                                 HdhidNumber = AldaRaData.ExecuteCmd(strdel);
-                                hdhrz = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now + "删除了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
+                                hdhrz = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now + "删除了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
                             }
                         }
                         if (HdhidNumber > 0)
@@ -57,13 +57,13 @@ namespace PrideRen.Admin
                     }
                     break;
                 case "addok":
-                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
+                    if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpflgl", false))
                     {
                         Henp.requestValue();
                         if (Henp.CallalorFlid > 0)
                         {
                             int HdhidNumber = Henp.updateValue(Gh, Henp);
-                            hdhrz = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now + "修改了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
+                            hdhrz = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now + "修改了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
                             if (HdhidNumber.Equals(0))
                             {
                                 AldaRaVoid.AldaRaSubEmptyBack("", "产品分类保存失败！");
@@ -77,7 +77,7 @@ namespace PrideRen.Admin
                         else
                         {
                             int HdhidNumber = Henp.insertValue(Gh, Henp);
-                            hdhrz = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now + "增加了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
+                            hdhrz = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now + "增加了产品档案分类表中的“" + Henp.CallalorFlmc + "”的产品分类名称信息";
                             if (HdhidNumber.Equals(0))
                             {
                                 AldaRaVoid.AldaRaSubEmptyBack("", "产品分类保存失败！");
@@ -115,7 +115,7 @@ namespace PrideRen.Admin
                             str.Append("<select name='AldaraFlbm' size=1>");
                             foreach (DataRow wdr in ddt.Rows)
                             {
-                                HdhEnCallalorCpdafl HdhB = new HdhEnCallalorCpdafl();
+                                BeltedorEnCallalorCpdafl HdhB = new BeltedorEnCallalorCpdafl();
                                 HdhB.getDataRow(wdr);
                                 str.Append("<option value='" + HdhB.CallalorFlbm + "' " + (Henp.AldaraFlbm.Equals(HdhB.CallalorFlbm) ? " selected " : "") + ">" + (HdhB.CallalorFlbm.Trim().Length > 3 ? new String('a', HdhB.CallalorFlbm.Length / 3 * 2).Replace("a", "&nbsp;") : "") + HdhB.CallalorFlmc + "</option>");
                             }

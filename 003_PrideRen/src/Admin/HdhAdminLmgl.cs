@@ -17,7 +17,7 @@ namespace PrideRen.Admin
        /// <summary>
        /// 栏目管理列表
        /// </summary>
-       public string HdhCatagoryList(HdhEnGlobalRequset Hegr, GetHdh Gh)
+       public string HdhCatagoryList(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             BeltedorEnCallalorWzlm HdhA = new BeltedorEnCallalorWzlm();
             StringBuilder str = new StringBuilder();
@@ -38,16 +38,16 @@ namespace PrideRen.Admin
             str.Append("<td width=\"280\" align='center'><b class='white'>管理</b></td>\n");
             str.Append("</tr>\n");
 
-            DataTable hdt = AldaRaData.GetDataTable("select\r\n            lm.*\r\n            ,pcmb.CallalorMbm CallalorPcMbm,pclr.CallalorMbm CallalorPclrm \r\n            ,sjmb.CallalorMbm CallalorSjMbm,sjlr.CallalorMbm CallalorSjlrm \r\n            from " + AllVar.SjkQz() + "CallalorWzlm lm \r\n            left join " + AllVar.SjkQz() + "CallalorXtmb pcmb on pcmb.CallalorLb=" + Gh.GhCallalorHdh.CallalorPcMb + " and lm.CallalorPcMb=pcmb.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb pclr on pclr.CallalorLb=" + Gh.GhCallalorHdh.CallalorPcMb + " and lm.CallalorPclr=pclr.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb sjmb on sjmb.CallalorLb=" + Gh.GhCallalorHdh.CallalorSjMb + " and lm.CallalorSjMb=sjmb.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb sjlr on sjlr.CallalorLb=" + Gh.GhCallalorHdh.CallalorSjMb + " and lm.CallalorSjlr=sjlr.CallalorWj\r\n            where lm.CallalorYymx=" + AldaRaFun.AldaRaGetNum(Hegr.lx) + " and lm.CallalorLb=0  and lm.CallalorYydh='" + SqlLiteral(Gh.HdhAdminLanguageCode) + "'\r\n            order by lm.CallalorPl Asc");
+            DataTable hdt = AldaRaData.GetDataTable("select\r\n            lm.*\r\n            ,pcmb.CallalorMbm CallalorPcMbm,pclr.CallalorMbm CallalorPclrm \r\n            ,sjmb.CallalorMbm CallalorSjMbm,sjlr.CallalorMbm CallalorSjlrm \r\n            from " + AllVar.SjkQz() + "CallalorWzlm lm \r\n            left join " + AllVar.SjkQz() + "CallalorXtmb pcmb on pcmb.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorPcMb + " and lm.CallalorPcMb=pcmb.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb pclr on pclr.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorPcMb + " and lm.CallalorPclr=pclr.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb sjmb on sjmb.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorSjMb + " and lm.CallalorSjMb=sjmb.CallalorWj\r\n            left join " + AllVar.SjkQz() + "CallalorXtmb sjlr on sjlr.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorSjMb + " and lm.CallalorSjlr=sjlr.CallalorWj\r\n            where lm.CallalorYymx=" + AldaRaFun.AldaRaGetNum(Hegr.lx) + " and lm.CallalorLb=0  and lm.CallalorYydh='" + SqlLiteral(Gh.BeltedorAdminLanguageCode) + "'\r\n            order by lm.CallalorPl Asc");
             try
             {
                 foreach (DataRow hdr in hdt.Rows)
                 {
                     HdhA.getDataRow(hdr);
-                    string pcmb = AldaRaFun.AldaRaObjectToString(hdr["CallalorPcMbm"]);
-                    string pclrmb = AldaRaFun.AldaRaObjectToString(hdr["CallalorPclrm"]);
-                    string sjmb = AldaRaFun.AldaRaObjectToString(hdr["CallalorSjMbm"]);
-                    string sjlrmb = AldaRaFun.AldaRaObjectToString(hdr["CallalorSjlrm"]);
+                    string pcmbYj = AldaRaFun.AldaRaObjectToString(hdr["CallalorPcMbm"]);
+                    string pclrmbYj = AldaRaFun.AldaRaObjectToString(hdr["CallalorPclrm"]);
+                    string sjmbYj = AldaRaFun.AldaRaObjectToString(hdr["CallalorSjMbm"]);
+                    string sjlrmbYj = AldaRaFun.AldaRaObjectToString(hdr["CallalorSjlrm"]);
                     str.Append("<tr><td width=\"10\"></td>\n");
                     str.Append("<td>");
                     str.Append(HdhStruct.FunAnBackHrefCss(Gh, "<i class='fa fa-hand-o-right'></i><b>" + HdhA.CallalorId + "：</b>" + HdhA.CallalorMc, AdminHref + "&CallalorLb=" + HdhA.CallalorId, (HdhA.CallalorId.Equals(Hegr.CallalorLb.ToString())) ? "anonered" : "anblue", "100%;text-align:left;", ""));
@@ -55,9 +55,9 @@ namespace PrideRen.Admin
                     if (Hegr.lx.Equals(1.ToString()))
                     {
                         str.Append("<td align='center'>" + (HdhA.CallalorYn.Equals("y") ? "开启" : "关闭") + "</td>\n");
-                    str.Append("<td align='center'><input type='text' style='width:50px;' value='" + pcmb + "' class='anyellowpale'/></td>\n");
+                    str.Append("<td align='center'><input type='text' style='width:50px;' value='" + pcmbYj + "' class='anyellowpale'/></td>\n");
                     str.Append("<td align='center'>" + (HdhA.CallalorSj.Equals("y") ? "开启" : "关闭") + "</td>\n");
-                    str.Append("<td align='center'><input type='text' style='width:50px;' value='" + sjmb + "' class='anyellowpale'/></td>\n");
+                    str.Append("<td align='center'><input type='text' style='width:50px;' value='" + sjmbYj + "' class='anyellowpale'/></td>\n");
                     str.Append("<td align='center'>" + Enum.GetName(typeof(BeltedorMainEnum.HtmlText), AldaRaFun.AldaRaGetNum(HdhA.CallalorHtml)) + "</td>\n");
                     }
                     str.Append("<td align='center'>");
@@ -98,7 +98,7 @@ namespace PrideRen.Admin
                         }
                         str.Append("<td width=\"180\" align='center'><b class='white'>管理</b></td>\n");
                         str.Append("</tr>\n");
-                        DataTable dt = AldaRaData.GetDataTable("select \r\n                        lm.*  \r\n                        ,pcmb.CallalorMbm CallalorPcMbm,pclr.CallalorMbm CallalorPclrm \r\n                        ,sjmb.CallalorMbm CallalorSjMbm,sjlr.CallalorMbm CallalorSjlrm \r\n                        ,gnmk.CallalorGl CallalorGnmkm\r\n                        from " + AllVar.SjkQz() + "CallalorWzlm lm\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb pcmb on pcmb.CallalorLb=" + Gh.GhCallalorHdh.CallalorPcMb + " and lm.CallalorPcMb=pcmb.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb pclr on pclr.CallalorLb=" + Gh.GhCallalorHdh.CallalorPcMb + " and lm.CallalorPclr=pclr.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb sjmb on sjmb.CallalorLb=" + Gh.GhCallalorHdh.CallalorSjMb + " and lm.CallalorSjMb=sjmb.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb sjlr on sjlr.CallalorLb=" + Gh.GhCallalorHdh.CallalorSjMb + " and lm.CallalorSjlr=sjlr.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorGnmk gnmk on lm.CallalorMs=gnmk.CallalorBh \r\n                        where lm.CallalorYymx=" + AldaRaFun.AldaRaGetNum(Hegr.lx) + "  and lm.CallalorLb=" + Hegr.CallalorLb + "  and lm.CallalorYydh='" + SqlLiteral(Gh.HdhAdminLanguageCode) + "'\r\n                        order by lm.CallalorPl Asc");
+                        DataTable dt = AldaRaData.GetDataTable("select \r\n                        lm.*  \r\n                        ,pcmb.CallalorMbm CallalorPcMbm,pclr.CallalorMbm CallalorPclrm \r\n                        ,sjmb.CallalorMbm CallalorSjMbm,sjlr.CallalorMbm CallalorSjlrm \r\n                        ,gnmk.CallalorGl CallalorGnmkm\r\n                        from " + AllVar.SjkQz() + "CallalorWzlm lm\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb pcmb on pcmb.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorPcMb + " and lm.CallalorPcMb=pcmb.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb pclr on pclr.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorPcMb + " and lm.CallalorPclr=pclr.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb sjmb on sjmb.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorSjMb + " and lm.CallalorSjMb=sjmb.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorXtmb sjlr on sjlr.CallalorLb=" + Gh.GhCallalorBeltedor.CallalorSjMb + " and lm.CallalorSjlr=sjlr.CallalorWj\r\n                        left join " + AllVar.SjkQz() + "CallalorGnmk gnmk on lm.CallalorMs=gnmk.CallalorBh \r\n                        where lm.CallalorYymx=" + AldaRaFun.AldaRaGetNum(Hegr.lx) + "  and lm.CallalorLb=" + Hegr.CallalorLb + "  and lm.CallalorYydh='" + SqlLiteral(Gh.BeltedorAdminLanguageCode) + "'\r\n                        order by lm.CallalorPl Asc");
                         try
                         {
                             foreach (DataRow dr in dt.Rows)

@@ -18,7 +18,7 @@ namespace PrideRen.Admin
         /// list plus the bottom bar, and "change" renders the replace panel for one rule. Any other
         /// value returns an empty string.
         /// </summary>
-        public static string HdhMain(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public static string HdhMain(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             HdhAdminLrthsz Hg = new HdhAdminLrthsz();
             StringBuilder Sb = new StringBuilder();
@@ -41,7 +41,7 @@ namespace PrideRen.Admin
         /// rule follows as an editable row. Each input's id ends in the rule's CallalorId, so
         /// lrszSave(id) and lrszDele(id) can find that row's fields by concatenating the id.
         /// </summary>
-        string hdhSet(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        string hdhSet(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             TalraRa.PrivaNix.HdhSys.HdhEnCallalorLrthsz sp = new TalraRa.PrivaNix.HdhSys.HdhEnCallalorLrthsz();
             StringBuilder sb = new StringBuilder();
@@ -137,7 +137,7 @@ function lrszSave(id){
   }else{
    $.ajax({
     type:'post',
-    url: '" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/hdhcommondata.asmx/SaveLrthsz',
+    url: '" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/hdhcommondata.asmx/SaveLrthsz',
     dateType:'json',
     contentType: 'application/x-www-form-urlencoded; charset=utf-8',
     data:{
@@ -164,7 +164,7 @@ if(confirm('确定删除当前要替换的数据？')){
   }else{
    $.ajax({
     type:'post',
-    url: '" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/hdhcommondata.asmx/DeleLrthsz',
+    url: '" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/hdhcommondata.asmx/DeleLrthsz',
     dateType:'json',
     contentType: 'application/x-www-form-urlencoded; charset=utf-8',
     data:{
@@ -203,7 +203,7 @@ if(confirm('确定删除当前要替换的数据？')){
         /// this panel also stamps the rule's last-replace time, before any replacement is actually
         /// run.
         /// </summary>
-        string hdhChange(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        string hdhChange(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             HdhDictionary Hd = new HdhDictionary();
             TalraRa.PrivaNix.HdhSys.HdhEnCallalorLrthsz sp = new TalraRa.PrivaNix.HdhSys.HdhEnCallalorLrthsz();
@@ -315,7 +315,7 @@ function ToChange(){
    $('#nvarstatus').html('准备开始');
    $.ajax({
      type:'post',
-     url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/hdhcommondata.asmx/ReplaceNvarLrth',
+     url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/hdhcommondata.asmx/ReplaceNvarLrth',
      dataType:'json',
      contentType:'application/x-www-form-urlencoded;charset=utf-8',
      data:{
@@ -354,7 +354,7 @@ function ChangePages(ntxtField,pageNum,pageCount){
 
   $.ajax({
    type:'post',
-   url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/hdhcommondata.asmx/ReplaceNtxtLrth',
+   url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/hdhcommondata.asmx/ReplaceNtxtLrth',
    dataType:'json',
    contentType:'application/x-www-form-urlencoded;chartset=utf-8',
    data:{

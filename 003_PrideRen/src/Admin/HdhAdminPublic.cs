@@ -8,13 +8,14 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
+using BeltedorEnum = TalraRa.BeltedorEnum;
 
 namespace PrideRen.Admin
 {
     public class HdhAdminPublic
     {
         //**站点地图**
-        public string CreateSitemap(HdhEnGlobalRequset Hegr, GetHdh Gh, string Pcsj = "CallalorPcmb")
+        public string CreateSitemap(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh, string Pcsj = "CallalorPcmb")
         {
             string r = "";
             DataTable ps;
@@ -23,8 +24,8 @@ namespace PrideRen.Admin
 
             string cssj = "lm." + (IsSqlName(Pcsj) ? Pcsj : "CallalorPcmb");
 
-            string jym = SqlText(Gh.GhCallalorHdh.CallalorJym);
-            string ssMl = SqlText(Gh.GhCallalorHdh.CallalorSsMl);
+            string jym = SqlText(Gh.GhCallalorBeltedor.CallalorJym);
+            string ssMl = SqlText(Gh.GhCallalorBeltedor.CallalorSsMl);
 
 
             switch (Hegr.CallalorType)
@@ -200,8 +201,8 @@ namespace PrideRen.Admin
                     }
 
                     ps = AldaRaData.GetDataTable(sql);
-                    AldaRaFile.HdhDataTableToCreateXml(System.Web.HttpContext.Current.Server.MapPath(Gh.GhCallalorHdh.CallalorSsMl + "sitemap.xml"), ps, "urlset", "url");
-                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "sitemap.xml' target='_blank'>查看</a>";
+                    AldaRaFile.HdhDataTableToCreateXml(System.Web.HttpContext.Current.Server.MapPath(Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.xml"), ps, "urlset", "url");
+                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.xml' target='_blank'>查看</a>";
                     break;
                 case "txt":
                     switch (Gh.AldaRaDataType)
@@ -262,11 +263,11 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     string[] txtLines;
                     txtLines = Array.ConvertAll(ps.Rows.Cast<DataRow>().ToArray(), (DataRow dr) =>
                     {
-                        return Gh.GhCallalorHdh.CallalorJym + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "");
+                        return Gh.GhCallalorBeltedor.CallalorJym + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "");
                     });
                     r = string.Join("\n", txtLines);
-                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorHdh.CallalorSsMl + "sitemap.txt", r, "UTF-8");
-                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "sitemap.txt' target='_blank'>查看</a>";
+                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.txt", r, "UTF-8");
+                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.txt' target='_blank'>查看</a>";
                     break;
                 case "robots":
                     switch (Gh.AldaRaDataType)
@@ -329,9 +330,9 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     {
                         return "Allow:" + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "");
                     });
-                    r = "User-Agent:*\r\nDisallow: " + Gh.GhCallalorHdh.CallalorSsMl + "admin/*/ \r\n" + string.Join("\n", robotsLines);
-                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorHdh.CallalorSsMl + "robots.txt", r, "UTF-8");
-                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "robots.txt' target='_blank'>查看</a>";
+                    r = "User-Agent:*\r\nDisallow: " + Gh.GhCallalorBeltedor.CallalorSsMl + "admin/*/ \r\n" + string.Join("\n", robotsLines);
+                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "robots.txt", r, "UTF-8");
+                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "robots.txt' target='_blank'>查看</a>";
                     break;
                 default:
                     switch (Gh.AldaRaDataType)
@@ -399,11 +400,11 @@ where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
                     string[] htmlLinks;
                     htmlLinks = Array.ConvertAll(ps.Rows.Cast<DataRow>().ToArray(), (DataRow dr) =>
                     {
-                        return "<a href=\"" + Gh.GhCallalorHdh.CallalorJym  + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "") + "\">" + dr["name"].ToString() + "</a><br>";
+                        return "<a href=\"" + Gh.GhCallalorBeltedor.CallalorJym  + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "") + "\">" + dr["name"].ToString() + "</a><br>";
                     });
                     r = string.Join("\n", htmlLinks);
-                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorHdh.CallalorSsMl + "sitemap.html", r, "UTF-8");
-                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "sitemap.html' target='_blank'>查看</a>";
+                    AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.html", r, "UTF-8");
+                    r = "生成成功，访问地址：<a href='" + Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.html' target='_blank'>查看</a>";
                     break;
             }
 
@@ -424,7 +425,7 @@ where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
 
 
         //**标识类别管理**
-        public string TyflTypeAdmin(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public string TyflTypeAdmin(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             StringBuilder html = new StringBuilder();
 
@@ -436,7 +437,7 @@ where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
                 foreach (DataRow dr in dt.Rows)
                 {
                     E.getDataRow(dr);
-                    f.Append("\r\n                    <tr>\r\n                    <td class='xhx' width='120' ><b>" + E.CallalorFlmc + ":</b></td>\r\n                    <td  ><input type='text' id='" + E.CallalorFlbl + "' class='layui-input' value='" + E.CallalorFlz + "'></td>\r\n                    <td width='124' ><input type='button' value='修改提交' onclick=\"hdhToSave('" + E.CallalorFlbl + "','" + E.CallalorFlmc + "','" + Gh.GhCallalorHdh.CallalorSsMl + "')\" class='layui-btn layui-btn-normal'></td>\r\n                    </tr>\r\n                    ");
+                    f.Append("\r\n                    <tr>\r\n                    <td class='xhx' width='120' ><b>" + E.CallalorFlmc + ":</b></td>\r\n                    <td  ><input type='text' id='" + E.CallalorFlbl + "' class='layui-input' value='" + E.CallalorFlz + "'></td>\r\n                    <td width='124' ><input type='button' value='修改提交' onclick=\"hdhToSave('" + E.CallalorFlbl + "','" + E.CallalorFlmc + "','" + Gh.GhCallalorBeltedor.CallalorSsMl + "')\" class='layui-btn layui-btn-normal'></td>\r\n                    </tr>\r\n                    ");
                 }
             }
 
@@ -476,15 +477,15 @@ function hdhToSave(CallalorFlbl,blmc,ml){
         }
 
 
-        public string AuditRecord(GetHdh Gh)
+        public string AuditRecord(GetBeltedor Gh)
         {
-            HdhEnCallalorShjl HEDS = new HdhEnCallalorShjl();
+            TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorShjl HEDS = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorShjl();
             HEDS.requestValue();
 
             StringBuilder html = new StringBuilder();
             StringBuilder ahtml = new StringBuilder();
             string swhere = " where CallalorShmk="+HEDS.CallalorShmk+" and CallalorSsid="+HEDS.CallalorSsid;
-            using (DataTable dt = AldaRaData.GetDataTable(HdhEnCallalorShjl.getSql(Gh,swhere)))
+            using (DataTable dt = AldaRaData.GetDataTable(TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorShjl.getSql(Gh,swhere)))
             {
                 foreach (DataRow dr in dt.Rows)
                 {

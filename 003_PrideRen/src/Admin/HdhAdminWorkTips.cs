@@ -12,7 +12,7 @@ namespace PrideRen.Admin
         /// <summary>
         /// Returns a table with one empty row and no cells; both arguments are ignored.
         /// </summary>
-        public string HdhWorkTips(GetHdh Gh, HdhEnGlobalRequset hegr)
+        public string HdhWorkTips(GetBeltedor Gh, BeltedorEnGlobalRequset hegr)
         {
             StringBuilder r = new StringBuilder();
             r.Append("<table class='lb'>");

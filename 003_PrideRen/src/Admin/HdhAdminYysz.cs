@@ -24,10 +24,10 @@ namespace PrideRen.Admin
         /// <summary>
         /// 循环处理数据
         /// </summary>
-        public static string YyszMain(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public static string YyszMain(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             StringBuilder sb = new StringBuilder();
-            HdhEnCallalorYysz mx = new HdhEnCallalorYysz();
+            BeltedorEnCallalorYysz mx = new BeltedorEnCallalorYysz();
             string AdminHref = Hegr.AdminHref;
             string dt = Hegr.CallalorType;
             sb.Append(HdhStruct.FunAnBackHref(Gh, "语种列表", AdminHref, "auto"));

@@ -22,10 +22,10 @@ public class ModulePage {
 /// <summary>
 /// 模块权限管理
 /// </summary>
-public string HdhFileAdmin(HdhEnGlobalRequset Hegr, GetHdh Gh) {
+public string HdhFileAdmin(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh) {
 int Donforid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("mxlx",0));
-HdhAllCw hac = new HdhAllCw();
-HdhAllXm haz = new HdhAllXm();
+BeltedorAllCw hac = new BeltedorAllCw();
+BeltedorSetXm haz = new BeltedorSetXm();
 string Kenbest=Hegr.CallalorKenbest;
 string smallhref=Hegr.AdminHref;
 StringBuilder strb = new StringBuilder();
@@ -49,7 +49,7 @@ switch(CallalorThree) {
 				strb.Append(HdhAdminGnmx(Hegr,Gh));
 				break;
 		case "addok"://增加
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				mylxa=AldaRaFun.AldaRaRequest("CallalorGl", 0);
@@ -69,13 +69,13 @@ switch(CallalorThree) {
 						// On edit, the code check is passed the module's own id so its current
 						// code is not counted as a clash with itself; on insert, 0 is passed so
 						// any existing match fails.
-						if (HdhAdminMain.HdhQxbhIsExist(mylxc,Donforid,0)) {
+						if (BeltedorAdminMain.BeltedorQxbhIsExist(mylxc,Donforid,0)) {
 								AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 								return null; 
 						}
 						sqls="update "+AllVar.SjkQz()+"CallalorGnmk Set CallalorGl='"+mylxa.Replace("'","''")+"',CallalorBh='"+mylxc.Replace("'","''")+"' ,CallalorSm='"+CallalorSm.Replace("'","''")+"',CallalorWx="+AldaRaFun.AldaRaGetNum(CallalorWyx)+",CallalorXcxYn="+AldaRaFun.AldaRaGetNum(mkxcx)+",CallalorMxlx="+(int)callalorMxlx+",CallalorDz='"+CallalorDz.Replace("'","''")+"'  where CallalorId="+Donforid;
 				} else {
-						if (HdhAdminMain.HdhQxbhIsExist(mylxc,0,0)) {
+						if (BeltedorAdminMain.BeltedorQxbhIsExist(mylxc,0,0)) {
 								AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 								return null; 
 						}
@@ -189,7 +189,7 @@ switch(CallalorThree) {
 
 				break; 
 		case "del"://删除
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				mylxa=AldaRaFun.AldaRaRequest("CallalorId", 0);
 				websafe.OutFeiFa(mylxa, "");
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
@@ -198,7 +198,7 @@ switch(CallalorThree) {
 				AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "upp"://上移
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
@@ -225,7 +225,7 @@ switch(CallalorThree) {
 				AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,smallhref);
 				break; 
 		case "dnn"://下移
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
 				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
@@ -307,7 +307,7 @@ switch(CallalorThree) {
 
 								// Only column and article models carry permission entries, so the
 								// permission link is offered just for those two types.
-								if ( BeltedorMxlx.子栏目模型.Equals(Hedg2tt.CallalorMxlx) || BeltedorMxlx.文章模型.Equals(Hedg2tt.CallalorMxlx) ) {
+								if ( BeltedorMxlx.网站.Equals(Hedg2tt.CallalorMxlx) || BeltedorMxlx.办公.Equals(Hedg2tt.CallalorMxlx) ) {
 										// The module code is URL-encoded for the query string,
 										// then JavaScript- and HTML-encoded because it sits inside
 										// an onclick string.
@@ -338,7 +338,7 @@ return strb.ToString();
 /// 权限相关---细节管理。
 /// </summary>
 
-public string HdhAdminGnmx(HdhEnGlobalRequset Hegr, GetHdh Gh) {
+public string HdhAdminGnmx(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh) {
 BeltedorEnCallalorGnqx Hedg=new BeltedorEnCallalorGnqx();
 BeltedorEnCallalorGnmk Hddm=new BeltedorEnCallalorGnmk();
 StringBuilder strb = new StringBuilder();
@@ -348,7 +348,7 @@ string smallhref=Hegr.AdminHref;
 string CallalorThree = Hegr.CallalorThree;
 switch(CallalorThree) {
 		case "del":
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				Hedg.requestValue();
 				Hedg.setValue(Hedg.CallalorId.ToString(), 1);
 				if (AldaRaData.ExecuteCmd("delete from  "+AllVar.SjkQz()+"CallalorGnqx where CallalorId="+Hedg.CallalorId.ToString())>0) {
@@ -361,13 +361,13 @@ switch(CallalorThree) {
 				}
 				break;			
 		case "addok"://执行--增加
-				HdhAdminMain.AdminIsDemo(Gh, "");
+				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				Hedg.requestValue();
 				if (Hedg.CallalorId>0) {
 						// On edit, the entry's own id is passed so its unchanged code does not
 						// count as a duplicate; the last argument 1 makes the check apply to
 						// permission entries rather than modules.
-						if (HdhAdminMain.HdhQxbhIsExist(Hedg.CallalorQxdh,Hedg.CallalorId,1)) {
+						if (BeltedorAdminMain.BeltedorQxbhIsExist(Hedg.CallalorQxdh,Hedg.CallalorId,1)) {
 								AldaRaFun.FunHistoryBack("修改失败，编码或代号已经存在");
 								return null;
 						}
@@ -377,7 +377,7 @@ switch(CallalorThree) {
 								AldaRaVoid.AldaRaParentReload("权限保存处理完成。","","parent");
 						}
 				} else {
-						if (HdhAdminMain.HdhQxbhIsExist(Hedg.CallalorQxdh,0,0)) {
+						if (BeltedorAdminMain.BeltedorQxbhIsExist(Hedg.CallalorQxdh,0,0)) {
 								AldaRaFun.FunHistoryBack("新增失败，编码或代号已经存在");
 								return null;
 						}

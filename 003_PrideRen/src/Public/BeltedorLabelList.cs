@@ -7,6 +7,7 @@ using TalraRa;
 using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 namespace PrideRen.Public
 {

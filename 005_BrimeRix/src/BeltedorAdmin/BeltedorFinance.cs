@@ -3,7 +3,7 @@ using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhSys;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using PrideRen.Public;
 using BrimeRix.HdhShare;
@@ -242,7 +242,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     foreach (BeltedorCwszzt sSzzty in Enum.GetValues(typeof(BeltedorCwszzt)))
                                     {
-                                        if (sSzzty != BeltedorCwszzt.已审结)
+                                        if (sSzzty != BeltedorCwszzt.已审核)
                                         {
                                             sbSzzt.Append("<option value='" + ((int)sSzzty).ToString() + "' " + (hedCwxx.CallalorSzzt.Equals((int)sSzzty) ? " selected " : "") + ">" + Enum.GetName(typeof(BeltedorCwszzt), sSzzty) + "</option>");
                                         }
@@ -250,7 +250,7 @@ namespace BrimeRix.BeltedorAdmin
                                 }
                                 else
                                 {
-                                    sbSzzt.Append("<option value='" + ((int)BeltedorCwszzt.已审结).ToString() + "'>" + Enum.GetName(typeof(BeltedorCwszzt), BeltedorCwszzt.已审结) + "</option>");
+                                    sbSzzt.Append("<option value='" + ((int)BeltedorCwszzt.已审核).ToString() + "'>" + Enum.GetName(typeof(BeltedorCwszzt), BeltedorCwszzt.已审核) + "</option>");
                                 }
                                 sbSzzt.Append("</select>");
                                 sSzzt = @"
@@ -433,7 +433,7 @@ namespace BrimeRix.BeltedorAdmin
                        beltedorLrsj =$('#beltedorLrsj').val(); // 录入时间
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminfinance.asmx/BeltedorFinanceSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminfinance.asmx/HdhFinanceSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -509,7 +509,7 @@ namespace BrimeRix.BeltedorAdmin
                             }
 
                             Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/finance/BeltedorFinanceMain.html";
-                            string sHtml = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                            string sHtml = HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                             AldaRaFun.AldaRaOver(sHtml.Replace("{[garlevex:ParaQdid]}", heKhRequest.ParaQdid.ToString()).Replace("{[garlevex:SzlbOption]}", sbSzlb.ToString()).Replace("{[garlevex:SzfsOption]}", sbSzfs.ToString())); ;
                         }
                         else

@@ -4,6 +4,7 @@ using System.Text;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
+using TalraRa.PrivaNix.HdhCrm;
 using BrimeRix.HdhShare;
 using FennoNor;
 using AldaRaSub;
@@ -16,7 +17,7 @@ namespace BrimeRix.BeltedorAdmin
         /// </summary>
         public static string BeltedorGoodsMain(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
-            BeltedorEnCallalorCpdasj HegCp = new BeltedorEnCallalorCpdasj(); //产品档案序列
+            HdhEnCallalorCpdasj HegCp = new HdhEnCallalorCpdasj(); //产品档案序列
             BeltedorEnCallalorCpdafl HegFl = new BeltedorEnCallalorCpdafl(); //产品分类序列
             StringBuilder strBld = new StringBuilder();
             BeltedorEnCrmRequest HeKhRequest = new BeltedorEnCrmRequest();
@@ -300,7 +301,7 @@ namespace BrimeRix.BeltedorAdmin
                        if(beltedorCbjg<=0){layer.alert('未录入成本价格',function(index){layer.close(index);});return false;}
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/BeltedorGoodsSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/HdhGoodsSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -331,7 +332,7 @@ namespace BrimeRix.BeltedorAdmin
                     function delBeltedorPic(cpid){
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/BeltedorGoodsDelPic',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/HdhGoodsDelPic',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -366,7 +367,7 @@ namespace BrimeRix.BeltedorAdmin
                     if (beltedorHalf)
                     {
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/goods/BeltedorGoodsMain.html";
-                        string beltedorHalfText = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        string beltedorHalfText = HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         StringBuilder strBldHl2 = new StringBuilder(); //产品分类
                         string beltedorSql2 = "select * from " + AllVar.SjkQz() + "CallalorCpdafl order by CallalorFlbm asc";
                         using (DataTable dtbData2 = AldaRaData.GetDataTable(beltedorSql2))
@@ -522,7 +523,7 @@ namespace BrimeRix.BeltedorAdmin
                ,CallalorFlmc 产品分类
                ,MyRole
                ,MyAdmin
-               from (" + BeltedorEnCallalorCpdasj.getSql(Gh, strWhere.ToString()) + @")AllData
+               from (" + HdhEnCallalorCpdasj.getSql(Gh, strWhere.ToString()) + @")AllData
                ";
         }
 

@@ -2,6 +2,7 @@ using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.BeltedorEnum;
 using TalraRa.PrivaNix.BeltedorCrm;
+using TalraRa.PrivaNix.HdhCrm;
 using AldaRaSub;
 using FennoNor;
 using System;
@@ -287,11 +288,11 @@ namespace BrimeRix.BeltedorAdmin
                     // Rows are built into their own buffer first, because the section header and
                     // table head are written only after the query.
                     System.Text.StringBuilder stbbuf = new System.Text.StringBuilder();
-                    BeltedorEnCallalorKhgd crmkhgd = new BeltedorEnCallalorKhgd();
+                    HdhEnCallalorKhgd crmkhgd = new HdhEnCallalorKhgd();
                     // Takes the ten newest follow-ups by descending CallalorGdid. The same helper
                     // supplies both a prefix and a suffix (Top and Bottm), so the row limit can
                     // sit where each database expects it.
-                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + HdhEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {

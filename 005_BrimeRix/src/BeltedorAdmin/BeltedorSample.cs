@@ -9,7 +9,7 @@ using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorModel;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using FennoNor;
 using AldaRaSub;
 using PrideRen.Public;
@@ -233,7 +233,7 @@ namespace BrimeRix.BeltedorAdmin
 
                         #region  样品数据
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleMain.html";
-                        beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        beltedorBack = HdhShare.HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         var sbOption = new StringBuilder();
                         if (strCzfl.Trim().Length > 0)
                         {
@@ -692,7 +692,7 @@ namespace BrimeRix.BeltedorAdmin
                     function delBeltedorPic(Ypid){
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/BeltedorGoodsDelPic',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admingoods.asmx/HdhGoodsDelPic',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -1259,7 +1259,7 @@ namespace BrimeRix.BeltedorAdmin
                                 break;
                             default:
                                 Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleTestMain.html";
-                                beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                                beltedorBack = HdhShare.HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                                 beltedorBack = beltedorBack.Replace("{[garlevex:ParaYpid]}", hecrmRequest.ParaYpid.ToString());
                                 AldaRaFun.AldaRaOver(beltedorBack);
                                 AldaRaFun.AldaRaOver(beltedorBack);
@@ -1465,7 +1465,7 @@ namespace BrimeRix.BeltedorAdmin
                                 break;
                             default:
                                 Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/sample/BeltedorSampleBoreMain.html";
-                                beltedorBack = HdhShare.BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                                beltedorBack = HdhShare.HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                                 beltedorBack = beltedorBack.Replace("{[garlevex:ParaYpid]}", hecrmRequest.ParaYpid.ToString());
                                 AldaRaFun.AldaRaOver(beltedorBack);
                                 AldaRaFun.AldaRaOver(beltedorBack);

@@ -4,7 +4,7 @@ using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhSys;
 using TalraRa.BeltedorEnum;
-using TalraRa.BeltedorEnum.BeltedorOaEnum;
+using static TalraRa.BeltedorEnum.BeltedorOaEnum;
 using TalraRa.BeltedorModel;
 using PrideRen.Public;
 using BrimeRix.HdhShare;
@@ -351,7 +351,7 @@ namespace BrimeRix.BeltedorAdmin
                        if(beltedorClry.length<3){layer.alert('未选择处理人员',function(index){layer.close(index);});return false;}
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminservice.asmx/BeltedorServiceSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminservice.asmx/HdhServiceSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -410,7 +410,7 @@ namespace BrimeRix.BeltedorAdmin
                     if (IsTrue)
                     {
                         Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/service/BeltedorServiceMain.html";
-                        BeltedorContentStr = BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
+                        BeltedorContentStr = HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                         wtflOption = new StringBuilder();
                         if (strWtfl.Trim().Length > 0)
                         {

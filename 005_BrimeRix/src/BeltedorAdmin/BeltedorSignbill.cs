@@ -7,14 +7,12 @@ using PrideRen.Public;
 using TalraRa.BeltedorModel;
 using BrimeRix.HdhShare;
 using static BrimeRix.HdhShare.HdhModePub;
-using static BrimeRix.HdhShare.BeltedorModeWindow;
 using static TalraRa.HdhStruct;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.BeltedorEnCrm;
-using static TalraRa.PrivaNix.BeltedorEnConstCrm;
-using static TalraRa.PrivaNix.BeltedorEnConstOa;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 namespace BrimeRix.BeltedorAdmin
 {
@@ -266,7 +264,7 @@ function beltedorSignbillsave(){
 	var beltedorJfrq =$('#beltedorJfrq').val(); //交付时间   
    $.ajax({
      type:'post',
-     url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminSignbill.asmx/BeltedorSignbillSave',
+     url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignbill.asmx/HdhSignbillSave',
      dataType:'json',
      contentType: 'application/x-www-form-urlencoded; charset=utf-8',
      data:{
@@ -327,7 +325,7 @@ function beltedorSignbillsave(){
                 if (myRight)
                 {
                     Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + $"hdhview/hdhoa/signbill/BeltedorSignbillMain.html";
-                    AldaRaSub.AldaRaFun.AldaRaOver(BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaQdid]}", hekr.ParaQdid.ToString()));
+                    AldaRaSub.AldaRaFun.AldaRaOver(HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaQdid]}", hekr.ParaQdid.ToString()));
                 }
                 else
                 {
@@ -351,11 +349,11 @@ function beltedorSignbillsave(){
                 switch (Gh.AldaRaDataType)
                 {
                     case "3":
-                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,10)=substr(datetime({BeltedorSqlAcsFun.BeltedorGetDateString(Gh)},'localtime'),1,10) ");
+                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,10)=substr(datetime({BeltedorSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,10) ");
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and CONVERT(varchar(10),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(10),{BeltedorSqlAcsFun.BeltedorGetDateString(Gh)},120) ");
+                        sbstr.Append($" and CONVERT(varchar(10),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(10),{BeltedorSqlAcsFun.HdhGetDateString(Gh)},120) ");
                         break;
                 }
                 break;
@@ -367,7 +365,7 @@ function beltedorSignbillsave(){
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and datename(week,{Uselr.Split('|')[heKhRequest.beltedorGllx]})=datename(week,{BeltedorSqlAcsFun.BeltedorGetDateString(Gh)})  and  YEAR({Uselr.Split('|')[heKhRequest.beltedorGllx]})={DateTime.Now.Year.ToString()}  ");
+                        sbstr.Append($" and datename(week,{Uselr.Split('|')[heKhRequest.beltedorGllx]})=datename(week,{BeltedorSqlAcsFun.HdhGetDateString(Gh)})  and  YEAR({Uselr.Split('|')[heKhRequest.beltedorGllx]})={DateTime.Now.Year.ToString()}  ");
                         break;
                 }
                 break;
@@ -375,11 +373,11 @@ function beltedorSignbillsave(){
                 switch (Gh.AldaRaDataType)
                 {
                     case "3":
-                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,7)=substr(datetime({BeltedorSqlAcsFun.BeltedorGetDateString(Gh)},'localtime'),1,7) ");
+                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,7)=substr(datetime({BeltedorSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,7) ");
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and CONVERT(varchar(7),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(7),{BeltedorSqlAcsFun.BeltedorGetDateString(Gh)},120) ");
+                        sbstr.Append($" and CONVERT(varchar(7),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(7),{BeltedorSqlAcsFun.HdhGetDateString(Gh)},120) ");
                         break;
                 }
                 break;

@@ -272,7 +272,7 @@ namespace BrimeRix.BeltedorAdmin
                     //默认值赋值
                     if (CallalorKhqd.CallalorQdid.Equals(0))
                     {
-                        CallalorKhqd.CallalorShzt = (int)BeltedorQdzt.未提交;
+                        CallalorKhqd.CallalorShzt = (int)BeltedorQdzt.待审;
                     }
 
                     HdhStruct.AdminRightTop("", "");
@@ -377,7 +377,7 @@ namespace BrimeRix.BeltedorAdmin
 
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/BeltedorSignorderSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/HdhSignorderSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -448,7 +448,7 @@ namespace BrimeRix.BeltedorAdmin
                     //默认值赋值
                     if (CallalorKhqd.CallalorQdid.Equals(0))
                     {
-                        CallalorKhqd.CallalorShzt = (int)BeltedorQdzt.未提交;
+                        CallalorKhqd.CallalorShzt = (int)BeltedorQdzt.待审;
                     }
                     System.Text.StringBuilder RenderOptions = new System.Text.StringBuilder();
                     if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh", false))
@@ -535,7 +535,7 @@ namespace BrimeRix.BeltedorAdmin
 
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/BeltedorSignorderAudit',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/HdhSignorderAudit',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -602,7 +602,7 @@ namespace BrimeRix.BeltedorAdmin
                     //默认值赋值
                     if (CallalorKhqd.CallalorQdid.Equals(0))
                     {
-                        CallalorKhqd.CallalorFhzt = (int)BeltedorFhzt.取消;
+                        CallalorKhqd.CallalorFhzt = (int)BeltedorFhzt.未发货;
                     }
                     System.Text.StringBuilder RenderOptions2 = new System.Text.StringBuilder();
                     if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdfh", false))
@@ -634,28 +634,28 @@ namespace BrimeRix.BeltedorAdmin
                             <td class='xhx'><span>发货状态:*</span></td>
                             <td colspan = '2' > " + RenderOptions2.ToString() + @" </td>
                             </tr>
-                            <tr id='divFhsj' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.取消) ? "none" : "") + @";'> 
+                            <tr id='divFhsj' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.未发货) ? "none" : "") + @";'> 
                             <td class='xhx'><span>发货时间:*</span></td>
                             <td colspan = '2' >
                              " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdfh", false) ? "<input class='layui-input' type='date' name='CallalorFhsj' id='beltedorFhsj' required value='" + BeltedorHtmlText(CallalorKhqd.CallalorFhsj) + "'>" : "<input type='hidden' name='CallalorFhsj' id='beltedorFhsj'  value='" + BeltedorHtmlText(CallalorKhqd.CallalorFhsj) + "'>" + BeltedorHtmlText(CallalorKhqd.CallalorFhsj)) + @"
                             </td>
                             </tr>
 
-                            <tr id='divKtgs' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.取消) ? "none" : "") + @";'> 
+                            <tr id='divKtgs' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.未发货) ? "none" : "") + @";'> 
                             <td class='xhx'><span>快递公司:</span></td>
                             <td colspan = '2' >
                              " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdfh", false) ? "<input class='layui-input' type='text' name='CallalorKtgs' id='beltedorKtgs' required value='" + BeltedorHtmlText(CallalorKhqd.CallalorKtgs) + "'>" : "<input type='hidden' name='CallalorKtgs' id='beltedorKtgs'  value='" + BeltedorHtmlText(CallalorKhqd.CallalorKtgs) + "'>" + BeltedorHtmlText(CallalorKhqd.CallalorKtgs)) + @"
                             </td>
                             </tr>
 
-                            <tr id='divKtdh' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.取消) ? "none" : "") + @";'> 
+                            <tr id='divKtdh' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.未发货) ? "none" : "") + @";'> 
                             <td class='xhx'><span>快递单号:</span></td>
                             <td colspan = '2' >
                              " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdfh", false) ? "<input class='layui-input' type='text' name='CallalorKtdh' id='beltedorKtdh' required value='" + BeltedorHtmlText(CallalorKhqd.CallalorKtdh) + "'>" : "<input type='hidden' name='CallalorKtdh' id='beltedorKtdh'  value='" + BeltedorHtmlText(CallalorKhqd.CallalorKtdh) + "'>" + BeltedorHtmlText(CallalorKhqd.CallalorKtdh)) + @"
                             </td>
                             </tr>
 
-                            <tr id='divFhsm' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.取消) ? "none" : "") + @";'>
+                            <tr id='divFhsm' style='display:" + (CallalorKhqd.CallalorFhzt.Equals((int)BeltedorFhzt.未发货) ? "none" : "") + @";'>
                             <td class='xhx'><span>发货说明:</span></td>
                             <td colspan = '2' >
                              " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdfh", false) ? @"<textarea name='CallalorFhsm' id='beltedorFhsm' placeholder='请输入内容' class='layui-textarea'>" + BeltedorHtmlText(CallalorKhqd.CallalorFhsm) + @"</textarea>" : "<input type='hidden' name='CallalorBjsm' id='beltedorBjsm'  value='" + BeltedorHtmlText(CallalorKhqd.CallalorBjsm) + "'>" + BeltedorHtmlText(CallalorKhqd.CallalorBjsm)) + @"
@@ -678,7 +678,7 @@ namespace BrimeRix.BeltedorAdmin
                         //var beltedorFhzt=data.value;
                         //console.info(val);
                         var beltedorFhzt=$('#beltedorFhzt').val();  //发货状态
-                        if(beltedorFhzt==" + (int)BeltedorFhzt.取消 + @"){
+                        if(beltedorFhzt==" + (int)BeltedorFhzt.未发货 + @"){
                           $('#divFhsj').css('display','none');
                           $('#divKtgs').css('display','none');
                           $('#divKtdh').css('display','none');
@@ -700,7 +700,7 @@ namespace BrimeRix.BeltedorAdmin
                        var beltedorKtgs=$('#beltedorKtgs').val();  //快递公司
                        var beltedorKtdh=$('#beltedorKtdh').val();  //快递单号
                        var beltedorFhsm=$('#beltedorFhsm').val();  //发货说明
-                       if(beltedorFhzt==" + (int)BeltedorFhzt.成功 + @"){
+                       if(beltedorFhzt==" + (int)BeltedorFhzt.已发货 + @"){
                         if(beltedorFhsj.length<5){
                          alert('发货时间必须填写！');
                          $('#beltedorFhsj').focus();
@@ -709,7 +709,7 @@ namespace BrimeRix.BeltedorAdmin
                        }
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/BeltedorSendGoods',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminsignorder.asmx/HdhSendGoods',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -742,7 +742,7 @@ namespace BrimeRix.BeltedorAdmin
                 default:
                     CallalorKhxx.setValue(Gh, HddfRequest.ParaKhid);
                     Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + @"hdhview/hdhoa/signorder/BeltedorSignorderMain.html";
-                    AldaRaFun.AldaRaOver(BeltedorParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaKhid]}", HddfRequest.ParaKhid.ToString()));
+                    AldaRaFun.AldaRaOver(HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh).Replace("{[garlevex:ParaKhid]}", HddfRequest.ParaKhid.ToString()));
                     break;
             }
             return RenderH5.ToString();
@@ -807,7 +807,7 @@ namespace BrimeRix.BeltedorAdmin
                     }
                     break;
                 case 13:
-                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.取消 + "");
+                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.无效 + "");
                     break;
             }
             if (heKhRequest.beltedorShzt > 0)

@@ -50,7 +50,7 @@ namespace BrimeRix.BeltedorParse
                     + "\r\n                  <meta http-equiv='pragma' content='no-cache' />"
                     + "\r\n                  <meta http-equiv='Cache-Control' content='no-cache, must-revalidate' />"
                     + "\r\n                  <meta http-equiv='expires' content='0' />"
-                    + "\r\n                  <title>" + Gh.GhCallalorBeltedor.CallalorGs + BeltedorAllMk.Htglzx + "</title>"
+                    + "\r\n                  <title>" + Gh.GhCallalorBeltedor.CallalorGs + BeltedorSetMk.Htglzx + "</title>"
                     + "\r\n                  <link type='text/css' rel='Stylesheet' href='images/" + hdhcss + ".css' />"
                     + "\r\n                  <link type='text/css' rel='Stylesheet' href='../images/miniico/font-awesome.css' />"
                     + "\r\n"

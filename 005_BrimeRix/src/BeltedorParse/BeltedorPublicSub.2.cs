@@ -357,7 +357,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             // The encrypted host, not the plain one, is what gets matched against
                             // Warrant and BeltedorRegCode.
-                            CallalorHq = AldaRaRsa.BeltedorJmEncrypt(hr, AllVar.BeltedorJmKey);
+                            CallalorHq = AldaRaRsa.BeltedorJmEncrypt(hr, AllVar.HdhJmKey);
                             BeltedorSql = "select count(1) from ";
                             BeltedorSql += AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "' and Warrant='" + CallalorHq + "'";
                             int Ti = AldaRaData.CountCmd(BeltedorSql);
@@ -368,7 +368,7 @@ namespace BrimeRix.BeltedorParse
                                 BeltedorSql = "select count(1) from ";
                                 BeltedorSql += AllVar.SjkQz() + "CallalorYmrz where BeltedorRegCode='" + CallalorHq + "'";
                                 Ti = AldaRaData.CountCmd(BeltedorSql);
-                                CallalorHq = AldaRaRsa.BeltedorJmEncrypt(DateTime.Now.ToString() + "|" + hr + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.BeltedorJmKey);
+                                CallalorHq = AldaRaRsa.BeltedorJmEncrypt(DateTime.Now.ToString() + "|" + hr + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
                                 if (Ti != 0)
                                 {
                                     BeltedorJm1 = true;

@@ -3,7 +3,7 @@ namespace BrimeRix.BeltedorParse
     using FennoNor;
     using TalraRa;
     using TalraRa.PrivaNix;
-    using TalraRa.BeltedorEnum.BeltedorMainEnum;
+    using static TalraRa.BeltedorEnum.BeltedorMainEnum;
     using TalraRa.BeltedorModel;
     using AldaRaSub;
     using System;

@@ -1,6 +1,7 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
+using TalraRa.HdhPublic;
 using TalraRa.BeltedorPublic;
 using QuameNo;
 using BrimeRix.HdhShare;
@@ -34,8 +35,8 @@ namespace BrimeRix.BeltedorParse
                 // The second pass parses the output of the first, so tags the first pass writes
                 // into the page are resolved too. Dropping it would leave those tags in the page
                 // as raw text.
-                CallalorLr = BeltedorParseHtml.Parsing(CallalorLr, Hegr, Gh);
-                CallalorLr = BeltedorParseHtml.Parsing(CallalorLr, Hegr, Gh);
+                CallalorLr = HdhParseHtml.Parsing(CallalorLr, Hegr, Gh);
+                CallalorLr = HdhParseHtml.Parsing(CallalorLr, Hegr, Gh);
                 // Content list labels are resolved after both general passes, so any list labels
                 // those passes write are handled here as well.
                 CallalorLr = BeltedorToLabel.GarleVexContentListLabel(CallalorLr, Hegr, Gh);
@@ -48,7 +49,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     // Automatic tag replacement runs last and only when that switch is on, so it
                     // sees the fully resolved page.
-                    CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr, Gh);
+                    CallalorLr = HdhDoDef.HdhRunIsOk(CallalorLr, Gh);
                 }
                 //添加HDH自动替换标签的代码结束
             }

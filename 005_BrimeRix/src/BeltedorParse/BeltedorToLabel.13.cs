@@ -10,6 +10,8 @@ using TalraRa;
 using TalraRa.BeltedorInterface;
 using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
+using System.Net;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 namespace BrimeRix.BeltedorParse
 {

@@ -14,6 +14,7 @@ using AldaRaSub;
 using TalraRa.BeltedorInterface;
 using TalraRa.PrivaNix;
 using TalraRa;
+using BeltedorModel = TalraRa.BeltedorModel;
 namespace BrimeRix.BeltedorParse
 {
     public partial class BeltedorToLabel : IBeltedorToLabel
@@ -37,7 +38,7 @@ namespace BrimeRix.BeltedorParse
             string Dkj = Hegr.Space;
             string css = BeltedorSqlAcsFun.FunGetSjkTpf();
             bool donforts = false;
-            string jisusj = BeltedorSqlAcsFun.BeltedorGetAcsOrSql();
+            string jisusj = BeltedorSqlAcsFun.HdhGetAcsOrSql();
             string sql;          
             string wzEnd = "";
             string conStart = string.Empty;

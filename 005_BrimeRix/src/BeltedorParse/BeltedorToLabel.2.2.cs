@@ -14,7 +14,7 @@ namespace BrimeRix.BeltedorParse
     {
         #region 变量声明与系统参数接受
         // 网站标题标签
-        public string GarleVexSiteTitle(string CallalorLr, PrivaNix.BeltedorEnGlobalRequset Hegr, PrivaNix.GetBeltedor Gh)
+        public string GarleVexSiteTitle(string CallalorLr, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             string CallalorYj = Hegr.Dyj.ToString();
             string CallalorEj = Hegr.Dej.ToString();
@@ -357,7 +357,7 @@ namespace BrimeRix.BeltedorParse
         }
 
         // 网站栏目信息标签
-        public string GarleVexMenuInfo(string CallalorLr, PrivaNix.BeltedorEnGlobalRequset Hegr, PrivaNix.GetBeltedor Gh)
+        public string GarleVexMenuInfo(string CallalorLr, TalraRa.PrivaNix.BeltedorEnGlobalRequset Hegr, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             string CallalorYj = Hegr.Dyj.ToString();
             string CallalorEj = Hegr.Dej.ToString();

@@ -337,7 +337,7 @@ namespace BrimeRix.BeltedorParse
                     //上下关联
                     string Dteshu = " + ";
                     // For data type "3", the database joins strings with ||. Otherwise + is used.
-                    if (Gh.GhCallalorBeltedor.AldaRaDataType == "3")
+                    if (Gh.AldaRaDataType == "3")
                     {
                         Dteshu = " || ";
                     }                    

@@ -8,7 +8,7 @@ using TalraRa;
 using TalraRa.BeltedorInterface;
 using TalraRa.PrivaNix;
 using TalraRa.BeltedorModel;
-using TalraRa.BeltedorEnum.BeltedorMainEnum;
+using static TalraRa.BeltedorEnum.BeltedorMainEnum;
 
 namespace BrimeRix.BeltedorParse
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
+using BrimeRix.BeltedorAdmin;
 
 namespace BrimeRix.HdhAdmin
 {
@@ -10,7 +11,7 @@ namespace BrimeRix.HdhAdmin
     /// </summary>
     public class HdhContract
     {
-        TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhht  HeKhht = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhht();
+        TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhht  HeKhht = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhht();
         public string contractHtfl = "donforkhhtdonforhtfl";
         public string strHtfl = "";
         /// <summary>
@@ -30,19 +31,19 @@ namespace BrimeRix.HdhAdmin
         {
             StringBuilder sreStr = new StringBuilder();
             HeKhht.requestValue();
-            TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx Khxx = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhxx();//客户信息
-            TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhr = new TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest();
+            TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx Khxx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx();//客户信息
+            TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heKhr = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
             heKhr.requestValue();//客户请求对象
             TalraRa.PrivaNix.BeltedorEnCallalorGlcy rskjsz = new TalraRa.PrivaNix.BeltedorEnCallalorGlcy();//组织结构人员实体
             TalraRa.PrivaNix.HdhEnCallalorHysj hdhysj = new TalraRa.PrivaNix.HdhEnCallalorHysj();
             TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq mkhqxq = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq(Gh);//客户合同续签
             mkhqxq.requestValue();//合同续签对象请求
-            string strShry = Gh.GhCallalorHdh.Glcy.Admin;//默认审核人员
+            string strShry = Gh.GhCallalorBeltedor.Glcy.Admin;//默认审核人员
             string strSql = "";
             switch (Hegr.CallalorType)
             {
                 case "out"://导出数据
-                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtdc", false))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtdc", false))
                     {
                         AldaRaSub.AldaRaFun.AldaRaOver("没有导出数据的权限！"); break;
                     }
@@ -68,7 +69,7 @@ namespace BrimeRix.HdhAdmin
                     sreStr.Append(RenewalsRecord(Gh));//续签记录
                     break;
                 case "renewal"://续签合同
-                    if (HeKhht.CallalorHtid.Equals(0) || !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
+                    if (HeKhht.CallalorHtid.Equals(0) || !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有续签客户合同的权限！");break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
@@ -91,7 +92,7 @@ namespace BrimeRix.HdhAdmin
                         }
                     }
                     if (mkhqxq.CallalorWfqdr.Trim().Length.Equals(0))
-                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorHdh.Glcy.Admin_Xm; }//默认续签人
+                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm; }//默认续签人
                     if (HeKhht.CallalorHtid.Equals(0))
                     {
                         HeKhht.CallalorHtbh = "HT" + AldaRaSub.AldaRaFun.AldaRaGetDateToString(3, 2);//合同编号
@@ -133,7 +134,7 @@ namespace BrimeRix.HdhAdmin
                             <tr>
                             <td class='xhx' ><span>新到期日期*:</span></td>
                             <td id='hdhKhmc' colspan = '3' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                  ? "<input class='layui-input' type='date' name='CallalorXqjs' id='hdhXqjs' required value='" + (mkhqxq.CallalorXqjs.Length > 0 ? Convert.ToDateTime(mkhqxq.CallalorXqjs).ToString("yyyy-MM-dd") : "") + "'>"
                                  : "<input type='hidden' name='CallalorXqjs' id='hdhXqjs'  value='" + (mkhqxq.CallalorXqjs.Length > 0 ? Convert.ToDateTime(mkhqxq.CallalorXqjs).ToString("yyyy-MM-dd") : "") + "'>" + mkhqxq.CallalorXqjs)
@@ -143,18 +144,18 @@ namespace BrimeRix.HdhAdmin
                             <tr>
                             <td class='xhx' ><span>续签总金额*:</span></td>
                             <td id='hdhKhmc'>
-                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxq,khhtxg", false) && mkhqxq.CallalorXqid.Equals(0))
-                                   || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
+                                   || (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
                                 ? "<input class='layui-input'  type='text' name='CallalorXqje' id='hdhXqje' value='" + mkhqxq.CallalorXqje.ToString() + "' onkeyup=\"value=value.replace(/^\\D*(\\d*(?:\\.\\d{0,2})?).*$/g,'$1')\"    >"
                                 : ("<input type='hidden' name='CallalorXqje' id='hdhXqje'  value='" + mkhqxq.CallalorXqje.ToString() + "'>" + mkhqxq.CallalorXqje.ToString()))
                 + @"
                              </td>
                             <td class='xhx' ><span>续签已收款*:</span></td>
                             <td id='hdhKhmc'>
-                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxq,khhtxg", false) && mkhqxq.CallalorXqid.Equals(0))
-                                   || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
+                                   || (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && mkhqxq.CallalorXqid > 0))
                                 ? "<input class='layui-input' type='text' name='CallalorXqsk' id='hdhXqsk' value='" + mkhqxq.CallalorXqsk.ToString() + "' onkeyup=\"value=value.replace(/^\\D*(\\d*(?:\\.\\d{0,2})?).*$/g,'$1')\" >"
                                 : ("<input type='hidden' name='CallalorXqsk' id='hdhXqsk'  value='" + mkhqxq.CallalorXqsk.ToString() + "'>" + mkhqxq.CallalorXqsk.ToString()))
                 + @"
@@ -163,7 +164,7 @@ namespace BrimeRix.HdhAdmin
                              <tr>
                             <td class='xhx'><span>合同续签备注*:</span></td>
                             <td colspan = '3' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                 "khhtlr,khhtxq,khhtxg", false)
                                 ? "<textarea name='CallalorXqbj' id='hdhXqbj' placeholder='请输入内容' class='layui-textarea'>" + mkhqxq.CallalorXqbj + "</textarea>"
                                 : ("<input type='hidden' name='CallalorHtbj' id='hdhHtbj'  value='" + HeKhht.CallalorHtbj + "'>" + HeKhht.CallalorHtbj))
@@ -212,7 +213,7 @@ namespace BrimeRix.HdhAdmin
                     var  hdhXqbj = $('#hdhXqbj').val();	////string  续签备注
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -244,12 +245,12 @@ namespace BrimeRix.HdhAdmin
                     AldaRaSub.AldaRaFun.AldaRaOver("合同参数错误！");
                     break;
                 case "receive"://合同到款
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有续签客户合同的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
                     if (mkhqxq.CallalorWfqdr.Trim().Length.Equals(0))
-                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorHdh.Glcy.Admin_Xm; }//默认续签人
+                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm; }//默认续签人
                     if (HeKhht.CallalorHtid.Equals(0))
                     {
                         HeKhht.CallalorHtbh = "HT" + AldaRaSub.AldaRaFun.AldaRaGetDateToString(3, 2);//合同编号
@@ -329,7 +330,7 @@ namespace BrimeRix.HdhAdmin
                     var  hdhXqbj = $('#hdhXqbj').val();	////string  续签备注
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -477,12 +478,12 @@ namespace BrimeRix.HdhAdmin
                         break;
                     }
                 case "renewalaudit"://续期合同审核
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有合同审核的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
                     if (mkhqxq.CallalorWfqdr.Trim().Length.Equals(0))
-                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorHdh.Glcy.Admin_Xm; }//默认续签人
+                    { mkhqxq.CallalorWfqdr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm; }//默认续签人
                     if (HeKhht.CallalorHtid.Equals(0))
                     {
                         HeKhht.CallalorHtbh = "HT" + AldaRaSub.AldaRaFun.AldaRaGetDateToString(3, 2);//合同编号
@@ -574,7 +575,7 @@ namespace BrimeRix.HdhAdmin
                         sreStr.Append("<tr class='submithdhcmstr'><td></td><td colspan='2'><input type='button' value='审核合同' onclick='hdhrenewalsave()' class='antjk'></td></tr>\n");
                         sreStr.Append("<input type='hidden' name='hdhHtid' id='hdhHtid' value='" + mkhqxq.CallalorHtid.ToString() + "' />");
                         sreStr.Append("<input type='hidden' name='hdhXqid' id='hdhXqid' value='" + mkhqxq.CallalorXqid.ToString() + "' />");
-                        sreStr.Append("<input type='hidden' name='hdhShry' id='hdhShry' value='" + Gh.GhCallalorHdh.Glcy.Admin_Xm + "' />");
+                        sreStr.Append("<input type='hidden' name='hdhShry' id='hdhShry' value='" + Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "' />");
                         sreStr.Append("<input type='hidden' name='hdhShsj' id='hdhShsj' value='" + DateTime.Now.ToString() + "' />");
                         sreStr.Append("</table>\n");
                         sreStr.Append("<div class='hdhmarginbottom50'></div>");
@@ -592,7 +593,7 @@ namespace BrimeRix.HdhAdmin
                     var  hdhShsj = $('#hdhShsj').val();  //datetime审核时间
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalAudit',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincontract.asmx/HdhRenewalAudit',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -620,7 +621,7 @@ namespace BrimeRix.HdhAdmin
                     AldaRaSub.AldaRaFun.AldaRaOver("续期合同审核参数错误！");
                     break;
                 case "add"://新增或修改合同
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khhtlr", false))
+                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtlr", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有新增客户合同的权限！"); }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     if (HeKhht.CallalorHtid.Equals(0))
@@ -680,7 +681,7 @@ namespace BrimeRix.HdhAdmin
                     }
 
                     StringBuilder sreHtzt = new StringBuilder();
-                    if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                    if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtsh", false))
                     {
                         //合同状态
@@ -704,7 +705,7 @@ namespace BrimeRix.HdhAdmin
                             <td class='xhx' width='120' ><span>客户名称:*</span></td>
                             <td id='hdhKhmc'>" + Khxx.CallalorKhmc + @"</td>
                             <td width='200'>" + (heKhr.ParaKhid.Equals(0)
-                                                     && TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                                                     && TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                                    "khhtlr,khhtxg", false)
                          ? " <input type='button' class='layui-btn' value='选择客户' onclick=\"HdhOpenOrClose(\'hdhchoicekh\')\" />"
                          : "")
@@ -712,7 +713,7 @@ namespace BrimeRix.HdhAdmin
                             </tr>
                             <tr>
                             <td class='xhx'><span>客户联系人:*</span></td>
-                            " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                             ? @"
                             <td >" + sreJHY.ToString() + @"</td>
@@ -723,14 +724,14 @@ namespace BrimeRix.HdhAdmin
                             <tr >
                             <td class='xhx'><span>合同分类:*</span></td>
                             <td colspan = '2' >
-                            " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false) ? sreHtfl.ToString() : ("<input type='hidden' name='CallalorWtfl' id='hdhHtfl'  value='" + HeKhht.CallalorHtfl + "'>" + HeKhht.CallalorHtfl)) + @"
                             </td>
                             </tr>
                             <tr > 
                             <td class='xhx'><span>合同名称:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                       "khhtlr,khhtxg", false)
                                            ? "<input class='layui-input' type='text' name='CallalorHtmc' id='hdhHtmc' required  value='" + HeKhht.CallalorHtmc + "'>"
                                            : ("<input type='hidden' name='CallalorHtmc' id='hdhHtmc'  value='" + HeKhht.CallalorHtmc + "'>" + HeKhht.CallalorHtmc)) + @"
@@ -739,7 +740,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同编号:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                        ? "<input class='layui-input' type='text' name='CallalorHtbh' id='hdhHtbh' required value='" + HeKhht.CallalorHtbh + "'>"
                                        : ("<input type='hidden' name='CallalorHtbh' id='hdhHtbh'  value='" + HeKhht.CallalorHtbh + "'>" + HeKhht.CallalorHtbh)) + @"
@@ -748,7 +749,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>生效日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                             ? "<input class='layui-input' type='date' name='CallalorSxrq' id='hdhSxrq' required value='" + HeKhht.CallalorSxrq + "'>"
                                             : ("<input type='hidden' name='CallalorSxrq' id='hdhSxrq'  value='" + HeKhht.CallalorSxrq + "'>" + HeKhht.CallalorSxrq)) + @"
@@ -757,7 +758,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>到期日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                              ? "<input class='layui-input' type='date' name='CallalorDqrq' id='hdhDqrq' required value='" + HeKhht.CallalorDqrq + "'>"
                                              : ("<input type='hidden' name='CallalorDqrq' id='hdhDqrq'  value='" + HeKhht.CallalorDqrq + "'>" + HeKhht.CallalorDqrq)) + @"
@@ -766,9 +767,9 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同金额:*</span></td>
                             <td colspan = '2' >
-                             " + (((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (((TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                          "khhtlr", false) && HeKhht.CallalorHtid.Equals(0))
-                                         || (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && HeKhht.CallalorHtid > 0))
+                                         || (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "htjebg", false) && HeKhht.CallalorHtid > 0))
                                             ? "<input class='layui-input' type='text' name='CallalorHtje' id='hdhHtje' required value='" + HeKhht.CallalorHtje.ToString() + "'>"
                                             : ("<input type='hidden' name='CallalorHtje' id='hdhHtje'  value='" + HeKhht.CallalorHtje.ToString() + "'>" + HeKhht.CallalorHtje))
                             + @"
@@ -777,7 +778,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>客户签订人:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                             ? "<input class='layui-input' type='text' name='CallalorKhqdr' id='hdhKhqdr' required value='" + HeKhht.CallalorKhqdr + "'>"
                                             : ("<input type='hidden' name='CallalorKhqdr' id='hdhKhqdr'  value='" + HeKhht.CallalorKhqdr + "'>" + HeKhht.CallalorKhqdr)) + @"
@@ -786,7 +787,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>我方签订人:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                            ? "<input class='layui-input' type='text' name='CallalorWfqdr' id='hdhWfqdr' required value='" + HeKhht.CallalorWfqdr + "'>"
                                            : ("<input type='hidden' name='CallalorWfqdr' id='hdhWfqdr'  value='" + HeKhht.CallalorWfqdr + "'>" + HeKhht.CallalorWfqdr)) + @"
@@ -795,7 +796,7 @@ namespace BrimeRix.HdhAdmin
                             <tr > 
                             <td class='xhx'><span>合同签订日期:*</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                    "khhtlr,khhtxg", false)
                                                    ? "<input class='layui-input' type='date' name='CallalorQdrq' required id='hdhQdrq'  value='" + HeKhht.CallalorQdrq + "'>"
                                                    : ("<input type='hidden' name='CallalorQdrq' id='hdhQdrq'  value='" + HeKhht.CallalorQdrq + "'>" + HeKhht.CallalorQdrq)) + @"
@@ -804,7 +805,7 @@ namespace BrimeRix.HdhAdmin
                              <tr>
                             <td class='xhx'><span>合同备注:</span></td>
                             <td colspan = '2' >
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                     "khhtlr,khhtxg", false)
                                                     ? "<textarea name='CallalorHtbj' id='hdhHtbj' placeholder='请输入内容' class='layui-textarea'>" + HeKhht.CallalorHtbj + "</textarea>"
                                                     : ("<input type='hidden' name='CallalorHtbj' id='hdhHtbj'  value='" + HeKhht.CallalorHtbj + "'>" + HeKhht.CallalorHtbj)) + @"
@@ -865,7 +866,7 @@ namespace BrimeRix.HdhAdmin
                        hdhLrsj = $('#hdhLrsj').val(); 
                        $.ajax({
                          type:'post',
-                         url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/admincontract.asmx/HdhContractSave',
+                         url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincontract.asmx/HdhContractSave',
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
@@ -907,30 +908,30 @@ namespace BrimeRix.HdhAdmin
                     #endregion
                     sreStr.Append("<div class='hdhmarginbottom50'></div>");//底部大屏
                     TalraRa.HdhStruct.AdminRightFot("divelse", "38px");
-                    sreStr.Append(PrideRen.Public.HdhOaOpenWin.HdhOaOpenWinChoiceCustomer(Gh, ""));
-                    sreStr.Append(HdhCustomer.HdhCustomerBuildContact(Gh, Khxx));//联系人页面加载构造
+                    sreStr.Append(PrideRen.Public.BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh, ""));
+                    sreStr.Append(BeltedorCustomer.BeltedorCustomerBuildContact(Gh, Khxx));//联系人页面加载构造
                     break;
                 default:
                     #region 模块操作
                     bool qx = true;//默认拥有权限
                     if (heKhr.ParaKhid.Equals(0))
                     {
-                        if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                        if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                            "khhtlr,khhtxg,khhtsc,khhtsh,khhtck,khhtdc,htjebg", true))
                         { qx = false; }
                     }
                     else
                     {
                         Khxx.setValue(Gh, heKhr.ParaKhid);//客户对象赋值
-                        if (!Khxx.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin)
-                            && !TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                        if (!Khxx.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin)
+                            && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                                                           "khhtlr,khhtxg,khhtsc,khhtsh,khhtck,khhtdc,htjebg", false))
                         { qx = false; }
                     }
                     if (qx)
                     {
-                        Hegr.HdhImortFile = Gh.GhCallalorHdh.CallalorSsMl + "hdhview/hdhoa/contract/HdhContractMain.html";
-                        strSql = BrimeRix.HdhShare.HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.HdhImortFile, Hegr, Gh);//读取文件
+                        Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/contract/HdhContractMain.html";
+                        strSql = BrimeRix.HdhShare.HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);//读取文件
                         StringBuilder sreHtflOption = new StringBuilder();
                         if (strHtfl.Trim().Length > 0)
                         {
@@ -960,7 +961,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="heKhRequest">合同请求类</param>
         /// <param name="Gh">GetHdh实体</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSql(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
+        public static string HdhContractMainGetSql(TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             bool isrn = true;
             StringBuilder sreWhere = new StringBuilder();
@@ -1092,8 +1093,8 @@ namespace BrimeRix.HdhAdmin
                         break;
                 }
             }
-            if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "syhtgl", false))
-            { sreWhere.Append(" and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'"); }
+            if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "syhtgl", false))
+            { sreWhere.Append(" and CallalorGjr='" + Gh.GhCallalorBeltedor.Glcy.Admin + "'"); }
             #region
             return @"
             select 
@@ -1132,7 +1133,7 @@ namespace BrimeRix.HdhAdmin
              ,CallalorLrrdh  录入人电话
              ,MyRole
              ,MyAdmin
-             from (" + TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhht.getSql(Gh, sreWhere.ToString()) + @")AllData
+             from (" + TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhht.getSql(Gh, sreWhere.ToString()) + @")AllData
              ";
             #endregion
         }
@@ -1143,7 +1144,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="heKhRequest">合同请求类</param>
         /// <param name="Gh">GetHdh实体</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSqlField(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
+        public static string HdhContractMainGetSqlField(TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh)
         {
             string strSql = HdhContractMainGetSql(heKhRequest, Gh);//查询
             StringBuilder sreWhere = new StringBuilder();
@@ -1197,7 +1198,7 @@ namespace BrimeRix.HdhAdmin
         /// <param name="Gh">GetHdh实体</param>
         /// <param name="intRecordCount">全部数量参数</param>
         /// <returns></returns>
-        public static string HdhContractMainGetSqlPage(TalraRa.PrivaNix.HdhCrm.HdhEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh, out int intRecordCount)
+        public static string HdhContractMainGetSqlPage(TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heKhRequest, TalraRa.PrivaNix.GetBeltedor Gh, out int intRecordCount)
         {
             if (heKhRequest.beltedorPage <= 0)
             { heKhRequest.beltedorPage = 1; }
@@ -1245,15 +1246,15 @@ namespace BrimeRix.HdhAdmin
                             <td>" + mkhqsegr.CallalorShry + @"</td>
                             <td>" + mkhqsegr.CallalorShsj + @"</td>
                             <td>
-                             " + (mkhqsegr.CallalorSqqs > 0 ? (intMaxqishu.Equals(mkhqsegr.CallalorSqqs) ? ((TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (mkhqsegr.CallalorSqqs > 0 ? (intMaxqishu.Equals(mkhqsegr.CallalorSqqs) ? ((TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtsh", false) ? ((mkhqsegr.CallalorXqzt.Equals(1)) ? @"
                              <a href='#' onclick='aldaraAudit(""" + mkhqsegr.CallalorHtid.ToString() + @""",""" + mkhqsegr.CallalorXqid.ToString() + @""")' class='hdhlista hdhaudit'>审核</a>
                              " : @"
                              <a href='#' onclick='aldaraAudit(""" + mkhqsegr.CallalorHtid.ToString() + @""",""" + mkhqsegr.CallalorXqid.ToString() + @""")' class='hdhlista hdhdo'>变更</a>
                              ") : "") + @"
-                             " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                             " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtxg", false) ? "<a href='#' title='修改' onclick='aldaraModi(\"" + mkhqsegr.CallalorHtid.ToString() + "\",\"" + mkhqsegr.CallalorXqid.ToString() + "\")'  class='hdhlista hdhmodify'>修改</a>" : "") + @"
-                              " + (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh,
+                              " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh,
                                                               "khhtsc", false) ? "<a href='#' title='删除' onclick='aldaraDelete(\"" + mkhqsegr.CallalorXqid.ToString() + "\")'  class='hdhlista hdhdelete'>删除</a>" : "") + @"") : "仅操作最后一期") : "首次签约禁止修改") + @"
                            </td>
                             </tr>
@@ -1334,7 +1335,7 @@ namespace BrimeRix.HdhAdmin
       if(confirm('确认删除当前续签合同？删除后不可恢复！')){
        $.ajax({
         type:'get',
-        url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/admincontract.asmx/HdhContractXqDelete',
+        url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincontract.asmx/HdhContractXqDelete',
         data:{CallalorXqid:Xqid},
         success:function(result){
          alert(result.result);

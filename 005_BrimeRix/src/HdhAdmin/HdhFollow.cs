@@ -5,9 +5,11 @@ namespace BrimeRix.HdhAdmin
     using TalraRa.BeltedorEnum;
     using TalraRa.PrivaNix;
     using TalraRa.PrivaNix.HdhCrm;
+    using TalraRa.PrivaNix.BeltedorCrm;
     using TalraRa.BeltedorModel;
     using PrideRen.Public;
     using BrimeRix.HdhShare;
+    using BrimeRix.BeltedorAdmin;
     using AldaRaSub;
     using System;
     using System.Data;
@@ -23,12 +25,12 @@ namespace BrimeRix.HdhAdmin
         {
             StringBuilder builder = new StringBuilder();
             HdhEnCallalorKhgd _khgdall = new HdhEnCallalorKhgd();
-            HdhEnCallalorKhxx _khxxhdh = new HdhEnCallalorKhxx();
+            BeltedorEnCallalorKhxx _khxxhdh = new BeltedorEnCallalorKhxx();
             BeltedorEnCallalorGlcy _glcyhdh = new BeltedorEnCallalorGlcy();
             HdhEnCallalorHysj _lxrhdh = new HdhEnCallalorHysj();
-            HdhEnCrmRequest Herequest = new HdhEnCrmRequest();
+            BeltedorEnCrmRequest Herequest = new BeltedorEnCrmRequest();
             Herequest.requestValue();
-            string CallalorAdmin = Gh.GhCallalorHdh.Glcy.Admin;
+            string CallalorAdmin = Gh.GhCallalorBeltedor.Glcy.Admin;
             _khgdall.requestValue();
             if (Hegr.CallalorType == "detail")
             {
@@ -96,7 +98,7 @@ namespace BrimeRix.HdhAdmin
             }
             else if (Hegr.CallalorType == "out")
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgddc", false))
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgddc", false))
                 {
                     if (Hegr.CallalorThree == "ok")
                     {
@@ -243,8 +245,8 @@ namespace BrimeRix.HdhAdmin
                 builder.Append("</table>\n");
                 builder.Append("<div class='hdhmarginbottom50'></div>");
                 TalraRa.HdhStruct.AdminRightFot("divelse", "38px");
-                builder.Append(PrideRen.Public.HdhOaOpenWin.HdhOaOpenWinChoiceFollowUser(Gh, "hdhYwgjr,value|hdhYwgjrmc,html", "选择要跟进的业务员"));
-                builder.Append(PrideRen.Public.HdhOaOpenWin.HdhOaOpenWinChoiceCustomer(Gh, ""));
+                builder.Append(PrideRen.Public.BeltedorOaOpenWin.BeltedorOaOpenWinChoiceFollowUser(Gh, "hdhYwgjr,value|hdhYwgjrmc,html", "选择要跟进的业务员"));
+                builder.Append(PrideRen.Public.BeltedorOaOpenWin.BeltedorOaOpenWinChoiceCustomer(Gh, ""));
                 builder.Append(@"<script>
 function hdhfollowsave(){
    var hdhKhid=$('#hdhKhid').val();
@@ -262,7 +264,7 @@ function hdhfollowsave(){
    if(hdhYwgjr.length<3){layer.alert('未选择业务跟进人',function(index){layer.close(index);});return false;}
    $.ajax({
      type:'post',
-     url:'" + Gh.GhCallalorHdh.CallalorSsMl + @"webservice/adminfollow.asmx/HdhFollowSave',
+     url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminfollow.asmx/HdhFollowSave',
      dataType:'json',
      contentType: 'application/x-www-form-urlencoded; charset=utf-8',
      data:{ParaKhid:" + _khgdall.ParaKhid.ToString() + @",CallalorKhid:hdhKhid,CallalorKhlxr:hdhKhlxr,CallalorGdfs:hdhGdfs,CallalorGdjd:hdhGdjd,CallalorXcgjsj:hdhXcgjsj,CallalorBjsm:hdhBjsm,CallalorYwgjr:hdhYwgjr,CallalorGdid:hdhGdid,CallalorScid:hdhScid,CallalorGjzt:hdhGjzt},
@@ -301,7 +303,7 @@ layui.use(['form', 'util', 'laydate'], function(){
 
 
                             ");
-                builder.Append(HdhCustomer.HdhCustomerBuildContact(Gh, _khxxhdh));
+                builder.Append(BeltedorCustomer.BeltedorCustomerBuildContact(Gh, _khxxhdh));
             }
             else
             {
@@ -309,7 +311,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                 adminpower = true;
                 if (_khgdall.ParaKhid.Equals(0))
                 {
-                    if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", true))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", true))
                     {
                         adminpower = false;
                     }
@@ -317,9 +319,9 @@ layui.use(['form', 'util', 'laydate'], function(){
                 else
                 {
                     _khxxhdh.setValue(Gh, _khgdall.ParaKhid);
-                    if (!_khxxhdh.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin))
+                    if (!_khxxhdh.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin))
                     {
-                        if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", false))
+                        if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr,khgdxg,khgdsc,khgdck,khgddc", false))
                         {
                             adminpower = false;
                         }
@@ -327,8 +329,8 @@ layui.use(['form', 'util', 'laydate'], function(){
                 }
                 if (adminpower)
                 {
-                    Hegr.HdhImortFile = Gh.GhCallalorHdh.CallalorSsMl + "hdhview/hdhoa/follow/HdhFollowMain.html";
-                    string tmpHtml = HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.HdhImortFile, Hegr, Gh);
+                    Hegr.BeltedorImortFile = Gh.GhCallalorBeltedor.CallalorSsMl + "hdhview/hdhoa/follow/HdhFollowMain.html";
+                    string tmpHtml = HdhParseHtml.HdhGetFileContentReplaceLabel(Hegr.BeltedorImortFile, Hegr, Gh);
                     tmpHtml = tmpHtml.Replace("{[garlevex:ParaKhid]}", Herequest.ParaKhid.ToString());
                     AldaRaFun.AldaRaOver(tmpHtml);
                 }
@@ -339,7 +341,7 @@ layui.use(['form', 'util', 'laydate'], function(){
             }
             return builder.ToString();
         }
-        public static string HdhFollowMainGetSql(HdhEnCrmRequest heKhRequest, GetBeltedor Gh)
+        public static string HdhFollowMainGetSql(BeltedorEnCrmRequest heKhRequest, GetBeltedor Gh)
         {
 
             bool adminok = true;
@@ -506,9 +508,9 @@ layui.use(['form', 'util', 'laydate'], function(){
                 sb_hdhGjzt.Append(" when CallalorGjzt=" + i.ToString() + " then '" + Enum.GetName(typeof(BeltedorGjzt), i) + "' ");
             }
             sb_hdhGjzt.Append("end");
-            if (!TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "sygdgl", false))
+            if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "sygdgl", false))
             {
-                sbWhere.Append(" and CallalorYwgjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'");
+                sbWhere.Append(" and CallalorYwgjr='" + Gh.GhCallalorBeltedor.Glcy.Admin + "'");
             }
             string hdhSql = @"
                      select
@@ -538,7 +540,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                      ";
             return hdhSql;
         }
-        public static string HdhFollowMainGetSqlField(HdhEnCrmRequest heKhRequest, GetBeltedor Gh)
+        public static string HdhFollowMainGetSqlField(BeltedorEnCrmRequest heKhRequest, GetBeltedor Gh)
         {
             string sb = HdhFollowMainGetSql(heKhRequest, Gh);
             StringBuilder sball = new StringBuilder();
@@ -560,7 +562,7 @@ layui.use(['form', 'util', 'laydate'], function(){
             ");
             return sball.ToString();
         }
-        public static string HdhFollowMainGetSqlPage(HdhEnCrmRequest heKhRequest, GetBeltedor Gh, out int intRecordCount)
+        public static string HdhFollowMainGetSqlPage(BeltedorEnCrmRequest heKhRequest, GetBeltedor Gh, out int intRecordCount)
         {
             if (heKhRequest.beltedorPage <= 0)
             {

@@ -5,6 +5,7 @@ using TalraRa.PrivaNix;
 using TalraRa.BeltedorEnum;
 using TalraRa.BeltedorInterface;
 using FennoNor;
+using AldaRaSub;
 using static AldaRaSub.AldaRaFun;
 
 namespace BrimeRix.BeltedorParse
@@ -44,10 +45,10 @@ namespace BrimeRix.BeltedorParse
             CallalorSort = "";
             CallalorOrder = "";
             CallalorOrderBy = "";
-            CallalorSsMl = Gh.GhCallalorHdh.CallalorSsMl;
+            CallalorSsMl = Gh.GhCallalorBeltedor.CallalorSsMl;
             // Single quotes are doubled because the language code is put inside a quoted SQL
             // literal.
-            CallalorYydh = ("" + Gh.HdhNowLanguageCode).Replace("'", "''");
+            CallalorYydh = ("" + Gh.BeltedorNowLanguageCode).Replace("'", "''");
             CallalorOne = "";
 
             #region "作者排行"
@@ -123,8 +124,8 @@ namespace BrimeRix.BeltedorParse
 
                     CallalorMember = Regex.Match(CallalorM2, "member=\\w+").ToString().Replace("member=", "").Trim();
                     CallalorNum = Regex.Match(CallalorM2, "num=\\w+").ToString().Replace("num=", "").Trim();
-                    CallalorNum = AldaRaGetNum((object)CallalorNum).ToString();
-                    CallalorMember = AldaRaGetNum((object)CallalorMember).ToString();
+                    CallalorNum = AldaRaFun.AldaRaGetNum((object)CallalorNum).ToString();
+                    CallalorMember = AldaRaFun.AldaRaGetNum((object)CallalorMember).ToString();
 
                     CallalorLm = Regex.Match(CallalorM2, "column=\\w+").ToString().Replace("column=", "").Trim();
                     if (string.IsNullOrEmpty(CallalorLm))
@@ -153,10 +154,10 @@ namespace BrimeRix.BeltedorParse
                     {
                         CallalorDl = Dej;
                     }
-                    CallalorDl = AldaRaGetNum((object)CallalorDl).ToString();
+                    CallalorDl = AldaRaFun.AldaRaGetNum((object)CallalorDl).ToString();
                     // Big and small class filters are added only when they parse to a number above
                     // zero.
-                    if (AldaRaGetNum((object)CallalorDl) > 0)
+                    if (AldaRaFun.AldaRaGetNum((object)CallalorDl) > 0)
                     {
                         CallalorWhere = CallalorWhere + " and b.CallalorDlb=" + CallalorDl;
                     }
@@ -166,8 +167,8 @@ namespace BrimeRix.BeltedorParse
                     {
                         CallalorXl = Dsj;
                     }
-                    CallalorXl = AldaRaGetNum((object)CallalorXl).ToString();
-                    if (AldaRaGetNum((object)CallalorXl) > 0)
+                    CallalorXl = AldaRaFun.AldaRaGetNum((object)CallalorXl).ToString();
+                    if (AldaRaFun.AldaRaGetNum((object)CallalorXl) > 0)
                     {
                         CallalorWhere = CallalorWhere + " and b.CallalorLb=" + CallalorXl;
                     }
@@ -188,16 +189,16 @@ namespace BrimeRix.BeltedorParse
                     // below works for either.
                     if (CallalorMember == "1")
                     {
-                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select a.CallalorYh,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.CallalorYh " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y')newtable ";
+                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select a.CallalorYh,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.CallalorYh " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y')newtable ";
                     }
                     else
                     {
-                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select admin,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.Admin " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and bqyn=1)newtable ";
+                        CallalorSql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh1, 1) + " * from(select admin,(select count(c.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlr b, " + TalraRa.AllVar.SjkQz() + "CallalorWzlm c where b.CallalorYh=a.Admin " + CallalorWhere + " and b.CallalorDlb=c.CallalorId and b.CallalorYydh=c.CallalorYydh and b.CallalorYydh='" + CallalorYydh + "' and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + TalraRa.AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and bqyn=1)newtable ";
                     }
                     // The top-record helper is called both before the select list and after the
                     // ORDER BY with different data-type flags, so the row limit from num= is
                     // applied in either place.
-                    CallalorSql = CallalorSql + " " + CallalorOrderBy + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh3, 1);
+                    CallalorSql = CallalorSql + " " + CallalorOrderBy + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum((object)CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdh3, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
                     {
@@ -234,7 +235,7 @@ namespace BrimeRix.BeltedorParse
             otherSql = "";
             // When the request is served from the mobile directory, columns are filtered by their
             // mobile flag CallalorSj rather than CallalorYn.
-            if (Gh.HdhGetPcSjDir == TalraRa.AllVar.SysGetSjDir)
+            if (Gh.BeltedorGetPcSjDir == TalraRa.AllVar.SysGetSjDir)
             {
                 otherSql = " And CallalorSj='y'";
             }
@@ -389,7 +390,7 @@ namespace BrimeRix.BeltedorParse
                 // 0count -1, and links to the mobile root on the mobile directory.
                 if (CallalorFi.Length > 0)
                 {
-                    if (Gh.HdhGetPcSjDir == TalraRa.AllVar.SysGetSjDir)
+                    if (Gh.BeltedorGetPcSjDir == TalraRa.AllVar.SysGetSjDir)
                     {
                         // CallalorSj here still holds whatever the earlier parts of the method left
                         // in it.
@@ -549,7 +550,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             BeltedorEnCallalorZjLb im = new BeltedorEnCallalorZjLb();
                             im.getDataRow(dr);
-                            CallalorTp = Gh.GhCallalorHdh.CallalorSsMl + im.CallalorTp;
+                            CallalorTp = Gh.GhCallalorBeltedor.CallalorSsMl + im.CallalorTp;
                             CallalorTm = im.CallalorTm;
                             CallalorWz = im.CallalorXxdz;
                             CallalorNr = im.CallalorWzzb;

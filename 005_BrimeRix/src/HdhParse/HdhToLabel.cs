@@ -35,22 +35,22 @@ namespace BrimeRix.BeltedorParse
                 string hdhSqlStr1 = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "") + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, FennoNor.AldaRaData.GetFieldValue(hdhSqlStr1, "CallalorYh"));
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
-                TalraRa.BeltedorDataProcess.HdhSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                TalraRa.BeltedorDataProcess.BeltedorSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
             if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, AllVar.WxUser);
             }
-            if (string.IsNullOrWhiteSpace(Gh.HdhGetPcSjDir))
+            if (string.IsNullOrWhiteSpace(Gh.BeltedorGetPcSjDir))
             {
                 if (HttpContext.Current.Request.Url.ToString().Replace("://", "").Replace("/", "|").IndexOf("|m|") > 5)
                 {
-                    Gh.HdhGetPcSjDir = AllVar.SysGetSjDir;
+                    Gh.BeltedorGetPcSjDir = AllVar.SysGetSjDir;
                 }
                 else
                 {
-                    Gh.HdhGetPcSjDir = AllVar.SysGetPcDir;
+                    Gh.BeltedorGetPcSjDir = AllVar.SysGetPcDir;
                 }
             }
         }
@@ -72,29 +72,29 @@ namespace BrimeRix.BeltedorParse
 
             string hdhImageUrlXz = "";
 
-            string hdhSiteGs = Gh.GhCallalorHdh.CallalorGs;
-            string hdhSiteGs2 = Gh.GhCallalorHdh.CallalorGs;
-            string hdhSiteBt = Gh.GhCallalorHdh.CallalorBt;
-            string hdhSiteGjc = Gh.GhCallalorHdh.CallalorGjc;
-            string hdhSiteMs = Gh.GhCallalorHdh.CallalorMs;
-            string hdhSiteJym = Gh.GhCallalorHdh.CallalorJym;
-            string hdhSiteLogo = Gh.GhCallalorHdh.CallalorSsMl + Gh.GhCallalorHdh.CallalorLogo;
+            string hdhSiteGs = Gh.GhCallalorBeltedor.CallalorGs;
+            string hdhSiteGs2 = Gh.GhCallalorBeltedor.CallalorGs;
+            string hdhSiteBt = Gh.GhCallalorBeltedor.CallalorBt;
+            string hdhSiteGjc = Gh.GhCallalorBeltedor.CallalorGjc;
+            string hdhSiteMs = Gh.GhCallalorBeltedor.CallalorMs;
+            string hdhSiteJym = Gh.GhCallalorBeltedor.CallalorJym;
+            string hdhSiteLogo = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorLogo;
 
-            string PcMbbm = Gh.GhCallalorHdh.CallalorPcMbbm;
+            string PcMbbm = Gh.GhCallalorBeltedor.CallalorPcMbbm;
 
-            string hdhSiteUrl = Gh.GhCallalorHdh.CallalorSsMl;
-            string hdhPath = Gh.GhCallalorHdh.CallalorSjMbbm;
-            string hdhMobileWeb = Gh.GhCallalorHdh.CallalorSsMl + Gh.GhCallalorHdh.CallalorSjLogo;
-            string hdhMusic = Gh.GhCallalorHdh.CallalorMusic;
+            string hdhSiteUrl = Gh.GhCallalorBeltedor.CallalorSsMl;
+            string hdhPath = Gh.GhCallalorBeltedor.CallalorSjMbbm;
+            string hdhMobileWeb = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorSjLogo;
+            string hdhMusic = Gh.GhCallalorBeltedor.CallalorMusic;
             //地球所在地
             CallalorLr = CallalorLr.Replace("{garlevex:sitegs}", hdhSiteGs);
-            CallalorLr = CallalorLr.Replace("{garlevex:mapkey}", Gh.GhCallalorHdh.CallalorMapKey);
-            CallalorLr = CallalorLr.Replace("{garlevex:coordinate}", Gh.GhCallalorHdh.CallalorWzzb);
-            CallalorLr = CallalorLr.Replace("{garlevex:address}", Gh.GhCallalorHdh.CallalorXxdz);
+            CallalorLr = CallalorLr.Replace("{garlevex:mapkey}", Gh.GhCallalorBeltedor.CallalorMapKey);
+            CallalorLr = CallalorLr.Replace("{garlevex:coordinate}", Gh.GhCallalorBeltedor.CallalorWzzb);
+            CallalorLr = CallalorLr.Replace("{garlevex:address}", Gh.GhCallalorBeltedor.CallalorXxdz);
             CallalorLr = CallalorLr.Replace("{garlevex:sitejym}", hdhSiteJym);
             CallalorLr = CallalorLr.Replace("{garlevex:sitelogo}", hdhSiteLogo);
             CallalorLr = CallalorLr.Replace("{garlevex:mobilesitelogo}", hdhMobileWeb);
-            if (Gh.HdhGetPcSjDir == AllVar.SysGetSjDir)
+            if (Gh.BeltedorGetPcSjDir == AllVar.SysGetSjDir)
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:sitemb}", hdhPath);
                 CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DHy=m", Gh, ""));
@@ -102,7 +102,7 @@ namespace BrimeRix.BeltedorParse
             else
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:sitemb}", PcMbbm);
-                CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", Gh.GhCallalorHdh.CallalorSsMl + "member/");
+                CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", Gh.GhCallalorBeltedor.CallalorSsMl + "member/");
             }
             CallalorLr = CallalorLr.Replace("{garlevex:siteml}", hdhSiteUrl);
             CallalorLr = CallalorLr.Replace("{garlevex:sitemusic}", hdhMusic);
@@ -147,7 +147,7 @@ namespace BrimeRix.BeltedorParse
                 if (CallalorLr.Contains("{garlevex:memberpic}"))
                 {
                     hdhSqlstrs = "select CallalorTp from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + hdhSpaceSql + "'";
-                    hdhGlcyName = Gh.GhCallalorHdh.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorTp");
+                    hdhGlcyName = Gh.GhCallalorBeltedor.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorTp");
                     CallalorLr = CallalorLr.Replace("{garlevex:memberpic}", hdhGlcyName.Replace("|n", ""));
 
                 }
@@ -181,7 +181,7 @@ namespace BrimeRix.BeltedorParse
             {
                 //栏目图片属性文章替换
 
-                hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + hdhDid + " and CallalorYydh='" + Gh.HdhNowLanguageCode + "'";
+                hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + hdhDid + " and CallalorYydh='" + Gh.BeltedorNowLanguageCode + "'";
 
                 using (DataTable hdhStatisticsTb = FennoNor.AldaRaData.GetDataTable(hdhSqlstrs))
                 {
@@ -200,14 +200,14 @@ namespace BrimeRix.BeltedorParse
             }
             else if (hdhDsj != "0")
             {
-                hdhSqlstrs = "select CallalorMs,CallalorLmtBnt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + hdhDej + " and CallalorYydh='" + Gh.HdhNowLanguageCode + "'";
+                hdhSqlstrs = "select CallalorMs,CallalorLmtBnt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + hdhDej + " and CallalorYydh='" + Gh.BeltedorNowLanguageCode + "'";
 
                 string siteMs = AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorMs");
-                hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorLmtBnt");
+                hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorLmtBnt");
 
                 if (siteMs == "page")
                 {
-                    hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + hdhDej + " and CallalorYydh='" + Gh.HdhNowLanguageCode + "' And CallalorLb=" + hdhDsj;
+                    hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + hdhDej + " and CallalorYydh='" + Gh.BeltedorNowLanguageCode + "' And CallalorLb=" + hdhDsj;
 
                     using (DataTable hdhStatisticsTb = FennoNor.AldaRaData.GetDataTable(hdhSqlstrs))
                     {
@@ -245,7 +245,7 @@ namespace BrimeRix.BeltedorParse
                             hdhSiteBt = hdhStatisticsTb.Rows[0][0].ToString();
                             hdhSiteGjc = hdhStatisticsTb.Rows[0][1].ToString();
                             hdhSiteMs = hdhStatisticsTb.Rows[0][2].ToString();
-                            hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
+                            hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
                         }
 
                         hdhStatisticsTb.Clear();
@@ -259,12 +259,12 @@ namespace BrimeRix.BeltedorParse
                 //获取二级栏目属性
                 hdhSqlstrs = "select CallalorMs,CallalorLmtBnt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + hdhDej;
                 string siteMs = AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorMs");
-                hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorLmtBnt");
+                hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + AldaRaData.GetFieldValue(hdhSqlstrs, "CallalorLmtBnt");
 
                 if (siteMs == "page")
                 {
                     //获取单页栏目属性文章替换
-                    hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + hdhDej + " And CallalorLb=0 and CallalorYydh='" + Gh.HdhNowLanguageCode + "'";
+                    hdhSqlstrs = "select CallalorMc,CallalorGjc,CallalorZy,CallalorSeoBt from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + hdhDej + " And CallalorLb=0 and CallalorYydh='" + Gh.BeltedorNowLanguageCode + "'";
 
                     using (DataTable hdhStatisticsTb = FennoNor.AldaRaData.GetDataTable(hdhSqlstrs))
                     {
@@ -300,7 +300,7 @@ namespace BrimeRix.BeltedorParse
                                     hdhSiteBt = hdhColumnTb.Rows[0][0].ToString();
                                     hdhSiteGjc = hdhColumnTb.Rows[0][1].ToString();
                                     hdhSiteMs = hdhColumnTb.Rows[0][2].ToString();
-                                    hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhColumnTb.Rows[0]["CallalorLmtBnt"].ToString();
+                                    hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhColumnTb.Rows[0]["CallalorLmtBnt"].ToString();
                                 }
 
                                 hdhColumnTb.Clear();
@@ -332,7 +332,7 @@ namespace BrimeRix.BeltedorParse
                             hdhSiteBt = hdhStatisticsTb.Rows[0][0].ToString();
                             hdhSiteGjc = hdhStatisticsTb.Rows[0][1].ToString();
                             hdhSiteMs = hdhStatisticsTb.Rows[0][2].ToString();
-                            hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
+                            hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
                         }
 
                         hdhStatisticsTb.Clear();
@@ -364,7 +364,7 @@ namespace BrimeRix.BeltedorParse
                         hdhSiteBt = hdhStatisticsTb.Rows[0][0].ToString();
                         hdhSiteGjc = hdhStatisticsTb.Rows[0][1].ToString();
                         hdhSiteMs = hdhStatisticsTb.Rows[0][2].ToString();
-                        hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
+                        hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
                     }
 
                     hdhStatisticsTb.Clear();
@@ -385,7 +385,7 @@ namespace BrimeRix.BeltedorParse
                         hdhSiteBt = hdhStatisticsTb.Rows[0][0].ToString();
                         hdhSiteGjc = hdhStatisticsTb.Rows[0][1].ToString();
                         hdhSiteMs = hdhStatisticsTb.Rows[0][2].ToString();
-                        hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorTpdz"].ToString();
+                        hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorTpdz"].ToString();
                     }
 
                     hdhStatisticsTb.Clear();
@@ -405,7 +405,7 @@ namespace BrimeRix.BeltedorParse
                         hdhSiteBt = hdhStatisticsTb.Rows[0][0].ToString();
                         hdhSiteGjc = hdhStatisticsTb.Rows[0][1].ToString();
                         hdhSiteMs = hdhStatisticsTb.Rows[0][2].ToString();
-                        hdhImageUrlXz = Gh.GhCallalorHdh.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
+                        hdhImageUrlXz = Gh.GhCallalorBeltedor.CallalorSsMl + hdhStatisticsTb.Rows[0]["CallalorLmtBnt"].ToString();
                     }
 
                     hdhStatisticsTb.Clear();
@@ -427,7 +427,7 @@ namespace BrimeRix.BeltedorParse
             CallalorLr = CallalorLr.Replace("{garlevex:sitegjc}", hdhSiteGjc);
             CallalorLr = CallalorLr.Replace("{garlevex:br}", "<br>");
             CallalorLr = CallalorLr.Replace("{garlevex:sitems}", hdhSiteMs);
-            if (Gh.HdhGetPcSjDir == AllVar.SysGetSjDir)
+            if (Gh.BeltedorGetPcSjDir == AllVar.SysGetSjDir)
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:indexlink}", hdhSiteUrl + "m/");
             }
@@ -446,37 +446,37 @@ namespace BrimeRix.BeltedorParse
             CallalorLr = CallalorLr.Replace("{garlevex:dlr}", AldaRaFun.AldaRaGetNum(hdhDlr).ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:dzl}", AldaRaFun.AldaRaGetNum(hdhDzl).ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:dzt}", AldaRaFun.AldaRaGetNum(hdhDzt).ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:yzm}", "<img src=\"" + Gh.GhCallalorHdh.CallalorSsMl + "yzm.aspx\" onclick=\"this.src='" + Gh.GhCallalorHdh.CallalorSsMl + "yzm.aspx?hdha='+Math.random();\" /> ");
+            CallalorLr = CallalorLr.Replace("{garlevex:yzm}", "<img src=\"" + Gh.GhCallalorBeltedor.CallalorSsMl + "yzm.aspx\" onclick=\"this.src='" + Gh.GhCallalorBeltedor.CallalorSsMl + "yzm.aspx?hdha='+Math.random();\" /> ");
             CallalorLr = CallalorLr.Replace("{garlevex:year}", DateTime.Now.Year.ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:month}", DateTime.Now.Month.ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:day}", DateTime.Now.Day.ToString());
-            CallalorLr = CallalorLr.Replace("{garlevex:adminloginok}", "<script language=\"javascript\" src=\"" + Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "hdhcount.aspx?Lx=adminislogin" + "\"></script>");//加入后台登陆统计
-            CallalorLr = CallalorLr.Replace("{garlevex:weekday}", AllVar.HdhWeekString.Split(',')[Convert.ToInt32(DateTime.Now.DayOfWeek)]);
+            CallalorLr = CallalorLr.Replace("{garlevex:adminloginok}", "<script language=\"javascript\" src=\"" + Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "hdhcount.aspx?Lx=adminislogin" + "\"></script>");//加入后台登陆统计
+            CallalorLr = CallalorLr.Replace("{garlevex:weekday}", AllVar.BeltedorWeekString.Split(',')[Convert.ToInt32(DateTime.Now.DayOfWeek)]);
             CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", AldaRaGetSub.SetUrlValue(TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?Get=2&DYj=" + hdhDyj + "&DEj=" + hdhDej + "&DSj=" + hdhDsj + "&Did=" + hdhDid, Gh, ""));
             //物理删除缓存------------------
             string deleterDir = "";
             string hdhCmScript = "";
-            if (Gh.GhCallalorHdh.CallalorHcml.Trim().Length > 0)
+            if (Gh.GhCallalorBeltedor.CallalorHcml.Trim().Length > 0)
             {
-                if (Gh.GhCallalorHdh.CallalorHcml.IndexOf(".") > -1)
+                if (Gh.GhCallalorBeltedor.CallalorHcml.IndexOf(".") > -1)
                 {
-                    deleterDir = Gh.GhCallalorHdh.CallalorSsMl + Gh.GhCallalorHdh.CallalorHcml.Split('*')[0];
+                    deleterDir = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorHcml.Split('*')[0];
                 }
                 else
                 {
-                    if (Gh.GhCallalorHdh.CallalorHcml.Substring(Gh.GhCallalorHdh.CallalorHcml.Length - 1, 1) != "/")
+                    if (Gh.GhCallalorBeltedor.CallalorHcml.Substring(Gh.GhCallalorBeltedor.CallalorHcml.Length - 1, 1) != "/")
                     {
-                        deleterDir = Gh.GhCallalorHdh.CallalorSsMl + Gh.GhCallalorHdh.CallalorHcml.Split('*')[0] + "/";
+                        deleterDir = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorHcml.Split('*')[0] + "/";
                     }
                     else
                     {
-                        deleterDir = Gh.GhCallalorHdh.CallalorSsMl + Gh.GhCallalorHdh.CallalorHcml;
+                        deleterDir = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorHcml;
                     }
 
                 }
-                if (Gh.GhCallalorHdh.CallalorHcsj > 0)
+                if (Gh.GhCallalorBeltedor.CallalorHcsj > 0)
                 {
-                    hdhCmScript = "<script>document.write(\"<iframe src='" + Gh.GhCallalorHdh.CallalorSsMl + "hdhcount.aspx?Lx=cachedel&setrDir=" + AldaRaRsa.BeltedorJmEncrypt(deleterDir, "YOUR_ENCRYPTION_KEY") + "&Hcsj=" + Gh.GhCallalorHdh.CallalorHcsj + "' style='width:0px;height:0px;overflow:hidden;position:fixed;left:-5px;bottom:-5px;'></iframe>\");</script>";
+                    hdhCmScript = "<script>document.write(\"<iframe src='" + Gh.GhCallalorBeltedor.CallalorSsMl + "hdhcount.aspx?Lx=cachedel&setrDir=" + AldaRaRsa.BeltedorJmEncrypt(deleterDir, "YOUR_ENCRYPTION_KEY") + "&Hcsj=" + Gh.GhCallalorBeltedor.CallalorHcsj + "' style='width:0px;height:0px;overflow:hidden;position:fixed;left:-5px;bottom:-5px;'></iframe>\");</script>";
                 }
             }
             CallalorLr = CallalorLr.Replace("{garlevex:deletecachedir}", hdhCmScript);
@@ -486,9 +486,9 @@ namespace BrimeRix.BeltedorParse
             if (searchValue.IndexOf(".aspx") >= 0)
             {
                 searchValue = searchValue.Substring(searchValue.IndexOf(".aspx") + 5, (searchValue.Length - (searchValue.IndexOf(".aspx") + 5)));
-                if (AllVar.HdhWjtFgx != AllVar.HdhZfjFxg && searchValue.Trim().Length > 0)
+                if (AllVar.BeltedorWjtFgx != AllVar.BeltedorZfjFxg && searchValue.Trim().Length > 0)
                 {
-                    searchValue = searchValue.Replace(AllVar.HdhZfjFxg, "");
+                    searchValue = searchValue.Replace(AllVar.BeltedorZfjFxg, "");
                 }
             }
             string searchKey = AldaRaGetSub.GetUrlValue(searchValue, "donforgjc", Gh);

@@ -19,7 +19,7 @@ namespace BrimeRix.HdhShare
         public static string HdhEmailSendOk(string CallalorYh, GetBeltedor Gh, string EmailYn = "0", int EmailType = 3, string Zdylr = "", string ReZdylr = "0")
         {
             string strRes = ""; bool boolMerFlag = true;
-            string HdhNowLanguageCode = Gh.AldaRaDataType;
+            string BeltedorNowLanguageCode = Gh.AldaRaDataType;
             HdhEnCallalorHysj qqhy = new HdhEnCallalorHysj();
 
             BeltedorEnCallalorEmailMb qqemailmb = new BeltedorEnCallalorEmailMb();
@@ -30,7 +30,7 @@ namespace BrimeRix.HdhShare
             string MailBody = "", strResOk = "";
             // Mail is attempted only when the feature flag is on and the stored sender address,
             // user and password pass these rough length checks.
-            if (Gh._boolDonforhdhkqyjgn && Gh.GhCallalorHdh.EmailAddr.IndexOf("@") > 2 && Gh.GhCallalorHdh.EmailUser.Trim().Length > 3 && Gh.GhCallalorHdh.EmailPwd.Trim().Length > 1)
+            if (Gh._boolDonforhdhkqyjgn && Gh.GhCallalorBeltedor.EmailAddr.IndexOf("@") > 2 && Gh.GhCallalorBeltedor.EmailUser.Trim().Length > 3 && Gh.GhCallalorBeltedor.EmailPwd.Trim().Length > 1)
             {
                 if (flagOk)
                 {
@@ -203,7 +203,7 @@ namespace BrimeRix.HdhShare
                     SmtpClient smtp = new SmtpClient(EmailSmtp, AldaRaSub.AldaRaFun.AldaRaGetNum(EmailPort));  //实例化
                     // Credentials are assigned after UseDefaultCredentials, and setting them
                     // clears that flag, so EmailUser/EmailPwd are what gets sent.
-                    smtp.UseDefaultCredentials = true;
+                    smtp.UseDefaultCredentials = false;
                     smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
                     smtp.Credentials = new System.Net.NetworkCredential(EmailUser, EmailPwd);
 

@@ -86,9 +86,9 @@ namespace BrimeRix.HdhShare
         {
             // The admin entity is stored once per language code, so both the front-end and the
             // admin language keys are cleared.
-            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminHdhEnCallalorHdh + Gh.HdhNowLanguageCode, null);
-            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminHdhEnCallalorHdh + Gh.HdhAdminLanguageCode, null);
-            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminHdhEnCallalorGlcy, null);
+            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminBeltedorEnCallalorBeltedor + Gh.BeltedorNowLanguageCode, null);
+            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminBeltedorEnCallalorBeltedor + Gh.BeltedorAdminLanguageCode, null);
+            AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminBeltedorEnCallalorGlcy, null);
             AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.SesAdminHdhGetHdhSes, null);
             HttpContext.Current.Session[AllVar.SesAdmin] = "";
             // Passing null with 0 is used to drop the saved admin user and password cookies.
@@ -106,7 +106,7 @@ namespace BrimeRix.HdhShare
             AldaRaFun.AldaRaCookiesDelAll(AllVar.CokAdminSet);
 
             //把会员的session 清除
-            AldaRaFun.AldaRaSetSesVal(AllVar.SesMemHdhEnCallalorHysj, null);
+            AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
             HdhGetSub.HdhToTestAdNow();
         }
         #endregion

@@ -15,7 +15,7 @@ namespace QuameNo
 {
     public class HdhAdminGzpt
     {
-        public string main(HdhEnGlobalRequset Hegr, GetHdh Gh)
+        public string main(BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
             // Request中数据
             string CallalorKenbest = Hegr.CallalorKenbest;
@@ -23,7 +23,7 @@ namespace QuameNo
             string sLxHf = "";
             string DMbSj;
             string sSql = "";
-            string CallalorGzptDh = AllVar.HdhApiGzpt;
+            string CallalorGzptDh = AllVar.BeltedorApiGzpt;
             string CallalorGzptType;
             string CallalorGzptType1;
             string CallalorType;
@@ -65,7 +65,7 @@ namespace QuameNo
             CallalorZl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZl", 0)).ToString();
             DMbSj = AldaRaFun.AldaRaRequest("DMbSj", 0);
 
-            HdhAllCw Varcw = new HdhAllCw();
+            BeltedorAllCw Varcw = new BeltedorAllCw();
             // 返回结果
             string Mresult = "";
             CallalorType = AldaRaFun.AldaRaRequest("CallalorType", 0);
@@ -187,7 +187,7 @@ namespace QuameNo
             }
             Mresult += "</td><td valign=\"top\">";
             Mresult += "<div class=\"dwzts\">接口地址：";
-            Mresult += Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m/api.aspx?lx=" + CallalorGzptType1;
+            Mresult += Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/api.aspx?lx=" + CallalorGzptType1;
             if (CallalorGzptOnlyYn == "y")
             {
                 Mresult += AllVar.DVarSpace + AllVar.DVarSpace + AllVar.DVarSpace +
@@ -215,13 +215,13 @@ namespace QuameNo
                     switch (DMbSj)
                     {
                         case "out":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             Url = "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + GetAccessToken(CallalorGzptType1, Gh);
                             AldaRaWebRequest.DGetPostUrlData(Url, "post", "text/html", "utf-8");
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Cgscjl, sLx);
                             break;
                         case "set":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
 
                             if (CallalorGzptType1 == "wx")
                             {
@@ -240,7 +240,7 @@ namespace QuameNo
                             break;
                         case "add":
                             AldaRaNum HegNum = new AldaRaNum();
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -319,7 +319,7 @@ namespace QuameNo
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                             break;
                         case "del":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -342,7 +342,7 @@ namespace QuameNo
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -368,7 +368,7 @@ namespace QuameNo
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "dnn":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -543,7 +543,7 @@ namespace QuameNo
                     switch (DMbSj)
                     {
                         case "ok":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             Url = "https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid=" + CallalorGzptYyid + "&secret=" + CallalorGzptYyms;
                             ticket = AldaRaWebRequest.DGetPostUrlData(Url, "get", "text/html", "utf-8");
                             if (AldaRaFun.AldaRaGetJsonValue(ticket, "errcode") == "40164")// 如果IP有错
@@ -579,7 +579,7 @@ namespace QuameNo
 
                 case "xzch":
                     CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx", 0).ToString();
-                    HdhAdminMain.AdminIsDemo(Gh);
+                    BeltedorAdminMain.AdminIsDemo(Gh);
                     sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='n' Where  CallalorLb=" + CallalorGzptType + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
                     sSql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + SqlText(CallalorLx) + "' And CallalorLb=" + CallalorGzptType + " And CallalorYn='y'";
@@ -588,7 +588,7 @@ namespace QuameNo
                     break;
 
                 case "jkok":
-                    HdhAdminMain.AdminIsDemo(Gh);
+                    BeltedorAdminMain.AdminIsDemo(Gh);
                     Sxbts = AldaRaFun.AldaRaRequest("CallalorSxbts", 0);
                     Sbsj = AldaRaFun.AldaRaRequest("CallalorSbsj", 0);
                     Xbsj = AldaRaFun.AldaRaRequest("CallalorXbsj", 0);
@@ -637,7 +637,7 @@ namespace QuameNo
                     break;
 
                 case "ghgzh":
-                    HdhAdminMain.AdminIsDemo(Gh);
+                    BeltedorAdminMain.AdminIsDemo(Gh);
                     sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + SqlText(CallalorGzptType1) + "' and  CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sSql);
                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
@@ -692,7 +692,7 @@ namespace QuameNo
                     switch (DMbSj)
                     {
                         case "upp":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -717,7 +717,7 @@ namespace QuameNo
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "dnn":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -747,7 +747,7 @@ namespace QuameNo
                             switch (DFor)
                             {
                                 case "add":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -787,7 +787,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "del":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -801,7 +801,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "upp":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -826,7 +826,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "dnn":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -851,7 +851,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                                     break;
                                 case "gzwm":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -864,7 +864,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxgz":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -875,7 +875,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "tyhf":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -888,7 +888,7 @@ namespace QuameNo
                                     AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxty":
-                                    HdhAdminMain.AdminIsDemo(Gh);
+                                    BeltedorAdminMain.AdminIsDemo(Gh);
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -1026,7 +1026,7 @@ namespace QuameNo
                             }
                             break;
                         case "aok":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             sMc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 60, 0);
                             sTp = AldaRaFun.AldaRaRequestSubStr("CallalorTp", 150, 0);
@@ -1234,7 +1234,7 @@ namespace QuameNo
                     switch (DMbSj)
                     {
                         case "over":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx", 0);
                             sSql = "update " + AllVar.SjkQz() +
                                 "CallalorGzjk Set Callalor" + SqlName(CallalorLx) +
@@ -1306,7 +1306,7 @@ namespace QuameNo
                     switch (DMbSj)
                     {
                         case "addok":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             CallalorGzptGzhMc = AldaRaFun.AldaRaRequest("CallalorMc", 0);
@@ -1477,14 +1477,14 @@ namespace QuameNo
                             Mresult += "</table>\n";
                             break;
                         case "del":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)).ToString();
                             sSql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
                             AldaRaData.ExecuteCmd(sSql);
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx);
                             break;
                         case "upp":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             CallalorGzptOnlyId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(CallalorGzptOnlyId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(CallalorGzptOnlyId).ToString();
@@ -1510,7 +1510,7 @@ namespace QuameNo
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, sLx + "&CallalorType=" + CallalorType);
                             break;
                         case "dnn":
-                            HdhAdminMain.AdminIsDemo(Gh);
+                            BeltedorAdminMain.AdminIsDemo(Gh);
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
@@ -1700,13 +1700,13 @@ namespace QuameNo
                     Mresult += "<tr><td></td>";
                     Mresult += "<tr><td></td>";
                     Mresult += "<td align='right' valign='top'><b>是否启提醒：</b></td><td>";
-                    if (HegzjkXt.CallalorSxbts.Equals(TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y))
+                    if (HegzjkXt.CallalorSxbts.Equals(TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.是))
                     {
-                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.n + "\">否  ";
+                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.是 + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.否 + "\">否  ";
                     }
                     else
                     {
-                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.y + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.n + "\">否  ";
+                        Mresult += "<input type=\"radio\" name=\"CallalorSxbts\" value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.是 + "\">是  <input type=\"radio\" name=\"CallalorSxbts\" checked value=\"" + (int)TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.否 + "\">否  ";
                     }
                     Mresult += "【仅在开启状态下设置才有效】";
                     Mresult += "</td></tr>";
@@ -1767,7 +1767,7 @@ namespace QuameNo
         /// <param name="CallalorSspt">类型，选公众平台</param>
         /// <param name="Gh">指针</param>
         /// <returns></returns>
-        public string GetAccessToken(string CallalorSspt, GetHdh Gh)
+        public string GetAccessToken(string CallalorSspt, GetBeltedor Gh)
         {
             string Getwc = "0";
             var CallalorYyid = AldaRaData.GetFieldValue("select CallalorYyid From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorSspt) + "'", "CallalorYyid");
@@ -1822,7 +1822,7 @@ namespace QuameNo
         /// <param name="CallalorSspt"></param>
         /// <param name="Gh"></param>
         /// <returns></returns>
-        public string GetJsApiTicket(string CallalorSspt, GetHdh Gh)
+        public string GetJsApiTicket(string CallalorSspt, GetBeltedor Gh)
         {
             string jsapi_ticket = string.Empty;
             string CallalorJsApiTicket = string.Empty;
@@ -1887,7 +1887,7 @@ namespace QuameNo
         /// <param name="CallalorSspt"></param>
         /// <param name="WxSence"></param>
         /// <returns></returns>
-        public string GetActiveQRcode(GetHdh Gh, string CallalorSspt = "", string WxSence = "")
+        public string GetActiveQRcode(GetBeltedor Gh, string CallalorSspt = "", string WxSence = "")
         {
             if (CallalorSspt.Trim().Length == 0) { CallalorSspt = "wx"; }
 

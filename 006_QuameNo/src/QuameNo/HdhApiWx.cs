@@ -38,12 +38,14 @@ namespace QuameNo
                 return false;
             }
         }
+        public static void ApiCallalorMsg( string HdhWechatXML ) { ApiCallalorMsg( HdhWechatXML, new GetBeltedor() ); }
+        public static string CallalorXtszMenu( string AcsTkn ) { return CallalorXtszMenu( AcsTkn, new GetBeltedor() ); }
 
         /// <summary>
         /// 公众平台Api自动回复程序参考
         /// </summary>
         /// <param name="HdhWechatXML">微信返回的XML数据结构</param>
-        public static void ApiCallalorMsg( string HdhWechatXML, GetHdh Gh )
+        public static void ApiCallalorMsg( string HdhWechatXML, GetBeltedor Gh )
         {
             //保存查询SQL
             string SQLHd;
@@ -88,17 +90,17 @@ namespace QuameNo
             {
                 Atype = Hdh1.CallalorMc;
                 Btype = Hdh1.CallalorJbjs;
-                Ctype = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + Hdh1.CallalorGzt;
+                Ctype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + Hdh1.CallalorGzt;
             }
 
             //====点击菜单链接
             if (Gh._boolDonformobilesite)
             {
-                Dtype = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m";
+                Dtype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m";
             }
             else
             {
-                Dtype = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl;
+                Dtype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl;
             }
             //====点击菜单链接	
             #endregion
@@ -253,7 +255,7 @@ namespace QuameNo
                     //====关键词回复
                     bool isTs = false;
                     string Weizhutishi = Hdh1.CallalorTslr;
-                    if (Hdh1.CallalorSxbts.Equals( BeltedorEnum.BeltedorMainEnum.YesNo.y ))
+                    if (Hdh1.CallalorSxbts.Equals( TalraRa.BeltedorEnum.BeltedorMainEnum.YesNo.是 ))
                     {
                         int aa = AldaRaFun.AldaRaCompareTime( DateTime.Now.ToShortTimeString(), Hdh1.CallalorSbsj );
                         int bb = AldaRaFun.AldaRaCompareTime( Hdh1.CallalorXbsj, DateTime.Now.ToShortTimeString() );
@@ -361,7 +363,7 @@ namespace QuameNo
         /// 有标题，无图片时使用
         /// </summary>
         /// <returns></returns>
-        public static string AldaRaGetWzLink( string Sql, GetHdh Gh )
+        public static string AldaRaGetWzLink( string Sql, GetBeltedor Gh )
         {
             //生成WAP文章列表----59页模版
             string Waphdhfba = "";
@@ -374,12 +376,12 @@ namespace QuameNo
             {
                 if (Ctype.Substring( 0, 7 ) != "http://")
                 {
-                    Ctype = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m/" + Ctype;
+                    Ctype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + Ctype;
                 }
             }
             else
             {
-                Ctype = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "/m";
+                Ctype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "/m";
             }
             Ctype = AldaRaGetSub.SetUrlValue( Ctype, Gh );
             Waphdhfba = "<a href=\"" + Ctype + "\">" + Atype + "</a>：" + Btype;
@@ -394,7 +396,7 @@ namespace QuameNo
         /// 获取图文返回内容※
         /// </summary>
         /// <returns></returns>
-        public static string AldaRaGetTwLink( string Sql, GetHdh Gh )
+        public static string AldaRaGetTwLink( string Sql, GetBeltedor Gh )
         {
 
             //生成WAP文章列表----59页模版
@@ -419,7 +421,7 @@ namespace QuameNo
                     {
                         if (HdhImg.Substring( 0, 7 ) != "http://")
                         {
-                            HdhImg = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "/" + HdhImg;
+                            HdhImg = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "/" + HdhImg;
 
                         }
                     }
@@ -428,12 +430,12 @@ namespace QuameNo
                     {
                         if (HdhWz.Substring( 0, 7 ) != "http://")
                         {
-                            HdhWz = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m/" + HdhWz;
+                            HdhWz = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + HdhWz;
                         }
                     }
                     else
                     {
-                        HdhWz = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "/m";
+                        HdhWz = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "/m";
                     }
                     Waphdhfba += "<item>";
                     Waphdhfba = Waphdhfba + "<Title>" + HdhTitle + "</Title>";
@@ -457,7 +459,7 @@ namespace QuameNo
         /// </summary>
          * <return></return>
          */
-        public static string AldaRaGetOpenId( GetHdh Gh, string Rzzt = "" )
+        public static string AldaRaGetOpenId( GetBeltedor Gh, string Rzzt = "" )
         {
             BeltedorEnCallalorGzjk Hdh = new BeltedorEnCallalorGzjk();
             string HZl = AldaRaFun.AldaRaRequest( "Lx" );
@@ -510,7 +512,7 @@ namespace QuameNo
         /// </summary>
          * <return></return>
          */
-        public static string AldaRaGetPerson( GetHdh Gh, string OpenId = "", string isWrite = "" )
+        public static string AldaRaGetPerson( GetBeltedor Gh, string OpenId = "", string isWrite = "" )
         {
             //定义变量
             string HdhGetstr = "";
@@ -599,7 +601,7 @@ namespace QuameNo
         /// </summary>
         /// <param name="AcsTkn">访问令牌</param>
         /// <returns></returns>
-        public static string CallalorXtszMenu( string AcsTkn, GetHdh Gh )
+        public static string CallalorXtszMenu( string AcsTkn, GetBeltedor Gh )
         {
             string Hmtmp, Htmpb, Htmpc, Htmpd, Htmpe;
             int Cmb = 0;
@@ -654,11 +656,11 @@ namespace QuameNo
                                     {
                                         if (Gh._boolDonformobilesite)
                                         {
-                                            Htmpd = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m/" + Htmpd.Replace( "|url|", "" );
+                                            Htmpd = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + Htmpd.Replace( "|url|", "" );
                                         }
                                         else
                                         {
-                                            Htmpd = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + Htmpd.Replace( "|url|", "" );
+                                            Htmpd = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + Htmpd.Replace( "|url|", "" );
                                         }
                                         Htmpe = Htmpd;
                                     }
@@ -697,11 +699,11 @@ namespace QuameNo
                             {
                                 if (Gh._boolDonformobilesite)
                                 {
-                                    Htmpb = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + "m/" + Htmpb.Replace( "|url|", "" );
+                                    Htmpb = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + Htmpb.Replace( "|url|", "" );
                                 }
                                 else
                                 {
-                                    Htmpb = Gh.GhCallalorHdh.CallalorJym + Gh.GhCallalorHdh.CallalorSsMl + Htmpb.Replace( "|url|", "" );
+                                    Htmpb = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + Htmpb.Replace( "|url|", "" );
                                 }
                                 Htmpe = Htmpb;
                             }
@@ -741,7 +743,7 @@ namespace QuameNo
         /** <summary> 微信活动回复内容 </summary>
      * <return></return>
      */
-        public static string GetWxActive( GetHdh Gh, String content = "", string CallalorMrWz = "" )
+        public static string GetWxActive( GetBeltedor Gh, String content = "", string CallalorMrWz = "" )
         {
             String WxActivNo = content.Substring( 0, 8 ).ToLower();
             string ApOrder = string.Empty;

@@ -131,8 +131,8 @@ namespace TalraRa.PrivaNix.HdhCrm
             select cp.* 
             ,fl.CallalorFlbm
             ,fl.CallalorFlmc
-             ,'" + (Gh.GhCallalorHdh.HdhGetAdminRole ?? "").Replace("'", "''") + @"' MyRole --登录用户权限
-             ,'" + (Gh.GhCallalorHdh.Glcy.Admin ?? "").Replace("'", "''") + @"' MyAdmin --登录用户ID
+             ,'" + (Gh.GhCallalorBeltedor.BeltedorGetAdminRole ?? "").Replace("'", "''") + @"' MyRole --登录用户权限
+             ,'" + (Gh.GhCallalorBeltedor.Glcy.Admin ?? "").Replace("'", "''") + @"' MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorCpdasj cp
             left join " + AllVar.SjkQz() + @"CallalorCpdafl fl on cp.CallalorFlid=fl.CallalorFlid
             )hdhcmsgoods

@@ -199,8 +199,8 @@ namespace TalraRa.PrivaNix.HdhCrm
              ,khlxr.CallalorSj CallalorLxrsj --联系人手机
             ,ywgjr.admin_xm CallalorYwyxm --业务员姓名
              ,ywgjr.Lxdh CallalorYwydh --业务员电话
-             ,'" + (Gh.GhCallalorHdh.HdhGetAdminRole ?? "").Replace("'", "''") + @"' MyRole --登录用户权限
-             ,'" + (Gh.GhCallalorHdh.Glcy.Admin ?? "").Replace("'", "''") + @"' MyAdmin --登录用户ID
+             ,'" + (Gh.GhCallalorBeltedor.BeltedorGetAdminRole ?? "").Replace("'", "''") + @"' MyRole --登录用户权限
+             ,'" + (Gh.GhCallalorBeltedor.Glcy.Admin ?? "").Replace("'", "''") + @"' MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorKhgd khgd
             left join " + AllVar.SjkQz() + @"CallalorKhxx khxx on khgd.CallalorKhid=khxx.CallalorKhid
             left join " + AllVar.SjkQz() + @"CallalorHysj khlxr on khlxr.CallalorYh=khgd.CallalorKhlxr

@@ -105,7 +105,7 @@ namespace TalraRa.PrivaNix.HdhCrm
             CallalorKhqdr = "";
             // The default entry name comes from Gh.GhCallalorHdh.Glcy.Admin_Xm. Gh and each member
             // on that path must be non-null, or construction throws.
-            CallalorWfqdr = Gh.GhCallalorHdh.Glcy.Admin_Xm;
+            CallalorWfqdr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
             CallalorLrry = "";
             CallalorLrsj = "";
             // New stages start at status 1, which the property comment defines as editing, pending

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 namespace QuameNo.BeltedorMode
 {
     /// <summary>
-    /// Expands {aldara:appshare}…{/aldara:appshare} labels in page text into the share script, and
+    /// Expands {garlevex:appshare}…{/garlevex:appshare} labels in page text into the share script, and
     /// leaves no label behind.
     /// </summary>
     public class BeltedorWechatLabel
@@ -26,11 +26,11 @@ namespace QuameNo.BeltedorMode
             int i = 0;
             string strWechatShare = "";
 
-            string strEndLabel = "{/aldara:appshare}";
+            string strEndLabel = "{/garlevex:appshare}";
             string str1 = "";
             // [\D|\d] matches any character, newlines included, and + is greedy, so the match runs
             // from the first open label to the last close label.
-            string strRegexStr = "{aldara:appshare}[\\D|\\d]+" + strEndLabel;
+            string strRegexStr = "{garlevex:appshare}[\\D|\\d]+" + strEndLabel;
             Match m = Regex.Match(CallalorLr, strRegexStr);
             str1 = m.ToString();
             // The untrimmed match is the text that gets replaced. str1 is cut just after the first
@@ -45,11 +45,11 @@ namespace QuameNo.BeltedorMode
                 // service settings read "y", "y" and type "1". Every other label is removed.
                 if (strWechatShare.Length == 0 && aldaRaWechatApp.CallalorYn.Equals("y") && aldaRaWechatApp.CallalorGjrz.Equals("y") && aldaRaWechatApp.CallalorLx.Equals("1"))
                 {
-                    int start = CallalorLr.IndexOf("{aldara:appshare}");
+                    int start = CallalorLr.IndexOf("{garlevex:appshare}");
                     string tempHtml = CallalorLr.Substring(start, CallalorLr.Length - start);
                     int end = tempHtml.IndexOf(strEndLabel) + strEndLabel.Length;
                     strRegexStr = tempHtml.Substring(0, end);
-                    strRegexStr = strRegexStr.Replace("{aldara:appshare}", "").Replace(strEndLabel, "");
+                    strRegexStr = strRegexStr.Replace("{garlevex:appshare}", "").Replace(strEndLabel, "");
                     // Captures what follows "[appshare", e.g. "[appsharetitle:News]" gives
                     // "title:News". Because .* is greedy within a line, two items on one line are
                     // captured as one.
@@ -93,7 +93,7 @@ namespace QuameNo.BeltedorMode
                 }
 
                 str1 = "";
-                strRegexStr = "{aldara:appshare}[\\D|\\d]+" + strEndLabel;
+                strRegexStr = "{garlevex:appshare}[\\D|\\d]+" + strEndLabel;
                 // Rescans the changed text. The loop ends when no label is left.
                 m = Regex.Match(CallalorLr, strRegexStr);
                 str1 = m.ToString();

@@ -31,9 +31,9 @@ namespace AldaRa.Admin
             GetGlyInfo.SetValue("");
             int intMmQx = BeltedorGetFun.FunGetAdminQx();
             bool blnAdminBqyn = GetHdh.AdminBqYn;
-            string donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
-            string donformemberartic = HdhGetData.GetCsYn("donformemberartic");
-            string donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+            var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
+            var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
+            var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
             AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
             HdhAdminMain HdhAdminMain = new HdhAdminMain();
             HdhAllXm HdhAllXm = new HdhAllXm();
@@ -238,7 +238,7 @@ namespace AldaRa.Admin
                     HdhListStr = HdhListStr + HdhNews.NewsPicAddModi(callalorAllCs, callalorKenbest);
                     break;
                 case "lb":
-                    HdhListStr = HdhListStr + HdhAdminMain.HdhSjlm(callalorAllCs, callalorKenbest);
+                    HdhListStr = HdhListStr + HdhAdminMain.BeltedorSjlm(callalorAllCs, callalorKenbest);
                     break;
                 case "glq":
                     HdhListStr = HdhListStr + HdhNews.NewsListState(callalorAllCs, callalorKenbest);

@@ -36,7 +36,7 @@ namespace AldaRa.Admin
             GetGlyInfo CallalorObjGly = new GetGlyInfo(); GetHdh CallalorObjHdh = new GetHdh();
             CallalorObjHdh.AdminIsOk(); CallalorObjHdh.SetValue("y"); CallalorObjHdh.SetBoolWebSiteFunction();
             CallalorObjGly.SetValue("");
-            int CallalorTemp = BeltedorGetFun.FunGetAdminQx(); string CallalorDllqx = CallalorObjHdh.AdminBqYn;
+            int CallalorTemp = BeltedorGetFun.FunGetAdminQx(); var CallalorDllqx = CallalorObjHdh.AdminBqYn;
             #region 所使用的的常量都保存到本地变量
             bool CallalorGetZdsh = HdhGetData.GetCsYn("donforhdhzdshysh");//自定栏目送审
             bool CallalorGetGrtg = HdhGetData.GetCsYn("donformemberartic");//会员投稿
@@ -130,7 +130,7 @@ namespace AldaRa.Admin
             #endregion
             else if (CallalorKenbest == "lb")
             {
-                this.HdhListStr += CallalorObjAdmin.HdhSjlm(CallalorAllCs, CallalorKenbest);
+                this.HdhListStr += CallalorObjAdmin.BeltedorSjlm(CallalorAllCs, CallalorKenbest);
             }
             else if (CallalorKenbest == "glq")
             {

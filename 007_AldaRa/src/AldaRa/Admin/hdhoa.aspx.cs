@@ -28,8 +28,8 @@ namespace AldaRa.Admin
             HdhCustomer HdhCustomer = new HdhCustomer();
             HdhPublicseas HdhPublicseas = new HdhPublicseas();
             StringBuilder strList = new StringBuilder();
-            HdhEnGlobalRequset HdhRequest = new HdhEnGlobalRequset();
-            GetHdh Gh = new GetHdh();
+            BeltedorEnGlobalRequset HdhRequest = new BeltedorEnGlobalRequset();
+            GetBeltedor Gh = new GetBeltedor();
             //获取登录信息
             HdhRequest.requestAdmin(Gh);
             //PC后台

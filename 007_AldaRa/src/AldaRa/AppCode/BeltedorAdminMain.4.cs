@@ -21,7 +21,7 @@ namespace AldaRa.AppCode
             dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
             dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>注册码授权:</span></td><td>";
             dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-            dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+            dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
             dir += HdhStruct.BtnSubHide("CallalorType", "jcmok");
             dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
             dir += "</td></tr>\n";
@@ -35,7 +35,7 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>直接授权:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-                dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+                dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
                 dir += HdhStruct.BtnSubHide("CallalorType", "sqok");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";
@@ -45,7 +45,7 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>生成注册码:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorKey\" value=\"\">";
-                dir += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, tj);
+                dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
                 dir += HdhStruct.BtnSubHide("CallalorType", "jcmo");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";

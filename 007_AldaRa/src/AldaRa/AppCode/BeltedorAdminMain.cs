@@ -38,7 +38,7 @@ namespace AldaRa.AppCode
                 DonforyNs = "1";
             }
 
-            BeltedorAllXm Beltedor_AllXm = new BeltedorAllXm();
+            BeltedorSetXm Beltedor_AllXm = new BeltedorSetXm();
             BeltedorAllCw Beltedor_Allcw = new BeltedorAllCw();
             // Reads the parent section's PC and mobile template names and its mode. The mode is
             // kept in donfordzys and passed to the image picker links as CallalorFromLx.
@@ -65,7 +65,7 @@ namespace AldaRa.AppCode
             // Adds the list view parameter to the session return address. Every action below, and
             // the rendered links and forms, send the browser back to this address. The value is
             // appended on every call, so the same parameter can pile up in the stored address.
-            HttpContext.Current.Session[BeltedorAllVar.AdminHref] = HttpContext.Current.Session[BeltedorAllVar.AdminHref] + "&" + BeltedorAllVar.BeltedorVarZblm + "=lb";
+            HttpContext.Current.Session[BeltedorAllVar.AdminHref] = HttpContext.Current.Session[BeltedorAllVar.AdminHref] + "&" + BeltedorAllVar.HdhVarZblm + "=lb";
             switch (mydotype)
             {
                 case "deltp":
@@ -524,7 +524,7 @@ namespace AldaRa.AppCode
             // "?action=ok" without the list query string.
             mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
             mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-            mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+            mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
             mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
             mrdata += HdhStruct.BtnSubHide("CallalorId", "0");
             mrdata += "</td></tr>\n";
@@ -658,7 +658,7 @@ namespace AldaRa.AppCode
                     mrdata += "<td>";
                     mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                     mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                    mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
                     mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
                     mrdata += HdhStruct.BtnSubHide("CallalorId", idno);
                     // Delete, move-up and move-down are plain links with a confirm prompt. Each
@@ -676,7 +676,7 @@ namespace AldaRa.AppCode
                     // The image picker gets the image slot (one, two or bnt), the row id, the
                     // section id and the section mode. The "clear" link uses the same slot names
                     // that the "deltp" case turns into a column name.
-                    mrdata = mrdata + "<a href='" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.BeltedorVarZblm + "=sck&get=ok&lx=lbt&CallalorLx=one&CallalorFromId=" + idno + "&CallalorFromLb=" + CallalorAllCs + "&CallalorFromLx=" + donfordzys + "' onclick=\"checkclick('确定更换图片素材？');\">选择图片</a>";
+                    mrdata = mrdata + "<a href='" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sck&get=ok&lx=lbt&CallalorLx=one&CallalorFromId=" + idno + "&CallalorFromLb=" + CallalorAllCs + "&CallalorFromLx=" + donfordzys + "' onclick=\"checkclick('确定更换图片素材？');\">选择图片</a>";
                     mrdata = mrdata + "<a href='?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb&CallalorType=deltp&LmtId=" + idno + "&CallalorLx=one' onclick=\"checkclick('确定清除图片？');\">清除图片</a>";
                     mrdata += "</td>";
                     mrdata += "<td>";

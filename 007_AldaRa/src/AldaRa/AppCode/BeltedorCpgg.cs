@@ -33,7 +33,7 @@ namespace AldaRa.AppCode
             int CallalorId = 0;
 
             string CallalorClass2 = AldaRaFun.AldaRaRequest("CallalorType");
-            string zlm = AldaRaFun.AldaRaRequest(BeltedorAllVar.BeltedorVarZblm);
+            string zlm = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
 
             BeltedorAllXm HdhxmClass = new BeltedorAllXm();
 
@@ -284,7 +284,7 @@ namespace AldaRa.AppCode
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
                         re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                         re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
@@ -323,7 +323,7 @@ namespace AldaRa.AppCode
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
                         re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                         re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
@@ -398,7 +398,7 @@ namespace AldaRa.AppCode
 
                             re = re + "<td height=\"30\" align='center'>\n";
                             re = re + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, zlm);
+                            re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
                             re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                             re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                             // Every existing row posts its CallalorId, so submitting it edits rather

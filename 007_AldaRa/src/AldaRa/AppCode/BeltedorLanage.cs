@@ -20,7 +20,7 @@ namespace AldaRa.AppCode
             //页面中变量
             string RequestDB = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
             string theaction = AldaRaSub.AldaRaFun.AldaRaRequest("DMbSj");
-            string hdhvarurl = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.BeltedorAllVar.BeltedorVarZblm);
+            string hdhvarurl = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.BeltedorAllVar.HdhVarZblm);
 
             //实例化变量
             langstrsql = "select CallalorMc,CallalorBl,CallalorCd from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb  Order By CallalorPl Asc";
@@ -57,7 +57,7 @@ namespace AldaRa.AppCode
             langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
             langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc") + "\" />";
             langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
-            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
             langstr = langstr + "</form>";
             langstr = langstr + "</div>";
 
@@ -325,7 +325,7 @@ namespace AldaRa.AppCode
                             langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
                             langstr = langstr + "</td>\n";
@@ -348,7 +348,7 @@ namespace AldaRa.AppCode
                                     langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                                     langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
@@ -583,7 +583,7 @@ namespace AldaRa.AppCode
                     }
                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                     langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
                     langstr = langstr + "</td>\n";
                     langstr = langstr + "</tr>\n";
@@ -666,7 +666,7 @@ namespace AldaRa.AppCode
                             }
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.BeltedorVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
                             langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);

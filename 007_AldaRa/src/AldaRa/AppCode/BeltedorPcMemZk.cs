@@ -119,7 +119,7 @@ namespace AldaRa.AppCode
                     string CallalorMs = AldaRaData.GetFieldValue(Sql, "CallalorMs");
                     if (CallalorId == "0")
                     {
-                        string CallalorWjTp = BeltedorUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
+                        string CallalorWjTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                         Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
                             + CallalorLb + "," + CurrPage + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorGjc) + "','" + SqlStr(CallalorZy) + "','" + SqlStr(CallalorLr) + "','" + SqlStr(CallalorSj) + "','n','" + SqlStr(CallalorWjTp) + "','" + SqlStr(CallalorEig)
                             + "',0,'" + SqlStr(CallalorYhj) + "','" + SqlStr(CallalorFiv) + "','" + SqlStr(CallalorPcmb) + "','" + SqlStr(CallalorSjmb) + "'," + CallalorLmh + ",'" + strTime + "','" + strTime + "','" + SqlStr(CallalorNin) + "','" + SqlStr(CallalorOne)
@@ -338,7 +338,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
@@ -775,7 +775,7 @@ namespace AldaRa.AppCode
                     string CallalorMs = AldaRaData.GetFieldValue(Sql, "CallalorMs");
                     if (CallalorId == "0")
                     {
-                        string CallalorWjTp = BeltedorUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
+                        string CallalorWjTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                         Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
                             + CallalorLb + "," + CurrPage + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorGjc) + "','" + SqlStr(CallalorZy) + "','" + SqlStr(CallalorLr) + "','" + SqlStr(CallalorSj) + "','n','" + SqlStr(CallalorWjTp) + "','" + SqlStr(CallalorEig)
                             + "',0," + CallalorYhj + ",'" + SqlStr(CallalorFiv) + "','" + SqlStr(CallalorPcmb) + "','" + SqlStr(CallalorSjmb) + "'," + CallalorLmh + ",'" + strTime + "','" + strTime + "','" + SqlStr(CallalorNin) + "','" + SqlStr(CallalorOne)
@@ -969,7 +969,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);

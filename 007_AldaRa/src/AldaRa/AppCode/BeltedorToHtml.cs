@@ -10,6 +10,7 @@ using AldaRa.AppCode.Pub;
 using AldaRa.AppCode.AppSys;
 using TalraRa.PrivaNix;
 using TalraRa.Pub.KeyWord;
+using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 namespace AldaRa.AppCode
 {
@@ -40,7 +41,7 @@ namespace AldaRa.AppCode
                 CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
                 CallalorLr = Htl.GarleVexContentListLabel(CallalorLr, Hegr);
                 CallalorLr = CallalorLr.Replace("\"../", "\"" + H_GetBeltedor.CallalorSsMl);
-                CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr);
+                CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr, H_GetBeltedor);
             }
             return CallalorLr;
         }

@@ -477,7 +477,7 @@ namespace AldaRa.AppCode
                                     // Content goes through DoConentAddLink before any htmltype
                                     // handling, so link insertion sees the stored, not decoded,
                                     // text.
-                                    getdata3 = BeltedorGetData.DoConentAddLink(getdata3);
+                                    getdata3 = BeltedorDataProcess.DoConentAddLink(getdata3, gh);
                                 }
                                 if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:donfortp]")
                                 {

@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using TalraRa.PrivaNix;
 using Newtonsoft.Json.Linq;
+using TalraRa;
 
 namespace AldaRa.AppCode
 {

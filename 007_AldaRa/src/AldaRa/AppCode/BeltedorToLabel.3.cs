@@ -12,6 +12,7 @@ using System.Web.Security;
 using System.Web;
 using AldaRa.AppCode.AppSys;
 using System.Web.UI;
+using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 namespace AldaRa.AppCode
 {

@@ -1107,7 +1107,7 @@ namespace AldaRa.AppCode
                                     // inserted. Other columns are inserted unchanged.
                                     if (CallalorFields.Split(',')[j].ToLower() == "donforlr")
                                     {
-                                        getfdname = BeltedorGetData.DoConentAddLink(getfdname);
+                                        getfdname = BeltedorDataProcess.DoConentAddLink(getfdname, myBeltedor);
                                     }
 
                                     if ("[content:" + CallalorFields.Split(',')[j] + "]" == "[content:donfortp]")

@@ -126,7 +126,7 @@ namespace AldaRa.AppCode
                 AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
                 // Rewrites SesMem with its own value, then passes that value to BeltedorSetMem.
                 AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesMem, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
-                BeltedorGetData.BeltedorSetMem(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
+                BeltedorGetData.HdhSetMem(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
             }
             // Records the connecting address as the server reports it, with no proxy header
             // consulted.

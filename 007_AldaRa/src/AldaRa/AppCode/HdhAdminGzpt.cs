@@ -22,7 +22,7 @@ namespace AldaRa.AppCode
         {
             string sql, DFor;
             string DMbSj;
-            string CallalorApiGzpt = HdhAllVar.HdhApiGzpt;
+            string CallalorApiGzpt = HdhAllVar.BeltedorApiGzpt;
             string CallalorLbLx = "";
             string CallalorXh;
             string CallalorId = "";

@@ -38,7 +38,7 @@ namespace AldaRa.AppCode
             string HdhStrSjId;
             string HdhStrSjMc;
             string HdhQueryStr = "?CallalorDalvobex=" + HttpUtility.UrlEncode(CallalorDalvobex);
-            TalraRa.PrivaNix.HdhEnGlobalRequset My_HdhEnGlobalRequset = new TalraRa.PrivaNix.HdhEnGlobalRequset();
+            TalraRa.PrivaNix.BeltedorEnGlobalRequset My_HdhEnGlobalRequset = new TalraRa.PrivaNix.BeltedorEnGlobalRequset();
             My_HdhEnGlobalRequset.requestValue();
             string HdhStrgdyi = My_HdhEnGlobalRequset.Dyj.ToString();
             string HdhStrgdej = My_HdhEnGlobalRequset.Dej.ToString();
@@ -97,11 +97,11 @@ namespace AldaRa.AppCode
                     {
                         AldaRaFun.FunGetSesVal(HdhAllVar.SysDirTemp);
                         HdhStrBasePath = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrPcXx = HdhStrBasePath + HdhAllVar.HdhZwjm + HdhAllVar.HdhKzm;
+                        HdhStrPcXx = HdhStrBasePath + HdhAllVar.BeltedorZwjm + HdhAllVar.BeltedorKzm;
                         // The inner query picks the template-set column configured for this WeChat
                         // user. The outer query turns it into the template folder name
                         // (CallalorWj).
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrXym = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrXym, "CallalorWj");
                         HdhStrpcxxsql = "select CallalorSm from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + HdhStrMbmc + "'";
@@ -121,7 +121,7 @@ namespace AldaRa.AppCode
                         // HdhStrPcXx starts empty, so this is the save root. Each level below
                         // appends its directory name plus HdhZfjFxg.
                         HdhStrPcXx = HdhStrPcXx + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.HdhSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
                         HdhStrMbmc = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrMbmc, "CallalorWj");
                         // The levels are told apart by the first zero id. Dej=0 means a
@@ -129,7 +129,7 @@ namespace AldaRa.AppCode
                         // and a nonzero Did an article.
                         if (HdhStrgdyi != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdej) == 0)
                         {
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
                             // The template column name comes from the session. If the channel row
                             // is missing, the branch ends with the template-missing error and does
@@ -149,8 +149,8 @@ namespace AldaRa.AppCode
                         {
                             // Second-level files live under first-level dir/second-level dir, so
                             // both names are appended in that order.
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
                             SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdej;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
@@ -167,11 +167,11 @@ namespace AldaRa.AppCode
                         }
                         if (HdhStrgdyi != "0" && HdhStrgdej != "0" && HdhStrgdsan != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdsi) == 0)
                         {
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
                             // The third-level directory name comes from CallalorWzLb, not
                             // CallalorWzLm, because third-level channels are kept in that table.
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + HdhStrgdsan, "CallalorMlm") + HdhAllVar.HdhZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + HdhStrgdsan, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
                             SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
@@ -189,7 +189,7 @@ namespace AldaRa.AppCode
                         // the channel path built above is not used.
                         if (HdhStrgdsi != "0")
                         {
-                            HdhStrAbsPath = HdhStrAbsPath + HdhAllVar.SysJtml + HdhAllVar.HdhZfjFxg;
+                            HdhStrAbsPath = HdhStrAbsPath + HdhAllVar.SysJtml + HdhAllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrAbsPath);
                             SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
@@ -216,11 +216,11 @@ namespace AldaRa.AppCode
                         {
                             if (AldaRaFun.AldaRaGetNum(HdhStrupage) > 1)
                             {
-                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.HdhZwjm + HdhStrupage + HdhAllVar.HdhKzm;
+                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.BeltedorZwjm + HdhStrupage + HdhAllVar.BeltedorKzm;
                             }
                             else
                             {
-                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.HdhZwjm + HdhAllVar.HdhKzm;
+                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.BeltedorZwjm + HdhAllVar.BeltedorKzm;
                             }
                         }
                         // The template path is the same as for the home page, but the file name is

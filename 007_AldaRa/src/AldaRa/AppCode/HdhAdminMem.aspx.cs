@@ -1468,7 +1468,7 @@ namespace AldaRa.AppCode
                                 CallalorHtmlNa = CallalorHtmlNa + " <br>";
                                 if (boolCallalorSendEmail == true)
                                 {
-                                    CallalorEmailRe = BeltedorEmailMb.HdhEmailSend(Hdonforhysj._CallalorYh, "0", 2, CallalorHtmlNa, "0");
+                                    CallalorEmailRe = BeltedorEmailMb.BeltedorEmailSend(Hdonforhysj._CallalorYh, "0", 2, CallalorHtmlNa, "0");
                                 }
                             }
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
@@ -1712,7 +1712,7 @@ namespace AldaRa.AppCode
                                     CallalorEmail = AldaRaData.GetFieldValue(CallalorHysql, "CallalorDzyj").Trim();
                                     if (CallalorEmail.Trim().IndexOf("@") > 3)
                                     {
-                                        CallalorSendRe = CallalorSendRe + BeltedorEmailMb.HdhEmailSend(CallalorEmail, "1", 3, "", "0");
+                                        CallalorSendRe = CallalorSendRe + BeltedorEmailMb.BeltedorEmailSend(CallalorEmail, "1", 3, "", "0");
                                         System.Threading.Thread.Sleep(200);
                                     }
                                 }
@@ -1765,7 +1765,7 @@ namespace AldaRa.AppCode
                     Hdonforhysj._CallalorMm = AldaRaFun.AldaRaGetMd5(CallalorTitMp);
                     CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorMm='" + Hdonforhysj._CallalorMm + "'  where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.AldaRaOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
+                    AldaRaFun.AldaRaOver(BeltedorEmailMb.BeltedorEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
                     break;
                 #endregion;
                 #region::"会员头像"
@@ -2057,7 +2057,7 @@ namespace AldaRa.AppCode
                     {
                         case "email":
                             callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
-                            AldaRaFun.AldaRaOver(BeltedorEmailMb.HdhEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
+                            AldaRaFun.AldaRaOver(BeltedorEmailMb.BeltedorEmailSend(callalorYh, "0", 3, "", "0") + "=Ok");
                             break;
                     }
                     break;

@@ -471,7 +471,7 @@ namespace AldaRa.AppCode
             param = "?CallalorDalvobex=" + CallalorDalvobex;
             int Callalor07 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DState"));
             string CallalorState = Callalor07.ToString();
-            HdhLabelList CallalorLabel = new HdhLabelList();
+            BeltedorLabelList CallalorLabel = new BeltedorLabelList();
             strQh_T = "";
             strQh_T = strQh_T + "<div class='hkjlr'><div class='xsk'>";
             strQh_T = strQh_T + "<div class='hl'>";
@@ -627,15 +627,15 @@ namespace AldaRa.AppCode
                 switch (Callalor01)
                 {
                     case 3:      //专题栏目。
-                        strQh_T = strQh_T + CallalorLabel.HdhPubSpecialList();
+                        strQh_T = strQh_T + CallalorLabel.BeltedorPubSpecialList();
                         break;
 
                     case 2:      //会员。
-                        strQh_T = strQh_T + CallalorLabel.HdhPubMember();
+                        strQh_T = strQh_T + CallalorLabel.BeltedorPubMember();
                         break;
 
                     default:
-                        strQh_T = strQh_T + CallalorLabel.HdhPubModel(strEjId, wangzimk);
+                        strQh_T = strQh_T + CallalorLabel.BeltedorPubModel(strEjId, wangzimk);
                         break;
                 }
             }
@@ -647,7 +647,7 @@ namespace AldaRa.AppCode
                     {
                         if (wangzimk != "0")
                         {
-                            strQh_T = strQh_T + CallalorLabel.HdhPubModel(strYjId, wangzimk);
+                            strQh_T = strQh_T + CallalorLabel.BeltedorPubModel(strYjId, wangzimk);
                         }
                         else
                         {

@@ -10,6 +10,7 @@ using System.Data;
 using AldaRaSub;
 using TalraRa;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BrimeRix.BeltedorInterface;
@@ -27,7 +28,7 @@ namespace AldaRa.webservice
     [System.Web.Services.Protocols.SoapDocumentService(RoutingStyle = System.Web.Services.Protocols.SoapServiceRoutingStyle.RequestElement)]
     public class admincustomer : System.Web.Services.WebService
     {
-        GetHdh Gh = new GetHdh();
+        GetBeltedor Gh = new GetBeltedor();
         BeltedorEnCallalorKhxx HeKhxx = new BeltedorEnCallalorKhxx();
         public admincustomer()
         {
@@ -44,7 +45,7 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true)]
         public void HdhCustomerMain()
         {
-            HdhEnGlobalRequset HgsRe = new HdhEnGlobalRequset();
+            BeltedorEnGlobalRequset HgsRe = new BeltedorEnGlobalRequset();
             BeltedorEnCrmRequest HeCrmRe = new BeltedorEnCrmRequest();
             HeCrmRe.requestValue();
             int CountAll = 0;
@@ -80,8 +81,8 @@ namespace AldaRa.webservice
             StringBuilder strWhere = new StringBuilder();
             string DepositLog = "";
             BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
-            HdhAdminMain.AdminIsDemo(Gh, "khxxlr");
-            HdhEnCallalorHysj HysjNew = new HdhEnCallalorHysj();
+            BeltedorAdminMain.AdminIsDemo(Gh, "khxxlr");
+            BeltedorEnCallalorHysj HysjNew = new BeltedorEnCallalorHysj();
             if (HeKhxx.CallalorKhid > 0)
             {
                 strWhere.Append(" where CallalorKhid<>" + HeKhxx.CallalorKhid.ToString() + (HeKhxx.CallalorKhmc.Trim().Length > 0 || HeKhxx.CallalorYyzzh.Trim().Length > 0 ? " and  (CallalorKhmc='" + SqlText(HeKhxx.CallalorKhmc) + "'" + (HeKhxx.CallalorYyzzh.Trim().Length > 0 ? " or CallalorYyzzh='" + SqlText(HeKhxx.CallalorYyzzh) + "'" : "") + ")" : ""));
@@ -118,15 +119,15 @@ namespace AldaRa.webservice
                             CallalorShsj = DateTime.Now.ToString(),
                             CallalorSqzt = CallalorKhxx.CallalorKhsx,
                             CallalorShzt = HeKhxx.CallalorKhsx,
-                            CallalorShr = Gh.GhCallalorHdh.Glcy.Admin,
-                            CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm,
-                            CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh,
+                            CallalorShr = Gh.GhCallalorBeltedor.Glcy.Admin,
+                            CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm,
+                            CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh,
                             CallalorShsm = "原客户级别" + Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhjb), CallalorKhxx.CallalorKhjb) + "现在客户级别" + Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhjb), HeKhxx.CallalorKhjb)
                         };
                         ShjlXinZeng.insertValue(ShjlXinZeng);
                     }
                     HysjNew.CallalorBdkhid = HeKhxx.CallalorKhid;
-                    DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "修改了客户“" + HeKhxx.CallalorKhmc + "”的基本信息";
+                    DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "修改了客户“" + HeKhxx.CallalorKhmc + "”的基本信息";
 
                 }
             }
@@ -138,7 +139,7 @@ namespace AldaRa.webservice
                 int RecordCount = FennoNor.AldaRaData.CountCmd(CmdText);
                 if (RecordCount.Equals(0))
                 {
-                    HeKhxx.CallalorLrr = Gh.GhCallalorHdh.Glcy.Admin;
+                    HeKhxx.CallalorLrr = Gh.GhCallalorBeltedor.Glcy.Admin;
                     CmdText = @"insert into " + AllVar.SjkQz() + @"CallalorKhxx(
                     CallalorKhmc,CallalorYyzzh,CallalorLxr,CallalorSjh,CallalorSsdq
                     ,CallalorXxdz,CallalorDzyj,CallalorKhbj,CallalorLrr,CallalorKhjb
@@ -147,13 +148,13 @@ namespace AldaRa.webservice
                     )
                     values(
                     '" + SqlText(HeKhxx.CallalorKhmc) + "','" + SqlText(HeKhxx.CallalorYyzzh) + "','" + SqlText(HeKhxx.CallalorLxr) + "','" + SqlText(HeKhxx.CallalorSjh) + "','" + SqlText(HeKhxx.CallalorSsdq) + @"'
-                    ,'" + SqlText(HeKhxx.CallalorXxdz) + "','" + SqlText(HeKhxx.CallalorDzyj) + "','" + SqlText(HeKhxx.CallalorKhbj) + "','" + (Gh.GhCallalorHdh.Glcy.Admin) + "'," + HeKhxx.CallalorKhjb.ToString() + @"
+                    ,'" + SqlText(HeKhxx.CallalorXxdz) + "','" + SqlText(HeKhxx.CallalorDzyj) + "','" + SqlText(HeKhxx.CallalorKhbj) + "','" + (Gh.GhCallalorBeltedor.Glcy.Admin) + "'," + HeKhxx.CallalorKhjb.ToString() + @"
                     ," + ((int)BeltedorOaEnum.BeltedorKhlx.正式客户).ToString() + "," + HeKhxx.CallalorJgid.ToString() + ",1,'" + SqlText(HeKhxx.CallalorLxdh) + "','" + SqlText(HeKhxx.CallalorKhsx) + @"'
                     ,'" + SqlText(HeKhxx.CallalorGjr) + "',1," + AldaRaFun.AldaRaGetDateFunction(Gh.AldaRaDataType) + "," + HeKhxx.CallalorBmid.ToString() + @"
                     )";
                     RowsAffected = FennoNor.AldaRaData.ExecuteInsertGetId(CmdText);
                     HysjNew.CallalorBdkhid = RowsAffected;
-                    DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "增加了客户“" + HeKhxx.CallalorKhmc + "”的基本信息";
+                    DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "增加了客户“" + HeKhxx.CallalorKhmc + "”的基本信息";
                 }
             }
             if (RowsAffected > 0)
@@ -194,7 +195,7 @@ namespace AldaRa.webservice
                     }
                 }
 
-                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
                 ResultData = "客户信息" + (HeKhxx.CallalorKhid > 0 ? "修改" : "新增") + "成功！";
             }
             else
@@ -229,13 +230,13 @@ namespace AldaRa.webservice
                 switch (CallalorKhxx.CallalorKhlx)
                 {
                     case (int)BeltedorOaEnum.BeltedorKhlx.正式客户:
-                        ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxsc");
+                        ActFunIs = BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxsc");
                         break;
-                    case (int)BeltedorOaEnum.BeltedorKhlx.中间客户:
-                        ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "zgkhsc");
+                    case (int)BeltedorOaEnum.BeltedorKhlx.公海审核:
+                        ActFunIs = BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "zgkhsc");
                         break;
                     case (int)BeltedorOaEnum.BeltedorKhlx.公海客户:
-                        ActFunIs = HdhAdminMain.AdminIsDemoIsTrue(Gh, "ghkhsc");
+                        ActFunIs = BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ghkhsc");
                         break;
                     default:
                         ActFunIs = false;
@@ -261,8 +262,8 @@ namespace AldaRa.webservice
             else
             {
                 Msg = AldaRaJson.JsonSuccess((RowsAffected > 0 ? Msg + "：" + CallalorKhxx.CallalorKhmc : "") + "信息删除成功！");
-                CmdText = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + CallalorKhxx.CallalorKhmc + "”的数据";
-                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), CmdText, "", "0");
+                CmdText = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "删除了客户“" + CallalorKhxx.CallalorKhmc + "”的数据";
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), CmdText, "", "0");
                 BeltedorEnCallalorShjl ShjlXinZeng = new BeltedorEnCallalorShjl
                 {
                     CallalorShmk = 1,
@@ -277,7 +278,7 @@ namespace AldaRa.webservice
         public void HdhCustomerBhgzcl()
         {
             string strResult;
-            if (!HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxlr"))
+            if (!BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxlr"))
             {
                 strResult = AldaRaJson.JsonFail("没有权限，无法修改保护期参数配置！");
             }
@@ -335,8 +336,8 @@ namespace AldaRa.webservice
                 else
                 {
                     strResult = AldaRaJson.JsonSuccess("修改保护期规则成功");
-                    string Str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "修改了客户管理的保护期规则。";
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), Str, "", "0");
+                    string Str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "修改了客户管理的保护期规则。";
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), Str, "", "0");
                 }
             }
             AldaRaFun.AldaRaOver(strResult);
@@ -353,7 +354,7 @@ namespace AldaRa.webservice
             string RetStr;
             if (HeCallalorKhxx.CallalorKhid > 0)
             {
-                if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "qzkhqg") || HdhAdminMain.AdminIsDemoIsTrue(Gh, "ghkhqg"))
+                if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qzkhqg") || BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ghkhqg"))
                 {
                     if (HeCallalorKhxx.CallalorKhlx.Equals((int)BeltedorOaEnum.BeltedorKhlx.公海客户))
                     {
@@ -369,7 +370,7 @@ namespace AldaRa.webservice
                                 if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorGjr='" + SqlText(AdmId) + "',CallalorFpsj=" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",CallalorGjsj=" + HdhSqlAcsFun.HdhGetDateString(Gh) + " where CallalorKhid=" + HeCallalorKhxx.CallalorKhid.ToString() + " and CallalorKhlx=" + HeCallalorKhxx.CallalorKhlx.ToString()) > 0)
                                 {
                                     RetStr = Enum.GetName(typeof(BeltedorOaEnum.BeltedorKhlx), HeCallalorKhxx.CallalorKhlx) + "抢跟处理成功！";
-                                    DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "抢跟客户“" + HeCallalorKhxx.CallalorKhmc + "”";
+                                    DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "抢跟客户“" + HeCallalorKhxx.CallalorKhmc + "”";
                                     ZhihCheng = true;
                                 }
                                 else
@@ -401,7 +402,7 @@ namespace AldaRa.webservice
             if (ZhihCheng)
             {
                 RetStr = AldaRaJson.JsonSuccess(RetStr);
-                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
             }
             else
             {
@@ -414,7 +415,7 @@ namespace AldaRa.webservice
         public void HdhCustomerContact()
         {
             string RetStr;
-            HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj CallalorHysj = new BeltedorEnCallalorHysj();
             CallalorHysj.requestValue();
             CallalorHysj.setValue(CallalorHysj.CallalorSj, "CallalorSj", "", false);
             if (AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId) > 0)
@@ -447,11 +448,11 @@ namespace AldaRa.webservice
             string DepositLog;
             List<string> SqlStringList = new List<string>();
             BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
-            HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj CallalorHysj = new BeltedorEnCallalorHysj();
             CallalorHysj.requestValue();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
             bool ActFunIs = false;
-            if (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin) || HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr"))
+            if (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin) || BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr"))
             {
                 ActFunIs = true;
             }
@@ -478,8 +479,8 @@ namespace AldaRa.webservice
                 if (FennoNor.AldaRaData.ExecuteMoreCmd(SqlStringList) > 0)
                 {
                     RetStr = AldaRaJson.JsonSuccess("客户联系人保存成功！");
-                    DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人，联系人为" + CallalorHysj.CallalorXm;
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人，联系人为" + CallalorHysj.CallalorXm;
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人保存失败！"); }
 
@@ -494,12 +495,12 @@ namespace AldaRa.webservice
         {
             string RetStr;
             List<string> SqlStringList = new List<string>();
-            HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj CallalorHysj = new BeltedorEnCallalorHysj();
             CallalorHysj.requestValue();
             BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
             bool ActFunIs = false;
-            if (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorHdh.Glcy.Admin) || HdhAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr"))
+            if (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin) || BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr"))
             {
                 ActFunIs = true;
             }
@@ -513,8 +514,8 @@ namespace AldaRa.webservice
                 if (FennoNor.AldaRaData.ExecuteMoreCmd(SqlStringList) > 0)
                 {
                     RetStr = AldaRaJson.JsonSuccess("客户联系人选择成功！");
-                    string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人信息，联系人取自原会员表，姓名为：" + CallalorHysj.CallalorXm;
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    string DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "增加了客户“" + CallalorKhxx.CallalorKhmc + "”联系人信息，联系人取自原会员表，姓名为：" + CallalorHysj.CallalorXm;
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人选择失败！"); }
 
@@ -529,7 +530,7 @@ namespace AldaRa.webservice
         {
             string RetStr;
             List<string> SqlStringList = new List<string>();
-            HdhEnCallalorHysj CallalorHysj = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj CallalorHysj = new BeltedorEnCallalorHysj();
             CallalorHysj.requestValue();
             CallalorHysj.setValue(CallalorHysj.CallalorYh, "CallalorYh", "", false);
             BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
@@ -542,8 +543,8 @@ namespace AldaRa.webservice
                 SqlStringList.Add(CmdText);
                 if (FennoNor.AldaRaData.ExecuteMoreCmd(SqlStringList) > 0)
                 {
-                    string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "解绑了客户“" + CallalorKhxx.CallalorKhmc + "”的联系人，姓名为：" + CallalorHysj.CallalorXm;
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    string DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "解绑了客户“" + CallalorKhxx.CallalorKhmc + "”的联系人，姓名为：" + CallalorHysj.CallalorXm;
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
                     RetStr = AldaRaJson.JsonSuccess("客户联系人解绑成功！");
                 }
                 else { RetStr = AldaRaJson.JsonFail("客户联系人解绑失败！"); }
@@ -567,8 +568,8 @@ namespace AldaRa.webservice
 
                 if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorFpsj=null,CallalorGjr=0,CallalorKhlx=" + ((int)BeltedorOaEnum.BeltedorKhlx.公海客户).ToString() + " where CallalorKhid=" + CallalorKhxx.CallalorKhid.ToString()) > 0)
                 {
-                    string DepositLog = Gh.GhCallalorHdh.Glcy.Admin_Xm + "取消了客户“" + CallalorKhxx.CallalorKhmc + "”的跟进人：" + CallalorKhxx.CallalorGjrxm;
-                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorOaEnum.HdhKhgl.客户数据).ToString(), DepositLog, "", "0");
+                    string DepositLog = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "取消了客户“" + CallalorKhxx.CallalorKhmc + "”的跟进人：" + CallalorKhxx.CallalorGjrxm;
+                    BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户管理).ToString(), DepositLog, "", "0");
                     strResult = AldaRaJson.JsonSuccess("跟进人取消成功！");
                 }
                 else { strResult = AldaRaJson.JsonFail("跟进人取消失败！没找到对应的客户！"); }

@@ -2,10 +2,12 @@ using AldaRa.webservice.handler;
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhCrm;
 using TalraRa.BeltedorModel;
 using BrimeRix.HdhAdmin;
 using AldaRaSub;
+using PrivaNix = TalraRa.PrivaNix;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -16,6 +18,7 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
 using System.Web.Services.Protocols;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 namespace AldaRa.webservice
 {
@@ -48,7 +51,7 @@ namespace AldaRa.webservice
         {
             AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhqd set CallalorZqje=0 where CallalorZqje<0");
 
-            HdhEnGlobalRequset heGlobal = new HdhEnGlobalRequset();
+            BeltedorEnGlobalRequset heGlobal = new BeltedorEnGlobalRequset();
             heRequest.requestValue();
             int pageCount = 0;
             DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhFinance.BeltedorFinanceMainGetSqlPage(heRequest, Gh, out pageCount));
@@ -66,14 +69,14 @@ namespace AldaRa.webservice
             bool lanming = false;
             if (HeCwsz.CallalorCwid.Equals(0))
             {
-                if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "cwszlr,khhtsk,khqdsk", false))
+                if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cwszlr,khhtsk,khqdsk", false))
                 {
                     lanming = true;
                 }
             }
             else
             {
-                if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "cwszxg,cwshxg,cwszsh,cwqfsz,khqdsk", false))
+                if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cwszxg,cwshxg,cwszsh,cwqfsz,khqdsk", false))
                 {
                     lanming = true;
                 }
@@ -107,7 +110,7 @@ namespace AldaRa.webservice
             HeCwsz.requestValue();
             string results = "";
             List<string> cmds = new List<string>();
-            if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "cwszsc", false))
+            if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cwszsc", false))
             {
                 if (HeCwsz.CallalorCwid > 0)
                 {
@@ -149,7 +152,7 @@ namespace AldaRa.webservice
                         if (AldaRaData.ExecuteCmd(cmd) > 0)
                         {
                             //操作记录表插入数据
-                            string content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于“" + DateTime.Now.ToString() + "”删除了【" + HeCwsz.CallalorSzmc + "】财务收支信息";
+                            string content = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于“" + DateTime.Now.ToString() + "”删除了【" + HeCwsz.CallalorSzmc + "】财务收支信息";
                             BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Finance_delete).ToString(), content, "");
                             //财务关联审核记录删除
                             BeltedorEnCallalorShjl test = new BeltedorEnCallalorShjl();

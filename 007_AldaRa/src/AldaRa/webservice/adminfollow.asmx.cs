@@ -5,6 +5,7 @@ using System.Data;
 using System.Web;
 using System.Web.Services;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhCrm;
 using AldaRa.webservice.handler;
 using FennoNor;
@@ -17,12 +18,14 @@ using BrimeRix.HdhAdmin;
 using BrimeRix.Order;
 using BrimeRix.system;
 using AldaRaSub;
+using PrivaNix = TalraRa.PrivaNix;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json.Linq;
 using System.Web.Services.Protocols;
 using Aspose.Cells;
 using System.Linq;
 using TalraRa.BeltedorModel;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 namespace AldaRa.webservice
 {
@@ -54,7 +57,7 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true)]
         public void HdhFollowMain()
         {
-            HdhEnGlobalRequset heGlobal = new HdhEnGlobalRequset();
+            BeltedorEnGlobalRequset heGlobal = new BeltedorEnGlobalRequset();
             BeltedorEnCrmRequest heRequest = new BeltedorEnCrmRequest();
             heRequest.requestValue();
             PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
@@ -76,13 +79,13 @@ namespace AldaRa.webservice
                 string sql = @"select * from (
                 " + BeltedorEnCallalorKhxx.getSql(Gh, " where CallalorKhmc like '%" + SqlText(heKhxx.CallalorKhmc) + "%' ") + @" 
                 and CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
-                " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + @"
+                " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorBeltedor.Glcy.Admin + "'") + @"
                 )Khxx";
                 if (AldaRaData.CountCmd("select count(*) from (" + sql + ")abc").Equals(0))
                 {
                     sql = "select * from (" + BeltedorEnCallalorKhxx.getSql(Gh, @" 
                 where CallalorKhlx=" + ((int)AldaRaGlobal.BeltedorKhlx.Customer).ToString() + @" 
-                " + (HdhAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorHdh.Glcy.Admin + "'") + "") + ")Khxx";
+                " + (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl", false) ? " " : " and CallalorGjr='" + Gh.GhCallalorBeltedor.Glcy.Admin + "'") + "") + ")Khxx";
                 }
                 using (DataTable dtKhxx = AldaRaData.GetDataTable(sql))
                 {
@@ -164,8 +167,8 @@ namespace AldaRa.webservice
             if (heKhgd.CallalorGdid > 0)
             {
                 //修改跟踪信息
-                bool canEditAll = HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdxg", false);
-                bool isOwner = heKhxx.CallalorKhid > 0 && heKhxx.CallalorKhid.Equals(heKhgd.CallalorKhid) && Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr);
+                bool canEditAll = BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgdxg", false);
+                bool isOwner = heKhxx.CallalorKhid > 0 && heKhxx.CallalorKhid.Equals(heKhgd.CallalorKhid) && Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr);
                 if (canEditAll || isOwner)
                 {
                     string sql = "update " + AllVar.SjkQz() + "CallalorKhgd  set CallalorKhid='" + heKhgd.CallalorKhid.ToString() + "',CallalorKhlxr='" + SqlText(heKhgd.CallalorKhlxr) + "',CallalorGdfs='" + heKhgd.CallalorGdfs.ToString() + "',CallalorGdjd='" + heKhgd.CallalorGdjd.ToString() + "'" +
@@ -178,7 +181,7 @@ namespace AldaRa.webservice
                     if (res > 0)
                     {
                         results = "跟单数据修改成功！";
-                        content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "修改了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
+                        content = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "修改了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
                     }
                     else
                     {
@@ -193,8 +196,8 @@ namespace AldaRa.webservice
             else
             {
                 //增加跟踪信息
-                bool canAddAll = HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr", false);
-                bool isOwner = heKhxx.CallalorKhid > 0 && heKhxx.CallalorKhid.Equals(heKhgd.CallalorKhid) && Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr);
+                bool canAddAll = BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgdlr", false);
+                bool isOwner = heKhxx.CallalorKhid > 0 && heKhxx.CallalorKhid.Equals(heKhgd.CallalorKhid) && Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr);
                 if (canAddAll || isOwner)
                 {
                     if (heKhgd.CallalorKhid > 0)
@@ -217,7 +220,7 @@ namespace AldaRa.webservice
                             if (res > 0)
                             {
                                 results = "新增录入跟单数据成功！";
-                                content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "录入了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
+                                content = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "录入了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
                             }
                             else
                             {
@@ -257,14 +260,14 @@ namespace AldaRa.webservice
         {
             heKhgd.requestValue();
             string results = "";
-            if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "khgdsc", false))
+            if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khgdsc", false))
             {
                 if (heKhgd.CallalorGdid > 0)
                 {
                     string sql = "delete from " + AllVar.SjkQz() + "CallalorKhgd where CallalorGdid=" + heKhgd.CallalorGdid.ToString();
                     if (AldaRaData.ExecuteCmd(sql) > 0)
                     {
-                        string content = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
+                        string content = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的跟单信息";
                         //操作记录表插入数据
                         BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)AldaRaGlobal.HdhLogType.Custom_gd).ToString(), content, "");
                         results = AldaRaJson.JsonSuccess("删除成功！");

@@ -15,7 +15,9 @@ using TalraRa;
 using PrideRen;
 using BrimeRix;
 using AldaRaSub;
+using PrivaNix = TalraRa.PrivaNix;
 using AldaRa;
+using BeltedorModel = TalraRa.BeltedorModel;
 
 
 namespace AldaRa.webservice
@@ -51,8 +53,8 @@ namespace AldaRa.webservice
         [HttpMethod]//产品档案主页
         public void HdhGoodsMain()
         {
-            PrivaNix.HdhEnGlobalRequset GRquest = new PrivaNix.HdhEnGlobalRequset();
-            PrivaNix.HdhCrm.BeltedorEnCrmRequest hecrm = new PrivaNix.HdhCrm.BeltedorEnCrmRequest();
+            PrivaNix.BeltedorEnGlobalRequset GRquest = new PrivaNix.BeltedorEnGlobalRequset();
+            PrivaNix.BeltedorCrm.BeltedorEnCrmRequest hecrm = new PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
             hecrm.requestValue();
             PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
@@ -72,12 +74,12 @@ namespace AldaRa.webservice
             {
                 heCpdasj.CallalorCptp = AldaRaSub.AldaRaFile.AldaRaBase64ToImage(heCpdasj.CallalorCptp, TalraRa.BeltedorUpWj.UpWj_Djml + TalraRa.BeltedorUpWj.UpWj_Tpml, "", "jpg", "../").Replace(TalraRa.BeltedorUpWj.UpWj_Djml, "");
             }
-            heCpdasj.CallalorLrrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
+            heCpdasj.CallalorLrrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
             int i = 0;
             string result = "", wttx = "";
             if (heCpdasj.CallalorCpid > 0)
             {
-                if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdaxg", false))
+                if (BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdaxg", false))
                 {
                     string sqlupdate = "update " + AllVar.SjkQz() + "CallalorCpdasj  set CallalorFlid='" + heCpdasj.CallalorFlid.ToString() + "',CallalorCpmc='" + SqlText(heCpdasj.CallalorCpmc) + "'"
                         + ",CallalorCpxh='" + SqlText(heCpdasj.CallalorCpxh) + "',CallalorCpgg='" + SqlText(heCpdasj.CallalorCpgg) + "',CallalorCpdw='" + SqlText(heCpdasj.CallalorCpdw) + "'"
@@ -91,7 +93,7 @@ namespace AldaRa.webservice
                     if (i > 0)
                     {
                         result = "产品档案数据修改成功！";
-                        wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "修改了“" + heCpdasj.CallalorCpmc + "”的产品信息";
+                        wttx = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "修改了“" + heCpdasj.CallalorCpmc + "”的产品信息";
                     }
                     else
                     {
@@ -105,7 +107,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr", false))
+                if (BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr", false))
                 {
                     string sqlYz = "select count(1) from " + AllVar.SjkQz() + "CallalorCpdasj where CallalorFlid=" + heCpdasj.CallalorFlid.ToString() + " and CallalorCpxh='" + SqlText(heCpdasj.CallalorCpxh) + "' and CallalorCpmc='" + SqlText(heCpdasj.CallalorCpmc) + "'";
                     if (AldaRaData.CountCmd(sqlYz).Equals(0))
@@ -122,7 +124,7 @@ namespace AldaRa.webservice
                         if (i > 0)
                         {
                             result = "新增录入产品档案数据成功！";
-                            wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "录入了“" + heCpdasj.CallalorCpmc + "”的产品信息";
+                            wttx = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "录入了“" + heCpdasj.CallalorCpmc + "”的产品信息";
                         }
                         else
                         {
@@ -165,7 +167,7 @@ namespace AldaRa.webservice
             heCpdasj.setValue(Gh, heCpdasj.CallalorCpid);
             string resultjson;
 
-            if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
+            if (BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
             {
                 if (heCpdasj.CallalorCpid > 0)
                 {
@@ -174,9 +176,9 @@ namespace AldaRa.webservice
                     {
                         if (heCpdasj.CallalorCptp.Length > 0)
                         {
-                            AldaRaFile.AldaRaDeleteFile(Gh.GhCallalorHdh.CallalorSsMl + heCpdasj.CallalorCptp, "../");
+                            AldaRaFile.AldaRaDeleteFile(Gh.GhCallalorBeltedor.CallalorSsMl + heCpdasj.CallalorCptp, "../");
                         }
-                        string wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”产品信息";
+                        string wttx = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”产品信息";
                         BeltedorDataProcess.BeltedorWriteLog(Gh, "10", wttx, "", "0");
                         resultjson = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
@@ -206,7 +208,7 @@ namespace AldaRa.webservice
             heCpdasj.setValue(Gh, heCpdasj.CallalorCpid);
             string resultjson;
             string sczml = AldaRaFun.AldaRaAppVarGet("UpWj_Sczml");
-            if (BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
+            if (BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdasc", false))
             {
                 if (heCpdasj.CallalorCpid > 0)
                 {
@@ -217,7 +219,7 @@ namespace AldaRa.webservice
                     string sqlupdate = "update " + AllVar.SjkQz() + "CallalorCpdasj set CallalorCptp='' where CallalorCpid=" + heCpdasj.CallalorCpid.ToString() + "";
                     if (AldaRaData.ExecuteCmd(sqlupdate) > 0)
                     {
-                        string wttx = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”的图片";
+                        string wttx = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了“" + heCpdasj.CallalorCpmc + "(" + heCpdasj.CallalorCpxh + ")”的图片";
                         BeltedorDataProcess.BeltedorWriteLog(Gh, "10", wttx, "", "0");
                         resultjson = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
@@ -253,7 +255,7 @@ namespace AldaRa.webservice
                 string sql = "select * from (" + sql1 + ")Cpda where CallalorCpmc like '%" + keyword + "%' or CallalorCpxh like '%" + keyword + "%' or CallalorCpgg like '%" + keyword + "%' ";
                 if (AldaRaData.CountCmd("select count(*) from (" + sql + ")abc").Equals(0))
                 {
-                    sql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.HdhInt, 1) + " * from (" + sql1 + ")Cpda " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.HdhInt, 1) + "";
+                    sql = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Top, 1) + " * from (" + sql1 + ")Cpda " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Limit, 1) + "";
                 }
 
                 using (DataTable dttables = AldaRaData.GetDataTable(sql))

@@ -13,6 +13,7 @@ using TalraRa.BeltedorModel;
 using FennoNor;
 using BrimeRix.BeltedorAdmin;
 using AldaRaSub;
+using BeltedorEnum = TalraRa.BeltedorEnum;
 
 namespace AldaRa.webservice
 {

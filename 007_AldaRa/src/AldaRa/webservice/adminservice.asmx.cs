@@ -10,6 +10,7 @@ using AldaRaSub;
 using TalraRa;
 using TalraRa.BeltedorEnum;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix.HdhCrm;
@@ -54,7 +55,7 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true), HttpMethod]
         public void HdhServiceMain()
         {
-            TalraRa.PrivaNix.HdhEnGlobalRequset geRequest = new TalraRa.PrivaNix.HdhEnGlobalRequset();
+            TalraRa.PrivaNix.BeltedorEnGlobalRequset geRequest = new TalraRa.PrivaNix.BeltedorEnGlobalRequset();
             TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heRequestEx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
             heRequestEx.requestValue();
             TalraRa.PrivaNix.GetBeltedor Gh = new TalraRa.PrivaNix.GetBeltedor();
@@ -82,7 +83,7 @@ namespace AldaRa.webservice
                 heRequest.ParaKhid = heKhsh.CallalorKhid;
             }
             heKhxx.setValue(Gh, heRequest.ParaKhid);
-            heKhsh.CallalorLrry = Gh.GhCallalorHdh.Glcy.Admin;
+            heKhsh.CallalorLrry = Gh.GhCallalorBeltedor.Glcy.Admin;
             if (heKhsh.CallalorClsj.Trim().Length < 4)
             {
                 heKhsh.CallalorClsj = "null";
@@ -93,7 +94,7 @@ namespace AldaRa.webservice
             }
             if (heKhsh.CallalorShid > 0)
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh hetemp = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
                     hetemp.setValue(Gh, heKhsh.CallalorShid);
@@ -117,7 +118,7 @@ namespace AldaRa.webservice
                     if (res > 0)
                     {
                         alerttype = "售后信息修改或处理成功！";
-                        str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "操作了客户“" + heKhxx.CallalorKhmc + "”的于" + heKhsh.CallalorFgsj + "反映的关于【" + heKhsh.CallalorFgwt + "】售后信息";
+                        str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "操作了客户“" + heKhxx.CallalorKhmc + "”的于" + heKhsh.CallalorFgsj + "反映的关于【" + heKhsh.CallalorFgwt + "】售后信息";
                         BeltedorEnCallalorShjl heShjl = new BeltedorEnCallalorShjl();
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;
@@ -125,8 +126,8 @@ namespace AldaRa.webservice
                         heShjl.CallalorSqzt = Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorClzt), hetemp.CallalorClzt);
                         heShjl.CallalorShzt = Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorOaEnum.BeltedorClzt), heKhsh.CallalorClzt);
                         heShjl.CallalorShr = heKhsh.CallalorClry;
-                        heShjl.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                        heShjl.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
+                        heShjl.CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                        heShjl.CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh;
                         heShjl.CallalorShsm = "原金额" + hetemp.CallalorShbj.ToString() + "现在金额" + heKhsh.CallalorShbj.ToString();
                         heShjl.insertValue(heShjl);
                     }
@@ -142,7 +143,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxlr", false) || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "shxxlr", false) || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     sql = @"select count(1) from " + AllVar.SjkQz() + @"CallalorKhsh where CallalorKhid=" + heKhsh.CallalorKhid.ToString() + " and CallalorFgwt='" + SqlText(heKhsh.CallalorFgwt) + "' and CallalorFgsj='" + SqlText(heKhsh.CallalorFgsj) + "'";
                     if (AldaRaData.CountCmd(sql).Equals(0))
@@ -154,7 +155,7 @@ namespace AldaRa.webservice
                         if (res > 0)
                         {
                             alerttype = "新增录入售后信息成功！";
-                            str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + heKhsh.CallalorFgsj + "录入了客户“" + heKhxx.CallalorKhmc + "”关于【" + heKhsh.CallalorFgwt + "】售后信息";
+                            str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + heKhsh.CallalorFgsj + "录入了客户“" + heKhxx.CallalorKhmc + "”关于【" + heKhsh.CallalorFgwt + "】售后信息";
                         }
                         else
                         {
@@ -173,7 +174,7 @@ namespace AldaRa.webservice
             }
             if (res > 0)
             {
-                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.xsb).ToString(), str, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户售后).ToString(), str, "", "0");
                 json = AldaRaJson.JsonSuccess(alerttype, null);
             }
             else
@@ -190,7 +191,7 @@ namespace AldaRa.webservice
         {
             heKhsh.requestValue();
             string json;
-            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "shxxsc", false))
+            if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "shxxsc", false))
             {
                 if (heKhsh.CallalorShid > 0)
                 {
@@ -198,8 +199,8 @@ namespace AldaRa.webservice
                     string str = "";
                     if (AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorKhsh where CallalorShid=" + heKhsh.CallalorShid.ToString()) > 0)
                     {
-                        str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhsh.CallalorFgwt + "】的售后信息";
-                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.shxx).ToString(), str, "", "0");
+                        str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhsh.CallalorFgwt + "】的售后信息";
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户售后).ToString(), str, "", "0");
                         BeltedorEnCallalorShjl heShjl = new BeltedorEnCallalorShjl();
                         heShjl.CallalorShmk = 3;
                         heShjl.CallalorSsid = heKhsh.CallalorShid;

@@ -9,6 +9,7 @@ using System.Web.Services.Protocols;
 using AldaRaSub;
 using TalraRa;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.BeltedorEnum;
 using TalraRa.BeltedorModel;
 using FennoNor;
@@ -51,7 +52,7 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true)]
         public void HdhSignbillMain()
         {
-            TalraRa.PrivaNix.HdhEnGlobalRequset geRequest = new TalraRa.PrivaNix.HdhEnGlobalRequset();
+            TalraRa.PrivaNix.BeltedorEnGlobalRequset geRequest = new TalraRa.PrivaNix.BeltedorEnGlobalRequset();
             heRequest.requestValue();
             int total;
             DataTable dt = AldaRaData.GetDataTable(HdhSignbill.BeltedorSignbillMainGetSqlPage(heRequest, Gh, out total));
@@ -68,14 +69,14 @@ namespace AldaRa.webservice
             bool flag = false;
             if (heQdmx.CallalorMxid.Equals(0))
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxlr", false))
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qdmxlr", false))
                 {
                     flag = true;
                 }
             }
             else
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxxg", false))
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qdmxxg", false))
                 {
                     flag = true;
                 }
@@ -110,7 +111,7 @@ namespace AldaRa.webservice
             heQdmx.requestValue();
             string json, str, sql;
             List<string> list = new List<string>();
-            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdmxsc", false))
+            if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qdmxsc", false))
             {
                 if (heQdmx.CallalorMxid > 0)
                 {
@@ -123,10 +124,10 @@ namespace AldaRa.webservice
                     list.Add(sql);
                     if (AldaRaData.ExecuteMoreCmd(list) > 0)
                     {
-                        str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”中“" + heQdmx.CallalorQdxm + "”签单中的【" + heQdmx.CallalorMxmc + "】信息";
-                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.khqd).ToString(), str, "", "0");
-                        str = Gh.GhCallalorHdh.Glcy.Admin_Xm + "在" + DateTime.Now.ToString() + "删除了“" + heQdmx.CallalorQdxm + "”中的" + heQdmx.CallalorMxmc + "数据，对应产品档案增加库存" + heQdmx.CallalorGmsl.ToString();
-                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)HdhSysLog.cpdasj).ToString(), str, "", "0");
+                        str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "删除了客户“" + heKhxx.CallalorKhmc + "”中“" + heQdmx.CallalorQdxm + "”签单中的【" + heQdmx.CallalorMxmc + "】信息";
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.签单明细).ToString(), str, "", "0");
+                        str = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "在" + DateTime.Now.ToString() + "删除了“" + heQdmx.CallalorQdxm + "”中的" + heQdmx.CallalorMxmc + "数据，对应产品档案增加库存" + heQdmx.CallalorGmsl.ToString();
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.产品档案).ToString(), str, "", "0");
                         json = AldaRaJson.JsonSuccess("删除成功！", null);
                     }
                     else

@@ -1,6 +1,7 @@
 using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
+using TalraRa.PrivaNix.BeltedorCrm;
 using TalraRa.PrivaNix.HdhCrm;
 using TalraRa.BeltedorEnum;
 using static TalraRa.BeltedorEnum.BeltedorOaEnum;
@@ -25,7 +26,7 @@ namespace AldaRa.webservice
     [System.Web.Services.Protocols.SoapDocumentService(RoutingStyle = System.Web.Services.Protocols.SoapServiceRoutingStyle.RequestElement)]
     public class adminsignorder : System.Web.Services.WebService
     {
-        GetHdh Gh = new GetHdh();        
+        GetBeltedor Gh = new GetBeltedor();        
         BeltedorEnCallalorKhxx heKhxx = new BeltedorEnCallalorKhxx();
         BeltedorEnCallalorKhqd heKhqd = new BeltedorEnCallalorKhqd();
         BeltedorEnCrmRequest heRequest = new BeltedorEnCrmRequest();
@@ -54,9 +55,9 @@ namespace AldaRa.webservice
         [WebMethod(EnableSession = true)]
         public void HdhSignorderMain()
         {
-            HdhEnGlobalRequset eGlobalRequset = new HdhEnGlobalRequset();
+            BeltedorEnGlobalRequset eGlobalRequset = new BeltedorEnGlobalRequset();
             heRequest.requestValue();
-            GetHdh Gh = new GetHdh();
+            GetBeltedor Gh = new GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int allCount = 0;
             DataTable dtResult = AldaRaData.GetDataTable(HdhSignorder.BeltedorSignorderMainGetSqlPage(heRequest, Gh, out allCount));
@@ -78,18 +79,18 @@ namespace AldaRa.webservice
             string log = "";
             if (heKhqd.CallalorKhid > 0) { heRequest.ParaKhid = heKhqd.CallalorKhid; }
             heKhxx.setValue(Gh, heRequest.ParaKhid);
-            heKhqd.CallalorLrry = Gh.GhCallalorHdh.Glcy.Admin;
+            heKhqd.CallalorLrry = Gh.GhCallalorBeltedor.Glcy.Admin;
             if (heKhqd.CallalorGjyw.Length < 3) { heKhqd.CallalorGjyw = heKhxx.CallalorGjr; }
             heKhqd.CallalorShsj = DateTime.Now.ToString();
-            heKhqd.CallalorShry = Gh.GhCallalorHdh.Glcy.Admin;
+            heKhqd.CallalorShry = Gh.GhCallalorBeltedor.Glcy.Admin;
             //录入信息
-            if (heKhqd.CallalorLrsj.Trim().Length < 4) { heKhqd.CallalorLrsj = DateTime.Now.ToString(); heKhqd.CallalorLrry = Gh.GhCallalorHdh.Glcy.Admin; }
+            if (heKhqd.CallalorLrsj.Trim().Length < 4) { heKhqd.CallalorLrsj = DateTime.Now.ToString(); heKhqd.CallalorLrry = Gh.GhCallalorBeltedor.Glcy.Admin; }
             if (heKhqd.CallalorQdid > 0)
             {
-                bool xgGjr = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdxg");
-                bool shGjr = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh");
-                bool qdjebg = TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "qdjebg");
-                if (xgGjr || shGjr || qdjebg || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                bool xgGjr = TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdxg");
+                bool shGjr = TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh");
+                bool qdjebg = TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qdjebg");
+                if (xgGjr || shGjr || qdjebg || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr))
                 {
                     BeltedorEnCallalorKhqd HdhEnCallalorKhqd_old = new BeltedorEnCallalorKhqd();
                     HdhEnCallalorKhqd_old.setValue(Gh, heKhqd.CallalorQdid);
@@ -97,7 +98,7 @@ namespace AldaRa.webservice
                     strResult = @"update "+AllVar.SjkQz()+@"CallalorKhqd  set 
                     CallalorShry = ''
                     ,CallalorShsj = null
-                    "+ ((xgGjr || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr)) ? @"
+                    "+ ((xgGjr || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr)) ? @"
                     ,CallalorKhid = '" + heKhqd.CallalorKhid.ToString() + @"'
                     ,CallalorKhlxr = '" + SqlText(heKhqd.CallalorKhlxr) + @"'
                     ,CallalorQdxm = '" + SqlText(heKhqd.CallalorQdxm) + @"'
@@ -114,7 +115,7 @@ namespace AldaRa.webservice
                     ,CallalorZqje = "+heKhqd.CallalorZqje.ToString()+@"
                     " : "" )+@"
 
-                    ,CallalorShzt = '"+((int)EnumShzt.yishenhe).ToString()+@"'
+                    ,CallalorShzt = '"+((int)BeltedorQdzt.在跟).ToString()+@"'
 
                     where CallalorQdid=" + heKhqd.CallalorQdid.ToString();
                     allSqlCommand.Add(strResult);
@@ -122,17 +123,17 @@ namespace AldaRa.webservice
                     if (reint > 0)
                     {
                         infor = "客户签单修改或处理成功！";
-                        log = string.Format("{0}操作了客户“{1}”的于{3}反映的关于【{2}】客户签单", Gh.GhCallalorHdh.Glcy.Admin_Xm, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm, DateTime.Now.ToString());
+                        log = string.Format("{0}操作了客户“{1}”的于{3}反映的关于【{2}】客户签单", Gh.GhCallalorBeltedor.Glcy.Admin_Xm, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm, DateTime.Now.ToString());
 
                         BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                         HdhEnCallalorShjl_add.CallalorShmk = 4;
                         HdhEnCallalorShjl_add.CallalorSsid = heKhqd.CallalorQdid;
                         HdhEnCallalorShjl_add.CallalorShsj = heKhqd.CallalorShsj;
-                        HdhEnCallalorShjl_add.CallalorSqzt = AldaRaFun.AldaRaObjectToString(Enum.GetName(typeof(HdhQdzt), HdhEnCallalorKhqd_old.CallalorShzt));
-                        HdhEnCallalorShjl_add.CallalorShzt = AldaRaFun.AldaRaObjectToString(Enum.GetName(typeof(HdhQdzt), heKhqd.CallalorShzt));
-                        HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                        HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                        HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
+                        HdhEnCallalorShjl_add.CallalorSqzt = AldaRaFun.AldaRaObjectToString(Enum.GetName(typeof(BeltedorQdzt), HdhEnCallalorKhqd_old.CallalorShzt));
+                        HdhEnCallalorShjl_add.CallalorShzt = AldaRaFun.AldaRaObjectToString(Enum.GetName(typeof(BeltedorQdzt), heKhqd.CallalorShzt));
+                        HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                        HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                        HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh;
                         HdhEnCallalorShjl_add.CallalorShsm = "原金额" + HdhEnCallalorKhqd_old.CallalorQdje.ToString() + "现在金额" + heKhqd.CallalorQdje.ToString();
                         HdhEnCallalorShjl_add.insertValue(HdhEnCallalorShjl_add);
                     }
@@ -148,7 +149,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdlr") || Gh.GhCallalorHdh.Glcy.Admin.Equals(heKhxx.CallalorGjr)) //检查是否有录入的权限
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdlr") || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr)) //检查是否有录入的权限
                 {
                     strResult = "select count(1) from "+AllVar.SjkQz()+"CallalorKhqd where CallalorKhid=" + heKhqd.CallalorKhid.ToString() + " and CallalorQdlsh='" + SqlText(heKhqd.CallalorQdlsh) + "'";
                     if(AldaRaData.CountCmd(strResult).Equals(0))
@@ -182,17 +183,17 @@ namespace AldaRa.webservice
                         if (reint > 0)
                         {
                             infor = "新增录入客户签单成功！";
-                            log = string.Format("{0}于{1}录入了客户“{2}”关于【{3}】客户签单", Gh.GhCallalorHdh.Glcy.Admin_Xm, heKhqd.CallalorLrsj, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm);
+                            log = string.Format("{0}于{1}录入了客户“{2}”关于【{3}】客户签单", Gh.GhCallalorBeltedor.Glcy.Admin_Xm, heKhqd.CallalorLrsj, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm);
 
                             BeltedorEnCallalorShjl HdhEnCallalorShjl_add = new BeltedorEnCallalorShjl();
                             HdhEnCallalorShjl_add.CallalorShmk = 4;
                             HdhEnCallalorShjl_add.CallalorSsid = heKhqd.CallalorQdid;
                             HdhEnCallalorShjl_add.CallalorShsj = heKhqd.CallalorShsj;
-                            HdhEnCallalorShjl_add.CallalorSqzt = Enum.GetName(typeof(HdhQdzt), heKhqd.CallalorShzt);
-                            HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(HdhQdzt), heKhqd.CallalorShzt);
+                            HdhEnCallalorShjl_add.CallalorSqzt = Enum.GetName(typeof(BeltedorQdzt), heKhqd.CallalorShzt);
+                            HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(BeltedorQdzt), heKhqd.CallalorShzt);
                             HdhEnCallalorShjl_add.CallalorShr = heKhqd.CallalorShry;
-                            HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                            HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
+                            HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                            HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh;
                             HdhEnCallalorShjl_add.CallalorShsm = "本次签单金额" + heKhqd.CallalorQdje.ToString();
                             HdhEnCallalorShjl_add.insertValue(HdhEnCallalorShjl_add);
                         }
@@ -213,7 +214,7 @@ namespace AldaRa.webservice
             }
             if (reint > 0)
             {
-                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)EnumRzlx.kehudetailprogresssave).ToString(), log, "", "0");
+                BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户签单).ToString(), log, "", "0");
                 strResult = AldaRaJson.JsonSuccess(infor);
             }
             else
@@ -244,7 +245,7 @@ namespace AldaRa.webservice
             }
             else
             {
-                if (heKhqd_para.CallalorFhzt.Equals((int)HdhFhzt.yichuli))
+                if (heKhqd_para.CallalorFhzt.Equals((int)BeltedorFhzt.已发货))
                 {
                     if (!AldaRaFun.AldaRaIsDate(heKhqd_para.CallalorFhsj)) { strResult = "发货日期不准确！"; }
                 }
@@ -277,11 +278,11 @@ namespace AldaRa.webservice
                 HdhEnCallalorShjl_add.CallalorShmk = 4;
                 HdhEnCallalorShjl_add.CallalorSsid = heKhqd_para.CallalorQdid;
                 HdhEnCallalorShjl_add.CallalorShsj = DateTime.Now.ToString();
-                HdhEnCallalorShjl_add.CallalorSqzt = Enum.GetName(typeof(HdhFhzt), eKhqd_old.CallalorFhzt);
-                HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(HdhFhzt), heKhqd_para.CallalorFhzt);
-                HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorHdh.Glcy.Admin;
-                HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
+                HdhEnCallalorShjl_add.CallalorSqzt = Enum.GetName(typeof(BeltedorFhzt), eKhqd_old.CallalorFhzt);
+                HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(BeltedorFhzt), heKhqd_para.CallalorFhzt);
+                HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorBeltedor.Glcy.Admin;
+                HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh;
                 HdhEnCallalorShjl_add.CallalorShsm = heKhqd_para.CallalorFhsj.Equals("null") ? "取消发货状态" : "发货时间：" + heKhqd_para.CallalorFhsj;
                 HdhEnCallalorShjl_add.insertValue(HdhEnCallalorShjl_add);
             }
@@ -313,7 +314,7 @@ namespace AldaRa.webservice
             {
                 eKhqd_old.setValue(Gh, heKhqd_para.CallalorQdid);
                 heKhqd_para.CallalorShsj = DateTime.Now.ToString();
-                heKhqd_para.CallalorShry = Gh.GhCallalorHdh.Glcy.Admin_Xm;
+                heKhqd_para.CallalorShry = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
                 reint = AldaRaData.ExecuteCmd(@"update "+AllVar.SjkQz()+@"CallalorKhqd set 
                          CallalorShry='" + SqlText(heKhqd_para.CallalorShry) + @"', 
                          CallalorShsj='" + heKhqd_para.CallalorShsj + @"', 
@@ -327,12 +328,12 @@ namespace AldaRa.webservice
                     HdhEnCallalorShjl_add.CallalorShmk = 4;
                     HdhEnCallalorShjl_add.CallalorSsid = heKhqd_para.CallalorQdid;
                     HdhEnCallalorShjl_add.CallalorShsj = heKhqd_para.CallalorShsj;
-                    HdhEnCallalorShjl_add.CallalorSqzt= Enum.GetName(typeof(HdhQdzt), eKhqd_old.CallalorShzt);
-                    HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(HdhQdzt), heKhqd_para.CallalorShzt);
-                    HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                    HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorHdh.Glcy.Admin_Xm;
-                    HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorHdh.Glcy.Lxdh;
-                    HdhEnCallalorShjl_add.CallalorShsm ="本次审核操作成功，当前状态：" + Enum.GetName(typeof(HdhQdzt), heKhqd_para.CallalorShzt);
+                    HdhEnCallalorShjl_add.CallalorSqzt= Enum.GetName(typeof(BeltedorQdzt), eKhqd_old.CallalorShzt);
+                    HdhEnCallalorShjl_add.CallalorShzt = Enum.GetName(typeof(BeltedorQdzt), heKhqd_para.CallalorShzt);
+                    HdhEnCallalorShjl_add.CallalorShr = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                    HdhEnCallalorShjl_add.CallalorShrxm = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
+                    HdhEnCallalorShjl_add.CallalorShrdh = Gh.GhCallalorBeltedor.Glcy.Lxdh;
+                    HdhEnCallalorShjl_add.CallalorShsm ="本次审核操作成功，当前状态：" + Enum.GetName(typeof(BeltedorQdzt), heKhqd_para.CallalorShzt);
                     HdhEnCallalorShjl_add.insertValue(HdhEnCallalorShjl_add);
                     strResult = "审核成功！";
                 }
@@ -364,7 +365,7 @@ namespace AldaRa.webservice
         {
             string strResult = "";
             heKhqd.requestValue();//请求参数赋值
-            if (TalraRa.BeltedorModel.HdhAdminMain.AdminIsDemoIsTrue(Gh, "khqdsc"))
+            if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdsc"))
             {
                 if (heKhqd.CallalorQdid > 0)
                 {
@@ -372,7 +373,7 @@ namespace AldaRa.webservice
                     heKhqd.setValue(Gh, heKhqd.CallalorQdid);
                     strResult = "delete from "+AllVar.SjkQz()+"CallalorKhqd where CallalorQdid=" + heKhqd.CallalorQdid.ToString();
                     allSqlCommand.Add(strResult);
-                    strResult = "delete from "+AllVar.SjkQz()+"CallalorShjl where CallalorShmk=" + ((int)EnumShmk.qiandan).ToString() + " and CallalorSsid=" + heKhqd.CallalorQdid.ToString();
+                    strResult = "delete from "+AllVar.SjkQz()+"CallalorShjl where CallalorShmk=" + ((int)beltedorShmk.客户签单).ToString() + " and CallalorSsid=" + heKhqd.CallalorQdid.ToString();
                     allSqlCommand.Add(strResult);
 
                     strResult = "update "+AllVar.SjkQz()+"CallalorKhxx set CallalorQdzs=CallalorQdzs-1 where CallalorKhid=" + heKhqd.CallalorKhid.ToString();
@@ -394,8 +395,8 @@ namespace AldaRa.webservice
                                 AldaRaData.ExecuteCmd(strResult);
                             }
                         }
-                        strResult = Gh.GhCallalorHdh.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhqd.CallalorHtbh + "】的签单信息";
-                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)EnumRzlx.khqdetailprogressdelete).ToString(), strResult, "", "0");
+                        strResult = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于" + DateTime.Now.ToString() + "删除了客户“" + heKhxx.CallalorKhmc + "”的关于【" + heKhqd.CallalorHtbh + "】的签单信息";
+                        BeltedorDataProcess.BeltedorWriteLog(Gh, ((int)BeltedorMainEnum.BeltedorLogType.客户签单).ToString(), strResult, "", "0");
                         BeltedorEnCallalorShjl HdhEnCallalorShjl_del = new BeltedorEnCallalorShjl();
                         HdhEnCallalorShjl_del.CallalorShmk = 4;
                         HdhEnCallalorShjl_del.CallalorSsid = heKhqd.CallalorQdid;
@@ -438,7 +439,7 @@ namespace AldaRa.webservice
                 int allCount = AldaRaData.CountCmd("select count(*) from (" + strNewSql + ")hdh");
                 if (allCount.Equals(0))
                 {
-                    strNewSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.customvalue, 1) + " * from (" + strSql + ")Khqd " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.customvalue, 1);
+                    strNewSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " * from (" + strSql + ")Khqd " + HdhSqlAcsFun.HdhGetPageTopRecord(50, 1, BeltedorMainEnum.BeltedorDataType.Limit, 1);
                 }
 
                 using (DataTable dtResult = AldaRaData.GetDataTable(strNewSql))

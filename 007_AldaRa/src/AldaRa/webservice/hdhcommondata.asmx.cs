@@ -38,7 +38,7 @@ namespace AldaRa.webservice
         /// Per-request login state; the constructor fills it and SaveTypeValue, SaveLrthsz,
         /// DeleLrthsz and ReplaceNtxtLrth read it.
         /// </summary>
-        private GetHdh Gh = new GetHdh();
+        private GetBeltedor Gh = new GetBeltedor();
 
         /// <summary>
         /// The login check runs in the constructor, so every web method below is gated before its
@@ -114,7 +114,7 @@ namespace AldaRa.webservice
             bool canSave = true;
             // "wzcssz" is the permission key passed for parameter settings; without it nothing is
             // read or written.
-            if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "wzcssz", false))//参数设置
+            if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "wzcssz", false))//参数设置
             {
                 // Loads the stored row for this label, so HdhEn.CallalorFlz holds the old value list
                 // to compare against the new one.
@@ -183,11 +183,11 @@ namespace AldaRa.webservice
             string strReturn;
             // "yhqlgl" is the permission key that guards both saving and deleting replacement
             // rules.
-            if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
+            if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
             {
                 // A return of 0 from setInsertUpdate means nothing was written; for an insert the
                 // message points to a duplicate value.
-                if (HdhEn.setInsertUpdate(Gh, HdhEn, 0).Equals(0))
+                if (HdhEn.setInsertUpdate(HdhEn, 0).Equals(0))
                 {
                     if (HdhEn.CallalorId.Equals(0))
                     {
@@ -226,7 +226,7 @@ namespace AldaRa.webservice
             HdhEnCallalorLrthsz HdhEn = new HdhEnCallalorLrthsz();
             HdhEn.requestValue();
             string strReturn;
-            if (HdhAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
+            if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
             {
                 // CallalorId is an entity field formatted with ToString, so no quoting is added
                 // around it in this statement.

@@ -17,7 +17,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public string BeltedorBigScreenLuckyDraw(string CallalorDalvobex)
         {
             string funout = "";
-            string href = BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.BeltedorVarZblm + "=" + CallalorDalvobex;
+            string href = BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=" + CallalorDalvobex;
 
             //类型
             String BeltedorLx = AldaRaFun.AldaRaRequest("BeltedorLx");
@@ -41,7 +41,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 int BeltedorLx_Num = AldaRaFun.AldaRaGetNum(BeltedorLx);
 
                 // Only sign-in draws have a page. Any other positive type returns an empty string.
-                if(BeltedorLx_Num== (int)BeltedorEnumMenu.BeltedorDrawType.签到抽奖)
+                if(BeltedorLx_Num== (int)BeltedorEnumMenu.BeltedorDrawType.微信扫码抽奖)
                 {
                     BeltedorActiveSignDraw mActiveSignDraw = new BeltedorActiveSignDraw();
                     href = href + "&BeltedorLx=" + BeltedorLx;

@@ -1442,7 +1442,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string BeltedorTpwj = BeltedorFun.AldaRaAppVarGet("UpWj_Tpwj");
             string spFilePath = BeltedorFun.AldaRaAppVarGet("UpWj_Sczml") + BeltedorFun.AldaRaAppVarGet("UpWj_Tpml");//我们在上传图片时，文件夹的路径;
             float maxFileSize = BeltedorUpWj.UpWj_Tpdx;
-            Returnvalue = BeltedorUpFile.upfileadd(ConumName, spFilePath, BeltedorTpwj, maxFileSize);
+            Returnvalue = HdhUpFile.upfileadd(ConumName, spFilePath, BeltedorTpwj, maxFileSize);
             return Returnvalue;
         }
 

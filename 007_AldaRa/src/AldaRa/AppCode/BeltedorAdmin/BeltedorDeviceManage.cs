@@ -236,7 +236,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "</td></tr>\n";
                     // The hidden fields route the post back to this page as an aok save for the
                     // same Id.
-                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorDalvobex);
+                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
                     BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorId", Id);
                     BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorType", "aok");
                     BeltedorReturn = BeltedorReturn + "</table></form>\n";

@@ -11,6 +11,7 @@ using AldaRa.AppCode.ParseLabel;
 using TalraRa.PrivaNix;
 using AldaRaSub;
 using AldaRaSub.SubCommon;
+using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 namespace AldaRa.AppCode.BeltedorAdmin
 {
@@ -151,7 +152,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "</td></tr>\n";
 					// Hidden fields send the same module key, the record id and the "aok" action
 					// back, so submitting this form goes to the save branch.
-					CallalorRe += HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm,CallalorDalvobex);
+					CallalorRe += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm,CallalorDalvobex);
 					CallalorRe += HdhStruct.BtnSubHide("CallalorId",EmailMbset._CallalorId);
 					CallalorRe += HdhStruct.BtnSubHide("CallalorType","aok");
 					CallalorRe += "<tr><td></td><td>\n";

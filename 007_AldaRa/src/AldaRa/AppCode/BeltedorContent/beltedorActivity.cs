@@ -22,7 +22,7 @@ namespace AldaRa.AppCode.BeltedorContent
             //创建目录
             BeltedorGetSub.DoDirExists(CallalorAllCs);
             AppCode.AppSys.GetGlyInfo hglyInfo = new AppCode.AppSys.GetGlyInfo();
-            BeltedorAllXm hallXm = new BeltedorAllXm();
+            BeltedorSetXm hallXm = new BeltedorSetXm();
             BeltedorAllCw rallCw = new BeltedorAllCw();
             string hdAs_Qx = BeltedorGetFun.FunGetAdminQx().ToString();
             StringBuilder mMyBuilder = new StringBuilder();
@@ -318,7 +318,7 @@ namespace AldaRa.AppCode.BeltedorContent
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Xgsp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Yjgl, CallalorLy + "&CallalorKenbest=photo&CallalorIdh=" + CallalorId, "anblue"));
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorLy + "&CallalorKenbest=more&CallalorId=" + CallalorId, "anblue"));
-                mMyBuilder.Append(BeltedorAdminMain.BeltedorHtyl("did|" + CallalorId, "anonered"));
+                mMyBuilder.Append(BeltedorAdminMain.HdhHtyl("did|" + CallalorId, "anonered"));
                 mMyBuilder.Append("</td>\n");
                 mMyBuilder.Append("</tr>\n");
             }

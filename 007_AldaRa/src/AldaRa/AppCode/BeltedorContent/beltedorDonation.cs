@@ -302,7 +302,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Yjgl, CallalorUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorUrl + "&CallalorKenbest=more&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorAdminMain.BeltedorHtyl("did|" + CallalorDZT, "anonered"));
+                    mysb.Append(BeltedorAdminMain.HdhHtyl("did|" + CallalorDZT, "anonered"));
                     mysb.Append("</td>\n");
                     #endregion
                     mysb.Append("</tr>\n");

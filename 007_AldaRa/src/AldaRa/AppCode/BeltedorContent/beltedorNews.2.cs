@@ -66,7 +66,7 @@ namespace AldaRa.AppCode.HdhContent
                             FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTp"); if (FunCallalorTp.Trim().Length > 5) { BeltedorGetSub.DoDeleteFile(FunCallalorTp); }
                             Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(FunCallalorTp); BeltedorGetSub.DoDeleteFile(Jtfilename);
                             Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
-                            Fdlr.CallalorId = Sqlstrid; BeltedorGetSub.BeltedorCacheFileDelete(Fdlr, Fdh);
+                            Fdlr.CallalorId = Sqlstrid; BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                         }
                     }
                     break;
@@ -156,7 +156,7 @@ namespace AldaRa.AppCode.HdhContent
                     Fdlr.setFieldCallalorWzlr(Sqlstrid); int intNum = AldaRaFun.AldaRaGetNum(Fdlr.CallalorId);
                     if (intNum > 0)
                     {
-                        Fdh._setCallalorBeltedorValue("y");BeltedorGetSub.BeltedorCacheFileDelete(Fdlr, Fdh);
+                        Fdh._setCallalorBeltedorValue("y");BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                         Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(Fdlr.CallalorId); BeltedorGetSub.DoDeleteFile(Jtfilename);
                         BeltedorGetSub.DoDeleteFile(Fdlr.CallalorTp); BeltedorGetSub.DoDeleteFile(Fdlr.CallalorSp);
                         string mkmc = BeltedorGetData.GetMklx(Fdlr.CallalorDlb);
@@ -173,7 +173,7 @@ namespace AldaRa.AppCode.HdhContent
                         }
                         finally { if (Rs_Beltedor != null) (Rs_Beltedor as IDisposable).Dispose(); }
                         Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'"; AldaRaData.ExecuteCmd(Sqlstr);
-                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); BeltedorGetSub.BeltedorCacheFileDelete(Fdlr, Fdh);
+                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;

@@ -26,8 +26,8 @@ namespace AldaRa.AppCode.HdhContent
         public string NewsPhotoesCenter(string CallalorAllCs, string CallalorKenbest)
         {
             BeltedorAllCw beltedorAllCw = new BeltedorAllCw();
-            BeltedorAllXm beltedorAllXm = new BeltedorAllXm();
-            BeltedorAdminPub beltedorAdminPub = new BeltedorAdminPub();
+            BeltedorSetXm beltedorAllXm = new BeltedorSetXm();
+            HdhAdminPub beltedorAdminPub = new HdhAdminPub();
             BeltedorAdminMain beltedorAdminMain = new BeltedorAdminMain();
 
             //创建HTML字符串
@@ -158,7 +158,7 @@ namespace AldaRa.AppCode.HdhContent
 
                         if (CallalorIdx == 0)
                         {
-                            CallalorTp = BeltedorUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
+                            CallalorTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
 
                             sqlx = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + beltedorUrl;
 
@@ -187,7 +187,7 @@ namespace AldaRa.AppCode.HdhContent
                         else
                         {
                             AldaRaSqlTop2 = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + CallalorIdx;
-                            CallalorTp = BeltedorUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
+                            CallalorTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
                             sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + CallalorTmSql + "' ";
                             if (CallalorTp.Trim().Length > 5)
                             {
@@ -226,7 +226,7 @@ namespace AldaRa.AppCode.HdhContent
                         sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                         sb.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                         sb.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
-                        sb.Append(HdhStruct.BtnSubHide(BeltedorAllVar.BeltedorVarZblm, CallalorKenbest));
+                        sb.Append(HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorKenbest));
                         sb.Append(HdhStruct.BtnSubHide("CallalorType", "aok"));
                         sb.Append(HdhStruct.BtnSubHide("CallalorIdh", beltedorUrl));
                         sb.Append(HdhStruct.BtnSubHide("CallalorId", CallalorIdx.ToString()));

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using AldaRaSub;
 using System.Web;
+using TalraRa;
 
 namespace AldaRa.AppCode.HdhContent
 {

@@ -23,7 +23,7 @@ namespace AldaRa.AppCode.HdhContent
         /// <returns></returns>
         public string NewsPicAddModi(string CallalorAllCs, string CallalorKenbest)
         {
-            Fdh._setCallalorHdhValue("y");
+            Fdh._setCallalorBeltedorValue("y");
             GetHdh _hdh = new GetHdh();
             _hdh.SetBoolWebSiteFunction();
             StringBuilder strContent = new StringBuilder();
@@ -777,12 +777,12 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     if (Fdlr.CallalorYn == "y")
                     {
-                        _main.HdhJtwz(Fdlr.CallalorId);
+                        _main.BeltedorJtwz(Fdlr.CallalorId);
                     }
                 }
                 else
                 {
-                    _main.HdhJtwz(Fdlr.CallalorId);
+                    _main.BeltedorJtwz(Fdlr.CallalorId);
                 }
                 //项目层数处理，修改和新增
                 iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("iCount"));

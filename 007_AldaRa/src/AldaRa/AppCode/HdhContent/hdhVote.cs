@@ -9,6 +9,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using AldaRa.AppCode.HdhContent;
+using TalraRa;
 namespace AldaRa.AppCode.HdhContent
 {
 	public class hdhVote : AldaRa.AppCode.HdhContent.hdhNews
@@ -18,7 +19,7 @@ namespace AldaRa.AppCode.HdhContent
 			HdhGetSub.DoDirExists(CallalorAllCs);
 			AldaRa.AppCode.AppSys.GetGlyInfo allglyInfo=new AldaRa.AppCode.AppSys.GetGlyInfo();
 			TalraRa.BeltedorSetXm allxm=new TalraRa.BeltedorSetXm();
-			AldaRa.AppCode.HdhAllCw allcw=new AldaRa.AppCode.HdhAllCw();
+			AldaRa.AppCode.BeltedorAllCw allcw=new AldaRa.AppCode.BeltedorAllCw();
 			int FunGetAdminQx=TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
 			System.Text.StringBuilder sb=new System.Text.StringBuilder();
 			allglyInfo.SetValue("");
