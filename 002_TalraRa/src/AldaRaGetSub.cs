@@ -10,7 +10,7 @@ namespace TalraRa
     /// <summary>
     /// 前台链接、参数和文件读取
     /// </summary>
-    public static class AldaRaGetSub
+    public static partial class AldaRaGetSub
     {
         /// <summary>
         /// 前台链接。开启全站静态（donforsitehtml）时，信息页链接（带 Did，非评论、搜索等）换成静态文件地址。

@@ -235,7 +235,7 @@ namespace TalraRa
 
         public static string GetDirData(string CallalorDalvobex)
         {
-            HdhGetSub.BeltedorCallalorWzlmIsExists(CallalorDalvobex);
+            HdhGetSub.DoDirExists(CallalorDalvobex);
             string cmd = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDalvobex).ToString();
             string getMklx = AldaRaData.GetFieldValue(cmd, "CallalorMc");
             return getMklx;

@@ -32,7 +32,7 @@ namespace BrimeRix
                 string Dzt = Hegr.Dzt.ToString();
                 string CallalorGjc = Hegr.CallalorGjc.ToString();
                 string Space = Hegr.Space;
-                string SjkTpf = TalraRa.BeltedorSqlAcsFun.FunGetSjkTpf();
+                string SjkTpf = TalraRa.HdhSqlAcsFun.FunGetSjkTpf();
                 string langCode = (Gh.BeltedorNowLanguageCode ?? "").Replace("'", "''");
                 #endregion 初始化变量
 
@@ -423,7 +423,7 @@ namespace BrimeRix
                             string rndSqlNewid = "";
                             Match keyElement = Regex.Match(Jyb, "{garlevex:keyrecord(.*)}");
                             string getKeyElement = keyElement.ToString();
-                            string sqlRnd = TalraRa.BeltedorSqlAcsFun.HdhGetAcsOrSql();
+                            string sqlRnd = TalraRa.HdhSqlAcsFun.HdhGetAcsOrSql();
 
                             if(getKeyElement.IndexOf("random") > 0)
                             {
@@ -489,7 +489,7 @@ namespace BrimeRix
                             }
 
                             //优化数据库取值
-                            string sqlCmd = "select " + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(getnum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.RecordInto, 1) + " lr.CallalorLmh,lr.CallalorDlb,lr.CallalorLb,lr.CallalorId,lr.CallalorSj\r\n" +
+                            string sqlCmd = "select " + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(getnum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.RecordInto, 1) + " lr.CallalorLmh,lr.CallalorDlb,lr.CallalorLb,lr.CallalorId,lr.CallalorSj\r\n" +
                                             geturl.Replace(",CallalorId", "").Replace(",CallalorLbm", "").Replace(",CallalorDlb", "").Replace(",CallalorLb", "").Replace(",", ",lr.") + " \r\n" +
                                             "from "+ TalraRa.AllVar.SjkQz() +"CallalorWzlr lr \r\n" +
                                             "left join "+ TalraRa.AllVar.SjkQz() +"CallalorWzLb lb on lb.CallalorId=lr.CallalorLb \r\n"+
@@ -497,7 +497,7 @@ namespace BrimeRix
                                             "left join "+ TalraRa.AllVar.SjkQz() +"CallalorWzlm lm on lm.CallalorId=lr.CallalorDlb\r\n" +
                                             sjk + "\r\n" +
                                             "and (pd.CallalorMs in ('" + TalraRa.AllVar.SysSjkLbbl.Replace(",", "','") + "') or lm.CallalorMs in ('" + TalraRa.AllVar.SysSjkLbbl.Replace(",", "','") + "'))\r\n" +
-                                            "order By " + rndSqlNewid + " lr.CallalorId Desc" + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(getnum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.RecordEnd, 1);
+                                            "order By " + rndSqlNewid + " lr.CallalorId Desc" + TalraRa.HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(getnum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.RecordEnd, 1);
 
                             if (geturl.IndexOf(",") == 0)
                             {

@@ -10,4 +10,6 @@ global using HdhAllCw = AldaRa.AppCode.BeltedorAllCw;
 global using BeltedorAllCw = AldaRa.AppCode.BeltedorAllCw;
 global using BeltedorDoDef = TalraRa.HdhPublic.HdhDoDef;
 global using BeltedorGetFun = TalraRa.BeltedorModel.BeltedorGetFun;
-global using BeltedorGetSub = TalraRa.HdhGetSub;
+global using HdhGetSub = TalraRa.HdhGetSub;
+global using BeltedorGetCode = TalraRa.AldaRaGetSub;
+global using HdhGetCode = TalraRa.AldaRaGetSub;

@@ -12,7 +12,6 @@ namespace AldaRa.AppCode.WebSite { }
 namespace AldaRa.webservice.handler { }
 namespace AldaRaArt { }
 namespace AldaRaSub.LeiBie { }
-namespace AldaRaSub.SubCommon { }
 namespace BrimeRix.BeltedorInterface { }
 namespace BrimeRix.HdhLatin { }
 namespace BrimeRix.HdhWork { }

@@ -5,6 +5,7 @@ using FennoNor;
 using AldaRaSub;
 using AldaRa.AppCode;
 using AldaRa.AppCode.ParseLabel;
+using BeltedorLabelSpecial = BrimeRix.BeltedorParse.BeltedorLabelSpecial;
 
 public static class ParseHtml
 {
@@ -26,6 +27,9 @@ public static class ParseHtml
         string Space = "";	//空间
         //首先实例化对象
         BeltedorToLabel Dt = new BeltedorToLabel();
+        // Labels the site's own BeltedorToLabel lacks are read by the label engine of BrimeRix with the request's Hegr and a site context.
+        GetBeltedor Gh = HdhStruct.GhNow();
+        BrimeRix.BeltedorParse.BeltedorToLabel Bt = new BrimeRix.BeltedorParse.BeltedorToLabel();
         FentaToLabel MemLabel = new FentaToLabel();
         BeltedorLabelSpecial LabelSpecial = new BeltedorLabelSpecial();
         //获取数据
@@ -68,25 +72,25 @@ public static class ParseHtml
 
 
         //文本广告标签
-        CallalorLr = Dt.GarleVexTextAds(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//文本广告
+        CallalorLr = Bt.GarleVexTextAds(CallalorLr, Hegr, Gh);//文本广告
 
         //小标题
-        CallalorLr = Dt.GarleVexSmallTitle(CallalorLr, Hegr);//小标题
+        CallalorLr = Bt.GarleVexSmallTitle(CallalorLr, Hegr, Gh);//小标题
         //原大标题
-        CallalorLr = Dt.GarleVexBigTitle(CallalorLr, Hegr);
+        CallalorLr = Bt.GarleVexBigTitle(CallalorLr, Hegr, Gh);
         //内容页随便标题
-        CallalorLr = Dt.GarleVexContentTitle(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//原来的内容页标题小程序编号标签
+        CallalorLr = Bt.GarleVexContentTitle(CallalorLr, Hegr, Gh);//原来的内容页标题小程序编号标签
 
 
         //调用统计标签
-        CallalorLr = Dt.GarleVexOrderCount(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//点击与下载统计
+        CallalorLr = Bt.GarleVexOrderCount(CallalorLr, Hegr, Gh);//点击与下载统计
 
         //处理单页文章标签
         //*********栏目列表页面单页文章标签**************//
         //处理目录列表{garlevex:catalog语录标签}
-        CallalorLr = Dt.GarleVexCataLog(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//语录标签
+        CallalorLr = Bt.GarleVexCataLog(CallalorLr, Hegr, Gh);//语录标签
         //处理适合单页的栏目列表标签
-        CallalorLr = Dt.GarleVexSingleMenu(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//适合单页的栏目列表标签
+        CallalorLr = Bt.GarleVexSingleMenu(CallalorLr, Hegr, Gh);//适合单页的栏目列表标签
         //*********栏目列表页面单页文章标签**************//
 
 
@@ -125,11 +129,11 @@ public static class ParseHtml
         CallalorLr = Dt.GarleVexProdetail(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//详情标签
 
         //分页评论
-        CallalorLr = Dt.GarleVexComment(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//评论标签
+        CallalorLr = Bt.GarleVexComment(CallalorLr, Hegr, Gh);//评论标签
         //下单数量
-        CallalorLr = Dt.GarleVexLength(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//显示列表里总数
+        CallalorLr = Bt.GarleVexLength(CallalorLr, Hegr, Gh);//显示列表里总数
         //截取字符串方法
-        CallalorLr = Dt.GarleVexLeftStr(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);
+        CallalorLr = Bt.GarleVexLeftStr(CallalorLr, Hegr, Gh);
 
         //*******会员标签*********//
         //会员列表
@@ -149,12 +153,12 @@ public static class ParseHtml
         CallalorLr = Dt.GarleVexParameterCount(CallalorLr, Dyj, Dej, Dsj, Did, Dym, Dzj, Dlr, BeltedorGjc, Space);//参数获取
 
         //LabelSpecial处理
-        CallalorLr = LabelSpecial.AldaRaSpecialCategory(CallalorLr, Hegr);
+        CallalorLr = LabelSpecial.AldaRaSpecialCategory(CallalorLr, Hegr, Gh);
         // The special-label steps run in the order category, content, display, attribute, followed
         // by the public page step.
-        CallalorLr = LabelSpecial.AldaRaSpecialcontent(CallalorLr, Hegr);
-        CallalorLr = LabelSpecial.AldaRaSpecialdisplay(CallalorLr, Hegr);
-        CallalorLr = LabelSpecial.AldaRaSpecialattribute(CallalorLr, Hegr);
+        CallalorLr = LabelSpecial.AldaRaSpecialcontent(CallalorLr, Hegr, Gh);
+        CallalorLr = LabelSpecial.AldaRaSpecialdisplay(CallalorLr, Hegr, Gh);
+        CallalorLr = LabelSpecial.AldaRaSpecialattribute(CallalorLr, Hegr, Gh);
         CallalorLr = Dt.BeltedorPubPublicPage(CallalorLr, Hegr);
 
 

@@ -243,7 +243,7 @@ public partial class Search : System.Web.UI.Page
         BeltedorListStr = BeltedorListStr + "</html>\n";
 
         //正式输出
-        BeltedorGetSub.EndRunValue();
+        HdhGetSub.EndRunValue();
         AldaRaFun.AldaRaOver(BeltedorListStr);
         BeltedorListStr = "";
     }

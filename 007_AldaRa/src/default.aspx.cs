@@ -22,7 +22,7 @@ public partial class admin_Default : System.Web.UI.Page
             // task output is written.
             BeltedorDoDef.DoDefNow();
             ////获取前台运行数据
-            BeltedorGetSub.SubRunValue();
+            HdhGetSub.SubRunValue();
             //////执行指定任务
             AldaRaSub.AldaRaFun.AldaRaOver(BeltedorAdminMain.GetDefault());
         }

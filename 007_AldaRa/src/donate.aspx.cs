@@ -18,7 +18,7 @@ public partial class Admin_donate : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         //加载时执行类
-        BeltedorGetSub.SubRunValue();
+        HdhGetSub.SubRunValue();
 
         HdhAdminPub bcpubz = new HdhAdminPub();
         GetBeltedor bclbx = new GetBeltedor();
@@ -91,7 +91,7 @@ public partial class Admin_donate : System.Web.UI.Page
         // The session base link is reset on every request, so filters from earlier requests never
         // pile up in it. Every toolbar link below is built from it, so it must be set first.
         AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
-        BeltedorGetSub.DoDirExists(varnavclass);
+        HdhGetSub.DoDirExists(varnavclass);
 
         bcfenlei = BeltedorGetData.GetDirData(varnavclass);
         string bcmlx2;
@@ -225,6 +225,6 @@ public partial class Admin_donate : System.Web.UI.Page
                 break;
         }
         //最终执行页面动态变量
-        BeltedorGetSub.EndRunValue();
+        HdhGetSub.EndRunValue();
     }
 }

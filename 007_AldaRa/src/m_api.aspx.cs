@@ -13,6 +13,7 @@ using System.IO;
 using AldaRaSub;
 using TalraRa;
 using FennoNor;
+using HdhApiWx = QuameNo.HdhApiWx;
 
 
 public partial class m_api : System.Web.UI.Page

@@ -30,7 +30,7 @@ public partial class Admin_news : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
-        BeltedorGetSub.SubRunValue();
+        HdhGetSub.SubRunValue();
         HdhAdminPub BeltedorAdminPubObj = new HdhAdminPub();
         GetGlyInfo objgetgly = new GetGlyInfo();
 
@@ -77,7 +77,7 @@ public partial class Admin_news : System.Web.UI.Page
         }
         else
         {
-            BeltedorGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
+            HdhGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
             Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
             Bmh = BeltedorGetData.GetMklx(CallalorAllCs);
         }
@@ -196,6 +196,6 @@ public partial class Admin_news : System.Web.UI.Page
         }
 
         // This pairs with SubRunValue at the start of the load.
-        BeltedorGetSub.EndRunValue();
+        HdhGetSub.EndRunValue();
     }
 }

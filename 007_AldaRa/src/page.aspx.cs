@@ -33,7 +33,7 @@ public partial class Admin_page : System.Web.UI.Page
         objGet.SetValue("y");
         bool _bCollocationInformation = objGet.AdminBqYn;
 
-        BeltedorGetSub.SubRunValue();
+        HdhGetSub.SubRunValue();
         BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
         BeltedorAdminMain BeltedorAdminMainObj = new BeltedorAdminMain();
         BeltedorListStr = "";
@@ -62,7 +62,7 @@ public partial class Admin_page : System.Web.UI.Page
         }
         else
         {
-            BeltedorGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
+            HdhGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
             Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
         }
         BeltedorListStr = HdhStruct.AdminRightTop(Ymc + "管理中心");  //栏目顶部部分
@@ -121,6 +121,6 @@ public partial class Admin_page : System.Web.UI.Page
                 break;
         }
         // This pairs with SubRunValue near the start of the load.
-        BeltedorGetSub.EndRunValue();  //运行结束
+        HdhGetSub.EndRunValue();  //运行结束
     }
 }

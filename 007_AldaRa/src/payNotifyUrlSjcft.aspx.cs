@@ -98,7 +98,7 @@ public partial class payNotifyUrlSjcft : System.Web.UI.Page
                                 string uid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
                                 string cent = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
                                 strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
-                                BeltedorGetSub.DoCreateTxtFile("wj006.txt", strSql);
+                                HdhGetSub.DoCreateTxtFile("wj006.txt", strSql);
                                 AldaRaData.ExecuteCmd(strSql);
                                 break;
                             }

@@ -2690,7 +2690,7 @@ namespace PrideRen.Public
         return stringSql.ToString();
     }
     //频道、栏目标签自定义的广告内容标
-    public string HdhPubModel(string Dej, string Dmk, TalraRa.PrivaNix.GetHdh Gh)
+    public string HdhPubModel(string Dej, string Dmk, TalraRa.PrivaNix.GetBeltedor Gh)
     {
         StringBuilder strsb = new StringBuilder();
         string strTem = "";
@@ -2717,7 +2717,7 @@ namespace PrideRen.Public
                 // quoted literal.
                 using (DataTable mbDtMain = FennoNor.AldaRaData.GetDataTable("select CallalorMc,CallalorDh from " + TalraRa.AllVar.SjkQz() + 
                     "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + 
-                    " and CallalorYydh='"+ ("" + Gh.HdhAdminLanguageCode).Replace("'", "''") + "' order by CallalorPl asc"))
+                    " and CallalorYydh='"+ ("" + Gh.BeltedorAdminLanguageCode).Replace("'", "''") + "' order by CallalorPl asc"))
                 {
                     // One heading and five module tags are printed per row. CallalorDh fills every
                     // tag, so two rows sharing a CallalorDh print identical tag sets.

@@ -544,10 +544,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -561,7 +561,7 @@ namespace BrimeRix.BeltedorAdmin
                             sbMyWhere.Append(" and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day')) and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + "=strftime('%Y',(select datetime('now','start of month','0 month','-0 day'))))");
                             break;
                         default:
-                            sbMyWhere.Append(" and datename(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(year," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") and DATEPART(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=YEAR(GETDATE()) ");
+                            sbMyWhere.Append(" and datename(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(year," + HdhSqlAcsFun.HdhGetDateString(Gh) + ") and DATEPART(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=YEAR(GETDATE()) ");
                             break;
                     }
                     break;
@@ -572,10 +572,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -720,10 +720,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,10) = substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,10)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(10)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;
@@ -737,7 +737,7 @@ namespace BrimeRix.BeltedorAdmin
                             sbMyWhere.Append(" and " + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') ");
                             break;
                         default:
-                            sbMyWhere.Append(" and datename(week," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") ");
+                            sbMyWhere.Append(" and datename(week," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + ") ");
                             break;
                     }
                     break;
@@ -748,10 +748,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
+                            sbMyWhere.Append(" and substr(" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",1,7) = substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + ",1,7)");
                             break;
                         default:
-                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                            sbMyWhere.Append(" and CONVERT(varchar(7)," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ",120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                             break;
                     }
                     break;

@@ -411,14 +411,14 @@ namespace BrimeRix.BeltedorAdmin
                     strWhere.Append(" and CallalorKcsl<CallalorKcyj ");
                     break;
                 case 3:
-                    strWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                    strWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                     break;
                 case 2:
-                    strWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ")" +
+                    strWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + ")" +
                                     "   and  YEAR(CallalorLrsj)=" + System.DateTime.Now.Year.ToString() + " ");
                     break;
                 case 1:
-                    strWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
+                    strWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) ");
                     break;
             }
 

@@ -102,11 +102,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|客户总数|blue,' || Cast(thistoday as text) || '|今日录入|red,' || Cast(thisweek as text) || '|本周录入|yellow,' || Cast(thismonth as Text)+'|本月录入|blue,'+cast(thisyear as text)+'|本年录入|red,'+cast(lastyear as text)+'|去年录入|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorLrsj as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4) then 1 else 0 end thisyear
-                            ,case when substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(CallalorLrsj,1,4)=substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @",1,4) then 1 else 0 end thisyear
+                            ,case when substr(CallalorLrsj,1,4)=substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @",1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhxx" + @"
                             )aldara
                             group by Id
@@ -118,11 +118,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|客户总数|blue,'+CONVERT(varchar,thistoday)+'|今日录入|red,'+CONVERT(varchar,thisweek)+'|本周录入|yellow,'+CONVERT(varchar,thismonth)+'|本月录入|blue,'+CONVERT(varchar,thisyear)+'|本年录入|red,'+CONVERT(varchar,lastyear)+'|去年录入|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorLrsj)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorLrsj)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorLrsj)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhxx" + @"
                             )aldara
                             group by Id
@@ -210,9 +210,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhxx" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                     substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
+                     substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
                    " : @"
-                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
+                    YEAR(CallalorLrsj)=YEAR(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -292,7 +292,7 @@ namespace BrimeRix.BeltedorAdmin
                     // Takes the ten newest follow-ups by descending CallalorGdid. The same helper
                     // supplies both a prefix and a suffix (Top and Bottm), so the row limit can
                     // sit where each database expects it.
-                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + HdhEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + HdhEnCallalorKhgd.getSql(Gh, "") + @")aldara order by CallalorGdid desc" + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -362,11 +362,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|签单总数|blue,' || cast(thistoday as text) || '|今日签单|red,' || Cast(thisweek as text) || '|本周签单|yellow,' || Cast(thismonth as text) || '|本月签单|blue,' || Cast(thisyear as text) || '|本年签单|red,' || Cast(lastyear as text) || '|去年签单|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorXdrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorXdrq as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorXdrq as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorXdrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when  substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorXdrq as text),1,7)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when  substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhqd" + @"
                             )aldara
                             group by Id
@@ -378,11 +378,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|签单总数|blue,'+CONVERT(varchar,thistoday)+'|今日签单|red,'+CONVERT(varchar,thisweek)+'|本周签单|yellow,'+CONVERT(varchar,thismonth)+'|本月签单|blue,'+CONVERT(varchar,thisyear)+'|本年签单|red,'+CONVERT(varchar,lastyear)+'|去年签单|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorXdrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorXdrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorXdrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorXdrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorXdrq,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorXdrq)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorXdrq,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorXdrq)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorXdrq)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhqd" + @"
                             )aldara
                             group by Id
@@ -456,9 +456,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhqd" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
+                    substr(cast(CallalorXdrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)
                     " : @"
-                    YEAR(CallalorXdrq)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
+                    YEAR(CallalorXdrq)=YEAR(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -523,7 +523,7 @@ namespace BrimeRix.BeltedorAdmin
                     System.Text.StringBuilder stbbuf = new System.Text.StringBuilder();
                     BeltedorEnCallalorQdmx crmkhgd = new BeltedorEnCallalorQdmx();
                     // The ten newest order items, by descending CallalorMxid.
-                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorQdmx.getSql(Gh, "") + @")aldara order by CallalorMxid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorQdmx.getSql(Gh, "") + @")aldara order by CallalorMxid desc" + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -590,11 +590,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text) || '|售后总数|blue,' || cast(thistoday as text) || '|今日售后|red,' || cast(thisweek as text) || '|本周售后|yellow,' || cast(thismonth as text) || '|本月售后|blue,' || cast(thisyear as text) || '|本年售后|red,' || cast(lastyear as text) || '|去年售后|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorLrsj as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorLrsj as text),1,7)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when substr(cast(CallalorLrsj as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhsh" + @"
                             )aldara
                             group by Id
@@ -606,11 +606,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|售后总数|blue,'+CONVERT(varchar,thistoday)+'|今日售后|red,'+CONVERT(varchar,thisweek)+'|本周售后|yellow,'+CONVERT(varchar,thismonth)+'|本月售后|blue,'+CONVERT(varchar,thisyear)+'|本年售后|red,'+CONVERT(varchar,lastyear)+'|去年售后|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorLrsj)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorLrsj)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorLrsj)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorLrsj)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorKhsh" + @"
                             )aldara
                             group by Id
@@ -681,9 +681,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorKhsh" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(CallalorLrsj,1,4)=substr(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",1,4)
+                    substr(CallalorLrsj,1,4)=substr(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @",1,4)
                     " : @"
-                    YEAR(CallalorLrsj)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")
+                    YEAR(CallalorLrsj)=YEAR(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")
                     ") + @"
                     )aldara
                     group by hdhcmsyear
@@ -744,7 +744,7 @@ namespace BrimeRix.BeltedorAdmin
                     System.Text.StringBuilder stbbuf = new System.Text.StringBuilder();
                     BeltedorEnCallalorKhht crmkhht = new BeltedorEnCallalorKhht();
                     // The ten newest contracts, by descending CallalorHtid.
-                    sql = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhht.getSql(Gh, "") + @")aldara order by CallalorHtid desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
+                    sql = @"select " + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + @" * from (" + BeltedorEnCallalorKhht.getSql(Gh, "") + @")aldara order by CallalorHtid desc" + HdhSqlAcsFun.HdhGetPageTopRecord(10, 1, BeltedorMainEnum.BeltedorDataType.Bottm, 1);
 
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -817,11 +817,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (cast(thiscount as text)+'|收支总数|blue|fa fa-rmb,'+cast(thistoday as text)+'|今日收支|red|fa fa-rmb,'+cast(thisweek as text)+'|本周收支|yellow|fa fa-rmb,'+cast(thismonth as text)+'|本月收支|blue|fa fa-rmb,'+cast(thisyear as text)+'|本年收支|red|fa fa-rmb,'+cast(lastyear as text)+'|去年收支|yellow|fa fa-rmb') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when substr(cast(CallalorSzrq as text),1,10)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
+                            ,case when substr(cast(CallalorSzrq as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
                             ,case when substr(cast(CallalorSzrq as text),1,10)>=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day') then 1 else 0 end thisweek
-                            ,case when substr(cast(CallalorSzrq as text),1,7)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
-                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
-                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
+                            ,case when substr(cast(CallalorSzrq as text),1,7)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7) then 1 else 0 end thismonth
+                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) then 1 else 0 end thisyear
+                            ,case when substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4)-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorCwsz" + @"
                             )aldara
                             group by Id
@@ -833,11 +833,11 @@ namespace BrimeRix.BeltedorAdmin
                             select (CONVERT(varchar,thiscount)+'|收支总数|blue|fa fa-rmb,'+CONVERT(varchar,thistoday)+'|今日收支|red|fa fa-rmb,'+CONVERT(varchar,thisweek)+'|本周收支|yellow|fa fa-rmb,'+CONVERT(varchar,thismonth)+'|本月收支|blue|fa fa-rmb,'+CONVERT(varchar,thisyear)+'|本年收支|red|fa fa-rmb,'+CONVERT(varchar,lastyear)+'|去年收支|yellow|fa fa-rmb') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
-                            ,case when convert(varchar(10),CallalorSzrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
-                            ,case when datename(week,CallalorSzrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
-                            ,case when convert(varchar(7),CallalorSzrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
-                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
-                            ,case when year(CallalorSzrq)=year(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
+                            ,case when convert(varchar(10),CallalorSzrq,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thistoday
+                            ,case when datename(week,CallalorSzrq)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisweek 
+                            ,case when convert(varchar(7),CallalorSzrq,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) then 1 else 0 end thismonth
+                            ,case when year(CallalorSzrq)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @") then 1 else 0 end thisyear
+                            ,case when year(CallalorSzrq)=year(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @")-1 then 1 else 0 end lastyear
                             from " + AllVar.SjkQz() + "CallalorCwsz" + @"
                             )aldara
                             group by Id
@@ -913,9 +913,9 @@ namespace BrimeRix.BeltedorAdmin
                     " + stbkhczd + @"
                     from " + AllVar.SjkQz() + "CallalorCwsz" + " where " + @"
                     " + (Gh.AldaRaDataType.Equals("3") ? @"
-                    substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) and CallalorSzlx=1
+                    substr(cast(CallalorSzrq as text),1,4)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,4) and CallalorSzlx=1
                     " : @"
-                    YEAR(CallalorSzrq)=YEAR(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @") and CallalorSzlx=1
+                    YEAR(CallalorSzrq)=YEAR(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @") and CallalorSzlx=1
                     ") + @"
                     )aldara
                     group by hdhcmsyear

@@ -1530,10 +1530,10 @@ namespace BrimeRix.BeltedorAdmin
                     {
                         switch (heKhRequest.beltedorGllx)
                         {
-                            case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorRkrq,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                            case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorRkrq,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                            case 2: sbWhere.Append(" and datename(week,CallalorRkrq)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ")  and  YEAR(CallalorRkrq)=" + System.DateTime.Now.Year.ToString() + "  "); break;
-                            case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorRkrq,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                            case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorRkrq,120)=CONVERT(varchar(4)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                            case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorRkrq,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                            case 2: sbWhere.Append(" and datename(week,CallalorRkrq)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + ")  and  YEAR(CallalorRkrq)=" + System.DateTime.Now.Year.ToString() + "  "); break;
+                            case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorRkrq,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
 
                         }
                     }
@@ -1747,10 +1747,10 @@ namespace BrimeRix.BeltedorAdmin
             {
                 switch (heKhRequest.beltedorGllx)
                 {
-                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
-                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
+                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
                 }
             }
             //判断使用不同的数据库开始
@@ -1920,10 +1920,10 @@ namespace BrimeRix.BeltedorAdmin
             {
                 switch (heKhRequest.beltedorGllx)
                 {
-                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
-                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
-                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 4: sbWhere.Append(" and CONVERT(varchar(4),CallalorLrsj,120)=CONVERT(varchar(4)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 3: sbWhere.Append(" and CONVERT(varchar(7),CallalorLrsj,120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
+                    case 2: sbWhere.Append(" and datename(week,CallalorLrsj)=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + ") "); break;
+                    case 1: sbWhere.Append(" and CONVERT(varchar(10),CallalorLrsj,120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + ",120) "); break;
                 }
             }
             //判断使用不同的数据库开始

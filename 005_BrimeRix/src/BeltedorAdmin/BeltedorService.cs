@@ -455,8 +455,8 @@ namespace BrimeRix.BeltedorAdmin
                 case 4: //上下月 当天
                     switch (Gh.AldaRaDataType)
                     {
-                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,10)=substr(datetime(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,10) "); break;
-                        default: whereSql.Append(" and CONVERT(varchar(10)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
+                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,10)=substr(datetime(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,10) "); break;
+                        default: whereSql.Append(" and CONVERT(varchar(10)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
                     }
                     break;
                 case 2:
@@ -464,15 +464,15 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3": whereSql.Append(" and " + dateField.Split('|')[heKhRequest.beltedorGllx] + @"  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') "); break;
-                        default: whereSql.Append(" and datename(week," + dateField.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + dateField.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year + @"  "); break;
+                        default: whereSql.Append(" and datename(week," + dateField.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + dateField.Split('|')[heKhRequest.beltedorGllx] + ")=" + DateTime.Now.Year + @"  "); break;
                     }
                     break;
                 case 3:
                 case 6: //月
                     switch (Gh.AldaRaDataType)
                     {
-                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,7)=substr(datetime(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,7) "); break;
-                        default: whereSql.Append(" and CONVERT(varchar(7)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
+                        case "3": whereSql.Append(" and substr(datetime(" + dateField.Split('|')[heKhRequest.beltedorGllx] + @",'localtime'),1,7)=substr(datetime(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @",'localtime'),1,7) "); break;
+                        default: whereSql.Append(" and CONVERT(varchar(7)," + dateField.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) "); break;
                     }
                     break;
             }

@@ -349,11 +349,11 @@ function beltedorSignbillsave(){
                 switch (Gh.AldaRaDataType)
                 {
                     case "3":
-                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,10)=substr(datetime({BeltedorSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,10) ");
+                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,10)=substr(datetime({HdhSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,10) ");
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and CONVERT(varchar(10),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(10),{BeltedorSqlAcsFun.HdhGetDateString(Gh)},120) ");
+                        sbstr.Append($" and CONVERT(varchar(10),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(10),{HdhSqlAcsFun.HdhGetDateString(Gh)},120) ");
                         break;
                 }
                 break;
@@ -365,7 +365,7 @@ function beltedorSignbillsave(){
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and datename(week,{Uselr.Split('|')[heKhRequest.beltedorGllx]})=datename(week,{BeltedorSqlAcsFun.HdhGetDateString(Gh)})  and  YEAR({Uselr.Split('|')[heKhRequest.beltedorGllx]})={DateTime.Now.Year.ToString()}  ");
+                        sbstr.Append($" and datename(week,{Uselr.Split('|')[heKhRequest.beltedorGllx]})=datename(week,{HdhSqlAcsFun.HdhGetDateString(Gh)})  and  YEAR({Uselr.Split('|')[heKhRequest.beltedorGllx]})={DateTime.Now.Year.ToString()}  ");
                         break;
                 }
                 break;
@@ -373,11 +373,11 @@ function beltedorSignbillsave(){
                 switch (Gh.AldaRaDataType)
                 {
                     case "3":
-                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,7)=substr(datetime({BeltedorSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,7) ");
+                        sbstr.Append($" and substr(datetime({Uselr.Split('|')[heKhRequest.beltedorGllx]},'localtime'),1,7)=substr(datetime({HdhSqlAcsFun.HdhGetDateString(Gh)},'localtime'),1,7) ");
                         break;
                     case "2":
                     default:
-                        sbstr.Append($" and CONVERT(varchar(7),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(7),{BeltedorSqlAcsFun.HdhGetDateString(Gh)},120) ");
+                        sbstr.Append($" and CONVERT(varchar(7),{Uselr.Split('|')[heKhRequest.beltedorGllx]},120)=CONVERT(varchar(7),{HdhSqlAcsFun.HdhGetDateString(Gh)},120) ");
                         break;
                 }
                 break;

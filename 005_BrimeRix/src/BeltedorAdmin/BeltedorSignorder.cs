@@ -771,10 +771,10 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            strValueSearch.Append(@" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,10) = " + BeltedorSqlAcsFun.HdhGetDateString(Gh));
+                            strValueSearch.Append(@" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,10) = " + HdhSqlAcsFun.HdhGetDateString(Gh));
                             break;
                         default:
-                            strValueSearch.Append(" and CONVERT(varchar(10)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
+                            strValueSearch.Append(" and CONVERT(varchar(10)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(10)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
                             break;
                     }
                     break;
@@ -788,7 +788,7 @@ namespace BrimeRix.BeltedorAdmin
                             strValueSearch.Append(@" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @"  between datetime('now','weekday 0','-6 days') and datetime('now','weekday 0','+1 days') ");
                             break;
                         default:
-                            strValueSearch.Append(" and datename(week," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=" + DateTime.Now.Year + @"  ");
+                            strValueSearch.Append(" and datename(week," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=datename(week," + HdhSqlAcsFun.HdhGetDateString(Gh) + @")  and  YEAR(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @")=" + DateTime.Now.Year + @"  ");
                             break;
                     }
                     break;
@@ -799,15 +799,15 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            strValueSearch.Append(" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,7) = substr(cast(" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7)");
+                            strValueSearch.Append(" and substr(cast(" + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @" as text),1,7) = substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,7)");
                             break;
                         default:
-                            strValueSearch.Append(" and CONVERT(varchar(7)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + BeltedorSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
+                            strValueSearch.Append(" and CONVERT(varchar(7)," + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + @",120)=CONVERT(varchar(7)," + HdhSqlAcsFun.HdhGetDateString(Gh) + @",120) ");
                             break;
                     }
                     break;
                 case 13:
-                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + BeltedorSqlAcsFun.HdhGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.无效 + "");
+                    strValueSearch.Append(" and " + beltedorClmnGllx.Split('|')[heKhRequest.beltedorGllx] + "<" + HdhSqlAcsFun.HdhGetDateString(Gh) + " and  CallalorZqje>0 and CallalorShzt <> " + (int)BeltedorQdzt.无效 + "");
                     break;
             }
             if (heKhRequest.beltedorShzt > 0)

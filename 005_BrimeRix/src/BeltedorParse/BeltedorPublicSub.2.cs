@@ -227,7 +227,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     if (CallalorYm < 2)
                     {
-                        myrs = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,"
+                        myrs = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,"
                       + "(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from "
                       + AllVar.SjkQz() + "CallalorWzPl" + CallalorQz + " order by CallalorSj Desc";
                     }
@@ -238,10 +238,10 @@ namespace BrimeRix.BeltedorParse
                         // subquery. The subquery must use the same CallalorQz filter and the same
                         // CallalorSj Desc order as the outer query, or rows get skipped or
                         // repeated.
-                        myrs = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,"
+                        myrs = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,"
                        + "(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from "
                        + AllVar.SjkQz() + "CallalorWzPl" + CallalorQz + " And CallalorId Not In(select "
-                       + BeltedorSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzPl " + CallalorQz + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                       + HdhSqlAcsFun.HdhGetPageTopRecord(PageJl, CallalorYm, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.dt1, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzPl " + CallalorQz + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     CallalorSb.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
                     CallalorSb.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");

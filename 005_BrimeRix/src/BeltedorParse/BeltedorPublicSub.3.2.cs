@@ -278,7 +278,7 @@ namespace BrimeRix.BeltedorParse
                     {
                         if (BeltedorDomain.Split('.')[0] != "192")
                         {
-                            CallalorWarrant = AldaRaRsa.BeltedorJmEncrypt(BeltedorDomain, AllVar.BeltedorJmKey);
+                            CallalorWarrant = AldaRaRsa.BeltedorJmEncrypt(BeltedorDomain, AllVar.HdhJmKey);
                             strSQL = "select count(1) from ";
                             strSQL = strSQL + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"
                                 + AllVar.WxUser + "' and Warrant='" + CallalorWarrant + "'";

@@ -164,33 +164,33 @@ namespace BrimeRix.BeltedorParse
                     if (AldaRaPage < 2)
                     {
                         sqlstr = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
+                        select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + sqlwhere + @"
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
+                        " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
                     }
                     else
                     {
                         sqlstr = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
+                        select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                         " + sqlwhere + @" and rz.CallalorId not in
                          (
-                         select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 2) + @" rz.CallalorId 
+                         select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataInt, 2) + @" rz.CallalorId 
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + sqlwhere + @"
-                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 2) + @"
+                          order by rz.CallalorSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 2) + @"
                          )
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
+                        " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaPageCount, AldaRaPage, BeltedorDataType.DataText, 1);
                     }
                     Adminstr.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
                     Adminstr.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");

@@ -50,12 +50,12 @@ namespace BrimeRix.BeltedorParse
                     // Always queued first: type 1 rows whose CallalorGjr is null or shorter than 2
                     // characters go to type 3. The day limits below are numbers written into the
                     // SQL as literals.
-                    string sqlupds = "update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='" + 1 + "'";
+                    string sqlupds = "update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='" + 1 + "'";
                     arcmd.Add(sqlupds);
                     if (Fdfkbg.BeltedorDaysWgd > 0)
                     {
                         strup.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where " + Fdfkbg.BeltedorDaysWdd + ">0 ");
-                        strup.Append(" and " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
+                        strup.Append(" and " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
                         // With BeltedorDaysXhs 1, idle time counts from CallalorGjsj when it is
                         // set, otherwise from CallalorFpsj. Otherwise only rows without
                         // CallalorGjsj are aged, from CallalorFpsj.
@@ -63,16 +63,16 @@ namespace BrimeRix.BeltedorParse
                         {
                             strup.Append(@"
                             and (
-                             (" + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @" and CallalorGjsj is null) 
+                             (" + HdhSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @" and CallalorGjsj is null) 
                               or 
-                             (CallalorGjsj is not null and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorGjsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @") 
+                             (CallalorGjsj is not null and " + HdhSqlAcsFun.HdhGetDateSubString("CallalorGjsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @") 
                              )
                             ");
                         }
                         else
                         {
                             strup.Append(@"
-                            and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @"
+                            and " + HdhSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWgd + @"
                             and CallalorGjsj is null
                             ");
                         }
@@ -86,7 +86,7 @@ namespace BrimeRix.BeltedorParse
                     // CallalorSchzrq. This one also clears CallalorFpsj.
                     if (Fdfkbg.BeltedorDaysWdd > 0)
                     {
-                        strupwgd.Append("update " + AllVar.SjkQz() + "CallalorKhxx \r\n                        set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='',CallalorFpsj=null where " + Fdfkbg.BeltedorDaysWdd + ">0 \r\n                        and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n                        ");
+                        strupwgd.Append("update " + AllVar.SjkQz() + "CallalorKhxx \r\n                        set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='',CallalorFpsj=null where " + Fdfkbg.BeltedorDaysWdd + ">0 \r\n                        and " + HdhSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()", 1) + ">" + Fdfkbg.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n                        ");
                         strupwgd.Append("and CallalorKhlx in (" + 1 + ")");
                         arcmd.Add(strupwgd.ToString());
                     }

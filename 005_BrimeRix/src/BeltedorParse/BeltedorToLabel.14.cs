@@ -141,7 +141,7 @@ namespace BrimeRix.BeltedorParse
                         }
                         CallalorCX = CallalorCX.Replace(",donforid", "");
                     }
-                    if (BeltedorSqlAcsFun.HdhGetAcsOrSql() == "1")
+                    if (HdhSqlAcsFun.HdhGetAcsOrSql() == "1")
                     {
                         dtAll = "select CallalorId,CallalorSj,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=" + Dyj + " " + CallalorFl + " and (len(CallalorUrl)<2 or CallalorUrl is null) And CharIndex(CallalorMs,'" + AllVar.SysSjkLbbl + "')>0 Order By CallalorPl Asc";
                     }

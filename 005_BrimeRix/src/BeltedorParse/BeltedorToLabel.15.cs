@@ -36,9 +36,9 @@ namespace BrimeRix.BeltedorParse
             string Dzt = Hegr.Dzt.ToString();
             string Dgj = Hegr.CallalorGjc.ToString();
             string Dkj = Hegr.Space;
-            string css = BeltedorSqlAcsFun.FunGetSjkTpf();
+            string css = HdhSqlAcsFun.FunGetSjkTpf();
             bool donforts = false;
-            string jisusj = BeltedorSqlAcsFun.HdhGetAcsOrSql();
+            string jisusj = HdhSqlAcsFun.HdhGetAcsOrSql();
             string sql;          
             string wzEnd = "";
             string conStart = string.Empty;

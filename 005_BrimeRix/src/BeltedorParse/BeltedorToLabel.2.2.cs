@@ -74,7 +74,7 @@ namespace BrimeRix.BeltedorParse
                 // topic and subsection titles are not added to the title text here.
                 if (CallalorZtid != "0" && !string.IsNullOrEmpty(CallalorZtid))
                 {
-                    CallalorStatus = " " + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorZtbt) ";
+                    CallalorStatus = " " + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorZtbt) ";
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorZtxq Where CallalorId=" + CallalorZtid;
                     saveCallalorBt = AldaRaData.GetFieldValue(strSql, "CallalorSeoBt");
                 }
@@ -82,11 +82,11 @@ namespace BrimeRix.BeltedorParse
                 {
                     if (Gh.AldaRaDataType.Equals("1"))
                     {
-                        CallalorStatus = " " + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
+                        CallalorStatus = " " + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
                     }
                     else
                     {
-                        CallalorStatus = " iif(" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
+                        CallalorStatus = " iif(" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
                     }
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorZtlm Where CallalorId=" + CallalorZlmid;
                     saveCallalorBt = AldaRaData.GetFieldValue(strSql, "CallalorSeoBt");
@@ -141,13 +141,13 @@ namespace BrimeRix.BeltedorParse
                     switch (Gh.AldaRaDataType)
                     {
                         case "2":
-                            CallalorStatus = " iif(" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                            CallalorStatus = " iif(" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                             break;
                         case "3":
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                         default:
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                     }
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorWzLr " +
@@ -175,13 +175,13 @@ namespace BrimeRix.BeltedorParse
                     switch (Gh.AldaRaDataType)
                     {
                         case "2":
-                            CallalorStatus = " iif(" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                            CallalorStatus = " iif(" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                             break;
                         case "3":
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                         default:
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                     }
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorWzLb " +
@@ -213,13 +213,13 @@ namespace BrimeRix.BeltedorParse
                     switch (Gh.AldaRaDataType)
                     {
                         case "2":
-                            CallalorStatus = " iif(" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                            CallalorStatus = " iif(" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                             break;
                         case "3":
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                         default:
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                     }
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorWzlm " +
@@ -249,13 +249,13 @@ namespace BrimeRix.BeltedorParse
                     switch (Gh.AldaRaDataType)
                     {
                         case "2":
-                            CallalorStatus = " iif(" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                            CallalorStatus = " iif(" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                             break;
                         case "3":
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                         default:
-                            CallalorStatus = @"  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                            CallalorStatus = @"  case when " + HdhSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                             break;
                     }
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorWzlm " +

@@ -34,7 +34,7 @@ namespace BrimeRix.BeltedorParse
             string Gjc = Hegr.CallalorGjc.ToString();
             string Space = Hegr.Space;
             string SqlCmd;
-            string CallalorSjkTpf = BeltedorSqlAcsFun.FunGetSjkTpf();
+            string CallalorSjkTpf = HdhSqlAcsFun.FunGetSjkTpf();
             string strSearchCid = "";
             string strSearchBid = "";
             string strSearchSid = "";
@@ -320,17 +320,17 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     case "3":
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc||" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc||" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                     case "2":
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc+" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                     default:
                                         {
-                                            strModulCids = strModulCids + " And ((CallalorMc+" + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
+                                            strModulCids = strModulCids + " And ((CallalorMc+" + HdhSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + CallalorSjkTpf + strCId.Replace("'", "''").Replace("[", "\\[") + CallalorSjkTpf + "')";
                                             break;
                                         }
                                 }
@@ -409,17 +409,17 @@ namespace BrimeRix.BeltedorParse
                             {
                                 SqlCmd =
                                     "select" +
-                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzPl" +
-                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1);
+                                    HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzPl" +
+                                    HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1);
                             }
                             else
                             {
                                 SqlCmd =
                                     "select" +
-                                    BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzLr";
+                                    HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.ShuziYun, 1) + AllVar.DVarSpace + strIdField + "  from " + AllVar.SjkQz() + "CallalorWzLr";
                                 SqlCmd =
                                     SqlCmd +
-                                    (strModulCids + strSortestTwo + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1));
+                                    (strModulCids + strSortestTwo + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(strNumsValueStr), 1, BeltedorMainEnum.BeltedorDataType.JiaZhiYun, 1));
                             }
                         }
                         else

@@ -548,7 +548,7 @@ namespace BrimeRix.BeltedorParse
                         // The paging helper is called twice, once for the select prefix and once
                         // for the clause after ORDER BY. This lets it add a row limit either as
                         // TOP or as a trailing clause, depending on the database type.
-                        using (DataTable yjTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + filter + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                        using (DataTable yjTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + filter + " order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                         {
                             rowIndex = 0;
                             foreach (DataRow row in yjTable.Rows)
@@ -584,7 +584,7 @@ namespace BrimeRix.BeltedorParse
                             {
                                 ejCount = numLimit;
                             }
-                            using (DataTable ejTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + levelOneId + "  " + filter + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                            using (DataTable ejTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + levelOneId + "  " + filter + " order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                             {
                                 foreach (DataRow row in ejTable.Rows)
                                 {
@@ -612,7 +612,7 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     sjCount = numLimit;
                                 }
-                                using (DataTable sjTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                                using (DataTable sjTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                                 {
                                     foreach (DataRow row in sjTable.Rows)
                                     {
@@ -810,7 +810,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             ejCount = numLimit;
                         }
-                        using (DataTable ejTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + targetId + "  " + filter + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                        using (DataTable ejTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + targetId + "  " + filter + " order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                         {
                             ejNo = 1;
                             foreach (DataRow row in ejTable.Rows)
@@ -865,7 +865,7 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     sjCount = numLimit;
                                 }
-                                using (DataTable sjTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + ejRows[rowIndex, 0] + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                                using (DataTable sjTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + ejRows[rowIndex, 0] + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                                 {
                                     sjNo = 1;
                                     foreach (DataRow subRow in sjTable.Rows)
@@ -937,7 +937,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             ejCount = numLimit;
                         }
-                        using (DataTable ejTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + targetId + "  " + filter + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                        using (DataTable ejTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + targetId + "  " + filter + " order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                         {
                             foreach (DataRow row in ejTable.Rows)
                             {
@@ -962,7 +962,7 @@ namespace BrimeRix.BeltedorParse
                             {
                                 sjCount = numLimit;
                             }
-                            using (DataTable sjTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                            using (DataTable sjTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                             {
                                 foreach (DataRow row in sjTable.Rows)
                                 {
@@ -1104,7 +1104,7 @@ namespace BrimeRix.BeltedorParse
                     else if (!string.IsNullOrEmpty(sjBlock))
                     {
                         thirdHtml = "";
-                        using (DataTable sjTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + targetId + " and CallalorYn=1  and CallalorYydh='" + languageCode + "'" + BeltedorSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
+                        using (DataTable sjTable = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.Normal, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + targetId + " and CallalorYn=1  and CallalorYydh='" + languageCode + "'" + HdhSqlAcsFun.HdhGetPageTopRecord(numLimit, 1, BeltedorMainEnum.BeltedorDataType.MenuList, 1)))
                         {
                             sjNo = 1;
                             foreach (DataRow row in sjTable.Rows)

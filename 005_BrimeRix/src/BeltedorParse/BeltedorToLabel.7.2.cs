@@ -527,7 +527,7 @@ namespace BrimeRix.BeltedorParse
                             _SqlCmd = "Select CallalorSj From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + _CallalorDid;
                             string DDate = AldaRaData.GetFieldValue(_SqlCmd, "CallalorSj");
 
-                            _SqlS = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Int, 1) + " CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + _CallalorDej;
+                            _SqlS = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Int, 1) + " CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + _CallalorDej;
                             _SqlV = "select count(1) From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + _CallalorDej;
                             if (_CallalorDsj != "0")
                             {
@@ -539,9 +539,9 @@ namespace BrimeRix.BeltedorParse
                             if (AldaRaData.CountCmd(_SqlV + " And CallalorYn='y' And CallalorId > " + _CallalorDid) > 0)
                             {
 
-                                _CallalorPrevId = _DefaultFile + "?DId=" + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId > " + _CallalorDid + " Order By CallalorId Asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorId");
+                                _CallalorPrevId = _DefaultFile + "?DId=" + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId > " + _CallalorDid + " Order By CallalorId Asc" + HdhSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorId");
                                 _CallalorPrevId = AldaRaGetSub.SetUrlValue(_CallalorPrevId, Gh, "");
-                                _CallalorPrevMc = _CallalorPrevMc + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId > " + _CallalorDid + " Order By CallalorId Asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorMc");
+                                _CallalorPrevMc = _CallalorPrevMc + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId > " + _CallalorDid + " Order By CallalorId Asc" + HdhSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorMc");
 
                             }
                             else
@@ -553,9 +553,9 @@ namespace BrimeRix.BeltedorParse
                             //下一篇
                             if (AldaRaData.CountCmd(_SqlV + " And CallalorYn='y' And CallalorId < " + _CallalorDid) > 0)
                             {
-                                _CallalorNextId = _DefaultFile + "?DId=" + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId < " + _CallalorDid + " Order By CallalorId Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorId");
+                                _CallalorNextId = _DefaultFile + "?DId=" + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId < " + _CallalorDid + " Order By CallalorId Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorId");
                                 _CallalorNextId = AldaRaGetSub.SetUrlValue(_CallalorNextId, Gh, "");
-                                _CallalorNextMc = _CallalorNextMc + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId < " + _CallalorDid + " Order By CallalorId Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorMc");
+                                _CallalorNextMc = _CallalorNextMc + AldaRaData.GetFieldValue(_SqlS + " And CallalorYn='y' And CallalorId < " + _CallalorDid + " Order By CallalorId Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(1, 1, BeltedorDataType.Text, 1), "CallalorMc");
 
                             }
                             else

@@ -230,7 +230,7 @@ namespace BrimeRix.BeltedorParse
                     // BeltedorGetPageTopRecord is called twice with the same count: once for text
                     // placed before the column list and once for text appended after the order
                     // clause. This lets the row limit be written in either position.
-                    using (DataTable dt = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(NumValue_int, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorGjcmc,CallalorZxdz,CallalorSxsj,CallalorDjzs,CallalorSszs from " + AllVar.SjkQz() + "CallalorTagsLr " + Before_sql + BeltedorSqlAcsFun.HdhGetPageTopRecord(NumValue_int, 1, BeltedorMainEnum.BeltedorDataType.Limit, 1)))
+                    using (DataTable dt = AldaRaData.GetDataTable("select " + HdhSqlAcsFun.HdhGetPageTopRecord(NumValue_int, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorGjcmc,CallalorZxdz,CallalorSxsj,CallalorDjzs,CallalorSszs from " + AllVar.SjkQz() + "CallalorTagsLr " + Before_sql + HdhSqlAcsFun.HdhGetPageTopRecord(NumValue_int, 1, BeltedorMainEnum.BeltedorDataType.Limit, 1)))
                     {
                         if (dt.Rows.Count > 0)
                         {
@@ -358,7 +358,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        previous_sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(StrNum), 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorXmm,CallalorXmz from " + AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + StrGetId + " Order By CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(StrNum), 1, BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                        previous_sql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(StrNum), 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorXmm,CallalorXmz from " + AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + StrGetId + " Order By CallalorPl asc" + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(StrNum), 1, BeltedorMainEnum.BeltedorDataType.Limit, 1);
                     }
                     using (DataTable dt = AldaRaData.GetDataTable(previous_sql))
                     {

@@ -165,22 +165,22 @@ namespace BrimeRix.BeltedorParse
                     {
                         // The fixed columns are removed from the placeholder list so they are not
                         // selected twice.
-                        text16 = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " " + beltedorSqlField + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
-                        text16 = text16 + text15 + beltedorSqlSort + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                        text16 = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " " + beltedorSqlField + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
+                        text16 = text16 + text15 + beltedorSqlSort + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
                     }
                     else
                     {
-                        text16 = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " " + beltedorSqlField + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
-                        string beltedorSqlDetail2 = text15 + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorId  from " + AllVar.SjkQz() + "CallalorHysj  " + text15 + beltedorSqlSort + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 2) + ") ";
-                        text16 = text16 + beltedorSqlDetail2 + beltedorSqlSort + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                        text16 = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " " + beltedorSqlField + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
+                        string beltedorSqlDetail2 = text15 + " And CallalorId Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorId  from " + AllVar.SjkQz() + "CallalorHysj  " + text15 + beltedorSqlSort + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 2) + ") ";
+                        text16 = text16 + beltedorSqlDetail2 + beltedorSqlSort + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text18), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
                     }
                 }
                 else
                 {
                     // Without pageno, num is used directly as the row count and no page count is
                     // computed.
-                    text16 = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text24), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorId,CallalorJcsj " + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
-                    text16 = text16 + text15 + beltedorSqlSort + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text24), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                    text16 = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text24), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorId,CallalorJcsj " + text23.Replace(",CallalorId", "").Replace(",CallalorJcsj", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
+                    text16 = text16 + text15 + beltedorSqlSort + HdhSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(text24), AldaRaFun.AldaRaGetNum(text5), BeltedorMainEnum.BeltedorDataType.Limit, 1);
                 }
                 // The leading comma is dropped. Afterwards, a list with no comma holds exactly one
                 // column, and a split list has no empty first entry.

@@ -16,6 +16,7 @@ using TalraRa.PrivaNix.HdhSys;
 using BrimeRix.HdhAdmin;
 using AldaRaSub;
 using FennoNor;
+using BrimeRix.BeltedorAdmin;
 
 
 namespace AldaRa.Admin
@@ -25,8 +26,8 @@ namespace AldaRa.Admin
         public string HdhListStr = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            HdhCustomer HdhCustomer = new HdhCustomer();
-            HdhPublicseas HdhPublicseas = new HdhPublicseas();
+            BeltedorCustomer BeltedorCustomer = new BeltedorCustomer();
+            BeltedorPublicseas BeltedorPublicseas = new BeltedorPublicseas();
             StringBuilder strList = new StringBuilder();
             BeltedorEnGlobalRequset HdhRequest = new BeltedorEnGlobalRequset();
             GetBeltedor Gh = new GetBeltedor();
@@ -55,41 +56,41 @@ namespace AldaRa.Admin
             {
                 //客户模块
                 case "customer":
-                    strList.Append(HdhCustomer.HdhCustomerMain(HdhRequest, Gh));
+                    strList.Append(BeltedorCustomer.BeltedorCustomerMain(HdhRequest, Gh));
                     break;
                 //找单模块
                 case "publicseas":
-                    strList.Append(HdhPublicseas.HdhPublicseasMain(HdhRequest, Gh));
+                    strList.Append(BeltedorPublicseas.BeltedorPublicseasMain(HdhRequest, Gh));
                     break;
                 // Finance, signbill, signorder, goods and follow are called through the type; the
                 // other modules use a new instance.
                 case "finance":
-                    strList.Append(HdhFinance.HdhFinanceMain(HdhRequest, Gh));
+                    strList.Append(BeltedorFinance.BeltedorFinanceMain(HdhRequest, Gh));
                     break;
                 //运单
                 case "signbill":
-                    strList.Append(BrimeRix.HdhAdmin.HdhSignbill.HdhSignbillMain(HdhRequest, Gh));
+                    strList.Append(BrimeRix.BeltedorAdmin.BeltedorSignbill.BeltedorSignbillMain(HdhRequest, Gh));
                     break;
                 case "signorder":
-                    strList.Append(BrimeRix.HdhAdmin.HdhSignorder.HdhSignorderMain(HdhRequest, Gh));
+                    strList.Append(BrimeRix.BeltedorAdmin.BeltedorSignorder.BeltedorSignorderMain(HdhRequest, Gh));
                     break;
                 case "goods":
-                    strList.Append(BrimeRix.HdhAdmin.HdhGoods.HdhGoodsMain(HdhRequest, Gh));
+                    strList.Append(BrimeRix.BeltedorAdmin.BeltedorGoods.BeltedorGoodsMain(HdhRequest, Gh));
                     break;
                 case "follow":
                     strList.Append(BrimeRix.HdhAdmin.HdhFollow.HdhFollowMain(HdhRequest, Gh));
                     break;
                 case "service"://服务管理
-                    HdhService HdhService = new HdhService();
-                    strList.Append(HdhService.HdhServiceMain(HdhRequest, Gh));
+                    BeltedorService BeltedorService = new BeltedorService();
+                    strList.Append(BeltedorService.BeltedorServiceMain(HdhRequest, Gh));
                     break;
                 case "contract"://合同管理
                     HdhContract HdhContract = new HdhContract();
                     strList.Append(HdhContract.HdhContractMain(HdhRequest, Gh));
                     break;
                 case "sample"://样品管理
-                    HdhSample HdhSample = new HdhSample();
-                    strList.Append(HdhSample.HdhSampleIndex(HdhRequest, Gh));
+                    BeltedorSample BeltedorSample = new BeltedorSample();
+                    strList.Append(BeltedorSample.BeltedorSampleIndex(HdhRequest, Gh));
                     break;
             }
             // Rendered by the page markup through this public field.

@@ -26,7 +26,7 @@ namespace AldaRa.Admin
             BeltedorAllXm BeltedorAllXm = new BeltedorAllXm();
             BeltedorAllCw BeltedorAllCw = new BeltedorAllCw();
             BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
-            BeltedorGetSub.SubRunValue();
+            HdhGetSub.SubRunValue();
             BeltedorGetFun.FunTopQxOk();
             string BeltedorOne, AdminHref;
             BeltedorOne = AldaRaFun.AldaRaRequest("BeltedorOne");

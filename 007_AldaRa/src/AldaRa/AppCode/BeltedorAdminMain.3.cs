@@ -63,7 +63,7 @@ namespace AldaRa.AppCode
                 //获取静态保存目录
                 LastDir += BeltedorAllVar.SysJtml + BeltedorAllVar.BeltedorZfjFxg;
                 //创建目录
-                BeltedorGetSub.DoCreateDir(LastDir);
+                HdhGetSub.DoCreateDir(LastDir);
                 //生成这篇文章的首页并获取连目和各类连目和自身连目
                 SqlWhere = "select CallalorSj,CallalorLmh,CallalorDlb,CallalorLb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
                 //获取时间
@@ -102,7 +102,7 @@ namespace AldaRa.AppCode
                     BeltedorDir = BeltedorGetFun.BeltedorGetJtFileName(Did);
                     AllTemp = AldaRaGetSub.GetFileContent(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + DirPage + DirShow);
                     AllTemp = myjtml.Templable(AllTemp, myHdhsaveEntity);
-                    BeltedorGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
+                    HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
                 }
                 Did = "0";
                 //生成连目首页
@@ -120,7 +120,7 @@ namespace AldaRa.AppCode
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir +DirPage +DirShow);
 					
  					AllTemp= myjtml.Templable(AllTemp,myHdhsaveEntity);
-					BeltedorGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
+					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 					Dsj = "0";
 				}
 				if (DirAction.Trim().Length > 1 )
@@ -134,7 +134,7 @@ namespace AldaRa.AppCode
 
                     
                     AllTemp = myjtml.Templable(AllTemp,myHdhsaveEntity);
-					BeltedorGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
+					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 				}
 				Dej = "0";
 				if (AgDir.Trim().Length > 1 )
@@ -146,7 +146,7 @@ namespace AldaRa.AppCode
 					BeltedorDir = BeltedorDir  + BeltedorAllVar.BeltedorZwjm + BeltedorAllVar.BeltedorKzm;
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir +DirPage +DirShow);
 					AllTemp= myjtml.Templable(AllTemp,myHdhsaveEntity);
-					BeltedorGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
+					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 				}
 				Dyj = "0";
 				//生成首页
@@ -157,7 +157,7 @@ namespace AldaRa.AppCode
 				AllTemp = AldaRaGetSub.GetFileContent(RootDir + DirPage+System.Web.HttpContext.Current.Session[BeltedorAllVar.SesTempFile].ToString());
 
                 AllTemp = myjtml.Templable(AllTemp,myHdhsaveEntity);
-				BeltedorGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
+				HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 			}
 		}
 		/// <summary>

@@ -44,7 +44,7 @@ namespace AldaRa.AppCode
             // SQL string literals below. A missing session value becomes "", so the name queries
             // match only rows with an empty admin name.
             string Gly = (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin) ?? "").Replace("'", "''");
-            BeltedorGetSub.SubRunValue();
+            HdhGetSub.SubRunValue();
             bool Qxok=BeltedorGetFun.FunTopQxOk();
 
             Tt.SetDefDir();

@@ -122,7 +122,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            BeltedorGetSub.SubDoIt(1); //权限限制
+                            HdhGetSub.SubDoIt(1); //权限限制
                             strGl = "";
                             strBh = "";
                             strPl = "";

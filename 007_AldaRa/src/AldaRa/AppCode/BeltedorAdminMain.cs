@@ -98,7 +98,7 @@ namespace AldaRa.AppCode
                         donforsjmb = AldaRaFun.AldaRaRequest("CallalorSjMb");
                         // The name is required. It is checked before the folder name is derived
                         // from it.
-                        BeltedorGetSub.SubEmptyBack(idno, "子栏目名称不能为空！");
+                        HdhGetSub.SubEmptyBack(idno, "子栏目名称不能为空！");
                         donforseobt = AldaRaFun.AldaRaRequest("CallalorSeoBt");
                         donforseogjc = AldaRaFun.AldaRaRequest("CallalorSeoGjc");
                         donforseoms = AldaRaFun.AldaRaRequest("CallalorSeoMs");
@@ -209,7 +209,7 @@ namespace AldaRa.AppCode
                         // joined by BeltedorZfjFxg and followed by BeltedorZwjm; BeltedorKzm is added
                         // when the file is deleted.
                         fermc = "Dyj" + AldaRaData.GetFieldValue(mysql, "CallalorLb") + BeltedorAllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(mysql, "CallalorId") + BeltedorAllVar.BeltedorZfjFxg + "Dsj" + idno + BeltedorAllVar.BeltedorZfjFxg + BeltedorAllVar.BeltedorZwjm;
-                        BeltedorGetSub.DoDeleteFile(fermc + BeltedorAllVar.BeltedorKzm);
+                        HdhGetSub.DoDeleteFile(fermc + BeltedorAllVar.BeltedorKzm);
                         // The second static path is built from folder names, inner to outer. First
                         // this row's folder plus BeltedorZwjm, then the parent section's folder,
                         // then the grandparent's folder in front.
@@ -219,7 +219,7 @@ namespace AldaRa.AppCode
                         ferbj = AldaRaData.GetFieldValue(mysql, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg + ferbj;
                         mysql = "select CallalorMlm from " + BeltedorAllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + "))";
                         ferbj = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg + ferbj;
-                        BeltedorGetSub.DoDeleteFile(ferbj + BeltedorAllVar.BeltedorKzm);
+                        HdhGetSub.DoDeleteFile(ferbj + BeltedorAllVar.BeltedorKzm);
                         string fid, fnum, fcount;
                         // Selected by primary key, so this loop runs at most once. It removes the
                         // extra paged files, which carry the page number before the extension.
@@ -258,8 +258,8 @@ namespace AldaRa.AppCode
                                             // page removed.
                                             for (int i = 2; i <= AldaRaFun.AldaRaGetNum(fcount); i++)
                                             {
-                                                BeltedorGetSub.DoDeleteFile(fermc + i + BeltedorAllVar.BeltedorKzm);
-                                                BeltedorGetSub.DoDeleteFile(ferbj + i + BeltedorAllVar.BeltedorKzm);
+                                                HdhGetSub.DoDeleteFile(fermc + i + BeltedorAllVar.BeltedorKzm);
+                                                HdhGetSub.DoDeleteFile(ferbj + i + BeltedorAllVar.BeltedorKzm);
                                             }
                                         }
                                     }

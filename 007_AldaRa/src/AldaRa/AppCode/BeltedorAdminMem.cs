@@ -61,7 +61,7 @@ namespace AldaRa.AppCode
 					// or nearly empty post cannot overwrite the stylesheet; the success message is
 					// still shown.
 					if(CallalorHtml.Trim().Length>50)
-					{BeltedorGetSub.DoCreateTxtFile(CallalorYm,CallalorHtml);}
+					{HdhGetSub.DoCreateTxtFile(CallalorYm,CallalorHtml);}
 					// After saving, the redirect goes to the desktop stylesheet page, whichever
 					// device was edited.
 					AldaRaSub.AldaRaFun.FunTsxx("修改成功！","?CallalorKenbest=mem&CallalorType=pccss");

@@ -232,11 +232,11 @@ namespace AldaRa.AppCode
                             langstrname = "";
                             RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
-                            BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
+                            HdhGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
                             langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
                             langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
                             langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
-                            langstrname = BeltedorGetSub.DReadLine(langstrswf);
+                            langstrname = HdhGetSub.DReadLine(langstrswf);
                             if (langstrname.Length == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Wjbcz);
@@ -282,7 +282,7 @@ namespace AldaRa.AppCode
                             langcount = 0;
                             RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
-                            BeltedorGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
+                            HdhGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
                             langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
                             langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
                             langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
@@ -306,7 +306,7 @@ namespace AldaRa.AppCode
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack("没有资料无法导出！");
                             }
-                            BeltedorGetSub.DoCreateTxtFile(langstrswf, langstrname);
+                            HdhGetSub.DoCreateTxtFile(langstrswf, langstrname);
                             AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n共导出记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 

@@ -355,7 +355,7 @@ namespace AldaRa.AppCode
                         Sql = "select CallalorTp,CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
-                        BeltedorGetSub.DoDeleteFile(CallalorTp);
+                        HdhGetSub.DoDeleteFile(CallalorTp);
                         string mklx = BeltedorGetData.GetMklx(CallalorDlb);
                         Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
@@ -363,7 +363,7 @@ namespace AldaRa.AppCode
                             foreach (DataRow rsar in rsa.Rows)
                             {
                                 CallalorTp = rsar[0].ToString();
-                                BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                HdhGetSub.DoDeleteFile(CallalorTp);
                             }
                         }
                         Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
@@ -394,7 +394,7 @@ namespace AldaRa.AppCode
                                             CallalorTp = RsDtr[0].ToString();
                                             if (CallalorTp.Trim().Length > 5)
                                             {
-                                                BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                                HdhGetSub.DoDeleteFile(CallalorTp);
                                             }
 
                                         }
@@ -405,7 +405,7 @@ namespace AldaRa.AppCode
                                     CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                                     if (CallalorTp.Trim().Length > 5)
                                     {
-                                        BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                        HdhGetSub.DoDeleteFile(CallalorTp);
                                     }
                                     Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
                                     AldaRaData.ExecuteCmd(Sql);
@@ -986,7 +986,7 @@ namespace AldaRa.AppCode
                         Sql = "select CallalorTp,CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
-                        BeltedorGetSub.DoDeleteFile(CallalorTp);
+                        HdhGetSub.DoDeleteFile(CallalorTp);
                         string mklx = BeltedorGetData.GetMklx(CallalorDlb);
                         Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
@@ -994,7 +994,7 @@ namespace AldaRa.AppCode
                             foreach (DataRow rsar in rsa.Rows)
                             {
                                 CallalorTp = rsar[0].ToString();
-                                BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                HdhGetSub.DoDeleteFile(CallalorTp);
                             }
                         }
                         Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
@@ -1025,7 +1025,7 @@ namespace AldaRa.AppCode
                                             CallalorTp = RsDtr[0].ToString();
                                             if (CallalorTp.Trim().Length > 5)
                                             {
-                                                BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                                HdhGetSub.DoDeleteFile(CallalorTp);
                                             }
 
                                         }
@@ -1036,7 +1036,7 @@ namespace AldaRa.AppCode
                                     CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                                     if (CallalorTp.Trim().Length > 5)
                                     {
-                                        BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                        HdhGetSub.DoDeleteFile(CallalorTp);
                                     }
                                     Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
                                     AldaRaData.ExecuteCmd(Sql);

@@ -39,7 +39,7 @@ namespace AldaRa.AppCode
                 BeltedorToLabel Htl = new BeltedorToLabel();
                 CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
                 CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
-                CallalorLr = Htl.GarleVexContentListLabel(CallalorLr, Hegr);
+                CallalorLr = new BrimeRix.BeltedorParse.BeltedorToLabel().GarleVexContentListLabel(CallalorLr, Hegr, H_GetBeltedor);
                 CallalorLr = CallalorLr.Replace("\"../", "\"" + H_GetBeltedor.CallalorSsMl);
                 CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr, H_GetBeltedor);
             }

@@ -13,6 +13,7 @@ using System.Web;
 using AldaRa.AppCode.AppSys;
 using System.Web.UI;
 using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
+using BeltedorApiWx = QuameNo.BeltedorMode.BeltedorWechatSet;
 
 namespace AldaRa.AppCode
 {
@@ -543,7 +544,7 @@ namespace AldaRa.AppCode
                         strImage = strResult[3];
                         strUrl = strResult[4];
 
-                        strShare = BeltedorApiWx.setWechatShare(strTitle, strDesc, strImage, strUrl);//微信分享
+                        strShare = BeltedorApiWx.setWechatShare(HdhStruct.GhNow(), strTitle, strDesc, strImage, strUrl);//微信分享
                         CallalorLr = CallalorLr.Replace(strTagOk, strShare);
 
                     }

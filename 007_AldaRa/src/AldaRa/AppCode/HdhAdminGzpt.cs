@@ -10,6 +10,7 @@ using AldaRa.AppCode.AppSys;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Net;
+using HdhApiWx = QuameNo.HdhApiWx;
 
 namespace AldaRa.AppCode
 {
@@ -1574,29 +1575,29 @@ namespace AldaRa.AppCode
                     strd += "<select name=\"CallalorLx\" size=\"1\">";
                     if (CallalorLbLx == "xzh")
                     {
-                        foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.SysGzhType)))
+                        foreach (int CallalorEnum in Enum.GetValues(typeof(SysGzhType)))
                         {
                             if (AldaRaFun.AldaRaGetNum(CallalorLx) == CallalorEnum)
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.SysGzhType), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(SysGzhType), CallalorEnum) + "</option>";
                             }
                             else
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.SysGzhType), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(SysGzhType), CallalorEnum) + "</option>";
                             }
                         }
                     }
                     else
                     {
-                        foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.SysWeChatType)))
+                        foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.BeltedorWxlx)))
                         {
                             if (AldaRaFun.AldaRaGetNum(CallalorLx) == CallalorEnum)
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.SysWeChatType), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.BeltedorWxlx), CallalorEnum) + "</option>";
                             }
                             else
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.SysWeChatType), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.BeltedorWxlx), CallalorEnum) + "</option>";
                             }
                         }
                     }

@@ -61,3 +61,15 @@ namespace AldaRa.AppCode
         public const string PageNow = "PageNow";
     }
 }
+
+namespace AldaRa.AppCode
+{
+    /// <summary>
+    /// Account types offered for a Baidu 熊掌号 platform (CallalorLbLx "xzh"); WeChat accounts use
+    /// BeltedorMainEnum.BeltedorWxlx (订阅号/服务号) as the messaging-platform admin in QuameNo does.
+    /// </summary>
+    public enum SysGzhType
+    {
+        熊掌号 = 1
+    }
+}

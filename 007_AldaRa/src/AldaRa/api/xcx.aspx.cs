@@ -7,6 +7,7 @@ using AldaRaSub;
 using TalraRa;
 using FennoNor;
 using AldaRa.AppCode;
+using BeltedorApiWx = QuameNo.HdhApiWx;
 
 namespace AldaRa.api
 {
@@ -62,7 +63,7 @@ namespace AldaRa.api
                 }
                 // Reached whether or not the signature matched, so a bad signature ends the
                 // response without the challenge.
-                BeltedorGetSub.CallalorEnd();
+                HdhGetSub.CallalorEnd();
             }
         }
     }

@@ -50,7 +50,7 @@ namespace AldaRa.webservice
             HeCrmRe.requestValue();
             int CountAll = 0;
             int DisplayPage = 1;
-            DataTable DtResult = FennoNor.AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhCustomer.HdhCustomerMainGetSqlPage(HeCrmRe, Gh, out CountAll, DisplayPage));
+            DataTable DtResult = FennoNor.AldaRaData.GetDataTable(BrimeRix.BeltedorAdmin.BeltedorCustomer.BeltedorCustomerMainGetSqlPage(HeCrmRe, Gh, out CountAll, DisplayPage));
 
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(CountAll, DtResult).ToString());
 

@@ -54,7 +54,7 @@ namespace AldaRa.webservice
             BeltedorEnGlobalRequset heGlobal = new BeltedorEnGlobalRequset();
             heRequest.requestValue();
             int pageCount = 0;
-            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhFinance.BeltedorFinanceMainGetSqlPage(heRequest, Gh, out pageCount));
+            DataTable dt = AldaRaData.GetDataTable(BrimeRix.BeltedorAdmin.BeltedorFinance.BeltedorFinanceMainGetSqlPage(heRequest, Gh, out pageCount));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(pageCount, dt, "0", "").ToString());
         }
 

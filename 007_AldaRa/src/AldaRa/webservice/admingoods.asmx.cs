@@ -59,7 +59,7 @@ namespace AldaRa.webservice
             PrivaNix.GetBeltedor Gh = new PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int rows;
-            DataTable dt = AldaRaData.GetDataTable(BrimeRix.HdhAdmin.HdhGoods.BeltedorGoodsMainGetSqlPage(hecrm, Gh, out rows));
+            DataTable dt = AldaRaData.GetDataTable(BrimeRix.BeltedorAdmin.BeltedorGoods.BeltedorGoodsMainGetSqlPage(hecrm, Gh, out rows));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(rows, dt, "0", "").ToString());
         }
 

@@ -15,6 +15,7 @@ using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix.HdhCrm;
 using BrimeRix.HdhAdmin;
+using BrimeRix.BeltedorAdmin;
 
 namespace AldaRa.webservice
 {
@@ -61,7 +62,7 @@ namespace AldaRa.webservice
             TalraRa.PrivaNix.GetBeltedor Gh = new TalraRa.PrivaNix.GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int total;
-            DataTable dt = AldaRaData.GetDataTable(HdhService.BeltedorServiceMainGetSqlPage(heRequestEx, Gh, out total));
+            DataTable dt = AldaRaData.GetDataTable(BeltedorService.BeltedorServiceMainGetSqlPage(heRequestEx, Gh, out total));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(total, dt, "0", "").ToString());
         }
         /// <summary>

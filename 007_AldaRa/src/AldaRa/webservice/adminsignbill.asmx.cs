@@ -15,6 +15,7 @@ using TalraRa.BeltedorModel;
 using FennoNor;
 using TalraRa.PrivaNix.HdhCrm;
 using BrimeRix.HdhAdmin;
+using BrimeRix.BeltedorAdmin;
 
 namespace AldaRa.webservice
 {
@@ -55,7 +56,7 @@ namespace AldaRa.webservice
             TalraRa.PrivaNix.BeltedorEnGlobalRequset geRequest = new TalraRa.PrivaNix.BeltedorEnGlobalRequset();
             heRequest.requestValue();
             int total;
-            DataTable dt = AldaRaData.GetDataTable(HdhSignbill.BeltedorSignbillMainGetSqlPage(heRequest, Gh, out total));
+            DataTable dt = AldaRaData.GetDataTable(BeltedorSignbill.BeltedorSignbillMainGetSqlPage(heRequest, Gh, out total));
             AldaRaFun.AldaRaOver(AldaRaJson.LayuiData(total, dt, "0", "").ToString());
         }
         /// <summary>

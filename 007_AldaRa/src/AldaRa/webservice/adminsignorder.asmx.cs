@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web.Script.Serialization;
 using System.Web.Services;
+using BrimeRix.BeltedorAdmin;
 
 namespace AldaRa.webservice
 {
@@ -60,7 +61,7 @@ namespace AldaRa.webservice
             GetBeltedor Gh = new GetBeltedor();
             Gh.SetValue("CallalorPcMb", "y");
             int allCount = 0;
-            DataTable dtResult = AldaRaData.GetDataTable(HdhSignorder.BeltedorSignorderMainGetSqlPage(heRequest, Gh, out allCount));
+            DataTable dtResult = AldaRaData.GetDataTable(BeltedorSignorder.BeltedorSignorderMainGetSqlPage(heRequest, Gh, out allCount));
             AldaRaFun.AldaRaOver((AldaRaJson.LayuiData(allCount, dtResult, "0", "")).ToString());
         }
 

@@ -402,7 +402,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 								// output of the first pass are parsed too.
 								CallalorEmailNr = ParseHtml.Parsing(CallalorEmailNr,GetRequset);
 								CallalorEmailNr = ParseHtml.Parsing(CallalorEmailNr,GetRequset);
-								BeltedorSys.BeltedorSendMail(EmailMbset._CallalorMc,CallalorEmailNr,set._CallalorDzyj,"");
+								BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(EmailMbset._CallalorMc,CallalorEmailNr,set._CallalorDzyj,UserSele,"");
 								// The push time is stamped only after a type 3 mail is sent, so
 								// skipped or failed branches do not restart the interval.
 								if (3 == EmailType)

@@ -302,7 +302,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 {
                     AldaRaData.ExecuteMoreCmd(sqlStrList);
                 }                
-                BeltedorGetSub.DoDeleteFile(fileviewStr);
+                HdhGetSub.DoDeleteFile(fileviewStr);
             }
             
              

@@ -20,7 +20,7 @@ namespace AldaRa.AppCode.BeltedorContent
         public override string NewsList(string CallalorAllCs, string CallalorKenbest = "")
         {
             //创建目录
-            BeltedorGetSub.DoDirExists(CallalorAllCs);
+            HdhGetSub.DoDirExists(CallalorAllCs);
             AppCode.AppSys.GetGlyInfo hglyInfo = new AppCode.AppSys.GetGlyInfo();
             BeltedorSetXm hallXm = new BeltedorSetXm();
             BeltedorAllCw rallCw = new BeltedorAllCw();

@@ -16,7 +16,7 @@ namespace AldaRa.AppCode.BeltedorContent
         /// </summary>
         public override string NewsList(string CallalorAllCs, string CallalorKenbest = "")
         {
-            BeltedorGetSub.DoDirExists(CallalorAllCs);//目录存在验证
+            HdhGetSub.DoDirExists(CallalorAllCs);//目录存在验证
             GetGlyInfo glyInfoOb = new GetGlyInfo();
             BeltedorAllXm BeltedorAllXmCs = new BeltedorAllXm();
             new BeltedorAllCw();

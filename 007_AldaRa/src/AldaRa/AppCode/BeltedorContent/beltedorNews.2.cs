@@ -29,7 +29,7 @@ namespace AldaRa.AppCode.HdhContent
             string sCallalorZlb = AldaRaFun.AldaRaRequest("CallalorZlb");
             string Sqlstr, Sqlstrid = "", Sqlstrtp = "", mkmc = ""; int i = 0;
             string FunCallalorTp = "", RsDlb = "", Jtfilename = "";
-            if (CallalorAllCs == "0") { string Beltedor = Convert.ToString(hdhallxm.Wgshzx); mkmc = "news"; } else { BeltedorGetSub.DoDirExists(CallalorAllCs); BeltedorGetData.GetDirData(CallalorAllCs); mkmc = BeltedorGetData.GetMklx(CallalorAllCs); }
+            if (CallalorAllCs == "0") { string Beltedor = Convert.ToString(hdhallxm.Wgshzx); mkmc = "news"; } else { HdhGetSub.DoDirExists(CallalorAllCs); BeltedorGetData.GetDirData(CallalorAllCs); mkmc = BeltedorGetData.GetMklx(CallalorAllCs); }
             switch (DoChoice)
             {
                 case "sortnow":
@@ -56,17 +56,17 @@ namespace AldaRa.AppCode.HdhContent
                                 foreach (DataRow Rs_Beltedor_Row in Rs_Beltedor.Rows)
                                 {
                                     FunCallalorTp = Rs_Beltedor_Row[0].ToString();
-                                    if (FunCallalorTp.Trim().Length > 5) { BeltedorGetSub.DoDeleteFile(FunCallalorTp); }
+                                    if (FunCallalorTp.Trim().Length > 5) { HdhGetSub.DoDeleteFile(FunCallalorTp); }
                                 }
                                 Rs_Beltedor.Dispose();
                             }
                             finally { if (Rs_Beltedor != null) (Rs_Beltedor as IDisposable).Dispose(); }
                             Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
                             Sqlstr = "select CallalorTp,CallalorSj from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
-                            FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTp"); if (FunCallalorTp.Trim().Length > 5) { BeltedorGetSub.DoDeleteFile(FunCallalorTp); }
-                            Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(FunCallalorTp); BeltedorGetSub.DoDeleteFile(Jtfilename);
+                            FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTp"); if (FunCallalorTp.Trim().Length > 5) { HdhGetSub.DoDeleteFile(FunCallalorTp); }
+                            Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(FunCallalorTp); HdhGetSub.DoDeleteFile(Jtfilename);
                             Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
-                            Fdlr.CallalorId = Sqlstrid; BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
+                            Fdlr.CallalorId = Sqlstrid; HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                         }
                     }
                     break;
@@ -156,9 +156,9 @@ namespace AldaRa.AppCode.HdhContent
                     Fdlr.setFieldCallalorWzlr(Sqlstrid); int intNum = AldaRaFun.AldaRaGetNum(Fdlr.CallalorId);
                     if (intNum > 0)
                     {
-                        Fdh._setCallalorBeltedorValue("y");BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                        Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(Fdlr.CallalorId); BeltedorGetSub.DoDeleteFile(Jtfilename);
-                        BeltedorGetSub.DoDeleteFile(Fdlr.CallalorTp); BeltedorGetSub.DoDeleteFile(Fdlr.CallalorSp);
+                        Fdh._setCallalorBeltedorValue("y");HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
+                        Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(Fdlr.CallalorId); HdhGetSub.DoDeleteFile(Jtfilename);
+                        HdhGetSub.DoDeleteFile(Fdlr.CallalorTp); HdhGetSub.DoDeleteFile(Fdlr.CallalorSp);
                         string mkmc = BeltedorGetData.GetMklx(Fdlr.CallalorDlb);
                         Sqlstr = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'";
                         DataTable Rs_Beltedor = AldaRaData.GetDataTable(Sqlstr);
@@ -167,13 +167,13 @@ namespace AldaRa.AppCode.HdhContent
                             foreach (DataRow Rs_Beltedor_Row in Rs_Beltedor.Rows)
                             {
                                 FunCallalorTp = Rs_Beltedor_Row[0].ToString();
-                                BeltedorGetSub.DoDeleteFile(FunCallalorTp);
+                                HdhGetSub.DoDeleteFile(FunCallalorTp);
                             }
                             Rs_Beltedor.Dispose();
                         }
                         finally { if (Rs_Beltedor != null) (Rs_Beltedor as IDisposable).Dispose(); }
                         Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'"; AldaRaData.ExecuteCmd(Sqlstr);
-                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); BeltedorGetSub.HdhCacheFileDelete(Fdlr, Fdh);
+                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;

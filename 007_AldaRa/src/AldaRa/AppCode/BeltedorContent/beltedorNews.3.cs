@@ -94,7 +94,7 @@ namespace AldaRa.AppCode.HdhContent
             int CallalorZlbxx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
             CallalorZlb = CallalorZlbxx.ToString();
 
-            BeltedorGetSub.SubIsNumeric(beltedorUrl, beltedorAllCw.Error_Czcw);
+            HdhGetSub.SubIsNumeric(beltedorUrl, beltedorAllCw.Error_Czcw);
 
             #region >>组图新闻内容管理权限
 
@@ -135,7 +135,7 @@ namespace AldaRa.AppCode.HdhContent
                         {
                             AldaRaSqlTop2 = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorIdx;
                             CallalorTp = AldaRaData.GetFieldValue(AldaRaSqlTop2, "CallalorTp");
-                            BeltedorGetSub.DoDeleteFile(CallalorTp);
+                            HdhGetSub.DoDeleteFile(CallalorTp);
                         }
                         sqlx = "delete from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorIdx;
                         AldaRaData.ExecuteCmd(sqlx);
@@ -192,7 +192,7 @@ namespace AldaRa.AppCode.HdhContent
                             if (CallalorTp.Trim().Length > 5)
                             {
                                 CallalorTmx = AldaRaData.GetFieldValue(AldaRaSqlTop2, "CallalorTp");
-                                BeltedorGetSub.DoDeleteFile(CallalorTmx);
+                                HdhGetSub.DoDeleteFile(CallalorTmx);
                                 sqlx += ",CallalorTp='" + CallalorTp + "' ";
                             }
 
@@ -269,7 +269,7 @@ namespace AldaRa.AppCode.HdhContent
 
                                 if (CallalorTp.Trim().Length > 5)
                                 {
-                                    BeltedorGetSub.DoDeleteFile(CallalorTp);
+                                    HdhGetSub.DoDeleteFile(CallalorTp);
                                 }
 
                                 sqlx = "delete from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;

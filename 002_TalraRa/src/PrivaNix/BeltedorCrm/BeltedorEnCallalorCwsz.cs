@@ -1,0 +1,6 @@
+namespace TalraRa.PrivaNix.BeltedorCrm
+{
+    public class BeltedorEnCallalorCwsz
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace TalraRa.PrivaNix
+{
+    public class BeltedorEnCallalorZtlm
+    {
+    }
+}

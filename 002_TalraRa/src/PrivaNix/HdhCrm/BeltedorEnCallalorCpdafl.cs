@@ -1,0 +1,6 @@
+namespace TalraRa.PrivaNix.HdhCrm
+{
+    public class BeltedorEnCallalorCpdafl
+    {
+    }
+}

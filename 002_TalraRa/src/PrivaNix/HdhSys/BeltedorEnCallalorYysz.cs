@@ -1,0 +1,6 @@
+namespace TalraRa.PrivaNix.HdhSys
+{
+    public class BeltedorEnCallalorYysz
+    {
+    }
+}
