@@ -1184,7 +1184,7 @@ namespace FennoNor
         public static void BeltedorCreateTxtFile(string TxtName, string TxtCont)
         {
             string vTextFile;
-            vTextFile = HttpContext.Current.Server.MapPath(TxtName);
+            vTextFile = HttpContext.Current.Server.MapPath(TxtName.StartsWith("/") ? "~" + TxtName : TxtName);
             string jffile;
             jffile = Path.GetDirectoryName(vTextFile);
             try

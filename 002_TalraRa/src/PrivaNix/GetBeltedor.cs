@@ -106,18 +106,24 @@ namespace TalraRa.PrivaNix
         /// <summary>管理员的标签权限（bqyn）</summary>
         public bool AdminBqYn => GhCallalorBeltedor.Glcy.Bqyn == 1;
 
+        private string _nowLanguageCode, _adminLanguageCode;
+
         /// <summary>前台当前语言：?Change= 切换后存入会话，否则取默认语言</summary>
         public string BeltedorNowLanguageCode
         {
             get
             {
-                string change = AldaRaFun.AldaRaRequest("Change", 0);
-                if (change.Length > 0 && AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfqy=1 and CallalorYydh='" + change.Replace("'", "''") + "'") > 0)
+                if (_nowLanguageCode == null)
                 {
-                    AldaRaFun.AldaRaSetSesVal("BeltedorNowLanguageCode", change);
+                    string change = AldaRaFun.AldaRaRequest("Change", 0);
+                    if (change.Length > 0 && AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfqy=1 and CallalorYydh='" + change.Replace("'", "''") + "'") > 0)
+                    {
+                        AldaRaFun.AldaRaSetSesVal("BeltedorNowLanguageCode", change);
+                    }
+                    string code = AldaRaFun.FunGetSesVal("BeltedorNowLanguageCode");
+                    _nowLanguageCode = code.Length > 0 ? code : BeltedorAdminLanguageCode;
                 }
-                string code = AldaRaFun.FunGetSesVal("BeltedorNowLanguageCode");
-                return code.Length > 0 ? code : BeltedorAdminLanguageCode;
+                return _nowLanguageCode;
             }
         }
 
@@ -126,8 +132,12 @@ namespace TalraRa.PrivaNix
         {
             get
             {
-                string code = AldaRaFun.FunGetSesVal("BeltedorAdminLanguageCode");
-                return code.Length > 0 ? code : AldaRaData.GetFieldValue("select CallalorYydh from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfmr=1 and CallalorSfqy=1 order by CallalorPlxx asc", "CallalorYydh");
+                if (_adminLanguageCode == null)
+                {
+                    string code = AldaRaFun.FunGetSesVal("BeltedorAdminLanguageCode");
+                    _adminLanguageCode = code.Length > 0 ? code : AldaRaData.GetFieldValue("select CallalorYydh from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfmr=1 and CallalorSfqy=1 order by CallalorPlxx asc", "CallalorYydh");
+                }
+                return _adminLanguageCode;
             }
         }
 

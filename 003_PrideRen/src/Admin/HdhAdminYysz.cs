@@ -128,9 +128,9 @@ namespace PrideRen.Admin
                         int i = AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorYydh='" + (mx.CallalorYydh ?? "").Replace("'", "''") + "'");
                         if (i.Equals(0))
                         {
-                            // The delete targets CallalorXtsz by CallalorId with the numeric id, which
+                            // The delete targets the language row (CallalorYysz) by its numeric id, which
                             // requires the id to be above zero as checked above.
-                            AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + mx.CallalorYyid);
+                            AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorYysz where CallalorYyid=" + mx.CallalorYyid);
                             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, AdminHref);
                         }
                         else

@@ -82,7 +82,7 @@ namespace BrimeRix.BeltedorAdmin
                        if(data.CallalorKhmc.length<2){layer.alert('客户名称必须录入！',function(index){$('#beltedorKhmc').focus();layer.close(index);});return false;}
                        if(data.CallalorLxr.length<1){layer.alert('联系人必须录入！',function(index){$('#beltedorLxr').focus();layer.close(index);});return false;}
                        $.ajax({type:'post',url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/admincustomer.asmx/HdhCustomerSave',dataType:'json',data:data,
-                         success:function(result){layer.alert(result.msg,function(index){if(result.success){parent.location.reload();}layer.close(index);});}
+                         success:function(result){layer.alert(result.result,function(index){if(result.status=='true'){parent.location.reload();}layer.close(index);});}
                        });
                      }
                      </script>");
@@ -210,14 +210,14 @@ namespace BrimeRix.BeltedorAdmin
             sb.Append("<tr><td></td><td colspan='2'><input type='button' class='layui-btn' value='新建并绑定' onclick='beltedorContactSave()' /></td></tr>");
             sb.Append("</table><table class='layui-table' id='beltedorLxrFound'></table></div>");
             sb.Append(@"<script>
- function beltedorContactDone(result){layer.alert(result.msg,function(index){if(result.success){location.reload();}layer.close(index);});}
+ function beltedorContactDone(result){layer.alert(result.result,function(index){if(result.status=='true'){location.reload();}layer.close(index);});}
  function beltedorContactPost(method,data,done){data.CallalorBdkhid='" + Khxx.CallalorKhid + @"';data.CallalorBdkhzw=$('#beltedorLxrZw').val();data.CallalorBmmc=$('#beltedorLxrBmmc').val();
   $.ajax({type:'post',url:'" + service + @"'+method,dataType:'json',data:data,success:done});}
  function beltedorContactFind(){
   var sj=$('#beltedorLxrSj').val();if(sj.length<3){layer.alert('请输入手机号！');return false;}
   beltedorContactPost('HdhCustomerContact',{CallalorSj:sj},function(result){
    var t=$('#beltedorLxrFound').empty();
-   if(!result.success||!result.data){layer.alert(result.msg);return;}
+   if(result.status!='true'||!result.data){layer.alert(result.result);return;}
    $.each(result.data,function(i,r){var tr=$('<tr><td></td><td></td><td><input type=""button"" class=""layui-btn"" value=""绑定"" /></td></tr>');
     tr.find('td').eq(0).text(r.CallalorXm);tr.find('td').eq(1).text(r.CallalorSj);
     tr.find('input').click(function(){beltedorContactPost('HdhCustomerContactChoice',{CallalorId:r.CallalorId,CallalorXm:r.CallalorXm},beltedorContactDone);});t.append(tr);});

@@ -35,7 +35,7 @@ namespace BrimeRix.HdhAdmin
             TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest heKhr = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCrmRequest();
             heKhr.requestValue();//客户请求对象
             TalraRa.PrivaNix.BeltedorEnCallalorGlcy rskjsz = new TalraRa.PrivaNix.BeltedorEnCallalorGlcy();//组织结构人员实体
-            TalraRa.PrivaNix.HdhEnCallalorHysj hdhysj = new TalraRa.PrivaNix.HdhEnCallalorHysj();
+            TalraRa.PrivaNix.BeltedorEnCallalorHysj hdhysj = new TalraRa.PrivaNix.BeltedorEnCallalorHysj();
             TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq mkhqxq = new TalraRa.PrivaNix.HdhCrm.HdhEnCallalorKhhtxq(Gh);//客户合同续签
             mkhqxq.requestValue();//合同续签对象请求
             string strShry = Gh.GhCallalorBeltedor.Glcy.Admin;//默认审核人员

@@ -27,7 +27,7 @@ namespace BrimeRix.HdhAdmin
             HdhEnCallalorKhgd _khgdall = new HdhEnCallalorKhgd();
             BeltedorEnCallalorKhxx _khxxhdh = new BeltedorEnCallalorKhxx();
             BeltedorEnCallalorGlcy _glcyhdh = new BeltedorEnCallalorGlcy();
-            HdhEnCallalorHysj _lxrhdh = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj _lxrhdh = new BeltedorEnCallalorHysj();
             BeltedorEnCrmRequest Herequest = new BeltedorEnCrmRequest();
             Herequest.requestValue();
             string CallalorAdmin = Gh.GhCallalorBeltedor.Glcy.Admin;

@@ -20,7 +20,7 @@ namespace BrimeRix.HdhShare
         {
             string strRes = ""; bool boolMerFlag = true;
             string BeltedorNowLanguageCode = Gh.AldaRaDataType;
-            HdhEnCallalorHysj qqhy = new HdhEnCallalorHysj();
+            BeltedorEnCallalorHysj qqhy = new BeltedorEnCallalorHysj();
 
             BeltedorEnCallalorEmailMb qqemailmb = new BeltedorEnCallalorEmailMb();
             // MemberSendDays comes from Self.config; a missing or zero value becomes 30 days

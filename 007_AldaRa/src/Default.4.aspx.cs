@@ -1,0 +1,399 @@
+using System;
+using System.Data.Common;
+using System.Web;
+using AldaRaSub;
+using FennoNor;
+using TalraRa;
+using TalraRa.PrivaNix;
+using AldaRa.AppCode;
+using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
+
+/// <summary>
+/// The front site (default.aspx; m/default.aspx through m_Default). The first request installs
+/// the database (BeltedorDoDef.AldaRaStart, again with ?HdhInstall=aldara), then the page is
+/// rendered from the template set of the settings row (BeltedorToHtml): the home page, the
+/// column list and content pages (?Dyj&amp;Dej&amp;Dsj&amp;Did[&amp;Dym]), special topics (?Dzt, ?Dzl),
+/// comments (?Get=2), search (?Get=3&amp;CallalorGjc) and a member's space (?Get=4&amp;Space).
+/// ?Get=1&amp;CallalorDo= takes the front forms that the label code writes.
+/// </summary>
+public partial class _Default : System.Web.UI.Page
+{
+    public string HdhListStr = "";
+
+    /// <summary>The mobile site: its template column is CallalorSjMb (Dhy=m keeps it on this page).</summary>
+    protected virtual bool Mobile => AldaRaFun.AldaRaRequest("Dhy") == "m";
+
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        BeltedorDoDef.AldaRaStart();
+        HdhGetSub.SubRunValue();
+        Session[BeltedorAllVar.SesGetPcSjDir] = Mobile ? BeltedorAllVar.SysGetSjDir : BeltedorAllVar.SysGetPcDir;
+        BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
+        if (Hegr.Get == 1)
+        {
+            FrontDo(Hegr);
+            return;
+        }
+        BeltedorToHtml Html = new BeltedorToHtml();
+        switch (Hegr.Get)
+        {
+            case 2:
+                HdhListStr = Html.comment(Hegr);
+                break;
+            case 3:
+                HdhListStr = Html.search(Hegr);
+                break;
+            case 4:
+                HdhListStr = Html.space(Hegr);
+                break;
+            default:
+                if (Hegr.Dzt > 0 || Hegr.Dzl > 0)
+                {
+                    HdhListStr = Html.special(Hegr);
+                }
+                else if (Hegr.Dyj > 0 || Hegr.Did > 0)
+                {
+                    HdhListStr = Html.content(Hegr);
+                }
+                else
+                {
+                    HdhListStr = Html.index(Hegr);
+                }
+                break;
+        }
+    }
+
+    #region ?Get=1 front forms
+    /// <summary>The actions the forms of the label code post (CallalorDo).</summary>
+    private void FrontDo(BeltedorEnGlobalRequset Hegr)
+    {
+        switch (AldaRaFun.AldaRaRequest("CallalorDo"))
+        {
+            case "hdhpl":
+                Comment(Hegr);
+                break;
+            case "lyok":
+                Message(Hegr);
+                break;
+            case "gwcok":
+                Cart(Hegr, false);
+                break;
+            case "buyok":
+                Cart(Hegr, true);
+                break;
+            case "zkok":
+                Pledge(Hegr);
+                break;
+            case "formok":
+                FormOk(Hegr);
+                break;
+            case "ldxx":
+                Mailbox(Hegr);
+                break;
+        }
+        AldaRaFun.FunHistoryBack("操作错误！");
+    }
+
+    /// <summary>
+    /// hdhpl: a comment (CallalorLr, CallalorYt = the comment replied to) on the article DId. It
+    /// waits for the admin's review (CallalorYn n); the captcha is asked when donforwebsiteyzm is on.
+    /// </summary>
+    private void Comment(BeltedorEnGlobalRequset Hegr)
+    {
+        string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
+        ArticleExists(Hegr.Did);
+        HdhGetSub.SubEmptyBack(Lr, "请填写评论内容！");
+        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+        {
+            VerifiCode.DoVerifiUserOk();
+        }
+        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
+            Hegr.Did, Lr, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem), AldaRaFun.AldaRaGetIp(), AldaRaFun.AldaRaRequestSubStr("CallalorYt", 250), "n");
+        AldaRaFun.FunTsxx("评论提交成功，审核后显示！", Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej + "&DSj=" + Hegr.Dsj + "&Did=" + Hegr.Did));
+    }
+
+    /// <summary>
+    /// lyok: a guestbook message in the column Dej (subject CallalorMc, company CallalorGjc, contact
+    /// CallalorZz, phone CallalorShr, address CallalorXzDz, e-mail CallalorLy, text CallalorLr), kept
+    /// as an unreviewed entry of that column; SendEmailYn=1 mails it to the site's receiver.
+    /// </summary>
+    private void Message(BeltedorEnGlobalRequset Hegr)
+    {
+        string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
+        string Lmh = ColumnTop(Hegr.Dej);
+        HdhGetSub.SubEmptyBack(Lr, "请填写留言内容！");
+        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+        {
+            VerifiCode.DoVerifiUserOk();
+        }
+        string Mc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200);
+        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
+            AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, Mc, AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 200), AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50),
+            AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorXzDz", 200), AldaRaFun.AldaRaRequestSubStr("CallalorLy", 100),
+            Lr, AldaRaFun.AldaRaGetIp(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+        if (AldaRaFun.AldaRaRequest("SendEmailYn") == "1")
+        {
+            BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(Mc, HttpUtility.HtmlEncode(Lr), "0", HdhStruct.GhNow());
+        }
+        AldaRaFun.FunTsxx("留言提交成功！", Link("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
+    }
+
+    /// <summary>
+    /// gwcok / buyok: CallalorSl of the product Did into the cart of the member, or of this visit
+    /// before the login; gwcok adds to what the cart holds, buyok sets it. DAjAx=ok answers the number
+    /// of products in the cart, otherwise the member centre's cart opens.
+    /// </summary>
+    private void Cart(BeltedorEnGlobalRequset Hegr, bool Buy)
+    {
+        ArticleExists(Hegr.Did);
+        int Sl = Math.Max(1, AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSl")));
+        string Yh = Member();
+        if (Yh.Length == 0)
+        {
+            Yh = Hegr.BeltedorGetSessionId;
+        }
+        string Gwc = BeltedorAllVar.SjkQz() + "CallalorGwc";
+        if (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0 and CallalorCp=@p1", Yh, Hegr.Did)) > 0)
+        {
+            RunCmd("update " + Gwc + " set CallalorSl=" + (Buy ? "@p0" : "CallalorSl+@p0") + " where CallalorYh=@p1 and CallalorCp=@p2", Sl, Yh, Hegr.Did);
+        }
+        else
+        {
+            RunCmd("insert into " + Gwc + "(CallalorYh,CallalorCp,CallalorDj,CallalorDw,CallalorSphh,CallalorSl,CallalorGgmc) select @p0,CallalorId,CallalorYhj,CallalorBjdw,CallalorSphh,@p1,'' from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p2", Yh, Sl, Hegr.Did);
+        }
+        if (AldaRaFun.AldaRaRequest("DAjAx") == "ok")
+        {
+            AldaRaFun.AldaRaOver(Scalar("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0", Yh));
+        }
+        Response.Redirect(MemberUrl("gwc"));
+    }
+
+    /// <summary>
+    /// zkok: a member's pledge of CallalorSl x CallalorDj to the donation Did, kept as an unpaid
+    /// donation order (CallalorDdlx 2, CallalorZkid = Did); the member centre's donation orders open.
+    /// </summary>
+    private void Pledge(BeltedorEnGlobalRequset Hegr)
+    {
+        ArticleExists(Hegr.Did);
+        string Uid = Scalar("select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", Member());
+        if (AldaRaFun.AldaRaGetNum(Uid) == 0)
+        {
+            AldaRaFun.FunTsxx("请先登录会员！", MemberUrl(""));
+        }
+        double Dj = AldaRaFun.AldaRaGetDoubleAll(AldaRaFun.AldaRaRequest("CallalorDj"));
+        int Sl = Math.Max(1, AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSl")));
+        if (Dj <= 0)
+        {
+            AldaRaFun.FunHistoryBack("请填写资助金额！");
+        }
+        string Ddh;
+        do
+        {
+            Ddh = AldaRaFun.AldaRaGetDateToString(5, 1);
+        }
+        while (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorDdh) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh)) > 0);
+        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
+        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
+            Ddh, Dj * Sl, AldaRaFun.AldaRaGetNum(Uid), Hegr.Did, Mobile ? "s" : "p");
+        AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, MemberUrl("ddgl") + "&lx=2");
+    }
+
+    /// <summary>
+    /// formok: a custom form (the code the form admin writes) of the article DId: name CallalorXm,
+    /// phone CallalorDh, address CallalorDz and the CallalorCount items CallalorXmId/CallalorXmBt N,
+    /// kept for the admin under a 16-digit number (HdhSeachYesNo=1 shows it). HdhDo or BeltedorDo
+    /// "cxjg" answers "status|note" for the number CallalorGjc.
+    /// </summary>
+    private void FormOk(BeltedorEnGlobalRequset Hegr)
+    {
+        string Table = BeltedorAllVar.SjkQz() + "CallalorZjLr";
+        if (AldaRaFun.AldaRaRequest("HdhDo") == "cxjg" || AldaRaFun.AldaRaRequest("BeltedorDo") == "cxjg")
+        {
+            string Yn = Scalar("select CallalorYn from " + Table + " where CallalorZz=@p0 and CallalorZj=0", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            string Ms = Scalar("select CallalorMs from " + Table + " where CallalorZz=@p0 and CallalorZj=0", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            AldaRaFun.AldaRaOver(Yn.Length == 0 ? "查询编码不存在|" : FormState(Yn) + "|" + Ms);
+        }
+        ArticleExists(Hegr.Did);
+        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+        {
+            VerifiCode.DoVerifiUserOk();
+        }
+        string Xm = AldaRaFun.AldaRaRequestSubStr("CallalorXm", 20);
+        HdhGetSub.SubEmptyBack(Xm, "请填写您的姓名！");
+        string Lr = "";
+        int Count = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCount"));
+        for (int i = 1; i <= Count; i++)
+        {
+            Lr += (i > 1 ? BeltedorAllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + BeltedorAllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
+        }
+        string Ddh = AldaRaFun.AldaRaGetDateToString(3, 2);
+        RunCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'')",
+            Hegr.Did, Ddh, Xm, AldaRaFun.AldaRaRequestSubStr("CallalorDh", 15), AldaRaFun.AldaRaRequestSubStr("CallalorDz", 50), Lr, HdhVarYn.VarYnN);
+        string Msg = AldaRaFun.AldaRaRequest("HdhSuccessMsg");
+        Msg = (Msg.Length > 0 ? Msg : BeltedorAllTs.Tsxx_Czcg) + (AldaRaFun.AldaRaRequest("HdhSeachYesNo") == "1" ? "查询编码：" + Ddh : "");
+        string Href = AldaRaFun.AldaRaRequest("HdhDoHref");
+        AldaRaFun.FunTsxx(Msg, Href.Length > 0 ? Href : Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej));
+    }
+
+    /// <summary>
+    /// ldxx: the three steps of the mailbox (DoStep), answered "next step|message" for the page's
+    /// script: 1 who writes (CallalorZz, ID number CallalorWz, address CallalorZy), 2 the contact data
+    /// (kept for step 3), 3 the letter itself (multipart: CallalorShr, CallalorMc, CallalorLr,
+    /// CallalorGk, attachments CallalorOne/Two/Thr), kept as an unreviewed entry of the column Dej
+    /// with a 16-digit number in CallalorGjc. DoStep "cxjg" answers "title|result" for that number.
+    /// </summary>
+    private void Mailbox(BeltedorEnGlobalRequset Hegr)
+    {
+        string Step = AldaRaFun.AldaRaRequest("DoStep");
+        string Zz = AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50), Wz = AldaRaFun.AldaRaRequestSubStr("CallalorWz", 18), Zy = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 100);
+        string WzLr = BeltedorAllVar.SjkQz() + "CallalorWzLr";
+        switch (Step)
+        {
+            case "cxjg":
+                string Mc = Scalar("select CallalorMc from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
+                string Dp = Scalar("select CallalorDp from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
+                AldaRaFun.AldaRaOver(Mc.Length == 0 ? "查询编码不存在|" : Mc + "|" + (Dp.Length > 0 ? Dp : BeltedorSetAn.An_Dcl));
+                break;
+            case "1":
+            case "2":
+                if (Zz.Length == 0 || Wz.Length == 0 || Zy.Length == 0)
+                {
+                    AldaRaFun.AldaRaOver(Step + "|姓名、身份证或住址必须输入！");
+                }
+                if (Step == "1")
+                {
+                    AldaRaFun.AldaRaOver("2|身份验证成功，请完善基本信息！");
+                }
+                foreach (string Field in new[] { "CallalorZz", "CallalorBjdw", "CallalorLy", "CallalorZro", "CallalorWz", "CallalorSp", "CallalorSphh", "CallalorZy" })
+                {
+                    Session["Ldxx" + Field] = AldaRaFun.AldaRaRequestSubStr(Field, 100);
+                }
+                AldaRaFun.AldaRaOver("3|请填写内容！|" + Wz);
+                break;
+            case "3":
+                string Lmh = ColumnTop(Hegr.Dej);
+                string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
+                if (AldaRaFun.FunGetSesVal("LdxxCallalorWz").Length == 0 || AldaRaFun.FunGetSesVal("LdxxCallalorWz") != Wz)
+                {
+                    AldaRaFun.FunHistoryBack("请先完成身份验证！");
+                }
+                HdhGetSub.SubEmptyBack(Lr, "请填写详细内容！");
+                string[] Fj = new string[3];
+                string[] FjName = { "CallalorOne", "CallalorTwo", "CallalorThr" };
+                for (int i = 0; i < 3; i++)
+                {
+                    Fj[i] = AldaRaFile.AldaRaUpNewFile(FjName[i], BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Fjml, BeltedorUpWj.UpWj_Fjwj + "|" + BeltedorUpWj.UpWj_Tpwj, 2048, HdhStruct.GhNow().CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
+                }
+                string Gjc = AldaRaFun.AldaRaGetDateToString(3, 2);
+                RunCmd("insert into " + WzLr + "(CallalorLmh,CallalorDlb,CallalorLb,CallalorZz,CallalorBjdw,CallalorLy,CallalorZro,CallalorWz,CallalorSp,CallalorSphh,CallalorZy,CallalorShr,CallalorMc,CallalorLr,CallalorGk,CallalorOne,CallalorTwo,CallalorThr,CallalorGjc,CallalorIpdz,CallalorSj,CallalorYn)"
+                    + " values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,'n')",
+                    AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, AldaRaFun.FunGetSesVal("LdxxCallalorZz"), AldaRaFun.FunGetSesVal("LdxxCallalorBjdw"), AldaRaFun.FunGetSesVal("LdxxCallalorLy"),
+                    AldaRaFun.FunGetSesVal("LdxxCallalorZro"), Wz, AldaRaFun.FunGetSesVal("LdxxCallalorSp"), AldaRaFun.FunGetSesVal("LdxxCallalorSphh"), AldaRaFun.FunGetSesVal("LdxxCallalorZy"),
+                    AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200), Lr, AldaRaFun.AldaRaRequestSubStr("CallalorGk", 1),
+                    Fj[0], Fj[1], Fj[2], Gjc, AldaRaFun.AldaRaGetIp(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                Session["LdxxCallalorWz"] = "";
+                if (AldaRaFun.AldaRaRequest("SendEmailYn") == "1")
+                {
+                    BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200), HttpUtility.HtmlEncode(Lr), "0", HdhStruct.GhNow());
+                }
+                AldaRaFun.FunTsxx("提交成功！查询编码：" + Gjc, Link("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
+                break;
+        }
+    }
+    #endregion
+
+    #region helpers
+    /// <summary>The status word of a form record (HdhVarYn code).</summary>
+    private static string FormState(string Yn)
+    {
+        switch (Yn)
+        {
+            case HdhVarYn.VarYnD: return BeltedorSetAn.An_Clz;
+            case HdhVarYn.VarYnY: return BeltedorSetAn.An_Ycl;
+            case HdhVarYn.VarYnJ: return BeltedorSetAn.An_Ycjs;
+            default: return BeltedorSetAn.An_Dcl;
+        }
+    }
+
+    /// <summary>Goes back with a message when the article does not exist.</summary>
+    private static void ArticleExists(int Did)
+    {
+        if (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did)) == 0)
+        {
+            AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
+        }
+    }
+
+    /// <summary>The top column of the column Dej (its CallalorLb); goes back when the column does not exist.</summary>
+    private static string ColumnTop(int Dej)
+    {
+        string Lb = Scalar("select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", Dej);
+        if (Lb.Length == 0)
+        {
+            AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
+        }
+        return Lb;
+    }
+
+    /// <summary>The logged-in member, "" for a visitor.</summary>
+    private static string Member()
+    {
+        return AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem).Trim();
+    }
+
+    /// <summary>A page of this site version: default file ?query (the mobile version keeps Dhy=m).</summary>
+    private string Link(string Query)
+    {
+        return BeltedorGetFun.GetDefaultFile() + "?" + Query + (Mobile && !(this is m_Default) ? "&Dhy=m" : "");
+    }
+
+    /// <summary>The member centre view sel (member/ on the PC site, m/?Dhy=m on the mobile site).</summary>
+    private string MemberUrl(string Sel)
+    {
+        return HdhStruct.GhNow().CallalorSsMl + (Mobile ? "m/?Dhy=m&" : "member/?") + BeltedorAllVar.HdhVarZblm + "=" + Sel;
+    }
+
+    /// <summary>Runs one statement whose values are the parameters @p0, @p1… in order, on the configured database.</summary>
+    internal static int RunCmd(string Sql, params object[] Values)
+    {
+        using (DbConnection Cn = Open())
+        using (DbCommand Cmd = Command(Cn, Sql, Values))
+        {
+            return Cmd.ExecuteNonQuery();
+        }
+    }
+
+    /// <summary>The first value of a query with parameters @p0, @p1…; "" when there is none.</summary>
+    internal static string Scalar(string Sql, params object[] Values)
+    {
+        using (DbConnection Cn = Open())
+        using (DbCommand Cmd = Command(Cn, Sql, Values))
+        {
+            return AldaRaFun.AldaRaObjectToString(Cmd.ExecuteScalar());
+        }
+    }
+
+    private static DbConnection Open()
+    {
+        AldaRaData Data = new AldaRaData();
+        Data.SetDataBase();
+        DbConnection Cn = Data.AldaRaDataType == "3" ? (DbConnection)AldaRaData.SqliteConn() : Data.AldaRaDataType == "2" ? (DbConnection)AldaRaData.AccessConn() : AldaRaData.SysConChar();
+        Cn.Open();
+        return Cn;
+    }
+
+    private static DbCommand Command(DbConnection Cn, string Sql, object[] Values)
+    {
+        DbCommand Cmd = Cn.CreateCommand();
+        Cmd.CommandText = Sql;
+        for (int i = 0; i < Values.Length; i++)
+        {
+            DbParameter P = Cmd.CreateParameter();
+            P.ParameterName = "@p" + i;
+            P.Value = Values[i];
+            Cmd.Parameters.Add(P);
+        }
+        return Cmd;
+    }
+    #endregion
+}

@@ -1,0 +1,114 @@
+/* js.js: the admin pages' own script (loaded by the admin header and admin/MasterPage.master).
+   The pages' generated HTML calls these functions from onclick/onchange; the OA forms also use
+   jQuery ($), layer and layui, so this file loads jquery-1.11.2 and layui (js/layui) when the page
+   has not loaded them itself. */
+(function () {
+  var s = document.getElementsByTagName('script'), src = s[s.length - 1].src, base = src.substring(0, src.lastIndexOf('/') + 1);
+  if (!window.jQuery) { document.write('<script type="text/javascript" src="' + base + 'jquery-1.11.2.min.js"><\/script>'); }
+  if (!window.layui) {
+    document.write('<link type="text/css" rel="stylesheet" href="' + base + 'layui/css/layui.css" />');
+    document.write('<script type="text/javascript" src="' + base + 'layui/layui.js"><\/script>');
+  }
+})();
+
+function HdhGetId(id) { return typeof id === 'string' ? document.getElementById(id) : id; }
+
+/* The right-hand frame of the admin frameset (hdhtop / hdhleft / hdhright). */
+function BeltedorToRight(url) {
+  var f = top.frames && top.frames['hdhright'];
+  if (f) { f.location.href = url; } else { location.href = url; }
+}
+var HdhToRight = BeltedorToRight;
+
+function HdhToHref(url) { location.href = url; }
+var BeltedorToHref = HdhToHref;
+
+/* A link or submit button that asks first: cancelling stops the click. */
+function checkclick(msg) {
+  if (confirm(msg)) { return true; }
+  var e = window.event;
+  if (e) { if (e.preventDefault) { e.preventDefault(); } e.returnValue = false; }
+  return false;
+}
+var clickcheck = checkclick;
+
+function HdhClickMove(msg, url) { if (confirm(msg)) { location.href = url; } }
+
+/* Shows or hides an element. (The OA choice windows bring their own BeltedorOpenOrClose.) */
+function HdhOpenDiv(id) {
+  var e = HdhGetId(id);
+  if (e) { e.style.display = e.offsetHeight === 0 ? 'block' : 'none'; }
+}
+var BeltedorOpenDiv = HdhOpenDiv;
+
+/* Menu groups of hdhmenu.aspx: div#xm<n> under the heading doClick(n). */
+function doClick(n) { HdhOpenDiv('xm' + n); }
+
+/* Tabs: li#title<i> gets the first class of css ('yes|no') when chosen, the second otherwise; table#news<i> shows with it. */
+function NewsJsOpen(n, count, css) {
+  var c = String(css || 'yes|no').split('|');
+  for (var i = 1; i <= count; i++) {
+    var t = HdhGetId('title' + i), b = HdhGetId('news' + i);
+    if (t) { t.className = i === n ? c[0] : c[1]; }
+    if (b) { b.style.display = i === n ? '' : 'none'; }
+  }
+}
+
+/* A window with an iframe. aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId): with layer
+   it is a layer window; without it a fixed div inside boxId. The open window ids are kept in the
+   hidden input listId. */
+function aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId) {
+  width = String(width || '92%').replace(';', '');
+  var list = HdhGetId(listId);
+  if (list && (',' + list.value + ',').indexOf(',' + winId + ',') < 0) { list.value = list.value ? list.value + ',' + winId : winId; }
+  if (window.layer && layer.open) {
+    return layer.open({ type: 2, title: title, area: [width, '90%'], maxmin: true, content: url });
+  }
+  var box = HdhGetId(boxId) || document.body, w = HdhGetId(winId);
+  if (!w) { w = document.createElement('div'); w.id = winId; box.appendChild(w); }
+  w.style.cssText = 'position:fixed;z-index:9999;top:5%;left:50%;width:' + width + ';height:90%;transform:translateX(-50%);background:#fff;border:1px solid #999;';
+  w.innerHTML = '<div style="height:32px;line-height:32px;padding:0 10px;background:#eee;"><b></b>'
+    + '<a style="float:right;cursor:pointer;" onclick="aldaRaCloseIframes(\'' + winId + '\',\'' + listId + '\')">×</a></div>'
+    + '<iframe frameborder="0" style="width:100%;height:calc(100% - 32px);"></iframe>';
+  w.getElementsByTagName('b')[0].appendChild(document.createTextNode(title));
+  w.getElementsByTagName('iframe')[0].src = url;
+  w.style.display = 'block';
+}
+
+function aldaRaCloseIframes(winId, listId) {
+  var w = HdhGetId(winId), list = HdhGetId(listId);
+  if (w) { w.parentNode.removeChild(w); }
+  if (list) { list.value = (',' + list.value + ',').replace(',' + winId + ',', ',').replace(/^,|,$/g, ''); }
+}
+
+/* OpenIframeNo(title, width, height, url, boxId) */
+function OpenIframeNo(title, width, height, url, boxId) {
+  if (window.layer && layer.open) { return layer.open({ type: 2, title: title, area: [width + 'px', height + 'px'], content: url }); }
+  aldaRaOpenIframes(title, width + 'px', url, boxId, 'hdhopeniframe', '', '');
+}
+
+/* OpenIframeNoTitle(boxStyle, frameStyle, url, boxId, title, winStyle) */
+function OpenIframeNoTitle(boxStyle, frameStyle, url, boxId, title) {
+  var m = /width:\s*(\d+)px/.exec(frameStyle || ''), h = /height:\s*(\d+)px/.exec(frameStyle || '');
+  OpenIframeNo(title, m ? m[1] : 800, h ? h[1] : 450, url, boxId);
+}
+
+/* OpenIframeReplaceUrl(title, width, height, url, boxId, winId) */
+function OpenIframeReplaceUrl(title, width, height, url, boxId, winId) {
+  aldaRaOpenIframes(title, width + 'px', url, boxId, winId || 'hdhopeniframe', '', '');
+}
+
+/* A chosen picture is shown in boxId and its base64 text goes to the hidden input valueId (the web
+   methods save it with AldaRaBase64ToImage). */
+function AldaRaGetBase64(fileId, boxId, width, height, valueId) {
+  var f = HdhGetId(fileId), file = f && f.files && f.files[0];
+  if (!file || !window.FileReader) { return; }
+  var r = new FileReader();
+  r.onload = function () {
+    var v = HdhGetId(valueId) || document.getElementsByName(valueId)[0];
+    if (v) { v.value = r.result; }
+    var b = HdhGetId(boxId);
+    if (b) { b.innerHTML = '<img class="tp" width="' + width + '" height="' + height + '" src="' + r.result + '" />'; }
+  };
+  r.readAsDataURL(file);
+}

@@ -1,0 +1,111 @@
+using System.IO;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.SessionState;
+using AldaRaSub;
+using FennoNor;
+using TalraRa;
+using TalraRa.HdhPublic;
+using TalraRa.PrivaNix;
+using Xunit;
+
+namespace AldaRa.Tests
+{
+    /// <summary>
+    /// The core request context of TalraRa: the site settings and switches (GetBeltedor), the front
+    /// parameters (BeltedorEnGlobalRequset), the view selector sent under two names, and the
+    /// domain licence banner of HdhDoDef.HdhRunIsOk.
+    /// </summary>
+    public class TalraRaTests
+    {
+        /// <summary>A request on the in-process site whose database is installed.</summary>
+        private static void Installed(string path = "default.aspx")
+        {
+            InProc.Begin(path);
+            lock (typeof(InProc))
+            {
+                HdhDoDef.AldaRaStart();
+            }
+        }
+
+        [Fact]
+        public void GetBeltedorLoadsTheSettingsRowAndItsSwitches()
+        {
+            Installed();
+            AldaRaData.ExecuteCmd("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforsitehtml'");
+            AldaRaData.ExecuteCmd("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforonlinepay'");
+            var Gh = new GetBeltedor();
+            Gh.SetValue(AllVar.SysGetSjDir);
+            Assert.Equal("3", Gh.AldaRaDataType);
+            Assert.Equal(AllVar.SysGetSjDir, Gh.BeltedorGetPcSjDir);
+            Assert.Equal("y", Gh.GhCallalorBeltedor.CallalorWxUser);
+            Assert.Equal("/", Gh.GhCallalorBeltedor.CallalorSsMl);
+            Assert.Equal("templates/pc/", Gh.GhCallalorBeltedor.CallalorPcMbbm);
+            Assert.True(Gh._boolDonforsitehtml);
+            Assert.False(Gh._boolDonforonlinepay);
+            Assert.Equal("cn", Gh.BeltedorNowLanguageCode);
+        }
+
+        [Fact]
+        public void GlobalRequestReadsTheFrontParametersAndGivesZeroForMissingOrBadIds()
+        {
+            InProc.Begin("default.aspx?DYj=3&Dej=x&Did=&DSJ=5&Get=2&CallalorGjc=abc&Dhy=m&Space=tom");
+            var Hegr = new BeltedorEnGlobalRequset();
+            Assert.Equal(3, Hegr.Dyj);
+            Assert.Equal(0, Hegr.Dej);
+            Assert.Equal(0, Hegr.Did);
+            Assert.Equal(5, Hegr.Dsj);
+            Assert.Equal(0, Hegr.Dym);
+            Assert.Equal(2, Hegr.Get);
+            Assert.Equal("abc", Hegr.CallalorGjc);
+            Assert.Equal("m", Hegr.Dhy);
+            Assert.Equal("tom", Hegr.Space);
+        }
+
+        [Theory]
+        [InlineData("CallalorKenbest")]
+        [InlineData("CallalorDalvobex")]
+        public void TheSelectorIsReadUnderEitherName(string key)
+        {
+            InProc.Begin("module.aspx?CallalorAllCs=1&" + key + "=lb");
+            Assert.Equal(key, HdhAllVar.HdhVarZblm);
+            Assert.Equal("lb", AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm, 0));
+            var Hegr = new BeltedorEnGlobalRequset();
+            Assert.Equal("lb", Hegr.CallalorKenbest);
+            Assert.Equal("lb", Hegr.CallalorDalvobex);
+        }
+
+        [Fact]
+        public void RunIsOkAddsTheCdKeyBannerOnAnUnregisteredDomainOnly()
+        {
+            Installed();
+            var Gh = new GetBeltedor();
+            Gh.SetValue(AllVar.SysGetPcDir);
+            const string page = "<html><body>page</body></html>";
+
+            Assert.Equal(page, HdhDoDef.HdhRunIsOk(page, Gh));
+
+            var ctx = new HttpContext(new HostRequest("www.example.com"));
+            SessionStateUtility.AddHttpSessionStateToContext(ctx, InProc.NewSession());
+            HttpContext.Current = ctx;
+            string shown = HdhDoDef.HdhRunIsOk(page, Gh);
+            Assert.StartsWith(page, shown);
+            Assert.Contains("CD-KEY", shown);
+        }
+
+        /// <summary>A request sent to another host name than localhost.</summary>
+        private sealed class HostRequest : SimpleWorkerRequest
+        {
+            private readonly string host;
+
+            public HostRequest(string host) : base("default.aspx", "", new StringWriter())
+            {
+                this.host = host;
+            }
+
+            public override string GetServerName() => host;
+
+            public override string GetKnownRequestHeader(int index) => index == HeaderHost ? host : base.GetKnownRequestHeader(index);
+        }
+    }
+}
