@@ -490,7 +490,10 @@ create table {prefix}CallalorBeltedor (
   EmailUser text default '',
   Warrant text default '',
   CallalorQdjf text default '',
-  EmailPort text default ''
+  EmailPort text default '',
+  CallalorXxdz text default '',
+  CallalorWzzb text default '',
+  CallalorMapKey text default ''
 );
 
 -- CallalorGgLr: ads/slides items (广告). 44 uses in SQL; folders 2 5 7.

@@ -6,7 +6,6 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using AldaRa.AppCode;
-using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 /// <summary>
 /// The front site (default.aspx; m/default.aspx through m_Default). The first request installs

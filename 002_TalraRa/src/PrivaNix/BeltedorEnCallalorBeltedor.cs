@@ -9,7 +9,7 @@ namespace TalraRa.PrivaNix
     /// <summary>
     /// 网站配置(站点信息取配置信息，用的地方太多了，所以暂且简便处理)
     /// </summary>
-    public class BeltedorEnCallalorBeltedor
+    public partial class BeltedorEnCallalorBeltedor
     {
         /// <summary>
         /// Loads the site settings for the given CallalorWxUser, at most once per session, and copies
