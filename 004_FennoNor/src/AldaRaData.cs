@@ -17,7 +17,7 @@ namespace FennoNor
     /// <summary>
     /// AldaRaData 的摘要说明
     /// </summary>
-    public class AldaRaData
+    public partial class AldaRaData
     {
         /// <summary>
         /// ***********************连接数据库的方法 start***********************
