@@ -139,12 +139,13 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J59_ContractPageShowsItsView()
+        public void J59_ContractPageShowsItsViewAndList()
         {
             Reply r = site.Get("admin/hdhoa.aspx?CallalorKenbest=contract");
             Assert.Equal(200, r.Status);
             Assert.Contains("admincontract.asmx/HdhContractMain", r.Body);
             Assert.DoesNotContain("{[garlevex:", r.Body);
+            Assert.NotNull(List("admincontract.asmx/HdhContractMain"));
         }
 
         [Fact]

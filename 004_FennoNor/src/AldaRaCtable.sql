@@ -898,7 +898,7 @@ create table {prefix}CallalorKhqd (
   CallalorFflxm text default '',                           -- seen only as an entity property, not in SQL
   CallalorFhsj int default 0,
   CallalorFhsm text default '',
-  CallalorFhzt int default 0,
+  CallalorFhzt int default 9,                              -- 9 未发货, 1 已发货: a new order is 未发货 (BeltedorSignorder sendgoods)
   CallalorGjyw text default '',
   CallalorHtbh text default '',                            -- seen only as an entity property, not in SQL
   CallalorHtid int default 0,
@@ -918,7 +918,7 @@ create table {prefix}CallalorKhqd (
   CallalorSchz int default 0,                              -- seen only as an entity property, not in SQL
   CallalorShry text default '',
   CallalorShsj text,                                       -- date; no default: set to null on edit, 007_AldaRa/src/AldaRa/webservice/adminsignorder.asmx.cs:99
-  CallalorShzt int default 0,
+  CallalorShzt int default 1,                              -- 1 待审: a new order's state (BeltedorSignorder add)
   CallalorShztm text default '',                           -- seen only as an entity property, not in SQL
   CallalorSkjzrq text default (datetime('now','localtime')), -- date
   CallalorXdrq text default (datetime('now','localtime')), -- date
@@ -954,9 +954,8 @@ create table {prefix}CallalorCpdasj (
   CallalorCpmc text default '',
   CallalorCptp text default '',
   CallalorCpxh text default '',
-  CallalorFlbm text default '',                            -- seen only as an entity property, not in SQL
   CallalorFlid int default 0,
-  CallalorFlmc text default '',                            -- seen only as an entity property, not in SQL
+  CallalorLrsj text default (datetime('now','localtime')), -- date; added: 005_BrimeRix/src/BeltedorAdmin/BeltedorGoods.cs lists it (CallalorFlbm/Flmc come from the join in HdhEnCallalorCpdasj.getSql)
   CallalorKcsl int default 0,
   CallalorKcyj int default 0,
   CallalorLrrxm text default '',
@@ -1044,17 +1043,38 @@ create table {prefix}CallalorDdMx (
 );
 
 -- CallalorYpdasj: samples. 10 uses in SQL; folders 2 5 7.
-create table {prefix}CallalorYpdasj (
+create table {prefix}CallalorYpdasj (  -- columns: those 002_TalraRa/src/PrivaNix/BeltedorCrm/BeltedorEnCallalorYpdasj.cs:278 inserts
   CallalorYpid integer primary key,
-  CallalorOebh text default '',
-  CallalorPfxh text default '',
   CallalorSfcs int default 0,
   CallalorSfzcw int default 0,
-  CallalorWybh text default '',
-  CallalorYplx int default 0,                              -- type guessed from the name only
+  CallalorYyss int default 0,
   CallalorYpmc text default '',
-  CallalorYpzt int default 0,                              -- type guessed from the name only
-  CallalorYycw text default ''
+  CallalorWybh text default '',
+  CallalorYpzt text default '',
+  CallalorYplx text default '',
+  CallalorPfxh text default '',
+  CallalorYycw text default '',
+  CallalorXtbm text default '',
+  CallalorYypp text default '',
+  CallalorYysb text default '',
+  CallalorOebh text default '',
+  CallalorCpkfcc text default '',
+  CallalorYpsjcc text default '',
+  CallalorGyfl text default '',
+  CallalorYygytx text default '',
+  CallalorYyhbcz text default '',
+  CallalorYysbcz text default '',
+  CallalorYyjssy text default '',
+  CallalorScqy text default '',
+  CallalorYyycd text default '',
+  CallalorYyczxq text default '',
+  CallalorYyczfl text default '',
+  CallalorYyjqfx text default '',
+  CallalorYyly text default '',
+  CallalorRkrq text default '',
+  CallalorMmyj text default '',
+  CallalorYytgz text default '',
+  CallalorBjms text default ''
 );
 
 -- CallalorYpdacs: sample tests. 10 uses in SQL; folders 2 5 7.
@@ -1179,18 +1199,15 @@ create table {prefix}CallalorCpdafl (
 );
 
 -- CallalorKhgd: CRM follow-ups. 7 uses in SQL; folders 2 7.
-create table {prefix}CallalorKhgd (
+create table {prefix}CallalorKhgd (  -- CallalorKhmc, CallalorGdfsm, CallalorGdjdm are computed by HdhEnCallalorKhgd.getSql, not columns
   CallalorGdid integer primary key,
   CallalorBjsm text default '',
   CallalorGdfs int default 0,
-  CallalorGdfsm text default '',                           -- seen only as an entity property, not in SQL
   CallalorGdjd int default 0,
-  CallalorGdjdm text default '',                           -- seen only as an entity property, not in SQL
   CallalorGjsj text default (datetime('now','localtime')), -- date; seen only as an entity property, not in SQL
   CallalorGjzt text default '',
   CallalorKhid int default 0,
   CallalorKhlxr text default '',
-  CallalorKhmc text default '',                            -- seen only as an entity property, not in SQL
   CallalorScid text default '',
   CallalorTqtssj int default 0,
   CallalorXcgjsj text default (datetime('now','localtime')), -- date
@@ -1320,12 +1337,31 @@ create table {prefix}CallalorShjl (
 );
 
 -- CallalorCwsz: finance in/out. 5 uses in SQL; folders 5 7.
-create table {prefix}CallalorCwsz (
-  id integer primary key,
-  CallalorCwid int default 0,
-  CallalorKhid int default 0,                              -- type guessed from the name only
+create table {prefix}CallalorCwsz (  -- columns: those 002_TalraRa/src/PrivaNix/BeltedorCrm/BeltedorEnCallalorCwsz.cs setInsertUpdate writes
+  CallalorCwid integer primary key,
+  CallalorKhid int default 0,
+  CallalorHtid int default 0,
+  CallalorQdid int default 0,
+  CallalorShid int default 0,
   CallalorSzlx int default 0,
-  CallalorSzrq text default (datetime('now','localtime'))  -- date
+  CallalorSzzt int default 0,
+  CallalorSzje numeric default 0,
+  CallalorSzrq text default (datetime('now','localtime')), -- date
+  CallalorKhlxr text default '',
+  CallalorSzdh text default '',
+  CallalorDclrq text default '',
+  CallalorSzlb text default '',
+  CallalorSzmc text default '',
+  CallalorSzfs text default '',
+  CallalorSzbj text default '',
+  CallalorGjr text default '',
+  CallalorGjrxm text default '',
+  CallalorLrr text default '',
+  CallalorLrrxm text default '',
+  CallalorLrsj text default (datetime('now','localtime')), -- date
+  CallalorShr text default '',
+  CallalorShrxm text default '',
+  CallalorShsj text default ''
 );
 
 -- CallalorHdfbSignPoint: event sign points for all events, filtered by AmId. 5 uses; folder 7.
@@ -1467,9 +1503,15 @@ create table {prefix}CallalorHdfbSignExplain (
 );
 
 -- CallalorYpdacc: sample storage. 2 uses in SQL; folders 5.
-create table {prefix}CallalorYpdacc (
-  CallalorId integer primary key,                          -- key added: the code shows no key column for this table
-  CallalorXtbm text default ''
+create table {prefix}CallalorYpdacc (  -- columns: those 002_TalraRa/src/PrivaNix/BeltedorCrm/BeltedorEnCallalorYpdacc.cs:101 inserts
+  CallalorCcId integer primary key,
+  CallalorCclx int default 0,
+  CallalorXtbm text default '',
+  CallalorMcbh text default '',
+  CallalorSzdz text default '',
+  CallalorWzqz text default '',
+  CallalorFzrxm text default '',
+  CallalorFzrdh text default ''
 );
 
 -- CallalorYysz: site languages. 2 uses in SQL; folders 5.

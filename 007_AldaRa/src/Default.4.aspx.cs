@@ -1,5 +1,4 @@
 using System;
-using System.Data.Common;
 using System.Web;
 using AldaRaSub;
 using FennoNor;
@@ -106,7 +105,7 @@ public partial class _Default : System.Web.UI.Page
         {
             VerifiCode.DoVerifiUserOk();
         }
-        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
+        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
             Hegr.Did, Lr, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem), AldaRaFun.AldaRaGetIp(), AldaRaFun.AldaRaRequestSubStr("CallalorYt", 250), "n");
         AldaRaFun.FunTsxx("评论提交成功，审核后显示！", Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej + "&DSj=" + Hegr.Dsj + "&Did=" + Hegr.Did));
     }
@@ -126,7 +125,7 @@ public partial class _Default : System.Web.UI.Page
             VerifiCode.DoVerifiUserOk();
         }
         string Mc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200);
-        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
+        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
             AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, Mc, AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 200), AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50),
             AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorXzDz", 200), AldaRaFun.AldaRaRequestSubStr("CallalorLy", 100),
             Lr, AldaRaFun.AldaRaGetIp(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -152,17 +151,17 @@ public partial class _Default : System.Web.UI.Page
             Yh = Hegr.BeltedorGetSessionId;
         }
         string Gwc = BeltedorAllVar.SjkQz() + "CallalorGwc";
-        if (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0 and CallalorCp=@p1", Yh, Hegr.Did)) > 0)
+        if (AldaRaData.CountCmd("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0 and CallalorCp=@p1", Yh, Hegr.Did) > 0)
         {
-            RunCmd("update " + Gwc + " set CallalorSl=" + (Buy ? "@p0" : "CallalorSl+@p0") + " where CallalorYh=@p1 and CallalorCp=@p2", Sl, Yh, Hegr.Did);
+            AldaRaData.ExecuteCmd("update " + Gwc + " set CallalorSl=" + (Buy ? "@p0" : "CallalorSl+@p0") + " where CallalorYh=@p1 and CallalorCp=@p2", Sl, Yh, Hegr.Did);
         }
         else
         {
-            RunCmd("insert into " + Gwc + "(CallalorYh,CallalorCp,CallalorDj,CallalorDw,CallalorSphh,CallalorSl,CallalorGgmc) select @p0,CallalorId,CallalorYhj,CallalorBjdw,CallalorSphh,@p1,'' from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p2", Yh, Sl, Hegr.Did);
+            AldaRaData.ExecuteCmd("insert into " + Gwc + "(CallalorYh,CallalorCp,CallalorDj,CallalorDw,CallalorSphh,CallalorSl,CallalorGgmc) select @p0,CallalorId,CallalorYhj,CallalorBjdw,CallalorSphh,@p1,'' from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p2", Yh, Sl, Hegr.Did);
         }
         if (AldaRaFun.AldaRaRequest("DAjAx") == "ok")
         {
-            AldaRaFun.AldaRaOver(Scalar("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0", Yh));
+            AldaRaFun.AldaRaOver(AldaRaData.CountCmd("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0", Yh).ToString());
         }
         Response.Redirect(MemberUrl("gwc"));
     }
@@ -174,7 +173,7 @@ public partial class _Default : System.Web.UI.Page
     private void Pledge(BeltedorEnGlobalRequset Hegr)
     {
         ArticleExists(Hegr.Did);
-        string Uid = Scalar("select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", Member());
+        string Uid = AldaRaData.GetFieldValue("select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorId", Member());
         if (AldaRaFun.AldaRaGetNum(Uid) == 0)
         {
             AldaRaFun.FunTsxx("请先登录会员！", MemberUrl(""));
@@ -190,9 +189,9 @@ public partial class _Default : System.Web.UI.Page
         {
             Ddh = AldaRaFun.AldaRaGetDateToString(5, 1);
         }
-        while (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorDdh) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh)) > 0);
-        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
-        RunCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
+        while (AldaRaData.CountCmd("select count(CallalorDdh) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh) > 0);
+        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
+        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
             Ddh, Dj * Sl, AldaRaFun.AldaRaGetNum(Uid), Hegr.Did, Mobile ? "s" : "p");
         AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, MemberUrl("ddgl") + "&lx=2");
     }
@@ -208,8 +207,8 @@ public partial class _Default : System.Web.UI.Page
         string Table = BeltedorAllVar.SjkQz() + "CallalorZjLr";
         if (AldaRaFun.AldaRaRequest("HdhDo") == "cxjg" || AldaRaFun.AldaRaRequest("BeltedorDo") == "cxjg")
         {
-            string Yn = Scalar("select CallalorYn from " + Table + " where CallalorZz=@p0 and CallalorZj=0", AldaRaFun.AldaRaRequest("CallalorGjc"));
-            string Ms = Scalar("select CallalorMs from " + Table + " where CallalorZz=@p0 and CallalorZj=0", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            string Yn = AldaRaData.GetFieldValue("select CallalorYn from " + Table + " where CallalorZz=@p0 and CallalorZj=0", "CallalorYn", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            string Ms = AldaRaData.GetFieldValue("select CallalorMs from " + Table + " where CallalorZz=@p0 and CallalorZj=0", "CallalorMs", AldaRaFun.AldaRaRequest("CallalorGjc"));
             AldaRaFun.AldaRaOver(Yn.Length == 0 ? "查询编码不存在|" : FormState(Yn) + "|" + Ms);
         }
         ArticleExists(Hegr.Did);
@@ -226,7 +225,7 @@ public partial class _Default : System.Web.UI.Page
             Lr += (i > 1 ? BeltedorAllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + BeltedorAllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
         }
         string Ddh = AldaRaFun.AldaRaGetDateToString(3, 2);
-        RunCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'')",
+        AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'')",
             Hegr.Did, Ddh, Xm, AldaRaFun.AldaRaRequestSubStr("CallalorDh", 15), AldaRaFun.AldaRaRequestSubStr("CallalorDz", 50), Lr, HdhVarYn.VarYnN);
         string Msg = AldaRaFun.AldaRaRequest("HdhSuccessMsg");
         Msg = (Msg.Length > 0 ? Msg : BeltedorAllTs.Tsxx_Czcg) + (AldaRaFun.AldaRaRequest("HdhSeachYesNo") == "1" ? "查询编码：" + Ddh : "");
@@ -249,8 +248,8 @@ public partial class _Default : System.Web.UI.Page
         switch (Step)
         {
             case "cxjg":
-                string Mc = Scalar("select CallalorMc from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
-                string Dp = Scalar("select CallalorDp from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
+                string Mc = AldaRaData.GetFieldValue("select CallalorMc from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", "CallalorMc", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
+                string Dp = AldaRaData.GetFieldValue("select CallalorDp from " + WzLr + " where CallalorGjc=@p0 and CallalorDlb=@p1", "CallalorDp", AldaRaFun.AldaRaRequest("CallalorGjc"), Hegr.Dej);
                 AldaRaFun.AldaRaOver(Mc.Length == 0 ? "查询编码不存在|" : Mc + "|" + (Dp.Length > 0 ? Dp : BeltedorSetAn.An_Dcl));
                 break;
             case "1":
@@ -284,7 +283,7 @@ public partial class _Default : System.Web.UI.Page
                     Fj[i] = AldaRaFile.AldaRaUpNewFile(FjName[i], BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Fjml, BeltedorUpWj.UpWj_Fjwj + "|" + BeltedorUpWj.UpWj_Tpwj, 2048, HdhStruct.GhNow().CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                 }
                 string Gjc = AldaRaFun.AldaRaGetDateToString(3, 2);
-                RunCmd("insert into " + WzLr + "(CallalorLmh,CallalorDlb,CallalorLb,CallalorZz,CallalorBjdw,CallalorLy,CallalorZro,CallalorWz,CallalorSp,CallalorSphh,CallalorZy,CallalorShr,CallalorMc,CallalorLr,CallalorGk,CallalorOne,CallalorTwo,CallalorThr,CallalorGjc,CallalorIpdz,CallalorSj,CallalorYn)"
+                AldaRaData.ExecuteCmd("insert into " + WzLr + "(CallalorLmh,CallalorDlb,CallalorLb,CallalorZz,CallalorBjdw,CallalorLy,CallalorZro,CallalorWz,CallalorSp,CallalorSphh,CallalorZy,CallalorShr,CallalorMc,CallalorLr,CallalorGk,CallalorOne,CallalorTwo,CallalorThr,CallalorGjc,CallalorIpdz,CallalorSj,CallalorYn)"
                     + " values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,'n')",
                     AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, AldaRaFun.FunGetSesVal("LdxxCallalorZz"), AldaRaFun.FunGetSesVal("LdxxCallalorBjdw"), AldaRaFun.FunGetSesVal("LdxxCallalorLy"),
                     AldaRaFun.FunGetSesVal("LdxxCallalorZro"), Wz, AldaRaFun.FunGetSesVal("LdxxCallalorSp"), AldaRaFun.FunGetSesVal("LdxxCallalorSphh"), AldaRaFun.FunGetSesVal("LdxxCallalorZy"),
@@ -317,7 +316,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>Goes back with a message when the article does not exist.</summary>
     private static void ArticleExists(int Did)
     {
-        if (AldaRaFun.AldaRaGetNum(Scalar("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did)) == 0)
+        if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did) == 0)
         {
             AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
         }
@@ -326,7 +325,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>The top column of the column Dej (its CallalorLb); goes back when the column does not exist.</summary>
     private static string ColumnTop(int Dej)
     {
-        string Lb = Scalar("select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", Dej);
+        string Lb = AldaRaData.GetFieldValue("select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", "CallalorLb", Dej);
         if (Lb.Length == 0)
         {
             AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
@@ -350,49 +349,6 @@ public partial class _Default : System.Web.UI.Page
     private string MemberUrl(string Sel)
     {
         return HdhStruct.GhNow().CallalorSsMl + (Mobile ? "m/?Dhy=m&" : "member/?") + BeltedorAllVar.HdhVarZblm + "=" + Sel;
-    }
-
-    /// <summary>Runs one statement whose values are the parameters @p0, @p1… in order, on the configured database.</summary>
-    internal static int RunCmd(string Sql, params object[] Values)
-    {
-        using (DbConnection Cn = Open())
-        using (DbCommand Cmd = Command(Cn, Sql, Values))
-        {
-            return Cmd.ExecuteNonQuery();
-        }
-    }
-
-    /// <summary>The first value of a query with parameters @p0, @p1…; "" when there is none.</summary>
-    internal static string Scalar(string Sql, params object[] Values)
-    {
-        using (DbConnection Cn = Open())
-        using (DbCommand Cmd = Command(Cn, Sql, Values))
-        {
-            return AldaRaFun.AldaRaObjectToString(Cmd.ExecuteScalar());
-        }
-    }
-
-    private static DbConnection Open()
-    {
-        AldaRaData Data = new AldaRaData();
-        Data.SetDataBase();
-        DbConnection Cn = Data.AldaRaDataType == "3" ? (DbConnection)AldaRaData.SqliteConn() : Data.AldaRaDataType == "2" ? (DbConnection)AldaRaData.AccessConn() : AldaRaData.SysConChar();
-        Cn.Open();
-        return Cn;
-    }
-
-    private static DbCommand Command(DbConnection Cn, string Sql, object[] Values)
-    {
-        DbCommand Cmd = Cn.CreateCommand();
-        Cmd.CommandText = Sql;
-        for (int i = 0; i < Values.Length; i++)
-        {
-            DbParameter P = Cmd.CreateParameter();
-            P.ParameterName = "@p" + i;
-            P.Value = Values[i];
-            Cmd.Parameters.Add(P);
-        }
-        return Cmd;
     }
     #endregion
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using AldaRaSub;
+using FennoNor;
 using TalraRa;
 
 /// <summary>
@@ -18,17 +19,17 @@ public class hdhcount : System.Web.UI.Page
         string Lx = AldaRaFun.AldaRaRequest("Lx");
         if (Lx.Length == 0 && Wzid > 0)
         {
-            string Yswz = _Default.Scalar("select CallalorYswz from " + Table + " where CallalorId=@p0", Wzid);
+            string Yswz = AldaRaData.GetFieldValue("select CallalorYswz from " + Table + " where CallalorId=@p0", "CallalorYswz", Wzid);
             AldaRaFun.AldaRaOver("<!DOCTYPE html><html><head><meta charset=\"utf-8\" /><style>html,body,iframe{width:100%;height:100%;margin:0;border:0;}</style></head><body><iframe src=\"" + HttpUtility.HtmlAttributeEncode(Yswz) + "\"></iframe></body></html>");
         }
         Response.ContentType = "application/x-javascript";
         if (Wzid > 0 && (Lx == "w" || Lx == "ck"))
         {
-            _Default.RunCmd("update " + Table + " set CallalorDjs=CallalorDjs+1 where CallalorId=@p0", Wzid);
+            AldaRaData.ExecuteCmd("update " + Table + " set CallalorDjs=CallalorDjs+1 where CallalorId=@p0", Wzid);
         }
         if (Wzid > 0 && (Lx == "w" || Lx == "xs"))
         {
-            AldaRaFun.AldaRaOver("document.write('" + AldaRaFun.AldaRaGetNum(_Default.Scalar("select CallalorDjs from " + Table + " where CallalorId=@p0", Wzid)) + "');");
+            AldaRaFun.AldaRaOver("document.write('" + AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue("select CallalorDjs from " + Table + " where CallalorId=@p0", "CallalorDjs", Wzid)) + "');");
         }
     }
 }

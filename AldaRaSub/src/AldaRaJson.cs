@@ -6,7 +6,8 @@ namespace AldaRaSub
 {
     /// <summary>
     /// JSON answers of the web services:
-    /// {"code":0,"success":true,"msg":…,"data":…} for success, code 1 and success false for failure;
+    /// {"code":0,"success":true,"status":"true","msg":…,"result":…,"data":…} for success, code 1, success false and
+    /// status "false" for failure (the OA forms read status/result, newer scripts success/msg);
     /// layui tables get {"code":0,"msg":"","count":N,"data":[rows]}.
     /// </summary>
     public static class AldaRaJson
@@ -37,6 +38,8 @@ namespace AldaRaSub
             json["code"] = code;
             json["success"] = code == 0;
             json["msg"] = msg ?? "";
+            json["status"] = code == 0 ? "true" : "false";
+            json["result"] = msg ?? "";
             json["data"] = data == null ? JValue.CreateNull() : JToken.FromObject(data);
             return json.ToString(Formatting.None);
         }

@@ -2,7 +2,8 @@
 """Stand-in (test tooling, not part of the program) for the outside services the program calls
 from the server: WeChat (api.weixin.qq.com, mp.weixin.qq.com), Baidu (openapi.baidu.com,
 data.zz.baidu.com), Bing (ssl.bing.com), the QQ map IP location (apis.map.qq.com) and the payment
-gateways (mapi.alipay.com, wap.tenpay.com, gw.tenpay.com, mch.tenpay.com, api.mch.weixin.qq.com).
+gateways (mapi.alipay.com, wap.tenpay.com, gw.tenpay.com, mch.tenpay.com, api.mch.weixin.qq.com, and
+the Chinabank cashier pay3.chinabank.com.cn that the browser's form posts to).
 
 The HostMap module (stubs/HostMap) sends http(s)://HOST/path to http://127.0.0.1:PORT/HOST/path;
 this server routes on that first path segment (or on the Host header). Each request is written as
@@ -453,6 +454,21 @@ def alipay_gateway(h):
            % (escape(order), state, escape(p.get("total_fee", ""))))
 
 
+def chinabank_paygate(h):
+    """The Chinabank cashier the browser's form goes to: v_md5info = MD5(v_amount v_moneytype v_oid
+    v_mid v_url key), upper-case hex, checked when a test gave the merchant key."""
+    p = h.params()
+    for name in ("v_mid", "v_oid", "v_amount", "v_moneytype", "v_url", "v_md5info"):
+        if not p.get(name):
+            return h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: %s missing</p>" % name)
+    entry = paid_entry(p["v_oid"])
+    if entry and entry["key"] and p["v_md5info"].upper() != md5_hex(
+            p["v_amount"] + p["v_moneytype"] + p["v_oid"] + p["v_mid"] + p["v_url"] + entry["key"]).upper():
+        return h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: sign error</p>")
+    h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: order %s %s, v_amount %s</p>"
+           % (escape(p["v_oid"]), "paid" if entry else "not paid", escape(p["v_amount"])))
+
+
 def tenpay_wappay_init(h):
     p = h.params()
     for name in ("ver", "bargainor_id", "sp_billno", "total_fee", "notify_url", "sign"):
@@ -567,6 +583,7 @@ ROUTES = {
     ("ssl.bing.com", "/webmaster/api.svc/json/SubmitUrlbatch"): bing_submit,
     ("apis.map.qq.com", "/ws/location/v1/ip"): map_ip_location,
     ("mapi.alipay.com", "/gateway.do"): alipay_gateway,
+    ("pay3.chinabank.com.cn", "/PayGate"): chinabank_paygate,
     ("wap.tenpay.com", "/cgi-bin/wappayv2.0/wappay_init.cgi"): tenpay_wappay_init,
     ("wap.tenpay.com", "/cgi-bin/wappayv2.0/wappay_gate.cgi"): tenpay_wappay_gate,
     ("gw.tenpay.com", "/gateway/normalrefundquery.xml"): tenpay_refund_query,

@@ -53,14 +53,20 @@ namespace Com.Alipay
         /// <summary>Reads a static property of the program's own Com.Alipay.ConfigAliSet (it lives in the site's assembly).</summary>
         public static string ConfigValue(string property)
         {
+            return ConfigValue("Com.Alipay.ConfigAliSet", property);
+        }
+
+        /// <summary>Reads a static property of one of the program's own account classes (ConfigAliSet, Com.AlipayMob.AlipayConfig).</summary>
+        public static string ConfigValue(string typeName, string property)
+        {
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                Type t = asm.GetType("Com.Alipay.ConfigAliSet", false);
+                Type t = asm.GetType(typeName, false);
                 if (t == null) continue;
                 var p = t.GetProperty(property);
                 return p == null ? "" : Convert.ToString(p.GetValue(null, null));
             }
-            throw new InvalidOperationException("Com.Alipay.ConfigAliSet not found");
+            throw new InvalidOperationException(typeName + " not found");
         }
     }
 }

@@ -188,7 +188,7 @@ namespace TalraRa.PrivaNix.HdhCrm
             // an alias here requires the same change there. The outer select over hdhallrec lets
             // strCondition filter on these aliases and on MyRole or MyAdmin.
             string sql = @"
-            select * from
+            select row_number() over(order by CallalorGdid desc) id,* from
             (
             select
              khgd.*

@@ -51,7 +51,7 @@ namespace AldaRa.Admin
             websafe.CheckAllGetData();
             websafe.CheckAllPostData();
             HdhDoDef.HdhRunIsStop(Gh);
-            // An unknown or empty module key matches no case and leaves the page list empty.
+            // An unknown or empty module key shows the OA dashboard (BeltedorIndex).
             switch (strCallalorKenbest)
             {
                 //客户模块
@@ -91,6 +91,9 @@ namespace AldaRa.Admin
                 case "sample"://样品管理
                     BeltedorSample BeltedorSample = new BeltedorSample();
                     strList.Append(BeltedorSample.BeltedorSampleIndex(HdhRequest, Gh));
+                    break;
+                default:
+                    strList.Append(new BeltedorIndex().BeltedorIndexMain(Gh));
                     break;
             }
             // Rendered by the page markup through this public field.

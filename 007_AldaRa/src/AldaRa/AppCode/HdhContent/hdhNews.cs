@@ -1397,7 +1397,7 @@ namespace AldaRa.AppCode.HdhContent
                 //模板选择
                 if (HdhGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
-                    if (AldaRaFun.AldaRaGetNum(HttpContext.Current.Session[HdhAllVar.SysPcmbId].ToString()) != 0)
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbId)) != 0)
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorPcmb + "</b></td><td align=\"left\">\n");
                         strContent.Append("<select size=\"1\" name=\"CallalorPcmb\">\n");

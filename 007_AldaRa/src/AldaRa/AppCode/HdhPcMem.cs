@@ -1,0 +1,154 @@
+using System;
+using System.Text;
+using System.Web;
+using AldaRaSub;
+using FennoNor;
+using TalraRa;
+using TalraRa.PrivaNix;
+using TorleLor.Model;
+
+namespace AldaRa.AppCode
+{
+    /// <summary>
+    /// The member centre of member/default.aspx (member_Default): its top bar, its menu and the
+    /// pages of a logged-in member, chosen by the selector (CallalorKenbest or CallalorDalvobex),
+    /// each served by its TorleLor model. grzl, uphead and qdjf, which the models link to but do
+    /// not serve, are served here.
+    /// </summary>
+    public class HdhPcMem
+    {
+        /// <summary>Top bar: the site's name (a link to its home page) and the member's name.</summary>
+        public static string memhead()
+        {
+            return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)) + "</a> 会员中心 " + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.MemName)) + "\n";
+        }
+
+        /// <summary>The member menu of the models (the links of the selectors below).</summary>
+        public string memlmenu()
+        {
+            return "<a href=\"./\">会员中心</a>\n" + FentaToFrame.BeltedorSjMemMenu(HdhStruct.GhNow(), true);
+        }
+
+        /// <summary>The page of the selector for the logged-in member; the member home without one.</summary>
+        public string memmain()
+        {
+            GetBeltedor Gh = HdhStruct.GhNow();
+            BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
+            Hegr.requestAdmin(Gh);
+            BeltedorEnCallalorHysj HeHysj = new BeltedorEnCallalorHysj();
+            HeHysj.setValue(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem), "CallalorYh", "", false);
+            switch (Hegr.CallalorKenbest)
+            {
+                case "grzl":
+                    return Profile(Hegr, HeHysj);
+                case "xgmm":
+                    return FentaToControl.HdhDnPassword(Gh, Hegr, HeHysj);
+                case "uphead":
+                    return Head(Hegr, HeHysj);
+                case "qdjf":
+                    return CheckIn(Gh, HeHysj);
+                case "zndx":
+                    return FentaToNotes.BeltedorDnInfo(Gh, Hegr, HeHysj);
+                case "shdz":
+                    return FentaToControl.HdhDnReceiveAddress(Gh, Hegr, HeHysj);
+                case "zhye":
+                    return FentaToControl.HdhDnBalance(Gh, Hegr, HeHysj);
+                case "card":
+                    return FentaToControl.HdhSjCard(Gh, Hegr, HeHysj);
+                case "gwc":
+                    return FentaToOrders.BeltedorDnShoppingCar(Gh, Hegr, HeHysj);
+                case "ddgl":
+                    return FentaToOrders.BeltedorDnOrdersData(Gh, Hegr, HeHysj);
+                case "zkfb":
+                    return FentaToContribution.BeltedorDnContribution(Gh, Hegr, HeHysj);
+                case "zwfb":
+                    // This model adds the selector to AdminHref itself (the front-page form of Hegr).
+                    Hegr.requestValue(Gh);
+                    return new FentaToDonation().HdhDnDonation(Gh, Hegr, HeHysj);
+                case "tcdl":
+                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, null);
+                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, null);
+                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMemBeltedorEnCallalorHysj, null);
+                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, null, 0);
+                    AldaRaFun.FunTsxx("成功退出！", "./");
+                    return "";
+                default:
+                    return new FentaToIndex().BeltedorDnMemIndex(Gh, Hegr, HeHysj);
+            }
+        }
+
+        /// <summary>grzl: the member's name, mobile, e-mail and address; CallalorType=ok saves them.</summary>
+        private static string Profile(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
+        {
+            if (Hegr.CallalorType == "ok")
+            {
+                string Xm = AldaRaFun.AldaRaRequestSubStr("CallalorXm", 50), Mob = AldaRaFun.AldaRaRequestSubStr("CallalorMob", 20);
+                string Email = AldaRaFun.AldaRaRequestSubStr("CallalorEmail", 100), Lxdz = AldaRaFun.AldaRaRequestSubStr("CallalorLxdz", 100);
+                websafe.OutFeiFa(Xm); websafe.OutFeiFa(Mob); websafe.OutFeiFa(Email);
+                AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorXm=@p0,CallalorSj=@p1,CallalorDzyj=@p2,CallalorLxdz=@p3 where CallalorYh=@p4", Xm, Mob, Email, Lxdz, Hy.CallalorYh);
+                AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, Xm);
+                Saved(Hegr.AdminHref);
+            }
+            StringBuilder sb = new StringBuilder("<form action=\"?action=ok\" method=\"post\">\n");
+            foreach (string[] f in new[] { new[] { "姓名", "CallalorXm", Hy.CallalorXm }, new[] { "手机号码", "CallalorMob", Hy.CallalorSj }, new[] { "Email", "CallalorEmail", Hy.CallalorDzyj }, new[] { "联系地址", "CallalorLxdz", Hy.CallalorLxdz } })
+            {
+                sb.Append("<dl>\n<dt>\n" + f[0] + "：\n</dt>\n<dd>\n<input type=\"text\" name=\"" + f[1] + "\" value=\"" + HttpUtility.HtmlEncode(f[2]) + "\" class=\"srk\">\n</dd>\n</dl>\n");
+            }
+            sb.Append("<div align=\"center\"><input type=\"submit\" value=\"修改\" class=\"tjk_orange\" ></div>\n");
+            sb.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok") + "</form>\n");
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// uphead: a new picture for the member (CallalorType=ok, file CallalorWj), kept as
+        /// "path|n" until the member admin passes it (HdhAdminMem "head").
+        /// </summary>
+        private static string Head(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
+        {
+            if (Hegr.CallalorType == "ok")
+            {
+                string Tp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 1).Replace(BeltedorUpWj.UpWj_Djml, "");
+                AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorTp=@p0 where CallalorYh=@p1", Tp + "|n", Hy.CallalorYh);
+                Saved("./");
+            }
+            return "<form action=\"?action=ok\" method=\"post\" enctype=\"multipart/form-data\">\n<img src=\"" + HttpUtility.HtmlEncode(BeltedorUpWj.UpWj_Djml + Hy.CallalorTp.Replace("|n", "")) + "\" onerror=\"this.src='images/user.png';\">\n"
+                + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok")
+                + "<input type=\"submit\" value=\"上传\" class=\"tjk_orange\" ></form>\n";
+        }
+
+        /// <summary>
+        /// qdjf: the day's check-in adds the site's check-in points (CallalorQdjf) to the member's
+        /// points; the member home shows it done while CallalorQdsj is today.
+        /// </summary>
+        private static string CheckIn(GetBeltedor Gh, BeltedorEnCallalorHysj Hy)
+        {
+            DateTime Qdsj;
+            if (DateTime.TryParse(Hy.CallalorQdsj, out Qdsj) && Qdsj == DateTime.Today)
+            {
+                AldaRaFun.FunHistoryBack("今天已经签到！");
+            }
+            int Jf = AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorQdjf);
+            AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorZhjf=CallalorZhjf+@p0,CallalorQdsj=@p1 where CallalorYh=@p2", Jf, DateTime.Today, Hy.CallalorYh);
+            Saved("./");
+            return "";
+        }
+
+        /// <summary>Drops the member row the session keeps, then says so and opens Url.</summary>
+        private static void Saved(string Url)
+        {
+            AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMemBeltedorEnCallalorHysj, null);
+            AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Url);
+        }
+    }
+
+    /// <summary>Login state of the member pages.</summary>
+    public class HdhMobMemSub
+    {
+        /// <summary>Whether a member is logged in; the login cookie logs the member in again.</summary>
+        public static bool memisok()
+        {
+            new HdhRegLogin().HdhGetLogionCookies();
+            return AldaRaFun.FunGetSesVal(HdhAllVar.SesMem).Trim().Length > 0;
+        }
+    }
+}
