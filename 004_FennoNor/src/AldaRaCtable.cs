@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Data.Common;
 using System.Data.SQLite;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -79,50 +77,49 @@ namespace AldaRaSub
         /// </summary>
         public static void CreateDefaultDate(string prefix, string dataType)
         {
-            string type = DataType(dataType);
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             const string lang = "cn";
             if (IsEmpty(prefix + "CallalorBeltedor"))
             {
-                Run(type, "insert into " + prefix + "CallalorBeltedor (CallalorWxUser,CallalorSsMl,CallalorJym,CallalorBt,CallalorGs,CallalorGjc,CallalorMs,CallalorPcMb,CallalorSjMb,CallalorSj,CallalorHcsj,CallalorHcml,CallalorYydh) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)",
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorBeltedor (CallalorWxUser,CallalorSsMl,CallalorJym,CallalorBt,CallalorGs,CallalorGjc,CallalorMs,CallalorPcMb,CallalorSjMb,CallalorSj,CallalorHcsj,CallalorHcml,CallalorYydh) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)",
                     "y", "/", "http://localhost", "我的网站", "我的网站", "网站,首页", "我的网站", "1", "2", now, 0, "cache/", lang);
             }
             if (IsEmpty(prefix + "CallalorXtmb"))
             {
                 string set = "insert into " + prefix + "CallalorXtmb (CallalorLb,CallalorYn,CallalorWj,CallalorSm,CallalorComment,CallalorSearch,CallalorSpace,CallalorMbm,CallalorPl) values (0,@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-                Run(type, set, 1, "templates/pc/", "index.html", "comment.html", "", "space.html", "电脑模板", 1);
-                Run(type, set, 0, "templates/m/", "index.html", "comment.html", "", "space.html", "手机模板", 2);
+                AldaRaData.ExecuteCmd(set, 1, "templates/pc/", "index.html", "comment.html", "", "space.html", "电脑模板", 1);
+                AldaRaData.ExecuteCmd(set, 0, "templates/m/", "index.html", "comment.html", "", "space.html", "手机模板", 2);
                 string file = "insert into " + prefix + "CallalorXtmb (CallalorLb,CallalorYn,CallalorWj,CallalorMbm,CallalorPl) values (@p0,0,@p1,@p2,@p3)";
                 foreach (int setId in new[] { 1, 2 })
                 {
-                    Run(type, file, setId, "index.html", "首页", 1);
-                    Run(type, file, setId, "list.html", "列表页", 2);
-                    Run(type, file, setId, "content.html", "内容页", 3);
+                    AldaRaData.ExecuteCmd(file, setId, "index.html", "首页", 1);
+                    AldaRaData.ExecuteCmd(file, setId, "list.html", "列表页", 2);
+                    AldaRaData.ExecuteCmd(file, setId, "content.html", "内容页", 3);
                 }
             }
             if (IsEmpty(prefix + "CallalorYysz"))
             {
-                Run(type, "insert into " + prefix + "CallalorYysz (CallalorYydh,CallalorYymc,CallalorSfmr,CallalorSfqy,CallalorPlxx,CallalorBdym) values (@p0,@p1,1,1,@p2,@p3)", lang, "中文", "1", "");
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorYysz (CallalorYydh,CallalorYymc,CallalorSfmr,CallalorSfqy,CallalorPlxx,CallalorBdym) values (@p0,@p1,1,1,@p2,@p3)", lang, "中文", "1", "");
             }
             if (IsEmpty(prefix + "CallalorGlcy"))
             {
                 string pwd = AldaRaFun.AldaRaGetMd5("123456");
-                Run(type, "insert into " + prefix + "CallalorGlcy (admin,adminuser,Pwd,admin_qx,admin_sm,admin_xm,QyYn,JcYn,Glfw,GlyZt,Sspm,Jsid,Xb,Rzzt,Xl,Htqdcs) values (@p0,@p1,@p2,1,@p3,@p4,1,1,1,0,0,0,1,1,1,1)",
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGlcy (admin,adminuser,Pwd,admin_qx,admin_sm,admin_xm,QyYn,JcYn,Glfw,GlyZt,Sspm,Jsid,Xb,Rzzt,Xl,Htqdcs) values (@p0,@p1,@p2,1,@p3,@p4,1,1,1,0,0,0,1,1,1,1)",
                     "admin", "admin", pwd, "总管理员", "管理员");
                 if (IsEmpty(prefix + "CallalorHysj"))
                 {
-                    Run(type, "insert into " + prefix + "CallalorHysj (CallalorYh,CallalorUser,CallalorMm,CallalorXm,CallalorXb,CallalorYn) values (@p0,@p1,@p2,@p3,1,@p4)", "admin", "admin", pwd, "管理员", "y");
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorHysj (CallalorYh,CallalorUser,CallalorMm,CallalorXm,CallalorXb,CallalorYn) values (@p0,@p1,@p2,@p3,1,@p4)", "admin", "admin", pwd, "管理员", "y");
                 }
             }
             if (IsEmpty(prefix + "CallalorGnmk"))
             {
-                Run(type, "insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,0,0,1,@p3)", "文章", "news", "文章列表与内容", "");
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,0,0,1,@p3)", "文章", "news", "文章列表与内容", "");
             }
             if (IsEmpty(prefix + "CallalorWzlm"))
             {
                 string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcZmb,CallalorSjMb,CallalorSjZmb,CallalorSj) ";
-                Run(type, column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
-                Run(type, column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
+                AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
+                AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
             }
         }
 
@@ -134,27 +131,6 @@ namespace AldaRaSub
         private static bool IsEmpty(string table)
         {
             return AldaRaData.CountCmd("select count(*) from " + table) == 0;
-        }
-
-        /// <summary>Runs one statement whose values are the parameters @p0, @p1…, in the given order (OLE DB takes them by position).</summary>
-        private static void Run(string dataType, string sql, params object[] values)
-        {
-            using (DbConnection cn = dataType == "3" ? (DbConnection)AldaRaData.SqliteConn() : dataType == "2" ? (DbConnection)AldaRaData.AccessConn() : AldaRaData.SysConChar())
-            {
-                cn.Open();
-                using (DbCommand cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++)
-                    {
-                        DbParameter p = cmd.CreateParameter();
-                        p.ParameterName = "@p" + i;
-                        p.Value = values[i];
-                        cmd.Parameters.Add(p);
-                    }
-                    cmd.ExecuteNonQuery();
-                }
-            }
         }
     }
 }

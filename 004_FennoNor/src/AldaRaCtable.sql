@@ -220,7 +220,7 @@ create table {prefix}CallalorHysj (
   CallalorTssj text default (datetime('now','localtime')), -- date
   CallalorUser text default '',
   CallalorWxh text default '',
-  CallalorWxUser text default '',
+  CallalorWxUser text default 'y',
   CallalorXb text default '',
   CallalorXm text default '',
   CallalorYh text default '',
@@ -244,7 +244,7 @@ create table {prefix}CallalorDdgl (
   CallalorEnd text default '',
   CallalorFkSj text default (datetime('now','localtime')), -- date
   CallalorGd text default '',
-  CallalorIsFk text default '',
+  CallalorIsFk text default 'n',
   CallalorKtdh text default '',
   CallalorKtgs text default '',
   CallalorMc text default '',
@@ -451,7 +451,7 @@ create table {prefix}CallalorGzcd (
 create table {prefix}CallalorBeltedor (
   CallalorId integer primary key,
   CallalorBt text default '',
-  CallalorCss text default '',
+  CallalorCss text default '1',                            -- admin theme, BeltedorAdminCssValue (1 = css: admin/images/css.css)
   CallalorDemo text default '',
   CallalorFjzs text default '',
   CallalorGjc text default '',

@@ -556,7 +556,7 @@ public partial class Admin_form : System.Web.UI.Page
                             CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                             // The item must exist under the given parent, otherwise the move is
                             // rejected.
-                            Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Czcw);
@@ -593,7 +593,7 @@ public partial class Admin_form : System.Web.UI.Page
                             DtempOne = AldaRaFun.AldaRaRequest("CallalorXxId");
                             websafe.OutFeiFa(DtempOne);    //字符安全过滤
                             CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                            Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Czcw);

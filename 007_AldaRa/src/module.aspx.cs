@@ -408,7 +408,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 {
                                     HdhGetSub.SubEmptyBack(DtempTwo, HdhAllVar.HdhWbbl.Split('$')[2]);
                                     HdhGetSub.SubEmptyBack(DtempOne, HdhAllVar.HdhWbbl.Split('$')[3]);
-                                    Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                    Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                     if (AldaRaData.CountCmd(Sql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);
@@ -422,7 +422,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 {
                                     HdhGetSub.SubEmptyBack(DtempTwo, HdhAllVar.HdhWbbl.Split('$')[2]);
                                     HdhGetSub.SubEmptyBack(DtempOne, HdhAllVar.HdhWbbl.Split('$')[4]);
-                                    Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + DtempOne + "' And CallalorDlb= " + CallalorAllCs;
+                                    Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + DtempOne + "' And CallalorDlb= " + CallalorAllCs;
                                     if (AldaRaData.CountCmd(Sql) > 0)
                                     {
                                         AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -463,7 +463,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                                Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);
@@ -489,7 +489,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                                Sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);

@@ -63,10 +63,6 @@ namespace TorleLor.Model
                 ",(select count(CallalorId) from " + AllVar.SjkQz() + "CallalorLyzt where CallalorSxr='" + sqlnames + "') as CallalorWdxzt" + Environment.NewLine +
                 ",(select CallalorQdjf from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "' and CallalorYydh='" + Gh.BeltedorAdminLanguageCode + "') as CallalorQdjf" + Environment.NewLine +
                 ",CallalorQdsj From " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + sqlnames + "'";
-            if (AldaRaFun.AldaRaGetNum(Gh.AldaRaDataType) == 3)
-            {
-                sql = sql.Replace("CallalorDlsj", " cast(CallalorDlsj as text) CallalorDlsj ").Replace("CallalorJcsj", " cast(CallalorJcsj as text) CallalorJcsj ");
-            }
 
             using (var dr = FennoNor.AldaRaData.GetDataTable(sql))
             {

@@ -141,7 +141,7 @@ namespace TalraRa.PrivaNix
             bool bl;
             if (a.CallalorId > 0)
             {
-                BeltedorSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + a.CallalorId;
+                BeltedorSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + a.CallalorId;
                 // An update only runs against an existing row. An unknown positive id writes
                 // nothing and returns 0.
                 if (AldaRaData.CountCmd(BeltedorSql) > 0)
@@ -165,7 +165,7 @@ namespace TalraRa.PrivaNix
             {
                 // A CallalorId of 0 or less means a new module. Duplicates are first checked by code
                 // in CallalorGnmk itself.
-                BeltedorSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + BeltedorEnSqlText.Escape(a.CallalorBh) + "'";
+                BeltedorSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + BeltedorEnSqlText.Escape(a.CallalorBh) + "'";
                 // An insert is only attempted when no module row already uses this code. If one
                 // does, nothing is written and 0 is returned.
                 if (AldaRaData.CountCmd(BeltedorSql).Equals(0))

@@ -1042,6 +1042,8 @@ function CancelSendBaidu(bl){
                                     )abc
                                     ";
 			}
+			// SQLite joins text with || (+ adds numbers there).
+			if (Gh.AldaRaDataType.Equals("3")) strReturn = strReturn.Replace("+", "||");
 			return strReturn;
         }
 
@@ -1133,6 +1135,8 @@ function CancelSendBaidu(bl){
                     ";
 				}
 			}
+			// SQLite joins text with || (+ adds numbers there).
+			if (Gh.AldaRaDataType.Equals("3")) strReturn = strReturn.Replace("+", "||");
 			return strReturn;
         }
 

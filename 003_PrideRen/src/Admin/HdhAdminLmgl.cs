@@ -12,7 +12,8 @@ using TalraRa.PrivaNix;
 using TalraRa.BeltedorEnum;
 namespace PrideRen.Admin
 {
-   public class HdhAdminLmgl
+   public partial class HdhAdminLmgl
+
     {
        /// <summary>
        /// 栏目管理列表

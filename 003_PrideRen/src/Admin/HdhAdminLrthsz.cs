@@ -371,9 +371,10 @@ function ChangePages(ntxtField,pageNum,pageCount){
    success:function(obj){
      $('#ntxtdiv').append(obj.result);
     if(obj.status=='true'){
-     var strResult=obj.data.strResult.m_StringValue;
-     var allPageCount=obj.data.pageCount;
-     var nextPage=obj.data.nextPage;
+     var strResult=obj.data.nextMessage.m_StringValue;
+     var allPageCount=obj.data.nextPageCount;
+     var nextPage=obj.data.nextPageNum;
+
      //strResult=strResult.replace('$$$','<br>');
      $('#ntxtdiv').append(strResult);
      if(allPageCount>=nextPage){

@@ -263,7 +263,7 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     string[] txtLines;
                     txtLines = Array.ConvertAll(ps.Rows.Cast<DataRow>().ToArray(), (DataRow dr) =>
                     {
-                        return Gh.GhCallalorBeltedor.CallalorJym + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "");
+                        return Gh.GhCallalorBeltedor.CallalorJym + AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + dr["loc"].ToString(), Gh, "");
                     });
                     r = string.Join("\n", txtLines);
                     AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.txt", r, "UTF-8");
@@ -328,7 +328,7 @@ where lm.CallalorLmh>0 and lm.CallalorYn='y'
                     string[] robotsLines;
                     robotsLines = Array.ConvertAll(ps.Rows.Cast<DataRow>().ToArray(), (DataRow dr) =>
                     {
-                        return "Allow:" + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "");
+                        return "Allow:" + AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + dr["loc"].ToString(), Gh, "");
                     });
                     r = "User-Agent:*\r\nDisallow: " + Gh.GhCallalorBeltedor.CallalorSsMl + "admin/*/ \r\n" + string.Join("\n", robotsLines);
                     AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "robots.txt", r, "UTF-8");
@@ -400,7 +400,7 @@ where lm.CallalorLmh > 0 and lm.CallalorYn = 'y'
                     string[] htmlLinks;
                     htmlLinks = Array.ConvertAll(ps.Rows.Cast<DataRow>().ToArray(), (DataRow dr) =>
                     {
-                        return "<a href=\"" + Gh.GhCallalorBeltedor.CallalorJym  + AldaRaGetSub.SetUrlValue(dr["loc"].ToString(), Gh, "") + "\">" + dr["name"].ToString() + "</a><br>";
+                        return "<a href=\"" + Gh.GhCallalorBeltedor.CallalorJym  + AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + dr["loc"].ToString(), Gh, "") + "\">" + dr["name"].ToString() + "</a><br>";
                     });
                     r = string.Join("\n", htmlLinks);
                     AldaRaFile.AldaRaCreateTxtFile(Gh.GhCallalorBeltedor.CallalorSsMl + "sitemap.html", r, "UTF-8");

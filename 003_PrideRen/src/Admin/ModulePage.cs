@@ -81,7 +81,7 @@ switch(CallalorThree) {
 						}
 						// A second duplicate check on the code by direct count; it runs only on
 						// insert.
-						sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorBh='"+mylxc.Replace("'","''")+"'";
+						sqls="select count(CallalorId) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorBh='"+mylxc.Replace("'","''")+"'";
 						if (AldaRaData.CountCmd(sqls)>0) {
 						AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
 						}
@@ -201,7 +201,7 @@ switch(CallalorThree) {
 				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
-				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
+				sqls="select count(CallalorId) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				if (AldaRaData.CountCmd(sqls)==0) {
 				AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 				}
@@ -228,7 +228,7 @@ switch(CallalorThree) {
 				BeltedorAdminMain.AdminIsDemo(Gh, "");
 				websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId", 0), "");
 				Donforid=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0));
-				sqls="select count(donforid) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
+				sqls="select count(CallalorId) from "+AllVar.DVarSpace+AllVar.SjkQz()+"CallalorGnmk where CallalorId="+Donforid;
 				if (AldaRaData.CountCmd(sqls)==0) {
 				AldaRaFun.FunHistoryBack(hac.Error_Czcw);
 				}

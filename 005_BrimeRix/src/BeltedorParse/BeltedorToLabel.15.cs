@@ -289,8 +289,8 @@ namespace BrimeRix.BeltedorParse
                         {
                             sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + outDlb;
                             outDlbmc = AldaRaData.GetFieldValue(sql, "CallalorMc");
-                            sql = "select Donforlb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outDlb;
-                            outsjl = AldaRaData.GetFieldValue(sql, "Donforlb");
+                            sql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outDlb;
+                            outsjl = AldaRaData.GetFieldValue(sql, "CallalorLb");
                             sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outsjl;
                             outTopwz = AldaRaData.GetFieldValue(sql, "CallalorMc");
                             outTopurl = BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DYj=" + outsjl;
@@ -309,8 +309,8 @@ namespace BrimeRix.BeltedorParse
                                 sql = "select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + outXlb;
                                 outDlb = AldaRaData.GetFieldValue(sql, "CallalorDlb");
                             }
-                            sql = "select Donforlb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outDlb;
-                            outsjl = AldaRaData.GetFieldValue(sql, "Donforlb");
+                            sql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outDlb;
+                            outsjl = AldaRaData.GetFieldValue(sql, "CallalorLb");
                             sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + outsjl;
                             outTopwz = AldaRaData.GetFieldValue(sql, "CallalorMc");
                             outTopurl = BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?DYj=" + outsjl;

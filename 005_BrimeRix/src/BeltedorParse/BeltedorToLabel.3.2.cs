@@ -231,8 +231,8 @@ namespace BrimeRix.BeltedorParse
 
                     if (strSearchBid != "0")
                     {
-                        SqlCmd = "select Donforlb from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + strSearchBid;
-                        strColumnValue = AldaRaData.GetFieldValue(SqlCmd, "Donforlb");
+                        SqlCmd = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + strSearchBid;
+                        strColumnValue = AldaRaData.GetFieldValue(SqlCmd, "CallalorLb");
                     }
                     else
                     {

@@ -266,7 +266,7 @@ namespace QuameNo
                             AldaRaVoid.AldaRaSubEmptyBack(sMc, BeltedorAllTs.Tsxx_Mcbnwk);
                             if (CallalorGzptOnlyId != "0")
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -285,7 +285,7 @@ namespace QuameNo
                             }
                             else
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
                                 if (CallalorLx == "0")
                                 {//一级菜单最多三个
                                     if (AldaRaData.CountCmd(sSql) >= 3)
@@ -297,7 +297,7 @@ namespace QuameNo
                                 {//二级菜单只能有五个
                                     AldaRaFun.FunHistoryBack("二级菜单限制在5个菜单项！");
                                 }
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
@@ -346,7 +346,7 @@ namespace QuameNo
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -372,7 +372,7 @@ namespace QuameNo
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -604,7 +604,7 @@ namespace QuameNo
                     CallalorGzptGzhJbjs = AldaRaFun.AldaRaRequestSubStr("CallalorJbjs", 150, 0);
                     CallalorGzptYyid = AldaRaFun.AldaRaRequestSubStr("CallalorYyid", 50, 0);
                     CallalorGzptYyms = AldaRaFun.AldaRaRequestSubStr("CallalorYyms", 50, 0);
-                    sSql = "select count(donforid) from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
+                    sSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
                     if (AldaRaData.CountCmd(sSql) > 0)
                     {
                         sSql = "select CallalorYyid,CallalorYyms From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
@@ -622,7 +622,7 @@ namespace QuameNo
                             }
                         }
                         sSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorMc='" + SqlText(CallalorGzptGzhMc) + "',CallalorGzh='" + SqlText(CallalorGzptGzhGzh) + "',CallalorYsid='" + SqlText(CallalorGzptGzhYsid) + "'" +
-                            ",CallalorToken='" + SqlText(CallalorGzptGzhToken) + "',CallalorYx='" + SqlText(CallalorGzptGzhYx) + "',CallalorGjrz='" + SqlText(CallalorGzptGzhGjrz) + "',Donforlx=" + CallalorLx + ",CallalorGzwz='" + SqlText(CallalorGzptGzhGzwz) + "'" +
+                            ",CallalorToken='" + SqlText(CallalorGzptGzhToken) + "',CallalorYx='" + SqlText(CallalorGzptGzhYx) + "',CallalorGjrz='" + SqlText(CallalorGzptGzhGjrz) + "',CallalorLx=" + CallalorLx + ",CallalorGzwz='" + SqlText(CallalorGzptGzhGzwz) + "'" +
                             ",CallalorJbjs='" + SqlText(CallalorGzptGzhJbjs) + "',CallalorYyid='" + SqlText(CallalorGzptYyid) + "',CallalorYyms='" + SqlText(CallalorGzptYyms) + "', CallalorSxbts='" + SqlText(Sxbts) + "',CallalorSbsj='" + SqlText(Sbsj) + "',CallalorXbsj='" + SqlText(Xbsj) + "'" +
                             ",CallalorTslr='" + SqlText(Tslr) + "'" +
                             " where CallalorSspt='" + SqlText(CallalorGzptType1) + "'";
@@ -696,7 +696,7 @@ namespace QuameNo
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -721,7 +721,7 @@ namespace QuameNo
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -757,7 +757,7 @@ namespace QuameNo
                                     AldaRaVoid.AldaRaSubEmptyBack(sMc, "名称不能为空！");
                                     if (CallalorGzptOnlyId != "0")
                                     {
-                                        sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
+                                        sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                         if (AldaRaData.CountCmd(sSql) == 0)
                                         {
                                             AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -766,7 +766,7 @@ namespace QuameNo
                                     }
                                     else
                                     {
-                                        sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
+                                        sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sSql) > 0)
                                         {
                                             AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
@@ -805,7 +805,7 @@ namespace QuameNo
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                                    sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
+                                    sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     if (AldaRaData.CountCmd(sSql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -830,7 +830,7 @@ namespace QuameNo
                                     sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                                     websafe.OutFeiFa(sId, "");
                                     CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                                    sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
+                                    sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorGzptOnlyId;
                                     if (AldaRaData.CountCmd(sSql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -1035,7 +1035,7 @@ namespace QuameNo
                             AldaRaVoid.AldaRaSubEmptyBack(sMc, "名称不能为空！");
                             if (CallalorGzptOnlyId != "0")
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorGzptOnlyId;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -1044,7 +1044,7 @@ namespace QuameNo
                             }
                             else
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + sLb + " ";
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorMc='" + SqlText(sMc) + "' and CallalorLb=" + sLb + " ";
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
@@ -1318,12 +1318,12 @@ namespace QuameNo
 
                             if (Convert.ToInt16(CallalorGzptOnlyId) > 0)
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorGzptOnlyId;
                                 if (AldaRaData.CountCmd(sSql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
                                 }
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorGzptOnlyId + " And CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorGzptOnlyId + " And CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
@@ -1334,12 +1334,12 @@ namespace QuameNo
                             }
                             else
                             {
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
                                 }
-                                sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
+                                sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlText(CallalorGzptGzhDh) + "' And CallalorLb=" + CallalorGzptType;
                                 if (AldaRaData.CountCmd(sSql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Sjyjcz);
@@ -1488,7 +1488,7 @@ namespace QuameNo
                             CallalorGzptOnlyId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(CallalorGzptOnlyId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(CallalorGzptOnlyId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);
@@ -1514,7 +1514,7 @@ namespace QuameNo
                             sId = AldaRaFun.AldaRaRequest("CallalorId", 0);
                             websafe.OutFeiFa(sId, "");
                             CallalorGzptOnlyId = AldaRaFun.AldaRaGetNum(sId).ToString();
-                            sSql = "select count(donforid) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
+                            sSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorGzptType + " And CallalorId=" + CallalorGzptOnlyId;
                             if (AldaRaData.CountCmd(sSql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Varcw.Error_Czcw);

@@ -3,7 +3,7 @@
    jQuery ($), layer and layui, so this file loads jquery-1.11.2 and layui (js/layui) when the page
    has not loaded them itself. */
 (function () {
-  var s = document.getElementsByTagName('script'), src = s[s.length - 1].src, base = src.substring(0, src.lastIndexOf('/') + 1);
+  var s = document.getElementsByTagName('script'), src = (document.currentScript || s[s.length - 1]).src, base = src.substring(0, src.lastIndexOf('/') + 1);
   if (!window.jQuery) { document.write('<script type="text/javascript" src="' + base + 'jquery-1.11.2.min.js"><\/script>'); }
   if (!window.layui) {
     document.write('<link type="text/css" rel="stylesheet" href="' + base + 'layui/css/layui.css" />');

@@ -63,7 +63,7 @@ namespace AldaRa.AppCode
 
                         if (numId > 0)
                         {
-                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
@@ -74,7 +74,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + SqlSafeText(strBh) + "'") > 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + SqlSafeText(strBh) + "'") > 0)
                             {
                                 AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                             }
@@ -200,7 +200,7 @@ namespace AldaRa.AppCode
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
 
-                        strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -231,7 +231,7 @@ namespace AldaRa.AppCode
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
 
-                        strSql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);

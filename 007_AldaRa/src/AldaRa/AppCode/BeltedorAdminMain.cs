@@ -119,7 +119,7 @@ namespace AldaRa.AppCode
                         {
                             // An update needs the row to exist. A stale or forged id gets the
                             // operation-error message.
-                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);
                             }
@@ -145,7 +145,7 @@ namespace AldaRa.AppCode
                         {
                             // New names must be unique within the parent section only. The same
                             // name may exist under other sections. Edits skip this check.
-                            if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + SqlText(idno) + "' And CallalorDlb= " + CallalorAllCs) > 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + SqlText(idno) + "' And CallalorDlb= " + CallalorAllCs) > 0)
                             {
                                 AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                             }
@@ -289,7 +289,7 @@ namespace AldaRa.AppCode
                         int adminid = AldaRaFun.AldaRaGetNum(idno);
                         // An unknown id gets the operation-error message before any order value is
                         // read.
-                        if (AldaRaData.CountCmd("select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
+                        if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);
                         }
@@ -325,7 +325,7 @@ namespace AldaRa.AppCode
                         idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
                         int adminid = AldaRaFun.AldaRaGetNum(idno);
-                        mysql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
+                        mysql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                         if (AldaRaData.CountCmd(mysql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);

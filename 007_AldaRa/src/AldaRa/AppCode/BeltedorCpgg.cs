@@ -68,7 +68,7 @@ namespace AldaRa.AppCode
                     if (CallalorId > 0)
                     {
                         //修改已有记录
-                        sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorId=" + Donforxh;
+                        sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorId=" + Donforxh;
                         // Editing a row that does not exist sends the browser back with an error
                         // and writes nothing.
                         if (AldaRaData.CountCmd(sql) == 0)
@@ -94,13 +94,13 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
+                                sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
                                 // Two names in the same level may not share a variable name.
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
+                                sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -184,7 +184,7 @@ namespace AldaRa.AppCode
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     // The id must belong to the current level. Otherwise the browser goes back
                     // with an error.
-                    sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     if (AldaRaData.CountCmd(sql) == 0)
                     {
                         AldaRaFun.FunHistoryBack(hc.Error_Czcw);
@@ -223,7 +223,7 @@ namespace AldaRa.AppCode
                     Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
-                    sql = "select count(donforid) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     if (AldaRaData.CountCmd(sql) == 0)
                     {
                         AldaRaFun.FunHistoryBack(hc.Error_Czcw);

@@ -90,7 +90,7 @@ namespace AldaRa.AppCode
                             //添加与修改
                             if (Convert.ToInt16(langstrid) > 0)
                             {
-                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
+                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
@@ -107,12 +107,12 @@ namespace AldaRa.AppCode
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
@@ -165,7 +165,7 @@ namespace AldaRa.AppCode
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
 
-                            langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
@@ -191,7 +191,7 @@ namespace AldaRa.AppCode
                             BeltedorAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
-                            langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
@@ -436,7 +436,7 @@ namespace AldaRa.AppCode
                     //添加与修改
                     if (Convert.ToInt16(langstrid) > 0)
                     {
-                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
+                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
@@ -449,12 +449,12 @@ namespace AldaRa.AppCode
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack("此变量代号已经添加。");
                         }
-                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                         }
-                        langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
@@ -491,7 +491,7 @@ namespace AldaRa.AppCode
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
 
-                    langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                     {
                         AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
@@ -517,7 +517,7 @@ namespace AldaRa.AppCode
                     BeltedorAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
-                    langstrsql = "select count(donforid) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                     {
                         AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);

@@ -294,8 +294,8 @@ namespace AldaRa.AppCode
                         {
                             Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + CallalorBigClass;
                             CallalorDlbmc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
-                            Donforsql = "select Donforlb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
-                            CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "Donforlb");
+                            Donforsql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
+                            CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "CallalorLb");
                             Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
                             CallalorMc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
                             CallalorTurl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc;
@@ -318,8 +318,8 @@ namespace AldaRa.AppCode
                                 Donforsql = "select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSmallClass;
                                 CallalorBigClass = AldaRaData.GetFieldValue(Donforsql, "CallalorDlb");
                             }
-                            Donforsql = "select Donforlb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
-                            CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "Donforlb");
+                            Donforsql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
+                            CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "CallalorLb");
                             Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
                             CallalorMc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
                             CallalorTurl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc;

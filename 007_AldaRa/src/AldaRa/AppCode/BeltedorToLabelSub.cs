@@ -203,8 +203,8 @@ namespace AldaRa.AppCode
                     ////此项ID是二级栏目ID(co返回值为0)，查栏目类别对应的一级栏目ID
                     if (cn != "0")
                     {
-                        a = "select Donforlb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + cn;
-                        cw = AldaRaData.GetFieldValue(a, "Donforlb");
+                        a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + cn;
+                        cw = AldaRaData.GetFieldValue(a, "CallalorLb");
                     }
                     else
                     {
@@ -234,8 +234,8 @@ namespace AldaRa.AppCode
                         {
                             a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
-                            a = "select Donforlb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
-                            cw = AldaRaData.GetFieldValue(a, "Donforlb");
+                            a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                            cw = AldaRaData.GetFieldValue(a, "CallalorLb");
                             a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
                             cs = cs + " And CallalorDlb=" + cn;
@@ -261,8 +261,8 @@ namespace AldaRa.AppCode
                                 a = "select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
                                 cn = AldaRaData.GetFieldValue(a, "CallalorDlb");
                             }
-                            a = "select Donforlb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
-                            cw = AldaRaData.GetFieldValue(a, "Donforlb");
+                            a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                            cw = AldaRaData.GetFieldValue(a, "CallalorLb");
                             a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
                             c = c + "&DSj=" + co;

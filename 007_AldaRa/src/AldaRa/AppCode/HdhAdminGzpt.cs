@@ -258,7 +258,7 @@ namespace AldaRa.AppCode
                             HdhGetSub.SubEmptyBack(CallalorId, BeltedorSetTs.Tsxx_Mcbnwk);
                             if (CallalorXh != "0")
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -277,7 +277,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
                                 if (CallalorLx == "0")
                                 {
                                     if (AldaRaData.CountCmd(sql) >= 3)
@@ -289,7 +289,7 @@ namespace AldaRa.AppCode
                                 {
                                     AldaRaFun.FunHistoryBack("二级菜单限制在5个菜单项！");
                                 }
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -348,7 +348,7 @@ namespace AldaRa.AppCode
                                 CallalorFh = ">";
                                 CallalorPx = "Asc";
                             }
-                            sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -609,7 +609,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -634,7 +634,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -670,7 +670,7 @@ namespace AldaRa.AppCode
                                     HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                                     if (CallalorXh != "0")
                                     {
-                                        sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                        sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                         if (AldaRaData.CountCmd(sql) == 0)
                                         {
                                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -679,7 +679,7 @@ namespace AldaRa.AppCode
                                     }
                                     else
                                     {
-                                        sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
+                                        sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sql) > 0)
                                         {
                                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -729,7 +729,7 @@ namespace AldaRa.AppCode
                                         CallalorFh = ">";
                                         CallalorPx = "Asc";
                                     }
-                                    sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                    sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                     if (AldaRaData.CountCmd(sql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -932,7 +932,7 @@ namespace AldaRa.AppCode
                             HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                             if (CallalorXh != "0")
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -941,7 +941,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorMrYn + " ";
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorMrYn + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -1207,12 +1207,12 @@ namespace AldaRa.AppCode
                             CallalorMr = AldaRaFun.AldaRaRequest("CallalorMrYn");
                             if (System.Convert.ToInt16(CallalorXh) > 0)
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                 }
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorXh + " And CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorXh + " And CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -1221,7 +1221,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
+                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -1357,7 +1357,7 @@ namespace AldaRa.AppCode
                             HdhAdminMain.AdminIsDemo();
                             CallalorXh = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorXh);
-                            sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -1382,7 +1382,7 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
@@ -1477,7 +1477,7 @@ namespace AldaRa.AppCode
                     CallalorJbjs = AldaRaFun.AldaRaRequestSubStr("CallalorJbjs", 150);
                     CallalorYyid = AldaRaFun.AldaRaRequestSubStr("CallalorYyid", 50);
                     CallalorYyms = AldaRaFun.AldaRaRequestSubStr("CallalorYyms", 50);
-                    sql = "select count(donforid) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                    sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
                         sql = "select CallalorYyid,CallalorYyms From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
@@ -1491,7 +1491,7 @@ namespace AldaRa.AppCode
                                 AldaRaData.ExecuteCmd(sql);
                             }
                         }
-                        sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorGzh='" + FunSqlText(CallalorGzh) + "',CallalorYsid='" + FunSqlText(CallalorYsid) + "',CallalorToken='" + FunSqlText(CallalorToken) + "',CallalorYx='" + FunSqlText(CallalorYx) + "',CallalorGjrz='" + FunSqlText(CallalorGjrz) + "',Donforlx=" + CallalorLx + ",CallalorGzwz='" + FunSqlText(CallalorGzwz) + "',CallalorJbjs='" + FunSqlText(CallalorJbjs) + "',CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "' where CallalorSspt='" + CallalorLbLx + "'";
+                        sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorGzh='" + FunSqlText(CallalorGzh) + "',CallalorYsid='" + FunSqlText(CallalorYsid) + "',CallalorToken='" + FunSqlText(CallalorToken) + "',CallalorYx='" + FunSqlText(CallalorYx) + "',CallalorGjrz='" + FunSqlText(CallalorGjrz) + "',CallalorLx=" + CallalorLx + ",CallalorGzwz='" + FunSqlText(CallalorGzwz) + "',CallalorJbjs='" + FunSqlText(CallalorJbjs) + "',CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "' where CallalorSspt='" + CallalorLbLx + "'";
                     }
                     else
                     {
@@ -1511,7 +1511,7 @@ namespace AldaRa.AppCode
                     CallalorGzwz = "";
                     CallalorJbjs = "";
                     CallalorKq = "n";
-                    sql = "select count(donforid) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                    sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
                         sql = "select CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYn,CallalorYyid,CallalorYyms from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";

@@ -445,11 +445,11 @@ namespace AldaRa.AppCode
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -457,11 +457,11 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -667,7 +667,7 @@ namespace AldaRa.AppCode
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -692,7 +692,7 @@ namespace AldaRa.AppCode
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -836,11 +836,11 @@ namespace AldaRa.AppCode
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -848,11 +848,11 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -1028,7 +1028,7 @@ namespace AldaRa.AppCode
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -1053,7 +1053,7 @@ namespace AldaRa.AppCode
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -1165,11 +1165,11 @@ namespace AldaRa.AppCode
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -1177,11 +1177,11 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
@@ -1286,7 +1286,7 @@ namespace AldaRa.AppCode
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
@@ -1311,7 +1311,7 @@ namespace AldaRa.AppCode
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(donforid) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);

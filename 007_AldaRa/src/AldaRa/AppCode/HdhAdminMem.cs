@@ -503,7 +503,7 @@ namespace AldaRa.AppCode
 							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
 							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
-							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
 							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
@@ -524,7 +524,7 @@ namespace AldaRa.AppCode
 							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
 							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
-							CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
 							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
@@ -555,7 +555,7 @@ namespace AldaRa.AppCode
 								if (CallalorLb == "0")
 									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
 								HdhGetSub.SubEmptyBack(CallalorId, "模块名称不能为空！");
-								CallalorSql = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+								CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 								if (AldaRaData.CountCmd(CallalorSql) == 0)
                                     AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
 								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + SqlStr(CallalorId) + "',CallalorDh='" + SqlStr(CallalorMc) + "',CallalorDlb=0,CallalorHy='y' where CallalorId=" + CallalorNum;

@@ -61,12 +61,12 @@ namespace AldaRa.AppCode
                     CallalorWbz = CallalorAppId.Trim() + "," + CallalorAppKey.Trim();
                     if (Convert.ToInt16(CallalorId1) > 0)
                     {
-                        Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
+                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
                         if (AldaRaData.CountCmd(Callalor02) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Cw.Error_Czcw);
                         }
-                        Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId1 + " And CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId1 + " And CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -75,12 +75,12 @@ namespace AldaRa.AppCode
                     }
                     else
                     {
-                        Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
-                        Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -220,7 +220,7 @@ namespace AldaRa.AppCode
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 
-                    Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
                     {
                         AldaRaFun.FunHistoryBack(Cw.Error_Czcw);
@@ -245,7 +245,7 @@ namespace AldaRa.AppCode
                     HdhAdminMain.AdminIsDemo();
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    Callalor02 = "select count(donforid) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
                     {
                         AldaRaFun.FunHistoryBack(Cw.Error_Czcw);

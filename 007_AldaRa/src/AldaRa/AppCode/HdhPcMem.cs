@@ -17,10 +17,10 @@ namespace AldaRa.AppCode
     /// </summary>
     public class HdhPcMem
     {
-        /// <summary>Top bar: the site's name (a link to its home page) and the member's name.</summary>
+        /// <summary>Top bar: the site's name, a link to its home page.</summary>
         public static string memhead()
         {
-            return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)) + "</a> 会员中心 " + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.MemName)) + "\n";
+            return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)) + "</a> 会员中心\n";
         }
 
         /// <summary>The member menu of the models (the links of the selectors below).</summary>

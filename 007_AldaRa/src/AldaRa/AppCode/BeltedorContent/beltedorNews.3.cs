@@ -295,7 +295,7 @@ namespace AldaRa.AppCode.HdhContent
 
                         int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
-                        sqlx = "select  count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
 
                         if (AldaRaData.CountCmd(sqlx) == 0)
                         {
@@ -330,7 +330,7 @@ namespace AldaRa.AppCode.HdhContent
 
                         int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
-                        sqlx = "select  count(donforid) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                         if (AldaRaData.CountCmd(sqlx) == 0)
                         {
                             AldaRaFun.FunHistoryBack(beltedorAllCw.Error_Czcw);

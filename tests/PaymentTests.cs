@@ -1,0 +1,298 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace AldaRa.Tests
+{
+    /// <summary>
+    /// Online payment (issue 12, J13–J17) on the started site: the pay pages under ok/copay and
+    /// ok/mopay build their requests to the gateway stand-in (stubs/standin), which answers unpaid;
+    /// notices are refused when their signature is bad, and mark the order paid once when a test has
+    /// made the order paid at the stand-in (POST /__standin/pay) and signs the notice as the gateway.
+    /// The payment accounts (CallalorZfsz) are written in the database: the tree has no admin screen
+    /// for them. Orders are written as the member centre's order code (FentaToOrders) writes them.
+    /// </summary>
+    public class PaymentTests : IClassFixture<Site>
+    {
+        private const string PcKey = "pc-alipay-key", WapKey = "wap-alipay-key", WxKey = "wx-api-key", TenKey = "tenpay-key", CbKey = "chinabank-key";
+        private readonly Site site;
+        private readonly string standin;
+        private static int serial;
+
+        public PaymentTests(Site site)
+        {
+            this.site = site;
+            site.Get("");
+            standin = "http://127.0.0.1:" + Regex.Match(File.ReadAllText(Path.Combine(site.Root, "Database", "Local.config")), @"mapi\.alipay\.com=127\.0\.0\.1:(\d+)").Groups[1].Value + "/";
+            if (Count("select count(*) from Synedex_CallalorZfsz") == 0)
+            {
+                Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn,CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs) values"
+                    + "('支付宝','pczfbjsdz','p','y','2088000000000001',@p0,'seller@example.com',''),('手机支付宝','zfbsjwzzf','s','y','2088000000000002',@p1,'2088000000000002',''),"
+                    + "('微信支付','wechat','s','y','wx00000000000001','wx-secret','1900000001',@p2),('财付通','sjcft','s','y','1900000109',@p3,'',''),('网银在线','pcwyzx','p','y','22294531',@p4,'','')",
+                    PcKey, WapKey, WxKey, TenKey, CbKey);
+                Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
+            }
+        }
+
+        private object Scalar(string sql, params object[] values)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
+            {
+                cn.Open();
+                using (var cmd = cn.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+
+        private string Paid(string order) => Convert.ToString(Scalar("select CallalorIsFk from Synedex_CallalorDdgl where CallalorDdh=@p0", order));
+
+        private double Balance() => Convert.ToDouble(Scalar("select CallalorZhje from Synedex_CallalorHysj where CallalorYh='buyer'"));
+
+        /// <summary>An order as FentaToOrders (jsdd) writes it; Ssbk 'zxcz' is a top-up of the member's balance.</summary>
+        private string Order(string amount, string ssbk = "")
+        {
+            string ddh = DateTime.Now.ToString("yyyyMMddHHmmss") + (System.Threading.Interlocked.Increment(ref serial) % 100).ToString("00");
+            Scalar("insert into Synedex_CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj,CallalorSsbk) values(@p0," + amount
+                + ",1,(select CallalorId from Synedex_CallalorHysj where CallalorYh='buyer'),0,1,'p',@p1)", ddh, ssbk);
+            return ddh;
+        }
+
+        private static string Md5(string text) =>
+            string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+
+        /// <summary>k=v&amp;… of the non-empty parameters other than sign/sign_type, sorted by name.</summary>
+        private static string Source(IDictionary<string, string> p) =>
+            string.Join("&", p.Where(kv => kv.Key != "sign" && kv.Key != "sign_type" && kv.Value != "").OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv => kv.Key + "=" + kv.Value));
+
+        private static Dictionary<string, string> Pairs(params string[] pairs)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
+            return d;
+        }
+
+        /// <summary>The test's own call that makes the order paid at the stand-in; answers its notify_id and transaction_id.</summary>
+        private Dictionary<string, string> MakePaid(string order, string key = "", string partner = "")
+        {
+            string body = new WebClient { Encoding = Encoding.UTF8 }.UploadString(standin + "__standin/pay", "order=" + order + "&key=" + key + "&partner=" + partner);
+            return Regex.Matches(body, "\"(\\w+)\": \"([^\"]*)\"").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        }
+
+        /// <summary>A GET to an outside host as the host map sends it: to the stand-in, host first.</summary>
+        private string Outside(string url) => new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Regex.Replace(url, "^https?://", standin));
+
+        /// <summary>The hidden fields of the first form the page wrote (both quote styles).</summary>
+        private static Dictionary<string, string> Fields(string html) =>
+            Regex.Matches(Regex.Match(html, "<form.*?</form>", RegexOptions.Singleline).Value, "<input type=['\"]hidden['\"] name=['\"]([^'\"]+)['\"][^>]*?value=['\"]([^'\"]*)['\"]").Cast<Match>()
+                .ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
+
+        /// <summary>The browser submitting the page's form to the gateway (through the stand-in).</summary>
+        private string SubmitToGateway(string html)
+        {
+            string action = HttpUtility.HtmlDecode(Regex.Match(html, "<form[^>]*action=['\"]([^'\"]+)['\"]").Groups[1].Value);
+            string query = string.Join("&", Fields(html).Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)));
+            return Outside(action + (action.Contains("?") ? "&" : "?") + query);
+        }
+
+        /// <summary>The ASP.NET button page posted back with its button, as the browser does.</summary>
+        private Reply PressButton(string page, string button)
+        {
+            Reply form = site.Get(page);
+            var fields = Regex.Matches(form.Body, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
+            fields[button] = "确认付款";
+            string action = HttpUtility.HtmlDecode(Regex.Match(form.Body, "<form[^>]*action=\"([^\"]+)\"").Groups[1].Value);
+            return site.Post(new Uri(form.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        private Dictionary<string, string> AlipayNotice(string order, string total, string key, string notifyId, string status = "TRADE_SUCCESS", string tradeNo = "2026000001")
+        {
+            var p = Pairs("out_trade_no", order, "trade_no", tradeNo, "trade_status", status, "total_fee", total, "notify_id", notifyId, "notify_type", "trade_status_sync", "sign_type", "MD5");
+            p["sign"] = Md5(Source(p) + key);
+            return p;
+        }
+
+        [Fact]
+        public void J13_PcAlipayRequestIsUnpaidAndOnlyAConfirmedSignedNoticeMarksTheOrderPaid()
+        {
+            string order = Order("12.5");
+            foreach (string html in new[] { site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=" + order).Body,
+                                            PressButton("ok/copay/pczfbjsdz/Default.aspx?order_no=" + order, "BtnAlipayOne").Body })
+            {
+                var f = Fields(html);
+                Assert.Equal("create_direct_pay_by_user", f["service"]);
+                Assert.Equal("2088000000000001", f["partner"]);
+                Assert.Equal("12.5", f["total_fee"]);
+                Assert.Equal(Md5(Source(f) + PcKey), f["sign"]);
+                Assert.Contains("order " + order + " not paid", SubmitToGateway(html));
+            }
+
+            var bad = AlipayNotice(order, "12.5", "wrong-key", "x");
+            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", bad).Body.Trim());
+            // Signed right, but the gateway has not confirmed the notify_id: still refused.
+            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(order, "12.5", PcKey, "unknown-id")).Body.Trim());
+            Assert.NotEqual("y", Paid(order));
+
+            var paid = MakePaid(order, partner: "2088000000000001");
+            var notice = AlipayNotice(order, "12.5", PcKey, paid["notify_id"]);
+            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", notice).Body.Trim());
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='p' and CallalorZfjyh='2026000001'", order));
+            string back = site.Get("ok/copay/pczfbjsdz/return_url.aspx?" + string.Join("&", notice.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)))).Body;
+            Assert.Contains("支付成功", back);
+            Assert.Contains("=ddgl&CallalorType=list&CallalorDdh=" + order, back);
+        }
+
+        [Fact]
+        public void PcAlipayTopUpIsCreditedOnceAndUnpaidOrWrongAmountNoticesChangeNothing()
+        {
+            string topUp = Order("30", "zxcz");
+            double before = Balance();
+            var paid = MakePaid(topUp, partner: "2088000000000001");
+            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "30", PcKey, paid["notify_id"], "WAIT_BUYER_PAY")).Body.Trim());
+            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "3", PcKey, paid["notify_id"])).Body.Trim());
+            Assert.NotEqual("y", Paid(topUp));
+            Assert.Equal(before, Balance());
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "30", PcKey, paid["notify_id"])).Body.Trim());
+            Assert.Equal("y", Paid(topUp));
+            Assert.Equal(before + 30, Balance());
+            Assert.Contains("异常订单", site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=nosuchorder").Body);
+        }
+
+        [Fact]
+        public void J14_WapAlipayRequestIsSignedWithTheMobileAccountAndABadNoticeIsRefused()
+        {
+            string order = Order("8.8");
+            foreach (string html in new[] { site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=" + order).Body,
+                                            PressButton("ok/mopay/zfbsjwzzf/Default.aspx?order_no=" + order, "BtnAlipay").Body })
+            {
+                var f = Fields(html);
+                Assert.Equal("alipay.wap.create.direct.pay.by.user", f["service"]);
+                Assert.Equal("2088000000000002", f["partner"]);
+                Assert.Equal("2088000000000002", f["seller_id"]);
+                Assert.Equal(Md5(Source(f) + WapKey), f["sign"]);
+                Assert.Contains("order " + order + " not paid", SubmitToGateway(html));
+            }
+            Assert.Contains("异常订单", site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=1%20or%201=1").Body);
+
+            // The mobile notice checks with the PC SDK, whose account class (ConfigAliSet) must have been
+            // loaded by a PC pay page first in this process (see the report of issue 12).
+            site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=" + order);
+            Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", "wrong-key", "x")).Body.Trim());
+            Assert.NotEqual("y", Paid(order));
+        }
+
+        private Dictionary<string, string> WxNotice(string order, string fee, string key, string transaction)
+        {
+            var p = Pairs("return_code", "SUCCESS", "result_code", "SUCCESS", "appid", "wx00000000000001", "mch_id", "1900000001", "nonce_str", "5K8264ILTKCH16CQ2502SI8ZNMTM67VS",
+                "openid", "oBuyerOpenId0000000000000001", "trade_type", "JSAPI", "total_fee", fee, "transaction_id", transaction, "out_trade_no", order, "time_end", "20261214120000");
+            p["sign"] = Md5(Source(p) + "&key=" + key).ToUpper();
+            return p;
+        }
+
+        private static string Xml(IDictionary<string, string> p) =>
+            "<xml>" + string.Concat(p.Select(kv => "<" + kv.Key + "><![CDATA[" + kv.Value + "]]></" + kv.Key + ">")) + "</xml>";
+
+        [Fact]
+        public void J15_WechatJsapiUnifiedOrderIsUnpaidAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        {
+            string order = Order("19.9");
+            // Inside WeChat the pay link carries the member's coded open id (Jms digit + shifted openid).
+            string jmh = "2" + TalraRa.AldaRaGetSub.CharAddCode("oBuyerOpenId0000000000000001", 2);
+            Reply page = site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order + "&Wxh=" + HttpUtility.UrlEncode(jmh));
+            Assert.Contains(order, page.Body);
+            Assert.Contains("\"package\": \"\"", page.Body);
+            string sent = Directory.GetFiles(site.StandinDir, "*api.mch.weixin.qq.com_pay_unifiedorder.json").OrderBy(f => f).Select(File.ReadAllText).Last(r => r.Contains(order));
+            var req = Regex.Matches(Regex.Unescape(sent), @"<(\w+)><!\[CDATA\[(.*?)\]\]></\1>").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            Assert.Equal("1990", req["total_fee"]);
+            Assert.Equal("oBuyerOpenId0000000000000001", req["openid"]);
+            Assert.Equal(Md5(Source(req) + "&key=" + WxKey).ToUpper(), req["sign"]);
+
+            Assert.DoesNotContain("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", "wrong-key", "4200000001")), "text/xml").Body);
+            Assert.NotEqual("y", Paid(order));
+
+            var paid = MakePaid(order, WxKey);
+            Assert.Contains("prepay_id=wx", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order).Body);
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", WxKey, paid["transaction_id"])), "text/xml").Body.Trim());
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh=@p1", order, paid["transaction_id"]));
+        }
+
+        private string TenpayQuery(string order, string fee, string key, string result = "0")
+        {
+            var p = Pairs("ver", "2.0", "charset", "1", "pay_result", result, "transaction_id", "1900000109201412140001", "sp_billno", order, "total_fee", fee, "fee_type", "1", "bargainor_id", "1900000109", "attach", "attach");
+            p["sign"] = Md5(Source(p) + "&key=" + key).ToUpper();
+            return string.Join("&", p.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)));
+        }
+
+        [Fact]
+        public void J16_TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
+        {
+            string order = Order("6");
+            Assert.Contains("支付初始化错误:stand-in: order not paid", site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order).Body);
+            MakePaid(order, TenKey);
+            Reply go = site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order, follow: false);
+            Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", go.Headers["Location"]);
+            Assert.Contains("order " + order + " paid", Outside(go.Headers["Location"]));
+
+            Assert.Equal("fail", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body.Trim());
+            Assert.Equal("fail", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", TenKey, "1")).Body.Trim());
+            Assert.NotEqual("y", Paid(order));
+            Assert.Equal("success", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body.Trim());
+            Assert.Equal("y", Paid(order));
+            Assert.Contains("认证签名失败", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body);
+            Assert.Contains("支付成功", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body);
+
+            Assert.Contains("retcode:88 retmsg:stand-in: no refund for this order", site.Get("ok/mopay/sjcft/refundQuery.aspx").Body);
+            Assert.Contains("订单下载成功", site.Get("ok/mopay/sjcft/WapDownloadBill.aspx").Body);
+            Assert.Contains("trans_time,sp_billno,transaction_id", File.ReadAllText(Path.Combine(site.Run, "mono.log")));
+        }
+
+        [Fact]
+        public void J17_ChinabankFormIsUnpaidAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        {
+            string order = Order("15", "zxcz");
+            double before = Balance();
+            // The member's PC order page sends every pay type to ok/copay/<type>/payRequest.aspx.
+            string html = site.Get("ok/copay/pcwyzx/payRequest.aspx?order_no=" + order + "&product_name=" + order + "&order_price=15&remarkexplain=" + order).Body;
+            var f = Fields(html);
+            Assert.Equal("22294531", f["v_mid"]);
+            Assert.Equal(Md5(f["v_amount"] + f["v_moneytype"] + f["v_oid"] + f["v_mid"] + f["v_url"] + CbKey).ToUpper(), f["v_md5info"]);
+            Assert.Contains("order " + order + " not paid", new WebClient { Encoding = Encoding.UTF8 }.UploadString(
+                Regex.Replace(HttpUtility.HtmlDecode(Regex.Match(html, "action=\"([^\"]+)\"").Groups[1].Value), "^https?://", standin),
+                string.Join("&", f.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)))));
+
+            Func<string, string, Dictionary<string, string>> notice = (status, key) =>
+            {
+                var p = Pairs("v_oid", order, "v_pstatus", status, "v_pstring", "", "v_pmode", "", "v_amount", "15", "v_moneytype", "CNY");
+                p["v_md5str"] = Md5(order + status + "15" + "CNY" + key).ToUpper();
+                return p;
+            };
+            Assert.Equal("error", site.Post("ok/copay/pcwyzx/AutoReceive.aspx", notice("20", "wrong-key")).Body.Trim());
+            Assert.Contains("校验失败", site.Post("ok/copay/pcwyzx/Receive.aspx", notice("20", "wrong-key")).Body);
+            Assert.Equal("ok", site.Post("ok/copay/pcwyzx/AutoReceive.aspx", notice("30", CbKey)).Body.Trim());
+            Assert.NotEqual("y", Paid(order));
+
+            MakePaid(order, CbKey);
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("ok", site.Post("ok/copay/pcwyzx/AutoReceive.aspx", notice("20", CbKey)).Body.Trim());
+            Assert.Equal("y", Paid(order));
+            Assert.Equal(before + 15, Balance());
+            Assert.Contains("支付成功", site.Post("ok/copay/pcwyzx/Receive.aspx", notice("20", CbKey)).Body);
+        }
+    }
+}
