@@ -88,7 +88,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J56_OaShellShowsTheModuleViewBehindTheLoginAndLicenceCheck()
+        public void J56_OaShellShowsTheDashboardAndModuleViewsBehindTheLoginAndLicenceCheck()
         {
             Reply r = site.Get("admin/hdhoa.aspx?CallalorKenbest=customer");
             Assert.Equal(200, r.Status);
@@ -97,6 +97,12 @@ namespace AldaRa.Tests
             Assert.DoesNotContain("{[garlevex:", r.Body);
             Assert.DoesNotContain("高级功能使用需要授权", r.Body); // localhost passes HdhRunIsStop
             Assert.Contains("beltedorKhlx:3", site.Get("admin/hdhoa.aspx?CallalorKenbest=publicseas").Body);
+
+            // No module key: the OA dashboard, one section per OA column (CallalorYymx=2) the column admin made.
+            Sql("insert into Synedex_CallalorWzlm(CallalorMc,CallalorMs,CallalorYymx,CallalorYydh) values('客户签单','signorder',2,'cn')");
+            Reply board = site.Get("admin/hdhoa.aspx");
+            Assert.Contains("hdhoa.aspx?CallalorDalvobex=signorder", board.Body);
+            Assert.Contains("签单总数", board.Body);
 
             site.Cookies = new CookieContainer();
             Assert.Contains("没有操作当前功能的权限", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer").Body);

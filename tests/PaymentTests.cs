@@ -189,9 +189,7 @@ namespace AldaRa.Tests
             }
             Assert.Contains("异常订单", site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=1%20or%201=1").Body);
 
-            // The mobile notice checks with the PC SDK, whose account class (ConfigAliSet) must have been
-            // loaded by a PC pay page first in this process (see the report of issue 12).
-            site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=" + order);
+            // The mobile notice checks with the PC SDK (PC account); a bad one is refused.
             Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", "wrong-key", "x")).Body.Trim());
             Assert.NotEqual("y", Paid(order));
         }
@@ -227,6 +225,8 @@ namespace AldaRa.Tests
 
             var paid = MakePaid(order, WxKey);
             Assert.Contains("prepay_id=wx", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order).Body);
+            // The next, unpaid order gets no package of the paid one.
+            Assert.Contains("\"package\": \"\"", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + Order("1")).Body);
             for (int i = 0; i < 2; i++)
                 Assert.Equal("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", WxKey, paid["transaction_id"])), "text/xml").Body.Trim());
             Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh=@p1", order, paid["transaction_id"]));
@@ -243,6 +243,7 @@ namespace AldaRa.Tests
         public void J16_TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
         {
             string order = Order("6");
+            Assert.Contains("href=\"payRequest.aspx\"", site.Get("ok/mopay/sjcft/Default.aspx").Body);
             Assert.Contains("支付初始化错误:stand-in: order not paid", site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order).Body);
             MakePaid(order, TenKey);
             Reply go = site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order, follow: false);

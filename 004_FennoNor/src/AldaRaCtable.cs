@@ -114,13 +114,51 @@ namespace AldaRaSub
             if (IsEmpty(prefix + "CallalorGnmk"))
             {
                 AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,0,0,1,@p3)", "文章", "news", "文章列表与内容", "");
+                // The other column models that have an admin page (<code>.aspx), offered by the column editor.
+                string[] models = { "page", "单页", "product", "产品", "form", "表单", "vote", "投票", "download", "下载", "anli", "案例", "cert", "证书", "activity", "活动", "donation", "捐款", "donate", "捐物", "recruit", "招聘" };
+                for (int i = 0; i < models.Length; i += 2)
+                {
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,@p3,0,1,@p4)", models[i + 1], models[i], models[i + 1], i / 2 + 1, "");
+                }
             }
+
             if (IsEmpty(prefix + "CallalorWzlm"))
             {
                 string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcZmb,CallalorSjMb,CallalorSjZmb,CallalorSj) ";
                 AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
                 AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
             }
+            // Messaging platforms: the group row AllVar.BeltedorApiGzpt ("donforgzpt") that the
+            // public-account admin and BeltedorEnCallalorGzjk look up, and its default platform "wx".
+            if (AldaRaData.CountCmd("select count(*) from " + prefix + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", "donforgzpt") == 0)
+            {
+                int group = AldaRaData.ExecuteInsertGetId("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,0,@p2,0)", "公众平台", "donforgzpt", "y");
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorMrYn,CallalorPl) values (@p0,@p1,@p2,@p3,@p3,0)", "微信公众号", "wx", group, "y");
+            }
+            // Custom-form field types: the group row AllVar.SysFormSelectVar ("donforbdxx") whose
+            // children (name, HdhVarFormZd code) fill the form admin's field-type select.
+            if (AldaRaData.CountCmd("select count(*) from " + prefix + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", "donforbdxx") == 0)
+            {
+                int group = AldaRaData.ExecuteInsertGetId("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,0,@p2,0)", "表单项目", "donforbdxx", "y");
+                string[] types = { "单行文本", "text", "多行文本", "textarea", "单选", "radio", "多选", "checkbox", "下拉选择", "select", "日期", "date" };
+                for (int i = 0; i < types.Length; i += 2)
+                {
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,@p2,@p3,@p4)", types[i], types[i + 1], group, "y", i / 2 + 1);
+                }
+            }
+            // Category parameters (TyflTypeAdmin / SaveTypeValue): label "donfor<table>donfor<field>",
+            // '|'-separated values, and the table and column that hold them (a value in use is not removed).
+            if (IsEmpty(prefix + "CallalorXtflsz"))
+            {
+                string[] kinds = { "donforcwszdonforszlb", "收支类别", "收入|支出", "CallalorCwsz", "CallalorSzlb", "donforcwszdonforszfs", "收支方式", "现金|转账", "CallalorCwsz", "CallalorSzfs",
+                    "donforypdadonforczfl", "材质分类", "纸张|布料", "CallalorYpdasj", "CallalorYyczfl", "donforypdadonforjqfx", "机器方向", "横向|纵向", "CallalorYpdasj", "CallalorYyjqfx",
+                    "donforkhshdonforwtfl", "问题分类", "咨询|维修", "CallalorKhsh", "CallalorWtfl", "donforkhhtdonforhtfl", "合同分类", "销售|服务", "CallalorKhht", "CallalorHtfl" };
+                for (int i = 0; i < kinds.Length; i += 5)
+                {
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtflsz (CallalorFlbl,CallalorFlmc,CallalorFlz,CallalorSsb,CallalorSszd,CallalorDyfs) values (@p0,@p1,@p2,@p3,@p4,1)", kinds[i], kinds[i + 1], kinds[i + 2], kinds[i + 3], kinds[i + 4]);
+                }
+            }
+
         }
 
         private static string DataType(string dataType)

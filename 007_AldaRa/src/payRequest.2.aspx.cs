@@ -30,14 +30,14 @@ using Utils;
 	protected string Attach = "onkey";
 	protected string UserOpenId = "asfdafdsafds";
 		public static string Code = "";
-		public static string PrepayId = "";
-		public static string Sign = "";
-		public static string PaySign = "";
-		public static string Package = "";
-		public static string TimeStamp = "";
-		public static string NonceStr = "";
-		public static string CallalorDdh = "";
-		public static string CallalorString = "";
+		public string PrepayId = "";
+		public string Sign = "";
+		public string PaySign = "";
+		public string Package = "";
+		public string TimeStamp = "";
+		public string NonceStr = "";
+		public string CallalorDdh = "";
+		public string CallalorString = "";
 		public static string CallalorTest = "";
 
 	protected void Page_Load(object sender, EventArgs e) {

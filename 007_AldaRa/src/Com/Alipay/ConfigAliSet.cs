@@ -44,8 +44,8 @@ namespace Com.Alipay
         #endregion
         /// <summary>
         /// Runs once per AppDomain, on first use, so the values come from the session of whichever
-        /// request touches this class first. A null HttpContext or missing session value throws
-        /// here, and the class then stays unusable.
+        /// request touches this class first. A missing session value reads as empty (no row); the
+        /// pay pages' AlipaySet sets the account through the setters before they sign or verify.
         /// </summary>
         static ConfigAliSet()
         {//支付宝配置
@@ -57,7 +57,7 @@ namespace Com.Alipay
             string sqlserverqz = BeltedorAllVar.SjkQz();
             // Doubling single quotes keeps each session value inside its SQL string literal. Only
             // rows with CallalorYn 'y' matching both session values are read.
-            string sqlqz1 = "select CallalorHzz,CallalorAqm,CallalorZfzh From " + sqlserverqz + "CallalorZfsz Where CallalorZfms='" + HttpContext.Current.Session[BeltedorAllVar.CallalorZfms].ToString().Replace("'", "''") + "' And CallalorYn='y' And CallalorZflx='" + HttpContext.Current.Session[BeltedorAllVar.CallalorZflx].ToString().Replace("'", "''") + "'";
+            string sqlqz1 = "select CallalorHzz,CallalorAqm,CallalorZfzh From " + sqlserverqz + "CallalorZfsz Where CallalorZfms='" + Convert.ToString(HttpContext.Current.Session[BeltedorAllVar.CallalorZfms]).Replace("'", "''") + "' And CallalorYn='y' And CallalorZflx='" + Convert.ToString(HttpContext.Current.Session[BeltedorAllVar.CallalorZflx]).Replace("'", "''") + "'";
             partner = AldaRaData.GetFieldValue(sqlqz1, "CallalorHzz");//支付宝配置
             seller_email = AldaRaData.GetFieldValue(sqlqz1, "CallalorZfzh");//支付宝配置
             key = AldaRaData.GetFieldValue(sqlqz1, "CallalorAqm");//支付宝配置

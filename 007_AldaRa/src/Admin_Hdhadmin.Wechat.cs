@@ -1,0 +1,25 @@
+using TalraRa.PrivaNix;
+using AldaRa.AppCode.BeltedorAdmin;
+
+/// <summary>
+/// WeChat screens of the system dispatcher Hdhadmin.aspx (issue 9, jobs J53 and J54): the
+/// selectors the system menu links (BrimeRix BeltedorPublicSub.BeltedorControlMenu:
+/// Hdhadmin.aspx?CallalorDalvobex=gzpt, =cjhd). Page_Load calls HdhWechatAdmin after its checks.
+/// </summary>
+public partial class Admin_Hdhadmin
+{
+    /// <summary>Builds the screen of selector sel into HdhListStr; false when sel is not a WeChat selector.</summary>
+    protected bool HdhWechatAdmin(string sel)
+    {
+        GetBeltedor Gh = new GetBeltedor();
+        BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
+        Hegr.requestAdmin(Gh);
+        switch (sel)
+        {
+            case "gzpt": HdhListStr = new QuameNo.HdhAdminGzpt().main(Hegr, Gh); break;
+            case "cjhd": HdhListStr = new BeltedorActive().BeltedorBigScreenLuckyDraw(sel); break;
+            default: return false;
+        }
+        return true;
+    }
+}

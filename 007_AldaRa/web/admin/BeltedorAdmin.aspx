@@ -1,0 +1,1 @@
+Hdhadmin.aspx

@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace AldaRa.Tests
+{
+    /// <summary>
+    /// The member centre (issue 6, J09–J12) on the started site: member/default.aspx registers and
+    /// logs visitors in and out, and member/?CallalorKenbest=&lt;sel&gt; serves the account pages, the
+    /// cart and orders, and the contribution and donation pages through the TorleLor models. Each
+    /// test is a fresh visitor; forms are posted as the pages write them (their hidden fields
+    /// included). Switches, settings, columns and products are written in the database as the admin
+    /// screens store them.
+    /// </summary>
+    public class MemberTests : IClassFixture<Site>
+    {
+        private readonly Site site;
+
+        public MemberTests(Site site)
+        {
+            this.site = site;
+            site.Get("");
+            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl in ('donformemberyn','donfororderadmin','donformemberartic')");
+        }
+
+        private object Scalar(string sql, params object[] values)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
+            {
+                cn.Open();
+                using (var cmd = cn.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+
+        private static string Md5(string text) =>
+            string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+
+        /// <summary>The hidden fields of the page's form, with the visible fields the visitor fills in.</summary>
+        private static Dictionary<string, string> Form(string page, params string[] pairs)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\"[^>]*name=\"[^\"]+\"[^>]*>"))
+                form[Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value] = Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
+            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
+        /// <summary>Posts a form as multipart/form-data (the forms with a file field).</summary>
+        private Reply PostMultipart(string path, Dictionary<string, string> form)
+        {
+            string b = "----member" + Guid.NewGuid().ToString("N");
+            var body = new StringBuilder();
+            foreach (var kv in form) body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + kv.Key + "\"\r\n\r\n" + kv.Value + "\r\n");
+            body.Append("--" + b + "--\r\n");
+            return site.Post(path, body.ToString(), "multipart/form-data; boundary=" + b);
+        }
+
+        /// <summary>A new visitor fills in the registration form; the member is then logged in.</summary>
+        private Reply Register(string name, string password = "secret1", string email = "")
+        {
+            site.Cookies = new CookieContainer();
+            string page = site.Get("member/?CallalorKenbest=regone").Body;
+            Assert.Contains("name=\"CallalorYhm\"", page);
+            return site.Post("member/?action=ok", Form(page, "CallalorYhm", name, "CallalorPwd", password, "CallalorTwo", password,
+                "CallalorXm", "Name " + name, "CallalorEmail", email.Length > 0 ? email : name + "@member.example", "CallalorYn", "1"));
+        }
+
+        private Reply Login(string name, string password, bool week)
+        {
+            string page = site.Get("member/").Body;
+            var form = Form(page, "CallalorYhm", name, "CallalorPwd", password);
+            if (week) form["CallalorYn"] = "1";
+            return site.Post("member/?action=ok", form);
+        }
+
+        private string Account(string name) => (string)Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorUser=@p0", name);
+
+        [Fact]
+        public void VisitorRegistersLogsOutLogsInAndTheLoginCookieLogsInAgain()
+        {
+            Reply r = Register("alice01");
+            Assert.Contains("注册成功", r.Body);
+            Assert.Equal(Md5("secret1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorUser='alice01'"));
+            string account = Account("alice01");
+            Assert.Equal(DateTime.Now.ToString("yyyyMMdd") + Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='alice01'"), account);
+            Assert.Contains("<div class=\"hysy\">", site.Get("member/").Body);
+
+            Assert.Contains("成功退出", site.Get("member/?CallalorKenbest=tcdl").Body);
+            Assert.Contains("name=\"CallalorPwd\"", site.Get("member/").Body);
+            Assert.Contains("失败", Login("alice01", "wrong-password", true).Body);
+            Assert.DoesNotContain("<div class=\"hysy\">", site.Get("member/").Body);
+
+            Assert.Contains("操作成功", Login("alice01", "secret1", true).Body);
+            Assert.Contains("尊敬的 <span>\nName alice01", site.Get("member/").Body);
+            Assert.Equal(1, Count("select CallalorDlcs from Synedex_CallalorHysj where CallalorUser='alice01'"));
+
+            // A week later the session is gone; the login cookie alone logs the member in again.
+            Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhMember"];
+            Assert.True(cookie.Expires > DateTime.Now.AddDays(6));
+            site.Cookies = new CookieContainer();
+            site.Cookies.Add(new Uri(site.BaseUrl), cookie);
+            Assert.Contains("尊敬的 <span>\nName alice01", site.Get("member/").Body);
+        }
+
+        [Fact]
+        public void RegistrationIsRefusedForAnEmptyReservedTakenOrAdminNameAndAWrongCaptcha()
+        {
+            Register("taken01");
+            Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx) values('boss0001','boss0001',@p0,2)", Md5("x"));
+            long members = Count("select count(*) from Synedex_CallalorHysj");
+            Assert.Contains("用户名长度限制", Register("").Body);
+            Assert.Contains("不能使用“guest”作为用户名", Register("guest").Body);
+            Assert.Contains("用户名已经被使用", Register("taken01").Body);
+            Assert.Contains("不能与管理员同名", Register("boss0001").Body);
+            Assert.Contains("两次密码输入不一致", site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=regone").Body,
+                "CallalorYhm", "other01", "CallalorPwd", "secret1", "CallalorTwo", "secret2", "CallalorYn", "1")).Body);
+
+            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforwebsiteyzm'");
+            try
+            {
+                site.Cookies = new CookieContainer();
+                string page = site.Get("member/?CallalorKenbest=regone").Body;
+                Assert.Contains("name=\"CallalorYzm\"", page);
+                Assert.StartsWith("image/", site.Get("yzm.aspx").Headers["Content-Type"]);
+                // The code's characters have no 0, so 00000 never matches the drawn code.
+                Assert.Contains("验证码错误", site.Post("member/?action=ok", Form(page, "CallalorYhm", "robot01", "CallalorPwd", "secret1",
+                    "CallalorTwo", "secret1", "CallalorXm", "R", "CallalorEmail", "r@member.example", "CallalorYn", "1", "CallalorYzm", "00000")).Body);
+            }
+            finally
+            {
+                Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforwebsiteyzm'");
+            }
+            Assert.Equal(members, Count("select count(*) from Synedex_CallalorHysj"));
+        }
+
+        [Fact]
+        public void RegistrationWithMailNoticesOnSendsTheTemplateMailToTheCatcher()
+        {
+            Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='Shop'", site.SmtpPort.ToString());
+            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforhdhkqyjgn'");
+            Scalar("insert into Synedex_CallalorEmailMb(CallalorMc,CallalorMk,CallalorMrYn,CallalorQyYn,CallalorLr) values('欢迎注册',1,1,1,'<p>{garlevex:memberxm}，您的帐号 {garlevex:memberzh} 已注册。</p>')");
+            try
+            {
+                Assert.Contains("carol@mail.example邮件发送成功", Register("carol03", email: "carol@mail.example").Body);
+                string mail = site.Mails().Single(m => m.Contains("X-RcptTo: carol@mail.example"));
+                Assert.Contains("Subject: =?utf-8?Q?=E6=AC=A2=E8=BF=8E=E6=B3=A8=E5=86=8C?=", mail);
+                string body = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Split(mail.Replace("\r\n", "\n"), "\n\n", RegexOptions.None)[1].Replace("\n", "")));
+                Assert.Contains("<p>Name carol03，您的帐号 carol03 已注册。</p>", body);
+            }
+            finally
+            {
+                Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforhdhkqyjgn'");
+            }
+        }
+
+        [Fact]
+        public void QqConnectRendersTheBrowserScriptAndLogsInTheBoundMember()
+        {
+            Register("qquser01");
+            string account = Account("qquser01");
+            Scalar("update Synedex_CallalorHysj set CallalorDsfId='QQOPENID01' where CallalorUser='qquser01'");
+            if (Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
+            {
+                Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
+                Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh,CallalorWbz) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin','101000001,qq-secret' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
+            }
+            site.Cookies = new CookieContainer();
+            string page = site.Get("member/connect.aspx").Body;
+            Assert.Contains("data-appid=\"101000001\"", page);
+            Assert.Contains("QC.Login({", page);
+            // The QQ script in the browser sends the visitor back with the QQ open id.
+            Assert.Contains("您已经成功登陆" + account, site.Get("member/connect.aspx?CallalorKenbest=ok&HdhId=QQOPENID01&HdhNc=qq&HdhTx=x").Body);
+            Assert.Contains("<div class=\"hysy\">", site.Get("member/").Body);
+        }
+
+        [Fact]
+        public void AccountPagesSaveProfilePasswordAndAddressShowBalanceAndTakeCheckInsAndNotes()
+        {
+            Register("bobby02");
+            string bob = Account("bobby02");
+            Scalar("update Synedex_CallalorBeltedor set CallalorQdjf='5'");
+            Register("dora0004");
+            string dora = Account("dora0004");
+
+            string page = site.Get("member/?CallalorKenbest=grzl").Body;
+            Assert.Contains("value=\"Name dora0004\"", page);
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora D", "CallalorMob", "13800000001", "CallalorEmail", "dora@member.example", "CallalorLxdz", "1 Road")).Body);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorXm='Dora D' and CallalorSj='13800000001' and CallalorDzyj='dora@member.example' and CallalorLxdz='1 Road'", dora));
+            Assert.Contains("value=\"Dora D\"", site.Get("member/?CallalorKenbest=grzl").Body);
+
+            page = site.Get("member/?CallalorKenbest=xgmm").Body;
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
+            Assert.Equal(Md5("newpass1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", dora));
+
+            page = site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body;
+            site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora", "CallalorSjhm", "13800000001", "CallalorLxdh", "010-1", "CallalorLxdz", "2 Street", "CallalorYzbm", "100000", "CallalorDzyj", "d@x.example", "CallalorYn", "y"));
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
+            Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
+
+            Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
+            Assert.Contains("<dd>88.5  元</dd>", site.Get("member/?CallalorKenbest=zhye").Body);
+
+            Assert.Contains("href=\"?CallalorKenbest=qdjf\"", site.Get("member/").Body);
+            Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=qdjf").Body);
+            Assert.Equal(5, Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", dora));
+            Assert.Contains("签到   (" + DateTime.Today.ToString("yyyy-MM-dd") + ")", site.Get("member/").Body);
+
+            page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "bobby02", "CallalorLr", "你好，鲍比")).Body);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0 and CallalorSxr=@p1 and CallalorMsg='你好，鲍比'", dora, bob));
+            Assert.Contains("你好，鲍比", site.Get("member/?CallalorKenbest=zndx&CallalorFslx=m").Body);
+        }
+
+        [Fact]
+        public void AccountPagesRefuseAWrongOldPasswordASecondCheckInAndANoteToNobody()
+        {
+            Register("erin0005");
+            string erin = Account("erin0005");
+            string page = site.Get("member/?CallalorKenbest=xgmm").Body;
+            Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "not-mine", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
+            Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass2")).Body);
+            Assert.Equal(Md5("secret1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", erin));
+
+            Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=qdjf").Body);
+            long points = Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin);
+            Assert.Contains("今天已经签到", site.Get("member/?CallalorKenbest=qdjf").Body);
+            Assert.Equal(points, Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin));
+
+            page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
+            Assert.Contains("接收用户错误", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "nobody99", "CallalorLr", "hello")).Body);
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0", erin));
+        }
+
+        [Fact]
+        public void ProductGoesIntoTheCartAndBecomesAnOrderListedUnderTheMembersOrders()
+        {
+            if (Count("select count(*) from Synedex_CallalorWzlm where CallalorMs='product'") == 0)
+                Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorSj) values(1,'产品','product','y','cn','y')");
+            Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh) select 0,CallalorId,'茶杯',12.5,'个','CB-1','y',1 from Synedex_CallalorWzlm where CallalorMs='product'");
+            long product = Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='茶杯'");
+            Register("frank006");
+            string frank = Account("frank006");
+            long uid = Count("select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0", frank);
+            site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body, "CallalorXm", "Frank", "CallalorLxdz", "3 Lane", "CallalorYn", "y"));
+            long address = Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0", uid.ToString());
+
+            // The cart form of a product page (label {garlevex:...} cart sample).
+            Reply cart = site.Post("default.aspx", new Dictionary<string, string> { { "CallalorSl", "2" }, { "Get", "1" }, { "CallalorDo", "gwcok" }, { "Did", product.ToString() }, { "PcSj", "s" } });
+            Assert.EndsWith("member/?CallalorKenbest=gwc", cart.Url.ToString());
+            Assert.Contains("茶杯", cart.Body);
+            Assert.Contains("应付总金额：25元", cart.Body);
+            Assert.Contains("location.href='?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value", cart.Body);
+
+            Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz=" + address).Body);
+            string order = (string)Scalar("select CallalorDdh from Synedex_CallalorDdgl where CallalorUid=@p0", uid);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorDdje=25 and CallalorDdzt=1 and CallalorShdz=@p1 and CallalorDdlx='1' and CallalorIsFk='n'", order, address));
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdMx where CallalorDdh=@p0 and CallalorCp=@p1 and CallalorSl=2", order, product));
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGwc where CallalorYh=@p0", frank));
+
+            string list = site.Get("member/?CallalorKenbest=ddgl").Body;
+            Assert.Contains("&CallalorType=list&CallalorDdh=" + order + "\">\n" + order, list);
+            Assert.Contains("等待付款", list);
+            string detail = site.Get("member/?CallalorKenbest=ddgl&CallalorDdzt=1&CallalorType=list&CallalorDdh=" + order).Body;
+            Assert.Contains("应付总金额：25元", detail);
+            Assert.Contains("3 Lane", detail);
+        }
+
+        [Fact]
+        public void ContributionAndDonationArePublishedForReview()
+        {
+            foreach (string ms in new[] { "donation", "donate" })
+                if (Count("select count(*) from Synedex_CallalorWzlm where CallalorMs=@p0", ms) == 0)
+                    Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorTgYn,CallalorYydh,CallalorSj) values(1,@p0,@p0,'y','y','cn','y')", ms);
+            long donation = Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donation'");
+            long donate = Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donate'");
+            Register("grace007");
+            string grace = Account("grace007");
+
+            string page = site.Get("member/?CallalorKenbest=zkfb").Body;
+            Assert.Contains("?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation, page);
+            page = site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation).Body;
+            Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "救助小明", "CallalorYhj", "1000", "CallalorSj", "2026-01-02 10:00:00", "CallalorLr", "<p>说明</p>")).Body);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='救助小明' and CallalorYh=@p1 and CallalorYn='n' and CallalorYhj=1000", donation, grace));
+            Assert.Contains("救助小明", site.Get("member/?CallalorKenbest=zkfb&CallalorDlb=" + donation).Body);
+
+            page = site.Get("member/?CallalorKenbest=zwfb&CallalorType=add&CallalorDlb=" + donate).Body;
+            Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "冬衣十件", "CallalorTwo", "10", "CallalorOne", "Grace", "CallalorSj", "2026-01-02 10:00:00")).Body);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
+            Assert.Contains("冬衣十件", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate).Body);
+        }
+    }
+}
