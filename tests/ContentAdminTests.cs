@@ -1,0 +1,318 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace AldaRa.Tests
+{
+    /// <summary>
+    /// The content admin (issue 11 J22–J40, with the 003 screens of issue 7) as the default
+    /// administrator uses it on a fresh install: column management, the column pages of each model,
+    /// comment review, static pages and sitemaps, find/replace, category parameters, SEO push to the
+    /// stand-in and label help. Forms are filled from the page's own HTML and posted as a browser
+    /// posts them.
+    /// </summary>
+    public class ContentAdminTests : IClassFixture<Site>
+    {
+        private readonly Site site;
+        private const string Admin = "admin/Hdhadmin.aspx";
+
+        public ContentAdminTests(Site site)
+        {
+            this.site = site;
+            site.Get("");
+            site.Cookies = Login("admin", "123456");
+        }
+
+        private CookieContainer Login(string user, string password)
+        {
+            site.Cookies = new CookieContainer();
+            Reply r = Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
+            Assert.Contains("top.location.href='default.aspx'", r.Body);
+            return site.Cookies;
+        }
+
+        private object Scalar(string sql, params object[] values)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
+            {
+                cn.Open();
+                using (var cmd = cn.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        private long Id(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+
+        /// <summary>
+        /// Opens path, takes the form that holds marker (its inputs, checked radios, selected
+        /// options and textareas), overrides the given fields and posts it to the form's action.
+        /// </summary>
+        private Reply Submit(string path, string marker, params string[] pairs)
+        {
+            Reply page = site.Get(path);
+            int at = page.Body.IndexOf(marker, StringComparison.Ordinal);
+            Assert.True(at >= 0, "no form with " + marker + " on " + path + ":\n" + page);
+            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
+            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
+            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
+            {
+                string a = m.Groups[2].Value, name = Attr(a, "name");
+                string type = (Attr(a, "type") ?? "text").ToLowerInvariant();
+                if (name == null || fields.ContainsKey(name) || new[] { "button", "submit", "file", "reset" }.Contains(type)) continue;
+                if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(a, @"\bchecked", RegexOptions.IgnoreCase)) continue;
+                string tag = m.Groups[1].Value.ToLowerInvariant(), value = Attr(a, "value") ?? "";
+                if (tag == "textarea") value = WebUtility.HtmlDecode(form.Substring(m.Index + m.Length, form.IndexOf("</textarea>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index - m.Length));
+                if (tag == "select")
+                {
+                    string options = form.Substring(m.Index, form.IndexOf("</select>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index);
+                    Match o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)['""]?[^>]*selected", RegexOptions.IgnoreCase);
+                    if (!o.Success) o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)", RegexOptions.IgnoreCase);
+                    value = o.Success ? WebUtility.HtmlDecode(o.Groups[1].Value) : "";
+                }
+                fields[name] = value;
+            }
+            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            string action = WebUtility.HtmlDecode(Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "");
+            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, @"\b" + name + @"=(?:""([^""]*)""|'([^']*)'|([^\s>]*))", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
+        }
+
+        private JObject Call(string method, params string[] pairs)
+        {
+            var form = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            Reply r = site.Post("webservice/hdhcommondata.asmx/" + method, form);
+            Assert.True(r.Status == 200, r.ToString());
+            return JObject.Parse(r.Body);
+        }
+
+        /// <summary>A sub-column of model ms under the seeded top column, made in column management.</summary>
+        private long Column(string ms, string name)
+        {
+            Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", name, "CallalorMs", ms);
+            return Id("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc=@p0 and CallalorMs=@p1", name, ms);
+        }
+
+        /// <summary>An entry saved through the column page's own editor (the add form of hdhNews).</summary>
+        private long Entry(string page, long column, params string[] pairs)
+        {
+            Reply r = Submit(page + "?CallalorAllCs=" + column + "&CallalorKenbest=add", "name=\"CallalorMc\"", pairs);
+            Assert.Contains("操作成功", r.Body);
+            return Id("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", column);
+        }
+
+        [Fact]
+        public void J22_ColumnIsAddedEditedAndListedInColumnManagement()
+        {
+            Reply add = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "产品展示", "CallalorMs", "product");
+            Assert.Contains("parent.location.reload()", add.Body);
+            long id = Id("select CallalorId from Synedex_CallalorWzlm where CallalorMc='产品展示' and CallalorLb=1 and CallalorMs='product' and CallalorYydh='cn' and CallalorYymx=1");
+
+            Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorId=" + id, "name='CallalorMc'", "CallalorMc", "产品中心", "CallalorSj", "n");
+            Assert.Equal("产品中心|n|product", Scalar("select CallalorMc||'|'||CallalorSj||'|'||CallalorMs from Synedex_CallalorWzlm where CallalorId=@p0", id));
+            string list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
+            Assert.Contains(id + "：</b>产品中心", list);
+            Assert.Contains("产品", list);
+        }
+
+        [Fact]
+        public void J24_ArticleWithCoverPictureIsAddedAndListed()
+        {
+            string png = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGAAAAAEAAH2FzhVAAAAAElFTkSuQmCC";
+            long id = Entry("admin/news.aspx", 2, "CallalorMc", "图片新闻", "CallalorTp", png, "CallalorLr", "<p>正文</p>");
+            string tp = (string)Scalar("select CallalorTp from Synedex_CallalorWzLr where CallalorId=@p0", id);
+            Assert.StartsWith("upfiles/image/", tp);
+            Assert.True(File.Exists(Path.Combine(site.Root, tp)), tp);
+            Assert.Contains("图片新闻", site.Get("admin/news.aspx?CallalorAllCs=2").Body);
+        }
+
+        [Fact]
+        public void J25_SinglePageIsSavedAndShownAgain()
+        {
+            long column = Column("page", "关于我们");
+            Reply r = Submit("admin/page.aspx?CallalorAllCs=" + column, "name=\"CallalorMc\"", "CallalorLr", "<p>公司简介</p>");
+            Assert.Contains("操作成功", r.Body);
+            Assert.Equal("<p>公司简介</p>", Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=@p0", column));
+            Assert.Contains("公司简介", site.Get("admin/page.aspx?CallalorAllCs=" + column).Body);
+        }
+
+        [Fact]
+        public void J26_ProductWithSpecGetsPricedCombinations()
+        {
+            long column = Column("product", "商品");
+            Submit(Admin + "?CallalorKenbest=cpgg", "value='增 加'", "CallalorMc", "尺码", "CallalorBl", "CallalorCm");
+            long size = Id("select CallalorId from Synedex_CallalorGgsx where CallalorBl='CallalorCm'");
+            Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "S", "CallalorBl", "s");
+            Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "L", "CallalorBl", "l");
+            long s = Id("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='S'", size);
+            long l = Id("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='L'", size);
+            long product = Entry("admin/product.aspx", column, "CallalorMc", "T恤", "CallalorSphh", "TX01", "CallalorYbj", "99");
+            Assert.Contains("T恤", site.Get("admin/product.aspx?CallalorAllCs=" + column).Body);
+
+            string spec = "admin/product.aspx?CallalorAllCs=" + column + "&CallalorKenbest=szgg&CallalorIdh=" + product;
+            Submit(spec, "BeltedorCsAn", "CallalorCm", s + "," + l);
+            Assert.Equal(2L, Id("select count(*) from Synedex_CallalorGgzh where CallalorWz=@p0", product));
+            Submit(spec + "&CallalorType=szjg", "value=\"szok\"", "CallalorYhj0", "80", "CallalorKcsl0", "3", "CallalorKcsl1", "4");
+            Assert.Equal(80.0, Convert.ToDouble(Scalar("select CallalorYhj from Synedex_CallalorGgzh where CallalorWz=@p0 and CallalorCm=@p1", product, s)));
+            Assert.Equal(7L, Id("select CallalorKcsl from Synedex_CallalorWzLr where CallalorId=@p0", product));
+        }
+
+        [Fact]
+        public void J28_CustomFormIsAddedWithAFieldAndItsCode()
+        {
+            long column = Column("form", "在线报名");
+            Entry("admin/form.aspx", column, "CallalorMc", "报名表", "CallalorLr", "<p>请填写</p>");
+            Reply r = Submit("admin/form.aspx?CallalorAllCs=" + column + "&CallalorKenbest=set&CallalorWzId=0", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text");
+            Assert.Contains("操作成功", r.Body);
+            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorZjLb where CallalorTm='姓名' and CallalorSx='text'"));
+            Assert.Contains("姓名", site.Get("admin/form.aspx?CallalorAllCs=" + column + "&CallalorKenbest=code&CallalorWzId=0").Body);
+        }
+
+        [Fact]
+        public void J29_VoteIsAddedWithAQuestionAndItsOptions()
+        {
+            long column = Column("vote", "调查");
+            long vote = Entry("admin/vote.aspx", column, "CallalorMc", "最喜欢的颜色", "CallalorJssj", "2030-01-01T00:00");
+            string config = "admin/vote.aspx?CallalorAllCs=" + column + "&CallalorDalvobex=vote&CallalorVoteId=" + vote;
+            Submit(config, "name='VoteTpmc'", "VoteTpmc", "颜色", "VoteTpXx", "2");
+            long question = Id("select CallalorId from Synedex_CallalorZjLb where CallalorTm='颜色' and CallalorWz=@p0", vote);
+            Submit(config + "&GlTpId=" + question, "name='VoteTxmc'", "VoteTxmc", "红色");
+            string result = site.Get("admin/vote.aspx?CallalorAllCs=" + column + "&CallalorDalvobex=result&CallalorVoteId=" + vote).Body;
+            Assert.Contains("颜色", result);
+            Assert.Contains("红色", result);
+            Assert.Contains("最喜欢的颜色", site.Get("admin/vote.aspx?CallalorAllCs=" + column).Body);
+        }
+
+        [Fact]
+        public void J32_RecruitmentPositionIsAddedAndListed()
+        {
+            long column = Column("recruit", "人才招聘");
+            Entry("admin/recruit.aspx", column, "CallalorMc", "会计", "CallalorSl", "2");
+            Assert.Contains("会计", site.Get("admin/recruit.aspx?CallalorAllCs=" + column).Body);
+        }
+
+        [Fact]
+        public void J34_VisitorCommentIsApprovedInCommentReview()
+        {
+            long article = Entry("admin/news.aspx", 2, "CallalorMc", "有评论的文章");
+            site.Post("default.aspx", new Dictionary<string, string> { { "Get", "1" }, { "CallalorDo", "hdhpl" }, { "DId", article.ToString() }, { "CallalorLr", "写得好" } });
+            long comment = Id("select CallalorId from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorYn='n'", article);
+            string list = site.Get(Admin + "?CallalorKenbest=plzx&CallalorPlYn=n").Body;
+            Match approve = Regex.Match(list, @"\?(CallalorKenbest=plzx[^""']*CallalorType=ok&CallalorId=" + comment + ")");
+            Assert.True(approve.Success, list);
+            Assert.Contains("操作成功", site.Get(Admin + "?" + approve.Groups[1].Value).Body);
+            Assert.Equal("y", Scalar("select CallalorYn from Synedex_CallalorWzPl where CallalorId=@p0", comment));
+            Assert.Equal(1L, Id("select CallalorPlsl from Synedex_CallalorWzLr where CallalorId=@p0", article));
+        }
+
+        [Fact]
+        public void J35_StaticHomePageAndSitemapFilesAreWritten()
+        {
+            long article = Entry("admin/news.aspx", 2, "CallalorMc", "地图里的文章");
+            string page = site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=index").Body;
+            Match step = Regex.Match(page, @"src=\\?""\?(CallalorDalvobex=scjt&HdhTo=html)");
+            Assert.True(step.Success, page);
+            Assert.Contains("生成完成", site.Get(Admin + "?" + step.Groups[1].Value).Body);
+            Assert.Contains("我的网站", File.ReadAllText(Path.Combine(site.Root, "index.html")));
+
+            foreach (string type in new[] { "txt", "robots", "html", "xml" })
+            {
+                Assert.Contains("生成成功", site.Get(Admin + "?CallalorKenbest=sitemap&CallalorType=" + type).Body);
+            }
+            Assert.Contains("http://localhost/default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "sitemap.txt")));
+            Assert.Contains("Allow:/default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "robots.txt")));
+            Assert.Contains(">地图里的文章</a>", File.ReadAllText(Path.Combine(site.Root, "sitemap.html")));
+            Assert.Contains("<urlset>", File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")));
+        }
+
+        [Fact]
+        public void J36_ArticleUrlIsPushedToBaiduAndRecorded()
+        {
+            long article = Entry("admin/news.aspx", 2, "CallalorMc", "推送的文章");
+            Submit(Admin + "?CallalorKenbest=baidu", "name='modi'", "CallalorWbZro", "www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "token-1");
+            Reply r = Submit(Admin + "?CallalorKenbest=baidu", "name='send'", "CallalorFour", "1");
+            Assert.Contains("当前是第1次提交", r.Body);
+            string record = Directory.GetFiles(site.StandinDir, "*data.zz.baidu.com_urls.json").Select(File.ReadAllText).Last();
+            JObject sent = JObject.Parse(record);
+            Assert.Equal("www.site.example", (string)sent["query"]["site"]);
+            Assert.Contains("did" + article, (string)sent["body"]);
+            Assert.NotNull(Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
+        }
+
+        [Fact]
+        public void J37_FindReplaceRuleIsSavedAndAppliedToArticleText()
+        {
+            long article = Entry("admin/news.aspx", 2, "CallalorMc", "替换", "CallalorLr", "<p>旧名称有限公司</p>");
+            Assert.Contains("lrszSave(0)", site.Get(Admin + "?CallalorKenbest=thnrgl&CallalorType=set").Body);
+            Assert.Equal("true", (string)Call("SaveLrthsz", "CallalorId", "0", "CallalorDthz", "旧名称", "CallalorThhz", "新名称", "CallalorZjbh", "0", "CallalorThlx", "0")["status"]);
+            long rule = Id("select CallalorId from Synedex_CallalorLrthsz where CallalorDthz='旧名称'");
+            Assert.Contains("ReplaceNtxtLrth", site.Get(Admin + "?CallalorKenbest=thnrgl&CallalorType=change&CallalorId=" + rule).Body);
+
+            JObject r = Call("ReplaceNtxtLrth", "ntxtField", ",CallalorLr", "pageNum", "1", "strId", "0", "strCallalorId", rule.ToString(), "strCount", "50",
+                "strBefore", "旧名称", "strAfter", "新名称", "pageCount", "0", "strCallalorThlx", "0");
+            Assert.Equal("true", (string)r["status"]);
+            Assert.Contains("新名称有限公司", (string)Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.True(Id("select CallalorZjbh from Synedex_CallalorLrthsz where CallalorId=@p0", rule) >= article);
+        }
+
+        [Fact]
+        public void J42_CategoryParameterIsEditedAndAValueInUseIsKept()
+        {
+            Assert.Contains("收支类别", site.Get(Admin + "?CallalorKenbest=tyfl").Body);
+            Assert.Equal("true", (string)Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出|退款")["status"]);
+            Assert.Equal("收入|支出|退款", (string)Call("GetTypeValue", "Flbl", "donforcwszdonforszlb")["data"]);
+
+            Scalar("insert into Synedex_CallalorCwsz(CallalorSzlb) values('退款')");
+            JObject refused = Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出");
+            Assert.Equal("false", (string)refused["status"]);
+            Assert.Contains("退款", (string)refused["result"]);
+        }
+
+        [Fact]
+        public void J40_LabelHelpOpens()
+        {
+            string help = site.Get("admin/BeltedorAdmin.aspx?CallalorDalvobex=label").Body;
+            Assert.Contains("通用标签", help);
+            Assert.Contains("{garlevex:", help);
+        }
+
+        [Fact]
+        public void EmptyColumnNameAndDemoAccountAreRefused()
+        {
+            Reply empty = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", " ");
+            Assert.Contains("栏目名称不能为空", empty.Body);
+
+            string md5 = (string)Scalar("select Pwd from Synedex_CallalorGlcy where admin='admin'");
+            Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx,admin_xm,QyYn,GlyZt) values('demo','demo',@p0,9,'演示',1,0)", md5);
+            long before = Id("select count(*) from Synedex_CallalorWzlm");
+            site.Cookies = Login("demo", "123456");
+            Reply column = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "演示栏目");
+            Reply article = Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=add", "name=\"CallalorMc\"", "CallalorMc", "演示文章");
+            JObject rule = Call("SaveLrthsz", "CallalorId", "0", "CallalorDthz", "a", "CallalorThhz", "b", "CallalorZjbh", "0", "CallalorThlx", "0");
+            Assert.Contains("演示用户", column.Body);
+            Assert.Contains("演示用户", article.Body);
+            Assert.Equal("false", (string)rule["status"]);
+            Assert.Equal(before, Id("select count(*) from Synedex_CallalorWzlm"));
+            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorWzLr where CallalorMc='演示文章'"));
+            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorLrthsz where CallalorDthz='a'"));
+
+        }
+    }
+}
