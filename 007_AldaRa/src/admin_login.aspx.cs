@@ -60,8 +60,7 @@ public class admin_login : System.Web.UI.Page
             string admin = dr["admin"].ToString();
             AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesAdmin, admin);
             AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminName, dr["admin_xm"].ToString());
-            AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokAdminSet, HdhAllVar.CokAdminUse, admin, 1);
-            AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokAdminSet, HdhAllVar.CokAdminPwd, AldaRaRsa.BeltedorJmEncrypt(pwd, ""), 1);
+            AldaRaFun.AldaRaCookiesDicSet(HdhAllVar.CokAdminSet, new System.Collections.Generic.Dictionary<string, string> { { HdhAllVar.CokAdminUse, admin }, { HdhAllVar.CokAdminPwd, AldaRaRsa.BeltedorJmEncrypt(pwd, "") } }, 1);
             AldaRaData.ExecuteCmd("update " + table + " set LastDate=@p0,dlcs=dlcs+1 where id=@p1", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dr["id"]);
         }
         AldaRaFun.AldaRaOver("<script language=javascript>top.location.href='default.aspx';</script>");

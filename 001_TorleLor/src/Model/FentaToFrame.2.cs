@@ -149,7 +149,7 @@ namespace TorleLor.Model
                 // Loads the member row by the session login name; the avatar path drops the "|n"
                 // marker before use, and an image that fails to load falls back to
                 // images/user.png.
-                HeHysj.setValue(AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem), "CallalorYh", "", false);
+                HeHysj.setValue(AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem), "CallalorYh", "", false);
                 strout = "\r\n            <div class='mobdbk'>\r\n            <div class='l'>\r\n            <a href='?Dhy=m&CallalorDalvobex=uphead'><img src='../" + HttpUtility.HtmlEncode(HeHysj.CallalorTp.Replace("|n", "")) + "' onerror=\"this.src='images/user.png';\"></a>\r\n            <b>" + HttpUtility.HtmlEncode(HeHysj.CallalorXm) + "</b>\r\n<div class='hydj'>" + HttpUtility.HtmlEncode(HeHysj.CallalorHyLbMc) + "</div>\r\n            </div>\r\n            </div>\r\n            ";
             }
             else

@@ -23,7 +23,7 @@ namespace TorleLor.Model
         public string BeltedorDnMemIndex(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
             StringBuilder sb = new StringBuilder();
-            string dblUserName = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string dblUserName = AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             // Single quotes are doubled because the login name is spliced into SQL text; a null
             // session value becomes an empty name that matches no row.
             string sqlUserName = (dblUserName ?? "").Replace("'", "''");
@@ -72,7 +72,7 @@ namespace TorleLor.Model
             sb.Append("<a href=\"?CallalorDalvobex=uphead\">\n上传</a>\n");
             sb.Append("</div>\n");
             sb.Append("<div class=\"ybt\">\n");
-            sb.Append("<b>\n尊敬的 <span>\n" + HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.MemName)) + "</span>,欢迎您!</b>\n");
+            sb.Append("<b>\n尊敬的 <span>\n" + HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.MemName)) + "</span>,欢迎您!</b>\n");
             sb.Append("</div>\n");
             sb.Append("<div class=\"c\">\n");
             sb.Append("<dl class=\"a\">\n登录 IP：" + padLoginip + "</dl>\n");
@@ -99,13 +99,13 @@ namespace TorleLor.Model
                 // only a midnight value shows as already signed in.
                 if (DateTime.Compare(Convert.ToDateTime(padQdsj), Convert.ToDateTime(DateTime.Now.ToString("yyyy/MM/dd"))) != 0)
                 {
-                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
+                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "qdjf", "xanred", "auto", ""));
                 }
                 else
                 {
                     // Shows the first 10 characters of the stored date, e.g. "2024/05/03"; a
                     // shorter string would make Substring throw.
-                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
                 }
             }
             sb.Append("</div>\n");
@@ -147,7 +147,7 @@ namespace TorleLor.Model
         /// </summary>
         public string BeltedorSjMemIndex(GetBeltedor Gh, BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj HeHysj)
         {
-            string dblUserName = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string dblUserName = AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             string sqlUserName = (dblUserName ?? "").Replace("'", "''");
             StringBuilder sb = new StringBuilder();
             string sqlstr, strconut, strSzz;
@@ -212,11 +212,11 @@ namespace TorleLor.Model
                     // Links are built from the session base address plus "&CallalorDalvobex=", so
                     // that address must already hold a query string; the desktop page appends
                     // "qdjf" directly to it.
-                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=qdjf", "xanred", "auto", ""));
+                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到", AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=qdjf", "xanred", "auto", ""));
                 }
                 else
                 {
-                    sb.Append(HdhStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
+                    sb.Append(BeltedorStruct.FunAnBackHrefCss(Gh, "签到" + AllVar.DVarKg + AllVar.DVarKg + AllVar.DVarKg + "(" + padQdsj.Substring(0, 10).Trim() + ")", "#", "xan_green", "auto", ""));
                 }
             }
             sb.Append("</div>\n");
@@ -235,12 +235,12 @@ namespace TorleLor.Model
             {
                 sb.Append("<div class=\"c\">\n");
                 sb.Append("<span class=\"a\">\n待处理订单：</span>\n");
-                sb.Append("<span class=\"b\">\n<a href=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=ddgl&CallalorDdzt=1\" class=\"red\">" + padQtad + "</a></span>\n");
+                sb.Append("<span class=\"b\">\n<a href=\"" + AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=ddgl&CallalorDdzt=1\" class=\"red\">" + padQtad + "</a></span>\n");
                 sb.Append("</div>\n");
             }
             sb.Append("<div class=\"c\">\n");
             sb.Append("<span class=\"a\">\n我的纸条：</span>\n");
-            sb.Append("<span class=\"b\">\n<a href=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=zndx\" >" + padWid + AllVar.DVarKg + AllVar.DVarKg);
+            sb.Append("<span class=\"b\">\n<a href=\"" + AldaRaSub.AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=zndx\" >" + padWid + AllVar.DVarKg + AllVar.DVarKg);
             if (AldaRaFun.AldaRaGetNum(padWid) > 0)
             {
                 sb.Append("<span class=red>new</span>");

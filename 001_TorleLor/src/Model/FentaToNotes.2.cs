@@ -5,7 +5,7 @@ using System.Web;
 using AldaRaSub;
 using FennoNor;
 using TalraRa;
-using TalraRa.BeltedorModel;
+using TalraRa.HdhModel;
 using TalraRa.PrivaNix;
 
 namespace TorleLor.Model
@@ -101,11 +101,11 @@ switch(CallalorType)
 switch(CallalorFslx)
 {
 	case "m":
-		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
 		UrlHref=UrlHref+"&CallalorFslx="+CallalorFslx;
 		break;
 	default:
-		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
 		break;
 }
 
@@ -159,7 +159,7 @@ j++;
 rs.Dispose();	
 }
 
-		sb.Append(BeltedorGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
+		sb.Append(HdhGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
         break;
 }	
 
@@ -262,11 +262,11 @@ switch(CallalorType)
 switch(CallalorFslx)
 {
 	case "m":
-		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorFxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
 		UrlHref=UrlHref+"&CallalorFslx="+CallalorFslx;
 		break;
 	default:
-		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.FunGetSesVal(AllVar.SesMem)+"'";
+		sqlWhere=AllVar.DVarSpace+"where CallalorSxr='"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)+"'";
 		break;
 }
 
@@ -321,7 +321,7 @@ rs.Dispose();
 
 		sql="";
 
-		sb.Append(BeltedorGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
+		sb.Append(HdhGetFun.FunGetPage(Gh,MaxNum,max,PageNow,UrlHref));
         break;
     }	
 	sb.Append("</div>\n");
@@ -340,23 +340,23 @@ public static void HdhInfoSendOk(string CallalorHref)
 	string sql="";
 	string CallalorXm=AldaRaFun.AldaRaRequest("CallalorXm");
 	//判断发送的用户
-	if(AldaRaFun.FunGetSesVal(AllVar.MemName)==CallalorXm)
+	if(AldaRaFun.AldaRaGetSesVal(AllVar.MemName)==CallalorXm)
 	{
-		AldaRaFun.FunHistoryBack("Error!");
+		AldaRaFun.AldaRaErrorToBack("Error!");
 	}
 
 	string CallalorLr=AldaRaFun.AldaRaRequest("CallalorLr");
 	string CallalorXmSql=(CallalorXm ?? "").Replace("'","''");
 
 	sql="select Count(CallalorYh) from  "+AllVar.SjkQz()+"CallalorHysj where CallalorXm='"+CallalorXmSql+"'";
-	if(AldaRaData.CountCmd(sql)==0 || CallalorXm==AldaRaFun.FunGetSesVal(AllVar.SesMem))
+	if(AldaRaData.CountCmd(sql)==0 || CallalorXm==AldaRaFun.AldaRaGetSesVal(AllVar.SesMem))
 	{
-		AldaRaFun.FunHistoryBack("Error!");
+		AldaRaFun.AldaRaErrorToBack("Error!");
 	}
 
 	if(CallalorLr.Trim().Length<2 || CallalorLr.Trim().Length>600){
 	
-	AldaRaFun.FunHistoryBack("发送内容不能少于2个字，不能多余600个字！");
+	AldaRaFun.AldaRaErrorToBack("发送内容不能少于2个字，不能多余600个字！");
 	}
 	else
 	{
@@ -364,9 +364,9 @@ public static void HdhInfoSendOk(string CallalorHref)
 	sql="select CallalorYh from  "+AllVar.SjkQz()+"CallalorHysj where CallalorXm='"+CallalorXmSql+"'";
 	string CallalorUyh=AldaRaData.GetFieldValue(sql,"CallalorYh");
 
-	sql="insert into  "+AllVar.SjkQz()+"CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('"+AldaRaFun.FunGetSesVal(AllVar.SesMem).Replace("'","''")+"','"+CallalorUyh.Replace("'","''")+"','"+CallalorLr.Replace("'","''")+"')";
+	sql="insert into  "+AllVar.SjkQz()+"CallalorLyzt(CallalorFxr,CallalorSxr,CallalorMsg) values('"+AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Replace("'","''")+"','"+CallalorUyh.Replace("'","''")+"','"+CallalorLr.Replace("'","''")+"')";
 	AldaRaData.ExecuteCmd(sql);
-	AldaRaFun.FunTsxx("操作成功！",CallalorHref);
+	AldaRaFun.AldaRaPromptBox("操作成功！",CallalorHref);
 
 	
 	}
@@ -382,13 +382,13 @@ public static void HdhInfoDeleteOk(string CallalorHref)
 	string CallalorDelId=AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDelId")).ToString();
 	if(CallalorDelId=="0") 
 	{
-		AldaRaFun.FunHistoryBack("Error!");
+		AldaRaFun.AldaRaErrorToBack("Error!");
 	}
 
-		string CallalorMem=(AldaRaFun.FunGetSesVal(AllVar.SesMem) ?? "").Replace("'","''");
+		string CallalorMem=(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem) ?? "").Replace("'","''");
 		string sql="delete from  "+AllVar.SjkQz()+"CallalorLyzt "+" where CallalorId="+CallalorDelId+" and (CallalorSxr='"+CallalorMem+"' or CallalorFxr='"+CallalorMem+"')";
 		AldaRaData.ExecuteCmd(sql);
-		AldaRaFun.FunTsxx("操作成功！",CallalorHref);
+		AldaRaFun.AldaRaPromptBox("操作成功！",CallalorHref);
 
 }
 

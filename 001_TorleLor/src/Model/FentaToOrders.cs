@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using TalraRa.BeltedorModel;
-using TalraRa.BeltedorEnum;
+using TalraRa.HdhModel;
+using TalraRa.HdhEnum;
 using TalraRa.PrivaNix;
 using FennoNor;
 using AldaRaSub;
@@ -11,9 +11,9 @@ using TalraRa;
 using TalraRa.HdhPublic;
 using System.Web;
 using TorleLor.Share;
-using BeltedorDdzt = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDdzt;
-using BeltedorZkzt = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorZkzt;
-using BeltedorDataType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType;
+using HdhDdzt = TalraRa.HdhEnum.HdhMainEnum.HdhDdzt;
+using HdhZkzt = TalraRa.HdhEnum.HdhMainEnum.HdhZkzt;
+using HdhDataType = TalraRa.HdhEnum.HdhMainEnum.HdhDataType;
 
 namespace TorleLor.Model
 {
@@ -31,7 +31,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhDnShoppingCar(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             System.Text.StringBuilder sbHy = new System.Text.StringBuilder();
             string CallalorKenbest = Hegr.CallalorKenbest;
             string CallalorType = Hegr.CallalorType;
@@ -42,7 +42,7 @@ namespace TorleLor.Model
             string strEmail;
             double dblAllPrice = 0.0;
             string strUid = HeHysj.CallalorId;
-            BeltedorEnCallalorShdz HeShdz = new BeltedorEnCallalorShdz();
+            HdhEnCallalorShdz HeShdz = new HdhEnCallalorShdz();
             switch (CallalorType)
             {
                 case "jsdd":
@@ -85,7 +85,7 @@ namespace TorleLor.Model
                     dblAll = dblAll * System.Convert.ToDouble(HeHysj.CallalorHyGwzk);
                     strSql = "insert into " + AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj) values('" + strDdh + "'," + dblAll.ToString() + ",1," + strUid + "," + strShdz + "," + CallalorDdlx + ",'p')";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", "?CallalorKenbest=ddgl");
+                    AldaRaFun.AldaRaPromptBox("操作成功！", "?CallalorKenbest=ddgl");
                     break;
                 case "modi":
                     strSql = "select CallalorCp From " + AllVar.SjkQz() + "CallalorGwc Where CallalorYh='" + UserName + "'";
@@ -99,7 +99,7 @@ namespace TorleLor.Model
                             strSql = "update " + AllVar.SjkQz() + "CallalorGwc Set CallalorSl=" + strName + " Where CallalorYh='" + UserName + "' And CallalorCp=" + drGwc[0].ToString();
                             AldaRaData.ExecuteCmd(strSql);
                         }
-                        AldaRaFun.FunTsxx("操作成功！", adminhref);
+                        AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
                     }
                     break;
                 case "scsp":
@@ -139,7 +139,7 @@ namespace TorleLor.Model
                             strLinkman = drGwc[4].ToString();
                             strPostalcode = drGwc[5].ToString();
                             strEmail = (Convert.ToDouble(strName) * Convert.ToDouble(strAddress)).ToString();
-                            strDdh = BeltedorUpWj.UpWj_Djml + drGwc["CallalorTp"].ToString();
+                            strDdh = HdhUpWj.UpWj_Djml + drGwc["CallalorTp"].ToString();
                             dblAllPrice = dblAllPrice + AldaRaFun.AldaRaGetDouble(strEmail, 2);
                             string strMc = AldaRaData.GetFieldValue("select CallalorMc From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + strSql, "CallalorMc");
                             sbHy.Append("<tr>\n");
@@ -246,7 +246,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhDnOrdersData(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             DataTable dtXx;
             string uid = HeHysj.CallalorId;
@@ -257,7 +257,7 @@ namespace TorleLor.Model
             string strGsmc, strGswz, strKtdh;
             double wall = 0.0;
             string adminhref = Hegr.AdminHref, strFunAndParameter="";
-            BeltedorEnCallalorShdz HeShdz=new BeltedorEnCallalorShdz();
+            HdhEnCallalorShdz HeShdz=new HdhEnCallalorShdz();
             string mystu = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDdzt")).ToString();    //订单状态
             string[] ajaxstatus = new string[] { "xan_green", "xan_green", "xan_green", "xan_green", "xan_green", "xan_green", "xan_green" };
             ajaxstatus[Convert.ToInt16(mystu)] = "xan_blue";
@@ -267,17 +267,17 @@ namespace TorleLor.Model
             {
                 adminhref += "&Lx=2";
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有的捐款", adminhref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(BeltedorZkzt)))
+                foreach (int hsty in Enum.GetValues(typeof(HdhZkzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorZkzt), hsty), adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhZkzt), hsty), adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             else
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有订单", adminhref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(BeltedorDdzt)))
+                foreach (int hsty in Enum.GetValues(typeof(HdhDdzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorDdzt), hsty) + "订单", adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhDdzt), hsty) + "订单", adminhref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             sbHy.Append("</dl>\n");
@@ -292,11 +292,11 @@ namespace TorleLor.Model
                     {
                         if (dtXx.Rows.Count == 0)
                         {
-                            AldaRaFun.FunHistoryBack("记录不存在！");
+                            AldaRaFun.AldaRaErrorToBack("记录不存在！");
                         }
                         strGoAndBack = dtXx.Rows[0][0].ToString();
                         mystu = strGoAndBack;
-                        strGoAndBack = Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(mystu)) + "订单";
+                        strGoAndBack = Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(mystu)) + "订单";
                         strIsFk = dtXx.Rows[0][1].ToString();
                         if (strIsFk == "y")
                         {
@@ -506,16 +506,16 @@ namespace TorleLor.Model
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorDdzt");
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where CallalorDdh='" + strDdh + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", adminhref);
+                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
                     break;
                 case "scsp":	//删除订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
-                    websafe.OutFeiFa(strGoAndBack);
+                    AldaRaSafe.OutFeiFa(strGoAndBack);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", adminhref);
+                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
                     break;
                 case "payok":	//完成支付，修改状态
 
@@ -526,7 +526,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.FunHistoryBack("异常订单");
+                        AldaRaFun.AldaRaErrorToBack("异常订单");
                     }
                     //订单金额
                     strSql = "Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
@@ -536,7 +536,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorZflx) from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='p' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.FunHistoryBack("异常订单");
+                        AldaRaFun.AldaRaErrorToBack("异常订单");
                     }
                     //获取支付类型
                     strSql = "Select CallalorZflx from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='p' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
@@ -554,7 +554,7 @@ namespace TorleLor.Model
                             strBalance = AldaRaData.GetFieldValue(strSql, "CallalorZhje");
                             if (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(strDdje, 2) < 0)
                             {
-                                AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
+                                AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
                             }
                             strBalance = (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(strDdje, 2)).ToString();
                             strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorHysj set CallalorZhje=" + strBalance + AllVar.DVarKg + " where CallalorYh='" + UserName + "'";
@@ -576,7 +576,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strFunAndParameter = Gh.GhCallalorHdh.CallalorSsMl + "member/?CallalorKenbest=zhye";
                             }
-                            AldaRaFun.FunTsxx(@"支付成功", strFunAndParameter);
+                            AldaRaFun.AldaRaPromptBox(@"支付成功", strFunAndParameter);
                             break;
                         case "xjyf":
                         case "hdfk":
@@ -594,7 +594,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strFunAndParameter = Gh.GhCallalorHdh.CallalorSsMl + "member/?CallalorKenbest=zhye";
                             }
-                            AldaRaFun.FunTsxx(@"货到付款操作成功！", strFunAndParameter);
+                            AldaRaFun.AldaRaPromptBox(@"货到付款操作成功！", strFunAndParameter);
                             break;
                         default:
                             strUrl = "../ok/copay/" + strCount + "/payRequest.aspx?order_no=" + strDdh + "&product_name=" + ddh + "&order_price=" + strDdje + "&remarkexplain=" + productName;
@@ -607,14 +607,14 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":	//取消订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
-                    websafe.OutFeiFa(strGoAndBack);
+                    AldaRaSafe.OutFeiFa(strGoAndBack);
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strGoAndBack + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", adminhref + "&CallalorDdzt=6");
+                    AldaRaFun.AldaRaPromptBox("操作成功！", adminhref + "&CallalorDdzt=6");
                     break;
                 default:	//订单列表管理
-                    BeltedorEnCallalorDdgl HeDdgl = new BeltedorEnCallalorDdgl();
-                    BeltedorEnCallalorZfsz HeZfsz = new BeltedorEnCallalorZfsz();
+                    HdhEnCallalorDdgl HeDdgl = new HdhEnCallalorDdgl();
+                    HdhEnCallalorZfsz HeZfsz = new HdhEnCallalorZfsz();
                     if (mystu == "0")
                     {
                         strSql = "select CallalorDdh,CallalorDdje,CallalorXdsj From " + AllVar.SjkQz() + "CallalorDdGl Where CallalorDdlx=1 and CallalorUid=" + uid + " Order By CallalorDdZt Asc, CallalorXdSj Desc";
@@ -663,24 +663,24 @@ namespace TorleLor.Model
                     }
                     if (pageIndex < 2)
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk 
                         ,sz.CallalorZfm  ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
                         " + strWhere + @" 
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds);
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds);
                     }
                     else
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk 
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + @" And a.CallalorDdh Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Access, 2) + @" CallalorDdh from " + AllVar.SjkQz() + @"CallalorDdGl " + strWhere + @" 
-                        order by  CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds, 2) + @") 
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, BeltedorDataType.Rds);
+                        " + strWhere + @" And a.CallalorDdh Not In(select " + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Access, 2) + @" CallalorDdh from " + AllVar.SjkQz() + @"CallalorDdGl " + strWhere + @" 
+                        order by  CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds, 2) + @") 
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(CallalorShowNum, pageIndex, HdhDataType.Rds);
                     }
                     //查询数据
                     sbHy.Append("<table class=\"tablelb\" cellpadding=\"5\" cellspacing=\"0\" >\n");
@@ -724,7 +724,7 @@ namespace TorleLor.Model
                             }
                             sbHy.Append("<td align='center'>\n" + HeDdgl.CallalorDdje + "</td>\n");
                             sbHy.Append("<td align='center'>\n");
-                            sbHy.Append(Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)) + "订单");
+                            sbHy.Append(Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)) + "订单");
                             sbHy.Append("</td>\n");
                             sbHy.Append("<td align='center'>\n");
                             sbHy.Append(CallalorKenbest);
@@ -767,7 +767,7 @@ namespace TorleLor.Model
                             sbHy.Append("<tr>\n");
                         }
                         sbHy.Append("<tr><td></td><td colspan=\"4\">\n");
-                        sbHy.Append(BeltedorGetFun.FunGetPage(Gh, intTotal, CallalorShowNum, pageIndex, strHighnow));
+                        sbHy.Append(HdhGetFun.FunGetPage(Gh, intTotal, CallalorShowNum, pageIndex, strHighnow));
                         sbHy.Append("</td><td></td><tr>\n");
                     }
                     sbHy.Append("</table>\n");
@@ -791,7 +791,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhSjShoppingCar(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             FentaToPublic memPu = new FentaToPublic();
             string strDdh = "", CallalorDz = "", CallalorSjhm = "", CallalorLxdh = "", CallalorXm = "", CallalorQy = "", CallalorLxdz = "", CallalorYn = "";
@@ -846,7 +846,7 @@ namespace TorleLor.Model
                     dblAll = dblAll * System.Convert.ToDouble(HeHysj.CallalorHyGwzk);
                     strSql = "insert into " + AllVar.SjkQz() + "CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx) values('" + strDdh + "'," + dblAll.ToString() + ",1," + strUid + "," + strShdz + "," + CallalorDdlx + ")";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", memPu.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl");
+                    AldaRaFun.AldaRaPromptBox("操作成功！", memPu.HdhSjDefaultUrl() + "&CallalorKenbest=ddgl");
                     break;
                 case "modi":
                     strSql = "select CallalorCp From " + AllVar.SjkQz() + "CallalorGwc Where CallalorYh='" + UserName + "'";
@@ -860,7 +860,7 @@ namespace TorleLor.Model
                             strSql = "update " + AllVar.SjkQz() + "CallalorGwc Set CallalorSl=" + strName + " Where CallalorYh='" + UserName + "' And CallalorCp=" + drGwc[0].ToString();
                             AldaRaData.ExecuteCmd(strSql);
                         }
-                        AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref);
+                        AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref);
                     }
                     break;
                 case "scsp":
@@ -1008,7 +1008,7 @@ namespace TorleLor.Model
         /// <returns></returns>
         public static string HdhSjOrdersData(GetHdh Gh, HdhEnGlobalRequset Hegr, HdhEnCallalorHysj HeHysj)
         {
-            string UserName = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            string UserName = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             StringBuilder sbHy = new StringBuilder();
             FentaToPublic memPu = new FentaToPublic();
             Hegr.AdminHref = Hegr.AdminHref + "&lx=" + Hegr.lx;
@@ -1030,17 +1030,17 @@ namespace TorleLor.Model
             if (AldaRaFun.AldaRaGetNum(Hegr.lx) == 2)
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有捐款", Hegr.AdminHref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(BeltedorZkzt)))
+                foreach (int hsty in Enum.GetValues(typeof(HdhZkzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorZkzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhZkzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             else
             {
                 sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, "所有", Hegr.AdminHref, ajaxstatus[0]));
-                foreach (int hsty in Enum.GetValues(typeof(BeltedorDdzt)))
+                foreach (int hsty in Enum.GetValues(typeof(HdhDdzt)))
                 {
-                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorDdzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
+                    sbHy.Append(HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(HdhDdzt), hsty), Hegr.AdminHref + "&CallalorDdzt=" + hsty.ToString(), ajaxstatus[hsty]));
                 }
             }
             sbHy.Append("</dl>\n");
@@ -1049,11 +1049,11 @@ namespace TorleLor.Model
 
                 case "list":	//查看表单详情状态管理
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
-                    BeltedorEnCallalorDdgl model = new BeltedorEnCallalorDdgl();
+                    HdhEnCallalorDdgl model = new HdhEnCallalorDdgl();
                     model.setValue(strDdh);
                     strGoAndBack = model.CallalorDdzt;
                     mystu = strGoAndBack;
-                    strGoAndBack = Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(strGoAndBack));
+                    strGoAndBack = Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(strGoAndBack));
                     strIsFk = model.CallalorIsFk;
                     if (strIsFk == "y")
                     {
@@ -1263,16 +1263,16 @@ namespace TorleLor.Model
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorDdzt");
                     strSql = "update  " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where  CallalorDdh='" + strDdh + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + strDdh);
+                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + strDdh);
                     break;
                 case "scsp":	//删除订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
-                    websafe.OutFeiFa(strPayMode);
+                    AldaRaSafe.OutFeiFa(strPayMode);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
                     strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref);
+                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref);
                     break;
                 case "payok":	//完成支付，修改状态
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
@@ -1282,7 +1282,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.FunHistoryBack("异常订单");
+                        AldaRaFun.AldaRaErrorToBack("异常订单");
                     }
                     //订单金额
                     strSql = "Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
@@ -1294,7 +1294,7 @@ namespace TorleLor.Model
                     strSql = "Select Count(CallalorZflx) from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='s' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
-                        AldaRaFun.FunHistoryBack("异常订单");
+                        AldaRaFun.AldaRaErrorToBack("异常订单");
                     }
                     //获取支付类型
                     strSql = "Select CallalorZflx from " + AllVar.SjkQz() + "CallalorZfsz Where (CallalorZfms='s' Or CallalorZfms='a') And CallalorYn='y' And CallalorPayId=" + strZffs;
@@ -1314,7 +1314,7 @@ namespace TorleLor.Model
                             strBalance = AldaRaData.GetFieldValue(strSql, "CallalorZhje");
                             if (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(CallalorAllPrice, 2) < 0)
                             {
-                                AldaRaFun.FunHistoryBack("您帐户金额不足，无法支付！");
+                                AldaRaFun.AldaRaErrorToBack("您帐户金额不足，无法支付！");
                             }
                             strBalance = (AldaRaFun.AldaRaGetDouble(strBalance, 2) - AldaRaFun.AldaRaGetDouble(CallalorAllPrice, 2)).ToString();
                             strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorHysj set CallalorZhje=" + strBalance + AllVar.DVarKg + " where CallalorYh='" + UserName + "'";
@@ -1336,7 +1336,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strUrl = Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                             }
-                            AldaRaFun.FunTsxx(@"支付成功", strUrl);
+                            AldaRaFun.AldaRaPromptBox(@"支付成功", strUrl);
                             break;
                         case "xjyf":
                         case "hdfk":
@@ -1354,7 +1354,7 @@ namespace TorleLor.Model
                                 AldaRaData.ExecuteCmd(strSql);
                                 strUrl = Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
                             }
-                            AldaRaFun.FunTsxx(@"货到付款操作成功！", strUrl);
+                            AldaRaFun.AldaRaPromptBox(@"货到付款操作成功！", strUrl);
                             break;
                         default:
                             strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorZffs=" + strZffs + " Where CallalorDdh='" + strDdh + "'";
@@ -1369,10 +1369,10 @@ namespace TorleLor.Model
                     break;
                 case "qxdd":	//取消订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
-                    websafe.OutFeiFa(strPayMode);
+                    AldaRaSafe.OutFeiFa(strPayMode);
                     strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strPayMode + "'";
                     AldaRaData.ExecuteCmd(strSql);
-                    AldaRaFun.FunTsxx("操作成功！", Hegr.AdminHref + "&CallalorDdzt=6");
+                    AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=6");
                     break;
                 default:	//订单列表管理
                     if (mystu == "0")
@@ -1412,8 +1412,8 @@ namespace TorleLor.Model
                         strWhere += " and CallalorDdlx in (1,3)";                                 //只显示订单
                     }
 
-                    BeltedorEnCallalorDdgl HeDdgl = new BeltedorEnCallalorDdgl();
-                    BeltedorEnCallalorZfsz HeZfsz = new BeltedorEnCallalorZfsz();
+                    HdhEnCallalorDdgl HeDdgl = new HdhEnCallalorDdgl();
+                    HdhEnCallalorZfsz HeZfsz = new HdhEnCallalorZfsz();
                     CallalorZffs1 = Hegr.AdminHref + "&CallalorDdzt=" + mystu;
                     //分页数据
                     strSql = "select count(CallalorDdh) from  " + AllVar.SjkQz() + "CallalorDdGl" + strWhere;
@@ -1425,24 +1425,24 @@ namespace TorleLor.Model
                     }
                     if (pageIndex < 2)
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access);
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access);
                         strSql += @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from " + AllVar.SjkQz() + @"CallalorDdGl a
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + " order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds);
+                        " + strWhere + " order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds);
                     }
                     else
                     {
-                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access) + @" 
+                        strSql = "select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access) + @" 
                         a.CallalorDdh,a.CallalorDdje,a.CallalorXdsj,a.CallalorDdzt,a.CallalorIsFk
                         ,sz.CallalorZfm ,sz.CallalorZflx
                         from  " + AllVar.SjkQz() + @"CallalorDdGl a 
                         left join " + AllVar.SjkQz() + @"CallalorZfsz sz on a.CallalorZffs=sz.CallalorPayId
-                        " + strWhere + " And CallalorDdh Not In( select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Access, 2) + " CallalorDdh from  " + AllVar.SjkQz() + "CallalorDdGl " + strWhere + @" order by  CallalorXdSj Desc
-                        " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds, 2) + ") " + @"
-                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, BeltedorDataType.Rds);
+                        " + strWhere + " And CallalorDdh Not In( select " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Access, 2) + " CallalorDdh from  " + AllVar.SjkQz() + "CallalorDdGl " + strWhere + @" order by  CallalorXdSj Desc
+                        " + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds, 2) + ") " + @"
+                        order by  a.CallalorXdSj Desc" + HdhSqlAcsFun.HdhGetPageTopRecord(myeasp, pageIndex, HdhDataType.Rds);
                     }
 
                     //查询数据
@@ -1495,7 +1495,7 @@ namespace TorleLor.Model
                         <span class='ddlb'>
                         <a class='ddzt' href=""" + Hegr.AdminHref + "&CallalorDdzt=" + HeDdgl.CallalorDdzt + "&CallalorType=list&CallalorDdh=" + HeDdgl.CallalorDdh + @""">
                          <span class='l'>订单号：" + HeDdgl.CallalorDdh + @"</span>
-                         <span class='r'>" + Enum.GetName(typeof(BeltedorDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)
+                         <span class='r'>" + Enum.GetName(typeof(HdhDdzt), AldaRaFun.AldaRaGetNum(HeDdgl.CallalorDdzt)
                             ) + @"</span>
                         </a>
                         <span class='ddcp'>
@@ -1522,7 +1522,7 @@ namespace TorleLor.Model
                         "
                             );
                         }
-                        sbHy.Append(BeltedorGetFun.FunGetPage(Gh, intTotal, myeasp, pageIndex, CallalorZffs1));
+                        sbHy.Append(HdhGetFun.FunGetPage(Gh, intTotal, myeasp, pageIndex, CallalorZffs1));
                     }
                     break;
             }

@@ -3,7 +3,7 @@ using System.Text;
 using System.Data;
 using TalraRa;
 using TalraRa.PrivaNix;
-using TalraRa.BeltedorModel;
+using TalraRa.HdhModel;
 using AldaRaSub;
 using FennoNor;
 using System.Web;
@@ -22,7 +22,7 @@ namespace TorleLor.Model
         /// </summary>
         public void HdhGetLogionCookies()
         {
-            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length.Equals(0))
             {
                 HdhEnCallalorHysj h1 = new HdhEnCallalorHysj();
                 string LogCok = AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse);
@@ -67,12 +67,12 @@ namespace TorleLor.Model
             string CallalorMz = SqlSafe(AldaRaFun.AldaRaRequestSubStr("CallalorMz", 50));
             string CallalorSj = "";
             string CallalorXm = "";
-            CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
+            CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberZbMc);
             //协议条款
             CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             if (CallalorYn != "1")
             {
-                AldaRaFun.FunHistoryBack("操作错误！");
+                AldaRaFun.AldaRaErrorToBack("操作错误！");
             }
             //用户名
             CallalorYh = AldaRaFun.AldaRaRequest("CallalorYhm").Trim();
@@ -82,42 +82,42 @@ namespace TorleLor.Model
                 //判断是否为系统保留用户名
                 if (AllVar.HdhSysNoRegUser.Contains(CallalorYh.ToLower()))
                 {
-                    AldaRaFun.FunHistoryBack("不能使用“" + CallalorYh + "”作为用户名！");
+                    AldaRaFun.AldaRaErrorToBack("不能使用“" + CallalorYh + "”作为用户名！");
                 }
                 //检查是否非法
-                websafe.OutFeiFa(CallalorYh,"");
+                AldaRaSafe.OutFeiFa(CallalorYh,"");
                 //需要验证码验证
-                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     HdhVerifiCode.DoVerifiUserOk();
                 }
                 //判断用户名长度
                 if (CallalorYh.Length > 20 || CallalorYh.Length < 5)
                 {
-                    AldaRaFun.FunHistoryBack("用户名长度限制在“5-10”字符的长度");
+                    AldaRaFun.AldaRaErrorToBack("用户名长度限制在“5-10”字符的长度");
                 }
                 //密码
                 CallalorMm = AldaRaFun.AldaRaRequest("CallalorPwd");
                 if (CallalorMm.Length < 6)
                 {
-                    AldaRaFun.FunHistoryBack("密码小于6位数！");
+                    AldaRaFun.AldaRaErrorToBack("密码小于6位数！");
                 }
                 //确认密码
                 CallalorUser = AldaRaFun.AldaRaRequest("CallalorTwo");
                 if (CallalorMm != CallalorUser)
                 {
-                    AldaRaFun.FunHistoryBack("两次密码输入不一致");
+                    AldaRaFun.AldaRaErrorToBack("两次密码输入不一致");
                 }
                 #region
                 //手机号码
                 CallalorSj = AldaRaFun.AldaRaRequest("CallalorMob");
-                websafe.OutFeiFa(CallalorSj, "");
+                AldaRaSafe.OutFeiFa(CallalorSj, "");
                 //邮箱
                 CallalorDzyj = AldaRaFun.AldaRaRequest("CallalorEmail");
-                websafe.OutFeiFa(CallalorDzyj, "");
+                AldaRaSafe.OutFeiFa(CallalorDzyj, "");
                 //获取姓名
                 CallalorXm = AldaRaFun.AldaRaRequest("CallalorXm");
-                websafe.OutFeiFa(CallalorXm,"");
+                AldaRaSafe.OutFeiFa(CallalorXm,"");
                 CallalorSj = SqlSafe(CallalorSj);
                 CallalorDzyj = SqlSafe(CallalorDzyj);
                 CallalorXm = SqlSafe(CallalorXm);
@@ -130,7 +130,7 @@ namespace TorleLor.Model
                 if (AldaRaData.CountCmd(DbStr) > 0)
                 {
                     //替换成不能与管理员重名
-                    AldaRaFun.FunHistoryBack("不能与管理员同名");
+                    AldaRaFun.AldaRaErrorToBack("不能与管理员同名");
                 }
                 //需要缴纳会员费用
                 DbStr = "select CallalorDjz,CallalorCsjf,CallalorCsje From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorDsfId;
@@ -164,15 +164,15 @@ namespace TorleLor.Model
                 }
 
                 //未使用第三方登录
-                if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesDsfdl)))
+                if (string.IsNullOrWhiteSpace(AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl)))
                 {
                     DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\n                 values('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + "," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
                 }
                 else
                 {   //判断是否来自第三方登陆登陆用户只有单方式登陆
-                    if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                    if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                     {
-                        DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(\r\nCallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\nvalues('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + ",'" + AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0] + "'," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
+                        DbStr = "insert into " + AllVar.SjkQz() + "CallalorHysj(\r\nCallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser) \r\nvalues('" + CallalorYh + "','" + CallalorMm + "','" + CallalorSj + "','" + CallalorDzyj + "','" + AldaRaFun.AldaRaGetIp() + "'," + CallalorDjje + "," + CallalorZhjf + "," + CallalorZhje + ",'" + AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).Split(AllVar.VarFglDh)[0] + "'," + CallalorHylb + "," + CallalorHyqy + ",'" + CallalorXm + "','" + CallalorXb + "','" + CallalorSfz + "'," + _jymmstr + ",'" + CallalorLxdz + "','" + CallalorJgdz + "','" + CallalorMz + "','" + CallalorYh + "')";
                     }
                     else
                     {
@@ -216,11 +216,11 @@ namespace TorleLor.Model
             string DbStr = "";
             DateTime dNow = DateTime.Now;
             //非法检测
-            websafe.OutFeiFa(CallalorYh,"");
+            AldaRaSafe.OutFeiFa(CallalorYh,"");
             //替换HTML脚本
             CallalorYh = AldaRaFun.AldaRaReplaceHtml(CallalorYh);
             //需要验证码验证
-            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 HdhVerifiCode.DoVerifiUserOk();
             }
@@ -245,12 +245,12 @@ namespace TorleLor.Model
                 //当前会员等级模块
                 AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, h1.CallalorHyLb);
                 CallalorUser = h1.CallalorYh;
-                DbStr = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + CallalorUser + "'";
+                DbStr = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetCusIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + CallalorUser + "'";
                 //修改网站录入的会员信息id
                 AldaRaData.ExecuteCmd(DbStr);
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, CallalorUser);
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, h1.CallalorXm);
-                string cip = AldaRaFun.AldaRaGetIp();//获取IP
+                string cip = AldaRaFun.AldaRaGetCusIp();//获取IP
                 string rqsj = dNow.ToString();
                 if (HttpContext.Current.Session[AllVar.SesDsfdl] == null)
                 {
@@ -259,7 +259,7 @@ namespace TorleLor.Model
                 else
                 {
                     //判断是否是单的第三方登陆
-                    if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
+                    if (AldaRaFun.AldaRaGetSesVal(AllVar.SesDsfdl).IndexOf(AllVar.VarFglDh) > 0)
                     {
                         DbStr = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorDlsj='" + rqsj + "',CallalorDlip='" + cip + "',CallalorDlcs=CallalorDlcs+1,CallalorDsfId='" + HttpContext.Current.Session[AllVar.SesDsfdl].ToString().Split(AllVar.VarFglDh)[0] + "' Where CallalorYh='" + CallalorUser + "'";
                     }
@@ -345,7 +345,7 @@ namespace TorleLor.Model
 
                 #region 企业
                 string DbStr, DbId, DbMc;
-                string CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+                string CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
                 //判断是否有用户区域
                 DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfId;
                 if (AldaRaData.CountCmd(DbStr) > 0)
@@ -378,7 +378,7 @@ namespace TorleLor.Model
                 }
 
                 //会员类型
-                string CallalorDsfIdHylb = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+                string CallalorDsfIdHylb = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
                 //判断是否有会员类型
                 DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfIdHylb;
                 if (AldaRaData.CountCmd(DbStr) > 0)
@@ -435,7 +435,7 @@ namespace TorleLor.Model
                 sb.Append("</dl>\n");
                 #endregion
                 //判断是否开启验证码
-                if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+                if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
                 {
                     sb.Append("<dl>\n");
                     sb.Append("<dt>\n");
@@ -468,7 +468,7 @@ namespace TorleLor.Model
                 #region 会员注册协议okdiv
                 sb.Append("<div id=\"zjxkxy\">");
                 sb.Append("<span>");
-                sb.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+                sb.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
                 sb.Append("</span>");
                 sb.Append("<a class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
                 sb.Append("</div>\n");
@@ -550,7 +550,7 @@ namespace TorleLor.Model
 
             #region 企业
             string DbStr,DbId,DbMc;
-            string CallalorDsfId = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
+            string CallalorDsfId = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberQyMc);
             //判断是否有用户区域
             DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfId;
             if (AldaRaData.CountCmd(DbStr) > 0)
@@ -583,7 +583,7 @@ namespace TorleLor.Model
             }
             
             //会员类型
-            string CallalorDsfIdHylb = BeltedorDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
+            string CallalorDsfIdHylb = HdhDataProcess.GetCallalorSetId(AllVar.HdhMemberLbMc);
             //判断是否有会员类型
             DbStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorYn='y' and CallalorLb=" + CallalorDsfIdHylb;
             if (AldaRaData.CountCmd(DbStr) > 0)
@@ -627,7 +627,7 @@ namespace TorleLor.Model
             #endregion
 
             //验证码
-            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<dl>\n");
                 sb.Append("<dt>\n");
@@ -660,7 +660,7 @@ namespace TorleLor.Model
             #region 会员注册协议okdiv
             sb.Append("<div id=\"zjxkxy\">");
             sb.Append("<span>");
-            sb.Append(BeltedorDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
+            sb.Append(HdhDataProcess.DoGetMk(HdhAllMk.Hyjcxy));
             sb.Append("</span>");
             sb.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\" style='float: left;margin: 5px 5%;'>OK</a>");
             sb.Append("</div>\n");
@@ -701,7 +701,7 @@ namespace TorleLor.Model
             sb.Append("</dl>\n");
             sb.Append("<div class=\"l\">\n");
             //是否利用验证码
-            if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+            if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
             {
                 sb.Append("<div class=\"kj\">\n");
                 sb.Append("<span>验证码：</span>");
@@ -760,7 +760,7 @@ namespace TorleLor.Model
               sb.Append("<input type=\"password\" class=\"srk\" required name=\"CallalorPwd\" value=\"\" />");
               sb.Append("</div>");
               //是否利用验证码
-              if (BeltedorDataProcess.GetCsbData("donforwebsiteyzm") == "y")
+              if (HdhDataProcess.GetCsbData("donforwebsiteyzm") == "y")
               {
                   sb.Append("<div class=\"kj\">\n");
                   sb.Append("<span>验证码：</span>");

@@ -14,7 +14,7 @@ namespace TorleLor.Share
             StringBuilder sb = new StringBuilder();
             // Emits one hidden field named "Dhy" carrying Hegr.Dhy, so the current section code
             // survives the next post; the trailing newline only separates output markup.
-            sb.Append(TalraRa.HdhStruct.BtnSubHide("Dhy", Hegr.Dhy)+"\n");
+            sb.Append(TalraRa.BeltedorStruct.BtnSubHide("Dhy", Hegr.Dhy)+"\n");
             return sb.ToString();
         }
 

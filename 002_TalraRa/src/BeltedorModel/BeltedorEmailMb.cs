@@ -24,10 +24,10 @@ namespace TalraRa.BeltedorModel
             string _Sql = "";
             string _Class = "";
             string _Action = AldaRaFun.AldaRaRequest("CallalorType", 0);
-            string HrefTwo = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
-            _Body += HdhStruct.AdminRightTop("邮件模板管理中心", "");
-            _Body += HdhStruct.AdminRightL();
-            _Body += HdhStruct.FunAnBackHref(Gh, "新增邮件模板", HrefTwo + "&CallalorType=add", "auto");
+            string HrefTwo = AldaRaFun.AldaRaGetSesVal(AllVar.AdminHref);
+            _Body += BeltedorStruct.AdminRightTop("邮件模板管理中心", "");
+            _Body += BeltedorStruct.AdminRightL();
+            _Body += BeltedorStruct.FunAnBackHref(Gh, "新增邮件模板", HrefTwo + "&CallalorType=add", "auto");
             string _att = "an";
             if (_CallalorLb.Equals("0"))
             {
@@ -37,7 +37,7 @@ namespace TalraRa.BeltedorModel
             {
                 _att = "an";
             }
-            _Body += HdhStruct.FunAnBackHrefCss(Gh, "所有邮件", HrefTwo, _att, "auto", "");
+            _Body += BeltedorStruct.FunAnBackHrefCss(Gh, "所有邮件", HrefTwo, _att, "auto", "");
             foreach (int _Lsh in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorHyhdmk)))
             {
                 if (_CallalorLb.Equals(_Lsh.ToString()))
@@ -48,17 +48,17 @@ namespace TalraRa.BeltedorModel
                 {
                     _att = "an";
                 }
-                _Body += HdhStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorMainEnum.BeltedorHyhdmk), _Lsh), HrefTwo + "&CallalorLb=" + _Lsh.ToString(), _att, "auto", "");
+                _Body += BeltedorStruct.FunAnBackHrefCss(Gh, Enum.GetName(typeof(BeltedorMainEnum.BeltedorHyhdmk), _Lsh), HrefTwo + "&CallalorLb=" + _Lsh.ToString(), _att, "auto", "");
             }
 
-            _Body += HdhStruct.AdminRightR();
+            _Body += BeltedorStruct.AdminRightR();
             string _aTwo = HrefTwo;
             if (_Action.Equals("del"))
             {
                 HEDfmk.CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId", 0)));
                 _Sql = "delete from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + HEDfmk.CallalorId;
                 AldaRaData.ExecuteCmd(_Sql);
-                AldaRaFun.FunTsxx("删除成功！", _Temp);
+                AldaRaFun.AldaRaPromptBox("删除成功！", _Temp);
             }
             else if (_Action.Equals("aok"))
             {
@@ -67,7 +67,7 @@ namespace TalraRa.BeltedorModel
                 HEDfmk.CallalorMK = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMK", 0))).Trim();
                 if (HEDfmk.CallalorMK.Equals("0"))
                 {
-                    AldaRaFun.FunHistoryBack("所属模块必须选择！");
+                    AldaRaFun.AldaRaErrorToBack("所属模块必须选择！");
                 }
                 HEDfmk.CallalorLr = AldaRaFun.AldaRaRequest("CallalorLr", 0);
                 HEDfmk.CallalorMrYn = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMrYn", 0)));
@@ -87,7 +87,7 @@ namespace TalraRa.BeltedorModel
                 }
 
                 AldaRaData.ExecuteCmd(_Sql);
-                AldaRaFun.FunTsxx("操作成功！", _Temp);
+                AldaRaFun.AldaRaPromptBox("操作成功！", _Temp);
             }
             else if (_Action.Equals("add"))
             {
@@ -166,9 +166,9 @@ namespace TalraRa.BeltedorModel
                 _Body += "<tr><td></td><td>\n";
                 _Body += "<input type=\"submit\" value=\"提交\" class=\"antjk\" >\n" + _Lableta;
                 _Body += "</td></tr>\n";
-                _Body += HdhStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex, "");
-                _Body += HdhStruct.BtnSubHide("CallalorId", HEDfmk.CallalorId, "");
-                _Body += HdhStruct.BtnSubHide("CallalorType", "aok", "");
+                _Body += BeltedorStruct.BtnSubHide("CallalorDalvobex", Hegr.CallalorDalvobex, "");
+                _Body += BeltedorStruct.BtnSubHide("CallalorId", HEDfmk.CallalorId, "");
+                _Body += BeltedorStruct.BtnSubHide("CallalorType", "aok", "");
                 _Body += "<tr><td></td><td>\n";
                 _Body += "\r\n<                    b>会员后台推送标签：</b><br>\r\n                    {aldara:memberxm} 姓名<br>\r\n                    {aldara:memberid} ID号<br>\r\n                    {aldara:memberzh} 帐号<br>\r\n                    {aldara:membertx} 头像<br>\r\n                    {aldara:membersr} 生日<br>\r\n                    {aldara:memberzj} 证件<br>\r\n<                    b>只限新闻列表标签</b><br>\r\n                    ";
                 _Body += "</td></tr>\n";
@@ -198,14 +198,14 @@ namespace TalraRa.BeltedorModel
                 {
                     _PageNow = _Pagecount;
                 }
-                _Sql = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Tr, _PageNow, BeltedorMainEnum.BeltedorDataType.MSSQL, 1) + " CallalorId,CallalorMc,CallalorMK,CallalorSj,CallalorMrYn,CallalorQyYn from " + AllVar.SjkQz() + "CallalorEmailMb a";
+                _Sql = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Tr, _PageNow, BeltedorMainEnum.BeltedorDataType.MSSQL, 1) + " CallalorId,CallalorMc,CallalorMK,CallalorSj,CallalorMrYn,CallalorQyYn from " + AllVar.SjkQz() + "CallalorEmailMb a";
                 if (_PageNow < 2)
                 {
                     _Sql += _Class + " order by  CallalorSj Desc";
                 }
                 else
                 {
-                    _Sql += (_Class.Length == 0 ? " where" : _Class + " And") + " a.CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Tr, _PageNow, BeltedorMainEnum.BeltedorDataType.MSSQL, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorEmailMb " + _Class + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                    _Sql += (_Class.Length == 0 ? " where" : _Class + " And") + " a.CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Tr, _PageNow, BeltedorMainEnum.BeltedorDataType.MSSQL, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorEmailMb " + _Class + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                 }
                 _Body += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                 int _Zl = 0;
@@ -240,9 +240,9 @@ namespace TalraRa.BeltedorModel
                         _Body += "<td>\n" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), AldaRaFun.AldaRaGetNum(HEDfmk.CallalorQyYn)) + "</td>\n";
                         _Body += "<td>\n" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), AldaRaFun.AldaRaGetNum(HEDfmk.CallalorMrYn)) + "</td>\n";
                         _Body += "<td width=100>\n";
-                        _Body += HdhStruct.FunAnBackHrefCss(Gh, "查看", _aTwo + "&CallalorType=add&CallalorId=" + HEDfmk.CallalorId, "anblue", "auto", "");
-                        _Body += HdhStruct.FunAnBackHrefCss(Gh, "修改", _aTwo + "&CallalorType=add&CallalorId=" + HEDfmk.CallalorId, "anblue", "auto", "");
-                        _Body += HdhStruct.FunAnBackHrefCss(Gh, "删除", _aTwo + "&CallalorType=del&CallalorId=" + HEDfmk.CallalorId, "anblue\" onclick=\"checkclick('确认删除邮件模板？');", "auto", "");
+                        _Body += BeltedorStruct.FunAnBackHrefCss(Gh, "查看", _aTwo + "&CallalorType=add&CallalorId=" + HEDfmk.CallalorId, "anblue", "auto", "");
+                        _Body += BeltedorStruct.FunAnBackHrefCss(Gh, "修改", _aTwo + "&CallalorType=add&CallalorId=" + HEDfmk.CallalorId, "anblue", "auto", "");
+                        _Body += BeltedorStruct.FunAnBackHrefCss(Gh, "删除", _aTwo + "&CallalorType=del&CallalorId=" + HEDfmk.CallalorId, "anblue\" onclick=\"checkclick('确认删除邮件模板？');", "auto", "");
                         _Body += "</td>\n";
                         _Body += "<tr>\n";
                     }
@@ -264,7 +264,7 @@ namespace TalraRa.BeltedorModel
 
             }
 
-            _Body += HdhStruct.AdminRightFot("divelse", "38px");
+            _Body += BeltedorStruct.AdminRightFot("divelse", "38px");
             return _Body;
         }
     }

@@ -369,7 +369,7 @@ namespace TalraRa.BeltedorPublic
                         {
                             isSearch = "1";
                             // The result of this check is not used by the code that follows.
-                            websafe.OutFeiFa(searchKey, "");
+                            AldaRaSafe.OutFeiFa(searchKey, "");
                             if (searchKey.Trim().Length > 0)
                             {
                                 // Single quotes are doubled, and the database's wildcard is placed

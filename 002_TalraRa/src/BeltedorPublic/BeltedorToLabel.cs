@@ -57,7 +57,7 @@ namespace TalraRa.BeltedorPublic
 
             List<string> SqlList = new List<string>();
             //判断用户
-            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, System.Web.HttpContext.Current.Session.SessionID);
             }
@@ -80,27 +80,27 @@ namespace TalraRa.BeltedorPublic
 
 
             //设定界面值
-            if (AldaRaFun.FunGetSesVal(AllVar.SesLx).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesLx).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesLx, "wx");
             }
-            if (AldaRaFun.FunGetSesVal(AllVar.SesJmh).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesJmh).Trim().Length < 1)
             {
 
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh, AldaRaFun.FunGetSesVal(AllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh, AldaRaFun.AldaRaGetSesVal(AllVar.Jmh).Trim());
             }
-            if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Trim().Length > 3)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Trim().Length > 3)
             {
-                if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Length > 5)
+                if (AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Length > 5)
                 {
-                    sql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "''") + "'";
+                    sql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'", "''") + "'";
                     AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(sql, "CallalorYh"));
-                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
-                    BeltedorDataProcess.BeltedorSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                    BeltedorDataProcess.BeltedorSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
                 }
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
-            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, AllVar.WxUser);
             }

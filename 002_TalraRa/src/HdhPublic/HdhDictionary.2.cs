@@ -26,11 +26,11 @@ namespace TalraRa.HdhPublic
         /// </summary>
         public static Dictionary<string, string> HdhShmkBdzd = new Dictionary<string, string>()
         {
-            { TalraRa.BeltedorEnum.BeltedorOaEnum.beltedorShmk.客户管理.ToString(), "CallalorKhxx,CallalorKhid" },
-            { TalraRa.BeltedorEnum.BeltedorOaEnum.beltedorShmk.客户合同.ToString(), "CallalorKhht,CallalorHtid" },
-            { TalraRa.BeltedorEnum.BeltedorOaEnum.beltedorShmk.客户售后.ToString(), "CallalorKhsh,CallalorShid" },
-            { TalraRa.BeltedorEnum.BeltedorOaEnum.beltedorShmk.客户签单.ToString(), "CallalorKhqd,CallalorQdid" },
-            { TalraRa.BeltedorEnum.BeltedorOaEnum.beltedorShmk.财务收支.ToString(), "CallalorCwsz,CallalorCwid" },
+            { TalraRa.HdhEnum.HdhOaEnum.hdhShmk.客户管理.ToString(), "CallalorKhxx,CallalorKhid" },
+            { TalraRa.HdhEnum.HdhOaEnum.hdhShmk.客户合同.ToString(), "CallalorKhht,CallalorHtid" },
+            { TalraRa.HdhEnum.HdhOaEnum.hdhShmk.客户售后.ToString(), "CallalorKhsh,CallalorShid" },
+            { TalraRa.HdhEnum.HdhOaEnum.hdhShmk.客户签单.ToString(), "CallalorKhqd,CallalorQdid" },
+            { TalraRa.HdhEnum.HdhOaEnum.hdhShmk.财务收支.ToString(), "CallalorCwsz,CallalorCwid" },
         };
 
         /// <summary>

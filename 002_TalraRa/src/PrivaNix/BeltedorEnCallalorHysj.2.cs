@@ -129,10 +129,10 @@ namespace TalraRa.PrivaNix
 
             if (HyCallalorYh.Trim().Length == 0)
             {
-                HyCallalorYh = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+                HyCallalorYh = AldaRaFun.AldaRaGetSesVal(AllVar.SesMem);
             }
 
-            if (HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem)))
+            if (HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)))
             {
                 BeltedorMo = AldaRaFun.AldaRaGetSesValObject<BeltedorEnCallalorHysj>(AllVar.SesMemBeltedorEnCallalorHysj);
             }
@@ -142,7 +142,7 @@ namespace TalraRa.PrivaNix
             }
 
             if (BeltedorMo == null ||//如果没有，就重新设置
-                (!HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem))))//如果用户名不一样，就重新设置
+                (!HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem))))//如果用户名不一样，就重新设置
             {
                 BeltedorMo = new BeltedorEnCallalorHysj();
                 if (HyCallalorYh.Trim().Length > 1)
@@ -202,7 +202,7 @@ namespace TalraRa.PrivaNix
                             if (AldaRaFun.AldaRaGetNum(BeltedorMo.CallalorHyGwzk) <= 0 || (!(AldaRaFun.AldaRaGetNum(BeltedorMo.CallalorHyGwzk) < 100)))
                             { BeltedorMo.CallalorHyGwzk = "100"; }
                             BeltedorMo.CallalorHyGwzk = ((Convert.ToDouble(BeltedorMo.CallalorHyGwzk)) / 100).ToString();
-                            if (HyCallalorYh.Equals(AldaRaFun.FunGetSesVal(AllVar.SesMem)))
+                            if (HyCallalorYh.Equals(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem)))
                             {
                                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, BeltedorMo);//--非常重要，如果数据库有，就设置缓存
                             }

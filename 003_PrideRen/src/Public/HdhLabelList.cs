@@ -1241,7 +1241,7 @@ namespace PrideRen.Public
                         // CallalorDo=lyok go with the post, and SendEmailYn=1 asks for a mail when
                         // the site has mail set up.
                         strTem = "\r\n" +
-                        "<form action=\"" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\" method=\"post\" >\r\n" +
+                        "<form action=\"" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\" method=\"post\" >\r\n" +
                         " 留言主题：<input type=text name=\"CallalorMc\" value=\"\"><br>\r\n" +
                         " 公司名称：<input type=text name=\"CallalorGjc\" value=\"\"><br>\r\n" +
                         " 联系人：<input type=text name=\"CallalorZz\" value=\"\"><br>\r\n" +
@@ -1319,7 +1319,7 @@ namespace PrideRen.Public
                         "\tif(CallalorGjc.length!=16){\r\n" +
                         "\t\talert(\"查询编码为16位！\");\r\n" +
                         "\t}else{\r\n" +
-                        "\t $.post(\"{aldara:siteml}/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\",\r\n" +
+                        "\t $.post(\"{aldara:siteml}/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\",\r\n" +
                         "     {\r\n" +
                         "\t  CallalorGjc:CallalorGjc,\r\n" +
                         "\t  Dyj:Dyj,\r\n" +
@@ -1660,7 +1660,7 @@ namespace PrideRen.Public
                         strsb.Append("<h1>投票内容提交表单</h1>");
                         strsb.Append("<div class='dmk'><pre>");
                         strTem = "\r\n" +
-                        "<form action=\"" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\" method=\"post\" >\r\n" +
+                        "<form action=\"" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\" method=\"post\" >\r\n" +
                         " {aldara:votelist donforwz=did|num}\r\n" +
                         "  [voteitemid1]|[voteitemid0]<b>[voteitemname]</b><br>  投票项目名\r\n" +
                         "  {votelist:content}\r\n" +
@@ -1737,7 +1737,7 @@ namespace PrideRen.Public
                         "\tif(CallalorGjc.length!=16){\r\n" +
                         "\t\talert(\"查询编码为16位！\");\r\n" +
                         "\t}else{\r\n" +
-                        "\t $.post(\"{aldara:siteml}/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\",\r\n" +
+                        "\t $.post(\"{aldara:siteml}/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\",\r\n" +
                         "     {\r\n" +
                         "\t  CallalorGjc:CallalorGjc,\r\n" +
                         "\t  Dyj:Dyj,\r\n" +
@@ -1788,7 +1788,7 @@ namespace PrideRen.Public
                         "\t\talert(\"姓名、身份证或住址必须输入！\");\r\n" +
                         "\t\treturn;\r\n" +
                         "\t}else{\r\n" +
-                        "\t $.post(\"{aldara:siteml}/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\",\r\n" +
+                        "\t $.post(\"{aldara:siteml}/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\",\r\n" +
                         "     {\r\n" +
                         "      CallalorZz:CallalorZz,\r\n" +
                         "      CallalorWz:CallalorWz,\r\n" +
@@ -1874,7 +1874,7 @@ namespace PrideRen.Public
                         "\t\talert(\"姓名、身份证或住址必须输入！\");\r\n" +
                         "\t\treturn;\r\n" +
                         "\t}else{\r\n" +
-                        "\t $.post(\"{aldara:siteml}/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "\",\r\n" +
+                        "\t $.post(\"{aldara:siteml}/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "\",\r\n" +
                         "     {\r\n" +
                         "      CallalorZz:CallalorZz,\r\n" +
                         "      CallalorBjdw:CallalorBjdw,\r\n" +
@@ -1908,7 +1908,7 @@ namespace PrideRen.Public
                         "\t}\r\n" +
                         "}\r\n" +
                         "</script>\r\n" +
-                        "<form action=\"{aldara:siteml}" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?get=1\" method=\"post\" enctype=\"multipart/form-data\">\r\n" +
+                        "<form action=\"{aldara:siteml}" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?get=1\" method=\"post\" enctype=\"multipart/form-data\">\r\n" +
                         "<div class=\"LdxxX\" id=\"ldxx3\" style=\"display:none;\">\r\n" +
                         " <div class=\"jdk\">\r\n" +
                         "  <div class=\"khk\"></div>\r\n" +
@@ -2525,7 +2525,7 @@ namespace PrideRen.Public
         stringSql.Append("<h1>【会员登录HTML引用】引用</h1>");
         stringSql.Append("<div class='dmk'><pre>");
         strTem = "\r\n" +
-        "<form action=\"/member/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?action=ok\" method=\"post\">\r\n" +
+        "<form action=\"/member/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?action=ok\" method=\"post\">\r\n" +
         "<h1>会员登录</h1><br />\r\n" +
         "<div class=\"l\">\r\n" +
         "<div class=\"kj\"><span>帐    号：</span><input type=\"text\" class=\"srk\" required=\"\" name=\"CallalorYhm\" value=\"\"></div>\r\n" +
@@ -2549,7 +2549,7 @@ namespace PrideRen.Public
         // The terms link shows the element with id zjxkxy, so the registration page must contain
         // one.
         strTem = "\r\n" +
-        "<form action=\"/member/" + TalraRa.BeltedorModel.BeltedorGetFun.GetDefaultFile() + "?action=ok\" method=\"post\">\r\n" +
+        "<form action=\"/member/" + TalraRa.HdhModel.HdhGetFun.GetDefaultFile() + "?action=ok\" method=\"post\">\r\n" +
         "<b>用户名</b><input type=\"text\" name=\"CallalorYhm\" /><br>\r\n" +
         "<b>密码</b><input type=\"password\" required=\"\" name=\"CallalorPwd\" class=\"srk\"><br>\r\n" +
         "<b>确认密码</b><input type=\"password\" required=\"\" name=\"CallalorTwo\" class=\"srk\"><br>\r\n" +
@@ -2690,7 +2690,7 @@ namespace PrideRen.Public
         return stringSql.ToString();
     }
     //频道、栏目标签自定义的广告内容标
-    public string HdhPubModel(string Dej, string Dmk, TalraRa.PrivaNix.GetBeltedor Gh)
+    public string HdhPubModel(string Dej, string Dmk, TalraRa.PrivaNix.GetHdh Gh)
     {
         StringBuilder strsb = new StringBuilder();
         string strTem = "";
@@ -2717,7 +2717,7 @@ namespace PrideRen.Public
                 // quoted literal.
                 using (DataTable mbDtMain = FennoNor.AldaRaData.GetDataTable("select CallalorMc,CallalorDh from " + TalraRa.AllVar.SjkQz() + 
                     "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + 
-                    " and CallalorYydh='"+ ("" + Gh.BeltedorAdminLanguageCode).Replace("'", "''") + "' order by CallalorPl asc"))
+                    " and CallalorYydh='"+ ("" + Gh.HdhAdminLanguageCode).Replace("'", "''") + "' order by CallalorPl asc"))
                 {
                     // One heading and five module tags are printed per row. CallalorDh fills every
                     // tag, so two rows sharing a CallalorDh print identical tag sets.

@@ -28,31 +28,31 @@ namespace BrimeRix.BeltedorParse
             count = CallalorWz.ToString();
             wzId = ""; idx = 0;
 
-            html += HdhStruct.AdminRightTop("评论审核管理中心", "");
-            html += HdhStruct.AdminRightL();
+            html += BeltedorStruct.AdminRightTop("评论审核管理中心", "");
+            html += BeltedorStruct.AdminRightL();
             string str = AllVar.DVarKg + " where CallalorWz>0";
             switch (Donfortype)
             {
                 case "y":
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "所有评论", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "<b>已审评论</b>", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "未审评论", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "所有评论", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "<b>已审评论</b>", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "未审评论", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
                     break;
                 case "n":
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "所有评论", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "已审评论", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "<b>未审评论</b>", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "所有评论", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "已审评论", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "<b>未审评论</b>", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
                     break;
                 default:
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "<b>所有评论</b>", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "已审评论", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
-                    html += HdhStruct.FunAnBackHrefCss(Gh, "未审评论", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "<b>所有评论</b>", adminHref + "&CallalorPlLb=0", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "已审评论", adminHref + "&CallalorPlYn=y", "xanred", "auto", "");
+                    html += BeltedorStruct.FunAnBackHrefCss(Gh, "未审评论", adminHref + "&CallalorPlYn=n", "xanred", "auto", "");
                     break;
 
             }
-            html += HdhStruct.FunAnBackHrefCss(Gh, "删除未审评论", adminHref + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
-            html += HdhStruct.FunAnBackHrefCss(Gh, "删除已审评论", adminHref + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
-            html += HdhStruct.FunAnBackHrefCss(Gh, "删除所有评论", adminHref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
+            html += BeltedorStruct.FunAnBackHrefCss(Gh, "删除未审评论", adminHref + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
+            html += BeltedorStruct.FunAnBackHrefCss(Gh, "删除已审评论", adminHref + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
+            html += BeltedorStruct.FunAnBackHrefCss(Gh, "删除所有评论", adminHref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
             if (String.IsNullOrEmpty(Donfortype)) { baseUrl = adminHref; }
             else
             {
@@ -63,8 +63,8 @@ namespace BrimeRix.BeltedorParse
             if (count != "0") { str = str + " And CallalorWz=" + count; }
 
             baseUrl = baseUrl + "&CallalorPlLb=" + str1;
-            html += HdhStruct.AdminRightR();
-            html += HdhStruct.AdminRightL();
+            html += BeltedorStruct.AdminRightR();
+            html += BeltedorStruct.AdminRightL();
 
             switch (types)
             {
@@ -81,7 +81,7 @@ namespace BrimeRix.BeltedorParse
                     CallalorBook = "select CallalorWz from " + AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     wzId = AldaRaData.GetFieldValue(CallalorBook, "CallalorWz");
                     publicSub.BeltedorJtwz(wzId, Gh);
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "delall":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -95,7 +95,7 @@ namespace BrimeRix.BeltedorParse
                         CallalorBook = "delete from " + AllVar.SjkQz() + "CallalorWzPl";
                     }
                     AldaRaData.ExecuteCmd(CallalorBook);
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "scxx":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -106,7 +106,7 @@ namespace BrimeRix.BeltedorParse
                         + "CallalorWzPl" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorId;
                     AldaRaData.ExecuteCmd(CallalorBook);
                     publicSub.BeltedorJtwz(wzId, Gh);
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,baseUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,baseUrl);
                     break;
                 case "donfordoallchoice":
                     BeltedorModel.BeltedorAdminMain.AdminIsDemo(Gh,"");
@@ -150,10 +150,10 @@ namespace BrimeRix.BeltedorParse
                             backUrl = backUrl + "&CallalorPlYn=n";
                             break;
                         default:
-                            AldaRaFun.FunTsxx(Lan.Error_Czcw,backUrl);
+                            AldaRaFun.AldaRaPromptBox(Lan.Error_Czcw,backUrl);
                             break;
                     }
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg,backUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg,backUrl);
                     break;
                 default:
                     int rowCount = 0;
@@ -181,11 +181,11 @@ namespace BrimeRix.BeltedorParse
 
                     if (page < 2)
                     {
-                        CallalorBook = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + AllVar.SjkQz() + "CallalorWzPl" + str + " order by CallalorSj Desc";
+                        CallalorBook = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + AllVar.SjkQz() + "CallalorWzPl" + str + " order by CallalorSj Desc";
                     }
                     else
                     {
-                        CallalorBook = "select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + AllVar.SjkQz() + "CallalorWzPl" + str + " And CallalorId Not In(select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzPl " + str + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        CallalorBook = "select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 1) + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + AllVar.SjkQz() + "CallalorWzPl" + str + " And CallalorId Not In(select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(pc, page, BeltedorMainEnum.BeltedorDataType.DaType_Int, 2) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzPl " + str + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
 
                     html = html + "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
@@ -218,9 +218,9 @@ namespace BrimeRix.BeltedorParse
                             html = html + "<td height=\"30\" align='center'>\n";
                             if (rowYn != "y")
                             {
-                                html = html + HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Tg, baseUrl + "&CallalorType=ok&CallalorId=" + CallalorId, "xanred", BeltedorAllTs.Tsxx_Qdshtg);
+                                html = html + BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Tg, baseUrl + "&CallalorType=ok&CallalorId=" + CallalorId, "xanred", BeltedorAllTs.Tsxx_Qdshtg);
                             }
-                            html = html + HdhStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, baseUrl + "&CallalorType=scxx&CallalorId=" + CallalorId, "xan_blue", BeltedorAllTs.Tsxx_Qdsccjl);
+                            html = html + BeltedorStruct.FunAnBackHrefCssTsxx(BeltedorAllAn.An_Sc, baseUrl + "&CallalorType=scxx&CallalorId=" + CallalorId, "xan_blue", BeltedorAllTs.Tsxx_Qdsccjl);
                             html = html + "</td>\n";
                             html = html + "</tr>\n";
                         }
@@ -236,7 +236,7 @@ namespace BrimeRix.BeltedorParse
 
                     html = html + "<input type=hidden name=CallalorType value='donfordoallchoice'>\n";
                     html = html + "<input type=hidden name=CallalorKenbest value='" + kenbest + "'>\n";
-                    html = html + HdhStruct.BtnSubHide("CallalorCount", rowCount.ToString(), "");
+                    html = html + BeltedorStruct.BtnSubHide("CallalorCount", rowCount.ToString(), "");
                     html = html + "<input type=submit value='" + BeltedorAllAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n";
                     html = html + "</div>\n";
                     html = html + "</form>\n";
@@ -244,8 +244,8 @@ namespace BrimeRix.BeltedorParse
                     html = html + "</td></tr></table>\n";
                     break;
             }
-            html += HdhStruct.AdminRightR();
-            html += HdhStruct.AdminRightFot("divelse", "38px");
+            html += BeltedorStruct.AdminRightR();
+            html += BeltedorStruct.AdminRightFot("divelse", "38px");
             return html;
         }
         #endregion
@@ -278,7 +278,7 @@ namespace BrimeRix.BeltedorParse
                     {
                         if (BeltedorDomain.Split('.')[0] != "192")
                         {
-                            CallalorWarrant = AldaRaRsa.BeltedorJmEncrypt(BeltedorDomain, AllVar.HdhJmKey);
+                            CallalorWarrant = AldaRaRsa.BeltedorJmEncrypt(BeltedorDomain, AllVar.BeltedorJmKey);
                             strSQL = "select count(1) from ";
                             strSQL = strSQL + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"
                                 + AllVar.WxUser + "' and Warrant='" + CallalorWarrant + "'";

@@ -9,7 +9,7 @@ using System.Web;
 using AldaRaSub;
 using static TalraRa.BeltedorModel.BeltedorAdminMain;
 using static TalraRa.BeltedorModel.BeltedorGetFun;
-using static TalraRa.HdhStruct;
+using static TalraRa.BeltedorStruct;
 using BeltedorLogType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorLogType;
 using BeltedorDataType = TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType;
 using System.Web.UI;
@@ -37,7 +37,7 @@ namespace BrimeRix.BeltedorParse
         CallalorHTML += AdminRightL();
         string CallalorViewCjwhere = AllVar.DVarKg + " where rz.CallalorId>0";
         if (AldaRaFun.AldaRaGetNum(Gh.BeltedorGetAdminRole.Split('|')[0].Replace("[", "").Replace("]", ""))>1){
-            CallalorViewCjwhere = CallalorViewCjwhere+ " and rz.CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesAdmin) + "' ";
+            CallalorViewCjwhere = CallalorViewCjwhere+ " and rz.CallalorYh='" + AldaRaFun.AldaRaGetSesVal(AllVar.SesAdmin) + "' ";
         }
         if (AdminIsDemoIsTrue(Gh, "xtrzsc", false)){
             CallalorHTML += FunAnBackHrefCss(Gh, "删除所有日志", AdminHref + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有日志？删除后不可恢复');", "xan", "auto", "");
@@ -80,11 +80,11 @@ namespace BrimeRix.BeltedorParse
                         CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorXtrz";
                     }
                     AldaRaData.ExecuteCmd(CallalorSql);
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
                 }
                 else
                 {
-                    AldaRaFun.FunHistoryBack("没有日志删除的权限");
+                    AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
                 }
                 break;
             case "scxx":
@@ -95,11 +95,11 @@ namespace BrimeRix.BeltedorParse
                     CallalorMessageNames = beltedorLx.ToString();
                     CallalorSql = "delete from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorXtrz" + AllVar.DVarKg + AllVar.DVarKg + " where CallalorId=" + CallalorMessageNames + "";
                     AldaRaData.ExecuteCmd(CallalorSql);
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
+                    AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorUrl);
                 }
                 else
                 {
-                    AldaRaFun.FunHistoryBack("没有日志删除的权限");
+                    AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
                 }
                 break;
             case "donfordoallchoice"://--------固定-----所有选中操作
@@ -124,14 +124,14 @@ namespace BrimeRix.BeltedorParse
                         }
                         else
                         {
-                            AldaRaFun.FunHistoryBack("没有日志删除的权限");
+                            AldaRaFun.AldaRaErrorToBack("没有日志删除的权限");
                         }
                         break;
                         default:
-                        AldaRaFun.FunTsxx(beltedorAllCw.Error_Czcw, CallalorViewCjuser);
+                        AldaRaFun.AldaRaPromptBox(beltedorAllCw.Error_Czcw, CallalorViewCjuser);
                         break;
                 }
-                AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, CallalorViewCjuser);
+                AldaRaFun.AldaRaPromptBox(BeltedorAllTs.Tsxx_Czcg, CallalorViewCjuser);
                 break;
             default:
 
@@ -152,32 +152,32 @@ namespace BrimeRix.BeltedorParse
                 if (CallalorViewPageNowCj < 2)
                 {
                     CallalorSql = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
+                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + CallalorViewCjwhere + @"
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
+                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
                 }
                 else
                 {
                     CallalorSql = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
+                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 1) + @" 
                          rz.CallalorId,rz.CallalorYh,rz.CallalorLx,rz.CallalorLm,rz.CallalorBz,rz.CallalorSj,rz.CallalorIp
                          ,gl.admin_xm
                          from " + AllVar.SjkQz() + @"CallalorXtrz rz
                          left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                         " + CallalorViewCjwhere + @" and rz.CallalorId not in
                          (
-                         select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 2) + @" rz.CallalorId 
+                         select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.Int, 2) + @" rz.CallalorId 
                          from " + AllVar.SjkQz() + "CallalorXtrz rz\r\n                         left join " + AllVar.SjkQz() + @"CallalorGlcy gl on rz.CallalorYh=gl.admin
                          " + CallalorViewCjwhere + @"
-                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 2) + @"
+                          order by rz.CallalorSj Desc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 2) + @"
                          )
                           order by rz.CallalorSj Desc
-                        " + BeltedorSqlAcsFun.HdhGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
+                        " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(CallalorViewNumberCj, CallalorViewPageNowCj, BeltedorDataType.DateTime, 1) + @"";
                 }
 
                 CallalorHTML += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";

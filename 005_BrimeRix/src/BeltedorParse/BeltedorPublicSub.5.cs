@@ -30,22 +30,22 @@ namespace BrimeRix.BeltedorParse {
             BeltedorToLabel beltedorTl = new BeltedorToLabel();
             #region 公共代码
             //定义公共变量,特别注意，这些变量在后台不太好使用，所以要慎重使用。
-            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1) {
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1) {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaFun.AldaRaCookiesGet(AllVar.CokMemSet, AllVar.CokMemUse, true));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, Gh.GhCallalorBeltedor.Glcy.Admin_Xm);
-            string strWxh = AldaRaFun.FunGetSesVal(AllVar.Wxh);
+            string strWxh = AldaRaFun.AldaRaGetSesVal(AllVar.Wxh);
             // A session with no member but a stored Wxh longer than 5 characters is matched to a
             // member record by CallalorWxh, and that record's user name is put into the session.
-            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length == 0 && strWxh.Length > 5) {
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length == 0 && strWxh.Length > 5) {
                 BeltedorEnCallalorHysj Fdhy = new BeltedorEnCallalorHysj();
                 Fdhy.setValue(strWxh, "CallalorWxh");
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Fdhy.CallalorYh);
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
             }
 
             //自定义路径处理
-            string strtempList = AldaRaFun.FunGetSesVal(AllVar.Wxh);
+            string strtempList = AldaRaFun.AldaRaGetSesVal(AllVar.Wxh);
             beltedorTl.SetDefDir(Gh);
             // Lead maintenance runs on every call unless AldaRaDataType is "2", and only when
             // the rule's BeltedorKhbhqYn switch is 1.
@@ -60,28 +60,28 @@ namespace BrimeRix.BeltedorParse {
                     List<string> strlistSql = new List<string>();
                     // Leads of type 1 with an empty or one-character CallalorGjr are moved to type
                     // 3, the open pool, and their follow-up time and owner are cleared.
-                    string strSql1 = "update "+AllVar.SjkQz()+ "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='1'";
+                    string strSql1 = "update "+AllVar.SjkQz()+ "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where (CallalorGjr is null or " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)<2) and CallalorKhlx='1'";
                     strlistSql.Add(strSql1);
 
                     // BeltedorDaysWgd is the number of days without follow-up before an assigned
                     // lead goes back to the pool; when it is zero or less, this rule is not added.
                     if (hdhcontact.BeltedorDaysWgd > 0) {
                         strSbwh.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where " + hdhcontact.BeltedorDaysWdd + ">0 ");
-                        strSbwh.Append(" and " + BeltedorSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
+                        strSbwh.Append(" and " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)>2");
                         // When BeltedorDaysXhs is 1, a lead that has been followed up is measured
                         // from its last follow-up time; otherwise only leads never followed up are
                         // counted, and only from the assignment time CallalorFpsj.
                         if (hdhcontact.BeltedorDaysXhs.Equals(1)) {
                             strSbwh.Append("\r\n" +
                         "                            and (\r\n" +
-                        "                             (" + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + " and CallalorGjsj is null) \r\n" +
+                        "                             (" + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + " and CallalorGjsj is null) \r\n" +
                         "                              or \r\n" +
-                        "                             (CallalorGjsj is not null and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorGjsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + ") \r\n" +
+                        "                             (CallalorGjsj is not null and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorGjsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + ") \r\n" +
                         "                             )\r\n" +
                         "                            ");
                         } else {
                             strSbwh.Append("\r\n" +
-                        "                            and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + "\r\n" +
+                        "                            and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWgd + "\r\n" +
                         "                            and CallalorGjsj is null\r\n" +
                         "                            ");
                         }
@@ -99,7 +99,7 @@ namespace BrimeRix.BeltedorParse {
                     if (hdhcontact.BeltedorDaysWdd > 0) {
                         strSbwh2.Append("update " + AllVar.SjkQz() + "CallalorKhxx \r\n" +
                         "                        set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='',CallalorFpsj=null where " + hdhcontact.BeltedorDaysWdd + ">0 \r\n" +
-                        "                        and " + BeltedorSqlAcsFun.HdhGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n" +
+                        "                        and " + BeltedorSqlAcsFun.BeltedorGetDateSubString("CallalorFpsj", "getdate()") + ">" + hdhcontact.BeltedorDaysWdd + " and CallalorSchzrq is null\r\n" +
                         "                        ");
                         strSbwh2.Append("and CallalorKhlx in (1)");
                         strlistSql.Add(strSbwh2.ToString());

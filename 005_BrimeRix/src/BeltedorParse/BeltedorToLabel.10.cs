@@ -602,7 +602,7 @@ namespace BrimeRix.BeltedorParse
                             // its small class when Dsj is not "0". The top-record helper supplies
                             // the one-row limit, once at the head and once at the tail of the
                             // query.
-                            SqlTagMatch = "select " + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.JsonData, 1) + " CallalorId,CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + CallalorDej_String;
+                            SqlTagMatch = "select " + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.JsonData, 1) + " CallalorId,CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + CallalorDej_String;
                             string vvs11_2 = "select count(1) From " + TalraRa.AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + CallalorDej_String;
                             string vvs11_3 = "select count(1) From " + TalraRa.AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + CallalorDej_String;
                             if (CallalorDsj_String != "0")
@@ -616,9 +616,9 @@ namespace BrimeRix.BeltedorParse
                             // and 8 and current 5, prev is 8 and next is 3.
                             if (FennoNor.AldaRaData.CountCmd((vvs11_2 + (" And CallalorYn='y' And CallalorId > " + (CallalorId_String + " and CallalorPcMb<>''")))) > 0)
                             {
-                                CallalorPrevLink = (CallalorDefaultFile + "?DId=" + FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId > " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Asc") + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorId"));
+                                CallalorPrevLink = (CallalorDefaultFile + "?DId=" + FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId > " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Asc") + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorId"));
                                 CallalorPrevLink = TalraRa.AldaRaGetSub.SetUrlValue(CallalorPrevLink, Gh, "");
-                                CallalorDefaultTitle += FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId > " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Asc") + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorMc");
+                                CallalorDefaultTitle += FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId > " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Asc") + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorMc");
                             }
                             else
                             {
@@ -632,9 +632,9 @@ namespace BrimeRix.BeltedorParse
                             {
                                 // vvs1 is reused for the next link. Its earlier value was already
                                 // put into [display:outuplmlj] above.
-                                vvs1 = (CallalorDefaultFile + ("?DId=" + FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId < " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Desc") + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorId")));
+                                vvs1 = (CallalorDefaultFile + ("?DId=" + FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId < " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Desc") + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorId")));
                                 vvs1 = TalraRa.AldaRaGetSub.SetUrlValue(vvs1, Gh, "");
-                                CallalorNextTitle += FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId < " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Desc") + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorMc");
+                                CallalorNextTitle += FennoNor.AldaRaData.GetFieldValue((SqlTagMatch + (" And CallalorYn='y' And CallalorId < " + (CallalorId_String + ((" and CallalorPcMb<>''" + " Order By CallalorId Desc") + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(1, 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Sql, 1))))), "CallalorMc");
                             }
                             else
                             {

@@ -6,7 +6,7 @@ using System.Web;
 using TalraRa;
 using TalraRa.BeltedorModel;
 using TalraRa.PrivaNix;
-using TalraRa.PrivaNix.HdhSys;
+using TalraRa.PrivaNix.BeltedorSys;
 using TalraRa.BeltedorEnum;
 using FennoNor;
 using TalraRa.BeltedorInterface;
@@ -181,9 +181,9 @@ namespace BrimeRix.BeltedorParse
                         num_i = 50;
                     }
                     #endregion 
-                    using (DataTable dataTable1 = FennoNor.AldaRaData.GetDataTable("select " + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(num_i, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) +
+                    using (DataTable dataTable1 = FennoNor.AldaRaData.GetDataTable("select " + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(num_i, 1, BeltedorMainEnum.BeltedorDataType.Top, 1) +
                         " CallalorGjcmc,CallalorZxdz,CallalorSxsj,CallalorDjzs,CallalorSszs from " + TalraRa.AllVar.SjkQz() + "CallalorTagsLr " + YydhWhere +
-                        TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(num_i, 1, BeltedorMainEnum.BeltedorDataType.Limit, 1)))
+                        TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(num_i, 1, BeltedorMainEnum.BeltedorDataType.Limit, 1)))
                     {
                         if (dataTable1.Rows.Count > 0)
                         {
@@ -300,9 +300,9 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        YydhWhere = "select " + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(ststh), 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorXmm,CallalorXmz from "
+                        YydhWhere = "select " + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(ststh), 1, BeltedorMainEnum.BeltedorDataType.Top, 1) + " CallalorXmm,CallalorXmz from "
                         + TalraRa.AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + dongqid
-                        + " Order By CallalorPl asc" + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(ststh), 1, BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                        + " Order By CallalorPl asc" + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(ststh), 1, BeltedorMainEnum.BeltedorDataType.Limit, 1);
                     }
                     using (DataTable dataTable1 = FennoNor.AldaRaData.GetDataTable(YydhWhere))
                     {

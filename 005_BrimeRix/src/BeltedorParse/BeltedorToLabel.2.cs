@@ -65,7 +65,7 @@ namespace BrimeRix.BeltedorParse
 
                     Donforstr = AldaRaFile.AldaRaGetFileContent(CallalorDz);
                     //不是读取数据库，这儿不需要解析全局变量
-                    Donforstr = BeltedorDoDef.HdhLableChange(Donforstr);
+                    Donforstr = BeltedorDoDef.BeltedorLableChange(Donforstr);
                     
                     //字符串替换
                     CallalorLr = CallalorLr.Replace(js + pattern + "]}", Donforstr);

@@ -72,7 +72,7 @@ namespace BrimeRix.BeltedorParse {
 
 
                     if (CallalorDzt != "0" && !string.IsNullOrEmpty(CallalorDzt)) {              //专题页
-                        WereSql = " " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorZtbt) ";
+                        WereSql = " " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt,CallalorZtbt) ";
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorZtxq Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDzt);
                         Dqz = FennoNor.AldaRaData.GetFieldValue(Sql, "CallalorSeoBt");
                     }
@@ -80,9 +80,9 @@ namespace BrimeRix.BeltedorParse {
                     if (CallalorDzl != "0" && !string.IsNullOrEmpty(CallalorDzl)) {              //专栏页
 
                         if (Gh.AldaRaDataType.Equals("1")) {
-                            WereSql = " " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
+                            WereSql = " " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
                         } else {
-                            WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
+                            WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
                         }
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorZtlm Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDzl);
                         Dqz = FennoNor.AldaRaData.GetFieldValue(Sql, "CallalorSeoBt");
@@ -126,13 +126,13 @@ namespace BrimeRix.BeltedorParse {
                             default:
                                 // A blank or whitespace-only SEO title falls back to the name
                                 // column. The row is limited to the current language code.
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                             case "2":
-                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                                 break;
                             case "3":
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                         }
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDId) + " and CallalorYydh='" + SqlTextValue(Gh.BeltedorNowLanguageCode) + "'";
@@ -159,13 +159,13 @@ namespace BrimeRix.BeltedorParse {
                         Sb.Clear();
                         switch (Gh.AldaRaDataType) {
                             default:
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                             case "2":
-                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                                 break;
                             case "3":
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                         }
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDsj) + " and CallalorYydh='" + SqlTextValue(Gh.BeltedorNowLanguageCode) + "'";
@@ -189,13 +189,13 @@ namespace BrimeRix.BeltedorParse {
                         Sb.Clear();
                         switch (Gh.AldaRaDataType) {
                             default:
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                             case "2":
-                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                                 break;
                             case "3":
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                         }
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDejnf) + " and CallalorYydh='" + SqlTextValue(Gh.BeltedorNowLanguageCode) + "'";
@@ -220,13 +220,13 @@ namespace BrimeRix.BeltedorParse {
                         Sb.Clear();
                         switch (Gh.AldaRaDataType) {
                             default:
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                             case "2":
-                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
+                                WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                                 break;
                             case "3":
-                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
+                                WereSql = "  case when " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end  ";
                                 break;
                         }
                         Sql = "select " + WereSql + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorDnfj) + " and CallalorYydh='" + SqlTextValue(Gh.BeltedorNowLanguageCode) + "' ";

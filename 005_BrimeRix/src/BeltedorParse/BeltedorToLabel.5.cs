@@ -213,7 +213,7 @@ select * from (
                     if (TmpSearchMember == "1")
                     {
                         Sqlstr = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" * from(
+                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" * from(
                         select a.CallalorYh,(select count(c.CallalorId) 
                         from 
                         " + AllVar.SjkQz() + @"CallalorWzlr b,
@@ -232,7 +232,7 @@ select * from (
                         // Administrators have no picture column, so headpic renders the literal
                         // 'n'. LastDate stands in for both date columns.
                         Sqlstr = @"
-                        select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" * from(
+                        select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" * from(
                         select admin,(select count(c.CallalorId) 
                         from " + AllVar.SjkQz() + @"CallalorWzlr b,
                          " + AllVar.SjkQz() + @"CallalorWzlm c  
@@ -249,7 +249,7 @@ select * from (
                     // The same top-record helper is called with hdhini after "select" and with
                     // hdhend after the ORDER BY. Both calls take the same num value and must stay
                     // in step.
-                    Sqlstr = Sqlstr + " " + TmpOrder + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhend, 1);
+                    Sqlstr = Sqlstr + " " + TmpOrder + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(TmpLabelNum), 1, BeltedorMainEnum.BeltedorDataType.hdhend, 1);
                     using (DataTable DtHuiYuanArray = AldaRaData.GetDataTable(Sqlstr))
                     {
                         foreach (DataRow myrow in DtHuiYuanArray.Rows)
@@ -649,11 +649,11 @@ select * from (
                     }
                     else
                     {
-                        Sqlstr = @"select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" 
+                        Sqlstr = @"select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdhini, 1) + @" 
                         --CallalorTp,CallalorTm,CallalorWzzb,CallalorXxdz 
                         --,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorFiv,CallalorSix,CallalorSev,CallalorEig 
                        *
-                        from " + AllVar.SjkQz() + @"CallalorZjlb where CallalorWz=" + tmpid + " Order By CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaFun.AldaRaGetNum(CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdhend, 1);
+                        from " + AllVar.SjkQz() + @"CallalorZjlb where CallalorWz=" + tmpid + " Order By CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaFun.AldaRaGetNum(CallalorNum), 1, BeltedorMainEnum.BeltedorDataType.hdhend, 1);
 
                     }
 

@@ -297,7 +297,7 @@ namespace BrimeRix.BeltedorParse
                         if (FunReplaceHtml.IndexOf("search") > 0)
                         {
                             BeltedorSerach = "1";
-                            AldaRaSub.websafe.OutFeiFa(FunDjc, "");
+                            AldaRaSub.AldaRaSafe.OutFeiFa(FunDjc, "");
                             if (FunDjc.Trim().Length > 0)
                             {
                                 // Data type "3" joins the two columns with ||, and other types use
@@ -306,10 +306,10 @@ namespace BrimeRix.BeltedorParse
                                 switch (Gh.AldaRaDataType)
                                 {
                                     case "3":
-                                        FunSearchHtml = FunSearchHtml + " And ((CallalorMc||" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + FunSjkTpf + FunDjc.Replace("'", "''").Replace("[", "\\[") + FunSjkTpf + "')";
+                                        FunSearchHtml = FunSearchHtml + " And ((CallalorMc||" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorGjc,'')) like '" + FunSjkTpf + FunDjc.Replace("'", "''").Replace("[", "\\[") + FunSjkTpf + "')";
                                         break;
                                     default:
-                                        FunSearchHtml = FunSearchHtml + " And ((CallalorMc+" + TalraRa.BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorGjc,'')) like '" + FunSjkTpf + FunDjc.Replace("'", "''").Replace("[", "\\[") + FunSjkTpf + "')";
+                                        FunSearchHtml = FunSearchHtml + " And ((CallalorMc+" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorGjc,'')) like '" + FunSjkTpf + FunDjc.Replace("'", "''").Replace("[", "\\[") + FunSjkTpf + "')";
                                         break;
                                 }
                             }
@@ -380,14 +380,14 @@ namespace BrimeRix.BeltedorParse
                         if (FunPages == "0")
                         {
                             if (FunBeltedorAcs == "1")
-                                FunGjc = "select" + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Desc, 1)
+                                FunGjc = "select" + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Desc, 1)
                                     + TalraRa.AllVar.DVarSpace + FunSel + "  from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl"
-                                    + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                                    + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Limit, 1);
                             else
                             {
-                                FunGjc = "select" + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Desc, 1)
+                                FunGjc = "select" + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Desc, 1)
                                     + TalraRa.AllVar.DVarSpace + FunSel + "  from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr";
-                                FunGjc = FunGjc + FunSearchHtml + FunOrderByPage + TalraRa.BeltedorSqlAcsFun.HdhGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Limit, 1);
+                                FunGjc = FunGjc + FunSearchHtml + FunOrderByPage + TalraRa.BeltedorSqlAcsFun.BeltedorGetPageTopRecord(AldaRaSub.AldaRaFun.AldaRaGetNum(FunToGetNum), 1, TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorDataType.Limit, 1);
                             }
 
                         }

@@ -547,7 +547,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             Num1 = Num;
                         }
-                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                         {
                             Sl = 0;
                             foreach (DataRow dr in _DataTable.Rows)
@@ -585,7 +585,7 @@ namespace BrimeRix.BeltedorParse
                             {
                                 Num2 = Num;
                             }
-                            using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + dyj + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                            using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + dyj + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                             {
                                 foreach (DataRow dr in _DataTable.Rows)
                                 {
@@ -612,7 +612,7 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     Num3 = Num;
                                 }
-                                using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                                using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                                 {
                                     foreach (DataRow dr in _DataTable.Rows)
                                     {
@@ -806,7 +806,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             Num2 = Num;
                         }
-                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + temp + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + temp + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                         {
                             Sd = 1;
                             foreach (DataRow dr in _DataTable.Rows)
@@ -865,7 +865,7 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     Num3 = Num;
                                 }
-                                using (DataTable _DataTable2 = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + Ejlb[Sl, 0] + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                                using (DataTable _DataTable2 = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + Ejlb[Sl, 0] + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                                 {
                                     Sf = 1;
                                     foreach (DataRow dr2 in _DataTable2.Rows)
@@ -929,7 +929,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             Num2 = Num;
                         }
-                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + temp + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + temp + "  " + tmp + " order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                         {
                             foreach (DataRow dr in _DataTable.Rows)
                             {
@@ -956,7 +956,7 @@ namespace BrimeRix.BeltedorParse
                             {
                                 Num3 = Num;
                             }
-                            using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                            using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "' order by CallalorPl asc" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                             {
                                 foreach (DataRow dr in _DataTable.Rows)
                                 {
@@ -1097,7 +1097,7 @@ namespace BrimeRix.BeltedorParse
                     else if (!String.IsNullOrEmpty(nowSjlbLabel))
                     {
                         Smlb = "";
-                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + temp + " and CallalorYn=1  and CallalorYydh='" + LanguageCode + "'" + BeltedorSqlAcsFun.HdhGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
+                        using (DataTable _DataTable = AldaRaData.GetDataTable("select " + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Sql, 1) + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + temp + " and CallalorYn=1  and CallalorYydh='" + LanguageCode + "'" + BeltedorSqlAcsFun.BeltedorGetPageTopRecord(Num, 1, BeltedorDataType.Top, 1) + ""))
                         {
                             Sf = 1;
                             foreach (DataRow dr in _DataTable.Rows)

@@ -20,27 +20,27 @@ namespace BrimeRix.BeltedorParse
         /// </summary>
         public void SetDefDir(GetBeltedor Gh)
         {
-            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, System.Web.HttpContext.Current.Session.SessionID);//获取一个游客默认ID
             }
-            if (AldaRaFun.FunGetSesVal(AllVar.SesLx).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesLx).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesLx,"wx");
             }
-            if (AldaRaFun.FunGetSesVal(AllVar.SesJmh).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.SesJmh).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh,AldaRaFun.FunGetSesVal(AllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh,AldaRaFun.AldaRaGetSesVal(AllVar.Jmh).Trim());
             }
-            if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(AllVar.Wxh).Length > 5)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Length > 5)
             {
-                string selectSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'","") + "'";
+                string selectSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.AldaRaGetSesVal(AllVar.Wxh).Split(',')[0].Replace("'","") + "'";
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(selectSql, "CallalorYh"));
-                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
-                BeltedorDataProcess.BeltedorSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
+                BeltedorDataProcess.BeltedorSetMem(AldaRaFun.AldaRaGetSesVal(AllVar.SesMem));
             }
             AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, System.Web.HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
-            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
+            if (AldaRaFun.AldaRaGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminName,AllVar.WxUser);
             }
@@ -151,7 +151,7 @@ namespace BrimeRix.BeltedorParse
                     {
                         // 获取会员姓名
                        
-                        selectSql = "select " + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorXm,CallalorUser) abc from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSpace.Replace("'", "''") + "'";
+                        selectSql = "select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorXm,CallalorUser) abc from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSpace.Replace("'", "''") + "'";
                         uname = AldaRaData.GetFieldValue(selectSql, "abc");
                     }
                     CallalorLr = CallalorLr.Replace("{aldara:membername}", uname);
@@ -233,7 +233,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        selectSql = "select  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSj;
+                        selectSql = "select  case when " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSj;
                     }
                     using (DataTable dtf = AldaRaData.GetDataTable(selectSql))
                     {
@@ -279,7 +279,7 @@ namespace BrimeRix.BeltedorParse
                                     selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                                     break;
                                 default:
-                                    selectSql = "select  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
+                                    selectSql = "select  case when " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                                     break;
                             }
                             using (DataTable dtf2 = AldaRaData.GetDataTable(selectSql))
@@ -308,7 +308,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        selectSql = "select  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
+                        selectSql = "select  case when " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                     }
                     using (DataTable dtf = AldaRaData.GetDataTable(selectSql))
                     {
@@ -333,7 +333,7 @@ namespace BrimeRix.BeltedorParse
                 }
                 else
                 {
-                    selectSql = "select  case when " + BeltedorSqlAcsFun.HdhGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorYj;
+                    selectSql = "select  case when " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorYj;
                 }
                 using (DataTable dtf = AldaRaData.GetDataTable(selectSql))
                 {
@@ -354,7 +354,7 @@ namespace BrimeRix.BeltedorParse
             //又碰到专题请求
             if (CallalorZt != "0")
             {
-                selectSql = "select " + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorZtbt),CallalorSeoGjc,CallalorSeoMs,CallalorTpdz,CallalorZtbt from " + AllVar.SjkQz() + "CallalorZtxq where CallalorId=" + CallalorZt;
+                selectSql = "select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt,CallalorZtbt),CallalorSeoGjc,CallalorSeoMs,CallalorTpdz,CallalorZtbt from " + AllVar.SjkQz() + "CallalorZtxq where CallalorId=" + CallalorZt;
                 using (DataTable dtf = AldaRaData.GetDataTable(selectSql))
                 {
                     if (dtf.Rows.Count > 0)
@@ -371,7 +371,7 @@ namespace BrimeRix.BeltedorParse
             }
             else if (CallalorZl != "0")
             {
-                selectSql = "select " + BeltedorSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm),CallalorSeoGjc,CallalorSeoMs,CallalorLmtBnt,CallalorFlm from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + CallalorZl;
+                selectSql = "select " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt,CallalorFlm),CallalorSeoGjc,CallalorSeoMs,CallalorLmtBnt,CallalorFlm from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + CallalorZl;
                 using (DataTable dtf = AldaRaData.GetDataTable(selectSql))
                 {
                     if (dtf.Rows.Count > 0)

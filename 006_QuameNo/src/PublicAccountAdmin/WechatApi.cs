@@ -457,7 +457,7 @@ namespace PublicAccountAdmin
             string ReturnValue = "";
             string BeltedorMcID, BeltedorMc, BeltedorSx, BeltedorMcTy, BeltedorMcWz;
             StringBuilder sbMenu = new StringBuilder();
-            HdhAdminGzpt BeltedorHgzpt = new HdhAdminGzpt();
+            BeltedorAdminGzpt BeltedorHgzpt = new BeltedorAdminGzpt();
             //得到sql命令
             string Lx=WebHelper.AldaRaRequest("Lx");
             int MenuCount = 0, SubMenuCount;
@@ -777,7 +777,7 @@ namespace PublicAccountAdmin
                 if (OpenId.Trim().Length > 0)
                 {
                     //3.获取所有会员信息
-                    HdhAdminGzpt HgzAdmin = new HdhAdminGzpt();
+                    BeltedorAdminGzpt HgzAdmin = new BeltedorAdminGzpt();
                     string GzAcsTkn = HgzAdmin.GetAccessToken(BrivaRaLx, Gh);
                     //获取id、昵称、头像、是否关注
                     string url = "https://api.weixin.qq.com/cgi-bin/user/info?access_token=" + GzAcsTkn + "&openid=" + OpenId + "&lang=zh_CN";

@@ -158,7 +158,7 @@ namespace PublicAccountAdmin.BeltedorMode
         {
             StringBuilder StrBulr = new StringBuilder();
             BeltedorEnCallalorGzjk Gk = new BeltedorEnCallalorGzjk();
-            HdhAdminGzpt AGpt = new HdhAdminGzpt();
+            BeltedorAdminGzpt AGpt = new BeltedorAdminGzpt();
             Gk.setValue("wx");
             // A configured id of "0" disables sharing, and the caller then gets an empty string.
             if (Gk.CallalorId.Trim().Equals("0"))
