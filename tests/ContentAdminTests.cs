@@ -130,7 +130,46 @@ namespace AldaRa.Tests
             string list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
             Assert.Contains(id + "：</b>产品中心", list);
             Assert.Contains("产品", list);
+
+            // Sub-columns of a column: the column page's own 栏目管理 (BeltedorSjlm).
+            Reply sub = Submit("admin/product.aspx?CallalorAllCs=" + id + "&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", "男装");
+            Assert.Contains("操作成功", sub.Body);
+            Assert.Equal("nz", Scalar("select CallalorMlm from Synedex_CallalorWzLb where CallalorDlb=@p0 and CallalorMc='男装'", id));
+            Assert.Contains("男装", site.Get("admin/product.aspx?CallalorAllCs=" + id).Body);
         }
+
+        [Fact]
+        public void J27_DownloadCaseAndCertificateEntriesAreAddedAndListed()
+        {
+            foreach (string model in new[] { "download", "anli", "cert" })
+            {
+                long column = Column(model, model + "栏目");
+                Entry("admin/" + model + ".aspx", column, "CallalorMc", model + "条目");
+                Assert.Contains(model + "条目", site.Get("admin/" + model + ".aspx?CallalorAllCs=" + column).Body);
+            }
+        }
+
+        [Fact]
+        public void J30_DonationProjectAndDonatedGoodsAreAddedAndListed()
+        {
+            long money = Column("donation", "爱心捐款");
+            Entry("admin/donation.aspx", money, "CallalorMc", "助学项目", "CallalorYhj", "500");
+            Assert.Contains("助学项目", site.Get("admin/donation.aspx?CallalorAllCs=" + money).Body);
+            Assert.Contains("捐款总金额", site.Get("admin/donation.aspx?CallalorAllCs=" + money + "&CallalorKenbest=zkpm").Body);
+            long goods = Column("donate", "爱心捐物");
+            Entry("admin/donate.aspx", goods, "CallalorMc", "冬衣", "CallalorBjdw", "10");
+            Assert.Contains("冬衣", site.Get("admin/donate.aspx?CallalorAllCs=" + goods).Body);
+        }
+
+        [Fact]
+        public void J31_ActivityIsAddedAndListedWithItsRanking()
+        {
+            long column = Column("activity", "活动");
+            Entry("admin/activity.aspx", column, "CallalorMc", "植树节", "CallalorJssj", "2030-03-12T00:00");
+            Assert.Contains("植树节", site.Get("admin/activity.aspx?CallalorAllCs=" + column).Body);
+            Assert.Contains("活动总金额", site.Get("admin/activity.aspx?CallalorAllCs=" + column + "&CallalorKenbest=zkpm").Body);
+        }
+
 
         [Fact]
         public void J24_ArticleWithCoverPictureIsAddedAndListed()
@@ -254,7 +293,18 @@ namespace AldaRa.Tests
             Assert.Equal("www.site.example", (string)sent["query"]["site"]);
             Assert.Contains("did" + article, (string)sent["body"]);
             Assert.NotNull(Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
+
+            Submit(Admin + "?CallalorKenbest=bing", "name='modi'", "CallalorWbZro", "http://www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "bing-key-1");
+            Assert.Contains("当前是第1次提交", Submit(Admin + "?CallalorKenbest=bing", "name='send'", "CallalorFour", "1").Body);
+            JObject bing = JObject.Parse((string)JObject.Parse(Directory.GetFiles(site.StandinDir, "*ssl.bing.com_*.json").Select(File.ReadAllText).Last())["body"]);
+            Assert.Contains(bing["urlList"], u => ((string)u).EndsWith("did" + article));
+            Assert.NotNull(Scalar("select CallalorBingYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
+
+            // Cancelling from this article on makes it pending for Baidu again.
+            Assert.Equal("true", (string)Call("CancelSend", "id", article.ToString(), "bl", "1")["status"]);
+            Assert.Null(Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article) as string);
         }
+
 
         [Fact]
         public void J37_FindReplaceRuleIsSavedAndAppliedToArticleText()
@@ -298,6 +348,9 @@ namespace AldaRa.Tests
         {
             Reply empty = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", " ");
             Assert.Contains("栏目名称不能为空", empty.Body);
+            Reply emptySub = Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", " ");
+            Assert.Contains("子栏目名称不能为空", emptySub.Body);
+
 
             string md5 = (string)Scalar("select Pwd from Synedex_CallalorGlcy where admin='admin'");
             Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx,admin_xm,QyYn,GlyZt) values('demo','demo',@p0,9,'演示',1,0)", md5);

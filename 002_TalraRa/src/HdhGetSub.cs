@@ -137,23 +137,23 @@ namespace TalraRa
         /// <summary>没有这个开关时增加一行系统参数（CallalorXtcs：编号、标记、值、还原值）</summary>
         public static void HdhSetCsz(string CallalorId, string CallalorBl, string CallalorZhi, string CallalorHy)
         {
-            string bl = CallalorBl.Replace("'", "''");
-            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtcs where CallalorBl='" + bl + "'") == 0)
+            string bl = CallalorBl;
+            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtcs where CallalorBl=@p0", bl) == 0)
             {
-                AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorXtcs(CallalorId,CallalorBl,CallalorMc,CallalorZhi,CallalorPl,CallalorHy) values("
-                    + AldaRaFun.AldaRaGetNum(CallalorId) + ",'" + bl + "','" + bl + "','" + CallalorZhi.Replace("'", "''") + "'," + AldaRaFun.AldaRaGetNum(CallalorId) + ",'" + CallalorHy.Replace("'", "''") + "')");
+                AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorXtcs(CallalorId,CallalorBl,CallalorMc,CallalorZhi,CallalorPl,CallalorHy) values(@p0,@p1,@p2,@p3,@p4,@p5)",
+                    AldaRaFun.AldaRaGetNum(CallalorId), bl, bl, CallalorZhi, AldaRaFun.AldaRaGetNum(CallalorId), CallalorHy);
             }
         }
 
         /// <summary>没有这个菜单（"代号|名称"，如 BeltedorSetMk.Hyjcxy）时建立其分类和一条内容</summary>
         public static void DoCreateMk(string MkString)
         {
-            string dh = MkString.Split('|')[0].Replace("'", "''");
-            string mc = MkString.Split('|')[MkString.Split('|').Length - 1].Replace("'", "''");
-            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' and CallalorDh='" + dh + "'") == 0)
+            string dh = MkString.Split('|')[0];
+            string mc = MkString.Split('|')[MkString.Split('|').Length - 1];
+            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' and CallalorDh=@p0", dh) == 0)
             {
-                int lb = AldaRaData.ExecuteInsertGetId("insert into " + AllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorDh,CallalorHy) values('" + mc + "','" + dh + "','y')");
-                AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorMc,CallalorLb,CallalorLr) values('" + mc + "'," + lb + ",'')");
+                int lb = AldaRaData.ExecuteInsertGetId("insert into " + AllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorDh,CallalorHy) values(@p0,@p1,'y')", mc, dh);
+                AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorMc,CallalorLb,CallalorLr) values(@p0,@p1,'')", mc, lb);
             }
         }
         #endregion

@@ -44,8 +44,9 @@ create table {prefix}CallalorWzLr (
   CallalorHtml int default 0,
   CallalorIpdz text default '',
   CallalorJf text default '',
-  CallalorJssj int default 0,
+  CallalorJssj text,                                       -- date (vote/sign-up deadline), null when the model has none: the editor parses any value
   CallalorJtwj text default '',
+
   CallalorKcsl int default 0,
   CallalorLb int default 0,                                -- compared both quoted and unquoted
   CallalorLmh int default 0,                               -- compared both quoted and unquoted
@@ -409,7 +410,6 @@ create table {prefix}CallalorGnmk (
   CallalorBh text default '',
   CallalorDz text default '',
   CallalorGl text default '',
-  CallalorMs text default '',
   CallalorMxlx int default 0,
   CallalorPl int default 0,
   CallalorSm text default '',
@@ -481,7 +481,7 @@ create table {prefix}CallalorBeltedor (
   CallalorWxAbout text default '',
   CallalorWxUser text default '',
   CallalorYydh text default '',
-  CallalorYymk text default '',
+  CallalorYymk text default '|1|2|3|4|',                   -- modules in use (BeltedorMxlx 网站|办公|系统|专题); no screen sets it
   EmailAddr text default '',
   EmailPwd text default '',
   EmailReceive text default '',
@@ -807,7 +807,7 @@ create table {prefix}CallalorHdfb (
   AmStrIsSignIn int default 0,
   AmStrIsSignUp int default 0,
   AmTicket text default '',
-  AmType text default '',
+  AmType int default 1,                                     -- the list shows AmType=1 (BeltedorDrawType 微信扫码抽奖); no insert writes it
   AmWechatPic text default '',
   AmYn int default 0
 );
@@ -1516,9 +1516,10 @@ create table {prefix}CallalorYpdacc (  -- columns: those 002_TalraRa/src/PrivaNi
 
 -- CallalorYysz: site languages. 2 uses in SQL; folders 5.
 create table {prefix}CallalorYysz (
-  CallalorId integer primary key,                          -- key added: the code shows no key column for this table
+  CallalorYyid integer primary key,                        -- key of the language entity (BeltedorEnCallalorYysz)
   CallalorBdym text default '',
-  CallalorPlxx text default '',
+  CallalorHtmr int default 0,
+  CallalorPlxx int default 0,
   CallalorSfmr int default 0,
   CallalorSfqy int default 0,
   CallalorYydh text default '',

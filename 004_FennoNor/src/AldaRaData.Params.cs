@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Web;
@@ -18,6 +19,13 @@ namespace FennoNor
             DbConnection cn = type == "3" ? (DbConnection)SqliteConn() : type == "2" ? (DbConnection)AccessConn() : SysConChar();
             DbCommand cmd = cn.CreateCommand();
             cmd.CommandText = type == "3" ? AldaRaSqlite.ToSqlite(sql) : sql;
+            AddParams(cmd, values);
+            cn.Open();
+            return cmd;
+        }
+
+        private static void AddParams(DbCommand cmd, object[] values)
+        {
             for (int i = 0; i < values.Length; i++)
             {
                 DbParameter p = cmd.CreateParameter();
@@ -25,8 +33,6 @@ namespace FennoNor
                 p.Value = values[i] ?? DBNull.Value;
                 cmd.Parameters.Add(p);
             }
-            cn.Open();
-            return cmd;
         }
 
         private static void ParamError(string sql, Exception er)
@@ -49,6 +55,38 @@ namespace FennoNor
             {
                 ParamError(sql, er);
                 return -1;
+            }
+        }
+
+        /// <summary>在一个事务中执行多条带参数的语句（每项：语句与它的值），返回执行的条数，出错回滚并返回 0</summary>
+        public static int ExecuteMoreCmd(List<KeyValuePair<string, object[]>> cmds)
+        {
+            AldaRaData main = new AldaRaData();
+            main.SetDataBase();
+            string sql = "";
+            try
+            {
+                using (DbCommand cmd = ParamCommand("", new object[0]))
+                using (cmd.Connection)
+                using (DbTransaction tx = cmd.Connection.BeginTransaction())
+                {
+                    cmd.Transaction = tx;
+                    foreach (KeyValuePair<string, object[]> c in cmds)
+                    {
+                        sql = c.Key;
+                        cmd.CommandText = main.AldaRaDataType == "3" ? AldaRaSqlite.ToSqlite(sql) : sql;
+                        cmd.Parameters.Clear();
+                        AddParams(cmd, c.Value);
+                        cmd.ExecuteNonQuery();
+                    }
+                    tx.Commit();
+                    return cmds.Count;
+                }
+            }
+            catch (Exception er)
+            {
+                ParamError(sql, er);
+                return 0;
             }
         }
 

@@ -62,6 +62,7 @@ public class admin_login : System.Web.UI.Page
             AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminName, dr["admin_xm"].ToString());
             AldaRaFun.AldaRaCookiesDicSet(HdhAllVar.CokAdminSet, new System.Collections.Generic.Dictionary<string, string> { { HdhAllVar.CokAdminUse, admin }, { HdhAllVar.CokAdminPwd, AldaRaRsa.BeltedorJmEncrypt(pwd, "") } }, 1);
             AldaRaData.ExecuteCmd("update " + table + " set LastDate=@p0,dlcs=dlcs+1 where id=@p1", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dr["id"]);
+            BeltedorDataProcess.BeltedorWriteLog(((int)TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorLogType.后台登录).ToString(), "后台登录", admin);
         }
         AldaRaFun.AldaRaOver("<script language=javascript>top.location.href='default.aspx';</script>");
     }

@@ -47,9 +47,9 @@ namespace TalraRa.BeltedorModel
         /// </summary>
         public static bool BeltedorQxbhIsExist(string Qxbh, int Id, int Lx)
         {
-            string bh = ("" + Qxbh).Replace("'", "''");
-            int n = AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + bh + "'" + (Lx == 0 && Id > 0 ? " and CallalorId<>" + Id : ""))
-                + AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGnqx where CallalorQxdh='" + bh + "'" + (Lx == 1 && Id > 0 ? " and CallalorId<>" + Id : ""));
+            string bh = "" + Qxbh;
+            int n = AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGnmk where CallalorBh=@p0" + (Lx == 0 && Id > 0 ? " and CallalorId<>@p1" : ""), Lx == 0 && Id > 0 ? new object[] { bh, Id } : new object[] { bh })
+                + AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGnqx where CallalorQxdh=@p0" + (Lx == 1 && Id > 0 ? " and CallalorId<>@p1" : ""), Lx == 1 && Id > 0 ? new object[] { bh, Id } : new object[] { bh });
             return n > 0;
         }
 
@@ -58,11 +58,12 @@ namespace TalraRa.BeltedorModel
         /// </summary>
         public static string BeltedorGetAdminRoleDetail(int Admin_Qx, int Jsid, string Admin)
         {
-            string sql = Admin_Qx <= (int)BeltedorMainEnum.BeltedorGllx.总管理员 || Admin_Qx == (int)BeltedorMainEnum.BeltedorGllx.演示用户
+            bool all = Admin_Qx <= (int)BeltedorMainEnum.BeltedorGllx.总管理员 || Admin_Qx == (int)BeltedorMainEnum.BeltedorGllx.演示用户;
+            string sql = all
                 ? "select CallalorQxdh from " + AllVar.SjkQz() + "CallalorGnqx"
-                : "select CallalorQxm from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Jsid + "'";
+                : "select CallalorQxm from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly=@p0";
             List<string> codes = new List<string>();
-            using (DataTable dt = AldaRaData.GetDataTable(sql))
+            using (DataTable dt = all ? AldaRaData.GetDataTable(sql) : AldaRaData.GetDataTable(sql, Jsid.ToString()))
             {
                 foreach (DataRow dr in dt.Rows)
                 {

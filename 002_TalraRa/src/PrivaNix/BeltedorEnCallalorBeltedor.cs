@@ -373,14 +373,17 @@ namespace TalraRa.PrivaNix
 
         /// <summary>
         /// The settings row of one site language (CallalorYydh) and CallalorWxUser, with the
-        /// template file names joined as setCallalorBeltedorValue reads them.
+        /// template file names joined as setCallalorBeltedorValue reads them. The caller runs the text
+        /// as it is, so it holds no value: the language is named by its CallalorYysz row number and
+        /// WxUser is one of the fixed values "y"/"n".
         /// </summary>
         public static string getSql(string CallalorYydh, string WxUser = "y")
         {
+            int yyid = AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue("select CallalorYyid from " + AllVar.SjkQz() + "CallalorYysz where CallalorYydh=@p0", "CallalorYyid", CallalorYydh ?? ""));
             return @"select zpz.*,pcb.CallalorWj as CallalorPcMbbm,sjb.CallalorWj as CallalorSjMbbm from (" + AllVar.SjkQz() + @"CallalorBeltedor zpz
                 left join " + AllVar.SjkQz() + @"CallalorXtmb pcb on zpz.CallalorPcMb=pcb.CallalorId)
                 left join " + AllVar.SjkQz() + @"CallalorXtmb sjb on zpz.CallalorSjMb=sjb.CallalorId
-                where zpz.CallalorWxUser='" + (WxUser ?? "").Replace("'", "''") + "' and zpz.CallalorYydh='" + (CallalorYydh ?? "").Replace("'", "''") + "'";
+                where zpz.CallalorWxUser='" + (WxUser == "n" ? "n" : "y") + "' and zpz.CallalorYydh=(select CallalorYydh from " + AllVar.SjkQz() + "CallalorYysz where CallalorYyid=" + yyid + ")";
         }
     }
 }

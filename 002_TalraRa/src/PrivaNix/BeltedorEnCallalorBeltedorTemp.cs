@@ -34,13 +34,13 @@ namespace TalraRa.PrivaNix
         private string TempFile(string Field)
         {
             int id = AldaRaFun.AldaRaGetNum(TempIsSj ? CallalorSjMb : CallalorPcMb);
-            return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=" + id, Field) : "";
+            return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=@p0", Field, id) : "";
         }
 
         private string SiteField(string Field)
         {
             int id = AldaRaFun.AldaRaGetNum(CallalorId);
-            return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorId=" + id, Field) : "";
+            return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorId=@p0", Field, id) : "";
         }
     }
 }

@@ -23,8 +23,8 @@ namespace TalraRa.PrivaNix
         /// <summary>读取专题栏目：lx 为 1 时按编号 Id，否则按层级编码 Cjbh</summary>
         public void setValue(int Id, string Cjbh = "", int lx = 1)
         {
-            string where = lx == 1 ? "CallalorId=" + Id : "CallalorCjbh='" + (Cjbh ?? "").Replace("'", "''") + "'";
-            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorZtlm where " + where))
+            string where = lx == 1 ? "CallalorId=@p0" : "CallalorCjbh=@p0";
+            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorZtlm where " + where, lx == 1 ? (object)Id : Cjbh ?? ""))
             {
                 if (dt.Rows.Count > 0) getDataRow(dt.Rows[0]);
             }

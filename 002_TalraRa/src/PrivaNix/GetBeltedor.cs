@@ -116,7 +116,7 @@ namespace TalraRa.PrivaNix
                 if (_nowLanguageCode == null)
                 {
                     string change = AldaRaFun.AldaRaRequest("Change", 0);
-                    if (change.Length > 0 && AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfqy=1 and CallalorYydh='" + change.Replace("'", "''") + "'") > 0)
+                    if (change.Length > 0 && AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorYysz where CallalorSfqy=1 and CallalorYydh=@p0", change) > 0)
                     {
                         AldaRaFun.AldaRaSetSesVal("BeltedorNowLanguageCode", change);
                     }
@@ -147,7 +147,7 @@ namespace TalraRa.PrivaNix
 
         private static int XtszId(string dh)
         {
-            return AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + dh + "' and CallalorLb=0", "CallalorId"));
+            return AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", "CallalorId", dh));
         }
 
         /// <summary>CRM 客户总数</summary>

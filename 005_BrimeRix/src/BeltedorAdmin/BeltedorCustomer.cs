@@ -116,7 +116,8 @@ namespace BrimeRix.BeltedorAdmin
         }
 
         /// <summary>
-        /// 客户列表的查询语句：客户类型（默认正式客户）、客户级别、搜索；没有 sykhgl 权限时只列自己跟进的客户
+        /// 客户列表的查询语句：客户类型（默认正式客户）、客户级别、搜索；没有 sykhgl 权限时只列自己跟进的客户。
+        /// 调用者原样执行返回的语句，所以语句里只放整数：搜索值先带参数查出客户编号，跟进人用管理员编号取。
         /// </summary>
         public static string BeltedorCustomerMainGetSql(BeltedorEnCrmRequest heKhRequest, GetBeltedor Gh)
         {
@@ -129,11 +130,16 @@ namespace BrimeRix.BeltedorAdmin
             if (heKhRequest.beltedorSsz.Trim().Length > 0 && !websafe.CheckData(heKhRequest.beltedorSsz))
             {
                 string ssfiled = "CallalorKhmc|CallalorLxr|CallalorSjh|CallalorGjrxm";
-                whereSql.Append(" and " + ssfiled.Split('|')[heKhRequest.beltedorSslx >= 0 && heKhRequest.beltedorSslx < 4 ? heKhRequest.beltedorSslx : 0] + " like '%" + heKhRequest.beltedorSsz.Replace("'", "''") + "%' ");
+                StringBuilder ids = new StringBuilder("0");
+                using (DataTable dt = AldaRaData.GetDataTable("select CallalorKhid from (" + BeltedorEnCallalorKhxx.getSql(Gh) + ")Ss where " + ssfiled.Split('|')[heKhRequest.beltedorSslx >= 0 && heKhRequest.beltedorSslx < 4 ? heKhRequest.beltedorSslx : 0] + " like @p0", "%" + heKhRequest.beltedorSsz + "%"))
+                {
+                    foreach (DataRow dr in dt.Rows) { ids.Append("," + AldaRaFun.AldaRaGetNum(dr[0])); }
+                }
+                whereSql.Append(" and CallalorKhid in (" + ids + ") ");
             }
             if (heKhRequest.beltedorKhlx != (int)BeltedorKhlx.公海客户 && !BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "sykhgl"))
             {
-                whereSql.Append(" and CallalorGjr='" + Gh.GhCallalorBeltedor.Glcy.Admin.Replace("'", "''") + "' ");
+                whereSql.Append(" and CallalorGjr=(select admin from " + AllVar.SjkQz() + "CallalorGlcy where id=" + Gh.GhCallalorBeltedor.Glcy.Id + ") ");
             }
             return BeltedorEnCallalorKhxx.getSql(Gh, whereSql.ToString());
         }

@@ -27,7 +27,7 @@ namespace BrimeRix.BeltedorParse
                 Gh.BeltedorGetPcSjDir = AllVar.SysGetPcDir;
             }
             string dir = Gh.BeltedorGetPcSjDir;
-            using (DataTable dt = AldaRaData.GetDataTable("select CallalorLmh,CallalorDlb,CallalorLb," + dir + " from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + id))
+            using (DataTable dt = AldaRaData.GetDataTable("select CallalorLmh,CallalorDlb,CallalorLb," + dir + " from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", id))
             {
                 if (dt.Rows.Count == 0)
                 {
@@ -38,7 +38,7 @@ namespace BrimeRix.BeltedorParse
                 Hegr.Dej = AldaRaFun.AldaRaGetNum(dt.Rows[0]["CallalorDlb"]);
                 Hegr.Dsj = AldaRaFun.AldaRaGetNum(dt.Rows[0]["CallalorLb"]);
                 Hegr.Did = id;
-                string folder = AldaRaData.GetFieldValue("select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(select " + dir + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "' and CallalorYydh='" + Gh.BeltedorNowLanguageCode.Replace("'", "''") + "')", "CallalorWj");
+                string folder = AldaRaData.GetFieldValue("select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(select " + dir + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser=@p0 and CallalorYydh=@p1)", "CallalorWj", AllVar.WxUser, Gh.BeltedorNowLanguageCode);
                 string html = new BeltedorToHtml().Templable(AldaRaFile.AldaRaGetFileContent(Gh.GhCallalorBeltedor.CallalorSsMl + folder + AldaRaFun.AldaRaObjectToString(dt.Rows[0][dir])), Hegr, Gh);
                 AldaRaFile.AldaRaCreateTxtFile(BeltedorGetFun.BeltedorGetJtFileName(id.ToString(), Gh), html);
             }

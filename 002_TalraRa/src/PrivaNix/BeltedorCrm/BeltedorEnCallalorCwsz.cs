@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using FennoNor;
@@ -83,10 +84,10 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         }
         private string strSql; //sql语句
 
-        // 转义sql字符串
-        private static string SqlText(string value)
+        // 登录用户的权限代号：只留由字母、数字、下划线组成的代号（返回的 sql 里不放别的值）
+        private static string RoleCodes(string role)
         {
-            return (value ?? "").Replace("'", "''");
+            return string.Join(",", (role ?? "").Split(',').Where(c => c.Length > 0 && c.All(ch => ch < 128 && (char.IsLetterOrDigit(ch) || ch == '_'))));
         }
 
         // 校验字段名
@@ -133,8 +134,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             ,qd.CallalorQdxm CallalorQdxm --签单项目
             ,qd.CallalorQdlsh CallalorQdlsh --签单流水号
             ,hy.CallalorXm CallalorKhlxrxm --客户联系人
-            ,'" + SqlText(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
-            ,'" + SqlText(Gh.GhCallalorBeltedor.Glcy.Admin) + @"' MyAdmin --登录用户ID
+            ,'" + RoleCodes(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
+            ,(select admin from " + AllVar.SjkQz() + @"CallalorGlcy where id=" + Gh.GhCallalorBeltedor.Glcy.Id + @") MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorCwsz cw
             left join " + AllVar.SjkQz() + @"CallalorKhxx kh on cw.CallalorKhid=kh.CallalorKhid
             left join " + AllVar.SjkQz() + @"CallalorKhht ht on cw.CallalorHtid=ht.CallalorHtid
@@ -187,8 +188,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         {
             if (CallalorCwid > 0)
             {
-                strSql = @"select * from (" + getSql(Gh) + @")OneRow where CallalorCwid=" + CallalorCwid.ToString();
-                using (DataTable dt = AldaRaData.GetDataTable(strSql))
+                strSql = @"select * from (" + getSql(Gh) + @")OneRow where CallalorCwid=@p0";
+                using (DataTable dt = AldaRaData.GetDataTable(strSql, CallalorCwid))
                 {
                     if (dt.Rows.Count > 0)
                     {
@@ -256,68 +257,28 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             if (e.CallalorCwid > 0)
             {
                 strSql = "update " + AllVar.SjkQz() + "CallalorCwsz set "
-                    + "CallalorKhid=" + e.CallalorKhid.ToString() + ""
-                    + ",CallalorHtid=" + e.CallalorHtid.ToString() + ""
-                    + ",CallalorQdid=" + e.CallalorQdid.ToString() + ""
-                    + ",CallalorShid=" + e.CallalorShid.ToString() + ""
-                    + ",CallalorKhlxr='" + SqlText(e.CallalorKhlxr) + "'"
-                    + ",CallalorSzlx=" + e.CallalorSzlx.ToString() + ""
-                    + ",CallalorSzzt=" + e.CallalorSzzt.ToString() + ""
-                    + ",CallalorSzdh='" + SqlText(e.CallalorSzdh) + "'"
-                    + ",CallalorSzrq='" + SqlText(e.CallalorSzrq) + "'"
-                    + ",CallalorDclrq='" + SqlText(e.CallalorDclrq) + "'"
-                    + ",CallalorSzlb='" + SqlText(e.CallalorSzlb) + "'"
-                    + ",CallalorSzmc='" + SqlText(e.CallalorSzmc) + "'"
-                    + ",CallalorSzje=" + e.CallalorSzje.ToString() + ""
-                    + ",CallalorSzfs='" + SqlText(e.CallalorSzfs) + "'"
-                    + ",CallalorSzbj='" + SqlText(e.CallalorSzbj) + "'"
-                    + ",CallalorGjr='" + SqlText(e.CallalorGjr) + "'"
-                    + ",CallalorGjrxm='" + SqlText(e.CallalorGjrxm) + "'"
-                    + ",CallalorLrr='" + SqlText(e.CallalorLrr) + "'"
-                    + ",CallalorLrrxm='" + SqlText(e.CallalorLrrxm) + "'"
-                    + ",CallalorLrsj='" + SqlText(e.CallalorLrsj) + "'"
-                    + ",CallalorShr='" + SqlText(e.CallalorShr) + "'"
-                    + ",CallalorShrxm='" + SqlText(e.CallalorShrxm) + "'"
-                    + ",CallalorShsj='" + SqlText(e.CallalorShsj) + "'"
-                    + " where CallalorCwid=" + e.CallalorCwid.ToString();
+                    + "CallalorKhid=@p0,CallalorHtid=@p1,CallalorQdid=@p2,CallalorShid=@p3,CallalorKhlxr=@p4,CallalorSzlx=@p5,CallalorSzzt=@p6,CallalorSzdh=@p7"
+                    + ",CallalorSzrq=@p8,CallalorDclrq=@p9,CallalorSzlb=@p10,CallalorSzmc=@p11,CallalorSzje=@p12,CallalorSzfs=@p13,CallalorSzbj=@p14,CallalorGjr=@p15"
+                    + ",CallalorGjrxm=@p16,CallalorLrr=@p17,CallalorLrrxm=@p18,CallalorLrsj=@p19,CallalorShr=@p20,CallalorShrxm=@p21,CallalorShsj=@p22"
+                    + " where CallalorCwid=@p23";
             }
             else
             {
-                strSql = "insert into " + AllVar.SjkQz() + "CallalorCwsz(CallalorKhid,CallalorHtid,CallalorQdid,CallalorShid,CallalorKhlxr,CallalorSzlx,CallalorSzzt,CallalorSzdh,CallalorSzrq,CallalorDclrq,CallalorSzlb,CallalorSzmc,CallalorSzje,CallalorSzfs,CallalorSzbj,CallalorGjr,CallalorGjrxm,CallalorLrr,CallalorLrrxm,CallalorLrsj,CallalorShr,CallalorShrxm,CallalorShsj)values("
-                    + "" + e.CallalorKhid.ToString() + ""
-                    + "," + e.CallalorHtid.ToString() + ""
-                    + "," + e.CallalorQdid.ToString() + ""
-                    + "," + e.CallalorShid.ToString() + ""
-                    + ",'" + SqlText(e.CallalorKhlxr) + "'"
-                    + "," + e.CallalorSzlx.ToString() + ""
-                    + "," + e.CallalorSzzt.ToString() + ""
-                    + ",'" + SqlText(e.CallalorSzdh) + "'"
-                    + ",'" + SqlText(e.CallalorSzrq) + "'"
-                    + ",'" + SqlText(e.CallalorDclrq) + "'"
-                    + ",'" + SqlText(e.CallalorSzlb) + "'"
-                    + ",'" + SqlText(e.CallalorSzmc) + "'"
-                    + "," + e.CallalorSzje.ToString() + ""
-                    + ",'" + SqlText(e.CallalorSzfs) + "'"
-                    + ",'" + SqlText(e.CallalorSzbj) + "'"
-                    + ",'" + SqlText(e.CallalorGjr) + "'"
-                    + ",'" + SqlText(e.CallalorGjrxm) + "'"
-                    + ",'" + SqlText(e.CallalorLrr) + "'"
-                    + ",'" + SqlText(e.CallalorLrrxm) + "'"
-                    + ",'" + SqlText(e.CallalorLrsj) + "'"
-                    + ",'" + SqlText(e.CallalorShr) + "'"
-                    + ",'" + SqlText(e.CallalorShrxm) + "'"
-                    + ",'" + SqlText(e.CallalorShsj) + "'"
-                    + ")";
+                strSql = "insert into " + AllVar.SjkQz() + "CallalorCwsz(CallalorKhid,CallalorHtid,CallalorQdid,CallalorShid,CallalorKhlxr,CallalorSzlx,CallalorSzzt,CallalorSzdh,CallalorSzrq,CallalorDclrq,CallalorSzlb,CallalorSzmc,CallalorSzje,CallalorSzfs,CallalorSzbj,CallalorGjr,CallalorGjrxm,CallalorLrr,CallalorLrrxm,CallalorLrsj,CallalorShr,CallalorShrxm,CallalorShsj)"
+                    + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21,@p22)";
             }
-            ub = AldaRaData.ExecuteCmd(strSql);
+            object[] values = { e.CallalorKhid, e.CallalorHtid, e.CallalorQdid, e.CallalorShid, e.CallalorKhlxr, e.CallalorSzlx, e.CallalorSzzt, e.CallalorSzdh,
+                e.CallalorSzrq, e.CallalorDclrq, e.CallalorSzlb, e.CallalorSzmc, e.CallalorSzje, e.CallalorSzfs, e.CallalorSzbj, e.CallalorGjr,
+                e.CallalorGjrxm, e.CallalorLrr, e.CallalorLrrxm, e.CallalorLrsj, e.CallalorShr, e.CallalorShrxm, e.CallalorShsj };
+            ub = AldaRaData.ExecuteCmd(strSql, e.CallalorCwid > 0 ? values.Concat(new object[] { e.CallalorCwid }).ToArray() : values);
             if (ub > 0 && toAudit && e.CallalorSzlx == 1)
             {
-                string je = e.CallalorSzje.ToString();
-                System.Collections.Generic.List<string> cmds = new System.Collections.Generic.List<string>();
-                if (e.CallalorKhid > 0) { cmds.Add("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorYsk=CallalorYsk+" + je + " where CallalorKhid=" + e.CallalorKhid); }
-                if (e.CallalorHtid > 0) { cmds.Add("update " + AllVar.SjkQz() + "CallalorKhht set CallalorYsje=CallalorYsje+" + je + ",CallalorZqje=CallalorZqje-" + je + " where CallalorHtid=" + e.CallalorHtid); }
-                if (e.CallalorQdid > 0) { cmds.Add("update " + AllVar.SjkQz() + "CallalorKhqd set CallalorYsje=CallalorYsje+" + je + ",CallalorZqje=CallalorZqje-" + je + " where CallalorQdid=" + e.CallalorQdid); }
-                if (e.CallalorShid > 0) { cmds.Add("update " + AllVar.SjkQz() + "CallalorKhsh set CallalorYsje=CallalorYsje+" + je + " where CallalorShid=" + e.CallalorShid); }
+                double je = e.CallalorSzje;
+                List<KeyValuePair<string, object[]>> cmds = new List<KeyValuePair<string, object[]>>();
+                if (e.CallalorKhid > 0) { cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorYsk=CallalorYsk+@p0 where CallalorKhid=@p1", new object[] { je, e.CallalorKhid })); }
+                if (e.CallalorHtid > 0) { cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorKhht set CallalorYsje=CallalorYsje+@p0,CallalorZqje=CallalorZqje-@p1 where CallalorHtid=@p2", new object[] { je, je, e.CallalorHtid })); }
+                if (e.CallalorQdid > 0) { cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorKhqd set CallalorYsje=CallalorYsje+@p0,CallalorZqje=CallalorZqje-@p1 where CallalorQdid=@p2", new object[] { je, je, e.CallalorQdid })); }
+                if (e.CallalorShid > 0) { cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorKhsh set CallalorYsje=CallalorYsje+@p0 where CallalorShid=@p1", new object[] { je, e.CallalorShid })); }
                 if (cmds.Count > 0) { AldaRaData.ExecuteMoreCmd(cmds); }
             }
             return ub;
@@ -327,8 +288,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         public int delRecord(string delValue, string delField = "CallalorCwid")
         {
             if (!IsFieldName(delField)) { return 0; }
-            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorCwsz where " + delField + "='" + SqlText(delValue) + "'";
-            return AldaRaData.ExecuteCmd(strSql);
+            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorCwsz where " + delField + "=@p0";
+            return AldaRaData.ExecuteCmd(strSql, delValue ?? "");
         }
 
     }

@@ -28,12 +28,6 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         }
         private string strSql; //sql语句
 
-        // 转义sql字符串
-        private static string SqlText(string value)
-        {
-            return (value ?? "").Replace("'", "''");
-        }
-
         // 校验字段名
         private static bool IsFieldName(string field)
         {
@@ -59,8 +53,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         {
             if (beltedorId.Length > 0 && IsFieldName(beltedorField))
             {
-                strSql = "select * from " + AllVar.SjkQz() + "CallalorYpdacc where " + beltedorField + "=" + (beltedorField.Equals("CallalorCcId") ? AldaRaFun.AldaRaGetNum(beltedorId).ToString() : "'" + SqlText(beltedorId) + "'");
-                using (DataTable dt = AldaRaData.GetDataTable(strSql))
+                strSql = "select * from " + AllVar.SjkQz() + "CallalorYpdacc where " + beltedorField + "=@p0";
+                using (DataTable dt = AldaRaData.GetDataTable(strSql, beltedorField.Equals("CallalorCcId") ? (object)AldaRaFun.AldaRaGetNum(beltedorId) : beltedorId))
                 {
                     if (dt.Rows.Count > 0)
                     {
@@ -86,31 +80,28 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         // 插入更新,返回影响行数; 新增时系统编码取上级编码 CallalorSjbm 下的下一个
         public int setInsertUpdate(BeltedorEnCallalorYpdacc Ypcc)
         {
-            string values = "CallalorMcbh='" + SqlText(Ypcc.CallalorMcbh) + "',CallalorCclx=" + Ypcc.CallalorCclx + ",CallalorSzdz='" + SqlText(Ypcc.CallalorSzdz)
-                + "',CallalorWzqz='" + SqlText(Ypcc.CallalorWzqz) + "',CallalorFzrxm='" + SqlText(Ypcc.CallalorFzrxm) + "',CallalorFzrdh='" + SqlText(Ypcc.CallalorFzrdh) + "'";
             if (Ypcc.CallalorCcId > 0)
             {
-                strSql = "update " + AllVar.SjkQz() + "CallalorYpdacc set " + values + " where CallalorCcId=" + Ypcc.CallalorCcId;
+                strSql = "update " + AllVar.SjkQz() + "CallalorYpdacc set CallalorMcbh=@p0,CallalorCclx=@p1,CallalorSzdz=@p2,CallalorWzqz=@p3,CallalorFzrxm=@p4,CallalorFzrdh=@p5 where CallalorCcId=@p6";
+                return AldaRaData.ExecuteCmd(strSql, Ypcc.CallalorMcbh, Ypcc.CallalorCclx, Ypcc.CallalorSzdz, Ypcc.CallalorWzqz, Ypcc.CallalorFzrxm, Ypcc.CallalorFzrdh, Ypcc.CallalorCcId);
             }
             else
             {
                 string parent = Ypcc.CallalorSjbm;
-                string last = AldaRaData.GetFieldValue("select CallalorXtbm from " + AllVar.SjkQz() + "CallalorYpdacc where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorXtbm)=" + (parent.Length + 3)
-                    + (parent.Length == 0 ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorXtbm,1," + parent.Length + ")='" + SqlText(parent) + "'") + " order by CallalorXtbm desc", "CallalorXtbm");
+                string last = AldaRaData.GetFieldValue("select CallalorXtbm from " + AllVar.SjkQz() + "CallalorYpdacc where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorXtbm)=@p0"
+                    + (parent.Length == 0 ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorXtbm,1,@p1)=@p2") + " order by CallalorXtbm desc", "CallalorXtbm", parent.Length == 0 ? new object[] { 3 } : new object[] { parent.Length + 3, parent.Length, parent });
                 Ypcc.CallalorXtbm = last.Trim().Length == 0 ? parent + "100" : last.Substring(0, last.Length - 3) + (AldaRaFun.AldaRaGetNum(last.Substring(last.Length - 3)) + 1);
-                strSql = "insert into " + AllVar.SjkQz() + "CallalorYpdacc(CallalorXtbm,CallalorMcbh,CallalorCclx,CallalorSzdz,CallalorWzqz,CallalorFzrxm,CallalorFzrdh) values('"
-                    + SqlText(Ypcc.CallalorXtbm) + "','" + SqlText(Ypcc.CallalorMcbh) + "'," + Ypcc.CallalorCclx + ",'" + SqlText(Ypcc.CallalorSzdz) + "','" + SqlText(Ypcc.CallalorWzqz)
-                    + "','" + SqlText(Ypcc.CallalorFzrxm) + "','" + SqlText(Ypcc.CallalorFzrdh) + "')";
+                strSql = "insert into " + AllVar.SjkQz() + "CallalorYpdacc(CallalorXtbm,CallalorMcbh,CallalorCclx,CallalorSzdz,CallalorWzqz,CallalorFzrxm,CallalorFzrdh) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6)";
+                return AldaRaData.ExecuteCmd(strSql, Ypcc.CallalorXtbm, Ypcc.CallalorMcbh, Ypcc.CallalorCclx, Ypcc.CallalorSzdz, Ypcc.CallalorWzqz, Ypcc.CallalorFzrxm, Ypcc.CallalorFzrdh);
             }
-            return AldaRaData.ExecuteCmd(strSql);
         }
 
         // 删除记录
         public int delRecord(string delValue, string delField = "CallalorCcId")
         {
             if (!IsFieldName(delField)) { return 0; }
-            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorYpdacc where " + delField + "='" + SqlText(delValue) + "'";
-            return AldaRaData.ExecuteCmd(strSql);
+            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorYpdacc where " + delField + "=@p0";
+            return AldaRaData.ExecuteCmd(strSql, delValue ?? "");
         }
     }
 }

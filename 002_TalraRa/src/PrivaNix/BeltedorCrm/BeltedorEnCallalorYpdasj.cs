@@ -79,10 +79,10 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         }
         private string strSql; //sql语句
 
-        // 转义sql字符串
-        private static string SqlText(string value)
+        // 登录用户的权限代号：只留由字母、数字、下划线组成的代号（返回的 sql 里不放别的值）
+        private static string RoleCodes(string role)
         {
-            return (value ?? "").Replace("'", "''");
+            return string.Join(",", (role ?? "").Split(',').Where(c => c.Length > 0 && c.All(ch => ch < 128 && (char.IsLetterOrDigit(ch) || ch == '_'))));
         }
 
         // 校验字段名
@@ -129,8 +129,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             ,yp.CallalorBjms --备注描述
             ,case yp.CallalorSfcs when 1 then '是' else '否' end as 是否被测试
             ,case yp.CallalorSfzcw when 1 then '在储位' when 2 then '已借出' else '未入库' end as 是否在储位  --在储位 = 1, 已借出 = 2 ,未入库 = 9
-            ,'" + SqlText(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
-            ,'" + SqlText(Gh.GhCallalorBeltedor.Glcy.Admin) + @"' MyAdmin --登录用户ID
+            ,'" + RoleCodes(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
+            ,(select admin from " + AllVar.SjkQz() + @"CallalorGlcy where id=" + Gh.GhCallalorBeltedor.Glcy.Id + @") MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorYpdasj yp
             ";
             return @"
@@ -185,8 +185,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         {
             if (CallalorYpid > 0)
             {
-                strSql = @"select * from (" + getSql(Gh) + @")OneRow where CallalorYpid=" + CallalorYpid.ToString();
-                using (DataTable dt = AldaRaData.GetDataTable(strSql))
+                strSql = @"select * from (" + getSql(Gh) + @")OneRow where CallalorYpid=@p0";
+                using (DataTable dt = AldaRaData.GetDataTable(strSql, CallalorYpid))
                 {
                     if (dt.Rows.Count > 0)
                     {
@@ -237,78 +237,28 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         {
             int ub = 0;
             e.CallalorRkrq = e.CallalorRkrq.Replace("T", " ");
+            object[] values = {
+                e.CallalorYpmc, e.CallalorWybh, e.CallalorYpzt, e.CallalorYplx, e.CallalorPfxh, e.CallalorYycw, e.CallalorXtbm, e.CallalorSfcs,
+                e.CallalorYypp, e.CallalorYysb, e.CallalorOebh, e.CallalorCpkfcc, e.CallalorYpsjcc, e.CallalorGyfl, e.CallalorYygytx, e.CallalorYyhbcz,
+                e.CallalorYysbcz, e.CallalorYyjssy, e.CallalorScqy, e.CallalorYyycd, e.CallalorYyss, e.CallalorYyczxq, e.CallalorYyczfl, e.CallalorYyjqfx,
+                e.CallalorYyly, e.CallalorRkrq, e.CallalorSfzcw, e.CallalorMmyj, e.CallalorYytgz, e.CallalorBjms };
             if (e.CallalorYpid > 0)
             {
                 strSql = "update " + AllVar.SjkQz() + "CallalorYpdasj set "
-                    + "CallalorYpmc='" + SqlText(e.CallalorYpmc) + "'"
-                    + ",CallalorWybh='" + SqlText(e.CallalorWybh) + "'"
-                    + ",CallalorYpzt='" + SqlText(e.CallalorYpzt) + "'"
-                    + ",CallalorYplx='" + SqlText(e.CallalorYplx) + "'"
-                    + ",CallalorPfxh='" + SqlText(e.CallalorPfxh) + "'"
-                    + ",CallalorYycw='" + SqlText(e.CallalorYycw) + "'"
-                    + ",CallalorXtbm='" + SqlText(e.CallalorXtbm) + "'"
-                    + ",CallalorSfcs=" + e.CallalorSfcs.ToString() + ""
-                    + ",CallalorYypp='" + SqlText(e.CallalorYypp) + "'"
-                    + ",CallalorYysb='" + SqlText(e.CallalorYysb) + "'"
-                    + ",CallalorOebh='" + SqlText(e.CallalorOebh) + "'"
-                    + ",CallalorCpkfcc='" + SqlText(e.CallalorCpkfcc) + "'"
-                    + ",CallalorYpsjcc='" + SqlText(e.CallalorYpsjcc) + "'"
-                    + ",CallalorGyfl='" + SqlText(e.CallalorGyfl) + "'"
-                    + ",CallalorYygytx='" + SqlText(e.CallalorYygytx) + "'"
-                    + ",CallalorYyhbcz='" + SqlText(e.CallalorYyhbcz) + "'"
-                    + ",CallalorYysbcz='" + SqlText(e.CallalorYysbcz) + "'"
-                    + ",CallalorYyjssy='" + SqlText(e.CallalorYyjssy) + "'"
-                    + ",CallalorScqy='" + SqlText(e.CallalorScqy) + "'"
-                    + ",CallalorYyycd='" + SqlText(e.CallalorYyycd) + "'"
-                    + ",CallalorYyss=" + e.CallalorYyss.ToString() + ""
-                    + ",CallalorYyczxq='" + SqlText(e.CallalorYyczxq) + "'"
-                    + ",CallalorYyczfl='" + SqlText(e.CallalorYyczfl) + "'"
-                    + ",CallalorYyjqfx='" + SqlText(e.CallalorYyjqfx) + "'"
-                    + ",CallalorYyly='" + SqlText(e.CallalorYyly) + "'"
-                    + ",CallalorRkrq='" + SqlText(e.CallalorRkrq) + "'"
-                    + ",CallalorSfzcw=" + e.CallalorSfzcw.ToString() + ""
-                    + ",CallalorMmyj='" + SqlText(e.CallalorMmyj) + "'"
-                    + ",CallalorYytgz='" + SqlText(e.CallalorYytgz) + "'"
-                    + ",CallalorBjms='" + SqlText(e.CallalorBjms) + "'"
-                    + " where CallalorYpid=" + e.CallalorYpid.ToString();
+                    + "CallalorYpmc=@p0,CallalorWybh=@p1,CallalorYpzt=@p2,CallalorYplx=@p3,CallalorPfxh=@p4,CallalorYycw=@p5,CallalorXtbm=@p6,CallalorSfcs=@p7"
+                    + ",CallalorYypp=@p8,CallalorYysb=@p9,CallalorOebh=@p10,CallalorCpkfcc=@p11,CallalorYpsjcc=@p12,CallalorGyfl=@p13,CallalorYygytx=@p14,CallalorYyhbcz=@p15"
+                    + ",CallalorYysbcz=@p16,CallalorYyjssy=@p17,CallalorScqy=@p18,CallalorYyycd=@p19,CallalorYyss=@p20,CallalorYyczxq=@p21,CallalorYyczfl=@p22,CallalorYyjqfx=@p23"
+                    + ",CallalorYyly=@p24,CallalorRkrq=@p25,CallalorSfzcw=@p26,CallalorMmyj=@p27,CallalorYytgz=@p28,CallalorBjms=@p29"
+                    + " where CallalorYpid=@p30";
+                values = values.Concat(new object[] { e.CallalorYpid }).ToArray();
             }
             else
             {
-                if (e.CallalorWybh.Trim().Length > 0 && AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorYpdasj where CallalorWybh='" + SqlText(e.CallalorWybh) + "'") > 0) { return 0; }
-                strSql = "insert into " + AllVar.SjkQz() + "CallalorYpdasj(CallalorYpmc,CallalorWybh,CallalorYpzt,CallalorYplx,CallalorPfxh,CallalorYycw,CallalorXtbm,CallalorSfcs,CallalorYypp,CallalorYysb,CallalorOebh,CallalorCpkfcc,CallalorYpsjcc,CallalorGyfl,CallalorYygytx,CallalorYyhbcz,CallalorYysbcz,CallalorYyjssy,CallalorScqy,CallalorYyycd,CallalorYyss,CallalorYyczxq,CallalorYyczfl,CallalorYyjqfx,CallalorYyly,CallalorRkrq,CallalorSfzcw,CallalorMmyj,CallalorYytgz,CallalorBjms)values("
-                    + "'" + SqlText(e.CallalorYpmc) + "'"
-                    + ",'" + SqlText(e.CallalorWybh) + "'"
-                    + ",'" + SqlText(e.CallalorYpzt) + "'"
-                    + ",'" + SqlText(e.CallalorYplx) + "'"
-                    + ",'" + SqlText(e.CallalorPfxh) + "'"
-                    + ",'" + SqlText(e.CallalorYycw) + "'"
-                    + ",'" + SqlText(e.CallalorXtbm) + "'"
-                    + "," + e.CallalorSfcs.ToString() + ""
-                    + ",'" + SqlText(e.CallalorYypp) + "'"
-                    + ",'" + SqlText(e.CallalorYysb) + "'"
-                    + ",'" + SqlText(e.CallalorOebh) + "'"
-                    + ",'" + SqlText(e.CallalorCpkfcc) + "'"
-                    + ",'" + SqlText(e.CallalorYpsjcc) + "'"
-                    + ",'" + SqlText(e.CallalorGyfl) + "'"
-                    + ",'" + SqlText(e.CallalorYygytx) + "'"
-                    + ",'" + SqlText(e.CallalorYyhbcz) + "'"
-                    + ",'" + SqlText(e.CallalorYysbcz) + "'"
-                    + ",'" + SqlText(e.CallalorYyjssy) + "'"
-                    + ",'" + SqlText(e.CallalorScqy) + "'"
-                    + ",'" + SqlText(e.CallalorYyycd) + "'"
-                    + "," + e.CallalorYyss.ToString() + ""
-                    + ",'" + SqlText(e.CallalorYyczxq) + "'"
-                    + ",'" + SqlText(e.CallalorYyczfl) + "'"
-                    + ",'" + SqlText(e.CallalorYyjqfx) + "'"
-                    + ",'" + SqlText(e.CallalorYyly) + "'"
-                    + ",'" + SqlText(e.CallalorRkrq) + "'"
-                    + "," + e.CallalorSfzcw.ToString() + ""
-                    + ",'" + SqlText(e.CallalorMmyj) + "'"
-                    + ",'" + SqlText(e.CallalorYytgz) + "'"
-                    + ",'" + SqlText(e.CallalorBjms) + "'"
-                    + ")";
+                if (e.CallalorWybh.Trim().Length > 0 && AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorYpdasj where CallalorWybh=@p0", e.CallalorWybh) > 0) { return 0; }
+                strSql = "insert into " + AllVar.SjkQz() + "CallalorYpdasj(CallalorYpmc,CallalorWybh,CallalorYpzt,CallalorYplx,CallalorPfxh,CallalorYycw,CallalorXtbm,CallalorSfcs,CallalorYypp,CallalorYysb,CallalorOebh,CallalorCpkfcc,CallalorYpsjcc,CallalorGyfl,CallalorYygytx,CallalorYyhbcz,CallalorYysbcz,CallalorYyjssy,CallalorScqy,CallalorYyycd,CallalorYyss,CallalorYyczxq,CallalorYyczfl,CallalorYyjqfx,CallalorYyly,CallalorRkrq,CallalorSfzcw,CallalorMmyj,CallalorYytgz,CallalorBjms)"
+                    + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21,@p22,@p23,@p24,@p25,@p26,@p27,@p28,@p29)";
             }
-            ub = AldaRaData.ExecuteCmd(strSql);
+            ub = AldaRaData.ExecuteCmd(strSql, values);
             return ub;
         }
 
@@ -316,8 +266,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         public int delRecord(string delValue, string delField = "CallalorYpid")
         {
             if (!IsFieldName(delField)) { return 0; }
-            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorYpdasj where " + delField + "='" + SqlText(delValue) + "'";
-            return AldaRaData.ExecuteCmd(strSql);
+            strSql = @"delete from " + AllVar.SjkQz() + @"CallalorYpdasj where " + delField + "=@p0";
+            return AldaRaData.ExecuteCmd(strSql, delValue ?? "");
         }
 
     }

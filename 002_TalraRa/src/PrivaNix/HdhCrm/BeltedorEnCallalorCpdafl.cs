@@ -25,11 +25,6 @@ namespace TalraRa.PrivaNix.HdhCrm
             CallalorFlid = 0; AldaraFlbm = ""; CallalorFlbm = ""; CallalorFlmc = "";
         }
 
-        private static string SqlStr(string s)
-        {
-            return (s ?? "").Replace("'", "''");
-        }
-
         public void requestValue()
         {
             CallalorFlid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorFlid", 0));
@@ -41,7 +36,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// <summary>按编号读取</summary>
         public void setValue(int Flid)
         {
-            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorCpdafl where CallalorFlid=" + Flid))
+            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorCpdafl where CallalorFlid=@p0", Flid))
             {
                 if (dt.Rows.Count > 0) getDataRow(dt.Rows[0]);
             }
@@ -57,25 +52,25 @@ namespace TalraRa.PrivaNix.HdhCrm
         /// <summary>上级编码 parent 下的下一个编码</summary>
         private static string NextFlbm(string parent)
         {
-            string sql = "select CallalorFlbm from " + AllVar.SjkQz() + "CallalorCpdafl where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorFlbm)=" + (parent.Length + 3)
-                + (parent.Length == 0 ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorFlbm,1," + parent.Length + ")='" + SqlStr(parent) + "'") + " order by CallalorFlbm desc";
-            string last = AldaRaData.GetFieldValue(sql, "CallalorFlbm");
+            string sql = "select CallalorFlbm from " + AllVar.SjkQz() + "CallalorCpdafl where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorFlbm)=@p0"
+                + (parent.Length == 0 ? "" : " and " + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorFlbm,1,@p1)=@p2") + " order by CallalorFlbm desc";
+            string last = AldaRaData.GetFieldValue(sql, "CallalorFlbm", parent.Length == 0 ? new object[] { 3 } : new object[] { parent.Length + 3, parent.Length, parent });
             return last.Trim().Length == 0 ? parent + "100" : last.Substring(0, last.Length - 3) + (AldaRaFun.AldaRaGetNum(last.Substring(last.Length - 3)) + 1);
         }
 
         /// <summary>修改名称；上级分类改变时本分类及下级改用新上级下的编码。返回影响行数</summary>
         public int updateValue(GetBeltedor Gh, BeltedorEnCallalorCpdafl h)
         {
-            List<string> cmds = new List<string>();
+            List<KeyValuePair<string, object[]>> cmds = new List<KeyValuePair<string, object[]>>();
             string flbm = h.CallalorFlbm;
             if (flbm.Length >= 3 && !h.AldaraFlbm.Equals(flbm.Substring(0, flbm.Length - 3)))
             {
                 flbm = NextFlbm(h.AldaraFlbm);
                 string join = Gh.AldaRaDataType.Equals("3") ? "||" : "+";
-                cmds.Add("update " + AllVar.SjkQz() + "CallalorCpdafl set CallalorFlbm=Replace('aldara'" + join + "CallalorFlbm,'aldara" + SqlStr(h.CallalorFlbm) + "','" + SqlStr(flbm) + "') where "
-                    + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorFlbm,1," + h.CallalorFlbm.Length + ")='" + SqlStr(h.CallalorFlbm) + "' and CallalorFlid<>" + h.CallalorFlid);
+                cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorCpdafl set CallalorFlbm=Replace('aldara'" + join + "CallalorFlbm,@p0,@p1) where "
+                    + HdhSqlAcsFun.HdhGetSomeString() + "(CallalorFlbm,1,@p2)=@p3 and CallalorFlid<>@p4", new object[] { "aldara" + h.CallalorFlbm, flbm, h.CallalorFlbm.Length, h.CallalorFlbm, h.CallalorFlid }));
             }
-            cmds.Add("update " + AllVar.SjkQz() + "CallalorCpdafl set CallalorFlbm='" + SqlStr(flbm) + "',CallalorFlmc='" + SqlStr(h.CallalorFlmc) + "' where CallalorFlid=" + h.CallalorFlid);
+            cmds.Add(new KeyValuePair<string, object[]>("update " + AllVar.SjkQz() + "CallalorCpdafl set CallalorFlbm=@p0,CallalorFlmc=@p1 where CallalorFlid=@p2", new object[] { flbm, h.CallalorFlmc, h.CallalorFlid }));
             return Math.Max(AldaRaData.ExecuteMoreCmd(cmds), 0);
         }
 
@@ -83,7 +78,7 @@ namespace TalraRa.PrivaNix.HdhCrm
         public int insertValue(GetBeltedor Gh, BeltedorEnCallalorCpdafl h)
         {
             h.CallalorFlbm = NextFlbm(h.AldaraFlbm);
-            return Math.Max(AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorCpdafl(CallalorFlbm,CallalorFlmc) values('" + SqlStr(h.CallalorFlbm) + "','" + SqlStr(h.CallalorFlmc) + "')"), 0);
+            return Math.Max(AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorCpdafl(CallalorFlbm,CallalorFlmc) values(@p0,@p1)", h.CallalorFlbm, h.CallalorFlmc), 0);
         }
     }
 }

@@ -29,11 +29,6 @@ namespace TalraRa.PrivaNix.HdhSys
             CallalorYyid = 0; CallalorPlxx = 0; CallalorYymc = ""; CallalorYydh = ""; CallalorBdym = ""; CallalorSfmr = 0; CallalorHtmr = 0; CallalorSfqy = 1;
         }
 
-        private static string SqlStr(string s)
-        {
-            return (s ?? "").Replace("'", "''");
-        }
-
         public void requestValue()
         {
             CallalorYyid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorYyid", 0));
@@ -48,7 +43,7 @@ namespace TalraRa.PrivaNix.HdhSys
 
         public void setValue(int Yyid)
         {
-            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorYysz where CallalorYyid=" + Yyid))
+            using (DataTable dt = AldaRaData.GetDataTable("select * from " + AllVar.SjkQz() + "CallalorYysz where CallalorYyid=@p0", Yyid))
             {
                 if (dt.Rows.Count > 0) getDataRow(dt.Rows[0]);
             }
@@ -69,17 +64,16 @@ namespace TalraRa.PrivaNix.HdhSys
         /// <summary>保存语种；语言代号不能为空，也不能与其他语种重复。返回影响行数</summary>
         public int setInsertUpdate(GetBeltedor Gh, BeltedorEnCallalorYysz mx)
         {
-            string dh = SqlStr(mx.CallalorYydh.Trim());
-            if (dh.Length == 0 || AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorYysz where CallalorYydh='" + dh + "' and CallalorYyid<>" + mx.CallalorYyid) > 0)
+            string dh = mx.CallalorYydh.Trim();
+            if (dh.Length == 0 || AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorYysz where CallalorYydh=@p0 and CallalorYyid<>@p1", dh, mx.CallalorYyid) > 0)
             {
                 return 0;
             }
             string sql = mx.CallalorYyid > 0
-                ? "update " + AllVar.SjkQz() + "CallalorYysz set CallalorPlxx=" + mx.CallalorPlxx + ",CallalorYymc='" + SqlStr(mx.CallalorYymc) + "',CallalorYydh='" + dh + "',CallalorBdym='" + SqlStr(mx.CallalorBdym)
-                    + "',CallalorSfmr=" + mx.CallalorSfmr + ",CallalorHtmr=" + mx.CallalorHtmr + ",CallalorSfqy=" + mx.CallalorSfqy + " where CallalorYyid=" + mx.CallalorYyid
-                : "insert into " + AllVar.SjkQz() + "CallalorYysz(CallalorPlxx,CallalorYymc,CallalorYydh,CallalorBdym,CallalorSfmr,CallalorHtmr,CallalorSfqy) values(" + mx.CallalorPlxx + ",'" + SqlStr(mx.CallalorYymc)
-                    + "','" + dh + "','" + SqlStr(mx.CallalorBdym) + "'," + mx.CallalorSfmr + "," + mx.CallalorHtmr + "," + mx.CallalorSfqy + ")";
-            return AldaRaData.ExecuteCmd(sql);
+                ? "update " + AllVar.SjkQz() + "CallalorYysz set CallalorPlxx=@p0,CallalorYymc=@p1,CallalorYydh=@p2,CallalorBdym=@p3,CallalorSfmr=@p4,CallalorHtmr=@p5,CallalorSfqy=@p6 where CallalorYyid=@p7"
+                : "insert into " + AllVar.SjkQz() + "CallalorYysz(CallalorPlxx,CallalorYymc,CallalorYydh,CallalorBdym,CallalorSfmr,CallalorHtmr,CallalorSfqy) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6)";
+            object[] values = { mx.CallalorPlxx, mx.CallalorYymc, dh, mx.CallalorBdym, mx.CallalorSfmr, mx.CallalorHtmr, mx.CallalorSfqy, mx.CallalorYyid };
+            return AldaRaData.ExecuteCmd(sql, mx.CallalorYyid > 0 ? values : new object[] { mx.CallalorPlxx, mx.CallalorYymc, dh, mx.CallalorBdym, mx.CallalorSfmr, mx.CallalorHtmr, mx.CallalorSfqy });
         }
     }
 }

@@ -36,8 +36,8 @@ namespace AldaRa.Admin
                         string[] arrgetaddress = donformSignField.Split('|');
                         for (int i = 0; i < arrgetaddress.Length; i++)
                         {
-                            activeField.Append("," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), i));
-                            strSql = strSql + "," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileValue), i) + " as " + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), i);
+                            activeField.Append("," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), AldaRaFun.AldaRaGetNum(arrgetaddress[i])));
+                            strSql = strSql + "," + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileValue), AldaRaFun.AldaRaGetNum(arrgetaddress[i])) + " as " + Enum.GetName(typeof(BeltedorEnumField.BeltedorActiveFileName), AldaRaFun.AldaRaGetNum(arrgetaddress[i]));
                         }
                     }
                     activeField.Append(",签到时,签退时间,报名时间");

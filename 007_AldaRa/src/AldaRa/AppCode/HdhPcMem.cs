@@ -39,7 +39,7 @@ namespace AldaRa.AppCode
             HeHysj.setValue(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem), "CallalorYh", "", false);
             switch (Hegr.CallalorKenbest)
             {
-                case "grzlx":
+                case "grzl":
                     return Profile(Hegr, HeHysj);
                 case "xgmm":
                     return FentaToControl.HdhDnPassword(Gh, Hegr, HeHysj);
@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
                     return FentaToControl.HdhDnBalance(Gh, Hegr, HeHysj);
                 case "card":
                     return FentaToControl.HdhSjCard(Gh, Hegr, HeHysj);
-                case "gwcx":
+                case "gwc":
                     return FentaToOrders.BeltedorDnShoppingCar(Gh, Hegr, HeHysj);
                 case "ddgl":
                     return FentaToOrders.BeltedorDnOrdersData(Gh, Hegr, HeHysj);
@@ -147,7 +147,7 @@ namespace AldaRa.AppCode
         /// <summary>Whether a member is logged in; the login cookie logs the member in again.</summary>
         public static bool memisok()
         {
-            //x
+            new HdhRegLogin().HdhGetLogionCookies();
             return AldaRaFun.FunGetSesVal(HdhAllVar.SesMem).Trim().Length > 0;
         }
     }

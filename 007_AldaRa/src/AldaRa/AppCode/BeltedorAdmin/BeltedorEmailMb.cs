@@ -186,7 +186,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					// as default.
 					if (AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMrYn) == 1)
 					{
-						CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorEmailMb set  CallalorMk=" + "2" + " where CallalorMk=" + EmailMbset._CallalorMK;
+						CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorEmailMb set  CallalorMrYn=" + "2" + " where CallalorMk=" + EmailMbset._CallalorMK;
 						AldaRaData.ExecuteCmd(CallalorSql);
 					}
 					EmailMbset._CallalorQyYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorQyYn")).ToString();

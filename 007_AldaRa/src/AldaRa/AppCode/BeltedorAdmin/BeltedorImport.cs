@@ -193,21 +193,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 wangcontent[1, 7] = "CallalorDzyj";
 
                 connectionString = "Provider=Microsoft.Ace.OleDb.12.0;Data Source=" + fileviewStr + ";Extended Properties='Excel 12.0; HDR=Yes; IMEX=1'";              
-                using (OleDbConnection CallalorWangConn = new OleDbConnection(connectionString))
+                // The sheet is read through Aspose.Cells (the Windows OLE DB Excel driver is not available here).
                 {
                     try
                     {
-                        if (CallalorWangConn.State == ConnectionState.Broken || CallalorWangConn.State == ConnectionState.Closed)
-                        {
-                            CallalorWangConn.Open();
-                        }
-                        DataTable schemaTable = CallalorWangConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
-                        string strExcel = schemaTable.Rows[0]["TABLE_NAME"].ToString().Trim();
-                       string  strComm = "select * from [" + strExcel + "]";
-                       OleDbDataAdapter newdata = new OleDbDataAdapter(strComm, CallalorWangConn);
-                       DataSet demoset = new DataSet();
-                       newdata.Fill(demoset, "abc");
-                       dt = demoset.Tables[0];
+                        var wb = new Aspose.Cells.Workbook(fileviewStr); var c = wb.Worksheets[0].Cells;
+                       dt = c.ExportDataTableAsString(0, 0, c.MaxDataRow + 1, c.MaxDataColumn + 1, true);
                        int jw = dt.Columns.Count;                       
                         foreach (DataRow dr in dt.Rows)
                         {
@@ -295,7 +286,6 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                     finally
                     {
-                        CallalorWangConn.Close();
                     }
                 }
                 if(sqlStrList.Count>0)
