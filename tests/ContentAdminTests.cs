@@ -103,7 +103,15 @@ namespace AldaRa.Tests
             return JObject.Parse(r.Body);
         }
 
+        private static string ListLink(string list, string type, long id)
+        {
+            Match m = Regex.Match(list, @"""(\?[^""]*CallalorType=" + type + "&CallalorId=" + id + @"&[^""]*)""");
+            Assert.True(m.Success, type + " " + id + " not in\n" + list);
+            return m.Groups[1].Value;
+        }
+
         /// <summary>A sub-column of model ms under the seeded top column, made in column management.</summary>
+
         private long Column(string ms, string name)
         {
             Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", name, "CallalorMs", ms);
@@ -130,6 +138,16 @@ namespace AldaRa.Tests
             string list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
             Assert.Contains(id + "：</b>产品中心", list);
             Assert.Contains("产品", list);
+
+            // The list's own links: move the new column before the seeded one; delete refuses a
+            // column that holds entries and removes an empty one.
+            Assert.Contains("操作成功", site.Get(Admin + ListLink(list, "upp", id)).Body);
+            Assert.True(Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id) < Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=2"));
+            Assert.Contains("请先删除此栏目下的资料", site.Get(Admin + ListLink(list, "del", 2)).Body);
+            long empty = Column("page", "空栏目");
+            Assert.Contains("操作成功", site.Get(Admin + ListLink(site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body, "del", empty)).Body);
+            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", empty));
+
 
             // Sub-columns of a column: the column page's own 栏目管理 (BeltedorSjlm).
             Reply sub = Submit("admin/product.aspx?CallalorAllCs=" + id + "&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", "男装");
@@ -270,6 +288,12 @@ namespace AldaRa.Tests
             Assert.True(step.Success, page);
             Assert.Contains("生成完成", site.Get(Admin + "?" + step.Groups[1].Value).Body);
             Assert.Contains("我的网站", File.ReadAllText(Path.Combine(site.Root, "index.html")));
+            page = site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=hdhlr&Dyj=0").Body;
+            step = Regex.Match(page, @"src=\\?""\?(CallalorDalvobex=scjt&HdhTo=html[^""\\]*&Did=" + article + @")[""\\]");
+            Assert.True(step.Success, page);
+            string file = Regex.Match(site.Get(Admin + "?" + step.Groups[1].Value).Body, @"/html/[^<]*\.html").Value;
+            Assert.Contains("<title>地图里的文章", File.ReadAllText(Path.Combine(site.Root, file.TrimStart('/'))));
+
 
             foreach (string type in new[] { "txt", "robots", "html", "xml" })
             {

@@ -87,8 +87,8 @@ namespace AldaRaSub
             if (IsEmpty(prefix + "CallalorXtmb"))
             {
                 string set = "insert into " + prefix + "CallalorXtmb (CallalorLb,CallalorYn,CallalorWj,CallalorSm,CallalorComment,CallalorSearch,CallalorSpace,CallalorMbm,CallalorPl) values (0,@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
-                AldaRaData.ExecuteCmd(set, 1, "templates/pc/", "index.html", "comment.html", "", "space.html", "电脑模板", 1);
-                AldaRaData.ExecuteCmd(set, 0, "templates/m/", "index.html", "comment.html", "", "space.html", "手机模板", 2);
+                AldaRaData.ExecuteCmd(set, 1, "templates/pc/", "index.html", "comment.html", "search.html", "space.html", "电脑模板", 1);
+                AldaRaData.ExecuteCmd(set, 0, "templates/m/", "index.html", "comment.html", "search.html", "space.html", "手机模板", 2);
                 string file = "insert into " + prefix + "CallalorXtmb (CallalorLb,CallalorYn,CallalorWj,CallalorMbm,CallalorPl) values (@p0,0,@p1,@p2,@p3)";
                 foreach (int setId in new[] { 1, 2 })
                 {
@@ -124,16 +124,16 @@ namespace AldaRaSub
 
             if (IsEmpty(prefix + "CallalorWzlm"))
             {
-                string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcZmb,CallalorSjMb,CallalorSjZmb,CallalorSj) ";
-                AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
-                AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", now);
+                string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcLr,CallalorSjMb,CallalorSjLr,CallalorSj) ";
+                AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y");
+                AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y");
             }
             // Messaging platforms: the group row AllVar.BeltedorApiGzpt ("donforgzpt") that the
             // public-account admin and BeltedorEnCallalorGzjk look up, and its default platform "wx".
             if (AldaRaData.CountCmd("select count(*) from " + prefix + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", "donforgzpt") == 0)
             {
                 int group = AldaRaData.ExecuteInsertGetId("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,0,@p2,0)", "公众平台", "donforgzpt", "y");
-                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorMrYn,CallalorPl) values (@p0,@p1,@p2,@p3,@p3,0)", "微信公众号", "wx", group, "y");
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorMrYn,CallalorPl) values (@p0,@p1,@p2,@p3,@p4,0)", "微信公众号", "wx", group, "y", "y");
             }
             // Custom-form field types: the group row AllVar.SysFormSelectVar ("donforbdxx") whose
             // children (name, HdhVarFormZd code) fill the form admin's field-type select.

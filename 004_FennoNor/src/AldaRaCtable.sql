@@ -39,7 +39,7 @@ create table {prefix}CallalorWzLr (
   CallalorFor text default '',
   CallalorGd text default '',
   CallalorGjc text default '',
-  CallalorGk text default '',
+  CallalorGk int default 1,                               -- 1 公开 (BeltedorMainEnum.CallalorGk): the front lists select CallalorGk=1 and no insert sets it
   CallalorHjxx text default '',
   CallalorHtml int default 0,
   CallalorIpdz text default '',

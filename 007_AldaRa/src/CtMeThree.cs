@@ -36,9 +36,9 @@ public class down : System.Web.UI.Page
         Mid = MidNum.ToString();
         string DebSql = string.Empty;
         string MainUrlStr = string.Empty;
-        string MactionStr = AldaRaFun.AldaRaRequest("CallalorKenbest");
-        DebSql = "select (CallalorJym+CallalorSsMl) as WebUrl from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
-        MainUrlStr = AldaRaData.GetFieldValue(DebSql, "WebUrl");
+        string MactionStr = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        DebSql = "select CallalorJym,CallalorSsMl from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+        MainUrlStr = AldaRaData.GetFieldValue(DebSql, "CallalorJym") + AldaRaData.GetFieldValue(DebSql, "CallalorSsMl");
 
         switch (MactionStr)
         {

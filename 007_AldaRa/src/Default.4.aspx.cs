@@ -287,7 +287,7 @@ public partial class _Default : System.Web.UI.Page
                     + " values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14,@p15,@p16,@p17,@p18,@p19,'n')",
                     AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, AldaRaFun.FunGetSesVal("LdxxCallalorZz"), AldaRaFun.FunGetSesVal("LdxxCallalorBjdw"), AldaRaFun.FunGetSesVal("LdxxCallalorLy"),
                     AldaRaFun.FunGetSesVal("LdxxCallalorZro"), Wz, AldaRaFun.FunGetSesVal("LdxxCallalorSp"), AldaRaFun.FunGetSesVal("LdxxCallalorSphh"), AldaRaFun.FunGetSesVal("LdxxCallalorZy"),
-                    AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200), Lr, AldaRaFun.AldaRaRequestSubStr("CallalorGk", 1),
+                    AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200), Lr, AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorGk")),
                     Fj[0], Fj[1], Fj[2], Gjc, AldaRaFun.AldaRaGetIp(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 Session["LdxxCallalorWz"] = "";
                 if (AldaRaFun.AldaRaRequest("SendEmailYn") == "1")

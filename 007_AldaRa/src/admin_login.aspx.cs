@@ -39,7 +39,7 @@ public class admin_login : System.Web.UI.Page
         {
             // Self-registration: a 普通管理 staff row marked 自主注册 that waits for review (待审).
             if (pwd != AldaRaFun.AldaRaRequest("CallalorYzPwd", 0)) { AldaRaFun.FunHistoryBack(cw.Error_Lcmmsrbxt); }
-            if (AldaRaData.CountCmd("select count(1) from " + table + " where adminuser=@p0 or admin=@p0", user) > 0
+            if (AldaRaData.CountCmd("select count(1) from " + table + " where adminuser=@p0 or admin=@p1", user, user) > 0
                 || AldaRaData.CountCmd("select count(1) from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorUser=@p0", user) > 0)
             {
                 AldaRaFun.FunHistoryBack("该管理员已经存在，请不要重复建立管理员！");

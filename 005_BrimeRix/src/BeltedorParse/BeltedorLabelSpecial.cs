@@ -438,7 +438,7 @@ namespace BrimeRix.BeltedorParse
                 }
                 Tjtj.Append(" and a.CallalorYydh='" + Gh.BeltedorNowLanguageCode.Replace("'", "''") + "'");
                 CallalorCounts.Append(@"
-                select  a.donforid,b.CallalorFlm,a.CallalorSslm" + CallalorEname + @" from " + AllVar.SjkQz() + @"CallalorZtxq a
+                select  a.CallalorId,b.CallalorFlm,a.CallalorSslm" + CallalorEname + @" from " + AllVar.SjkQz() + @"CallalorZtxq a
                 left join " + AllVar.SjkQz() + @"CallalorZtlm b on a.CallalorSslm=b.CallalorId
                 " + Tjtj.ToString());
                 // Total rows that match before paging. It fills recordcount and the
@@ -456,7 +456,7 @@ namespace BrimeRix.BeltedorParse
                     (row_number() over(" + CallalorRx + @"))  --MSSQL
                     " :
                      @"
-                    (SELECT COUNT(1) FROM (select * from (" + CallalorCounts.ToString() + @")sqlite) b WHERE b.donforid >= AldaRaData.donforid)  --SQLITE
+                    (SELECT COUNT(1) FROM (select * from (" + CallalorCounts.ToString() + @")sqlite) b WHERE b.CallalorId >= AldaRaData.CallalorId)  --SQLITE
                     ") + @"
                      as id
                     , * from 
@@ -482,7 +482,7 @@ namespace BrimeRix.BeltedorParse
                     (row_number() over(" + CallalorRx + @"))  --MSSQL
                     " :
                      @"
-                    (SELECT COUNT(1) FROM (select * from (" + CallalorCounts.ToString() + @")sqlite) b WHERE b.donforid >= AldaRaData.donforid)  --SQLITE
+                    (SELECT COUNT(1) FROM (select * from (" + CallalorCounts.ToString() + @")sqlite) b WHERE b.CallalorId >= AldaRaData.CallalorId)  --SQLITE
                     ") + @"
                      as id
                     , * from 

@@ -25,8 +25,8 @@ namespace AldaRa.AppCode
         {
             // Single quotes are doubled so the messaging-app user name stays inside the SQL string
             // literal.
-            PubSql = "select (CallalorJym+CallalorSsMl) as WebUrl from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + (BeltedorAllVar.WxUser ?? string.Empty).Replace("'", "''") + "'";
-            PubWebUrl = AldaRaData.GetFieldValue(PubSql, "WebUrl");
+            PubSql = "select CallalorJym,CallalorSsMl from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + (BeltedorAllVar.WxUser ?? string.Empty).Replace("'", "''") + "'";
+            PubWebUrl = AldaRaData.GetFieldValue(PubSql, "CallalorJym") + AldaRaData.GetFieldValue(PubSql, "CallalorSsMl");
 
             // Loads the site record fields that SetDefDir copies into the session.
             Fdh._setCallalorBeltedorValue("y");

@@ -41,7 +41,7 @@ namespace AldaRa.AppCode
         private static void AppendButtons(StringBuilder Menu, string Lb, GetBeltedor Gh)
         {
             string Site = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + (Gh._boolDonformobilesite ? "m/" : "");
-            using (DataTable Dt = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorSx from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + AldaRaFun.AldaRaGetNum(Lb) + " order by CallalorPl asc"))
+            using (DataTable Dt = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorSx from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=@p0 order by CallalorPl asc", AldaRaFun.AldaRaGetNum(Lb)))
             {
                 for (int i = 0; i < Dt.Rows.Count; i++)
                 {

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.Common;
 using System.Text;
 using System.Web;
 using AldaRaSub;
@@ -24,7 +23,7 @@ namespace AldaRa.AppCode.HdhContent
             int ZjId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZjId"));
             string Url = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&" + HdhAllVar.HdhVarZblm + "=" + HttpUtility.UrlEncode(CallalorKenbest) + "&CallalorId=" + WzId;
             string Table = HdhAllVar.SjkQz() + "CallalorZjLr";
-            if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + WzId) == 0)
+            if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", WzId) == 0)
             {
                 AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
             }
@@ -36,17 +35,17 @@ namespace AldaRa.AppCode.HdhContent
                         AldaRaFun.AldaRaRequest("CallalorWzzb"), AldaRaFun.AldaRaRequest("CallalorXxdz"), AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorPl")), WzId, ZjId };
                     if (ZjId > 0)
                     {
-                        RunCmd("update " + Table + " set CallalorBt=@p0,CallalorLr=@p1,CallalorMs=@p2,CallalorWzzb=@p3,CallalorXxdz=@p4,CallalorPl=@p5 where CallalorWz=@p6 and CallalorId=@p7", Values);
+                        AldaRaData.ExecuteCmd("update " + Table + " set CallalorBt=@p0,CallalorLr=@p1,CallalorMs=@p2,CallalorWzzb=@p3,CallalorXxdz=@p4,CallalorPl=@p5 where CallalorWz=@p6 and CallalorId=@p7", Values);
                     }
                     else
                     {
-                        RunCmd("insert into " + Table + "(CallalorBt,CallalorLr,CallalorMs,CallalorWzzb,CallalorXxdz,CallalorPl,CallalorWz) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6)", Values[0], Values[1], Values[2], Values[3], Values[4], Values[5], Values[6]);
+                        AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorBt,CallalorLr,CallalorMs,CallalorWzzb,CallalorXxdz,CallalorPl,CallalorWz) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6)", Values[0], Values[1], Values[2], Values[3], Values[4], Values[5], Values[6]);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, Url);
                     break;
                 case "del":
                     HdhAdminMain.AdminIsDemo();
-                    RunCmd("delete from " + Table + " where CallalorWz=@p0 and CallalorId=@p1", WzId, ZjId);
+                    AldaRaData.ExecuteCmd("delete from " + Table + " where CallalorWz=@p0 and CallalorId=@p1", WzId, ZjId);
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, Url);
                     break;
             }
@@ -60,7 +59,7 @@ namespace AldaRa.AppCode.HdhContent
             string Bt = "", Lr = "", Ms = "", Wzzb = "", Xxdz = "", Pl = "0";
             Str.Append("<table border=\"0\" width=\"100%\" cellspacing=\"0\" class=\"lb\">\n");
             Str.Append("<tr class='bjsls'><td width=\"10\"></td><td><b>标题</b></td><td><b>视频地址</b></td><td width=\"60\"><b>排序</b></td><td width=\"120\"><b>操作</b></td></tr>\n");
-            using (DataTable Dt = AldaRaData.GetDataTable("select CallalorId,CallalorBt,CallalorLr,CallalorMs,CallalorWzzb,CallalorXxdz,CallalorPl from " + Table + " where CallalorWz=" + WzId + " order by CallalorPl asc"))
+            using (DataTable Dt = AldaRaData.GetDataTable("select CallalorId,CallalorBt,CallalorLr,CallalorMs,CallalorWzzb,CallalorXxdz,CallalorPl from " + Table + " where CallalorWz=@p0 order by CallalorPl asc", WzId))
             {
                 foreach (DataRow Dr in Dt.Rows)
                 {
@@ -89,29 +88,6 @@ namespace AldaRa.AppCode.HdhContent
             Str.Append(HdhStruct.BtnSubHide("CallalorType", "save") + HdhStruct.BtnSubHide("CallalorId", WzId.ToString()) + HdhStruct.BtnSubHide("CallalorZjId", ZjId.ToString()));
             Str.Append("</td></tr>\n</table>\n</form>\n");
             return Str.ToString();
-        }
-
-        /// <summary>Runs one statement whose values are the parameters @p0, @p1… in order, on the configured database.</summary>
-        private static int RunCmd(string Sql, params object[] Values)
-        {
-            AldaRaData Data = new AldaRaData();
-            Data.SetDataBase();
-            using (DbConnection Cn = Data.AldaRaDataType == "3" ? (DbConnection)AldaRaData.SqliteConn() : Data.AldaRaDataType == "2" ? (DbConnection)AldaRaData.AccessConn() : AldaRaData.SysConChar())
-            {
-                Cn.Open();
-                using (DbCommand Cmd = Cn.CreateCommand())
-                {
-                    Cmd.CommandText = Sql;
-                    for (int i = 0; i < Values.Length; i++)
-                    {
-                        DbParameter P = Cmd.CreateParameter();
-                        P.ParameterName = "@p" + i;
-                        P.Value = Values[i];
-                        Cmd.Parameters.Add(P);
-                    }
-                    return Cmd.ExecuteNonQuery();
-                }
-            }
         }
     }
 }

@@ -1,0 +1,361 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using AldaRaSub;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace AldaRa.Tests
+{
+    /// <summary>
+    /// The admin shell and the system screens (issue 11 J18–J21, J41–J50; issue 7 gly/yysz; issue 13
+    /// yjmb mail and member Excel import/export) as the default administrator uses them on a fresh
+    /// install: admin/login.aspx, the frameset of admin/default.aspx and the system dispatcher
+    /// admin/Hdhadmin.aspx?CallalorKenbest=…, forms posted as their own HTML posts them.
+    /// </summary>
+    public class AdminTests : IClassFixture<Site>
+    {
+        private readonly Site site;
+        private const string Admin = "admin/Hdhadmin.aspx";
+
+        public AdminTests(Site site)
+        {
+            this.site = site;
+            site.Get("admin/");
+            Login("admin", "123456");
+        }
+
+        /// <summary>Logs in with a new cookie jar (a new session) through the login form.</summary>
+        private Reply Login(string user, string password)
+        {
+            site.Cookies = new CookieContainer();
+            return Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
+        }
+
+        private object Scalar(string sql, params object[] values)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
+            {
+                cn.Open();
+                using (var cmd = cn.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+
+        private void Switch(string name, string value) => Scalar("update Synedex_CallalorXtcs set CallalorZhi=@p1 where CallalorBl=@p0", name, value);
+
+        /// <summary>
+        /// Opens path, takes the form holding marker (inputs, checked boxes, selected options,
+        /// textareas), overrides the given fields and posts it to the form's action.
+        /// </summary>
+        private Reply Submit(string path, string marker, params string[] pairs)
+        {
+            Reply page = site.Get(path);
+            int at = page.Body.IndexOf(marker, StringComparison.Ordinal);
+            Assert.True(at >= 0, "no form with " + marker + " on " + path + ":\n" + page);
+            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
+            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
+            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
+            {
+                string a = m.Groups[2].Value, name = Attr(a, "name"), type = (Attr(a, "type") ?? "text").ToLowerInvariant();
+                if (name == null || fields.ContainsKey(name) || new[] { "button", "submit", "file" }.Contains(type)) continue;
+                if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(a, @"\bchecked", RegexOptions.IgnoreCase)) continue;
+                string value = Attr(a, "value") ?? "";
+                if (m.Groups[1].Value.ToLowerInvariant() == "select")
+                {
+                    string options = form.Substring(m.Index, form.IndexOf("</select>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index);
+                    Match o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)['""]?[^>]*selected", RegexOptions.IgnoreCase);
+                    if (!o.Success) o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)", RegexOptions.IgnoreCase);
+                    value = o.Success ? o.Groups[1].Value : "";
+                }
+                fields[name] = value;
+            }
+            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            string action = Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "";
+            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, @"\b" + name + @"=(?:""([^""]*)""|'([^']*)'|([^\s>]*))", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
+        }
+
+        /// <summary>GET as bytes (file downloads) or POST a multipart form with one file, as a browser does.</summary>
+        private byte[] Raw(string path, byte[] file = null, params string[] pairs)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.BaseUrl), path));
+            req.CookieContainer = site.Cookies;
+            if (file != null)
+            {
+                string b = "----aldara" + Guid.NewGuid().ToString("N");
+                var body = new MemoryStream();
+                Action<string> put = s => { byte[] d = Encoding.UTF8.GetBytes(s); body.Write(d, 0, d.Length); };
+                for (int i = 0; i + 1 < pairs.Length; i += 2) put("--" + b + "\r\nContent-Disposition: form-data; name=\"" + pairs[i] + "\"\r\n\r\n" + pairs[i + 1] + "\r\n");
+                put("--" + b + "\r\nContent-Disposition: form-data; name=\"ExcelFile\"; filename=\"members.xls\"\r\nContent-Type: application/vnd.ms-excel\r\n\r\n");
+                body.Write(file, 0, file.Length);
+                put("\r\n--" + b + "--\r\n");
+                req.Method = "POST";
+                req.ContentType = "multipart/form-data; boundary=" + b;
+                using (var s = req.GetRequestStream()) body.WriteTo(s);
+            }
+            using (var res = req.GetResponse())
+            using (var ms = new MemoryStream())
+            {
+                res.GetResponseStream().CopyTo(ms);
+                return ms.ToArray();
+            }
+        }
+
+        private static byte[] Sheet(params string[][] rows)
+        {
+            var wb = new HSSFWorkbook();
+            ISheet sheet = wb.CreateSheet("会员");
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++) sheet.CreateRow(r).CreateCell(c).SetCellValue(rows[r][c]);
+            var ms = new MemoryStream();
+            wb.Write(ms);
+            return ms.ToArray();
+        }
+
+        private const string ImportForm = Admin + "?CallalorDalvobex=import&CallalorType=mem";
+        private string Import(byte[] xls) =>
+            Encoding.UTF8.GetString(Raw(ImportForm, xls, "CallalorDalvobex", "import", "CallalorType", "mem", "CallalorThr", "outmeming"));
+
+        [Fact]
+        public void J18_AdminHomeSendsAVisitorToTheLoginAndShowsTheAdminTheFrameset()
+        {
+            Reply home = site.Get("admin/default.aspx");
+            Assert.Contains("<frame src='hdhhead.aspx'", home.Body);
+            Assert.Contains("<frame src='hdhmenu.aspx'", home.Body);
+            Assert.Contains("<frame src='hdhadmin.aspx'", home.Body);
+
+            site.Cookies = new CookieContainer();
+            Reply visitor = site.Get("admin/");
+            Assert.EndsWith("/admin/login.aspx", visitor.Url.AbsolutePath);
+            Assert.Contains("value=\"loginok\"", visitor.Body);
+        }
+
+        [Fact]
+        public void J19_LoginChecksNameAndPasswordThenSetsSessionCookieAndCounts()
+        {
+            long before = Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'");
+            Assert.Contains("密码错误", Login("admin", "654321").Body);
+            Assert.Contains("有非法空值", Login("", "123456").Body);
+            Assert.Contains("top.location.href='default.aspx'", Login("admin", "123456").Body);
+            Assert.Equal(before + 1, Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'"));
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
+
+            // The cookie the login set logs a new session in (FunAdminLoginTo).
+            Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhAdmin"];
+            Assert.StartsWith("HdhAdminUser=admin&HdhAdminPwd=", cookie.Value);
+            site.Cookies = new CookieContainer();
+            site.Cookies.Add(new Uri(site.BaseUrl), new Cookie("HdhAdmin", cookie.Value));
+            Assert.Contains("top.location.href='default.aspx'", site.Get("admin/login.aspx").Body);
+            Assert.Contains("<frameset", site.Get("admin/default.aspx").Body);
+        }
+
+        [Fact]
+        public void J19_CaptchaAndSelfRegistrationFollowTheirSwitches()
+        {
+            Switch("donforhtdlyzm", "y");
+            try
+            {
+                site.Cookies = new CookieContainer();
+                Assert.Contains("name=\"CallalorYzm\"", site.Get("admin/login.aspx").Body);
+                site.Get("yzm.aspx");
+                Assert.Contains("验证码错误", Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456", "CallalorYzm", "0000").Body);
+            }
+            finally { Switch("donforhtdlyzm", "n"); }
+
+            site.Cookies = new CookieContainer();
+            Assert.DoesNotContain("name=\"CallalorNc\"", site.Get("admin/login.aspx?HdhLx=jc").Body);
+            Switch("donforhdhkqglyjc", "y");
+            try
+            {
+                Assert.Contains("两次密码输入不相同", Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
+                    "CallalorYhm", "wangwu", "CallalorNc", "王五", "CallalorPwd", "pw1234", "CallalorYzPwd", "pw9999").Body);
+                Assert.Contains("等待审核", Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
+                    "CallalorYhm", "wangwu", "CallalorNc", "王五", "CallalorPwd", "pw1234", "CallalorYzPwd", "pw1234").Body);
+            }
+            finally { Switch("donforhdhkqglyjc", "n"); }
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlcy where adminuser='wangwu' and JcYn=2 and GlyZt=2 and admin_qx=2"));
+            Assert.Contains("权限不够", Login("wangwu", "pw1234").Body);
+            Scalar("update Synedex_CallalorGlcy set GlyZt=1 where adminuser='wangwu'");
+            Assert.Contains("top.location.href='default.aspx'", Login("wangwu", "pw1234").Body);
+        }
+
+        [Fact]
+        public void J20_TopBarGreetsTheAdminAndAVisitorGetsNoMenu()
+        {
+            Assert.Contains("欢迎您进入【我的网站】后台", site.Get("admin/hdhhead.aspx").Body);
+            site.Cookies = new CookieContainer();
+            Reply menu = site.Get("admin/hdhmenu.aspx?HdhType=control");
+            Assert.Equal(200, menu.Status);
+            Assert.DoesNotContain("cdmain", menu.Body);
+        }
+
+        [Fact]
+        public void J21_DispatcherShowsTheChosenScreenAndSendsAVisitorToTheLogin()
+        {
+            Assert.Contains("<form action='?adminisok=ok'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
+            Assert.Contains("设备管理中心", site.Get(Admin + "?CallalorKenbest=sbgl").Body);
+            Assert.Contains("移动基本设置", site.Get(Admin + "?CallalorKenbest=setmob").Body);
+
+            site.Cookies = new CookieContainer();
+            Reply r = site.Get(Admin + "?CallalorKenbest=gly");
+            Assert.Contains("location.href='login.aspx'", r.Body);
+            Assert.DoesNotContain("<form", r.Body);
+        }
+
+        [Fact]
+        public void J41_StaffMemberRoleAndColumnGrantAreSaved()
+        {
+            Reply staff = Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+                "AdminUser", "lisi", "Pwd", "lisi123", "admin_xm", "李四", "Admin_Qx", "2");
+            Assert.Contains("保存成功", staff.Body);
+            string code = (string)Scalar("select admin from Synedex_CallalorGlcy where adminuser='lisi' and admin_qx=2 and admin_sm='普通管理'");
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorUser='lisi'", code));
+            Assert.Contains("管理员名称必须录入", Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+                "AdminUser", "", "Pwd", "x12345", "admin_xm", "空", "Admin_Qx", "2").Body);
+
+            Assert.Contains("角色保存处理完成", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"",
+                "CallalorJsmc", "编辑", "CallalorJspx", "1").Body);
+            long role = Count("select CallalorId from Synedex_CallalorGljs where CallalorJsmc='编辑'");
+            long column = Count("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
+            Reply grant = Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
+                "CallalorQxh", column + "|0|1|0", "CallalorThree", "addok", "CallalorLb", role.ToString());
+            Assert.Contains("角色设置成功", grant.Body);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0 and CallalorMkm=@p1 and CallalorQxm='1'", role.ToString(), column));
+
+            // A staff member (level 2) without the staff-admin role code may not add staff.
+            Assert.Contains("top.location.href='default.aspx'", Login("lisi", "lisi123").Body);
+            Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "<form", "AdminUser", "zhao", "Pwd", "z12345", "CallalorType", "addok").Body);
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
+        }
+
+        [Fact]
+        public void J41_J44_DemoAccountMayLookButNotWrite()
+        {
+            Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "demo", "Pwd", "demo123", "admin_xm", "演示", "Admin_Qx", "9");
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo' and admin_qx=9"));
+            Assert.Contains("top.location.href='default.aspx'", Login("demo", "demo123").Body);
+            Assert.Contains("name='AdminUser'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
+
+            Assert.Contains("演示用户", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "demo2" }, { "Pwd", "x" }, { "Admin_Qx", "2" } }).Body);
+            Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"", "CallalorJsmc", "演示角色").Body);
+            Assert.Contains("演示用户", Submit(Admin + "?CallalorKenbest=setmob", "value=\"HyTbj\"", "CallalorYsbh", "#00ff00").Body);
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo2'") + Count("select count(*) from Synedex_CallalorGljs where CallalorJsmc='演示角色'"));
+            Assert.NotEqual("#00ff00", Scalar("select CallalorSjHyTbj from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
+        }
+
+        [Fact]
+        public void J44_MobileSiteColourIsSavedAndAWrongColourRefused()
+        {
+            Assert.Contains("成功设为纯颜色背景", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "#1e90ff").Body);
+            Assert.Equal("#1e90ff", Scalar("select CallalorSjHybjt from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
+            Assert.Contains("颜色填写错误", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "blue").Body);
+            Assert.Contains("#1e90ff", site.Get(Admin + "?CallalorKenbest=setmob").Body);
+        }
+
+        [Fact]
+        public void J45_LanguageIsAddedListedAndDeletedUnlessColumnsUseIt()
+        {
+            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yysz&CallalorType=add", "name=\"CallalorYydh\"",
+                "CallalorYymc", "English", "CallalorYydh", "en", "CallalorPlxx", "2", "CallalorSfqy", "1").Body);
+            long id = Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='en'");
+            Assert.Contains("English", site.Get(Admin + "?CallalorKenbest=yysz").Body);
+            long cn = Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='cn'");
+            Assert.Contains("不允许删除", site.Get(Admin + "?CallalorKenbest=yysz&CallalorType=del&CallalorYyid=" + cn).Body);
+            site.Get(Admin + "?CallalorKenbest=yysz&CallalorType=del&CallalorYyid=" + id);
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorYysz where CallalorYydh='en'"));
+        }
+
+        [Fact]
+        public void J46_MemberTemplateExportsToXlsThatImportsBack()
+        {
+            Assert.Contains("下载导出模板", site.Get(ImportForm).Body);
+            byte[] xls = Raw(ImportForm + "&CallalorThr=outmemexcel");
+            ISheet sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
+            string[] header = Enumerable.Range(0, 8).Select(c => sheet.GetRow(0).GetCell(c).StringCellValue).ToArray();
+            Assert.Equal(new[] { "用户名", "密码", "姓名", "性别", "身份证号码", "手机号码", "联系地址", "电子邮件" }, header);
+            Assert.Equal("zhangsan", sheet.GetRow(1).GetCell(0).StringCellValue);
+
+            Assert.Contains("成功导入", Import(xls));
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='zhangsan' and CallalorXm='张三' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("123456")));
+        }
+
+        [Fact]
+        public void J46_SheetMadeByHandImportsItsMembersAndASheetMissingAColumnIsRefused()
+        {
+            string[] head = { "用户名", "密码", "姓名", "性别", "身份证号码", "手机号码", "联系地址", "电子邮件" };
+            string r = Import(Sheet(head,
+                new[] { "member01", "pass01", "赵一", "男", "110101199001010011", "13900000001", "一号路", "m01@mail.example" },
+                new[] { "member02", "pass02", "钱二", "女", "110101199001010022", "13900000002", "二号路", "m02@mail.example" },
+                new[] { "admin", "x", "重名", "男", "", "", "", "" }));
+            Assert.Contains("成功导入【2】条会员数据", r);
+            Assert.Contains("admin-x-重名", r);
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member02' and CallalorXm='钱二' and CallalorDzyj='m02@mail.example' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("pass02")));
+            Assert.Contains("member01", site.Get(Admin + "?CallalorKenbest=mem").Body);
+
+            r = Import(Sheet(head.Take(7).ToArray(), new[] { "member03", "pass03", "孙三", "男", "", "", "" }));
+            Assert.Contains("电子邮件", r);
+            Assert.DoesNotContain("成功导入", r);
+            Assert.Equal(0, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member03'"));
+        }
+
+        [Fact]
+        public void J48_EmailTemplateIsEditedAndThePushMailReachesTheCatcher()
+        {
+            Switch("donformemberyn", "y");
+            Switch("donforhdhkqyjgn", "y");
+            Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='我的网站'", site.SmtpPort.ToString());
+            Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('mailmem','mailmem','周六','zhou@mail.example','y','2020-01-01 00:00:00')");
+            Login("admin", "123456"); // a new session reads the settings row and switches just set
+
+            string[] form = { "CallalorMK", "3", "CallalorMrYn", "1", "CallalorQyYn", "1" };
+            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"",
+                form.Concat(new[] { "CallalorMc", "旧通知", "CallalorLr", "旧内容" }).ToArray()).Body);
+            long old = Count("select CallalorId from Synedex_CallalorEmailMb where CallalorMc='旧通知'");
+            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add&CallalorId=" + old, "name=\"CallalorLr\"",
+                form.Concat(new[] { "CallalorMc", "会员通知", "CallalorLr", "{garlevex:memberxm}您好，这是一封测试邮件。" }).ToArray()).Body);
+            Assert.Contains("会员通知", site.Get(Admin + "?CallalorKenbest=yjmb").Body);
+            // Saving another default template of the module keeps both in the module; only the new one stays default.
+            Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"", form.Concat(new[] { "CallalorMc", "新通知", "CallalorLr", "新内容 {garlevex:memberxm}" }).ToArray());
+            Assert.Equal(2, Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3"));
+            Assert.Equal(1, Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3 and CallalorMrYn=1 and CallalorMc='新通知'"));
+
+            Assert.Contains("邮件发送成功", site.Get(Admin + "?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=mailmem").Body);
+            string mail = site.Mails().Single(m => m.Contains("X-RcptTo: zhou@mail.example"));
+            Assert.Contains("=?utf-8?", mail);
+            string body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\n\n", mail.IndexOf("X-RcptTo")) + 2).Replace("\n", "")));
+            Assert.StartsWith("新内容 周六", body);
+            Assert.Contains("推送过", site.Get(Admin + "?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=mailmem").Body);
+            Assert.Single(site.Mails().Where(m => m.Contains("X-RcptTo: zhou@mail.example")));
+        }
+
+        [Fact]
+        public void J49_DevicesListAndTheOperationLogShowsTheLogin()
+        {
+            Assert.Contains("新增设备", site.Get(Admin + "?CallalorKenbest=sbgl").Body);
+            Login("admin", "123456");
+            Reply log = site.Get(Admin + "?CallalorKenbest=czrz&BeltedorLx=2");
+            Assert.Contains("后台登录</td>", log.Body);
+            Assert.Contains("127.0.0.1", log.Body);
+        }
+    }
+}
