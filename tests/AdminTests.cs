@@ -126,7 +126,10 @@ namespace AldaRa.Tests
             var wb = new HSSFWorkbook();
             ISheet sheet = wb.CreateSheet("会员");
             for (int r = 0; r < rows.Length; r++)
-                for (int c = 0; c < rows[r].Length; c++) sheet.CreateRow(r).CreateCell(c).SetCellValue(rows[r][c]);
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
             var ms = new MemoryStream();
             wb.Write(ms);
             return ms.ToArray();
@@ -154,11 +157,12 @@ namespace AldaRa.Tests
         public void J19_LoginChecksNameAndPasswordThenSetsSessionCookieAndCounts()
         {
             long before = Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'");
+            long logs = Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2");
             Assert.Contains("密码错误", Login("admin", "654321").Body);
             Assert.Contains("有非法空值", Login("", "123456").Body);
             Assert.Contains("top.location.href='default.aspx'", Login("admin", "123456").Body);
             Assert.Equal(before + 1, Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'"));
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
+            Assert.Equal(logs + 1, Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
 
             // The cookie the login set logs a new session in (FunAdminLoginTo).
             Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhAdmin"];
@@ -244,7 +248,8 @@ namespace AldaRa.Tests
 
             // A staff member (level 2) without the staff-admin role code may not add staff.
             Assert.Contains("top.location.href='default.aspx'", Login("lisi", "lisi123").Body);
-            Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "<form", "AdminUser", "zhao", "Pwd", "z12345", "CallalorType", "addok").Body);
+            Assert.Contains("没有操作权限", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
+            Assert.Contains("没有操作权限", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "zhao" }, { "Pwd", "z12345" }, { "Admin_Qx", "1" } }).Body);
             Assert.Equal(0, Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
         }
 
@@ -254,7 +259,7 @@ namespace AldaRa.Tests
             Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "demo", "Pwd", "demo123", "admin_xm", "演示", "Admin_Qx", "9");
             Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo' and admin_qx=9"));
             Assert.Contains("top.location.href='default.aspx'", Login("demo", "demo123").Body);
-            Assert.Contains("name='AdminUser'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
+            Assert.Contains("value=\"HyTbj\"", site.Get(Admin + "?CallalorKenbest=setmob").Body);
 
             Assert.Contains("演示用户", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "demo2" }, { "Pwd", "x" }, { "Admin_Qx", "2" } }).Body);
             Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"", "CallalorJsmc", "演示角色").Body);

@@ -139,14 +139,21 @@ namespace AldaRa.Tests
             Assert.Contains(id + "：</b>产品中心", list);
             Assert.Contains("产品", list);
 
-            // The list's own links: move the new column before the seeded one; delete refuses a
-            // column that holds entries and removes an empty one.
+            // The list's own links: move the new column up one place; delete refuses a column that
+            // holds entries and removes an empty one.
+            long place = Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id);
             Assert.Contains("操作成功", site.Get(Admin + ListLink(list, "upp", id)).Body);
-            Assert.True(Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id) < Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=2"));
-            Assert.Contains("请先删除此栏目下的资料", site.Get(Admin + ListLink(list, "del", 2)).Body);
-            long empty = Column("page", "空栏目");
-            Assert.Contains("操作成功", site.Get(Admin + ListLink(site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body, "del", empty)).Body);
+            Assert.True(Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id) < place);
+            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorWzlm where CallalorLb=1 and CallalorPl=@p0", place));
+
+            long full = Column("news", "有内容的栏目"), empty = Column("page", "空栏目");
+            Entry("admin/news.aspx", full, "CallalorMc", "栏目里的文章");
+            list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
+            Assert.Contains("请先删除此栏目下的资料", site.Get(Admin + ListLink(list, "del", full)).Body);
+            Assert.Contains("操作成功", site.Get(Admin + ListLink(list, "del", empty)).Body);
             Assert.Equal(0L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", empty));
+            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", full));
+
 
 
             // Sub-columns of a column: the column page's own 栏目管理 (BeltedorSjlm).
@@ -344,6 +351,11 @@ namespace AldaRa.Tests
             Assert.Equal("true", (string)r["status"]);
             Assert.Contains("新名称有限公司", (string)Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", article));
             Assert.True(Id("select CallalorZjbh from Synedex_CallalorLrthsz where CallalorId=@p0", rule) >= article);
+
+            // Plain fields (titles …) are replaced in one SQL pass.
+            Assert.Equal("true", (string)Call("ReplaceNvarLrth", "strId", article.ToString(), "nvarField", ",CallalorMc", "strBefore", "替换", "strAfter", "已替换", "strCallalorThlx", "0")["status"]);
+            Assert.Equal("已替换", Scalar("select CallalorMc from Synedex_CallalorWzLr where CallalorId=@p0", article));
+
         }
 
         [Fact]

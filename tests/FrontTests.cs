@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
-using AldaRaSub;
 using FennoNor;
 using Xunit;
 

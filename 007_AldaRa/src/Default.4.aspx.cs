@@ -120,10 +120,6 @@ public partial class _Default : System.Web.UI.Page
         string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
         string Lmh = ColumnTop(Hegr.Dej);
         HdhGetSub.SubEmptyBack(Lr, "请填写留言内容！");
-        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
-        {
-            VerifiCode.DoVerifiUserOk();
-        }
         string Mc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200);
         AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
             AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, Mc, AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 200), AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50),
