@@ -146,6 +146,9 @@ namespace AldaRa.Tests
             Assert.Contains("<frame src='hdhhead.aspx'", home.Body);
             Assert.Contains("<frame src='hdhmenu.aspx'", home.Body);
             Assert.Contains("<frame src='hdhadmin.aspx'", home.Body);
+            Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorSp) values('视频文章','http://video.example/a.mp4')");
+            long video = Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='视频文章'");
+            Assert.Contains("<source src='http://video.example/a.mp4' type='video/mp4'>", site.Get("admin/default.aspx?DSpId=" + video).Body);
 
             site.Cookies = new CookieContainer();
             Reply visitor = site.Get("admin/");
