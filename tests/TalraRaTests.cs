@@ -68,8 +68,8 @@ namespace AldaRa.Tests
         public void TheSelectorIsReadUnderEitherName(string key)
         {
             InProc.Begin("module.aspx?CallalorAllCs=1&" + key + "=lb");
-            Assert.Equal(key, HdhAllVar.HdhVarZblm);
-            Assert.Equal("lb", AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm, 0));
+            Assert.Equal(key, AllVar.HdhVarZblm);
+            Assert.Equal("lb", AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm, 0));
             var Hegr = new BeltedorEnGlobalRequset();
             Assert.Equal("lb", Hegr.CallalorKenbest);
             Assert.Equal("lb", Hegr.CallalorDalvobex);

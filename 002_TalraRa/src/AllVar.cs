@@ -4,7 +4,6 @@ namespace TalraRa
 {
     /// <summary>
     /// 全局变量：表前缀、会话键、Cookie 名、分隔符和后台菜单文字。
-    /// HdhAllVar 与 BeltedorAllVar 是同一个类的另外两个名字。
     /// </summary>
     public class AllVar
     {
@@ -102,10 +101,4 @@ namespace TalraRa
         public const string BeltedorWeekString = "星期日,星期一,星期二,星期三,星期四,星期五,星期六";
         #endregion
     }
-
-    /// <summary>AllVar 的另一个名字</summary>
-    public class HdhAllVar : AllVar { }
-
-    /// <summary>AllVar 的另一个名字</summary>
-    public class BeltedorAllVar : AllVar { }
 }

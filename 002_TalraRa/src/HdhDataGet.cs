@@ -18,7 +18,7 @@ namespace TalraRa
         public static bool GetWzlmTgYn()
         {
             bool w = false;
-            string s = "select count(*) from " + HdhAllVar.SjkQz()+"CallalorWzLm where CallalorTgYn='y'";
+            string s = "select count(*) from " + AllVar.SjkQz()+"CallalorWzLm where CallalorTgYn='y'";
             if (AldaRaData.CountCmd(s) > 0)
             {
                 w = true;
@@ -37,10 +37,10 @@ namespace TalraRa
         public static string GetCsbData(string CallalorBl)
         {
             string w;
-            string s = "select Count(CallalorId) from " + HdhAllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
+            string s = "select Count(CallalorId) from " + AllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
             if (AldaRaData.CountCmd(s) > 0)
             {
-                s = "select CallalorZhi from " + HdhAllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
+                s = "select CallalorZhi from " + AllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
                 w = AldaRaData.GetFieldValue(s, "CallalorZhi");
             }
             else
@@ -62,13 +62,13 @@ namespace TalraRa
         {
             bool w = true;
             string s = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc)))//检查类别编号
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc)))//检查类别编号
             {
-                s = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + HdhAllVar.HdhMemberLbMc + "'";
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
+                s = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.HdhMemberLbMc + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
 
             }
-            s = "select CallalorMrYn from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc));
+            s = "select CallalorMrYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc));
             if (AldaRaData.GetFieldValue(s, "CallalorMrYn") == "n")
             {
                 w = false;
@@ -87,13 +87,13 @@ namespace TalraRa
         {
             bool w = true;
             string s = "";
-            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc)))//检查类别编号
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc)))//检查类别编号
             {
-                s = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + HdhAllVar.HdhMemberLbMc + "'";
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
+                s = "select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh ='" + AllVar.HdhMemberLbMc + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc, AldaRaData.GetFieldValue(s, "CallalorId"));
 
             }
-            s = "select CallalorZdYn from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(HdhAllVar.HdhMemberLbMc));
+            s = "select CallalorZdYn from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + SqlNum(AldaRaFun.FunGetSesVal(AllVar.HdhMemberLbMc));
             if (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(s, "CallalorZdYn")) == Convert.ToInt16(YesNo.否))
             {
                 w = false;
@@ -113,7 +113,7 @@ namespace TalraRa
         {
             string w = "";
             string s="";//SQl
-            s = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=(select CallalorHylb from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlStr(MemberName) + "')";
+            s = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=(select CallalorHylb from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlStr(MemberName) + "')";
             w= AldaRaData.GetFieldValue(s, "CallalorMc");
             if (w.Trim().Length == 0)
             {
@@ -133,7 +133,7 @@ namespace TalraRa
         public static string GetOutWords()
         {
             string w = "";
-            string s = "select CallalorMgc from " + HdhAllVar.SjkQz()+"CallalorBeltedor where CallalorWxUser='y'";
+            string s = "select CallalorMgc from " + AllVar.SjkQz()+"CallalorBeltedor where CallalorWxUser='y'";
             w=AldaRaData.GetFieldValue(s, "CallalorMgc");
             return w;
         }
@@ -148,10 +148,10 @@ namespace TalraRa
         public static bool GetCsYn(string CallalorBl)
         {
             string w;
-            string s = "select count(CallalorId) from " + HdhAllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
+            string s = "select count(CallalorId) from " + AllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
             if (AldaRaData.CountCmd(s) > 0)
             {
-                s = "select CallalorZhi from " + HdhAllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
+                s = "select CallalorZhi from " + AllVar.SjkQz()+"CallalorXtcs where CallalorBl='" + SqlStr(CallalorBl) + "'";
                 w = AldaRaData.GetFieldValue(s, "CallalorZhi");
             }
             else
@@ -177,10 +177,10 @@ namespace TalraRa
         public static string GetMklx(string CallalorBl)
         {
             string w;
-            string s = "select count(CallalorMs) from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorBl);
+            string s = "select count(CallalorMs) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorBl);
             if (AldaRaData.CountCmd(s) > 0)
             {
-                s = "select CallalorMs from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorBl);
+                s = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorBl);
                 w = AldaRaData.GetFieldValue(s, "CallalorMs");
             }
             else
@@ -202,7 +202,7 @@ namespace TalraRa
             string s;//SQl
             var _SetCw = new BeltedorSetCw();
 
-            s = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorKenbest);
+            s = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorKenbest);
             if (AldaRaData.CountCmd(s) == 0)
             {
                 AldaRaFun.FunHistoryBack(_SetCw.Error_Jlbcz);
@@ -212,7 +212,7 @@ namespace TalraRa
         public static string GetDirData(string CallalorKenbest)
         {
             DoDirExists(CallalorKenbest);
-            string s = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorKenbest);
+            string s = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(CallalorKenbest);
             string w = AldaRaData.GetFieldValue(s, "CallalorMc");
             return w;
         }
@@ -227,12 +227,12 @@ namespace TalraRa
         public static string GetLanguage(string CallalorDhm)
         {
             string w = "";
-            string s = "select CallalorBl From " + HdhAllVar.SjkQz() + "CallalorYylb Where CallalorYn='y'";
+            string s = "select CallalorBl From " + AllVar.SjkQz() + "CallalorYylb Where CallalorYn='y'";
 
             string v = AldaRaData.GetFieldValue(s, "CallalorBl");
             if (v != "")
             {
-                s = "select " + v + " From " + HdhAllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + SqlStr(CallalorDhm) + "'";
+                s = "select " + v + " From " + AllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + SqlStr(CallalorDhm) + "'";
                 w = AldaRaData.GetFieldValue(s, v);
             }
 
@@ -250,7 +250,7 @@ namespace TalraRa
         {
             string s;
             string w = "0";
-            s = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + SqlStr(CallalorDhm) + "'";
+            s = "select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + SqlStr(CallalorDhm) + "'";
             w = AldaRaData.GetFieldValue(s, "CallalorId");
             return w;
         }
@@ -295,7 +295,7 @@ namespace TalraRa
             var _SetXm = new BeltedorSetCw();//错误提示
             DataTable d;//表
 
-            string hyk = HdhAllVar.SjkQz();//表前缀
+            string hyk = AllVar.SjkQz();//表前缀
             string k;//模块代号
             string l;//目录标题
             j = 0;//文件
@@ -342,7 +342,7 @@ namespace TalraRa
 
                     AldaRaData.ExecuteCmd(ds);
                     //更新临时表到固定表
-                    ds = "select count(CallalorWj) from " + hyk + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                    ds = "select count(CallalorWj) from " + hyk + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(ds) > 0)
                     {
                         string donforbt = donformc.Trim();
@@ -350,7 +350,7 @@ namespace TalraRa
                         {
                             donforbt = donforbt.Substring(0, 28);
                         }
-                        ss = "select CallalorWj from " + hyk + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                        ss = "select CallalorWj from " + hyk + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         using (d = AldaRaData.GetDataTable(ss))
                         {
                             foreach (DataRow dataRow in d.Rows)
@@ -360,14 +360,14 @@ namespace TalraRa
                                 AldaRaData.ExecuteCmd(ds);
                             }
                         }
-                        ds = "delete from " + hyk + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                        ds = "delete from " + hyk + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         AldaRaData.ExecuteCmd(ds);
                     }
 
 
 
 
-                    a = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + AldaRaFun.AldaRaRequest("CallalorType");//刷新当前页面
+                    a = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + AldaRaFun.AldaRaRequest("CallalorType");//刷新当前页面
                     if (MkVar.Trim().Length > 0)
                     {
                         a += "&" + MkVar + "=" + MkVal;
@@ -470,7 +470,7 @@ namespace TalraRa
                     ds = ds + "" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "") + "";
                     //== 特殊参数 ==
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorAllCs", j + "") + "";
-                    ds = ds + "" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm)) + "";//防止和环境冲突
+                    ds = ds + "" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm)) + "";//防止和环境冲突
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorCzMs", "addok") + "";
                     ds = ds + "" + HdhStruct.BtnSubHide(MkVar, MkVal) + "";//其它
                     ds = ds + "" + HdhStruct.BtnSubHide("CallalorType", AldaRaFun.AldaRaRequest("CallalorType")) + "";
@@ -504,11 +504,11 @@ namespace TalraRa
 
             string v = "";
             string g = MkString.Split('|')[0];
-            s = "Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + SqlStr(g) + "'";
+            s = "Select CallalorId From " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + SqlStr(g) + "'";
             v = AldaRaData.GetFieldValue(s, "CallalorId");//检查是否存在
 
             //== 内容处理 ==
-            s = "Select CallalorLr From " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + v + "";
+            s = "Select CallalorLr From " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + v + "";
             w = AldaRaData.GetFieldValue(s, "CallalorLr");
 
             return w;
@@ -525,14 +525,14 @@ namespace TalraRa
         {
             string w;
             string s;//SQl
-            s = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(CallalorUser) + "'";
+            s = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(CallalorUser) + "'";
             if (AldaRaData.CountCmd(s) == 0)
             {
                 w = "0";
             }
             else
             {
-                s = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(CallalorUser) + "'";
+                s = "select CallalorId From " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(CallalorUser) + "'";
                 w = AldaRaData.GetFieldValue(s, "CallalorId");
             }
 
@@ -548,14 +548,14 @@ namespace TalraRa
         {
             string w;
             string s;//SQl
-            s = "select count(CallalorYh) From " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorId=" + SqlNum(CallalorUid);
+            s = "select count(CallalorYh) From " + AllVar.SjkQz() + "CallalorHysj Where CallalorId=" + SqlNum(CallalorUid);
             if (AldaRaData.CountCmd(s) == 0)
             {
                 w = "0";
             }
             else
             {
-                s = "select CallalorYh From " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorId=" + SqlNum(CallalorUid);
+                s = "select CallalorYh From " + AllVar.SjkQz() + "CallalorHysj Where CallalorId=" + SqlNum(CallalorUid);
                 w = AldaRaData.GetFieldValue(s, "CallalorYh");
             }
 
@@ -576,7 +576,7 @@ namespace TalraRa
             DataTable d;
             if (!string.IsNullOrEmpty(Hdh))
             {
-                s = "select CallalorXm,CallalorZhjf,CallalorZhje,CallalorQdsj,(select CallalorKh from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorYh='" + SqlStr(Hdh) + "' And CallalorWxUser='" + HdhAllVar.WxUser + "') as CallalorKh from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(Hdh) + "' And CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                s = "select CallalorXm,CallalorZhjf,CallalorZhje,CallalorQdsj,(select CallalorKh from " + AllVar.SjkQz() + "CallalorKhsj where CallalorYh='" + SqlStr(Hdh) + "' And CallalorWxUser='" + AllVar.WxUser + "') as CallalorKh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + SqlStr(Hdh) + "' And CallalorWxUser='" + AllVar.WxUser + "'";
                 using (d = AldaRaData.GetDataTable(s))
                 {
                     if (d.Rows.Count > 0)
@@ -685,7 +685,7 @@ namespace TalraRa
             }
             else
             {
-                w = w + "" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorAllCs) + "";
+                w = w + "" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorAllCs) + "";
                 switch (CallalorAllCs)
                 {
                     case "temp":
@@ -714,11 +714,11 @@ namespace TalraRa
 
             string g = MkString.Split('|')[0];//模块代号
             string a = MkString.Split('|')[1];//目录标题
-            s = "select count(CallalorMc) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=0 And CallalorDh='" + SqlStr(g) + "'";
+            s = "select count(CallalorMc) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=0 And CallalorDh='" + SqlStr(g) + "'";
             if (AldaRaData.CountCmd(s) == 0)
             {
                 //留言板
-                s = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorHy,CallalorDlb,CallalorDh) values('" + SqlStr(a) + "','y',0,'" + SqlStr(g) + "')";
+                s = "insert into " + AllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorHy,CallalorDlb,CallalorDh) values('" + SqlStr(a) + "','y',0,'" + SqlStr(g) + "')";
                 AldaRaData.ExecuteCmd(s);
             }
         }
@@ -740,7 +740,7 @@ namespace TalraRa
                 case 1:
                     if (!Cjz.Equals("0"))
                     {
-                        s = "select CallalorCjbh from " + HdhAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + SqlNum(Cjz);
+                        s = "select CallalorCjbh from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + SqlNum(Cjz);
                         Cjz = AldaRaData.GetFieldValue(s, "CallalorCjbh");
                     }
                     break;
@@ -750,7 +750,7 @@ namespace TalraRa
             {
                 // ==取新ID==
                 //取上一级最大参数值
-                s = "select Max(CallalorCjbh) as Cjbh from " + HdhAllVar.SjkQz() + "CallalorZtlm where len(CallalorCjbh)=3";
+                s = "select Max(CallalorCjbh) as Cjbh from " + AllVar.SjkQz() + "CallalorZtlm where len(CallalorCjbh)=3";
                 v = AldaRaData.GetFieldValue(s, "Cjbh");
                 if (v.Trim().Length.Equals(0))
                 {
@@ -767,7 +767,7 @@ namespace TalraRa
             {
                 // ==取新ID==
                 //取上一级最大参数值
-                s = "select Max(CallalorCjbh) as Cjbh from " + HdhAllVar.SjkQz() + "CallalorZtlm where len(CallalorCjbh)=" + (Cjz.Length + 3).ToString() + " and left(CallalorCjbh," + Cjz.Length.ToString() + ")='" + SqlStr(Cjz) + "'";
+                s = "select Max(CallalorCjbh) as Cjbh from " + AllVar.SjkQz() + "CallalorZtlm where len(CallalorCjbh)=" + (Cjz.Length + 3).ToString() + " and left(CallalorCjbh," + Cjz.Length.ToString() + ")='" + SqlStr(Cjz) + "'";
 
                 v = AldaRaData.GetFieldValue(s, "Cjbh");
                 if (v.Trim().Length == 0)
@@ -802,7 +802,7 @@ namespace TalraRa
                 case 1:
                     if (!DqCjz.Equals("0"))
                     {
-                        v = "select CallalorCjbh from " + HdhAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + SqlNum(DqCjz);
+                        v = "select CallalorCjbh from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + SqlNum(DqCjz);
                         DqCjz = AldaRaData.GetFieldValue(v, "CallalorCjbh");
                     }
                     break;

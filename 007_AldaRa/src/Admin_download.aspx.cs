@@ -29,23 +29,23 @@ public partial class Admin_download : System.Web.UI.Page
         var donforhdhzdshysh = TalraRa.HdhDataGet.GetCsYn("donforhdhzdshysh");
         var donformemberartic = TalraRa.HdhDataGet.GetCsYn("donformemberartic");
         var donforhdhxzzhfw = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw");
-        string htzm = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
+        string htzm = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
         AldaRa.AppCode.HdhAdminMain hdhAdminMain = new AldaRa.AppCode.HdhAdminMain();
         TalraRa.BeltedorSetXm hdhAllXm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.BeltedorAllCw hdhAllCw = new AldaRa.AppCode.BeltedorAllCw();
         AldaRa.AppCode.BeltedorToLabel hdhToLabel = new AldaRa.AppCode.BeltedorToLabel();
         // Reset on every load so the toolbar and view are built fresh.
         HdhListStr = "";
-        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.HdhAllVar.AdminMenuId, "1");
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.AllVar.AdminMenuId, "1");
         callalorAllcs = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorAllCs");
         AldaRaSub.websafe.OutFeiFa(callalorAllcs);
-        htzmc = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName);
-        zblm = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.HdhAllVar.HdhVarZblm);
+        htzmc = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminName);
+        zblm = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.AllVar.HdhVarZblm);
         AldaRaSub.websafe.OutFeiFa(zblm);
         hdhKey = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
         // Later links read this session value back, so it must be set before any toolbar button is
         // built. It holds only the CallalorAllCs query, and each button appends its own parameter.
-        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.HdhAllVar.AdminHref, "?" + "CallalorAllCs" + "=" + callalorAllcs);
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(TalraRa.AllVar.AdminHref, "?" + "CallalorAllCs" + "=" + callalorAllcs);
         TalraRa.HdhGetSub.DoDirExists(callalorAllcs);
         zdlb = TalraRa.HdhDataGet.GetDirData(callalorAllcs);
         TalraRa.HdhDataGet.GetMklx(callalorAllcs);
@@ -57,15 +57,15 @@ public partial class Admin_download : System.Web.UI.Page
         // module's category-management flag is set.
         if (fsKengYn < 1 || hdhadmin._boolDonforhdhzlmgl == true)
         {
-            HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(hdhAllXm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(hdhAllXm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(hdhKey))
         {
             // Appended only after the manage, add and all-data buttons are built, so the search
             // key reaches the category links below but not those three buttons.
-            HttpContext.Current.Session[TalraRa.HdhAllVar.AdminHref] += "&HdhKey=" + hdhKey;
+            HttpContext.Current.Session[TalraRa.AllVar.AdminHref] += "&HdhKey=" + hdhKey;
         }
         HdhListStr += TalraRa.HdhDataGet.HdhHtSearch(hdhKey, callalorAllcs, "0");
         int callalorDlb;
@@ -75,7 +75,7 @@ public partial class Admin_download : System.Web.UI.Page
         DataTable dataTable;
         // Only top-level categories (CallalorDh null or empty) of this module are listed, in
         // CallalorPl order. The using block disposes the table once the links are built.
-        using (dataTable = FennoNor.AldaRaData.GetDataTable("select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + callalorDlb + "  Order by CallalorPl Asc"))
+        using (dataTable = FennoNor.AldaRaData.GetDataTable("select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + callalorDlb + "  Order by CallalorPl Asc"))
         {
             foreach (DataRow dr in dataTable.Rows)
             {
@@ -85,11 +85,11 @@ public partial class Admin_download : System.Web.UI.Page
                 // so it stands out; the others use "xan".
                 if (AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb") == str1)
                 {
-                    HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(str2, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorLb=" + str1, "xan_red", "auto", "icon-file");
+                    HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(str2, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorLb=" + str1, "xan_red", "auto", "icon-file");
                 }
                 else
                 {
-                    HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(str2, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorLb=" + str1, "xan", "auto", "icon-file");
+                    HdhListStr += TalraRa.HdhStruct.FunAnBackHrefCss(str2, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorLb=" + str1, "xan", "auto", "icon-file");
                 }
             }
         }

@@ -110,7 +110,7 @@ public partial class Admin_form : System.Web.UI.Page
             HdhGetData.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw);
 
             //强制退出验证
-            AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             //实例化文章栏目绑定
             new HdhAdminMain();
             //实例化文字信息类
@@ -129,7 +129,7 @@ public partial class Admin_form : System.Web.UI.Page
             HdhListStr = "";
 
             //页面链接缓存
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
 
 
 
@@ -138,7 +138,7 @@ public partial class Admin_form : System.Web.UI.Page
             websafe.OutFeiFa(CallalorAllCs);    //字符安全过滤
 
 
-            CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+            CallalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
             websafe.OutFeiFa(CallalorKenbest); //字符安全过滤
 
             // The section, form id and category are reduced to numbers, so they can be joined
@@ -149,8 +149,8 @@ public partial class Admin_form : System.Web.UI.Page
 
             // The base href is kept in the session and read back; other links and the pager build
             // on it.
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
-            CallalorHref = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+            CallalorHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
             HdhGetSub.DoDirExists(CallalorAllCs);
             Ymc = HdhGetData.GetDirData(CallalorAllCs);//域名称+数据栏
             HdhListStr = HdhStruct.AdminRightTop(Ymc + AdminXm.Glzx);
@@ -161,44 +161,44 @@ public partial class Admin_form : System.Web.UI.Page
             // link.
             if ((AdminFgl_Qx < 1) || (Qx._boolDonforhdhzlmgl))//如果是高级管理员和二级管理员
             {
-                HdhListStr += HdhStruct.FunAnBackHrefCss(AdminXm.Zlm, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+                HdhListStr += HdhStruct.FunAnBackHrefCss(AdminXm.Zlm, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
 
-            Sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + CallalorZlb + " And CallalorDlb=" + CallalorAllCs;
+            Sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + CallalorZlb + " And CallalorDlb=" + CallalorAllCs;
 
             // When category 0 already has a record, its id is used for the links below. Otherwise
             // the links carry the CallalorWzId taken from the request.
             if (AldaRaData.CountCmd(Sql) > 0 && CallalorZlb == "0")
             {
 
-                Sql = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + CallalorZlb + " And CallalorDlb=" + CallalorAllCs;
+                Sql = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + CallalorZlb + " And CallalorDlb=" + CallalorAllCs;
 
                 CallalorWzId = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorId);
                
-                HdhListStr += HdhStruct.FunAnBackHrefCss(Ymc + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=0", "xan_red", "auto", "icon-file");
+                HdhListStr += HdhStruct.FunAnBackHrefCss(Ymc + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=0", "xan_red", "auto", "icon-file");
                
-                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=set&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=code&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
+                 CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=set&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=code&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
             }
             else
             {
-                HdhListStr += HdhStruct.FunAnBackHrefCss(Ymc + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=0", "xan", "auto", "icon-file");               
-                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=set&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=code&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
-                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
+                HdhListStr += HdhStruct.FunAnBackHrefCss(Ymc + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=0", "xan", "auto", "icon-file");               
+                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Zdsz, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=set&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Scbddm, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=code&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(AdminXm.Sjjg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dcl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnN, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Clz, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnD, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnY, "xan_red", "auto", "icon-file");
+                CallalorBd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Ycjs, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + HdhVarYn.VarYnJ, "xan_red", "auto", "icon-file");
             }
           
             // Only categories without a code (CallalorDh empty or null) get menu entries.
-            Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + "  Order By CallalorPl Asc";
+            Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + "  Order By CallalorPl Asc";
             DataTable CallalorTable = AldaRaData.GetDataTable(Sql);
             foreach (DataRow CallalorDtRow in CallalorTable.Rows)
             {
@@ -208,33 +208,33 @@ public partial class Admin_form : System.Web.UI.Page
                 // up its existing record and can be highlighted.
                 if ((AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"))).ToString() == DtempOne)
                 {
-                    Sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
+                    Sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
-                        Sql = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
+                        Sql = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
                         CallalorWzId = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorId);
                         // The active category gets the red style; others get the plain style.
                         if (DtempOne == CallalorZlb)
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne + "&CallalorWzId=" + CallalorWzId, "xan_red", "auto", "icon-file");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne + "&CallalorWzId=" + CallalorWzId, "xan_red", "auto", "icon-file");
                         }
                         else
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne + "&CallalorWzId=" + CallalorWzId, "xan", "auto", "icon-file");
                         }
                     }
                     else if (DtempOne == CallalorZlb)
                     {
-                        HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }
                     else
                     {
-                        HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
                     }
                 }
                 else
                 {
-                    HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
+                    HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo + AdminXm.Bd, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
                 }
 
             }
@@ -257,7 +257,7 @@ public partial class Admin_form : System.Web.UI.Page
             //-----------------------------------Web显示变量管理
             //执行指定操作-----------------------------------
 
-            HdhHref = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest;
+            HdhHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest;
 
             switch (CallalorKenbest)
             {
@@ -290,7 +290,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 // skipped. Only ids that convert to a non-zero number are deleted.
                                 if (DtempOne != "0")
                                 {
-                                    Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorZjLr where CallalorId=" + DtempOne;
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorZjLr where CallalorId=" + DtempOne;
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
                             }
@@ -311,7 +311,7 @@ public partial class Admin_form : System.Web.UI.Page
                     int DtempSelect = 0;
 
 
-                    Sql = "select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0";
+                    Sql = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0";
                     // Counts only top-level fields (CallalorZj 0). The count is emitted as the
                     // hidden CallalorCount value so the submit handler knows how many numbered field
                     // groups to read.
@@ -323,10 +323,10 @@ public partial class Admin_form : System.Web.UI.Page
                     HdhListStr += "<b>" + AdminXm.Lxdz + "：</b><input type=\"text\" maxlength=\"50\" name=\"CallalorDz\"  /><br>\n";
 
                     //选项层
-                    Sql = "select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0";
+                    Sql = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
-                        Sql = "select CallalorId,CallalorTm,CallalorSx From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0" + " Order By CallalorPl Asc";
+                        Sql = "select CallalorId,CallalorTm,CallalorSx From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=0" + " Order By CallalorPl Asc";
                         DataTable CallalorChoice = AldaRaData.GetDataTable(Sql);
                         foreach (DataRow CallalorRow in CallalorChoice.Rows)
                         {
@@ -349,7 +349,7 @@ public partial class Admin_form : System.Web.UI.Page
                             {
                                 //单选项
                                 case HdhVarFormZd.CallalorRadio:
-                                    Sql = "Select CallalorId,CallalorTm From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
+                                    Sql = "Select CallalorId,CallalorTm From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
                                     DataTable CallalorDt = AldaRaData.GetDataTable(Sql);
                                     foreach (DataRow CallalorDrTmp in CallalorDt.Rows)
                                     {
@@ -361,7 +361,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 //下拉选项                                
                                 case HdhVarFormZd.CallalorSelect:
                                     HdhListStr += ("<select name=\"" + CallalorXmBt + DtempSelect + "\" size=1>\n");
-                                    Sql = "Select CallalorId,CallalorTm From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
+                                    Sql = "Select CallalorId,CallalorTm From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
                                     DataTable CallalorDtSelect = AldaRaData.GetDataTable(Sql);
                                     foreach (DataRow CallalorDrTmp in CallalorDtSelect.Rows)
                                     {
@@ -393,7 +393,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                                 //复选框
                                 case HdhVarFormZd.CallalorCheckbox:
-                                    Sql = "Select CallalorId,CallalorTm From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
+                                    Sql = "Select CallalorId,CallalorTm From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorIdh;
                                     DataTable CallalorDtSelectC = AldaRaData.GetDataTable(Sql);
                                     foreach (DataRow CallalorDrTmp in CallalorDtSelectC.Rows)
                                     {
@@ -417,7 +417,7 @@ public partial class Admin_form : System.Web.UI.Page
                     HdhListStr += "<br>\n";
                     HdhListStr += ("<input type=Hidden Value=\"" + CallalorCount + "\" name=CallalorCount>\n");
                     //绑定表头信息类型变量
-                    HdhListStr += ("<input type=Hidden Value=\"" + AldaRaData.GetFieldValue("Select CallalorLb From " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, CallalorVarChildText.CallalorLb) + "\" name=DYj>\n");
+                    HdhListStr += ("<input type=Hidden Value=\"" + AldaRaData.GetFieldValue("Select CallalorLb From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, CallalorVarChildText.CallalorLb) + "\" name=DYj>\n");
                     HdhListStr += ("<input type=Hidden Value=\"" + CallalorAllCs + "\" name=DEj>\n");
                     HdhListStr += ("<input type=Hidden Value=\"" + CallalorZlb + "\" name=DSj>\n");
                     HdhListStr += ("<input type=Hidden Value=\"" + CallalorWzId + "\" name=DId>\n");
@@ -490,7 +490,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 }
                             }
 
-                            Sql = "select count(CallalorTm) From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorXxId;
+                            Sql = "select count(CallalorTm) From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorXxId;
                             // A new row is inserted only when the posted option id is 0 and no row
                             // has that id. Any other id updates the existing row, and the parent
                             // (CallalorZj) may be reassigned by that update.
@@ -498,15 +498,15 @@ public partial class Admin_form : System.Web.UI.Page
                             {
                                 // Rejects a duplicate name within the same form and the same
                                 // parent. The same name is allowed under a different parent.
-                                Sql = "select count(CallalorTm) From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorTm='" + CallalorSqlText(CallalorMc) + "' And CallalorWz=" + CallalorWzId + "And CallalorZj=" + CallalorLbId;
+                                Sql = "select count(CallalorTm) From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorTm='" + CallalorSqlText(CallalorMc) + "' And CallalorWz=" + CallalorWzId + "And CallalorZj=" + CallalorLbId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                Sql = "select Count(CallalorPl) From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId;
+                                Sql = "select Count(CallalorPl) From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select Top 1 CallalorPl From " + HdhAllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId + " Order By CallalorPl Desc";
+                                    Sql = "select Top 1 CallalorPl From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId + " Order By CallalorPl Desc";
                                     // A new item goes after the current highest sort value in its
                                     // group. For example, existing values 0, 1 and 4 give 5. An
                                     // empty group starts at 0. Convert.ToInt16 caps the range at
@@ -517,11 +517,11 @@ public partial class Admin_form : System.Web.UI.Page
                                 {
                                     CallalorPl = 0;
                                 }
-                                Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx,CallalorPl) values(" + CallalorWzId + "," + CallalorLbId + ",'" + CallalorSqlText(CallalorMc) + "','" + CallalorSqlText(CallalorSx) + "'," + CallalorPl + ")";
+                                Sql = "insert into " + AllVar.SjkQz() + "CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx,CallalorPl) values(" + CallalorWzId + "," + CallalorLbId + ",'" + CallalorSqlText(CallalorMc) + "','" + CallalorSqlText(CallalorSx) + "'," + CallalorPl + ")";
                             }
                             else
                             {
-                                Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjlb Set CallalorWz=" + CallalorWzId + ",CallalorZj=" + CallalorLbId + ",CallalorTm='" + CallalorSqlText(CallalorMc) + "',CallalorSx='" + CallalorSqlText(CallalorSx) + "' Where CallalorId=" + CallalorXxId;
+                                Sql = "update " + AllVar.SjkQz() + "CallalorZjlb Set CallalorWz=" + CallalorWzId + ",CallalorZj=" + CallalorLbId + ",CallalorTm='" + CallalorSqlText(CallalorMc) + "',CallalorSx='" + CallalorSqlText(CallalorSx) + "' Where CallalorId=" + CallalorXxId;
                             }
                             AldaRaData.ExecuteCmd(Sql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
@@ -537,13 +537,13 @@ public partial class Admin_form : System.Web.UI.Page
                             if (CallalorLbId == "0")
                             {
                                 //验证是否最顶层
-                                Sql = "Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorZj=" + CallalorXxId;
+                                Sql = "Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorZj=" + CallalorXxId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack("请先删除子选项！");
                                 }
                             }
-                            Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorXxId;
+                            Sql = "delete from " + AllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorXxId;
                             AldaRaData.ExecuteCmd(Sql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorLbId=" + CallalorLbId);
                             break;
@@ -556,21 +556,21 @@ public partial class Admin_form : System.Web.UI.Page
                             CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
                             // The item must exist under the given parent, otherwise the move is
                             // rejected.
-                            Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Czcw);
                             }
-                            Sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             DtempOne = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorPl);
                             // Looks for the nearest item above this one in the same form and
                             // parent. If none exists, the item is already first and nothing
                             // changes.
-                            Sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorPl<" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId;
+                            Sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorPl<" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId;
                             if (AldaRaData.CountCmd(Sql) > 0)
                             {
 
-                                Sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorPl<" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + "  order by CallalorPl desc";
+                                Sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorPl<" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + "  order by CallalorPl desc";
 
                                 // The same query is run twice to read its two columns: the
                                 // neighbour's id and its sort value.
@@ -581,9 +581,9 @@ public partial class Admin_form : System.Web.UI.Page
                                 // and the neighbour at 1 become 1 and 3. The second update uses
                                 // the saved original value, because after the first update both
                                 // rows briefly share the same value.
-                                Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                                Sql = "update " + AllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
-                                Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
+                                Sql = "update " + AllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
@@ -593,26 +593,26 @@ public partial class Admin_form : System.Web.UI.Page
                             DtempOne = AldaRaFun.AldaRaRequest("CallalorXxId");
                             websafe.OutFeiFa(DtempOne);    //字符安全过滤
                             CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                            Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Czcw);
                             }
-                            Sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                            Sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                             DtempOne = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorPl);
                             // Mirrors the upward move, using the nearest higher sort value. The
                             // last item in the group stays where it is.
-                            Sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorPl>" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId;
+                            Sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorPl>" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId;
                             if (AldaRaData.CountCmd(Sql) > 0)
                             {
-                                Sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorZjLb where CallalorPl>" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + "  order by CallalorPl Asc";
+                                Sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjLb where CallalorPl>" + DtempOne + " And CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + "  order by CallalorPl Asc";
                                 DtempTwo = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorId);
                                 DtempThree = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorPl);
                                 // Same two-step swap as the upward move; the order of the two
                                 // updates matters for the same reason.
-                                Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
+                                Sql = "update " + AllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
-                                Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
+                                Sql = "update " + AllVar.SjkQz() + "CallalorZjLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo + " And CallalorZj=" + CallalorLbId;
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorHref + "&CallalorLbId=" + CallalorLbId);
@@ -620,7 +620,7 @@ public partial class Admin_form : System.Web.UI.Page
                         //-----------------------------------选项管理
                         default:
                             //字段Text录入设置
-                            Sql = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + HdhAllVar.SysFormSelectVar + "' And CallalorLb=0";
+                            Sql = "select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.SysFormSelectVar + "' And CallalorLb=0";
                             // Finds the settings group whose entries list the available field
                             // types. These entries fill the type drop-downs below.
                             CallalorFormSelectId = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorId);
@@ -641,7 +641,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 HdhListStr += "<td width=\"300\" align='center'><b class='white'>" + AdminXm.Xxm + "</b></td>\n";
                                 HdhListStr += "<td width=\"200\" align='center'><b class='white'>" + AdminXm.Ssfx + "</b></td>\n";
                                 HdhListStr += "<td height=\"30\" align='center'><b class='white'>" + AdminXm.Gl + "</b></td>\n";
-                                CallalorFather = AldaRaData.GetFieldValue("select CallalorTm from " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorLbId, CallalorVarChildText.CallalorTm);
+                                CallalorFather = AldaRaData.GetFieldValue("select CallalorTm from " + AllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorLbId, CallalorVarChildText.CallalorTm);
                             }
                             HdhListStr += "</tr>\n";
                             //添加选项
@@ -659,7 +659,7 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "<td align='center' style='word-break: break-all; overflow:hidden;'>";
                             if (CallalorLbId == "0")
                             {
-                                Sql = "Select CallalorMc,CallalorDh From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorFormSelectId;
+                                Sql = "Select CallalorMc,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorFormSelectId;
                                 DataTable CallalorDt = AldaRaData.GetDataTable(Sql);
                                 HdhListStr += "<select name=\"CallalorSx\" size=1>";
                                 foreach (DataRow CallalorDr in CallalorDt.Rows)
@@ -692,7 +692,7 @@ public partial class Admin_form : System.Web.UI.Page
                             // An option id of 0 makes the add row insert rather than update.
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorXxId, "0");  //页面显示
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorLbId, CallalorLbId);  //页面显示
-                            HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest); //页面显示
+                            HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest); //页面显示
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorAllCs, CallalorAllCs); //页面显示
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorZlb, CallalorZlb);  //页面显示
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorWzId, CallalorWzId);  //页面显示
@@ -706,7 +706,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                             //开始列出子选项
 
-                            Sql = "Select CallalorId,CallalorTm,CallalorSx From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + " Order By CallalorPl Asc";
+                            Sql = "Select CallalorId,CallalorTm,CallalorSx From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorZj=" + CallalorLbId + " And CallalorWz=" + CallalorWzId + " Order By CallalorPl Asc";
                             DataTable CallalorTableOne = AldaRaData.GetDataTable(Sql);
                             foreach (DataRow CallalorOneRow in CallalorTableOne.Rows)
                             {
@@ -725,7 +725,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 HdhListStr += "<td align='center' style='word-break: break-all; overflow:hidden;'>";
                                 if (CallalorLbId == "0")
                                 {
-                                    Sql = "Select CallalorMc,CallalorDh From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorFormSelectId;
+                                    Sql = "Select CallalorMc,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorFormSelectId;
                                     DataTable CallalorDt = AldaRaData.GetDataTable(Sql);
                                     HdhListStr += "<select name=\"CallalorSx\" size=1>";
                                     foreach (DataRow CallalorDr in CallalorDt.Rows)
@@ -766,7 +766,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 }
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorXxId, DtempOne);  //页面显示
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorLbId, CallalorLbId);  //页面显示
-                                HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest); //页面显示
+                                HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest); //页面显示
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorAllCs, CallalorAllCs); //页面显示
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorZlb, CallalorZlb);  //页面显示
                                 HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorWzId, CallalorWzId);  //页面显示
@@ -836,7 +836,7 @@ public partial class Admin_form : System.Web.UI.Page
                             // deletes nothing.
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                             DtempOne = CallalorId.ToString();
-                            AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorId=" + DtempOne);
+                            AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorZjLr Where CallalorId=" + DtempOne);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, CallalorHref + "&CallalorZlb=0&CallalorWzId=" + CallalorWzId);
                             break;
 
@@ -846,7 +846,7 @@ public partial class Admin_form : System.Web.UI.Page
                             DtempOne = CallalorId.ToString();
                             // The record must belong to the current form before its status is
                             // changed.
-                            Sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + CallalorWzId + " And CallalorId=" + DtempOne;
+                            Sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + CallalorWzId + " And CallalorId=" + DtempOne;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Jlbcz);
@@ -856,7 +856,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                             // Status and note are escaped. The redirect returns to the list
                             // filtered by the newly chosen status.
-                            Sql = "update " + HdhAllVar.SjkQz() + "CallalorZjLr Set CallalorYn='" + CallalorSqlText(DtempOne) + "',CallalorMs='" + CallalorSqlText(DtempTwo) + "' Where CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorId;
+                            Sql = "update " + AllVar.SjkQz() + "CallalorZjLr Set CallalorYn='" + CallalorSqlText(DtempOne) + "',CallalorMs='" + CallalorSqlText(DtempTwo) + "' Where CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(Sql);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HdhHref + "&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorYn=" + DtempOne);
                             break;
@@ -868,13 +868,13 @@ public partial class Admin_form : System.Web.UI.Page
                             string CallalorRecordId = CallalorId.ToString();
                             // The existence check comes before reading Rows[0] below, which would
                             // fail on an empty result.
-                            Sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorRecordId;
+                            Sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorRecordId;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AdminCw.Error_Jlbcz);
                             }
                             //首先读取留言表的内容.
-                            Sql = "select CallalorZz,CallalorPcmb,CallalorSjmb,CallalorBt,CallalorMs,CallalorLr,CallalorSj,CallalorYn From " + HdhAllVar.SjkQz() + "CallalorZjLr Where "+
+                            Sql = "select CallalorZz,CallalorPcmb,CallalorSjmb,CallalorBt,CallalorMs,CallalorLr,CallalorSj,CallalorYn From " + AllVar.SjkQz() + "CallalorZjLr Where "+
                                 " CallalorWz=" + CallalorWzId + " And CallalorId=" + CallalorRecordId;
                             DataTable CallalorRecordTable = AldaRaData.GetDataTable(Sql);
                             string CallalorDdh = CallalorRecordTable.Rows[0][0].ToString();
@@ -948,11 +948,11 @@ public partial class Admin_form : System.Web.UI.Page
 
                             //表单内容
                             //复杂式项目内容列表
-                            string[] CallalorBoardSplit = Regex.Split(CallalorDyz, HdhAllVar.SysFormFglDxm);
+                            string[] CallalorBoardSplit = Regex.Split(CallalorDyz, AllVar.SysFormFglDxm);
                             foreach (string CallalorS_I in CallalorBoardSplit)
                             {
                                 //这是简单但目录
-                                string[] CallalorS_J = Regex.Split(CallalorS_I, HdhAllVar.SysFormFglXxm);
+                                string[] CallalorS_J = Regex.Split(CallalorS_I, AllVar.SysFormFglXxm);
                                 // The counter is reset for each item and again after each value.
                                 // Odd tokens therefore open a row and even tokens close it,
                                 // keeping name and value paired.
@@ -967,7 +967,7 @@ public partial class Admin_form : System.Web.UI.Page
                                         // replaced by that field's title.
                                         if (int.TryParse(CallalorS_K, out CallalorItemId))
                                         {
-                                            Sql = "select CallalorTm From " + HdhAllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorItemId;
+                                            Sql = "select CallalorTm From " + AllVar.SjkQz() + "CallalorZjLb Where CallalorId=" + CallalorItemId;
                                             DtempOne = AldaRaData.GetFieldValue(Sql, CallalorVarChildText.CallalorTm);
                                         }
                                         else
@@ -1069,7 +1069,7 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "</table>\n";
                             //隐藏操作变量信息
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorAllCs, CallalorAllCs);  //页面显示
-                            HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest); //页面显示
+                            HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest); //页面显示
                             // Saving this form posts the status-update type, sending it to the
                             // branch above.
                             HdhListStr += HdhStruct.BtnSubHide(CallalorVarChildText.CallalorType, CallalorVarType.CallalorTypeClok); //操作款
@@ -1087,7 +1087,7 @@ public partial class Admin_form : System.Web.UI.Page
                             //列表类型
                             CallalorWzId = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorWzId"))).ToString();
                             //分页用的页面地址
-                            HttpContext.Current.Session[HdhAllVar.PageHref] = HdhHref + "&CallalorLb=" + DtempOne + "&CallalorYn=" + CallalorYn;   //设置分页Session为当前页面
+                            HttpContext.Current.Session[AllVar.PageHref] = HdhHref + "&CallalorLb=" + DtempOne + "&CallalorYn=" + CallalorYn;   //设置分页Session为当前页面
                             // Twenty rows per page.
                             int QPageSize = 20;                             //设置分页数量
                             int CallalorPageNow = 0;                          //分页页码                            
@@ -1103,7 +1103,7 @@ public partial class Admin_form : System.Web.UI.Page
                             }
                             // DVarSpace is placed before "where" so the clause can be appended
                             // directly after the table name.
-                            string CallalorWhere = HdhAllVar.DVarSpace + "where CallalorDlb=" + CallalorAllCs;//默认SQL值
+                            string CallalorWhere = AllVar.DVarSpace + "where CallalorDlb=" + CallalorAllCs;//默认SQL值
                             if (CallalorYn != null && CallalorYn.Length > 0)
                             {
                                 CallalorWhere = CallalorWhere + " And CallalorYn='" + CallalorSqlText(CallalorYn) + "'";
@@ -1125,9 +1125,9 @@ public partial class Admin_form : System.Web.UI.Page
                             //限制只查看自己负责的工单
                             if (AdminFgl_Qx > 1 && HdhGetData.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw))
                             {
-                                CallalorWhere = CallalorWhere + " and CallalorShr='" + CallalorSqlText(AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin)) + "' ";
+                                CallalorWhere = CallalorWhere + " and CallalorShr='" + CallalorSqlText(AldaRaFun.FunGetSesVal(AllVar.SesAdmin)) + "' ";
                             }
-                            Sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorZjLr" + CallalorWhere;
+                            Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjLr" + CallalorWhere;
                             TotalRecords = AldaRaData.CountCmd(Sql);
                             // Integer division truncates toward zero, so the page count is always
                             // at least 1. With 0 records, (0-1)/20 is 0, giving 1 page. With 40
@@ -1144,7 +1144,7 @@ public partial class Admin_form : System.Web.UI.Page
                             if (CallalorPageNow < 2)
                             {
 
-                                Sql = "select top " + QPageSize + " CallalorId,CallalorZz,CallalorPcmb,CallalorSjMb,CallalorBt,CallalorYn,CallalorSj from " + HdhAllVar.SjkQz() + "CallalorZjLr" + CallalorWhere + " order by  CallalorSj Desc";
+                                Sql = "select top " + QPageSize + " CallalorId,CallalorZz,CallalorPcmb,CallalorSjMb,CallalorBt,CallalorYn,CallalorSj from " + AllVar.SjkQz() + "CallalorZjLr" + CallalorWhere + " order by  CallalorSj Desc";
                             }
                             else
                             {
@@ -1153,7 +1153,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 // and the outer query returns the next 20. The inner and outer
                                 // queries must share the same WHERE and ORDER BY, or rows will be
                                 // skipped or repeated.
-                                Sql = "select top " + QPageSize + " CallalorId,CallalorZz,CallalorPcmb,CallalorSjMb,CallalorBt,CallalorYn,CallalorSj from " + HdhAllVar.SjkQz() + "CallalorZjLr" + CallalorWhere + " And CallalorId Not In(select top " + (CallalorPageNow - 1) * QPageSize + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorZjLr " + CallalorWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                                Sql = "select top " + QPageSize + " CallalorId,CallalorZz,CallalorPcmb,CallalorSjMb,CallalorBt,CallalorYn,CallalorSj from " + AllVar.SjkQz() + "CallalorZjLr" + CallalorWhere + " And CallalorId Not In(select top " + (CallalorPageNow - 1) * QPageSize + " CallalorId from " + AllVar.SjkQz() + "CallalorZjLr " + CallalorWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                             }
                             //表单选项
                             HdhListStr += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
@@ -1240,7 +1240,7 @@ public partial class Admin_form : System.Web.UI.Page
 
                             // The pager builds its links from the session href set above, so that
                             // href must be stored before this call.
-                            HdhListStr += BeltedorGetFun.FunGetPage(TotalRecords, QPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
+                            HdhListStr += BeltedorGetFun.FunGetPage(TotalRecords, QPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(AllVar.PageHref));
                             break;
 
 

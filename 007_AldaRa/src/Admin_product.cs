@@ -42,7 +42,7 @@ public partial class Admin_product : System.Web.UI.Page
                 bool boolCreatHtml = HdhGetData.GetCsYn("donforhdhzdshysh");         //sql
                 bool boolForMemberArtic = HdhGetData.GetCsYn("donformemberartic");  //sql
                 bool boolHdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");         //sql
-                string userName =  AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+                string userName =  AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
 
                 beltedorDonation HdhDonation = new beltedorDonation();
                 HdhAdminMain HdhMainAdm = new HdhAdminMain();             // 文章相关
@@ -50,7 +50,7 @@ public partial class Admin_product : System.Web.UI.Page
                 HdhAllCw HdhMyCw = new HdhAllCw();                         // 寄存错误
                 HdhToLabel HdhLab = new HdhToLabel();              // 细细的各种标签转换
 
-                var sysGgsxCpgg = HdhAllVar.SysGgsxCpgg;
+                var sysGgsxCpgg = AllVar.SysGgsxCpgg;
 
                 int iMsn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
                 string strMsnGame = iMsn.ToString();
@@ -62,7 +62,7 @@ public partial class Admin_product : System.Web.UI.Page
 
                 HdhListStr = "";
 
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1"); 
+                AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1"); 
 
 
                // 其他变量
@@ -73,12 +73,12 @@ public partial class Admin_product : System.Web.UI.Page
 
                 strCallalorListAll = AldaRaFun.AldaRaRequest("CallalorAllCs");        //  app
                 websafe.OutFeiFa(strCallalorListAll);
-                strVSetTp = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm); 
+                strVSetTp = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm); 
                 websafe.OutFeiFa(strVSetTp);
                 string strKeyHdh = AldaRaFun.AldaRaRequest("HdhKey");
 
 
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + strCallalorListAll);
+                AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + strCallalorListAll);
 
                 HdhGetSub.DoDirExists(strCallalorListAll);
                 string strDirList;
@@ -89,16 +89,16 @@ public partial class Admin_product : System.Web.UI.Page
                 HdhListStr += HdhStruct.AdminRightL();          // app
                 if ((iAdminQx < 1) || (HdhGetAppAllHdh._boolDonforhdhzlmgl))            //  app app 权限栏目管理查询
                 {
-                    HdhListStr += HdhStruct.FunAnBackHrefCss(HdhMyStr.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+                    HdhListStr += HdhStruct.FunAnBackHrefCss(HdhMyStr.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
                 }
-                HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");    // HdhAnAdd
-                HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+                HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");    // HdhAnAdd
+                HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
                 if (!string.IsNullOrEmpty(strKeyHdh))
                 {
-                    Session[HdhAllVar.AdminHref] = Session[HdhAllVar.AdminHref] + "&HdhKey=" + strKeyHdh;
+                    Session[AllVar.AdminHref] = Session[AllVar.AdminHref] + "&HdhKey=" + strKeyHdh;
                 }
                 HdhListStr += HdhGetData.HdhHtSearch(strKeyHdh, strCallalorListAll, "0");
-                string lm_Sel = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(strCallalorListAll) + "  Order by CallalorPl Asc";     // app
+                string lm_Sel = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(strCallalorListAll) + "  Order by CallalorPl Asc";     // app
                 string strArId = "";                       // app
                 string strArName = "";                     // app
                 using (DataTable av = AldaRaData.GetDataTable(lm_Sel))          // 数据库获取数据
@@ -109,20 +109,20 @@ public partial class Admin_product : System.Web.UI.Page
                         strArName = bw[1].ToString();
                         if (AldaRaFun.AldaRaRequest("CallalorLb") == strArId)
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(strArName, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + strArId, "xan_red", "auto", "icon-file");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(strArName, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + strArId, "xan_red", "auto", "icon-file");
                         }
                         else
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(strArName, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + strArId, "xan", "auto", "icon-file");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(strArName, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + strArId, "xan", "auto", "icon-file");
                         }
                     }
                 }
                 if (strVSetTp == "zkpm")
                 {
-                    HdhListStr += HdhStruct.FunAnBackHrefCss("捐款排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan_red", "auto", "icon-file");
+                    HdhListStr += HdhStruct.FunAnBackHrefCss("捐款排名", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan_red", "auto", "icon-file");
                 }
                 else {
-                    HdhListStr += HdhStruct.FunAnBackHrefCss("捐款排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan", "auto", "icon-file");
+                    HdhListStr += HdhStruct.FunAnBackHrefCss("捐款排名", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan", "auto", "icon-file");
                 }
                 HdhListStr += HdhStruct.AdminRightR();
  
@@ -133,63 +133,63 @@ public partial class Admin_product : System.Web.UI.Page
                     {
                         case "y":
                             HdhListStr += HdhStruct.FunAnBackHrefCss("ALL",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("通过",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("待审",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("打回",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("退稿",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                             break;
                         case "n":
                             HdhListStr += HdhStruct.FunAnBackHrefCss("ALL",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("通过",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("待审",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("打回",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("退稿",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                             break;
                         case "d":
                             HdhListStr += HdhStruct.FunAnBackHrefCss("ALL",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("通过",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("待审",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("打回",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("退稿",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                             break;
                         case "t":
                             HdhListStr += HdhStruct.FunAnBackHrefCss("ALL",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("通过",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("待审",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("打回",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("退稿",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
                             break;
                         default:
                             HdhListStr += HdhStruct.FunAnBackHrefCss("ALL",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan_red", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_red", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("通过",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("待审",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("打回",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
                             HdhListStr += HdhStruct.FunAnBackHrefCss("退稿",
-                                AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                                AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                             break;
                     }
                     HdhListStr += HdhStruct.AdminRightR();
@@ -210,7 +210,7 @@ public partial class Admin_product : System.Web.UI.Page
 
                                     int CallalorIdNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));     // app
                                     
-                                    string CsUrlStr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)+"&CallalorKenbest="+strVSetTp+"&CallalorId="+CallalorIdNum;     // app
+                                    string CsUrlStr = AldaRaFun.FunGetSesVal(AllVar.AdminHref)+"&CallalorKenbest="+strVSetTp+"&CallalorId="+CallalorIdNum;     // app
 
                                     string StrTime = AldaRaFun.AldaRaRequest("StrTime");
                                     string EndTime = AldaRaFun.AldaRaRequest("EndTime");
@@ -246,7 +246,7 @@ public partial class Admin_product : System.Web.UI.Page
                                     }
                                      
                                     HdhListStr += "<form action='?action=ok' method='post'><div>";
-                                    lm_Sel = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorIdNum;     // app
+                                    lm_Sel = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorIdNum;     // app
                                     HdhListStr = HdhListStr + "<b>受款人姓名：<b>" + FennoNor.AldaRaData.GetFieldValue(lm_Sel, "CallalorMc");
                                     HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;捐款记录搜索：</b><input type='text' name=Zkr value='"+ ZkrXm + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
                                      HdhListStr += "<input type='submit' value='搜索'>";
@@ -302,14 +302,14 @@ public partial class Admin_product : System.Web.UI.Page
                                         lmIdNum = lmIdNum + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<'" + EndTime + "')";
                                         if (ZkrXm.Length > 0)
                                         {
-                                            lmIdNum = lmIdNum + " And CallalorUid in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + ZkrXm.Replace("'", "''") + "%')";
+                                            lmIdNum = lmIdNum + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + ZkrXm.Replace("'", "''") + "%')";
                                         
                                     }
                                         
                                         }
-                                     lm_Sel = "select sum(CallalorDdje) from " + HdhAllVar.SjkQz() + "CallalorDdgl " + lmIdNum;     // app
+                                     lm_Sel = "select sum(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl " + lmIdNum;     // app
                                     CallalorData = FennoNor.AldaRaData.SumCmd(lm_Sel);     // 金额统计
-                                     lm_Sel = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorCsrq,CallalorEnd,CallalorDdje,b.CallalorSj from "+HdhAllVar.SjkQz()+"CallalorDdgl a left join "+ HdhAllVar.SjkQz() + "CallalorHysj b on b.CallalorId=a.CallalorUid";     // app
+                                     lm_Sel = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorCsrq,CallalorEnd,CallalorDdje,b.CallalorSj from "+AllVar.SjkQz()+"CallalorDdgl a left join "+ AllVar.SjkQz() + "CallalorHysj b on b.CallalorId=a.CallalorUid";     // app
                                     lm_Sel = lm_Sel + lmIdNum;
                                     using (DataTable AppMdb = AldaRaData.GetDataTable(lm_Sel))        // app
                                     {

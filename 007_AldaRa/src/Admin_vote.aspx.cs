@@ -38,14 +38,14 @@ public class Admin_vote : System.Web.UI.Page
         hdhgly.SetValue("");
         int AdminQx = TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx();
         bool BoolBq = hdhobj.AdminBqYn;
-        string AdminId = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+        string AdminId = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
         string dz;
         AldaRa.AppCode.HdhAdminMain page = new AldaRa.AppCode.HdhAdminMain();
         TalraRa.BeltedorSetXm xm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.BeltedorAllCw cw = new AldaRa.AppCode.BeltedorAllCw();
         AldaRa.AppCode.BeltedorToLabel label = new AldaRa.AppCode.BeltedorToLabel();
         HdhListStr = "";
-        AldaRaSub.AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         string xz, pc2;
         DataTable dt;
         int xs;
@@ -59,13 +59,13 @@ public class Admin_vote : System.Web.UI.Page
         a = aclassid.ToString();
         AldaRaSub.websafe.OutFeiFa(a);
         #endregion
-        string AdminName = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
-        b = AldaRaSub.AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        string AdminName = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminName);
+        b = AldaRaSub.AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         ce = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
           #region  安全攻防
         AldaRaSub.websafe.OutFeiFa(b);
         #endregion
-       AldaRaSub.AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + a + "");
+       AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + a + "");
         #region 标识当前分类位置
         string qyClassId = string.Empty;
         m = string.Empty;
@@ -95,21 +95,21 @@ public class Admin_vote : System.Web.UI.Page
 
         if (AdminQx < 1 || hdhobj._boolDonforhdhzlmgl == true)
         {
-            HdhListStr += HdhStruct.FunAnBackHrefCss(xm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr += HdhStruct.FunAnBackHrefCss(xm.Lmgl, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
 
 
-        HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(ce))
         {
-            HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + HttpUtility.UrlEncode(ce) + "";
+            HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + HttpUtility.UrlEncode(ce) + "";
         }
         HdhListStr += TalraRa.HdhDataGet.HdhHtSearch(ce, a, "0");//关键字搜索
         if (a != "0")
         {
             #region  生成栏目管理左侧
-            t = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb="+a+"  Order by CallalorPl Asc";
+            t = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb="+a+"  Order by CallalorPl Asc";
             using (dt = AldaRaData.GetDataTable(t))
             {
                 foreach (DataRow dr in dt.Rows)
@@ -117,9 +117,9 @@ public class Admin_vote : System.Web.UI.Page
                     x = dr[0].ToString();
                     y = dr[1].ToString();
                     if (AldaRaFun.AldaRaRequest("CallalorLb") == x)
-                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan_red", "auto", "");
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + x, "xan_red", "auto", "");
                     else
-                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + x, "xan", "auto", "");
+                        HdhListStr += HdhStruct.FunAnBackHrefCss(y, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + x, "xan", "auto", "");
                 }
                 dt.Dispose();
             }
@@ -135,14 +135,14 @@ public class Admin_vote : System.Web.UI.Page
                     xs = 0; 
 
                     Glvoteid= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorVoteId")).ToString();
-                    t = "select CallalorMc,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Glvoteid;
+                    t = "select CallalorMc,CallalorSl from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Glvoteid;
                     x = AldaRaData.GetFieldValue(t, "CallalorMc");
                     xs =AldaRaFun.AldaRaGetNum( AldaRaData.GetFieldValue(t, "CallalorSl"));
                     HdhListStr += "<table class=\"lb\" cellspacing=\"0\">\n";
                     HdhListStr += "<tr class='bjsls'><td width=10></td>\n";
                     HdhListStr += "<td width=\"300\" align='center' colspan=\"2\"><b class='white'>" + x + "</b>(参与人数：" + xs.ToString() + ")</td>\n";
                     HdhListStr += "</tr>\n";
-                    t = "select CallalorId,CallalorTm,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
+                    t = "select CallalorId,CallalorTm,CallalorSl from " + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
                     i = 1;
                     k = 1;
                     using (dt = AldaRaData.GetDataTable(t))
@@ -166,7 +166,7 @@ public class Admin_vote : System.Web.UI.Page
                             HdhListStr += "<div style='float:left;width:" + sfbild + "%;height:20px;background:#f00;text-align:center;color:#fff;'>" + s + "</div>";
                             HdhListStr += "</td>\n";
                             HdhListStr += "</tr>\n";
-                            t = "select CallalorId,CallalorBt,CallalorSl from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + x;
+                            t = "select CallalorId,CallalorBt,CallalorSl from " + AllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + x;
                             using (dt2 = AldaRaData.GetDataTable(t))
                             {
                                 foreach (DataRow dr2 in dt2.Rows)
@@ -198,7 +198,7 @@ public class Admin_vote : System.Web.UI.Page
                     }
 
                     HdhListStr += "<tr><td width=\"10\"></td>\n";
-                    HdhListStr += "<td align='left'colspan=\"2\">\n<a href='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "'>" + xm.Fh + "</a></td>\n";//返回
+                    HdhListStr += "<td align='left'colspan=\"2\">\n<a href='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "'>" + xm.Fh + "</a></td>\n";//返回
 
                     HdhListStr += "</tr>\n";
                     HdhListStr += "</table>\n";
@@ -221,8 +221,8 @@ public class Admin_vote : System.Web.UI.Page
                     Glvoteid= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorVoteId")).ToString();
 
 
-                    xz = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + b + "&CallalorVoteId=" + Glvoteid;
-                    t = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Glvoteid;
+                    xz = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + b + "&CallalorVoteId=" + Glvoteid;
+                    t = "select CallalorMc From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Glvoteid;
                     pc2 = AldaRaData.GetFieldValue(t, "CallalorMc");
                     TalraRa.HdhGetSub.SubIsNumeric(errorid, cw.Error_Czcw);
                    
@@ -237,14 +237,14 @@ public class Admin_vote : System.Web.UI.Page
 
                             if (AldaRaFun.AldaRaGetNum(fddr) > 0)
                             {
-                                t = "update " + HdhAllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + SqlText(ct) + "',CallalorSx=" + z + " where CallalorId=" + fddr + "";
+                                t = "update " + AllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + SqlText(ct) + "',CallalorSx=" + z + " where CallalorId=" + fddr + "";
                             }
                             else
                             {
-                                t = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx) values(" + Glvoteid + ",0,'" + SqlText(ct) + "'," + z + ")";
+                                t = "insert into " + AllVar.SjkQz() + "CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx) values(" + Glvoteid + ",0,'" + SqlText(ct) + "'," + z + ")";
                             }
                             AldaRaData.ExecuteCmd(t);
-                            t="select CallalorId from "+HdhAllVar.SjkQz()+"CallalorZjlb where CallalorTm='"+SqlText(ct)+"'";
+                            t="select CallalorId from "+AllVar.SjkQz()+"CallalorZjlb where CallalorTm='"+SqlText(ct)+"'";
                             x=AldaRaData.GetFieldValue(t,"CallalorId");
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, xz + "&GlTpId=" + x);
                     
@@ -257,11 +257,11 @@ public class Admin_vote : System.Web.UI.Page
                             z = AldaRaFun.AldaRaRequest("GlTpId");
                             if (AldaRaFun.AldaRaGetNum(ctdr) > 0)
                             {
-                                t = "update " + HdhAllVar.SjkQz() + "CallalorZjlr set CallalorBt='" + SqlText(wb) + "' where CallalorId=" + ctdr + "";
+                                t = "update " + AllVar.SjkQz() + "CallalorZjlr set CallalorBt='" + SqlText(wb) + "' where CallalorId=" + ctdr + "";
                             }
                             else
                             {
-                                t = "insert into " + HdhAllVar.SjkQz() + "CallalorZjlr(CallalorBt,CallalorDlb,CallalorWz,CallalorZj) values('" + SqlText(wb) + "'," + a + "," + Glvoteid + "," + fddr + ")";
+                                t = "insert into " + AllVar.SjkQz() + "CallalorZjlr(CallalorBt,CallalorDlb,CallalorWz,CallalorZj) values('" + SqlText(wb) + "'," + a + "," + Glvoteid + "," + fddr + ")";
                             }
                             AldaRaData.ExecuteCmd(t);
                             AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, xz + "&GlTpId=" + z);
@@ -273,19 +273,19 @@ public class Admin_vote : System.Web.UI.Page
                             AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
                             if (AldaRaFun.AldaRaGetNum(ctdr) > 0)
                             {
-                                t = "delete from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorId=" + ctdr + "";
+                                t = "delete from " + AllVar.SjkQz() + "CallalorZjlr where CallalorId=" + ctdr + "";
                                 AldaRaData.ExecuteCmd(t);
                             }
                             else if (AldaRaFun.AldaRaGetNum(fddr) > 0)
                             {
-                                t = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorZj=" + fddr + "";
+                                t = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjlr where CallalorZj=" + fddr + "";
                                 if (AldaRaData.CountCmd(t) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack("请先删除子选项！");
                                 }
                                 else
                                 {
-                                    t = "delete from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + fddr + "";
+                                    t = "delete from " + AllVar.SjkQz() + "CallalorZjlb where CallalorId=" + fddr + "";
                                     AldaRaData.ExecuteCmd(t);
                                 }
                             }
@@ -310,13 +310,13 @@ public class Admin_vote : System.Web.UI.Page
                             HdhListStr += "</select>";
                             HdhListStr += "</div>";
                             HdhListStr += "<div class='dl'><input type='submit' value='增加'></div>";
-                            HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                            HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, b);
                             HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
                             HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
                             HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
                             HdhListStr += HdhStruct.BtnSubHide("VoteTpId", fddr);
                             HdhListStr += "</div></form>";
-                            t = "select CallalorId,CallalorWz,CallalorTm,CallalorSx from " + HdhAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
+                            t = "select CallalorId,CallalorWz,CallalorTm,CallalorSx from " + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + Glvoteid;
                             using (dt = AldaRaData.GetDataTable(t))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -343,7 +343,7 @@ public class Admin_vote : System.Web.UI.Page
                                     HdhListStr += "<a href='" + xz + "&GlTpId=" + fddr + "'>管理子项</a>&nbsp;";
                                     HdhListStr += "<a href='" + xz + "&VoteTpId=" + fddr + "&CallalorType=delz' onclick=\"checkclick('确认删除？');\">删除</a>";
                                     HdhListStr += "</div>";
-                                    HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                    HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, b);
                                     HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
                                     HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
                                     HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
@@ -357,7 +357,7 @@ public class Admin_vote : System.Web.UI.Page
                                         HdhListStr += "<div class='dl'>";
                                         HdhListStr += "<input type='submit' value='增加'>";
                                         HdhListStr += "</div>";
-                                        HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                        HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, b);
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addz");
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);
@@ -365,7 +365,7 @@ public class Admin_vote : System.Web.UI.Page
                                         HdhListStr += HdhStruct.BtnSubHide("VoteTxId", "0");
                                         HdhListStr += HdhStruct.BtnSubHide("GlTpId", drid);
                                         HdhListStr += "</div></form>";
-                                        t = "select CallalorId,CallalorBt,CallalorWz,CallalorZj from " + HdhAllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + drid;
+                                        t = "select CallalorId,CallalorBt,CallalorWz,CallalorZj from " + AllVar.SjkQz() + "CallalorZjlr where CallalorWz=" + Glvoteid + " and CallalorZj=" + drid;
                                         using (dt2 = AldaRaData.GetDataTable(t))
                                         {
                                             foreach (DataRow dr2 in dt2.Rows)
@@ -376,7 +376,7 @@ public class Admin_vote : System.Web.UI.Page
                                                 HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + wb + "'></div>";
                                                 HdhListStr += "<div class='dl'>";
                                                 HdhListStr += "<input type='submit' value='修改'>";
-                                                HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, b);
+                                                HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, b);
                                                 HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", a);
                                                 HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addz");
                                                 HdhListStr += HdhStruct.BtnSubHide("CallalorVoteId", Glvoteid);

@@ -38,7 +38,7 @@ public class Adminproduct : System.Web.UI.Page
         var bMemberArtic = TalraRa.HdhDataGet.GetCsYn("donformemberartic"); //是否开启会员功能
         var bBeltedorHhYn = TalraRa.HdhDataGet.GetCsYn("donforhdhxzzhfw"); //是否开启协作账户服务
         /////////////////////////////////////////////////////////////////
-        AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+        AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
         /////////////////////////////////////////////////////////////////
         AldaRa.AppCode.BeltedorAdminMain beltedorMain = new AldaRa.AppCode.BeltedorAdminMain();  
         TalraRa.BeltedorSetXm BeltedorXm = new TalraRa.BeltedorSetXm();
@@ -47,20 +47,20 @@ public class Adminproduct : System.Web.UI.Page
         AldaRa.AppCode.BeltedorToLabel beltedorToLabel = new AldaRa.AppCode.BeltedorToLabel();
         string sCallalorDlb, sCallalorLb, sCallalorMc, sCallalorType, sBeltedorQuery;
         string sya = "", syb = "", syc = "", syd = "", sye = "", syf = "", syg = "", syh = "", syi = "", syk = "", syl = "";
-        string sAcId = BeltedorAllVar.SysGgsxCpgg;
+        string sAcId = AllVar.SysGgsxCpgg;
         string sKus, sBeltedorCsAn = "", sBeltedorXgwz = "";
         int iSub = 0;
         int j1 = 1;
         BeltedorListStr = "";
         ///////////////////////////////////////////
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");//锁菜单状态
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");//锁菜单状态
         sCallalorDlb = AldaRaFun.AldaRaRequest("CallalorAllCs");
         AldaRaSub.websafe.OutFeiFa(sCallalorDlb);
-        sCallalorLb = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
+        sCallalorLb = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         AldaRaSub.websafe.OutFeiFa(sCallalorLb);        
         sBeltedorQuery = AldaRaFun.AldaRaRequest("BeltedorKey");
         /////////////////////////////////////////////
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + sCallalorDlb);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + sCallalorDlb);
         TalraRa.HdhGetSub.DoDirExists(sCallalorDlb);
         sCallalorType = TalraRa.HdhDataGet.GetDirData(sCallalorDlb);
         TalraRa.HdhDataGet.GetMklx(sCallalorDlb);        
@@ -69,17 +69,17 @@ public class Adminproduct : System.Web.UI.Page
         BeltedorListStr += HdhStruct.AdminRightL();
         if (iCountLb < 1 || AdminBeltedor._boolDonforhdhzlmgl)
         {
-            BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorXm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(sBeltedorQuery))
         {
-            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&BeltedorKey=" + sBeltedorQuery);
         }
         BeltedorListStr += TalraRa.HdhDataGet.HdhHtSearch(sBeltedorQuery, sCallalorDlb, "0");
         /////////////////////////////////////////////////////////////////////////////////////////
-        sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + sCallalorDlb + "  Order by CallalorPl Asc";        
+        sKus = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + sCallalorDlb + "  Order by CallalorPl Asc";        
         using (DataTable dtCallalorGgsx = AldaRaData.GetDataTable(sKus)) { 
             foreach (DataRow dr in dtCallalorGgsx.Rows) {
                 sya = dr[0].ToString();
@@ -87,10 +87,10 @@ public class Adminproduct : System.Web.UI.Page
 
                 if (AldaRaFun.AldaRaRequest("CallalorLb") == sya)
                 {
-                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + sya, "xan_red", "auto", "icon-file");
                 }
                 else {
-                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + sya, "xan", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(sCallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + sya, "xan", "auto", "icon-file");
                 }
             }
         }
@@ -102,7 +102,7 @@ public class Adminproduct : System.Web.UI.Page
             case "szgg": //商品属性设置
                 j = 0;
                 sBeltedorXgwz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh")).ToString();
-                sKus = "select CallalorMc,CallalorSphh from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + sBeltedorXgwz;
+                sKus = "select CallalorMc,CallalorSphh from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + sBeltedorXgwz;
                 sya = AldaRaData.GetFieldValue(sKus, "CallalorMc");
                 syd = AldaRaData.GetFieldValue(sKus, "CallalorSphh");//商品货号
                 if (string.IsNullOrEmpty(syd.Trim()))
@@ -114,7 +114,7 @@ public class Adminproduct : System.Web.UI.Page
                 {
                     case "szjg": //设置价格
                         string sColNameSx = "", sColName = "";
-                        sKus = "select CallalorMc,CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
+                        sKus = "select CallalorMc,CallalorBl from " + AllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
                         using (DataTable dt = AldaRaData.GetDataTable(sKus))
                         {
                             foreach (DataRow dr in dt.Rows)
@@ -148,7 +148,7 @@ public class Adminproduct : System.Web.UI.Page
                         BeltedorListStr += "<td width=10></td></tr>\n";
 
                         sKus = "select CallalorSphh,CallalorYbj,CallalorYhj,CallalorKcsl,CallalorPl,CallalorId" +
-                            sColName + " from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                            sColName + " from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                        using (DataTable dtw = AldaRaData.GetDataTable(sKus))
                         {
                             foreach (DataRow dr in dtw.Rows)
@@ -166,7 +166,7 @@ public class Adminproduct : System.Web.UI.Page
                                     syf = iCountLb.ToString();
                                     if (syf != "0")
                                     {
-                                        sKus = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + syf;
+                                        sKus = "select CallalorMc from " + AllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + syf;
                                         if (string.IsNullOrEmpty(syh))
                                         {
                                             syh = AldaRaData.GetFieldValue(sKus, "CallalorMc");
@@ -210,7 +210,7 @@ public class Adminproduct : System.Web.UI.Page
                         break;
                     case "szok"://修改属性
                         AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
-                        sKus = "select count(CallalorWz) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                        sKus = "select count(CallalorWz) from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         syl = AldaRaData.CountCmd(sKus).ToString();
                         for (i = 0; i < AldaRaFun.AldaRaGetNum(syl); i++)
                         {
@@ -223,24 +223,24 @@ public class Adminproduct : System.Web.UI.Page
                             j += AldaRaFun.AldaRaGetNum(sye);
                             iCountLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorPl" + i.ToString()));//排序
                             syi = iCountLb.ToString();
-                            sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh set CallalorSphh='" + syb.Replace("'", "''") + "',CallalorYbj=" + syc + ",CallalorYhj=" + syd + ",CallalorKcsl=" + sye + ",CallalorPl=" + syi + " where CallalorId=" + iGgzhId;
+                            sKus = "update " + AllVar.SjkQz() + "CallalorGgzh set CallalorSphh='" + syb.Replace("'", "''") + "',CallalorYbj=" + syc + ",CallalorYhj=" + syd + ",CallalorKcsl=" + sye + ",CallalorPl=" + syi + " where CallalorId=" + iGgzhId;
                             AldaRaData.ExecuteCmd(sKus);
                         }
                         if (j > 0)
                         {
-                            sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorWzlr set CallalorKcsl=" + j + " where CallalorId=" + sBeltedorXgwz;
+                            sKus = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorKcsl=" + j + " where CallalorId=" + sBeltedorXgwz;
                             AldaRaData.ExecuteCmd(sKus);
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
                         break;
                     case "szzh": //设置组合
                         AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
-                        sKus = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
+                        sKus = "delete from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         AldaRaData.ExecuteCmd(sKus);
                         sBeltedorCsAn = Regex.Replace(AldaRaFun.AldaRaRequest("BeltedorCsAn"), @"[^\w,]", "");
                         if (sBeltedorCsAn.Trim().Length == 0) { AldaRaFun.FunHistoryBack("Error!"); }
                         HashSet<string> hsGgsxBl = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                        sKus = "select CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
+                        sKus = "select CallalorBl from " + AllVar.SjkQz() + "CallalorGgsx where CallalorLb=0 and CallalorGglx='" + sAcId + "'";
                         using (DataTable dtBl = AldaRaData.GetDataTable(sKus))
                         {
                             foreach (DataRow drBl in dtBl.Rows)
@@ -262,13 +262,13 @@ public class Adminproduct : System.Web.UI.Page
                             }
                             if (syb.IndexOf(',') < 0) 
                             { //只有一个属性值
-                                sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(syb) + ",0,'" + syd + "')";
+                                sKus = "insert into" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(syb) + ",0,'" + syd + "')";
                                 AldaRaData.ExecuteCmd(sKus);
                             }else{
                                 iSub = 0;
                                 foreach (string s in syb.Split(','))
                                 {
-                                    sKus = "insert into" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(s) + "," + iSub + ",'" + syd + "-" + iSub + "')";
+                                    sKus = "insert into" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sBeltedorCsAn + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(s) + "," + iSub + ",'" + syd + "-" + iSub + "')";
                                     AldaRaData.ExecuteCmd(sKus);
                                     iSub++;
                                 }
@@ -287,12 +287,12 @@ public class Adminproduct : System.Web.UI.Page
                                 k = j1 / sye.Split(',').Count();
                                 m = 1;
                                 n = 0;
-                                sKus = "select count(CallalorWz) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz ;
+                                sKus = "select count(CallalorWz) from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz ;
                                 if (AldaRaData.CountCmd(sKus) < 1)
                                 {
                                     for (i = 1; i <= j1; i++)
                                     {
-                                        sKus = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sa + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + "," + (i - 1) + ",'" + syd + "-" + i + "')";
+                                        sKus = "insert into " + AllVar.SjkQz() + "CallalorGgzh(CallalorWz," + sa + ",CallalorPl,CallalorSphh) values(" + sBeltedorXgwz + "," + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + "," + (i - 1) + ",'" + syd + "-" + i + "')";
                                         AldaRaData.ExecuteCmd(sKus);
                                        
                                         m++;
@@ -326,10 +326,10 @@ public class Adminproduct : System.Web.UI.Page
                                         {
                                             if (i == 1)
                                             {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                                sKus = "update " + AllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
                                             }
                                             else {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                                sKus = "update " + AllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + AllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
                                             }
                                             m++;
                                             if (m > k)
@@ -345,10 +345,10 @@ public class Adminproduct : System.Web.UI.Page
                                         }else{
                                             if (i == 1)
                                             {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
+                                                sKus = "update " + AllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz;
                                             }
                                             else {
-                                                sKus = "update " + BeltedorAllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
+                                                sKus = "update " + AllVar.SjkQz() + "CallalorGgzh  set " + sa + "=" + AldaRaFun.AldaRaGetNum(sye.Split(',')[n]) + " where CallalorWz=" + sBeltedorXgwz + " And CallalorId Not in (select Top " + (i - 1) + " CallalorId from " + AllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " order by CallalorPl asc)";
                                             }
                                             n++;
                                             if (n + 1 > sye.Split(',').Count())
@@ -363,7 +363,7 @@ public class Adminproduct : System.Web.UI.Page
                                 iSub++;
                             }
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
                         break;
                     default:
                         BeltedorListStr += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
@@ -377,7 +377,7 @@ public class Adminproduct : System.Web.UI.Page
                         BeltedorListStr += "</b></td>\n";
                         BeltedorListStr += "<td width=10></td></tr>\n";
                         syl = "";
-                        sKus = "select CallalorId,CallalorMc,CallalorBl from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=0 and CallalorGglx='" + sAcId + "' Order By CallalorPl Asc";
+                        sKus = "select CallalorId,CallalorMc,CallalorBl from " + AllVar.SjkQz() + "CallalorGgsx Where CallalorLb=0 and CallalorGglx='" + sAcId + "' Order By CallalorPl Asc";
                         using (DataTable dtCallalorWzSx = AldaRaData.GetDataTable(sKus))
                         {
                             foreach (DataRow dr in dtCallalorWzSx.Rows)
@@ -399,14 +399,14 @@ public class Adminproduct : System.Web.UI.Page
                                 BeltedorListStr += "</b></td>\n";
                                 BeltedorListStr += "<td><b>";
                                 sBeltedorCsAn = "";
-                                sKus = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=" + sya + " Order By CallalorPl Asc";
+                                sKus = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorGgsx Where CallalorLb=" + sya + " Order By CallalorPl Asc";
                                 using (DataTable dtCallalorWzSxItem = AldaRaData.GetDataTable(sKus))
                                 {
                                     foreach (DataRow drItem in dtCallalorWzSxItem.Rows)
                                     {
                                         syf = drItem[0].ToString();
                                         syg = drItem[1].ToString();
-                                        sKus = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " And "+syk+"="+syf;
+                                        sKus = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorGgzh Where CallalorWz=" + sBeltedorXgwz + " And "+syk+"="+syf;
                                         if (AldaRaData.CountCmd(sKus) > 0)
                                         {
                                             BeltedorListStr += "<a href='#' class='BeltedorDxYxd' id=\"Ggsx" + syf + "\" onclick=\"BeltedorXdQxDo('Ggsx'+" + syf + ",'" + syk + "','" + syf + "');\">" + syg + "</a>";

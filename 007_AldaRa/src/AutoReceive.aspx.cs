@@ -11,7 +11,7 @@ public partial class AutoReceive : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        string key = AldaRaData.GetFieldValue("select CallalorAqm from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx=@p0", "CallalorAqm", "pcwyzx");
+        string key = AldaRaData.GetFieldValue("select CallalorAqm from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx=@p0", "CallalorAqm", "pcwyzx");
         string v_oid = Request["v_oid"] ?? "";
         string v_pstatus = Request["v_pstatus"] ?? "";
         string v_amount = Request["v_amount"] ?? "";
@@ -27,7 +27,7 @@ public partial class AutoReceive : System.Web.UI.Page
         //20表示支付成功；支付金额须与订单金额一致，已付款的订单不再处理
         if (v_pstatus == "20")
         {
-            string ddgl = BeltedorAllVar.SjkQz() + "CallalorDdgl";
+            string ddgl = AllVar.SjkQz() + "CallalorDdgl";
             using (DataTable dt = AldaRaData.GetDataTable("select CallalorSsbk,CallalorUid,CallalorDdje from " + ddgl + " Where CallalorDdh=@p0", v_oid))
             {
                 decimal paid, stored;
@@ -38,7 +38,7 @@ public partial class AutoReceive : System.Web.UI.Page
                     switch (dt.Rows[0]["CallalorSsbk"].ToString())
                     {
                         case "zxcz":
-                            AldaRaData.ExecuteCmd("update " + BeltedorAllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+@p0 where CallalorId=@p1", dt.Rows[0]["CallalorDdje"], dt.Rows[0]["CallalorUid"]);
+                            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+@p0 where CallalorId=@p1", dt.Rows[0]["CallalorDdje"], dt.Rows[0]["CallalorUid"]);
                             break;
                         case "zxzk":
                             AldaRaData.ExecuteCmd("update " + ddgl + " Set CallalorDdzt=5 Where CallalorDdh=@p0", v_oid);

@@ -36,16 +36,16 @@ public class down : System.Web.UI.Page
         Mid = MidNum.ToString();
         string DebSql = string.Empty;
         string MainUrlStr = string.Empty;
-        string MactionStr = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
-        DebSql = "select CallalorJym,CallalorSsMl from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+        string MactionStr = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
+        DebSql = "select CallalorJym,CallalorSsMl from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
         MainUrlStr = AldaRaData.GetFieldValue(DebSql, "CallalorJym") + AldaRaData.GetFieldValue(DebSql, "CallalorSsMl");
 
         switch (MactionStr)
         {
             case "down":
-                DebSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorSl=CallalorSl+1 where CallalorId=" + Mid;
+                DebSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorSl=CallalorSl+1 where CallalorId=" + Mid;
                 AldaRaData.ExecuteCmd(DebSql);
-                DebSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Mid;
+                DebSql = "select CallalorXzdz from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Mid;
                 DtempTwo = AldaRaData.GetFieldValue(DebSql, "CallalorXzdz");
                 if (DtempTwo.Trim().Length > 10)
                 {
@@ -79,21 +79,21 @@ public class connect : System.Web.UI.Page
         string Did = "";
         string DNc = "";
         string DTx = "";
-        string Dhx = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        string Dhx = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         string DebSql = "";
         string CallalorYid = "";
-        DebSql = "select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + HdhAllVar.HdhConectDsfdl + "'";
+        DebSql = "select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.HdhConectDsfdl + "'";
         CallalorYid = AldaRaData.GetFieldValue(DebSql, "CallalorId");
         if (string.IsNullOrEmpty(CallalorYid))
         {
             AldaRaFun.AldaRaOver("记录不存在！");
         }
-        DebSql = "select Count(CallalorWbz) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
+        DebSql = "select Count(CallalorWbz) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         if (AldaRaData.CountCmd(DebSql) == 0)
         {
             AldaRaFun.AldaRaOver("记录不存在！");
         }
-        DebSql = "select CallalorYn,CallalorWbz from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
+        DebSql = "select CallalorYn,CallalorWbz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + BeltedorSetMk.QqDlbl + "' and CallalorLb=" + CallalorYid;
         DataTable DT = AldaRaData.GetDataTable(DebSql);
         string DOpen = "";
         string DContion = "";
@@ -137,25 +137,25 @@ public class connect : System.Web.UI.Page
         switch (Dhx)
         {
             case "qt"://qq退出
-                Session[HdhAllVar.SesDsfdl] = "";
-                Session[HdhAllVar.SesMem] = "";
-                AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, "", 0);
+                Session[AllVar.SesDsfdl] = "";
+                Session[AllVar.SesMem] = "";
+                AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, "", 0);
                 break;
             case "ok"://qq成功
                 Did = AldaRaFun.AldaRaRequest("HdhId");
                 DNc = AldaRaFun.AldaRaRequest("HdhNc");
                 DTx = AldaRaFun.AldaRaRequest("HdhTx");
-                Session[HdhAllVar.SesDsfdl] = Did + HdhAllVar.VarFglDh + DNc + HdhAllVar.VarFglDh + DTx;
+                Session[AllVar.SesDsfdl] = Did + AllVar.VarFglDh + DNc + AllVar.VarFglDh + DTx;
                 string DidSql = Did.Replace("'", "''");
-                DebSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
+                DebSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
                 if (AldaRaData.CountCmd(DebSql) > 0)
                 {
-                    DebSql = "select CallalorYh from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
+                    DebSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorDsfId='" + DidSql + "'";
                     string Dmem = AldaRaData.GetFieldValue(DebSql, "CallalorYh");
-                    Session[HdhAllVar.SesMem] = Dmem;
-                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, Dmem, 7);
+                    Session[AllVar.SesMem] = Dmem;
+                    AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, Dmem, 7);
                 }
-                AldaRaFun.AldaRaOver("<script language='javascript'>alert('您已经成功登陆" + Convert.ToString(Session[HdhAllVar.SesMem]) + "');opener.location.reload();window.close();</script>");
+                AldaRaFun.AldaRaOver("<script language='javascript'>alert('您已经成功登陆" + Convert.ToString(Session[AllVar.SesMem]) + "');opener.location.reload();window.close();</script>");
                 break;
             default:
                 HdhListStr += "<span id=\"qqLoginBtn\"></span>\n";
@@ -174,7 +174,7 @@ public class connect : System.Web.UI.Page
                 HdhListStr += "    QC.Login.getMe(function(openId, accessToken){  \n";
                 HdhListStr += "        //alert(openId + reqData.nickname);  \n";
                 HdhListStr += "       Hdhid=openId,Hdhnc=reqData.nickname,Hdhtx=reqData.figureurl_2;";
-                HdhListStr += "       location.href='?" + HdhAllVar.HdhVarZblm + "=ok&HdhId='+Hdhid+'&HdhNc='+Hdhnc+'&HdhTx='+Hdhtx;\n";
+                HdhListStr += "       location.href='?" + AllVar.HdhVarZblm + "=ok&HdhId='+Hdhid+'&HdhNc='+Hdhnc+'&HdhTx='+Hdhtx;\n";
                 HdhListStr += "    });  \n";
                 HdhListStr += "       var dom = document.getElementById(opts['btnId']),\n";
                 HdhListStr += "       _logoutTemplate=[\n";

@@ -38,25 +38,25 @@ public partial class ok_Default : System.Web.UI.Page
         ddh = tid;
         subject = tid;
         Body = tid;
-        string sqlstr = "Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
+        string sqlstr = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
         if (AldaRaData.CountCmd(sqlstr) == 0)
         {
             AldaRaFun.FunHistoryBack("异常订单");
         }
-        sqlstr = "Select CallalorDdje,CallalorShdz,CallalorUid from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
+        sqlstr = "Select CallalorDdje,CallalorShdz,CallalorUid from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
         // The amount charged is read from the stored order rather than from the request.
         string total_fee = AldaRaData.GetFieldValue(sqlstr, "CallalorDdje");
         string shr = AldaRaData.GetFieldValue(sqlstr, "CallalorShdz");
         string uid = AldaRaData.GetFieldValue(sqlstr, "CallalorUid");
 
         string payment_type = "1";
-        string notify_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/notify_url.aspx";
-        string return_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/return_url.aspx";
+        string notify_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/notify_url.aspx";
+        string return_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/return_url.aspx";
         string out_trade_no = ddh;
         string subject2 = subject;
         string total_fee2 = total_fee;
         // show_url points at the mobile order list, filtered to this order number.
-        doday = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
+        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
         ShowUrl = doday;
         string body2 = Body;
 

@@ -36,37 +36,37 @@ public partial class member_Default : System.Web.UI.Page {
 			apiConfig.SetValue("y");
 			apiConfig.SetBoolWebSiteFunction();
 
-		CallalorKenbest=AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+		CallalorKenbest=AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
 		websafe.OutFeiFa(CallalorKenbest);
-		HttpContext.Current.Session[HdhAllVar.AdminHref]="?"+HdhAllVar.HdhVarZblm+"="+CallalorKenbest;
+		HttpContext.Current.Session[AllVar.AdminHref]="?"+AllVar.HdhVarZblm+"="+CallalorKenbest;
         sb.Append("<html xmlns=\"http://www.w3.org/1999/xhtml\"><head>");
 		sb.Append("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />\n");
-		sb.Append("<title>"+AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)+"会员中心</title>\n");
-		sb.Append("<meta name=\"keywords\" content=\""+AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)+"\" />\n");
-		sb.Append("<meta name=\"description\" content=\""+AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)+"\" />\n");
+		sb.Append("<title>"+AldaRaFun.FunGetSesVal(AllVar.SysWebSite)+"会员中心</title>\n");
+		sb.Append("<meta name=\"keywords\" content=\""+AldaRaFun.FunGetSesVal(AllVar.SysWebSite)+"\" />\n");
+		sb.Append("<meta name=\"description\" content=\""+AldaRaFun.FunGetSesVal(AllVar.SysWebSite)+"\" />\n");
 		sb.Append("<link type=\"text/css\" rel=\"stylesheet\" href=\"images/hdhcss.css\" />\n");
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/js.js\"></script>\n");
 		
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/jquery-1.11.2.min.js\"></script>\n");
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/dialog-plus-min.js\"></script>\n");
-		if(Session[HdhAllVar.SesDsfdlId]!=null) {
-			sb.Append("<script type=\"text/javascript\" src=\"http://qzonestyle.gtimg.cn/qzone/openapi/qc_loader.js\" data-appid=\""+Session[HdhAllVar.SesDsfdlId].ToString()+"\" data-redirecturi=\""+AldaRaFun.FunGetSesVal(HdhAllVar.SysGetWebSiteJym)+"/member/connect.aspx\" data-callback=\"true\" charset=\"utf-8\"></script>\n");
+		if(Session[AllVar.SesDsfdlId]!=null) {
+			sb.Append("<script type=\"text/javascript\" src=\"http://qzonestyle.gtimg.cn/qzone/openapi/qc_loader.js\" data-appid=\""+Session[AllVar.SesDsfdlId].ToString()+"\" data-redirecturi=\""+AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym)+"/member/connect.aspx\" data-callback=\"true\" charset=\"utf-8\"></script>\n");
 		}
 		sb.Append("</head>\n");
 		sb.Append("<body>\n");
 		sb.Append("<div class=\"top\">\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		sb.Append(HdhPcMem.memhead());
 		sb.Append("</div>\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		if(!HdhMobMemSub.memisok()) {
-			CallalorKenbest=AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+			CallalorKenbest=AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
 			switch(CallalorKenbest) {
 			case "regok":
 				string CallalorHyZb="0",CallalorZhJf="0",CallalorZhJe="0",CallalorHyLb=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHylb"))).ToString(),CallalorQy=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHyqy"))).ToString();
 				string CallalorXb=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorXb",1)),CallalorSfZ=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorSfz",18));
 				string CallalorCsrq=AldaRaFun.AldaRaRequest("CallalorCsrq"),CallalorLxdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorLxdz",100)),CallalorJgdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorJgdz",100)),CallalorMz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorMz",50));
-				string CallalorSethylb=HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberZbMc);
+				string CallalorSethylb=HdhGetData.GetCallalorSetId(AllVar.HdhMemberZbMc);
 				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
 				if(CallalorYn!="1") {
 					AldaRaFun.FunHistoryBack("操作错误！");
@@ -76,7 +76,7 @@ public partial class member_Default : System.Web.UI.Page {
 				if(Get_CallalorHysj._CallalorId.Trim().Length==0) {
                     #region 检验合法性
 
-                    if (HdhAllVar.HdhSysNoRegUser.Contains(CallalorYhm.ToLower()))
+                    if (AllVar.HdhSysNoRegUser.Contains(CallalorYhm.ToLower()))
                     {
                         AldaRaFun.FunHistoryBack("不能使用“" + CallalorYhm + "”作为用户名！");
                     }
@@ -105,11 +105,11 @@ public partial class member_Default : System.Web.UI.Page {
                     CallalorXm = AldaRaFun.AldaRaRequest("CallalorXm"); websafe.OutFeiFa(CallalorXm);
                     #endregion
                     CallalorPwd = AldaRaFun.AldaRaGetMd5(CallalorPwd);
-					Sql="select count(*) from "+HdhAllVar.SjkQz()+"CallalorGlcy where admin='"+SqlText(CallalorYhm)+"'";
+					Sql="select count(*) from "+AllVar.SjkQz()+"CallalorGlcy where admin='"+SqlText(CallalorYhm)+"'";
 					if(AldaRaData.CountCmd(Sql)>0) {
 						AldaRaFun.FunHistoryBack("不能与管理员同名");
 					}
-					Sql="select CallalorDjz,CallalorCsjf,CallalorCsje From "+HdhAllVar.SjkQz()+"CallalorXtsz Where CallalorLb="+CallalorSethylb;
+					Sql="select CallalorDjz,CallalorCsjf,CallalorCsje From "+AllVar.SjkQz()+"CallalorXtsz Where CallalorLb="+CallalorSethylb;
 					using(DataTable dt=AldaRaData.GetDataTable(Sql)) {
 						if(dt.Rows.Count>0) {
 							DataRow dr=dt.Rows[0];
@@ -122,40 +122,40 @@ public partial class member_Default : System.Web.UI.Page {
 					DateTime CsrqDate;
 					if(CallalorCsrq.Trim().Length<2||!DateTime.TryParse(CallalorCsrq,out CsrqDate)) { DatTime="null"; }
 					else { if(ConType=="2") { DatTime="#"+CallalorCsrq+"#"; } else { DatTime="'"+SqlText(CallalorCsrq)+"'"; } }
-					if(Session[HdhAllVar.SesDsfdl]==null) {
-						Sql="insert into "+HdhAllVar.SjkQz()+"CallalorHysj("
+					if(Session[AllVar.SesDsfdl]==null) {
+						Sql="insert into "+AllVar.SjkQz()+"CallalorHysj("
 							+"CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,"
 							+"CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,"
 							+"CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser)"
-							+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[HdhAllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+","+
+							+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[AllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+","+
 							""+CallalorHyLb+","+CallalorQy+",'"+SqlText(CallalorXm)+"','"+CallalorXb+"','"+CallalorSfZ+"',"+DatTime+",'"+CallalorLxdz+"','"+CallalorJgdz+"','"+CallalorMz+"','"+SqlText(CallalorYhm)+"')";
 					} else {
-						if(Session[HdhAllVar.SesDsfdl].ToString().IndexOf(HdhAllVar.VarFglDh)>0) {
-							Sql="insert into "+HdhAllVar.SjkQz()+"CallalorHysj("
+						if(Session[AllVar.SesDsfdl].ToString().IndexOf(AllVar.VarFglDh)>0) {
+							Sql="insert into "+AllVar.SjkQz()+"CallalorHysj("
 								+"CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,CallalorDsfId,"
 								+"CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,"
 								+"CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser)"
-								+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[HdhAllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+",'"+SqlText((Session[HdhAllVar.SesDsfdl].ToString().Split(HdhAllVar.VarFglDh))[0])+"',"+
+								+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[AllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+",'"+SqlText((Session[AllVar.SesDsfdl].ToString().Split(AllVar.VarFglDh))[0])+"',"+
 								""+CallalorHyLb+","+CallalorQy+",'"+SqlText(CallalorXm)+"','"+CallalorXb+"','"+CallalorSfZ+"',"+DatTime+",'"+CallalorLxdz+"','"+CallalorJgdz+"','"+CallalorMz+"','"+SqlText(CallalorYhm)+"')";
 						} else {
-							Sql="insert into "+HdhAllVar.SjkQz()+"CallalorHysj("
+							Sql="insert into "+AllVar.SjkQz()+"CallalorHysj("
 								+"CallalorYh,CallalorMm,CallalorSj,CallalorDzyj,CallalorJcip,CallalorHyzb,CallalorZhjf,CallalorZhje,"
 								+"CallalorHylb,CallalorQy,CallalorXm,CallalorXb,CallalorSfz,CallalorCsrq,"
 								+"CallalorLxdz,CallalorJgdz,CallalorMz,CallalorUser)"
-								+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[HdhAllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+","+
+								+" values('"+SqlText(CallalorYhm)+"','"+SqlText(CallalorPwd)+"','"+SqlText(CallalorMob)+"','"+SqlText(CallalorEmail)+"','"+SqlText(HttpContext.Current.Session[AllVar.SysGetUserIp].ToString())+"',"+CallalorHyZb+","+CallalorZhJf+","+CallalorZhJe+","+
 								""+CallalorHyLb+","+CallalorQy+",'"+SqlText(CallalorXm)+"','"+CallalorXb+"','"+CallalorSfZ+"',"+DatTime+",'"+CallalorLxdz+"','"+CallalorJgdz+"','"+CallalorMz+"','"+SqlText(CallalorYhm)+"')";
 						}
 					}
 					AldaRaData.ExecuteCmd(Sql);
 					string def_sendmsg="";
 					def_sendmsg=BeltedorEmailMb.BeltedorEmailSend(CallalorYhm,"0",1,"","0");
-                    Sql = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorUser='" + SqlText(CallalorYhm) + "'"; Def_getuser = CallalorYhm;
+                    Sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorUser='" + SqlText(CallalorYhm) + "'"; Def_getuser = CallalorYhm;
                     this.CallalorYhm = DateTime.Now.ToString("yyyyMMdd") + AldaRaData.GetFieldValue(Sql, "CallalorId");
-					Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj set  CallalorYh='"+SqlText(CallalorYhm)+"' where CallalorUser='"+SqlText(Def_getuser)+"'";
+					Sql="update "+AllVar.SjkQz()+"CallalorHysj set  CallalorYh='"+SqlText(CallalorYhm)+"' where CallalorUser='"+SqlText(Def_getuser)+"'";
 					AldaRaData.ExecuteCmd(Sql);
                     #region 注册成功
-                    Session[HdhAllVar.SesMem] = CallalorYhm;
-                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse, CallalorYhm,7);
+                    Session[AllVar.SesMem] = CallalorYhm;
+                    AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet,AllVar.CokMemUse, CallalorYhm,7);
                     AldaRaFun.FunTsxx("注册成功！"+def_sendmsg,"?CallalorKenbest=regone");
                     #endregion
                 } else {
@@ -208,8 +208,8 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</dd>\n");
 					sb.Append("</dl>\n");
 					//城市类型
-					string CallalorSetHyQy=HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberQyMc);
-					Sql="select count(CallalorId) from "+HdhAllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallalorSetHyQy;
+					string CallalorSetHyQy=HdhGetData.GetCallalorSetId(AllVar.HdhMemberQyMc);
+					Sql="select count(CallalorId) from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallalorSetHyQy;
 					if(AldaRaData.CountCmd(Sql)>0) {
 						sb.Append("<dl>\n");
 						sb.Append("<dt>\n");
@@ -217,7 +217,7 @@ public partial class member_Default : System.Web.UI.Page {
 						sb.Append("</dt>\n");
 						sb.Append("<dd>\n");
 						sb.Append("<div>");
-						Sql="select CallalorId,CallalorMc from "+HdhAllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallalorSetHyQy;
+						Sql="select CallalorId,CallalorMc from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallalorSetHyQy;
 						using(DataTable dt=AldaRaData.GetDataTable(Sql)) {
 							foreach(DataRow dr in dt.Rows) {
 								DtempOne=dr[0].ToString();
@@ -231,8 +231,8 @@ public partial class member_Default : System.Web.UI.Page {
 					} else {
 						sb.Append("<input type=\"hidden\" name=\"CallalorHyqy\" value=\"0\">\n");
 					}
-					string CallaLorSetHyLb=HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberLbMc);
-					Sql="select count(CallalorId) from "+HdhAllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallaLorSetHyLb;
+					string CallaLorSetHyLb=HdhGetData.GetCallalorSetId(AllVar.HdhMemberLbMc);
+					Sql="select count(CallalorId) from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallaLorSetHyLb;
 					if(AldaRaData.CountCmd(Sql)>0) {
 						sb.Append("<dl>\n");
 						sb.Append("<dt>\n");
@@ -240,7 +240,7 @@ public partial class member_Default : System.Web.UI.Page {
 						sb.Append("</dt>\n");
 						sb.Append("<dd>\n");
 						sb.Append("<div>");
-						Sql="select CallalorId,CallalorMc from "+HdhAllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallaLorSetHyLb;
+						Sql="select CallalorId,CallalorMc from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallaLorSetHyLb;
 						using(DataTable dt=AldaRaData.GetDataTable(Sql)) {
 							foreach(DataRow dr in dt.Rows) {
 								DtempOne=dr[0].ToString();
@@ -295,7 +295,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</div>");
 					sb.Append("</dd>\n");
 					sb.Append("</dl>\n");
-					sb.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm,"regok"));
+					sb.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm,"regok"));
 					sb.Append("<input type=\"submit\" value=\"立即注册\" class=\"tjk_orange\" >");
 					sb.Append("</form>");
 					sb.Append("</div>\n");
@@ -315,36 +315,36 @@ public partial class member_Default : System.Web.UI.Page {
 				
 				CallalorPwd=AldaRaFun.AldaRaGetMd5(CallalorPwd);
 				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
-				Sql="select Count(CallalorYh) From "+HdhAllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
+				Sql="select Count(CallalorYh) From "+AllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
 				if(AldaRaData.CountCmd(Sql)<1) { AldaRaFun.FunHistoryBack("失败！"); }
 				if(CallalorYn=="1") {
-					AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,7);
+					AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet,AllVar.CokMemUse,CallalorYhm,7);
 				} else {
-					AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet,HdhAllVar.CokMemUse,CallalorYhm,1);
+					AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet,AllVar.CokMemUse,CallalorYhm,1);
 				}
-				Sql="select CallalorHylb,CallalorYh From "+HdhAllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
-				AldaRaFun.AldaRaSetSesVal(HdhAllVar.HdhMemberLbMc,AldaRaData.GetFieldValue(Sql,"CallalorHyLb"));
+				Sql="select CallalorHylb,CallalorYh From "+AllVar.SjkQz()+"CallalorHysj Where CallalorUser='"+SqlText(CallalorYhm)+"' And CallalorMm='"+SqlText(CallalorPwd)+"'";
+				AldaRaFun.AldaRaSetSesVal(AllVar.HdhMemberLbMc,AldaRaData.GetFieldValue(Sql,"CallalorHyLb"));
 				CallalorYhm=AldaRaData.GetFieldValue(Sql,"CallalorYh");
-                Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + SqlText(AldaRaFun.AldaRaGetIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + SqlText(CallalorYhm) + "'";
+                Sql = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + SqlText(AldaRaFun.AldaRaGetIp()) + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + SqlText(CallalorYhm) + "'";
                 AldaRaData.ExecuteCmd(Sql);
 
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem,CallalorYhm);
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem,CallalorYhm);
 				AppEntity.FieldHyCallalorHysj Get_HdhAllVar_MemName=new AppEntity.FieldHyCallalorHysj();
 				Get_HdhAllVar_MemName.setFieldCallalorHysj(CallalorYhm,"CallalorYh");
-				AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName,Get_HdhAllVar_MemName._CallalorXm);
+				AldaRaFun.AldaRaSetSesVal(AllVar.MemName,Get_HdhAllVar_MemName._CallalorXm);
 				DtempOne=AldaRaFun.AldaRaGetIp();DtempTwo=oDt.ToString();
-				if(HttpContext.Current.Session[HdhAllVar.SesDsfdl]==null) {
-					Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='"+SqlText(CallalorYhm)+"'";
+				if(HttpContext.Current.Session[AllVar.SesDsfdl]==null) {
+					Sql="update "+AllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='"+SqlText(CallalorYhm)+"'";
 				} else {
-					if(Session[HdhAllVar.SesDsfdl].ToString().IndexOf(HdhAllVar.VarFglDh)>0) {
-						Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1,CallalorDsfId='"+SqlText((Session[HdhAllVar.SesDsfdl].ToString().Split(HdhAllVar.VarFglDh))[0])+"' Where CallalorYh='"+SqlText(CallalorYhm)+"'";
+					if(Session[AllVar.SesDsfdl].ToString().IndexOf(AllVar.VarFglDh)>0) {
+						Sql="update "+AllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1,CallalorDsfId='"+SqlText((Session[AllVar.SesDsfdl].ToString().Split(AllVar.VarFglDh))[0])+"' Where CallalorYh='"+SqlText(CallalorYhm)+"'";
 					} else {
-						Sql="update "+HdhAllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='"+SqlText(CallalorYhm)+"'";
+						Sql="update "+AllVar.SjkQz()+"CallalorHysj Set CallalorDlsj='"+SqlText(DtempTwo)+"',CallalorDlip='"+SqlText(DtempOne)+"',CallalorDlcs=CallalorDlcs+1 Where CallalorYh='"+SqlText(CallalorYhm)+"'";
 					}
 					
 				}
 				AldaRaData.ExecuteCmd(Sql);
-				Sql="update "+HdhAllVar.SjkQz()+"CallalorGwc Set CallalorYh='"+SqlText(CallalorYhm)+"' Where CallalorYh='"+SqlText(HttpContext.Current.Session.SessionID)+"'";
+				Sql="update "+AllVar.SjkQz()+"CallalorGwc Set CallalorYh='"+SqlText(CallalorYhm)+"' Where CallalorYh='"+SqlText(HttpContext.Current.Session.SessionID)+"'";
 				AldaRaData.ExecuteCmd(Sql);
 				AldaRaFun.FunTsxx("操作成功！",BeltedorGetFun.GetDefaultFile()??"");
 				break;
@@ -354,7 +354,7 @@ public partial class member_Default : System.Web.UI.Page {
 				} else {
 					sb.Append("<div class=\"midlog\">\n");
 					sb.Append("<form action=\"?action=ok\" method=\"post\" >");
-					if(HttpContext.Current.Session[HdhAllVar.SesDsfdlId]!=null) {
+					if(HttpContext.Current.Session[AllVar.SesDsfdlId]!=null) {
 						sb.Append("<script type=\"text/javascript\" src=\"http://qzonestyle.gtimg.cn/qzone/openapi/qc_loader.js\" data-appid=\"YOUR_QQ_APP_ID\" data-redirecturi=\"http://www.site.example/member/connect.aspx\" charset=\"utf-8\"></script>\n");
 					}
 					
@@ -382,7 +382,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</div>");
 					sb.Append("<div class=\"kj\">\n");
 					sb.Append("<input type=\"submit\" class=\"tjk_red\" name=\"tjk\" value=\"登录\" />");
-					sb.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm,"loginok"));
+					sb.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm,"loginok"));
 					sb.Append("</div>");
 					sb.Append("<div class=\"kj\">\n");
 					sb.Append("<span id=\"qqLoginBtn\"></span>\n");
@@ -401,7 +401,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("<div class=\"c\"></div>\n");
 					sb.Append("<div class=\"r\">\n");
 					sb.Append("<dl>");
-					sb.Append("<a href=\"?"+HdhAllVar.HdhVarZblm+"=regone\" class=\"tjk_green\">立即注册</a>");
+					sb.Append("<a href=\"?"+AllVar.HdhVarZblm+"=regone\" class=\"tjk_green\">立即注册</a>");
 					sb.Append("</dl>");
 					sb.Append("</div>\n");
 					sb.Append("</div>\n");
@@ -412,7 +412,7 @@ public partial class member_Default : System.Web.UI.Page {
 			sb.Append("<div class=\"mid\">\n");
 			sb.Append("<div class=\"l\">\n"+Mem.memlmenu()+"</div>");
 			sb.Append("<div class=\"r\">\n");
-			Sql="select CallalorYn from "+HdhAllVar.SjkQz()+"CallalorHysj where CallalorYh='"+SqlText(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem))+"'";
+			Sql="select CallalorYn from "+AllVar.SjkQz()+"CallalorHysj where CallalorYh='"+SqlText(AldaRaFun.FunGetSesVal(AllVar.SesMem))+"'";
 			if(AldaRaData.GetFieldValue(Sql,"CallalorYn")=="y"||
 				CallalorKenbest == "tcdl" || HdhGetData.GetMemDefChecked()) {
                 sb.Append(Mem.memmain());
@@ -420,7 +420,7 @@ public partial class member_Default : System.Web.UI.Page {
 			sb.Append("</div>\n");
 			sb.Append("</div>\n");
 		}
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(HdhAllVar.DVarKg); }
+		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		sb.Append("<div class=\"fot\">\n");
 		sb.Append("</div>\n");
 		sb.Append("</body>\n");

@@ -25,7 +25,7 @@ public partial class _Default : System.Web.UI.Page
     {
         BeltedorDoDef.AldaRaStart();
         HdhGetSub.SubRunValue();
-        Session[BeltedorAllVar.SesGetPcSjDir] = Mobile ? BeltedorAllVar.SysGetSjDir : BeltedorAllVar.SysGetPcDir;
+        Session[AllVar.SesGetPcSjDir] = Mobile ? AllVar.SysGetSjDir : AllVar.SysGetPcDir;
         BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
         if (Hegr.Get == 1)
         {
@@ -105,8 +105,8 @@ public partial class _Default : System.Web.UI.Page
         {
             VerifiCode.DoVerifiUserOk();
         }
-        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
-            Hegr.Did, Lr, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem), AldaRaFun.AldaRaGetIp(), AldaRaFun.AldaRaRequestSubStr("CallalorYt", 250), "n");
+        AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
+            Hegr.Did, Lr, AldaRaFun.FunGetSesVal(AllVar.SesMem), AldaRaFun.AldaRaGetIp(), AldaRaFun.AldaRaRequestSubStr("CallalorYt", 250), "n");
         AldaRaFun.FunTsxx("评论提交成功，审核后显示！", Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej + "&DSj=" + Hegr.Dsj + "&Did=" + Hegr.Did));
     }
 
@@ -121,7 +121,7 @@ public partial class _Default : System.Web.UI.Page
         string Lmh = ColumnTop(Hegr.Dej);
         HdhGetSub.SubEmptyBack(Lr, "请填写留言内容！");
         string Mc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200);
-        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
+        AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
             AldaRaFun.AldaRaGetNum(Lmh), Hegr.Dej, Mc, AldaRaFun.AldaRaRequestSubStr("CallalorGjc", 200), AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50),
             AldaRaFun.AldaRaRequestSubStr("CallalorShr", 50), AldaRaFun.AldaRaRequestSubStr("CallalorXzDz", 200), AldaRaFun.AldaRaRequestSubStr("CallalorLy", 100),
             Lr, AldaRaFun.AldaRaGetIp(), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
@@ -146,14 +146,14 @@ public partial class _Default : System.Web.UI.Page
         {
             Yh = Hegr.BeltedorGetSessionId;
         }
-        string Gwc = BeltedorAllVar.SjkQz() + "CallalorGwc";
+        string Gwc = AllVar.SjkQz() + "CallalorGwc";
         if (AldaRaData.CountCmd("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0 and CallalorCp=@p1", Yh, Hegr.Did) > 0)
         {
             AldaRaData.ExecuteCmd("update " + Gwc + " set CallalorSl=" + (Buy ? "@p0" : "CallalorSl+@p0") + " where CallalorYh=@p1 and CallalorCp=@p2", Sl, Yh, Hegr.Did);
         }
         else
         {
-            AldaRaData.ExecuteCmd("insert into " + Gwc + "(CallalorYh,CallalorCp,CallalorDj,CallalorDw,CallalorSphh,CallalorSl,CallalorGgmc) select @p0,CallalorId,CallalorYhj,CallalorBjdw,CallalorSphh,@p1,'' from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p2", Yh, Sl, Hegr.Did);
+            AldaRaData.ExecuteCmd("insert into " + Gwc + "(CallalorYh,CallalorCp,CallalorDj,CallalorDw,CallalorSphh,CallalorSl,CallalorGgmc) select @p0,CallalorId,CallalorYhj,CallalorBjdw,CallalorSphh,@p1,'' from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=@p2", Yh, Sl, Hegr.Did);
         }
         if (AldaRaFun.AldaRaRequest("DAjAx") == "ok")
         {
@@ -169,7 +169,7 @@ public partial class _Default : System.Web.UI.Page
     private void Pledge(BeltedorEnGlobalRequset Hegr)
     {
         ArticleExists(Hegr.Did);
-        string Uid = AldaRaData.GetFieldValue("select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorId", Member());
+        string Uid = AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorId", Member());
         if (AldaRaFun.AldaRaGetNum(Uid) == 0)
         {
             AldaRaFun.FunTsxx("请先登录会员！", MemberUrl(""));
@@ -185,9 +185,9 @@ public partial class _Default : System.Web.UI.Page
         {
             Ddh = AldaRaFun.AldaRaGetDateToString(5, 1);
         }
-        while (AldaRaData.CountCmd("select count(CallalorDdh) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh) > 0);
-        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
-        AldaRaData.ExecuteCmd("insert into " + BeltedorAllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
+        while (AldaRaData.CountCmd("select count(CallalorDdh) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh) > 0);
+        AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
+        AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
             Ddh, Dj * Sl, AldaRaFun.AldaRaGetNum(Uid), Hegr.Did, Mobile ? "s" : "p");
         AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, MemberUrl("ddgl") + "&lx=2");
     }
@@ -200,7 +200,7 @@ public partial class _Default : System.Web.UI.Page
     /// </summary>
     private void FormOk(BeltedorEnGlobalRequset Hegr)
     {
-        string Table = BeltedorAllVar.SjkQz() + "CallalorZjLr";
+        string Table = AllVar.SjkQz() + "CallalorZjLr";
         if (AldaRaFun.AldaRaRequest("HdhDo") == "cxjg" || AldaRaFun.AldaRaRequest("BeltedorDo") == "cxjg")
         {
             string Yn = AldaRaData.GetFieldValue("select CallalorYn from " + Table + " where CallalorZz=@p0 and CallalorZj=0", "CallalorYn", AldaRaFun.AldaRaRequest("CallalorGjc"));
@@ -218,7 +218,7 @@ public partial class _Default : System.Web.UI.Page
         int Count = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCount"));
         for (int i = 1; i <= Count; i++)
         {
-            Lr += (i > 1 ? BeltedorAllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + BeltedorAllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
+            Lr += (i > 1 ? AllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + AllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
         }
         string Ddh = AldaRaFun.AldaRaGetDateToString(3, 2);
         AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'')",
@@ -240,7 +240,7 @@ public partial class _Default : System.Web.UI.Page
     {
         string Step = AldaRaFun.AldaRaRequest("DoStep");
         string Zz = AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50), Wz = AldaRaFun.AldaRaRequestSubStr("CallalorWz", 18), Zy = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 100);
-        string WzLr = BeltedorAllVar.SjkQz() + "CallalorWzLr";
+        string WzLr = AllVar.SjkQz() + "CallalorWzLr";
         switch (Step)
         {
             case "cxjg":
@@ -312,7 +312,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>Goes back with a message when the article does not exist.</summary>
     private static void ArticleExists(int Did)
     {
-        if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did) == 0)
+        if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did) == 0)
         {
             AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
         }
@@ -321,7 +321,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>The top column of the column Dej (its CallalorLb); goes back when the column does not exist.</summary>
     private static string ColumnTop(int Dej)
     {
-        string Lb = AldaRaData.GetFieldValue("select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", "CallalorLb", Dej);
+        string Lb = AldaRaData.GetFieldValue("select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", "CallalorLb", Dej);
         if (Lb.Length == 0)
         {
             AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
@@ -332,7 +332,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>The logged-in member, "" for a visitor.</summary>
     private static string Member()
     {
-        return AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem).Trim();
+        return AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim();
     }
 
     /// <summary>A page of this site version: default file ?query (the mobile version keeps Dhy=m).</summary>
@@ -344,7 +344,7 @@ public partial class _Default : System.Web.UI.Page
     /// <summary>The member centre view sel (member/ on the PC site, m/?Dhy=m on the mobile site).</summary>
     private string MemberUrl(string Sel)
     {
-        return HdhStruct.GhNow().CallalorSsMl + (Mobile ? "m/?Dhy=m&" : "member/?") + BeltedorAllVar.HdhVarZblm + "=" + Sel;
+        return HdhStruct.GhNow().CallalorSsMl + (Mobile ? "m/?Dhy=m&" : "member/?") + AllVar.HdhVarZblm + "=" + Sel;
     }
     #endregion
 }

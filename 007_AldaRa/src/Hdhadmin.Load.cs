@@ -24,7 +24,7 @@ public partial class Admin_Hdhadmin
         Hegr.requestAdmin(Gh);
         string sel = Hegr.CallalorKenbest;
         websafe.OutFeiFa(sel);
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, Hegr.AdminHref);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, Hegr.AdminHref);
         if (HdhContentAdmin(sel) || HdhWechatAdmin(sel)) return;
         switch (sel)
         {

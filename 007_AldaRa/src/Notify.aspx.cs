@@ -31,8 +31,8 @@ public partial class NotifyAbc : System.Web.UI.Page
 		//财付通支付通知（后台通知）示例，商户按照此文档进行开发即可
 		//---------------------------------------------------------
 
-		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
-		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
+		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
+		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
 		System.Data.DataTable dt=AldaRaData.GetDataTable(strSql);
 		try
 		{
@@ -102,23 +102,23 @@ public partial class NotifyAbc : System.Web.UI.Page
 						string order_id=SqlSafe(out_trade_no);
 						string orderSqlOrderQuery="";
 						string vIsPay;
-						vIsPay="select Count(CallalorIsFk) From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "' and CallalorIsFk='y' And CallalorPcSj='s' And CallalorZfjyh='" + transaction_id + "'";
+						vIsPay="select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "' and CallalorIsFk='y' And CallalorPcSj='s' And CallalorZfjyh='" + transaction_id + "'";
 						if (AldaRaData.CountCmd(vIsPay) == 0)
 						{   //更改数据库中订单状态//成功获取返回信息，更新订单状态信息。
-							strSql="update "+BeltedorAllVar.SjkQz()+"CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='"+DateTime.Now+"',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='"+order_id+"'";
+							strSql="update "+AllVar.SjkQz()+"CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='"+DateTime.Now+"',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='"+order_id+"'";
 							AldaRaData.ExecuteCmd(strSql);
 							//增加会员的值、给会员存款
-							strSql="select CallalorSsbk,CallalorUid,CallalorDdje From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='"+order_id+"'";
+							strSql="select CallalorSsbk,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='"+order_id+"'";
 							orderSqlOrderQuery =AldaRaData.GetFieldValue(strSql,"CallalorSsbk");
 							switch (orderSqlOrderQuery) {
 							  case "zxcz":
 									string MemId,AmtCz;
 									MemId =AldaRaData.GetFieldValue(strSql, "CallalorUid");
 									AmtCz=AldaRaData.GetFieldValue(strSql, "CallalorDdje");
-									strSql="update "+BeltedorAllVar.SjkQz()+"CallalorHysj Set CallalorZhje=CallalorZhje+"+AmtCz+" where CallalorId="+MemId;
+									strSql="update "+AllVar.SjkQz()+"CallalorHysj Set CallalorZhje=CallalorZhje+"+AmtCz+" where CallalorId="+MemId;
 									AldaRaData.ExecuteCmd(strSql); break;
 							  case "zxzk":
-									strSql="update "+BeltedorAllVar.SjkQz()+"CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='"+DateTime.Now+"',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='"+order_id+"'";
+									strSql="update "+AllVar.SjkQz()+"CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='"+DateTime.Now+"',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='"+order_id+"'";
 									AldaRaData.ExecuteCmd(strSql); break;
 							  }
 						}

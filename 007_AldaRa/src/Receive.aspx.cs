@@ -38,7 +38,7 @@ public partial class Receive : System.Web.UI.Page
         string dbw = "";
         string pcwyzx = "pcwyzx";
 
-        strSql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
+        strSql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
         DataTable dtSet = AldaRaData.GetDataTable(strSql);
         try
         {
@@ -65,7 +65,7 @@ public partial class Receive : System.Web.UI.Page
         remark1 = Request["remark1"];
         remark2 = Request["remark2"];
 
-        nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + v_oid;
+        nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + v_oid;
 
         //校验签名
         string md5str = v_oid + v_pstatus + v_amount + v_moneytype + key;
@@ -75,11 +75,11 @@ public partial class Receive : System.Web.UI.Page
             //20表示支付成功
             if (v_pstatus.Equals("20"))
             {
-                strSql = "select CallalorSsbk From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(v_oid) + "'";
+                strSql = "select CallalorSsbk From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(v_oid) + "'";
                 dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                 switch (dbw)
                 {
-                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=zhye"; break;
+                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=zhye"; break;
                 }
                 AldaRaFun.FunTsxx("支付成功", nextUrl);
             }

@@ -27,7 +27,7 @@ public partial class Search : System.Web.UI.Page
 
         BeltedorToLabel.SetDefDir();
 
-        Session[BeltedorAllVar.SesGetPcSjDir] = BeltedorAllVar.SysGetPcDir;
+        Session[AllVar.SesGetPcSjDir] = AllVar.SysGetPcDir;
         ggjc = AldaRaFun.AldaRaRequest("CallalorGjc");  //搜索关键词
 
         BeltedorListStr = "";
@@ -36,7 +36,7 @@ public partial class Search : System.Web.UI.Page
         BeltedorListStr = BeltedorListStr + "<head>\n";
         BeltedorListStr = BeltedorListStr + "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />\n";
         BeltedorListStr = BeltedorListStr + "<meta name='viewport' content='width=device-width, initial-scale=1.0, minimum-scale=1.0, maximum-scale=2.0, user-scalable=yes' />\n";
-        BeltedorListStr = BeltedorListStr + "<title>搜索中心-" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysWebSite) + "</title>\n";
+        BeltedorListStr = BeltedorListStr + "<title>搜索中心-" + AldaRaFun.FunGetSesVal(AllVar.SysWebSite) + "</title>\n";
         BeltedorListStr = BeltedorListStr + "</head>\n";
 
         #region css
@@ -88,7 +88,7 @@ public partial class Search : System.Web.UI.Page
             BeltedorListStr = BeltedorListStr + "<div class=\"Syk\">\n";
             BeltedorListStr = BeltedorListStr + "<form action=?action=ok method=\"post\">\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Xsk\">\n";
-            BeltedorListStr = BeltedorListStr + "<a href=\"" + BeltedorGetFun.GetDefaultFile() + "\"><img src=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + Session[BeltedorAllVar.SysPcLogo].ToString() + "\" class=\"logo\" /></a>\n";
+            BeltedorListStr = BeltedorListStr + "<a href=\"" + BeltedorGetFun.GetDefaultFile() + "\"><img src=\"" + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + Session[AllVar.SysPcLogo].ToString() + "\" class=\"logo\" /></a>\n";
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Srk\">\n";
             BeltedorListStr = BeltedorListStr + TalraRa.HdhStruct.BtnSubList("CallalorGjc", "", "text", "Wzk", "");
@@ -104,7 +104,7 @@ public partial class Search : System.Web.UI.Page
             BeltedorListStr = BeltedorListStr + "<form action=?action=ok method=\"post\">\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Nyk\">\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Lgk\">\n";
-            BeltedorListStr = BeltedorListStr + "<a href=\"" + BeltedorGetFun.GetDefaultFile() + "\"><img src=\"" + Session[BeltedorAllVar.SysPcLogo].ToString() + "\" class=\"logo\" /></a>\n";
+            BeltedorListStr = BeltedorListStr + "<a href=\"" + BeltedorGetFun.GetDefaultFile() + "\"><img src=\"" + Session[AllVar.SysPcLogo].ToString() + "\" class=\"logo\" /></a>\n";
             BeltedorListStr = BeltedorListStr + "</div>\n";
             BeltedorListStr = BeltedorListStr + "<div class=\"Srk\">\n";
             // The keyword is HTML-encoded when it is echoed back into the input box.
@@ -120,7 +120,7 @@ public partial class Search : System.Web.UI.Page
             int realcount = 0;
             // The pager reads this link from the session. UrlEncode keeps spaces and & in the
             // keyword intact.
-            Session[BeltedorAllVar.PageHref] = "?CallalorGjc=" + HttpUtility.UrlEncode(ggjc);  //用于分页使用
+            Session[AllVar.PageHref] = "?CallalorGjc=" + HttpUtility.UrlEncode(ggjc);  //用于分页使用
 
             // A result of 0 from FunGetNum is treated as page 1.
             pgnumber = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
@@ -133,9 +133,9 @@ public partial class Search : System.Web.UI.Page
             string sqlgjc = ggjc.Replace("'", "''");
             // The count query and the page queries share this filter, so the count matches the
             // rows paged through.
-            m = BeltedorAllVar.DVarSpace + "where (CallalorMc Like '%" + sqlgjc + "%' Or CallalorGjc like '%" + sqlgjc + "%')";
+            m = AllVar.DVarSpace + "where (CallalorMc Like '%" + sqlgjc + "%' Or CallalorGjc like '%" + sqlgjc + "%')";
 
-            Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + m;
+            Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + m;
             realcount = AldaRaData.CountCmd(Sql);
 
             // Ceiling division. With 45 rows: (45-1)/20+1 = 3 pages. With 0 rows: -1/20 truncates
@@ -152,18 +152,18 @@ public partial class Search : System.Web.UI.Page
                 Sql = Sql + ",CallalorDlb,CallalorLb,CallalorZy,CallalorSj";
                 // Fetches the parent category's CallalorLb as CallalorYjbh, which is used to build
                 // the article link.
-                Sql = Sql + ",(select CallalorLb From " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + BeltedorAllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh";
-                Sql = Sql + ",CallalorTp,CallalorUrl from " + BeltedorAllVar.SjkQz();
+                Sql = Sql + ",(select CallalorLb From " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh";
+                Sql = Sql + ",CallalorTp,CallalorUrl from " + AllVar.SjkQz();
                 Sql = Sql + "CallalorWzLr" + m + " order by  CallalorSj Desc";
             }
             else
             {
                 Sql = "select top " + pagesize + " CallalorId,CallalorMc";
                 Sql = Sql + ",CallalorDlb,CallalorLb,CallalorZy,CallalorSj";
-                Sql = Sql + ",(select CallalorLb From " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + BeltedorAllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh";
-                Sql = Sql + ",CallalorTp,CallalorUrl from " + BeltedorAllVar.SjkQz();
+                Sql = Sql + ",(select CallalorLb From " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh";
+                Sql = Sql + ",CallalorTp,CallalorUrl from " + AllVar.SjkQz();
                 Sql = Sql + "CallalorWzLr" + m + " And CallalorId Not In";
-                Sql = Sql + "(select top " + ((pgnumber - 1) * pagesize).ToString() + " CallalorId from " + BeltedorAllVar.SjkQz();
+                Sql = Sql + "(select top " + ((pgnumber - 1) * pagesize).ToString() + " CallalorId from " + AllVar.SjkQz();
                 Sql = Sql + "CallalorWzLr " + m + " order by  CallalorSj Desc)";
                 Sql = Sql + " order by  CallalorSj Desc";
             }
@@ -197,27 +197,27 @@ public partial class Search : System.Web.UI.Page
                     // session because lines 406 and 418 read it back from there.
                     if (url.Length > 10)
                     {
-                        Session[BeltedorAllVar.AdminHref] = url;
+                        Session[AllVar.AdminHref] = url;
                     }
                     else
                     {
-                        Session[BeltedorAllVar.AdminHref] = BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dyj=" + yjbh + "&Dej=" + dlb + "&Dsj=" + lb + "&Did=" + id, "");
+                        Session[AllVar.AdminHref] = BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dyj=" + yjbh + "&Dej=" + dlb + "&Dsj=" + lb + "&Did=" + id, "");
                     }
                     BeltedorListStr = BeltedorListStr + "<dl>\n";
-                    BeltedorListStr = BeltedorListStr + "<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "\" target=\"_blank\">\n" + zd + "</a>\n";
+                    BeltedorListStr = BeltedorListStr + "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "\" target=\"_blank\">\n" + zd + "</a>\n";
                     BeltedorListStr = BeltedorListStr + "</dl>\n";
 
                     BeltedorListStr = BeltedorListStr + "<dt>\n";
                     // A picture is shown only when its trimmed path is longer than 10 characters.
                     if (tp.Trim().Length > 10)
                     {
-                        BeltedorListStr = BeltedorListStr + "<img src=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + tp + " />";
+                        BeltedorListStr = BeltedorListStr + "<img src=" + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + tp + " />";
                     }
                     BeltedorListStr = BeltedorListStr + zy;
                     BeltedorListStr = BeltedorListStr + "</dt>\n";
 
                     BeltedorListStr = BeltedorListStr + "<dd>\n";
-                    BeltedorListStr = BeltedorListStr + "<span>" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym).Replace("http://","").ToLower() + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "</span>";
+                    BeltedorListStr = BeltedorListStr + "<span>" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym).Replace("http://","").ToLower() + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "</span>";
                     BeltedorListStr = BeltedorListStr + "<span>" + sj + "</span>";
                     BeltedorListStr = BeltedorListStr + "</dd>\n";
                 }
@@ -231,7 +231,7 @@ public partial class Search : System.Web.UI.Page
 
             BeltedorListStr = BeltedorListStr + "<div class=\"Lrk\">\n";
             //输出页面信息
-            BeltedorListStr = BeltedorListStr + BeltedorGetFun.FunGetPage(realcount, pagesize, pgnumber, AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+            BeltedorListStr = BeltedorListStr + BeltedorGetFun.FunGetPage(realcount, pagesize, pgnumber, AldaRaFun.FunGetSesVal(AllVar.PageHref));
             BeltedorListStr = BeltedorListStr + "</div>\n";
         }
 

@@ -52,10 +52,10 @@ public partial class Send : System.Web.UI.Page
         BeltedorToLabel.SetDefDir();
 
         #region  判断订单数据
-        string sql = "Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
+        string sql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
         if (AldaRaData.CountCmd(sql) == 0)
             AldaRaFun.FunHistoryBack("异常订单");
-        sql = "Select CallalorDdje,CallalorShdz,CallalorUid from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
+        sql = "Select CallalorDdje,CallalorShdz,CallalorUid from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
         string order_price = AldaRaData.GetFieldValue(sql, "CallalorDdje");
         string shdz = AldaRaData.GetFieldValue(sql, "CallalorShdz");
         string uid = AldaRaData.GetFieldValue(sql, "CallalorUid");
@@ -65,7 +65,7 @@ public partial class Send : System.Web.UI.Page
         string pcwyzx = "pcwyzx";
         string merchantId = "";
         string merchantKey = "";
-        sql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
+        sql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
         DataTable dtSet = AldaRaData.GetDataTable(sql);
         try
         {
@@ -89,9 +89,9 @@ public partial class Send : System.Web.UI.Page
         v_mid = merchantId;
         key = merchantKey;
         //支付完成后返回的页面
-        v_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/copay/pcwyzx/Receive.aspx";
+        v_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/copay/pcwyzx/Receive.aspx";
         //服务器异步通知页面
-        remark2 = "[url:=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/copay/pcwyzx/AutoReceive.aspx]";
+        remark2 = "[url:=" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/copay/pcwyzx/AutoReceive.aspx]";
 
         v_oid = product_name;
         v_amount = order_price;
@@ -102,7 +102,7 @@ public partial class Send : System.Web.UI.Page
         v_md5info = FormsAuthentication.HashPasswordForStoringInConfigFile(text, "md5").ToUpper();
 
         #region 收货人信息
-        sql = "select CallalorXm,CallalorLxdz,CallalorLxdh,CallalorYzbm,CallalorSjhm,CallalorQy,CallalorYn from " + BeltedorAllVar.SjkQz() + "CallalorShdz Where CallalorId=" + shdz;
+        sql = "select CallalorXm,CallalorLxdz,CallalorLxdh,CallalorYzbm,CallalorSjhm,CallalorQy,CallalorYn from " + AllVar.SjkQz() + "CallalorShdz Where CallalorId=" + shdz;
         DataTable dtRcv = AldaRaData.GetDataTable(sql);
         try
         {
@@ -135,7 +135,7 @@ public partial class Send : System.Web.UI.Page
         #endregion
 
         #region 订货人信息
-        sql = "select CallalorXm,CallalorLxdz,CallalorDh,CallalorYzbm,CallalorDzyj,CallalorSj from " + BeltedorAllVar.SjkQz() + "CallalorHysj Where CallalorId=" + uid;
+        sql = "select CallalorXm,CallalorLxdz,CallalorDh,CallalorYzbm,CallalorDzyj,CallalorSj from " + AllVar.SjkQz() + "CallalorHysj Where CallalorId=" + uid;
         DataTable dtOrder = AldaRaData.GetDataTable(sql);
         try
         {

@@ -37,7 +37,7 @@ public partial class Admin_cert : System.Web.UI.Page
         var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
         var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
         var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
-        AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+        AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
         HdhAdminMain HdhAdminMain = new HdhAdminMain();
         HdhAllXm HdhAllXm = new HdhAllXm();
         HdhAllCw HdhAllCw = new HdhAllCw();
@@ -45,13 +45,13 @@ public partial class Admin_cert : System.Web.UI.Page
 
 
         HdhListStr = "";
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(callalorAllCs);
-        callalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        callalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         websafe.OutFeiFa(callalorKenbest);
         donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
         HdhGetSub.DoDirExists(callalorAllCs);
         donformLeftUrl = HdhGetData.GetDirData(callalorAllCs);
         donformklx = HdhGetData.GetMklx(callalorAllCs);
@@ -59,16 +59,16 @@ public partial class Admin_cert : System.Web.UI.Page
         HdhListStr = HdhListStr + HdhStruct.AdminRightL();
         if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
         {
-            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有证书", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有证书", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
         if (!string.IsNullOrEmpty(donforlsStr))
         {
-            HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + donforlsStr;
+            HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + donforlsStr;
         }
         HdhListStr = HdhListStr + HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
-        string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+        string strSql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
         string callalorAdmission = "";
         string callalorLbname = "";
         using (DataTable dt = AldaRaData.GetDataTable(strSql))
@@ -79,11 +79,11 @@ public partial class Admin_cert : System.Web.UI.Page
                 callalorLbname = dr[1].ToString();
                 if (AldaRaFun.AldaRaRequest("CallalorLb") == callalorAdmission)
                 {
-                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
+                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
                 }
                 else
                 {
-                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
+                    HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
                 }
             }
 

@@ -48,7 +48,7 @@ public partial class Admin_donate : System.Web.UI.Page
         var JcZdxzsczYn = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
 
         //获取管理代码
-        string bcadkey = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+        string bcadkey = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
 
         BeltedorAdminMain bcglmained = new BeltedorAdminMain();
         BeltedorAllXm bcxm = new BeltedorAllXm();
@@ -61,7 +61,7 @@ public partial class Admin_donate : System.Web.UI.Page
         string BCvarhdhdt;
 
         string bcklsql, bcdonforhdhbqid = "", bcdonforhdhbqmc = "", BCsysgg;
-        BCsysgg = BeltedorAllVar.SysGgsxCpgg;
+        BCsysgg = AllVar.SysGgsxCpgg;
 
         // A missing or non-numeric DMs becomes 0.
         int bcky = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs"));
@@ -72,7 +72,7 @@ public partial class Admin_donate : System.Web.UI.Page
         BeltedorListStr = "";
 
         // Marks menu 1 as the active admin menu in the session.
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
 
         string bcfenlei;
         string bcgjzXss = "";
@@ -83,14 +83,14 @@ public partial class Admin_donate : System.Web.UI.Page
         // The category parameter and the view selector are both checked before they reach a
         // session value, a directory lookup or a query.
         websafe.OutFeiFa(varnavclass);
-        BCvarhdhdt = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
+        BCvarhdhdt = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         websafe.OutFeiFa(BCvarhdhdt);
         bcgjzXss = AldaRaFun.AldaRaRequest("BeltedorKey");
 
 
         // The session base link is reset on every request, so filters from earlier requests never
         // pile up in it. Every toolbar link below is built from it, so it must be set first.
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
         HdhGetSub.DoDirExists(varnavclass);
 
         bcfenlei = BeltedorGetData.GetDirData(varnavclass);
@@ -106,24 +106,24 @@ public partial class Admin_donate : System.Web.UI.Page
         //管理栏目
         if (bcintq < 1 || bckdyb._boolDonforhdhzlmgl)
         {
-            BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcxm.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcxm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
         //添加资料
-        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         //所有资料
-        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
 
         if (string.IsNullOrEmpty(bcgjzXss) == false)
         {
             // The search keyword is URL-encoded and appended to the session base link, so every
             // toolbar link built after this point keeps the search; links built earlier do not.
-            HttpContext.Current.Session[BeltedorAllVar.AdminHref] += "&BeltedorKey=" + HttpUtility.UrlEncode(bcgjzXss);
+            HttpContext.Current.Session[AllVar.AdminHref] += "&BeltedorKey=" + HttpUtility.UrlEncode(bcgjzXss);
         }
 
         BeltedorListStr += BeltedorGetData.HdhHtSearch(bcgjzXss, varnavclass, "0");
         /////按发信人分类
 
-        bcklsql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(varnavclass) + "  Order by CallalorPl Asc";
+        bcklsql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(varnavclass) + "  Order by CallalorPl Asc";
         using (DataTable ddtlistB = AldaRaData.GetDataTable(bcklsql))
         {
             foreach (DataRow bcsdrb in ddtlistB.Rows)
@@ -135,10 +135,10 @@ public partial class Admin_donate : System.Web.UI.Page
                 // filter.
                 if ((AldaRaFun.AldaRaRequest("CallalorLb") == bcdonforhdhbqid))
                 {
-                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan_red", "auto", "icon-file");
                 }
                 else
-                { BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan", "auto", "icon-file"); }
+                { BeltedorListStr += HdhStruct.FunAnBackHrefCss(bcdonforhdhbqmc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + bcdonforhdhbqid, "xan", "auto", "icon-file"); }
             }
         }
         BeltedorListStr += HdhStruct.AdminRightR();
@@ -154,39 +154,39 @@ public partial class Admin_donate : System.Web.UI.Page
             case "y":
                 // "ALL" links to the base link with no CallalorYn, so it clears the review-state
                 // filter but keeps the category and search.
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "n":
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "d":
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
             case "t":
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_red", "auto", "icon-file");
                 break;
             default:
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_red", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
-                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_red", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=y", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=n", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=d", "xan_blue", "auto", "icon-file");
+                BeltedorListStr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=t", "xan_blue", "auto", "icon-file");
                 break;
         }
 

@@ -15,7 +15,7 @@ public class hdhcount : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         int Wzid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Wzid"));
-        string Table = BeltedorAllVar.SjkQz() + "CallalorWzLr";
+        string Table = AllVar.SjkQz() + "CallalorWzLr";
         string Lx = AldaRaFun.AldaRaRequest("Lx");
         if (Lx.Length == 0 && Wzid > 0)
         {

@@ -23,7 +23,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
         // doClick and the closing script use.
         int ii = 1;//模块标记
         int Qxnum = BeltedorGetFun.FunGetAdminQx();
-        string QlxId, Hdhxm, HdhMkm, Hdhtb, HdhAdminMc = AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin),HdhHtKzm;
+        string QlxId, Hdhxm, HdhMkm, Hdhtb, HdhAdminMc = AldaRaFun.FunGetSesVal(AllVar.SesAdmin),HdhHtKzm;
 
         // Runs before any output is built.
         HdhDoDef.GetMainCom();//屏蔽干扰
@@ -43,24 +43,24 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                     }
                     // Label index 41 of the comma list HdhHtglCd; the list must have at least 43
                     // entries, since index 42 is used below.
-                    Str.Append("<b><i class=\"iconfont icon-folder\"></i>" + HdhAllVar.BeltedorHtglCd.Split(',')[41] + "</b>\n");
+                    Str.Append("<b><i class=\"iconfont icon-folder\"></i>" + AllVar.BeltedorHtglCd.Split(',')[41] + "</b>\n");
                     Str.Append("</div>");
-                    QlxId = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0";
+                    QlxId = "select count(*) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0";
                     // With no top-level sections (CallalorLb=0), the page redirects to the control
                     // menu.
                     if (AldaRaData.CountCmd(QlxId) > 0)
                     {
                         // Subquery of section ids granted to this administrator; quotes are
                         // doubled so the name stays inside the SQL string.
-                        string Query = "select CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm a left join " + HdhAllVar.SjkQz() + "CallalorGlqx b on a.CallalorId=b.CallalorMkm where b.CallalorGly='" + (HdhAdminMc ?? "").Replace("'", "''") + "'";
+                        string Query = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm a left join " + AllVar.SjkQz() + "CallalorGlqx b on a.CallalorId=b.CallalorMkm where b.CallalorGly='" + (HdhAdminMc ?? "").Replace("'", "''") + "'";
                         if (Qxnum < 2 || Qxnum == 9)
                         {
-                            QlxId = "select CallalorId,CallalorMc,CallalorZlmbl from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 Order By CallalorPl Asc";
+                            QlxId = "select CallalorId,CallalorMc,CallalorZlmbl from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 Order By CallalorPl Asc";
                         }
                         else
                         {
                             // Other levels see only the sections granted to them.
-                            QlxId = "select CallalorId,CallalorMc,CallalorZlmbl from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 and CallalorId in (" + Query + ") Order By CallalorPl Asc";
+                            QlxId = "select CallalorId,CallalorMc,CallalorZlmbl from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 and CallalorId in (" + Query + ") Order By CallalorPl Asc";
                         }
                         DataTable dt = AldaRaData.GetDataTable(QlxId);
                         try
@@ -79,7 +79,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                     Str.Append("<b><i class=\"iconfont icon-folder\"></i>" + Hdhxm + "</b>\n");
                                     // Child rows take this section's id as their CallalorLb,
                                     // ordered by CallalorPl.
-                                    HdhMkm = "select CallalorId,CallalorMc,CallalorMs from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=" + QlxId + " Order By CallalorPl Asc";
+                                    HdhMkm = "select CallalorId,CallalorMc,CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=" + QlxId + " Order By CallalorPl Asc";
                                     DataTable dtNext = AldaRaData.GetDataTable(HdhMkm);
                                     try
                                     {
@@ -88,7 +88,7 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                         {
                                             if (Qxnum < 2 || Qxnum == 9)
                                             {
-                                                Str.Append("<a onclick='HdhToRight(\"module.aspx?CallalorAllCs=" + QlxId + "&CallalorDalvobex=lb\")'><i class=\"iconfont icon-cart\"></i>" + HdhAllVar.BeltedorHtglCd.Split(',')[42] + "</a>\n");
+                                                Str.Append("<a onclick='HdhToRight(\"module.aspx?CallalorAllCs=" + QlxId + "&CallalorDalvobex=lb\")'><i class=\"iconfont icon-cart\"></i>" + AllVar.BeltedorHtglCd.Split(',')[42] + "</a>\n");
                                             }
                                         }
                                         foreach (DataRow dr in dtNext.Rows)
@@ -98,19 +98,19 @@ public partial class Admin_hdhmenu : System.Web.UI.Page
                                             // its block number in the session as the menu id.
                                             if (AldaRaFun.AldaRaRequest("CallalorAllCs") != null && QlxId == AldaRaFun.AldaRaRequest("CallalorAllCs").ToString())
                                             {
-                                                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, ii.ToString());
+                                                AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, ii.ToString());
                                             }
                                             Hdhxm = dr[1].ToString();//板块名称
                                             Hdhtb = dr[2].ToString();//板块页面
                                             // Page link is the stored page name, a dot and the
                                             // configured extension, e.g. "news" gives "news.aspx"
                                             // when that setting yields "aspx".
-                                            HdhHtKzm = Hdhtb + HdhAllVar.VarDian + BeltedorGetFun.BeltedorGetCxChar(BeltedorNumVar.DSetHtKzm);
+                                            HdhHtKzm = Hdhtb + AllVar.VarDian + BeltedorGetFun.BeltedorGetCxChar(BeltedorNumVar.DSetHtKzm);
                                             // Levels 2 and up need a grant row for this page;
                                             // level 9 shows every page.
                                             if (Qxnum > 1 || Qxnum == 9)
                                             {
-                                                HdhMkm = "select Count(CallalorGly) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorMkm=" + QlxId + " And CallalorGly='" + (AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin) ?? "").Replace("'", "''") + "'";
+                                                HdhMkm = "select Count(CallalorGly) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorMkm=" + QlxId + " And CallalorGly='" + (AldaRaFun.FunGetSesVal(AllVar.SesAdmin) ?? "").Replace("'", "''") + "'";
                                                 if (AldaRaData.CountCmd(HdhMkm) > 0 || Qxnum == 9)
                                                 {
                                                     Str.Append("<a onclick='HdhToRight(\"" + HdhHtKzm + "?CallalorAllCs=" + QlxId + "\")'><i class=\"iconfont icon-file\"></i>" + Hdhxm + "</a>\n");

@@ -32,9 +32,9 @@ public partial class m_api : System.Web.UI.Page
         string HdhTemp = "";
         string HdhSign = "";
         HdhLx = AldaRaFun.AldaRaRequest("lx");
-        System.Web.HttpContext.Current.Session[HdhAllVar.SesGetPcSjDir] = HdhAllVar.SysGetSjDir;
+        System.Web.HttpContext.Current.Session[AllVar.SesGetPcSjDir] = AllVar.SysGetSjDir;
         //开启接口
-        HdhSql = "select CallalorYn,CallalorToKen from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSsPt='" + SqlText(HdhLx) + "'";
+        HdhSql = "select CallalorYn,CallalorToKen from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSsPt='" + SqlText(HdhLx) + "'";
         HdhHqz = AldaRaData.GetFieldValue(HdhSql, "CallalorYn");
         if (HdhHqz != "y")
         {
@@ -45,7 +45,7 @@ public partial class m_api : System.Web.UI.Page
                 case "wx":
                     if (HdhApiWx.CheckSignature(Token) && !string.IsNullOrEmpty(HdhSign))
                     {
-                        HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
+                        HdhSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
                         AldaRaData.ExecuteCmd(HdhSql);
                         AldaRaFun.AldaRaOver(HdhSign);
                     }
@@ -57,7 +57,7 @@ public partial class m_api : System.Web.UI.Page
                     string HdhEncryptMsg = AldaRaSub.AldaRaFun.AldaRaRequest("strEncryptMsg");
                     if (HdhApiWx.CheckSignature(Token) && !string.IsNullOrEmpty(HdhSign))
                     {
-                        HdhSql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
+                        HdhSql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='y' Where CallalorSsPt='" + SqlText(HdhLx) + "' and  CallalorYn<>'y'";
                         AldaRaData.ExecuteCmd(HdhSql);
                         AldaRaFun.AldaRaOver(HdhSign);
                     }
@@ -68,18 +68,18 @@ public partial class m_api : System.Web.UI.Page
         }
         //END开启接口
         //清退未登陆会员
-        if (AldaRaFun.FunGetSesVal(HdhAllVar.SesMem).Trim().Length > 0)
+        if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length > 0)
         {
-            HdhSql = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlText(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem)) + "'";
+            HdhSql = "select count(*) from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlText(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
             if (AldaRaData.CountCmd(HdhSql) == 0)
             {
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, "");
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, "");
             }
         }
         
         
         //END 清退未登陆会员
-        System.Web.HttpContext.Current.Session[HdhAllVar.Lx] = HdhLx;
+        System.Web.HttpContext.Current.Session[AllVar.Lx] = HdhLx;
         //API判断
         switch (HdhLx)
         {

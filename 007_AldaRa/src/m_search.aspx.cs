@@ -26,7 +26,7 @@ public partial class m_search : System.Web.UI.Page
     {
         HdhToLabel HdhToLabel = new HdhToLabel();
         HdhToLabel.SetDefDir();
-        System.Web.HttpContext.Current.Session[HdhAllVar.SesGetPcSjDir] = HdhAllVar.SysGetSjDir;
+        System.Web.HttpContext.Current.Session[AllVar.SesGetPcSjDir] = AllVar.SysGetSjDir;
         string HdhSql, HdhGjc;
         int intSl = 20;
         int HdhYs = 0;
@@ -38,7 +38,7 @@ public partial class m_search : System.Web.UI.Page
         HdhListStr += "<head>\n";
         HdhListStr += "<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />\n";
         HdhListStr += "<meta name='viewport' content='width=device-width, initial-scale=1.0, minimum-scale=1.0, maximum-scale=2.0, user-scalable=yes' />\n";
-        HdhListStr += "<title>搜索中心-" + AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite) + "</title>\n";
+        HdhListStr += "<title>搜索中心-" + AldaRaFun.FunGetSesVal(AllVar.SysWebSite) + "</title>\n";
         HdhListStr += "</head>\n";
         HdhListStr += "<style type=\"text/css\">\n";
         HdhListStr += "body{margin:0px;padding:0px;}\n";
@@ -110,7 +110,7 @@ public partial class m_search : System.Web.UI.Page
             HdhListStr += "</div>\n";
             //文章搜索
             int intNum = 0;
-            System.Web.HttpContext.Current.Session[HdhAllVar.PageHref] = "?CallalorGjc=" + HttpUtility.UrlEncode(HdhGjc);
+            System.Web.HttpContext.Current.Session[AllVar.PageHref] = "?CallalorGjc=" + HttpUtility.UrlEncode(HdhGjc);
             intSl = 10;
             
            
@@ -119,8 +119,8 @@ public partial class m_search : System.Web.UI.Page
             {
                 HdhYs = 1;
             }
-            HdhGjcs = HdhAllVar.DVarSpace + "where (CallalorMc Like '%" + SqlText(HdhGjc) + "%' Or CallalorGjc like '%" + SqlText(HdhGjc) + "%')";
-            HdhSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr"+ HdhGjcs;
+            HdhGjcs = AllVar.DVarSpace + "where (CallalorMc Like '%" + SqlText(HdhGjc) + "%' Or CallalorGjc like '%" + SqlText(HdhGjc) + "%')";
+            HdhSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr"+ HdhGjcs;
             HdhZs = AldaRaData.CountCmd(HdhSql);
             int intZy = (HdhZs - 1) / intSl + 1;
             if (HdhYs > intZy)
@@ -129,11 +129,11 @@ public partial class m_search : System.Web.UI.Page
             }
             if (HdhYs < 2)
             {
-                HdhSql = "select top " + intSl + " CallalorId,CallalorMc,CallalorDlb,CallalorLb,CallalorZy,CallalorSj,(select CallalorLb From "+HdhAllVar.SjkQz()+"CallalorWzlm where CallalorId="+HdhAllVar.SjkQz()+"CallalorWzLr.CallalorDlb) As CallalorYjbh,CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr"+HdhGjcs+" order by  CallalorSj Desc";
+                HdhSql = "select top " + intSl + " CallalorId,CallalorMc,CallalorDlb,CallalorLb,CallalorZy,CallalorSj,(select CallalorLb From "+AllVar.SjkQz()+"CallalorWzlm where CallalorId="+AllVar.SjkQz()+"CallalorWzLr.CallalorDlb) As CallalorYjbh,CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr"+HdhGjcs+" order by  CallalorSj Desc";
             }
             else
             {
-                HdhSql = "select top " + intSl + " CallalorId,CallalorMc,CallalorDlb,CallalorLb,CallalorZy,CallalorSj,(select CallalorLb From " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhAllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh,CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhGjcs + " And CallalorId Not In(select top " + (HdhYs - 1) * intSl + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLr " + HdhGjcs + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                HdhSql = "select top " + intSl + " CallalorId,CallalorMc,CallalorDlb,CallalorLb,CallalorZy,CallalorSj,(select CallalorLb From " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AllVar.SjkQz() + "CallalorWzLr.CallalorDlb) As CallalorYjbh,CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr" + HdhGjcs + " And CallalorId Not In(select top " + (HdhYs - 1) * intSl + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + HdhGjcs + " order by  CallalorSj Desc) order by  CallalorSj Desc";
             }
             HdhListStr += "<div class=\"Lrk\">\n";
             HdhListStr += "<div class=\"l\">\n";
@@ -153,19 +153,19 @@ public partial class m_search : System.Web.UI.Page
                     string HdhWzTp = MyRow[7].ToString();
                     HdhWzMc = HdhWzMc.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
                     HdhWzZy = HdhWzZy.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
-                    System.Web.HttpContext.Current.Session[HdhAllVar.AdminHref] = HdhGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
+                    System.Web.HttpContext.Current.Session[AllVar.AdminHref] = HdhGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
                     HdhListStr += "<dl>\n";
-                    HdhListStr += "<a href=\"" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "\" target=\"_blank\">\n" + HdhWzMc + "</a>\n";
+                    HdhListStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "\" target=\"_blank\">\n" + HdhWzMc + "</a>\n";
                     HdhListStr += "</dl>\n";
                     HdhListStr += "<dt>\n";
                     if (HdhWzTp.Trim().Length > 10)
                     {
-                        HdhListStr += "<img src=" + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) + HdhWzTp + " />";
+                        HdhListStr += "<img src=" + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + HdhWzTp + " />";
                     }
                     HdhListStr += HdhWzZy;
                     HdhListStr += "</dt>\n";
                     HdhListStr += "<dd>\n";
-                    HdhListStr += "<span>" + AldaRaFun.FunGetSesVal(HdhAllVar.SysGetWebSiteJym).Replace("http://", "").ToLower() + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) + "m/" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "</span>";
+                    HdhListStr += "<span>" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym).Replace("http://", "").ToLower() + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "m/" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "</span>";
                     HdhListStr += "<span>" + HdhWzSj + "</span>";
                     HdhListStr += "</dd>\n";
                 }
@@ -187,7 +187,7 @@ public partial class m_search : System.Web.UI.Page
             //分页列表
 
             HdhListStr += "<div class=\"Lrk\">\n";
-            HdhListStr += BeltedorGetFun.FunGetPage(HdhZs, intSl, HdhYs, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref));
+            HdhListStr += BeltedorGetFun.FunGetPage(HdhZs, intSl, HdhYs, AldaRaFun.FunGetSesVal(AllVar.PageHref));
             HdhListStr += "</div>\n";
             //END 分布列表
         }

@@ -35,16 +35,16 @@ public partial class Admin_module : System.Web.UI.Page
         bool DoYn = HdhGetData.GetCsYn("donforpagetemp");
         HdhListStr = "";
         HdhAllCw thisCw = new HdhAllCw();
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
-        CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        CallalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         websafe.OutFeiFa(CallalorKenbest);
         CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
-        HttpContext.Current.Session[HdhAllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
+        HttpContext.Current.Session[AllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
         if (CallalorAllCs == "0")
         {
-            Ymc = HdhAllVar.HdhWbbl.Split('$')[1];
+            Ymc = AllVar.HdhWbbl.Split('$')[1];
         }
         else
         {
@@ -52,7 +52,7 @@ public partial class Admin_module : System.Web.UI.Page
             Ymc = HdhGetData.GetDirData(CallalorAllCs.ToString());
         }
         string Action, Ban;
-        Action = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
+        Action = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
         switch (CallalorKenbest)
         {
             case "drdcsj":
@@ -76,7 +76,7 @@ public partial class Admin_module : System.Web.UI.Page
                 {
                     //生成备份数据
                     case "dc":
-                        Sql = "select * from " + HdhAllVar.SjkQz() + "CallalorWzLb where Len(CallalorDh)>0";
+                        Sql = "select * from " + AllVar.SjkQz() + "CallalorWzLb where Len(CallalorDh)>0";
                         using (DataTable DtSfile1 = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow Rdt1 in DtSfile1.Rows)
@@ -89,7 +89,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 Retype1.CallalorDh = Rdt1["CallalorDh"].ToString();
                                 Retype1.CallalorXcxYn = Rdt1["CallalorXcxYn"].ToString();
                                 DpBcj.Append("|||" + Retype1.CallalorId + "###" + Retype1.CallalorMc + "###" + Retype1.CallalorPl + "###" + Retype1.CallalorHy + "###" + Retype1.CallalorSj + "###" + Retype1.CallalorDh + "###" + Retype1.CallalorXcxYn);
-                                Sql = "select * from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + Retype1.CallalorId;
+                                Sql = "select * from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + Retype1.CallalorId;
                                 using (DataTable DtSfile2 = AldaRaData.GetDataTable(Sql))
                                 {
                                     if (DtSfile2.Rows.Count > 0)
@@ -100,7 +100,7 @@ public partial class Admin_module : System.Web.UI.Page
                                         Retype2.CallalorHtml = Rdt2["CallalorHtml"].ToString();
                                         Retype2.CallalorLr = Rdt2["CallalorLr"].ToString();
                                         string LrSm = Retype2.CallalorMc + "$$$" + Retype2.CallalorYn + "$$$" + Retype2.CallalorHtml + "$$$" + Retype2.CallalorLr;
-                                        UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule/HdhModule" + Retype1.CallalorId + ".txt";
+                                        UrlSm = AllVar.SysBakFileDir + "/HdhModule/HdhModule" + Retype1.CallalorId + ".txt";
                                         AldaRaFile.AldaRaCreateTxtFile(UrlSm, LrSm, "UTF-8");
                                         Fnum += 1;
                                     }
@@ -108,7 +108,7 @@ public partial class Admin_module : System.Web.UI.Page
                             }
                             if (DpBcj.ToString().Trim().Length > 1)
                             {
-                                UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule.txt";
+                                UrlSm = AllVar.SysBakFileDir + "/HdhModule.txt";
                                 AldaRaFile.AldaRaCreateTxtFile(UrlSm, DpBcj.ToString().Remove(0, 3), "UTF-8");
                             }
                         }
@@ -130,7 +130,7 @@ public partial class Admin_module : System.Web.UI.Page
                         int Bnum = 0;
                         int Dneir;
                         HdhGetSys.SetDataBase();
-                        UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule.txt";
+                        UrlSm = AllVar.SysBakFileDir + "/HdhModule.txt";
                         DtempTwo = HdhGetSub.DReadLine(UrlSm);
                         if (DtempTwo.Trim().Length > 2)
                         {
@@ -147,15 +147,15 @@ public partial class Admin_module : System.Web.UI.Page
                                 Retype1.CallalorXcxYn = BmTemps[6].ToString();
                                 if (Retype1.CallalorDh.Trim().Length == 0)
                                     Retype1.CallalorDh = "hdhcmsimport" + Retype1.CallalorId;
-                                Sql = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + Retype1.CallalorDh.Replace("'", "''") + "'";
+                                Sql = "select count(*) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + Retype1.CallalorDh.Replace("'", "''") + "'";
                                 Dneir = AldaRaData.CountCmd(Sql);
                                 if (Dneir == 0)
                                 {
-                                    Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorPl,CallalorHy,CallalorDh,CallalorXcxYn) values('" + Retype1.CallalorMc.Replace("'", "''") + "'," + ValueLiteral(Retype1.CallalorPl) + ",'" + Retype1.CallalorHy.Replace("'", "''") + "','" + Retype1.CallalorDh.Replace("'", "''") + "'," + ValueLiteral(Retype1.CallalorXcxYn) + ")";
+                                    Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLb(CallalorMc,CallalorPl,CallalorHy,CallalorDh,CallalorXcxYn) values('" + Retype1.CallalorMc.Replace("'", "''") + "'," + ValueLiteral(Retype1.CallalorPl) + ",'" + Retype1.CallalorHy.Replace("'", "''") + "','" + Retype1.CallalorDh.Replace("'", "''") + "'," + ValueLiteral(Retype1.CallalorXcxYn) + ")";
                                     AldaRaData.ExecuteCmd(Sql);
-                                    UrlSm = HdhAllVar.SysBakFileDir + "/HdhModule/HdhModule" + Retype1.CallalorId + ".txt";
+                                    UrlSm = AllVar.SysBakFileDir + "/HdhModule/HdhModule" + Retype1.CallalorId + ".txt";
                                     DtempTwo = HdhGetSub.DReadLine(UrlSm);
-                                    Sql = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + Retype1.CallalorDh.Replace("'", "''") + "'";
+                                    Sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + Retype1.CallalorDh.Replace("'", "''") + "'";
                                     Retype1.CallalorId = AldaRaData.GetFieldValue(Sql, "CallalorId");
                                     if (DtempTwo.Trim().Length > 3)
                                     {
@@ -164,11 +164,11 @@ public partial class Admin_module : System.Web.UI.Page
                                         Retype2.CallalorYn = DtempTwo.Split(new string[] { "$$$" }, StringSplitOptions.None)[1];
                                         Retype2.CallalorHtml = DtempTwo.Split(new string[] { "$$$" }, StringSplitOptions.None)[2];
                                         Retype2.CallalorLr = DtempTwo.Split(new string[] { "$$$" }, StringSplitOptions.None)[3];
-                                        Sql = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + ValueLiteral(Retype1.CallalorId) + " and CallalorMc='" + Retype2.CallalorMc.Replace("'", "''") + "'";
+                                        Sql = "select count(*) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + ValueLiteral(Retype1.CallalorId) + " and CallalorMc='" + Retype2.CallalorMc.Replace("'", "''") + "'";
                                         Dneir = AldaRaData.CountCmd(Sql);
                                         if (Dneir == 0)
                                         {
-                                            Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorMc,CallalorYn,CallalorHtml,CallalorLr) values(" + ValueLiteral(Retype1.CallalorId) + ",'" + Retype2.CallalorMc.Replace("'", "''") + "','" + Retype2.CallalorYn.Replace("'", "''") + "'," + ValueLiteral(Retype2.CallalorHtml) + ",'" + Retype2.CallalorLr.Replace("'", "''") + "')";
+                                            Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorMc,CallalorYn,CallalorHtml,CallalorLr) values(" + ValueLiteral(Retype1.CallalorId) + ",'" + Retype2.CallalorMc.Replace("'", "''") + "','" + Retype2.CallalorYn.Replace("'", "''") + "'," + ValueLiteral(Retype2.CallalorHtml) + ",'" + Retype2.CallalorLr.Replace("'", "''") + "')";
                                             AldaRaData.ExecuteCmd(Sql);
                                             Bnum += 1;
                                         }
@@ -194,7 +194,7 @@ public partial class Admin_module : System.Web.UI.Page
                 break;
             default:
                 HdhListStr += HdhAdminMain.AdminGetFzMenu(CallalorAllCs, 0);
-                HdhListStr += HdhStruct.AdminRightTop(HdhAllVar.HdhWbbl.Split('$')[0]);
+                HdhListStr += HdhStruct.AdminRightTop(AllVar.HdhWbbl.Split('$')[0]);
                 string WzlmMoku = thisHdh.Mkmc;
                 HdhListStr += HdhStruct.AdminRightL();
                 HdhListStr += HdhStruct.AldaRaAdminKjL("", "");
@@ -205,12 +205,12 @@ public partial class Admin_module : System.Web.UI.Page
                         ";
                 if (DoYn == true || Fouc == true)
                 {
-                    HdhListStr += HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWbbl.Split('$')[1], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "allantwo", "auto", "");
+                    HdhListStr += HdhStruct.FunAnBackHrefCss(AllVar.HdhWbbl.Split('$')[1], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "allantwo", "auto", "");
                 }
-                Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='n' and CallalorDh is not null and CallalorDh <> ''";
+                Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='n' and CallalorDh is not null and CallalorDh <> ''";
                 if (AldaRaFun.AldaRaGetNum(CallalorAllCs) > 0)
                 {
-                    Sql = Sql + " And CallalorDlb=" + CallalorAllCs + HdhAllVar.DVarSpace;
+                    Sql = Sql + " And CallalorDlb=" + CallalorAllCs + AllVar.DVarSpace;
                 }
                 Sql = Sql + " Order By CallalorPl Asc";
                 using (DataTable DtOnes = DtOne = AldaRaData.GetDataTable(Sql))
@@ -222,17 +222,17 @@ public partial class Admin_module : System.Web.UI.Page
                         int q = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                         if (q.ToString() == DtempOne)
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "allantwo_red", "", "");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "allantwo_red", "", "");
                         }
                         else
                         {
-                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "allantwo", "", "");
+                            HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorZlb=" + DtempOne, "allantwo", "", "");
                         }
                     }
                     DtOne.Dispose();
                 }
                 HdhListStr += HdhStruct.AldaRaAdminKjC("");
-                HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorKenbest=" + CallalorKenbest;
+                HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&CallalorKenbest=" + CallalorKenbest;
                 switch (CallalorKenbest)
                 {
                     default:
@@ -259,64 +259,64 @@ public partial class Admin_module : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    Sql = "select CallalorMs from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
+                                    Sql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
                                     DtempTen = AldaRaData.GetFieldValue(Sql, "CallalorMs");
                                 }
 
-                                Sql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
+                                Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + DtempTwo.Replace("'", "''") + "',CallalorGjc='" + DtempThree.Replace("'", "''") + "',CallalorZy='" + DtempFour.Replace("'", "''") + "',CallalorLr='" + DtempSix + "',CallalorSj='" + DtempFive.Replace("'", "''") + "' where CallalorLb=" + CallalorZlb;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + DtempTwo.Replace("'", "''") + "',CallalorGjc='" + DtempThree.Replace("'", "''") + "',CallalorZy='" + DtempFour.Replace("'", "''") + "',CallalorLr='" + DtempSix + "',CallalorSj='" + DtempFive.Replace("'", "''") + "' where CallalorLb=" + CallalorZlb;
                                 }
                                 else
                                 {
-                                    Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn)  values(" + CallalorZlb + "," + CallalorAllCs + ",'" + DtempTwo.Replace("'", "''") + "','" + DtempThree.Replace("'", "''") + "','" + DtempFour.Replace("'", "''") + "','" + DtempSix + "','" + DtempFive.Replace("'", "''") + "','y')";
+                                    Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn)  values(" + CallalorZlb + "," + CallalorAllCs + ",'" + DtempTwo.Replace("'", "''") + "','" + DtempThree.Replace("'", "''") + "','" + DtempFour.Replace("'", "''") + "','" + DtempSix + "','" + DtempFive.Replace("'", "''") + "','y')";
                                 }
 
                                 AldaRaData.ExecuteCmd(Sql);
-                                Sql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminName) + "'";
+                                Sql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.AdminName) + "'";
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                                    Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                                     using (DataTable DtOnes = DtOne = AldaRaData.GetDataTable(Sql))
                                     {
                                         foreach (DataRow R in DtOne.Rows)
                                         {
                                             DtempSeven = R["CallalorWj"].ToString();
-                                            Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorZlb + ",'" + DtempTen.Replace("'", "''") + "','" + (DtempTwo.Trim().Length > 28 ? DtempTwo.Trim().Substring(0, 28) : DtempTwo.Trim()).Replace("'", "''") + "','" + DtempSeven + "'," + AldaRaFun.AldaRaGetNum(DtempOne) + ")";
+                                            Sql = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorZlb + ",'" + DtempTen.Replace("'", "''") + "','" + (DtempTwo.Trim().Length > 28 ? DtempTwo.Trim().Substring(0, 28) : DtempTwo.Trim()).Replace("'", "''") + "','" + DtempSeven + "'," + AldaRaFun.AldaRaGetNum(DtempOne) + ")";
                                             AldaRaData.ExecuteCmd(Sql);
                                         }
                                         DtOne.Dispose();
                                     }
-                                    Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb);
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorZlb);
                                 break;
                             default:
                                 CallalorZlb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
                                 if (CallalorZlb != "0")
                                 {
-                                    Sql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
+                                    Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
                                     if (AldaRaData.CountCmd(Sql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(thisCw.Error_Jlbcz);
                                     }
                                 }
-                                Sql = "select CallalorHtml from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
+                                Sql = "select CallalorHtml from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
                                 t = AldaRaData.GetFieldValue(Sql, "CallalorHtml");
-                                Sql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
+                                Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
                                     DtempOne = "0";
                                     if (CallalorZlb == "0")
                                     {
-                                        Sql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
+                                        Sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
                                         DtempTwo = AldaRaData.GetFieldValue(Sql, "CallalorMc");
                                     }
                                     else
                                     {
-                                        Sql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
+                                        Sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZlb;
                                         DtempTwo = AldaRaData.GetFieldValue(Sql, "CallalorMc");
                                     }
                                     DtempThree = "";
@@ -326,7 +326,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 }
                                 else
                                 {
-                                    Sql = "select CallalorId,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
+                                    Sql = "select CallalorId,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZlb;
                                     using (DataTable DtOnes = DtOne = AldaRaData.GetDataTable(Sql))
                                     {
                                         DtempOne = DtOne.Rows[0][0].ToString();
@@ -341,7 +341,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 #region
                                 HdhListStr += "<table class=\"lb\" cellspacing=\"0\">\n";
                                 HdhListStr += "<form action=\"?action=ok\" method=\"post\" onsubmit='addlr()'>\n";
-                                Sql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorZlb;
+                                Sql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorZlb;
                                 HdhListStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>当前管理模块：</b></td><td align=\"left\">" + DtempTwo + "&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;<b>调用标签：</b>[module:" + AldaRaData.GetFieldValue(Sql, "CallalorDh") + "]</td><td width=\"10\"></td></tr>\n";
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorMc", DtempTwo);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorGjc", DtempThree);
@@ -371,7 +371,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 HdhListStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                                 HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                                HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorType", "addok");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorId", DtempOne);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorZlb", CallalorZlb);
@@ -406,41 +406,41 @@ public partial class Admin_module : System.Web.UI.Page
                                 }
                                 if (CallalorId > 0)
                                 {
-                                    HdhGetSub.SubEmptyBack(DtempTwo, HdhAllVar.HdhWbbl.Split('$')[2]);
-                                    HdhGetSub.SubEmptyBack(DtempOne, HdhAllVar.HdhWbbl.Split('$')[3]);
-                                    Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                    HdhGetSub.SubEmptyBack(DtempTwo, AllVar.HdhWbbl.Split('$')[2]);
+                                    HdhGetSub.SubEmptyBack(DtempOne, AllVar.HdhWbbl.Split('$')[3]);
+                                    Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                     if (AldaRaData.CountCmd(Sql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);
                                     }
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr Set CallalorDlb=" + CallalorDlb + "  where CallalorLb>0 and  CallalorLb=" + CallalorId;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLr Set CallalorDlb=" + CallalorDlb + "  where CallalorLb>0 and  CallalorLb=" + CallalorId;
                                     AldaRaData.ExecuteCmd(Sql);
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + DtempOne + "',CallalorDh='" + DtempTwo + "',CallalorPcmb='" + CallalorPcmb + "',CallalorSjmb='" + CallalorSjmb + "',CallalorHtml='" + t + "',CallalorDlb=" + CallalorDlb + "  where CallalorId=" + CallalorId;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + DtempOne + "',CallalorDh='" + DtempTwo + "',CallalorPcmb='" + CallalorPcmb + "',CallalorSjmb='" + CallalorSjmb + "',CallalorHtml='" + t + "',CallalorDlb=" + CallalorDlb + "  where CallalorId=" + CallalorId;
 
                                 }
                                 else
                                 {
-                                    HdhGetSub.SubEmptyBack(DtempTwo, HdhAllVar.HdhWbbl.Split('$')[2]);
-                                    HdhGetSub.SubEmptyBack(DtempOne, HdhAllVar.HdhWbbl.Split('$')[4]);
-                                    Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + DtempOne + "' And CallalorDlb= " + CallalorAllCs;
+                                    HdhGetSub.SubEmptyBack(DtempTwo, AllVar.HdhWbbl.Split('$')[2]);
+                                    HdhGetSub.SubEmptyBack(DtempOne, AllVar.HdhWbbl.Split('$')[4]);
+                                    Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + DtempOne + "' And CallalorDlb= " + CallalorAllCs;
                                     if (AldaRaData.CountCmd(Sql) > 0)
                                     {
                                         AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                     }
-                                    Sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>=0";
+                                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>=0";
                                     if (AldaRaData.CountCmd(Sql) > 0)
                                     {
-                                        Sql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 order by CallalorPl Desc";
+                                        Sql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 order by CallalorPl Desc";
                                         DtempSix = Convert.ToString(Convert.ToInt16(AldaRaData.GetFieldValue(Sql, "CallalorPl")) + 1);
                                     }
                                     else
                                     {
                                         DtempSix = "0";
                                     }
-                                    Sql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorPcmb,CallalorSjmb,CallalorHtml) values('" + DtempOne + "'," + DtempSix + "," + CallalorDlb + ",'" + DtempTwo + "','" + CallalorPcmb + "','" + CallalorSjmb + "','" + t + "')";
+                                    Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorPcmb,CallalorSjmb,CallalorHtml) values('" + DtempOne + "'," + DtempSix + "," + CallalorDlb + ",'" + DtempTwo + "','" + CallalorPcmb + "','" + CallalorSjmb + "','" + t + "')";
                                 }
                                 AldaRaData.ExecuteCmd(Sql);
-                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                 break;
                             //删除内容
                             case "del":
@@ -448,14 +448,14 @@ public partial class Admin_module : System.Web.UI.Page
                                 DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                                Sql = "select CallalorId,CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId + ")";
-                                DtempTwo = "Dyj" + AldaRaData.GetFieldValue(Sql, "CallalorLb") + HdhAllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(Sql, "CallalorId") + HdhAllVar.BeltedorZfjFxg + "Dsj" + DtempOne + HdhAllVar.BeltedorZfjFxg + HdhAllVar.BeltedorZwjm;
-                                Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select CallalorId,CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId + ")";
+                                DtempTwo = "Dyj" + AldaRaData.GetFieldValue(Sql, "CallalorLb") + AllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(Sql, "CallalorId") + AllVar.BeltedorZfjFxg + "Dsj" + DtempOne + AllVar.BeltedorZfjFxg + AllVar.BeltedorZwjm;
+                                Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 AldaRaData.ExecuteCmd(Sql);
-                                Sql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorId;
+                                Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorId;
                                 AldaRaData.ExecuteCmd(Sql);
-                                HdhGetSub.DoDeleteFile(DtempTwo + HdhAllVar.BeltedorKzm);
-                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                HdhGetSub.DoDeleteFile(DtempTwo + AllVar.BeltedorKzm);
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                 break;
                             //上移
                             case "upp":
@@ -463,25 +463,25 @@ public partial class Admin_module : System.Web.UI.Page
                                 DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                                Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);
                                 }
-                                Sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 DtempOne = AldaRaData.GetFieldValue(Sql, "CallalorPl");
-                                Sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
+                                Sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + DtempOne + " And CallalorDlb=" + CallalorAllCs + "  order by CallalorPl desc";
+                                    Sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + DtempOne + " And CallalorDlb=" + CallalorAllCs + "  order by CallalorPl desc";
                                     DtempTwo = AldaRaData.GetFieldValue(Sql, "CallalorId");
                                     DtempThree = AldaRaData.GetFieldValue(Sql, "CallalorPl");
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId;
                                     AldaRaData.ExecuteCmd(Sql);
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                 break;
                             //下移
                             case "dnn":
@@ -489,25 +489,25 @@ public partial class Admin_module : System.Web.UI.Page
                                 DtempOne = AldaRaFun.AldaRaRequest("CallalorId");
                                 websafe.OutFeiFa(DtempOne);
                                 CallalorId = AldaRaFun.AldaRaGetNum(DtempOne);
-                                Sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 if (AldaRaData.CountCmd(Sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(thisCw.Error_Czcw);
                                 }
-                                Sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
+                                Sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorId;
                                 DtempOne = AldaRaData.GetFieldValue(Sql, "CallalorPl");
-                                Sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
+                                Sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + DtempOne + " And CallalorDlb=" + CallalorAllCs;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + DtempOne + " And CallalorDlb=" + CallalorAllCs + "  order by CallalorPl Asc";
+                                    Sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + DtempOne + " And CallalorDlb=" + CallalorAllCs + "  order by CallalorPl Asc";
                                     DtempTwo = AldaRaData.GetFieldValue(Sql, "CallalorId");
                                     DtempThree = AldaRaData.GetFieldValue(Sql, "CallalorPl");
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempThree + " Where CallalorId=" + CallalorId;
                                     AldaRaData.ExecuteCmd(Sql);
-                                    Sql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
+                                    Sql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + DtempOne + " Where CallalorId=" + DtempTwo;
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
-                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                 break;
                             default:
                                 #region
@@ -540,7 +540,7 @@ public partial class Admin_module : System.Web.UI.Page
                                 HdhListStr += "<td></td><td>";
                                 HdhListStr += "<select size=\"1\" name=\"CallalorDlb\">";
                                 HdhListStr = HdhListStr + "<option value=\"0\">" + BeltedorSetAn.An_Sy + "</option>";
-                                Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
+                                Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
                                 using (DataTable DtOnes = AldaRaData.GetDataTable(Sql))
                                 {
                                     foreach (DataRow Rt in DtOnes.Rows)
@@ -560,12 +560,12 @@ public partial class Admin_module : System.Web.UI.Page
                                 HdhListStr += "<td></td><td>";
                                 HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                                HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
                                 HdhListStr += HdhStruct.BtnSubHide("CallalorId", "0");
                                 HdhListStr += "</td></tr>\n";
                                 HdhListStr += "</form>\n";
-                                Sql = "select CallalorId,CallalorMc,CallalorDh,CallalorPcmb,CallalorSjmb,CallalorHtml,CallalorDlb from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='n' And CallalorDlb=" + CallalorAllCs + "  Order by CallalorPl Asc";
+                                Sql = "select CallalorId,CallalorMc,CallalorDh,CallalorPcmb,CallalorSjmb,CallalorHtml,CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='n' And CallalorDlb=" + CallalorAllCs + "  Order by CallalorPl Asc";
                                 using (DataTable DtOnes = DtOne = AldaRaData.GetDataTable(Sql))
                                 {
                                     foreach (DataRow R in DtOne.Rows)
@@ -598,7 +598,7 @@ public partial class Admin_module : System.Web.UI.Page
                                         HdhListStr = HdhListStr + "<td></td><td>";
                                         HdhListStr += "<select size=\"1\" name=\"CallalorDlb\">";
                                         HdhListStr = HdhListStr + "<option value=\"0\">" + BeltedorSetAn.An_Sy + "</option>";
-                                        Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
+                                        Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0 order by CallalorPl asc";
                                         using (DataTable DtOnesn = AldaRaData.GetDataTable(Sql))
                                         {
                                             foreach (DataRow Rt in DtOnesn.Rows)
@@ -618,12 +618,12 @@ public partial class Admin_module : System.Web.UI.Page
                                         HdhListStr += "<td></td><td>";
                                         HdhListStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                                        HdhListStr += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                        HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorType", "add");
                                         HdhListStr += HdhStruct.BtnSubHide("CallalorId", DtempOne);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=del&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                        HdhListStr += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + DtempOne, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                         HdhListStr += "</td></tr>\n";
                                         HdhListStr += "</form>\n";
                                     }

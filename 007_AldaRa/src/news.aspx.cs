@@ -47,7 +47,7 @@ public partial class Admin_news : System.Web.UI.Page
         bool _bBeauty = BeltedorGetData.GetCsYn("donforhdhzdshysh");
         bool _bBeltedorContributeShow = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
 
-        string _gly = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);  
+        string _gly = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);  
 
         BeltedorAdminMain BeltedorAdminMainObj = new BeltedorAdminMain();
         BeltedorAllXm BeltedorAllXmObj = new BeltedorAllXm();
@@ -55,19 +55,19 @@ public partial class Admin_news : System.Web.UI.Page
         BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
         BeltedorListStr = "";
 
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //取会员系统权限
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");     //取会员系统权限
         // The raw request value is reduced to a number string before it is checked or placed in
         // SQL. "0" means the member login area, and any other value names a directory whose title
         // and module type are looked up below.
         CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();
         websafe.OutFeiFa(CallalorAllCs);     //参数
-        CallalorShr = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName);     //审核人
-        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
+        CallalorShr = AldaRaFun.FunGetSesVal(AllVar.AdminName);     //审核人
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         BeltedorKey = AldaRaFun.AldaRaRequest("BeltedorKey");                    //关键字
         websafe.OutFeiFa(CallalorDalvobex);
         // AdminHref in session is the base of every button link built below. It is rewritten on
         // each load, so links never carry filters from an earlier request.
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
 
         CallalorShYn = AldaRaFun.AldaRaRequest("CallalorShYn");    //审核状态
         if (CallalorAllCs == "0")
@@ -88,7 +88,7 @@ public partial class Admin_news : System.Web.UI.Page
         // flag is set.
         if (mygly < 1 || objGet._boolDonforhdhzlmgl)  //普通管理员
         {
-            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Lmgl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
         }
         // Review-state filters appear only when one of the three member-content switches is on.
         // The button for the state asked for by CallalorShYn is drawn in xan_red. With no state
@@ -98,34 +98,34 @@ public partial class Admin_news : System.Web.UI.Page
             switch (CallalorShYn)
             {
                 case "y":
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan_red", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
                     break;
                 case "n":
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "");
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan_red", "auto", "icon-file");
                     break;
                 default:
-                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
+                    BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Syxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     if (_bSetArticleImageUploading || _bBeauty)
                     {
-                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
-                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Ysxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=y", "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorAllXmObj.Dsxx, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne + "&CallalorShYn=n", "xan", "auto", "icon-file");
                     }
                     break;
             }
         }
-        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add", "xan", "auto", "icon-file");
-        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan", "auto", "icon-file");
+        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=add", "xan", "auto", "icon-file");
+        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
 
         // The keyword is added to AdminHref only after the filter and add buttons are built. Those
         // buttons therefore drop the search, while the category buttons below keep it.
         if (!string.IsNullOrEmpty(BeltedorKey))
         {               
             // The keyword is URL-encoded so spaces, & or = in it cannot split the query string.
-            HttpContext.Current.Session[BeltedorAllVar.AdminHref] = HttpContext.Current.Session[BeltedorAllVar.AdminHref] + "&BeltedorKey=" + HttpUtility.UrlEncode(BeltedorKey);
+            HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&BeltedorKey=" + HttpUtility.UrlEncode(BeltedorKey);
         }
         BeltedorListStr = BeltedorListStr + BeltedorGetData.HdhHtSearch(BeltedorKey, CallalorAllCs, "0");
        
@@ -137,15 +137,15 @@ public partial class Admin_news : System.Web.UI.Page
             {
                 // Only categories whose CallalorDh is null or empty are listed, in CallalorPl
                 // order.
-                Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + BeltedorAllVar.DVarSpace;
+                Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + AllVar.DVarSpace;
                 // Single quotes in the admin name are doubled so the name stays one SQL string
                 // literal.
-                Sql = Sql + " and CallalorId in (select CallalorZlm from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + (_gly ?? "").Replace("'", "''") + "')";
+                Sql = Sql + " and CallalorId in (select CallalorZlm from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + (_gly ?? "").Replace("'", "''") + "')";
                 Sql = Sql + "Order by CallalorPl Asc";
             }
             else
             {
-                Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + "  Order by CallalorPl Asc";
+                Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorAllCs + "  Order by CallalorPl Asc";
             }
             using (DataTable dt = AldaRaData.GetDataTable(Sql))
             {
@@ -157,11 +157,11 @@ public partial class Admin_news : System.Web.UI.Page
                     // CallalorLb highlights none.
                     if (AldaRaFun.AldaRaRequest("CallalorLb") == DtempOne)
                     {
-                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }
                     else
                     {
-                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
+                        BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
                     }
                 }
             }

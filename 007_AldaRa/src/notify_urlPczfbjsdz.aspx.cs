@@ -58,26 +58,26 @@ public partial class notify_urlPczfbjsdz : System.Web.UI.Page
                         //如果有做过处理，不执行商户的业务程序
                         //支付金额须与订单金额一致
                         string paidFee = Request.Form["total_fee"];
-                        string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
-                        strSql = "select Count(CallalorIsFk) From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='p' And CallalorZfjyh='"+trade_no+"'";
+                        string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
+                        strSql = "select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='p' And CallalorZfjyh='"+trade_no+"'";
                         if (AldaRaData.CountCmd(strSql) == 0 && AmountMatches(paidFee, orderFee, 1m))
                         {
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
+                            strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
                             AldaRaData.ExecuteCmd(strSql);
 
-                            strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
+                            strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
                             string dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                             switch (dbw)
                             {
                                 case "zxcz": { string uid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
                                 string cent = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
-                                strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
+                                strSql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
                                 AldaRaData.ExecuteCmd(strSql);
                                 break;
                                 }
                                 case "zxzk":
                                     {
-                                        strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
+                                        strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
                                         AldaRaData.ExecuteCmd(strSql);
                                         break;
                                     }

@@ -40,10 +40,10 @@ public partial class Admin_page : System.Web.UI.Page
         BeltedorAllCw BeltedorAllCwObj = new BeltedorAllCw();
 
         
-        AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminMenuId, "1");     //会员系统权限
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");     //会员系统权限
         CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
-        CallalorDalvobex = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
+        CallalorDalvobex = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         websafe.OutFeiFa(CallalorDalvobex);
         // An empty view value opens the editor, so the page never shows only buttons.
         if (CallalorDalvobex.Trim().Length < 1)
@@ -54,7 +54,7 @@ public partial class Admin_page : System.Web.UI.Page
         // content instead of a single-page directory.
         CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();   //参数
         // The link base is reset on every load, so button links carry only CallalorAllCs.
-        HttpContext.Current.Session[BeltedorAllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
+        HttpContext.Current.Session[AllVar.AdminHref] = "?CallalorAllCs=" + CallalorAllCs;
 
         if (CallalorAllCs == "0")
         {
@@ -72,21 +72,21 @@ public partial class Admin_page : System.Web.UI.Page
         // CallalorZlb=0.
         if (CallalorAllCs == "0")
         {
-            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("辅助模块管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("辅助模块管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
         }
         else
         {
             if (mygly < 1 || objGet._boolDonforhdhzlmgl)  //普通管理员
             {
-                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("分页管理", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("分页管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=lb", "xan", "auto", "icon-file");
             }
 
 
-            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=0", "xan", "auto", "icon-file");
+            BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=0", "xan", "auto", "icon-file");
         }
         // Only rows with CallalorHy='n' and an empty or null CallalorDh become page buttons,
         // ordered by CallalorPl.
-        Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorHy='n' And CallalorDlb=" + CallalorAllCs + "  Order By CallalorPl Asc";
+        Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorHy='n' And CallalorDlb=" + CallalorAllCs + "  Order By CallalorPl Asc";
         DataTable dt = AldaRaData.GetDataTable(Sql);
         foreach (DataRow rowOne in dt.Rows)
         {
@@ -98,11 +98,11 @@ public partial class Admin_page : System.Web.UI.Page
             int zlbid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));      //sql注入处理
             if (zlbid.ToString() == DtempOne)
             {
-                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan_red", "auto", "icon-file");
             }
             else
             {
-                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
+                BeltedorListStr = BeltedorListStr + HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDalvobex=add&CallalorZlb=" + DtempOne, "xan", "auto", "icon-file");
             }
         }
         dt.Dispose();

@@ -27,7 +27,7 @@ public partial class payNotifyUrlSjcft : System.Web.UI.Page
         BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
         BeltedorToLabel.SetDefDir();
 
-        weekSql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
+        weekSql = "select CallalorHzz,CallalorAqm,CallalorZfzh from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='" + pcwyzx + "'";
         System.Data.DataTable drrrr = AldaRaData.GetDataTable(weekSql);
         try
         {
@@ -82,14 +82,14 @@ public partial class payNotifyUrlSjcft : System.Web.UI.Page
                 //处理数据库逻辑
                 //注意交易单不要重复处理！
                 //支付金额(分)须与订单金额一致
-                string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
-                strSql = "select Count(CallalorIsFk) From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='s' And CallalorZfjyh='"+transaction_id+"'";
+                string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
+                strSql = "select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='s' And CallalorZfjyh='"+transaction_id+"'";
                 if (AldaRaData.CountCmd(strSql) == 0 && AmountMatches(total_fee, orderFee, 100m))
                 {
-                    strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='" + tid + "'";
+                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='" + tid + "'";
                     AldaRaData.ExecuteCmd(strSql);
 
-                    strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
+                    strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
                     dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                     switch (dbw)
                     {
@@ -97,14 +97,14 @@ public partial class payNotifyUrlSjcft : System.Web.UI.Page
                             {
                                 string uid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
                                 string cent = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
-                                strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
+                                strSql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
                                 HdhGetSub.DoCreateTxtFile("wj006.txt", strSql);
                                 AldaRaData.ExecuteCmd(strSql);
                                 break;
                             }
                         case "zxzk":
                             {
-                                strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='" + tid + "'";
+                                strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='" + tid + "'";
                                 AldaRaData.ExecuteCmd(strSql);
                                 break;
                             }

@@ -51,36 +51,36 @@ using Utils;
 
 				BeltedorToLabel.SetDefDir();
 
-			PayConfig.NotifyUrl=AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/wechat/Notify.aspx";
-			PayConfig.PayUrl=AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/wechat/payRequest.aspx";
+			PayConfig.NotifyUrl=AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/wechat/Notify.aspx";
+			PayConfig.PayUrl=AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/wechat/payRequest.aspx";
 			OrderSN = Request.QueryString["order_no"];
-			if (System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh]==null){
-				System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh] = AldaRaFun.AldaRaRequest("Wxh");
-				if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)) > 0){
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh] =AldaRaFun.CharOutCode(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(1,AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Length-1),AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Substring(0,1)));
+			if (System.Web.HttpContext.Current.Session[AllVar.Jmh]==null){
+				System.Web.HttpContext.Current.Session[AllVar.Jmh] = AldaRaFun.AldaRaRequest("Wxh");
+				if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(0,1)) > 0){
+					System.Web.HttpContext.Current.Session[AllVar.Wxh] =AldaRaFun.CharOutCode(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(1,AldaRaFun.FunGetSesVal(AllVar.Jmh).Length-1),AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(0,1)));
 				}else{
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh] = "";
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.Jmh] = "0";
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.Lx] = "0";
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.SesLx] = "0";
-					System.Web.HttpContext.Current.Session[BeltedorAllVar.SesJmh] = "0";
+					System.Web.HttpContext.Current.Session[AllVar.Wxh] = "";
+					System.Web.HttpContext.Current.Session[AllVar.Jmh] = "0";
+					System.Web.HttpContext.Current.Session[AllVar.Lx] = "0";
+					System.Web.HttpContext.Current.Session[AllVar.SesLx] = "0";
+					System.Web.HttpContext.Current.Session[AllVar.SesJmh] = "0";
 				}
 			}
-			if(AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Length>8){
-				strSql="select CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorWxh='"+SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh))+"'";
-				AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(strSql, "CallalorYh"));
+			if(AldaRaFun.FunGetSesVal(AllVar.Wxh).Length>8){
+				strSql="select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='"+SqlSafe(AldaRaFun.FunGetSesVal(AllVar.Wxh))+"'";
+				AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(strSql, "CallalorYh"));
 			}else{
-				strSql = "select Count(CallalorYh) from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+				strSql = "select Count(CallalorYh) from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
 				if (AldaRaData.CountCmd(strSql) > 0){
-					strSql = "select CallalorWxh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
-					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.Wxh, AldaRaData.GetFieldValue(strSql, "CallalorWxh"));
-					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.Jmh, "2" + BeltedorGetCode.CharAddCode(System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh].ToString(), 2));
+					strSql = "select CallalorWxh from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
+					AldaRaFun.AldaRaSetSesVal(AllVar.Wxh, AldaRaData.GetFieldValue(strSql, "CallalorWxh"));
+					AldaRaFun.AldaRaSetSesVal(AllVar.Jmh, "2" + BeltedorGetCode.CharAddCode(System.Web.HttpContext.Current.Session[AllVar.Wxh].ToString(), 2));
 				}		
 			}
 
 			Body=OrderSN;
 			BindData();
-		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
+		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs,CallalorTest from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
 		System.Data.DataTable dt=AldaRaData.GetDataTable(strSql);
 		try
 		{
@@ -102,19 +102,19 @@ using Utils;
 		PayConfig.AppSecret = CallalorAqm;
 		PayConfig.MchId = CallalorZfzh;
 
-			UserOpenId=System.Web.HttpContext.Current.Session[BeltedorAllVar.Wxh].ToString();
-			Attach=AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh);
+			UserOpenId=System.Web.HttpContext.Current.Session[AllVar.Wxh].ToString();
+			Attach=AldaRaFun.FunGetSesVal(AllVar.Jmh);
             CallalorDdh=OrderSN;
 			string orderSqlOrderDdh = CallalorDdh;
 			string result;
 			if (string.IsNullOrEmpty(CallalorDdh)){
 				AldaRaFun.FunHistoryBack("操作错误！");
 			}
-			strSql="Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlSafe(CallalorDdh) + "'";
+			strSql="Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlSafe(CallalorDdh) + "'";
 			if (AldaRaData.CountCmd(strSql) == 0) {
 				AldaRaFun.FunHistoryBack("异常订单");
 			}
-			strSql="Select CallalorDdje from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlSafe(CallalorDdh) + "'";
+			strSql="Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlSafe(CallalorDdh) + "'";
 			result=AldaRaData.GetFieldValue(strSql,"CallalorDdje");
 			TotalFee = (Convert.ToDouble(result)*100).ToString();
 

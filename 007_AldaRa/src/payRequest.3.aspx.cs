@@ -32,10 +32,10 @@ using System.Web.SessionState;
         string strorder_price  = Request["order_price"];      		//产品价格
         string strremark       = Request["remarkexplain"];      //备注
 
-		string strCallBackUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/"+CallalorZflx+"/payCallbackUrl.aspx";	//交易完成后跳转的URL
-		string strNotifyUrl = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/"+CallalorZflx+"/payNotifyUrl.aspx"; //接收财付通通知的URL，需绝对地址
+		string strCallBackUrl = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/"+CallalorZflx+"/payCallbackUrl.aspx";	//交易完成后跳转的URL
+		string strNotifyUrl = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/"+CallalorZflx+"/payNotifyUrl.aspx"; //接收财付通通知的URL，需绝对地址
 
-		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh from " + BeltedorAllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
+		strSql="select CallalorHzz,CallalorAqm,CallalorZfzh from " + AllVar.SjkQz() + "CallalorZfsz Where CallalorYn='y' And CallalorZflx='"+CallalorZflx+"'";
 		System.Data.DataTable dt=AldaRaData.GetDataTable(strSql);
 		try
 		{
@@ -80,11 +80,11 @@ using System.Web.SessionState;
         //下单前先做验证或者进行其他数据处理，请不要对订单产生重复操作<用户不要直接刷新页面，刷新页面会有相同订单生成>
         //判断同一网站订单是否已存在，如果存在则提示错误
         
-        strSql="Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "'";
+        strSql="Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "'";
 		if (AldaRaData.CountCmd(strSql) == 0) {
 			AldaRaFun.FunHistoryBack("异常订单");
 		}
-		strSql="Select CallalorDdje from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "'";
+		strSql="Select CallalorDdje from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "'";
 		string OInt=AldaRaData.GetFieldValue(strSql,"CallalorDdje");
 		//设置请求支付参数
         reqHandler.init();

@@ -32,12 +32,12 @@ public partial class ok_mopay_zfbsjwzzf_payRequest : System.Web.UI.Page
         ddh = tid;
         subject = tid;
         Body = tid;
-        string sqlstr = "Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
+        string sqlstr = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
         if (AldaRaData.CountCmd(sqlstr) == 0)
         {
             AldaRaFun.FunHistoryBack("异常订单");
         }
-        sqlstr = "Select CallalorDdje,CallalorShdz,CallalorUid from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
+        sqlstr = "Select CallalorDdje,CallalorShdz,CallalorUid from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=" + tid;
         // The charged amount comes from the stored order, not from the request.
         string total_fee = AldaRaData.GetFieldValue(sqlstr, "CallalorDdje");
         string shr = AldaRaData.GetFieldValue(sqlstr, "CallalorShdz");
@@ -45,12 +45,12 @@ public partial class ok_mopay_zfbsjwzzf_payRequest : System.Web.UI.Page
 
         //必填参数
         string payment_type = "1"; //支付类型。必填，不能修改
-        string notify_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/notify_url.aspx"; //异步回调页面
-        string return_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/return_url.aspx"; //支付成功后的同步跳转
+        string notify_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/notify_url.aspx"; //异步回调页面
+        string return_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/mopay/zfbsjwzzf/return_url.aspx"; //支付成功后的同步跳转
         string out_trade_no = ddh; //订单号
         string subject2 = subject; //订单名称
         string total_fee2 = total_fee; //支付金额
-        doday = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
+        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
         ShowUrl = doday; //订单详情地址
         string body2 = Body; //订单描述
 

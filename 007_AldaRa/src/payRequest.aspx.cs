@@ -31,10 +31,10 @@ public partial class ok_copay_pczfbjsdz_payRequest : System.Web.UI.Page
         #endregion
 
         #region  判断订单数据
-        string sql = "Select Count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
+        string sql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
         if (AldaRaData.CountCmd(sql) == 0)
             AldaRaFun.FunHistoryBack("异常订单");
-        sql = "Select CallalorDdje,CallalorShdz,CallalorUid from " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
+        sql = "Select CallalorDdje,CallalorShdz,CallalorUid from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(order_no) + "'";
         order_price = AldaRaData.GetFieldValue(sql, "CallalorDdje");
         string shdz = AldaRaData.GetFieldValue(sql, "CallalorShdz");
         string uid = AldaRaData.GetFieldValue(sql, "CallalorUid");
@@ -48,10 +48,10 @@ public partial class ok_copay_pczfbjsdz_payRequest : System.Web.UI.Page
 
         string payment_type = "1"; //必填，不能修改
         //服务器异步通知页面路径
-        string notify_url = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/copay/pczfbjsdz/notify_url.aspx"; ;
+        string notify_url = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/copay/pczfbjsdz/notify_url.aspx"; ;
         //需http://格式的完整路径，不允许加?id=123这类自定义参数
         //页面跳转同步通知页面路径
-        string return_url =AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym)+ AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "ok/copay/pczfbjsdz/return_url.aspx"; ;
+        string return_url =AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym)+ AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/copay/pczfbjsdz/return_url.aspx"; ;
         //需http://格式的完整路径，不允许加?id=123这类自定义参数
 
         

@@ -24,21 +24,21 @@ public partial class Admin_recruit : System.Web.UI.Page
         GetHdh.SetValue("y");
         GetHdh.SetBoolWebSiteFunction();
         new GetGlyInfo().SetValue("");
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         string callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(callalorAllCs);
-        string callalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+        string callalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
         websafe.OutFeiFa(callalorKenbest);
-        AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+        AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
         HdhGetSub.DoDirExists(callalorAllCs);
         HdhListStr = HdhStruct.AdminRightTop(HdhGetData.GetDirData(callalorAllCs) + HdhAllXm.Glzx) + HdhStruct.AdminRightL();
         if (BeltedorGetFun.FunGetAdminQx() < 1 || GetHdh._boolDonforhdhzlmgl)
         {
-            HdhListStr += HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr += HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
-        HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-        HdhListStr += HdhStruct.FunAnBackHrefCss("所有职位", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
-        HdhListStr += HdhStruct.FunAnBackHrefCss("简历信息", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=jlxx", "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss("所有职位", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
+        HdhListStr += HdhStruct.FunAnBackHrefCss("简历信息", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=jlxx", "xan", "auto", "icon-file");
         HdhListStr += HdhStruct.AdminRightR() + HdhStruct.AdminRightFot();
         switch (callalorKenbest)
         {

@@ -61,12 +61,12 @@ public partial class return_urlPczfbjsdz : System.Web.UI.Page
 
                     
                     BeltedorToLabel.SetDefDir();
-                    nextURL = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + out_trade_no + "";
-                    strSql = "select CallalorSsbk From " + BeltedorAllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(out_trade_no) + "'";
+                    nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + out_trade_no + "";
+                    strSql = "select CallalorSsbk From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(out_trade_no) + "'";
                     dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                     switch (dbw)
                     {
-                        case "zxcz": nextURL = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + "member/?" + BeltedorAllVar.HdhVarZblm + "=zhye"; break;
+                        case "zxcz": nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=zhye"; break;
                     }
                     AldaRaFun.FunTsxx("支付成功", nextURL);
 

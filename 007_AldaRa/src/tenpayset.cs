@@ -31,7 +31,7 @@ public class tenpayset//财付通
     {
         //财付通配置
         string pyfsms = "pccft";
-        string sqlserverqz = BeltedorAllVar.SjkQz();
+        string sqlserverqz = AllVar.SjkQz();
         string sqlqz1 = "";
 
       

@@ -34,14 +34,14 @@ namespace AldaRa.Admin
             var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
             var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
             var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
-            AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             HdhAdminMain HdhAdminMain = new HdhAdminMain();
             HdhAllXm HdhAllXm = new HdhAllXm();
             HdhAllCw HdhAllCw = new HdhAllCw();
             HdhToLabel HdhToLabel = new HdhToLabel();
             string callalorAdmission = "";
             string callalorLbname = "";
-            string callalorTab = HdhAllVar.SysGgsxCpgg;
+            string callalorTab = AllVar.SysGgsxCpgg;
             string donforlsStr = "";
             string DMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             string callalorDmsss = "";
@@ -49,13 +49,13 @@ namespace AldaRa.Admin
             System.Text.StringBuilder sbBuilder = new System.Text.StringBuilder();
 
             HdhListStr = "";
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
             string callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
             websafe.OutFeiFa(callalorAllCs);
-            string callalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+            string callalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
             websafe.OutFeiFa(callalorKenbest);
             donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
             HdhGetSub.DoDirExists(callalorAllCs);
             string donforzl = HdhGetData.GetDirData(callalorAllCs);
             string donformklx = HdhGetData.GetMklx(callalorAllCs);
@@ -63,18 +63,18 @@ namespace AldaRa.Admin
             HdhListStr = HdhListStr + HdhStruct.AdminRightL();
             if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
             {
-                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
-            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
-            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
             if (!string.IsNullOrEmpty(donforlsStr) )
             {
-                HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + donforlsStr;
+                HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + donforlsStr;
             }
 
             HdhListStr += HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
 
-            string strSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
+            string strSql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
             using (DataTable dt = AldaRaData.GetDataTable(strSql))
             {
                 foreach (DataRow dr in dt.Rows)
@@ -83,22 +83,22 @@ namespace AldaRa.Admin
                     callalorLbname = dr[1].ToString();
                     if (AldaRaFun.AldaRaRequest("CallalorLb") == callalorAdmission)
                     {
-                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
+                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan_red", "auto", "icon-file");
                     }
                     else
                     {
-                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
+                        HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(callalorLbname, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + callalorAdmission, "xan", "auto", "icon-file");
                     }
                 }
             }
             if (callalorKenbest == "zkpm")
             {
-                HdhListStr += HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan_red", "auto", "icon-file");
+                HdhListStr += HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan_red", "auto", "icon-file");
 
             }
             else
             {
-                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan", "auto", "icon-file");
+                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("参与排名", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkpm", "xan", "auto", "icon-file");
             }
 
             HdhListStr = HdhListStr + HdhStruct.AdminRightR();
@@ -116,7 +116,7 @@ namespace AldaRa.Admin
 
                 case "zkmx":
                     int iedonforId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
-                    callalorDmsss = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + callalorKenbest + "&CallalorId=" + iedonforId + "";
+                    callalorDmsss = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + callalorKenbest + "&CallalorId=" + iedonforId + "";
                     string callalorZkr = AldaRaFun.AldaRaRequest("StrTime");
                     string callalorEnd = AldaRaFun.AldaRaRequest("EndTime");
                     string callalorZkrName = AldaRaFun.AldaRaRequest("Zkr");
@@ -142,7 +142,7 @@ namespace AldaRa.Admin
 
                     HdhListStr += "<form action='?action=ok' method='post'><div>";
 
-                    strSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + iedonforId;
+                    strSql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + iedonforId;
                     HdhListStr = HdhListStr + "<b>受款人姓名：<b>" + FennoNor.AldaRaData.GetFieldValue(strSql, "CallalorMc");
                     HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;参与记录搜索：</b><input type='text' name=Zkr value='" + callalorZkrName + "'>";
                     HdhListStr = HdhListStr + "<b>开始日期：</b><input type='date' name=StrTime value='" + callalorZkr + "'>";
@@ -204,14 +204,14 @@ namespace AldaRa.Admin
                         strWhere = strWhere + " and (CallalorXdsj>'" + callalorZkr + "' and CallalorXdsj<'" + callalorEnd + "')";
                         if (callalorZkrName.Length > 0)
                         {
-                            strWhere = strWhere + " And CallalorUid in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + callalorZkrName.Replace("'", "''") + "%')";
+                            strWhere = strWhere + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + callalorZkrName.Replace("'", "''") + "%')";
                         }
 
                     }
 
-                    strSql = "select sum(CallalorDdje) from " + HdhAllVar.SjkQz() + "CallalorDdgl " + strWhere;
+                    strSql = "select sum(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl " + strWhere;
                     sumCommon = FennoNor.AldaRaData.SumCmd(strSql);
-                    strSql = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj from " + HdhAllVar.SjkQz() + "CallalorDdgl a left join " + HdhAllVar.SjkQz() + "CallalorHysj b on b.CallalorId=a.CallalorUid";
+                    strSql = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj from " + AllVar.SjkQz() + "CallalorDdgl a left join " + AllVar.SjkQz() + "CallalorHysj b on b.CallalorId=a.CallalorUid";
                     strSql = strSql + strWhere;
                     using (DataTable dt = AldaRaData.GetDataTable(strSql))
                     {

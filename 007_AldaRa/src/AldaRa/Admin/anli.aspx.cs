@@ -41,21 +41,21 @@ namespace AldaRa.Admin
             bool CallalorGetZdsh = HdhGetData.GetCsYn("donforhdhzdshysh");//自定栏目送审
             bool CallalorGetGrtg = HdhGetData.GetCsYn("donformemberartic");//会员投稿
             bool CallalorGetSyxz = HdhGetData.GetCsYn("donforhdhxzzhfw");//前台下载服务
-            string CallalorGetZd = AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            string CallalorGetZd = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             HdhAdminMain CallalorObjAdmin = new HdhAdminMain(); HdhAllXm CallalorObjAllXm = new HdhAllXm();
             HdhAllCw CallalorObjAllCw = new HdhAllCw();
             HdhToLabel CallalorObjToLabel = new HdhToLabel();
             this.HdhListStr = "";
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminMenuId, "1");
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
             //取得传过来的值
             CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs"); websafe.OutFeiFa(CallalorAllCs);
-            CallalorKenbest = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm); websafe.OutFeiFa(CallalorKenbest);
+            CallalorKenbest = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm); websafe.OutFeiFa(CallalorKenbest);
             HdhKey = AldaRaFun.AldaRaRequest("HdhKey");
-            CallalorShr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
+            CallalorShr = AldaRaFun.FunGetSesVal(AllVar.AdminName);
             #region 刷新清空变量
             // AdminHref is reset on every load from CallalorAllCs alone, so a search key or
             // category added on an earlier request does not pile up in later links.
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
             #endregion
             HdhGetSub.DoDirExists(CallalorAllCs);//创建指定目录
             Ymc = HdhGetData.GetDirData(CallalorAllCs);//名称
@@ -66,18 +66,18 @@ namespace AldaRa.Admin
             // _boolDonforhdhzlmgl is set.
             if (CallalorTemp < 1 || CallalorObjHdh._boolDonforhdhzlmgl)
             {
-                this.HdhListStr += HdhStruct.FunAnBackHrefCss(CallalorObjAllXm.Lmgl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+                this.HdhListStr += HdhStruct.FunAnBackHrefCss(CallalorObjAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
-            this.HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
+            this.HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
             // This link uses AdminHref without a view or filter, so it returns to the unfiltered
             // list.
-            this.HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", "icon-file");
+            this.HdhListStr += HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
             if (!string.IsNullOrEmpty(HdhKey))
             {
                 // Appending HdhKey to the stored AdminHref happens after the toolbar links are
                 // built, so management, publish and all-entries links drop the search key while
                 // the category buttons below keep it.
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&HdhKey=" + HdhKey);
+                AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&HdhKey=" + HdhKey);
             }
             HdhListStr += HdhGetData.HdhHtSearch(HdhKey, CallalorAllCs, "0");
             #endregion
@@ -88,7 +88,7 @@ namespace AldaRa.Admin
             // The category id is concatenated into the SQL text as an integer, not as the raw
             // request string; if CallalorAllCs does not parse, TryParse leaves CallalorLmId at 0,
             // so the query asks for categories with CallalorDlb=0.
-            Sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorLmId + "  Order by CallalorPl Asc";
+            Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + CallalorLmId + "  Order by CallalorPl Asc";
             using (DataTable dt = AldaRaData.GetDataTable(Sql))
             {
                 foreach (DataRow dr in dt.Rows)
@@ -100,11 +100,11 @@ namespace AldaRa.Admin
                     // style to mark the active filter; all others use "xan".
                     if (AldaRaFun.AldaRaRequest("CallalorLb") == DtempOne)
                     {
-                        this.HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
+                        this.HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan_red", "auto", "icon-file");
                     }
                     else
                     {
-                        this.HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
+                        this.HdhListStr += HdhStruct.FunAnBackHrefCss(DtempTwo, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + DtempOne, "xan", "auto", "icon-file");
                     }
                 }
             }

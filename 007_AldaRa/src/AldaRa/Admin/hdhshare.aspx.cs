@@ -41,7 +41,7 @@ namespace AldaRa.Admin
                         }
                     }
                     activeField.Append(",签到时,签退时间,报名时间");
-                    strSql = strSql + " from " + HdhAllVar.SjkQz() + "CallalorHdfbSign where Amid=" + donformAmid;
+                    strSql = strSql + " from " + AllVar.SjkQz() + "CallalorHdfbSign where Amid=" + donformAmid;
                     using (DataTable dt = FennoNor.AldaRaData.GetDataTable(strSql))
                     {
                         AldaRaDataOut.ToOutExcelFile(dt, activeField.ToString());

@@ -31,7 +31,7 @@ namespace AldaRa.Admin
             string BeltedorOne, AdminHref;
             BeltedorOne = AldaRaFun.AldaRaRequest("BeltedorOne");
             AdminHref = AldaRaFun.FunAddLink("hdhzbb.aspx", "");
-            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminHref, AdminHref);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, AdminHref);
             int CallalorLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("BeltedorLb"));
 
             string TempOne;
@@ -47,12 +47,12 @@ namespace AldaRa.Admin
             if (TempOne == "0")
             {
                 if (BeltedorOne == "lb")
-                    BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+                    BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto");
                 else
-                    BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "an_red", "auto", "");
+                    BeltedorListStr += HdhStruct.FunAnBackHrefCss("所有值班", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "an_red", "auto", "");
             }
             else
-                BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+                BeltedorListStr += HdhStruct.FunAnBackHref("所有值班", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto");
             Sql = "select CallalorId,CallalorMc from CjCallalorZbb where CallalorLb=0 order by CallalorId asc";
             using (var Drtemp = AldaRaData.GetDataTable(Sql))
             {
@@ -349,7 +349,7 @@ namespace AldaRa.Admin
                     break;
 
                 default:
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref, AdminHref);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.PageHref, AdminHref);
                     BeltedorListStr += "<table border=\"0\" width=\"100%\" cellapdding=\"2\" cellspacing=\"0\" class=\"lb\">";
                     BeltedorListStr += "<tbody>";
                     BeltedorListStr += "<tr class=\"bjsls\"><td width=\"10\"></td>";
@@ -397,7 +397,7 @@ namespace AldaRa.Admin
                     }
                     BeltedorListStr += "<tr><td width=\"10\"></td>";
                     BeltedorListStr += "<td colspan=\"4\">";
-                    BeltedorListStr += BeltedorGetFun.FunGetPage(PageRec, PageSize, PageNow, AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+                    BeltedorListStr += BeltedorGetFun.FunGetPage(PageRec, PageSize, PageNow, AldaRaFun.FunGetSesVal(AllVar.PageHref));
                     BeltedorListStr += "</td>";
                     BeltedorListStr += "<td width=\"10\"></td></tr>";
                     BeltedorListStr += "</tbody>";

@@ -32,8 +32,8 @@ namespace AldaRa.AppCode
         {
             BeltedorEnCallalorZfsz Zfsz = new BeltedorEnCallalorZfsz();
             Zfsz.setValue(Zflx, 1);
-            HttpContext.Current.Session[BeltedorAllVar.CallalorZfms] = Zfsz.CallalorZfms;
-            HttpContext.Current.Session[BeltedorAllVar.CallalorZflx] = Zflx;
+            HttpContext.Current.Session[AllVar.CallalorZfms] = Zfsz.CallalorZfms;
+            HttpContext.Current.Session[AllVar.CallalorZflx] = Zflx;
             bool Yn = Zfsz.CallalorYn == "y";
             ConfigAliSet.Partner = Yn ? Zfsz.CallalorHzz : "";
             ConfigAliSet.Seller_email = Yn ? Zfsz.CallalorZfzh : "";

@@ -44,35 +44,35 @@ namespace AldaRa.AppCode
             callalorReturnPage += TalraRa.HdhStruct.AdminRightTop("评论审核管理中心");
 
             callalorReturnPage += TalraRa.HdhStruct.AdminRightL();
-            sCallalorWhere = "" + TalraRa.BeltedorAllVar.DVarKg + "where CallalorWz>0";
+            sCallalorWhere = "" + TalraRa.AllVar.DVarKg + "where CallalorWz>0";
             switch (CallalorYn)
             {
                 case "y":
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>已审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>已审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
                 case "n":
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>未审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>未审评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
                 default:
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>所有评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
-                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("<b>所有评论</b>", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlLb=0", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=y", "xan_red", "auto", "");
+                    callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=n", "xan_red", "auto", "");
                     break;
             }
-            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
-            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
-            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除未审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=delall&CallalorZt=n\" onclick=\"checkclick('确定删除所有未审评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除已审评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=delall&CallalorZt=y\" onclick=\"checkclick('确定删除所有已审评论？删除后不可恢复');", "xan", "auto", "");
+            callalorReturnPage += TalraRa.HdhStruct.FunAnBackHrefCss("删除所有评论", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=delall\" onclick=\"checkclick('确定删除所有评论？删除后不可恢复');", "xan", "auto", "");
             if (string.IsNullOrEmpty(CallalorYn))
             {
-                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
+                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref);
             }
             else
             {
-                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorPlYn=" + CallalorYn;
+                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=" + CallalorYn;
                 sCallalorWhere = sCallalorWhere + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'";
             }
 
@@ -94,11 +94,11 @@ namespace AldaRa.AppCode
                 case "ok":
                     AdminIsDemo();
                     CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl set CallalorYn='y' where CallalorId=" + CallalorId;
+                    sSql = "update" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzPl set CallalorYn='y' where CallalorId=" + CallalorId;
                     FennoNor.AldaRaData.ExecuteCmd(sSql);
-                    sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPlsl=CallalorPlsl+1 where CallalorId=(select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId + ")";
+                    sSql = "update" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLr set CallalorPlsl=CallalorPlsl+1 where CallalorId=(select CallalorWz from " + TalraRa.AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId + ")";
                     FennoNor.AldaRaData.ExecuteCmd(sSql);
-                    sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
+                    sSql = "select CallalorWz from " + TalraRa.AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     sCallalorWz = FennoNor.AldaRaData.GetFieldValue(sSql, "CallalorWz");
                     BeltedorJtwz(sCallalorWz);
                     AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, CallalorHttp);
@@ -110,11 +110,11 @@ namespace AldaRa.AppCode
                     sCallalorWz = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorZt");
                     if (sCallalorWz.Trim().Length > 0)
                     {
-                        sSql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl where CallalorYn='" + sCallalorWz.Replace("'", "''") + "'";
+                        sSql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl where CallalorYn='" + sCallalorWz.Replace("'", "''") + "'";
                     }
                     else
                     {
-                        sSql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl";
+                        sSql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl";
                     }
                     FennoNor.AldaRaData.ExecuteCmd(sSql);
                     AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, CallalorHttp);
@@ -124,9 +124,9 @@ namespace AldaRa.AppCode
                 case "scxx":
                     AdminIsDemo();
                     CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
+                    sSql = "select CallalorWz from " + TalraRa.AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                     sCallalorWz = FennoNor.AldaRaData.GetFieldValue(sSql, "CallalorWz");
-                    sSql = "delete from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.DVarKg + "where CallalorId=" + CallalorId;
+                    sSql = "delete from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzPl" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.DVarKg + "where CallalorId=" + CallalorId;
                     FennoNor.AldaRaData.ExecuteCmd(sSql);
                     BeltedorJtwz(sCallalorWz);
                     AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, CallalorHttp);
@@ -137,7 +137,7 @@ namespace AldaRa.AppCode
                     AdminIsDemo();
                     string callalorCountSl = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorCount");
                     string callalorDoChoice = AldaRaSub.AldaRaFun.AldaRaRequest("DoChoice");
-                    sCallalorWz = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
+                    sCallalorWz = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref);
                     switch (callalorDoChoice)
                     {
                         //删除操作
@@ -147,9 +147,9 @@ namespace AldaRa.AppCode
                                 CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
                                 if (CallalorId != "0")
                                 {
-                                    sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
+                                    sSql = "select CallalorWz from " + TalraRa.AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                                     sCallalorWzIdNew = FennoNor.AldaRaData.GetFieldValue(sSql, "CallalorWz");
-                                    sSql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl where CallalorId=" + CallalorId;
+                                    sSql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl where CallalorId=" + CallalorId;
                                     FennoNor.AldaRaData.ExecuteCmd(sSql);
                                     BeltedorJtwz(sCallalorWzIdNew);
                                 }
@@ -162,9 +162,9 @@ namespace AldaRa.AppCode
                                 CallalorId = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoRecord" + callalorNoflNum)).ToString();
                                 if (CallalorId != "0")
                                 {
-                                    sSql = "update" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl set CallalorYn='y' where CallalorId=" + CallalorId;
+                                    sSql = "update" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzpl set CallalorYn='y' where CallalorId=" + CallalorId;
                                     FennoNor.AldaRaData.ExecuteCmd(sSql);
-                                    sSql = "select CallalorWz from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
+                                    sSql = "select CallalorWz from " + TalraRa.AllVar.SjkQz() + "CallalorWzpl where CallalorId=" + CallalorId;
                                     sCallalorWzIdNew = FennoNor.AldaRaData.GetFieldValue(sSql, "CallalorWz");
                                     BeltedorJtwz(sCallalorWzIdNew);
                                 }
@@ -185,7 +185,7 @@ namespace AldaRa.AppCode
                     callalorReturnPage += "<table border=0 width=100% cellapdding=0 cellspacing=0>\n";
                     callalorReturnPage += "<tr>";
                     callalorReturnPage += "<td valign=\"top\">";
-                    HttpContext.Current.Session[TalraRa.BeltedorAllVar.PageHref] = CallalorHttp;
+                    HttpContext.Current.Session[TalraRa.AllVar.PageHref] = CallalorHttp;
                     int callalor_everyPageNum = 20;
                     int callalor_pageNumNow = 0;
                     callalor_everyPageNum = 20;
@@ -194,7 +194,7 @@ namespace AldaRa.AppCode
                     {
                         callalor_pageNumNow = 1;
                     }
-                    sSql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere;
+                    sSql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere;
                     int callalor_allCount = FennoNor.AldaRaData.CountCmd(sSql);
                     int callalor_allPageNum = (callalor_allCount - 1) / callalor_everyPageNum + 1;
                     if (callalor_pageNumNow > callalor_allPageNum)
@@ -203,11 +203,11 @@ namespace AldaRa.AppCode
                     }
                     if (callalor_pageNumNow < 2)
                     {
-                        sSql = "select top " + callalor_everyPageNum + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere + " order by CallalorSj Desc";
+                        sSql = "select top " + callalor_everyPageNum + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + TalraRa.AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere + " order by CallalorSj Desc";
                     }
                     else
                     {
-                        sSql = "select top " + callalor_everyPageNum + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere + " And CallalorId Not In(select top " + (callalor_pageNumNow - 1) * callalor_everyPageNum + " CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzPl " + sCallalorWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                        sSql = "select top " + callalor_everyPageNum + " CallalorId,CallalorWz,CallalorSj,CallalorIp,CallalorLr,CallalorYt,CallalorDing,CallalorCai,CallalorNc,(select CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + TalraRa.AllVar.SjkQz() + "CallalorWzPl.CallalorWz ) As CallalorWzm,CallalorYn from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl" + sCallalorWhere + " And CallalorId Not In(select top " + (callalor_pageNumNow - 1) * callalor_everyPageNum + " CallalorId from " + TalraRa.AllVar.SjkQz() + "CallalorWzPl " + sCallalorWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     callalorReturnPage += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                     callalorReturnPage += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
@@ -262,7 +262,7 @@ namespace AldaRa.AppCode
                     callalorReturnPage += "<input type=submit value='" + TalraRa.BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n";
                     callalorReturnPage += "</div>\n";
                     callalorReturnPage += "</form>\n";
-                    callalorReturnPage += BeltedorGetFun.FunGetPage(callalor_allCount, callalor_everyPageNum, callalor_pageNumNow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref));
+                    callalorReturnPage += BeltedorGetFun.FunGetPage(callalor_allCount, callalor_everyPageNum, callalor_pageNumNow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.PageHref));
                     callalorReturnPage += "</td></tr></table>\n";
                     break;
             }

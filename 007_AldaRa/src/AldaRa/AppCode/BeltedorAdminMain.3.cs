@@ -35,13 +35,13 @@ namespace AldaRa.AppCode
 			String AllTemp;
 			String BeltedorDir, AgDir;
             //获取保存目录
-			LastDir = AldaRaFun.FunGetSesVal (BeltedorAllVar.SysDirSave);
+			LastDir = AldaRaFun.FunGetSesVal (AllVar.SysDirSave);
 			DirPage = "";
 			DirAction = "";
 			DirShow = "";
 			SqlWhere = "";
-			DirPageFile = AldaRaFun.FunGetSesVal (BeltedorAllVar.SysDirTemp);
-			RootDir = AldaRaFun.FunGetSesVal (BeltedorAllVar.SysDirSave);
+			DirPageFile = AldaRaFun.FunGetSesVal (AllVar.SysDirTemp);
+			RootDir = AldaRaFun.FunGetSesVal (AllVar.SysDirSave);
 			Dsj = "0";
 			Dej = "0";
 			Dyj = "0";
@@ -52,7 +52,7 @@ namespace AldaRa.AppCode
 			BeltedorUp = "";
 			BeltedorHz = "";
 			
-			HttpContext.Current.Session[BeltedorAllVar.SesGetPcSjDir] = BeltedorAllVar.SysGetPcDir;
+			HttpContext.Current.Session[AllVar.SesGetPcSjDir] = AllVar.SysGetPcDir;
 
             if (System.Convert.ToBoolean(HttpContext.Current.Session["BeltedorHtmlYn"]))
             {
@@ -61,11 +61,11 @@ namespace AldaRa.AppCode
                 BeltedorToHtml myjtml = new BeltedorToHtml();
                 //生成静态页面
                 //获取静态保存目录
-                LastDir += BeltedorAllVar.SysJtml + BeltedorAllVar.BeltedorZfjFxg;
+                LastDir += AllVar.SysJtml + AllVar.BeltedorZfjFxg;
                 //创建目录
                 HdhGetSub.DoCreateDir(LastDir);
                 //生成这篇文章的首页并获取连目和各类连目和自身连目
-                SqlWhere = "select CallalorSj,CallalorLmh,CallalorDlb,CallalorLb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
+                SqlWhere = "select CallalorSj,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
                 //获取时间
                 AldaRaData.GetFieldValue(SqlWhere, "CallalorSj");
                 //获取连目
@@ -86,37 +86,37 @@ namespace AldaRa.AppCode
                 myHdhsaveEntity.Space =BeltedorHz;
 
 
-                SqlWhere = "select Count(" + BeltedorAllVar.SysGetPcDir + ") from " + BeltedorAllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
+                SqlWhere = "select Count(" + AllVar.SysGetPcDir + ") from " + AllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
                 if (AldaRaData.CountCmd(SqlWhere) > 0)
                 {
                     //获取文章的目录
-                    SqlWhere = "select " + BeltedorAllVar.SysGetPcDir + "  from " + BeltedorAllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
-                    DirShow = AldaRaData.GetFieldValue(SqlWhere, BeltedorAllVar.SysGetPcDir);
+                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzLr where CallalorId=" + Did;
+                    DirShow = AldaRaData.GetFieldValue(SqlWhere, AllVar.SysGetPcDir);
                     //获取模板目录
-                    SqlWhere = "select " + BeltedorAllVar.SysGetPcDir + "  from " + BeltedorAllVar.SjkQz () + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
                     {
-                        SqlWhere = "select CallalorWj from " + BeltedorAllVar.SjkQz () + "CallalorXtmb where CallalorId=(" + SqlWhere + ")";
+                        SqlWhere = "select CallalorWj from " + AllVar.SjkQz () + "CallalorXtmb where CallalorId=(" + SqlWhere + ")";
                         DirPage = AldaRaData.GetFieldValue(SqlWhere, "CallalorWj");
                     }
                     //获取模板
                     BeltedorDir = BeltedorGetFun.BeltedorGetJtFileName(Did);
-                    AllTemp = AldaRaGetSub.GetFileContent(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + DirPage + DirShow);
+                    AllTemp = AldaRaGetSub.GetFileContent(AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + DirPage + DirShow);
                     AllTemp = myjtml.Templable(AllTemp, myHdhsaveEntity);
                     HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
                 }
                 Did = "0";
                 //生成连目首页
-                AgDir = AldaRaData.GetFieldValue("select CallalorMlm from " + BeltedorAllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dyj, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg;
-                DirAction= AldaRaData.GetFieldValue("select CallalorMlm from " + BeltedorAllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dej, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg;
-                DirPageFile = AldaRaData.GetFieldValue("select CallalorMlm from " + BeltedorAllVar.SjkQz () + "CallalorWzLb Where CallalorId=" + Dsj, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg;
+                AgDir = AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dyj, "CallalorMlm") + AllVar.BeltedorZfjFxg;
+                DirAction= AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dej, "CallalorMlm") + AllVar.BeltedorZfjFxg;
+                DirPageFile = AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz () + "CallalorWzLb Where CallalorId=" + Dsj, "CallalorMlm") + AllVar.BeltedorZfjFxg;
 				
 				if (DirPageFile.Trim().Length > 1 )
 				{
 					//生成栏目
 					BeltedorDir = RootDir  + AgDir +DirAction + DirPageFile;
-                    SqlWhere = "select " + BeltedorAllVar.SysGetPcDir + "  from " + BeltedorAllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dej;
-					DirShow = AldaRaData.GetFieldValue(SqlWhere, BeltedorAllVar.SysGetPcDir);
-					BeltedorDir = BeltedorDir + BeltedorAllVar.BeltedorZwjm + BeltedorAllVar.BeltedorKzm;
+                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dej;
+					DirShow = AldaRaData.GetFieldValue(SqlWhere, AllVar.SysGetPcDir);
+					BeltedorDir = BeltedorDir + AllVar.BeltedorZwjm + AllVar.BeltedorKzm;
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir +DirPage +DirShow);
 					
  					AllTemp= myjtml.Templable(AllTemp,myHdhsaveEntity);
@@ -127,9 +127,9 @@ namespace AldaRa.AppCode
 				{
 					//生成连目
 					BeltedorDir = RootDir  + AgDir  +DirAction ;
-                    SqlWhere = "select " + BeltedorAllVar.SysGetPcDir + "  from " + BeltedorAllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dej;
-					DirShow = AldaRaData.GetFieldValue(SqlWhere, BeltedorAllVar.SysGetPcDir);
-					BeltedorDir = BeltedorDir + BeltedorAllVar.BeltedorZwjm  + BeltedorAllVar.BeltedorKzm;
+                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dej;
+					DirShow = AldaRaData.GetFieldValue(SqlWhere, AllVar.SysGetPcDir);
+					BeltedorDir = BeltedorDir + AllVar.BeltedorZwjm  + AllVar.BeltedorKzm;
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir+DirPage+ DirShow);
 
                     
@@ -141,20 +141,20 @@ namespace AldaRa.AppCode
 				{
 					//生成类别
 					BeltedorDir = RootDir  + AgDir;
-					SqlWhere = "select " + BeltedorAllVar.SysGetPcDir + "  from " + BeltedorAllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dyj;
-					DirShow = AldaRaData.GetFieldValue(SqlWhere, BeltedorAllVar.SysGetPcDir);
-					BeltedorDir = BeltedorDir  + BeltedorAllVar.BeltedorZwjm + BeltedorAllVar.BeltedorKzm;
+					SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dyj;
+					DirShow = AldaRaData.GetFieldValue(SqlWhere, AllVar.SysGetPcDir);
+					BeltedorDir = BeltedorDir  + AllVar.BeltedorZwjm + AllVar.BeltedorKzm;
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir +DirPage +DirShow);
 					AllTemp= myjtml.Templable(AllTemp,myHdhsaveEntity);
 					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 				}
 				Dyj = "0";
 				//生成首页
-				BeltedorDir = RootDir + BeltedorAllVar.BeltedorZwjm +BeltedorAllVar.BeltedorKzm ;
+				BeltedorDir = RootDir + AllVar.BeltedorZwjm +AllVar.BeltedorKzm ;
 				
-				SqlWhere = "select CallalorSm from " + BeltedorAllVar.SjkQz () + "CallalorXtmb where CallalorWj='" + DirPage + "'";
-                HttpContext.Current.Session[BeltedorAllVar.SesTempFile] = AldaRaData.GetFieldValue(SqlWhere, "CallalorSm");
-				AllTemp = AldaRaGetSub.GetFileContent(RootDir + DirPage+System.Web.HttpContext.Current.Session[BeltedorAllVar.SesTempFile].ToString());
+				SqlWhere = "select CallalorSm from " + AllVar.SjkQz () + "CallalorXtmb where CallalorWj='" + DirPage + "'";
+                HttpContext.Current.Session[AllVar.SesTempFile] = AldaRaData.GetFieldValue(SqlWhere, "CallalorSm");
+				AllTemp = AldaRaGetSub.GetFileContent(RootDir + DirPage+System.Web.HttpContext.Current.Session[AllVar.SesTempFile].ToString());
 
                 AllTemp = myjtml.Templable(AllTemp,myHdhsaveEntity);
 				HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
@@ -181,20 +181,20 @@ namespace AldaRa.AppCode
             SqlOrder = " order by CallalorSj Desc";
             ShowYn = "where CallalorYn='y' and CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Did) + "";
 
-            SqlWhere = "select Count(CallalorId) from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr" + BeltedorAllVar.DVarKg + ShowYn + ""; int wi = FennoNor.AldaRaData.CountCmd(SqlWhere); ErrorCode = wi.ToString();
+            SqlWhere = "select Count(CallalorId) from" + AllVar.DVarKg + AllVar.SjkQz () + "CallalorWzLr" + AllVar.DVarKg + ShowYn + ""; int wi = FennoNor.AldaRaData.CountCmd(SqlWhere); ErrorCode = wi.ToString();
 
             int wiPageAll = (AldaRaSub.AldaRaFun.AldaRaGetNum(ErrorCode) - 1) / AldaRaSub.AldaRaFun.AldaRaGetNum("10") + 1;
             PageAll = wiPageAll.ToString();
 
             if (PageNow == "1")
             {
-                Strjs = "select  top 10 CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr" + BeltedorAllVar.DVarKg + "";
+                Strjs = "select  top 10 CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz () + "CallalorWzLr" + AllVar.DVarKg + "";
                 SqlWhere = Strjs + ShowYn + SqlOrder;
             }
             else
             {
-                Strjs = "select  top 10 CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz () + "CallalorWzLr" + BeltedorAllVar.DVarKg + "";
-                SqlWhere = Strjs + ShowYn + " And CallalorId Not in(select Top " + ((AldaRaSub.AldaRaFun.AldaRaGetNum(PageNow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum("10")) + " CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + ShowYn + SqlOrder + " )" + SqlOrder;
+                Strjs = "select  top 10 CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz () + "CallalorWzLr" + AllVar.DVarKg + "";
+                SqlWhere = Strjs + ShowYn + " And CallalorId Not in(select Top " + ((AldaRaSub.AldaRaFun.AldaRaGetNum(PageNow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum("10")) + " CallalorId From " + AllVar.SjkQz() + "CallalorWzLr " + ShowYn + SqlOrder + " )" + SqlOrder;
             }
             DataTable wiFor = FennoNor.AldaRaData.GetDataTable(SqlWhere); try
             {
@@ -202,7 +202,7 @@ namespace AldaRa.AppCode
                 {
                     Wzid = dr[0].ToString(); Wz = dr[1].ToString(); Dyj = dr[2].ToString(); Dej = dr[3].ToString(); Dsj = dr[4].ToString();
                     Strjs = Backurl + "&Dyj=" + Dyj + "&Dej=" + Dej + "&Dsj=" + Dsj + "&Did=" + Wzid;
-                    SqlWhere = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz () + "CallalorZjLr Where CallalorWz=" + Wzid + "";
+                    SqlWhere = "select Count(CallalorId) from " + AllVar.SjkQz () + "CallalorZjLr Where CallalorWz=" + Wzid + "";
                     if (FennoNor.AldaRaData.CountCmd(SqlWhere) == 0)
                     {
                         strReturn += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + Wz + "】静态<b><br><iframe width=100% height=30 src=\"" + Strjs + "\" scrolling=no frameborder=0></iframe>'," + IntSleep + ");";
@@ -211,7 +211,7 @@ namespace AldaRa.AppCode
                     else
                     {
                         i = i + 1;
-                        SqlWhere = "select CallalorId,CallalorBt from " + BeltedorAllVar.SjkQz () + "CallalorZjLr Where CallalorWz=" + Wzid + " Order By CallalorPl asc";
+                        SqlWhere = "select CallalorId,CallalorBt from " + AllVar.SjkQz () + "CallalorZjLr Where CallalorWz=" + Wzid + " Order By CallalorPl asc";
                         DataTable wiFor2 = FennoNor.AldaRaData.GetDataTable(SqlWhere); try
                         {
                             foreach (DataRow dr2 in wiFor2.Rows)

@@ -21,7 +21,7 @@ namespace AldaRa.AppCode
             dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
             dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>注册码授权:</span></td><td>";
             dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-            dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
+            dir += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, tj);
             dir += HdhStruct.BtnSubHide("CallalorType", "jcmok");
             dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
             dir += "</td></tr>\n";
@@ -35,7 +35,7 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>直接授权:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorJym\" value=\"\">";
-                dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
+                dir += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, tj);
                 dir += HdhStruct.BtnSubHide("CallalorType", "sqok");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";
@@ -45,7 +45,7 @@ namespace AldaRa.AppCode
                 dir += "<form action=\"?actin=ok\" method=\"post\" >\n";
                 dir += "<tr><td width=\"20\"></td><td class=\"xhx\" width=\"120\" ><span>生成注册码:</span></td><td>";
                 dir += "<input type=\"text\" style=\"float:left;\" name=\"CallalorKey\" value=\"\">";
-                dir += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, tj);
+                dir += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, tj);
                 dir += HdhStruct.BtnSubHide("CallalorType", "jcmo");
                 dir += "<input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"\">";
                 dir += "</td></tr>\n";
@@ -60,7 +60,7 @@ namespace AldaRa.AppCode
         {
             // Single quotes are doubled so the session name stays inside the SQL string literal; a
             // missing session value becomes an empty name.
-            String sql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlcy where admin='" + (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin) ?? "").Replace("'", "''") + "' and  admin_qx=9";
+            String sql = "select count(*) from " + AllVar.SjkQz() + "CallalorGlcy where admin='" + (AldaRaFun.FunGetSesVal(AllVar.SesAdmin) ?? "").Replace("'", "''") + "' and  admin_qx=9";
             // Any match means the admin has admin_qx 9 (a demo account), so the user is sent back
             // before any update runs.
             if (AldaRaData.CountCmd(sql) > 0)
@@ -98,19 +98,19 @@ namespace AldaRa.AppCode
 
             // The label text comes from a comma-separated list, which needs at least 36 entries or
             // Split indexing throws.
-            dir += HdhStruct.AdminRightTop(BeltedorAllVar.BeltedorHtglCd.Split(',')[34] + "管理中心");
+            dir += HdhStruct.AdminRightTop(AllVar.BeltedorHtglCd.Split(',')[34] + "管理中心");
 
 
             dir += HdhStruct.AdminRightL();
-            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[12], "module.aspx?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb", trclass0[0], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(AllVar.BeltedorHtglCd.Split(',')[12], "module.aspx?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb", trclass0[0], target0, "icon-list-menu");
 
 
-            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[17], "Hdhadmin.aspx?CallalorDalvobex=ggb&CallalorAllCs=" + CallalorAllCs, trclass0[1], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(AllVar.BeltedorHtglCd.Split(',')[17], "Hdhadmin.aspx?CallalorDalvobex=ggb&CallalorAllCs=" + CallalorAllCs, trclass0[1], target0, "icon-list-menu");
 
-            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[20], "Hdhadmin.aspx?CallalorDalvobex=wzlj&CallalorAllCs=" + CallalorAllCs, trclass0[2], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(AllVar.BeltedorHtglCd.Split(',')[20], "Hdhadmin.aspx?CallalorDalvobex=wzlj&CallalorAllCs=" + CallalorAllCs, trclass0[2], target0, "icon-list-menu");
 
 
-            dir += HdhStruct.FunAnBackHrefCss(BeltedorAllVar.BeltedorHtglCd.Split(',')[35], "Hdhadmin.aspx?CallalorDalvobex=getlbt&CallalorAllCs=" + CallalorAllCs, trclass0[3], target0, "icon-list-menu");
+            dir += HdhStruct.FunAnBackHrefCss(AllVar.BeltedorHtglCd.Split(',')[35], "Hdhadmin.aspx?CallalorDalvobex=getlbt&CallalorAllCs=" + CallalorAllCs, trclass0[3], target0, "icon-list-menu");
 
 
 

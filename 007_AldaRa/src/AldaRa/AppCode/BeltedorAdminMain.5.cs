@@ -43,7 +43,7 @@ namespace AldaRa.AppCode
             // Single quotes in the session admin name are doubled because the name is pasted into
             // SQL string literals below. A missing session value becomes "", so the name queries
             // match only rows with an empty admin name.
-            string Gly = (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin) ?? "").Replace("'", "''");
+            string Gly = (AldaRaFun.FunGetSesVal(AllVar.SesAdmin) ?? "").Replace("'", "''");
             HdhGetSub.SubRunValue();
             bool Qxok=BeltedorGetFun.FunTopQxOk();
 
@@ -57,7 +57,7 @@ namespace AldaRa.AppCode
             // Admin level. Levels 0, 1 and 9 get the full menu for the chosen variant. Every other
             // level only sees links granted by CallalorGlqx rows.
             int Gllx = BeltedorGetFun.FunGetAdminQx();
-           AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+           AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
            BeltedorDoDef.GetMainCom();
             string cmd;
             string strAdminControl = "";
@@ -73,54 +73,54 @@ namespace AldaRa.AppCode
                      // Link labels come from the comma-separated BeltedorHtglCd list and are read
                      // up to index 44. That list needs at least 45 entries, or Split(',')[n]
                      // throws IndexOutOfRangeException.
-                     Tw_Tm=new string[]{"<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=gly')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=set')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=cs')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sys')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=file')\"><i class=\"iconfont icon-file\"></i>"+ AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=setmob')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=gzpt')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=xcx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=mem')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=msg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=ord')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=plzx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=cpgg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sck')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=ymgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=yjmb')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sbgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[36]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=tags')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[44]) + "</a>",
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorType=mblb')\"><i class=\"iconfont icon-file\"></i>模板类别区</a>" ,
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorYn=1')\"><i class=\"iconfont icon-file\"></i>电脑站模板</a>" ,
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorYn=0')\"><i class=\"iconfont icon-file\"></i>手机站模板</a>" ,
-                                               "<a onclick=\"BeltedorToRight('" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=mem&CallalorType=hyqy')\"><i class=\"iconfont icon-file\"></i>城区设置</a>",
+                     Tw_Tm=new string[]{"<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gly')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=set')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cs')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sys')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=file')\"><i class=\"iconfont icon-file\"></i>"+ AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=setmob')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gzpt')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=xcx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=msg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ord')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=plzx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cpgg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sck')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ymgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=yjmb')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sbgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=tags')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[44]) + "</a>",
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorType=mblb')\"><i class=\"iconfont icon-file\"></i>模板类别区</a>" ,
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorYn=1')\"><i class=\"iconfont icon-file\"></i>电脑站模板</a>" ,
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorYn=0')\"><i class=\"iconfont icon-file\"></i>手机站模板</a>" ,
+                                               "<a onclick=\"BeltedorToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem&CallalorType=hyqy')\"><i class=\"iconfont icon-file\"></i>城区设置</a>",
             };break;
                 // In popup form, the same label is used as both the frame title and the link text.
                 // The first two size arguments are passed as "90%;" and "100%".
                 default:
-                    Tw_Tm = new string[]{"<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[2]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=gly','modelLable','gly','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[3]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=set','modelLable','set','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[4]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=cs','modelLable','cs','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[5]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sys','modelLable','sys','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[6]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=file','modelLable','file','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[8]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=setmob','modelLable','setmob','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[11]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=gzpt','modelLable','gzpt','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[29]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=xcx','modelLable','xcx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[13]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=mem','modelLable','mem','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[15]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=msg','modelLable','msg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[16]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=ord','modelLable','ord','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[21]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=plzx','modelLable','plzx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[23]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=cpgg','modelLable','cpgg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[18]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sck','modelLable','sck','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[25]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=ymgl','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[37]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=yjmb','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[36]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sbgl','modelLable','sbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[36]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[44]) + "','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=tags','modelLable','tags','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(BeltedorAllVar.BeltedorHtglCd.Split(',')[44]) + "</a>",
-                                    "<a onclick=\"aldaRaOpenIframes('模板类别区','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorType=mblb','modelLable','mbfllb','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>模板类别区</a>" ,
-                                    "<a onclick=\"aldaRaOpenIframes('电脑站模板','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorYn=1','modelLable','dnmbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>电脑站模板</a>" ,
-                                    "<a onclick=\"aldaRaOpenIframes('手机站模板','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=temp&CallalorYn=0','modelLable','sjmbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>手机站模板</a>" ,
-                                    "<a onclick=\"aldaRaOpenIframes('城区设置','90%;','100%','" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=mem&CallalorType=hyqy','modelLable','csqysz','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>城区设置</a>",
+                    Tw_Tm = new string[]{"<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gly','modelLable','gly','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=set','modelLable','set','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cs','modelLable','cs','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sys','modelLable','sys','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=file','modelLable','file','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=setmob','modelLable','setmob','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gzpt','modelLable','gzpt','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=xcx','modelLable','xcx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem','modelLable','mem','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=msg','modelLable','msg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ord','modelLable','ord','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=plzx','modelLable','plzx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cpgg','modelLable','cpgg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sck','modelLable','sck','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ymgl','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=yjmb','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sbgl','modelLable','sbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[44]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=tags','modelLable','tags','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[44]) + "</a>",
+                                    "<a onclick=\"aldaRaOpenIframes('模板类别区','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorType=mblb','modelLable','mbfllb','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>模板类别区</a>" ,
+                                    "<a onclick=\"aldaRaOpenIframes('电脑站模板','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorYn=1','modelLable','dnmbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>电脑站模板</a>" ,
+                                    "<a onclick=\"aldaRaOpenIframes('手机站模板','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=temp&CallalorYn=0','modelLable','sjmbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>手机站模板</a>" ,
+                                    "<a onclick=\"aldaRaOpenIframes('城区设置','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem&CallalorType=hyqy','modelLable','csqysz','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>城区设置</a>",
                 }; break;
             }
             // Every variant wraps its links in one admincd div with one inner xm div. Both closing
@@ -135,7 +135,7 @@ namespace AldaRa.AppCode
                     if (listbt)
                     {
                         // The heading text is entry 0 of BeltedorHtglCd.
-                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + BeltedorAllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
+                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + AllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
                     }
                     strAdminControl = strAdminControl + "<div class='xm' id='xm" + Bh.ToString() + "'>\n";
                   
@@ -150,7 +150,7 @@ namespace AldaRa.AppCode
                     strAdminControl = strAdminControl + "<div class='admincd'>\n";
                     if (listbt)
                     {
-                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + BeltedorAllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
+                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + AllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
                     }
                     strAdminControl = strAdminControl + "<div class='xm' id='xm" + Bh.ToString() + "'>\n";
                     // Full-rights branch for this variant: each link is gated only by its site
@@ -199,7 +199,7 @@ namespace AldaRa.AppCode
                         // name with CallalorMkm=0 and the CallalorZlm code for that page. Code 6
                         // grants set, 9 setmob, 10 gzpt, 11 xcx, 5 mem and 7 yjmb/sbgl. Any count
                         // above zero grants the link, so duplicate rows have no extra effect.
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=6";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=6";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +
@@ -209,7 +209,7 @@ namespace AldaRa.AppCode
                         // never costs a query.
                         if (CallalorMobile)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=9";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=9";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -218,7 +218,7 @@ namespace AldaRa.AppCode
                         }
                         if (BeltedorGetData.GetCsYn("donforpublicopen"))
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -227,7 +227,7 @@ namespace AldaRa.AppCode
                         }
                         if (CallalorUser)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=11";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=11";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -236,7 +236,7 @@ namespace AldaRa.AppCode
                         }
                         if (CallalorMemYn)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=5";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=5";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -246,14 +246,14 @@ namespace AldaRa.AppCode
 
                         // Code 7 grants both yjmb and sbgl, and each link is appended from its own
                         // count.
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +
                                               Tw_Tm[15];
                         }
 
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +
@@ -275,7 +275,7 @@ namespace AldaRa.AppCode
                     strAdminControl = strAdminControl + "<div class='admincd'>\n";
                     if (listbt)
                     {
-                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + BeltedorAllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
+                        strAdminControl = strAdminControl + "<b><i class=\"iconfont icon-folder\"></i>" + AllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
                     }
                     strAdminControl = strAdminControl + "<div class='xm' id='xm" + Bh.ToString() + "'>\n";
                     // Full-rights admins always see ymgl, gly, set and file. cs, sys, setmob, sck,
@@ -290,7 +290,7 @@ namespace AldaRa.AppCode
                                           Tw_Tm[1];
                         // cs is shown when any CallalorXtcs row has CallalorHy='y', or when
                         // FunTopQxOk returned true.
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorXtcs where CallalorHy='y'";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorXtcs where CallalorHy='y'";
                         if (AldaRaData.CountCmd(cmd) > 0 || Qxok)
                         {
                             strAdminControl = strAdminControl +
@@ -320,7 +320,7 @@ namespace AldaRa.AppCode
                     {
                         // Same permission-code checks as in menulx 1. Limited admins never see
                         // gly, ymgl, cs, sys or file in this variant.
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=6";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=6";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +
@@ -328,7 +328,7 @@ namespace AldaRa.AppCode
                         }
                         if (CallalorMobile)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=9";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=9";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -337,7 +337,7 @@ namespace AldaRa.AppCode
                         }
                         if (BeltedorGetData.GetCsYn("donforpublicopen"))
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -346,7 +346,7 @@ namespace AldaRa.AppCode
                         }
                         if (CallalorUser)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=11";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=11";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
@@ -355,21 +355,21 @@ namespace AldaRa.AppCode
                         }
                         if (CallalorMemYn)
                         {
-                            cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=5";
+                            cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=5";
                             if (AldaRaData.CountCmd(cmd) > 0)
                             {
                                 strAdminControl = strAdminControl +
                                                   Tw_Tm[8];
                             }
                         }
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +
                                               Tw_Tm[15];
                         }
 
-                        cmd = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
+                        cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=7";
                         if (AldaRaData.CountCmd(cmd) > 0)
                         {
                             strAdminControl = strAdminControl +

@@ -63,27 +63,27 @@ namespace AldaRa.AppCode
 
                         if (numId > 0)
                         {
-                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
 
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorGl='" + SqlSafeText(strGl) + "',CallalorBh='" + SqlSafeText(strBh) + "' ,CallalorSm='" + SqlSafeText(strSm) + "'"
+                            strSql = "update " + AllVar.SjkQz() + "CallalorGnmk Set CallalorGl='" + SqlSafeText(strGl) + "',CallalorBh='" + SqlSafeText(strBh) + "' ,CallalorSm='" + SqlSafeText(strSm) + "'"
                                 + ",CallalorWx=" + AldaRaFun.AldaRaGetNum(strWyx) + ",CallalorXcxYn=" + AldaRaFun.AldaRaGetNum(strXcxYn) + "  where CallalorId=" + numId;
 
                         }
                         else
                         {
-                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + SqlSafeText(strBh) + "'") > 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorBh='" + SqlSafeText(strBh) + "'") > 0)
                             {
                                 AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                             }
 
 
-                            strSql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>=0";
+                            strSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGnmk where CallalorPl>=0";
                             if (AldaRaData.CountCmd(strSql) > 0)
                             {
-                                strSql = "select top 1 CallalorPl from " + BeltedorAllVar.SjkQz() + "CallalorGnmk Where CallalorPl>=0 order by CallalorPl Desc";
+                                strSql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorGnmk Where CallalorPl>=0 order by CallalorPl Desc";
                                 strPl = Convert.ToString(Convert.ToInt16(AldaRaData.GetFieldValue(strSql, "CallalorPl")) + 1);
                             }
                             else
@@ -91,7 +91,7 @@ namespace AldaRa.AppCode
                                 strPl = "0";
                             }
 
-                            strSql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn) values('" + SqlSafeText(strGl) + "','" + SqlSafeText(strBh) + "','" + SqlSafeText(strSm) + "'," + AldaRaFun.AldaRaGetNum(strWyx) + "," + strPl + "," + AldaRaFun.AldaRaGetNum(strXcxYn) + ")";
+                            strSql = "insert into " + AllVar.SjkQz() + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn) values('" + SqlSafeText(strGl) + "','" + SqlSafeText(strBh) + "','" + SqlSafeText(strSm) + "'," + AldaRaFun.AldaRaGetNum(strWyx) + "," + strPl + "," + AldaRaFun.AldaRaGetNum(strXcxYn) + ")";
                         }
                         AldaRaData.ExecuteCmd(strSql);
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
@@ -107,15 +107,15 @@ namespace AldaRa.AppCode
                         strsbHtml.Append("<tr><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
                         if (numId > 0)
                         {
-                            if (AldaRaData.CountCmd("Select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
+                            if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId) == 0)
                             {
                                 AldaRaFun.FunHistoryBack("error!");
                             }
-                            strGl = AldaRaData.GetFieldValue("select CallalorGl from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorGl");
-                            strBh = AldaRaData.GetFieldValue("select CallalorBh from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorBh");
-                            strSm = AldaRaData.GetFieldValue("select CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorSm");
-                            strWyx = AldaRaData.GetFieldValue("select CallalorWx from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorWx").ToString();
-                            strXcxYn = AldaRaData.GetFieldValue("select CallalorXcxYn from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorXcxYn").ToString();
+                            strGl = AldaRaData.GetFieldValue("select CallalorGl from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorGl");
+                            strBh = AldaRaData.GetFieldValue("select CallalorBh from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorBh");
+                            strSm = AldaRaData.GetFieldValue("select CallalorSm from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorSm");
+                            strWyx = AldaRaData.GetFieldValue("select CallalorWx from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorWx").ToString();
+                            strXcxYn = AldaRaData.GetFieldValue("select CallalorXcxYn from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId, "CallalorXcxYn").ToString();
 
                             strsbHtml.Append(BeltedorSetAn.An_Xg + AllXm.Gnmk);
 
@@ -187,7 +187,7 @@ namespace AldaRa.AppCode
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
 
-                        strSql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "delete from " + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         AldaRaData.ExecuteCmd(strSql);
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
 
@@ -200,25 +200,25 @@ namespace AldaRa.AppCode
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
 
-                        strSql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                         }
 
-                        strSql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         strPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
 
-                        strSql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl;
+                        strSql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl;
                         if (AldaRaData.CountCmd(strSql) > 0)
                         {
-                            strSql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl + "  order by CallalorPl desc";
+                            strSql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorPl<" + strPl + "  order by CallalorPl desc";
                             strBuPlId = AldaRaData.GetFieldValue(strSql, "CallalorId");
                             strBuPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
 
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
+                            strSql = "update " + AllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
                             AldaRaData.ExecuteCmd(strSql);
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
+                            strSql = "update " + AllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
                             AldaRaData.ExecuteCmd(strSql);
                         }
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
@@ -231,25 +231,25 @@ namespace AldaRa.AppCode
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
 
-                        strSql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         if (AldaRaData.CountCmd(strSql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                         }
 
-                        strSql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
+                        strSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorId=" + numId;
                         strPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
 
-                        strSql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl;
+                        strSql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl;
                         if (AldaRaData.CountCmd(strSql) > 0)
                         {
-                            strSql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl + "  order by CallalorPl Asc";
+                            strSql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGnmk where CallalorPl>\n" + strPl + "  order by CallalorPl Asc";
                             strBuPlId = AldaRaData.GetFieldValue(strSql, "CallalorId");
                             strBuPl = AldaRaData.GetFieldValue(strSql, "CallalorPl");
 
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
+                            strSql = "update " + AllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strBuPl + " Where CallalorId=" + numId;
                             AldaRaData.ExecuteCmd(strSql);
-                            strSql = "update " + BeltedorAllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
+                            strSql = "update " + AllVar.SjkQz() + "CallalorGnmk Set CallalorPl=" + strPl + " Where CallalorId=" + strBuPlId;
                             AldaRaData.ExecuteCmd(strSql);
                         }
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strAdminHref);
@@ -267,7 +267,7 @@ namespace AldaRa.AppCode
 
                         strsbHtml.Append("<td height=\"30\" align='center'><b class='white'>管理</b></td>\n");
                         strsbHtml.Append("</tr>\n");
-                        strSql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGnmk Order By CallalorPl Asc";
+                        strSql = "select * from " + AllVar.SjkQz() + "CallalorGnmk Order By CallalorPl Asc";
                         using (System.Data.DataTable dt = AldaRaData.GetDataTable(strSql))
                         {
                             foreach (System.Data.DataRow drr in dt.Rows)

@@ -42,13 +42,13 @@ namespace AldaRa.AppCode
             BeltedorAllCw Beltedor_Allcw = new BeltedorAllCw();
             // Reads the parent section's PC and mobile template names and its mode. The mode is
             // kept in donfordzys and passed to the image picker links as CallalorFromLx.
-            mysql = "select CallalorPcZmb,CallalorSjZmb,CallalorMs From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs;
+            mysql = "select CallalorPcZmb,CallalorSjZmb,CallalorMs From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs;
             donforpcmb = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorPcZmb");
             donforsjmb = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorSjZmb");
             donfordzys = AldaRaData.GetFieldValue(mysql, "CallalorMs");
 
             string mydotype = AldaRaFun.AldaRaRequest("CallalorType");
-            mysql = "select CallalorMs From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs;
+            mysql = "select CallalorMs From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs;
             string CallalorMsLm = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorMs");
             // A section in "recruit" mode lists departments, so only the column caption changes.
             // Storage and actions are the same for every mode.
@@ -65,7 +65,7 @@ namespace AldaRa.AppCode
             // Adds the list view parameter to the session return address. Every action below, and
             // the rendered links and forms, send the browser back to this address. The value is
             // appended on every call, so the same parameter can pile up in the stored address.
-            HttpContext.Current.Session[BeltedorAllVar.AdminHref] = HttpContext.Current.Session[BeltedorAllVar.AdminHref] + "&" + BeltedorAllVar.HdhVarZblm + "=lb";
+            HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&" + AllVar.HdhVarZblm + "=lb";
             switch (mydotype)
             {
                 case "deltp":
@@ -77,7 +77,7 @@ namespace AldaRa.AppCode
                         // stripped first. The links below send one, two or bnt, which gives
                         // CallalorLmtone, CallalorLmttwo or CallalorLmtbnt.
                         ferbj = "CallalorLmt" + Regex.Replace(AldaRaFun.AldaRaRequest("CallalorLx").Trim(), "\\W", "");
-                        mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb set " + ferbj + "='' where CallalorId=" + fermc;
+                        mysql = "update " + AllVar.SjkQz() + "CallalorWzLb set " + ferbj + "='' where CallalorId=" + fermc;
                         AldaRaData.ExecuteCmd(mysql);
                         AldaRaFun.FunTsxx("图片清除成功！", "?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb");
                         break;
@@ -113,21 +113,21 @@ namespace AldaRa.AppCode
                         // folder field therefore regenerates the name and changes it.
                         if (string.IsNullOrEmpty(donformlm))
                         {
-                            donformlm = AldaRaSpell.ChsString2Spell(idno).Replace(BeltedorAllVar.DVarKg, BeltedorAllVar.DVarNoThing);
+                            donformlm = AldaRaSpell.ChsString2Spell(idno).Replace(AllVar.DVarKg, AllVar.DVarNoThing);
                         }
                         if (adminid > 0)
                         {
                             // An update needs the row to exist. A stale or forged id gets the
                             // operation-error message.
-                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);
                             }
-                            mysql = "select CallalorMlm from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
+                            mysql = "select CallalorMlm from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                             AldaRaData.GetFieldValue(mysql, "CallalorMlm");
                             // CallalorDlb is set to the current section on every save, so editing
                             // a row from another section's page moves it under this section.
-                            mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb Set CallalorYn='" + DonforyNs
+                            mysql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorYn='" + DonforyNs
                                 + "',CallalorMc='" + SqlText(idno)
                                 + "',CallalorPcmb='" + SqlText(donforpcmb)
                                 + "',CallalorSjmb='" + SqlText(donforsjmb)
@@ -145,7 +145,7 @@ namespace AldaRa.AppCode
                         {
                             // New names must be unique within the parent section only. The same
                             // name may exist under other sections. Edits skip this check.
-                            if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + SqlText(idno) + "' And CallalorDlb= " + CallalorAllCs) > 0)
+                            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorMc='" + SqlText(idno) + "' And CallalorDlb= " + CallalorAllCs) > 0)
                             {
                                 AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                             }
@@ -153,23 +153,23 @@ namespace AldaRa.AppCode
                             // at this parent. If no row anywhere has a non-negative order, the
                             // first insert gets 0. Otherwise the new row gets this parent's
                             // highest order plus one, for example 4 when the highest is 3.
-                            mysql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorPl>=0";
+                            mysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>=0";
                             if (AldaRaData.CountCmd(mysql) > 0)
                             {
-                                mysql = "select top 1 CallalorPl from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorDlb=" + CallalorAllCs + " order by CallalorPl Desc";
+                                mysql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorDlb=" + CallalorAllCs + " order by CallalorPl Desc";
                                 fernr = Convert.ToString(AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorPl")) + 1);
                             }
                             else
                             {
                                 fernr = "0";
                             }
-                            mysql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorPcmb,CallalorSjmb,CallalorSeoBt,CallalorSeoGjc,CallalorSeoMs,CallalorMlm,CallalorUrl,CallalorYn,CallalorFbt,CallalorLmms)"
+                            mysql = "insert into " + AllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorPcmb,CallalorSjmb,CallalorSeoBt,CallalorSeoGjc,CallalorSeoMs,CallalorMlm,CallalorUrl,CallalorYn,CallalorFbt,CallalorLmms)"
                                 + " values('" + SqlText(idno) + "'," + fernr + "," + CallalorAllCs + ",'" + SqlText(donforpcmb) + "','" + SqlText(donforsjmb) + "','" + SqlText(donforseobt) + "','" + SqlText(donforseogjc) + "','" + SqlText(donforseoms) + "','" + SqlText(donformlm) + "','" + SqlText(CallalorLmdz) + "','" + DonforyNs + "','" + SqlText(CallalorFbt) + "','" + SqlText(CallalorLmms) + "')";
                         }
                         // Runs either the update or the insert built above, then goes back to the
                         // stored return address.
                         AldaRaData.ExecuteCmd(mysql);
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                         break;
                     }
                 // ============================================================
@@ -188,42 +188,42 @@ namespace AldaRa.AppCode
                         // content. "form" sections lose their content rows along with the
                         // sub-section. Any other mode refuses the delete while content rows still
                         // point at it.
-                        mysql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
+                        mysql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
                         fermc = AldaRaData.GetFieldValue(mysql, "CallalorMs");
                         switch (fermc)
                         {
                             case "form":
-                                mysql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + idno;
+                                mysql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + idno;
                                 AldaRaData.ExecuteCmd(mysql);
                                 break;
                             default:
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + adminid) > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + adminid) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Qxscclmxzl);
                                 }
                                 break;
                         }
-                        mysql = "select CallalorId,CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
+                        mysql = "select CallalorId,CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId in (select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
                         // Static file name for the sub-section page: "Dyj" plus the grandparent
                         // id, "Dej" plus the parent id, and "Dsj" plus this id. The parts are
                         // joined by BeltedorZfjFxg and followed by BeltedorZwjm; BeltedorKzm is added
                         // when the file is deleted.
-                        fermc = "Dyj" + AldaRaData.GetFieldValue(mysql, "CallalorLb") + BeltedorAllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(mysql, "CallalorId") + BeltedorAllVar.BeltedorZfjFxg + "Dsj" + idno + BeltedorAllVar.BeltedorZfjFxg + BeltedorAllVar.BeltedorZwjm;
-                        HdhGetSub.DoDeleteFile(fermc + BeltedorAllVar.BeltedorKzm);
+                        fermc = "Dyj" + AldaRaData.GetFieldValue(mysql, "CallalorLb") + AllVar.BeltedorZfjFxg + "Dej" + AldaRaData.GetFieldValue(mysql, "CallalorId") + AllVar.BeltedorZfjFxg + "Dsj" + idno + AllVar.BeltedorZfjFxg + AllVar.BeltedorZwjm;
+                        HdhGetSub.DoDeleteFile(fermc + AllVar.BeltedorKzm);
                         // The second static path is built from folder names, inner to outer. First
                         // this row's folder plus BeltedorZwjm, then the parent section's folder,
                         // then the grandparent's folder in front.
-                        mysql = "select CallalorMlm from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno;
-                        ferbj = AldaRaData.GetFieldValue(mysql, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg + BeltedorAllVar.BeltedorZwjm;
-                        mysql = "select CallalorMlm from " + BeltedorAllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
-                        ferbj = AldaRaData.GetFieldValue(mysql, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg + ferbj;
-                        mysql = "select CallalorMlm from " + BeltedorAllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + "))";
-                        ferbj = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorMlm") + BeltedorAllVar.BeltedorZfjFxg + ferbj;
-                        HdhGetSub.DoDeleteFile(ferbj + BeltedorAllVar.BeltedorKzm);
+                        mysql = "select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno;
+                        ferbj = AldaRaData.GetFieldValue(mysql, "CallalorMlm") + AllVar.BeltedorZfjFxg + AllVar.BeltedorZwjm;
+                        mysql = "select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + ")";
+                        ferbj = AldaRaData.GetFieldValue(mysql, "CallalorMlm") + AllVar.BeltedorZfjFxg + ferbj;
+                        mysql = "select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorLb from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId in (select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + idno + "))";
+                        ferbj = FennoNor.AldaRaData.GetFieldValue(mysql, "CallalorMlm") + AllVar.BeltedorZfjFxg + ferbj;
+                        HdhGetSub.DoDeleteFile(ferbj + AllVar.BeltedorKzm);
                         string fid, fnum, fcount;
                         // Selected by primary key, so this loop runs at most once. It removes the
                         // extra paged files, which carry the page number before the extension.
-                        using (DataTable dt = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorPcMb from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid + " order by CallalorPl Asc"))
+                        using (DataTable dt = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid + " order by CallalorPl Asc"))
                         {
                             foreach (DataRow dr in dt.Rows)
                             {
@@ -231,7 +231,7 @@ namespace AldaRa.AppCode
                                 string fmc = dr[1].ToString();
                                 // The sub-section's PC template is read from disk to find the page
                                 // size of its content tag.
-                                string fmb = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave) + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbMl) + dr[2].ToString();
+                                string fmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dr[2].ToString();
                                 string fynr = AldaRaGetSub.GetFileContent(fmb);
                                 // Only templates with a "garlevex:content" tag, whose match also
                                 // contains "pageno", are treated as paged. For any other template
@@ -245,7 +245,7 @@ namespace AldaRa.AppCode
                                     {
                                         // Page size is the number after "num=" in the matched tag.
                                         fnum = AldaRaFun.AldaRaGetNum(Regex.Match(fynr, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
-                                        fcount = AldaRaFun.AldaRaGetNum(AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + fid)).ToString();
+                                        fcount = AldaRaFun.AldaRaGetNum(AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + fid)).ToString();
                                         // Page count rounds up with integer division. For example,
                                         // 25 items at 10 per page give (25-1)/10+1 = 3. No items
                                         // give (0-1)/10+1 = 1, since integer division truncates
@@ -258,8 +258,8 @@ namespace AldaRa.AppCode
                                             // page removed.
                                             for (int i = 2; i <= AldaRaFun.AldaRaGetNum(fcount); i++)
                                             {
-                                                HdhGetSub.DoDeleteFile(fermc + i + BeltedorAllVar.BeltedorKzm);
-                                                HdhGetSub.DoDeleteFile(ferbj + i + BeltedorAllVar.BeltedorKzm);
+                                                HdhGetSub.DoDeleteFile(fermc + i + AllVar.BeltedorKzm);
+                                                HdhGetSub.DoDeleteFile(ferbj + i + AllVar.BeltedorKzm);
                                             }
                                         }
                                     }
@@ -271,10 +271,10 @@ namespace AldaRa.AppCode
                         }
                         // The row is removed only after its files. Content rows were already
                         // removed or checked above, depending on the section mode.
-                        mysql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid
+                        mysql = "delete from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid
                             ;
                         AldaRaData.ExecuteCmd(mysql);
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                         break;
                     }
                 // ============================================================
@@ -289,30 +289,30 @@ namespace AldaRa.AppCode
                         int adminid = AldaRaFun.AldaRaGetNum(idno);
                         // An unknown id gets the operation-error message before any order value is
                         // read.
-                        if (AldaRaData.CountCmd("select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
+                        if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);
                         }
-                        mysql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
+                        mysql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                         idno = AldaRaData.GetFieldValue(mysql, "CallalorPl");
                         // Only the same parent is considered, and the comparison is strict, so a
                         // neighbour with an equal order value is never swapped. Running "setord"
                         // first gives every row a distinct value.
-                        mysql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl<" + idno;
+                        mysql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl<" + idno;
                         if (AldaRaData.CountCmd(mysql) > 0)
                         {
-                            mysql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl<" + idno + "  order by CallalorPl desc";
+                            mysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl<" + idno + "  order by CallalorPl desc";
                             fermc = AldaRaData.GetFieldValue(mysql, "CallalorId");
                             ferbj = AldaRaData.GetFieldValue(mysql, "CallalorPl");
                             // The two updates exchange the values: this row takes the neighbour's
                             // value and the neighbour takes this row's old value. The two
                             // statements run one after the other, not in a transaction.
-                            mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + ferbj + " Where CallalorId=" + adminid;
+                            mysql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + ferbj + " Where CallalorId=" + adminid;
                             AldaRaData.ExecuteCmd(mysql);
-                            mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + idno + " Where CallalorId=" + fermc;
+                            mysql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + idno + " Where CallalorId=" + fermc;
                             AldaRaData.ExecuteCmd(mysql);
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                         break;
                     }
                 // ============================================================
@@ -325,29 +325,29 @@ namespace AldaRa.AppCode
                         idno = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(idno);
                         int adminid = AldaRaFun.AldaRaGetNum(idno);
-                        mysql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
+                        mysql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                         if (AldaRaData.CountCmd(mysql) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Beltedor_Allcw.Error_Czcw);
                         }
-                        mysql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
+                        mysql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + adminid;
                         idno = AldaRaData.GetFieldValue(mysql, "CallalorPl");
                         // The newline before the value is only whitespace inside the SQL text. The
                         // comparison is still a strict "greater than".
-                        mysql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl>\n"
+                        mysql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl>\n"
                             + idno;
                         if (AldaRaData.CountCmd(mysql) > 0)
                         {
-                            mysql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl>\n"
+                            mysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " and  CallalorPl>\n"
                                 + idno + "  order by CallalorPl Asc";
                             fermc = AldaRaData.GetFieldValue(mysql, "CallalorId");
                             ferbj = AldaRaData.GetFieldValue(mysql, "CallalorPl");
-                            mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + ferbj + " Where CallalorId=" + adminid;
+                            mysql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + ferbj + " Where CallalorId=" + adminid;
                             AldaRaData.ExecuteCmd(mysql);
-                            mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + idno + " Where CallalorId=" + fermc;
+                            mysql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + idno + " Where CallalorId=" + fermc;
                             AldaRaData.ExecuteCmd(mysql);
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                         break;
                     }
                 // ============================================================
@@ -360,24 +360,24 @@ namespace AldaRa.AppCode
                         // "upp" and "dnn" cannot swap past. Among equal values, the database
                         // returns the rows in an unspecified order.
                         int i = 1;
-                        mysql = "select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " order by CallalorPl asc";
+                        mysql = "select CallalorId from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs + " order by CallalorPl asc";
                         using (DataTable dt = AldaRaData.GetDataTable(mysql))
                         {
                             foreach (DataRow dr in dt.Rows)
                             {
                                 idno = dr["CallalorId"].ToString();
-                                mysql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLb set CallalorPl=" + i + " where CallalorId=" + idno;
+                                mysql = "update " + AllVar.SjkQz() + "CallalorWzLb set CallalorPl=" + i + " where CallalorId=" + idno;
                                 AldaRaData.ExecuteCmd(mysql);
                                 i++;
                             }
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                         break;
                     }
             }
             // The renumber link asks for confirmation in the browser, then reloads the stored
             // return address with CallalorType=setord.
-            mrdata += HdhStruct.AdminRightTop("子栏目名称管理与维护  <a href='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=setord' class='anoneblue' onclick=\"checkclick('确定重新排列？');\">重新排列</a>");
+            mrdata += HdhStruct.AdminRightTop("子栏目名称管理与维护  <a href='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=setord' class='anoneblue' onclick=\"checkclick('确定重新排列？');\">重新排列</a>");
             mrdata += HdhStruct.AdminRightL();
             mrdata += "<table class=\"lb\" cellspacing=\"0\">\n";
             mrdata += "<form action=\"?action=ok\" method=\"post\">\n";
@@ -397,14 +397,14 @@ namespace AldaRa.AppCode
             // A template column is shown only when a template set is chosen in the session and the
             // template option or top-level rights allow it. The mobile column also needs the
             // mobile site option.
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td width=100><b class='white'>PC模板:</b></td>";
                 }
             }
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
@@ -437,7 +437,7 @@ namespace AldaRa.AppCode
                 // handler then builds the folder name from the name's spelling.
                 mrdata += HdhStruct.BtnSubHide("CallalorMlm", "");
             }
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
@@ -445,7 +445,7 @@ namespace AldaRa.AppCode
                     mrdata += "<option value=\"0\">--请选择--</option>\n";
                     // Template choices leave out stylesheets and files whose names start with an
                     // underscore. They are listed in the template set's own order.
-                    mysql = "select CallalorMbm,CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId) + " Order By CallalorPl Asc";
+                    mysql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(AllVar.SysPcmbId) + " Order By CallalorPl Asc";
                     using (DataTable dt = AldaRaData.GetDataTable(mysql))
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -473,13 +473,13 @@ namespace AldaRa.AppCode
             {
                 mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
             }
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
             {
                 if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td><select size=\"1\" name=\"CallalorSjmb\" style='width:100px;'>\n";
                     mrdata += "<option value=\"0\">--请选择--</option>\n";
-                    mysql = "select CallalorMbm,CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId) + "  Order By CallalorPl Asc";
+                    mysql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(AllVar.SysSjmbId) + "  Order By CallalorPl Asc";
                     using (DataTable dt = AldaRaData.GetDataTable(mysql))
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -524,14 +524,14 @@ namespace AldaRa.AppCode
             // "?action=ok" without the list query string.
             mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
             mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-            mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
+            mrdata += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorDalvobex);
             mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
             mrdata += HdhStruct.BtnSubHide("CallalorId", "0");
             mrdata += "</td></tr>\n";
             mrdata += "</form>\n";
             //代码结束
             mysql = "select CallalorId,CallalorMc,CallalorPcmb,CallalorSjmb,CallalorSeoBt,CallalorSeoGjc,CallalorSeoMs,CallalorMlm,CallalorUrl,CallalorYn,CallalorLmtOne\r\n" +
-                    "                    ,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs +
+                    "                    ,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs +
                     "   and (CallalorDh is null or CallalorDh = '') Order by CallalorPl Asc";
             using (DataTable dt = AldaRaData.GetDataTable(mysql))
             {
@@ -568,13 +568,13 @@ namespace AldaRa.AppCode
                     {
                         mrdata += HdhStruct.BtnSubHide("CallalorMlm", donformlm);
                     }
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId)) != 0)
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
                     {
                         if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {
                             mrdata += "<td><select size=\"1\" name=\"CallalorPcMb\" class='lbkdone' style='width:100px;'>\n";
                             mrdata += "<option value=\"0\">--请选择--</option>\n";
-                            mysql = "select CallalorMbm,CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysPcmbId) + " Order By CallalorPl Asc";
+                            mysql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(AllVar.SysPcmbId) + " Order By CallalorPl Asc";
                             using (DataTable dt2 = AldaRaData.GetDataTable(mysql))
                             {
                                 foreach (DataRow dr2 in dt2.Rows)
@@ -602,13 +602,13 @@ namespace AldaRa.AppCode
                     {
                         mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                     }
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
                     {
                         if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {
                             mrdata += "<td><select size=\"1\" name=\"CallalorSjmb\" class='lbkdone' style='width:100px;'>\n";
                             mrdata += "<option value=\"0\">--请选择--</option>\n";
-                            mysql = "select CallalorMbm,CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysSjmbId) + " Order By CallalorPl Asc";
+                            mysql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And left(CallalorWj,1)<>'_' And CallalorLb=" + AldaRaFun.FunGetSesVal(AllVar.SysSjmbId) + " Order By CallalorPl Asc";
                             using (DataTable dt2 = AldaRaData.GetDataTable(mysql))
                             {
                                 foreach (DataRow dr2 in dt2.Rows)
@@ -658,14 +658,14 @@ namespace AldaRa.AppCode
                     mrdata += "<td>";
                     mrdata += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
                     mrdata += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
-                    mrdata += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
+                    mrdata += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorDalvobex);
                     mrdata += HdhStruct.BtnSubHide("CallalorType", "add");
                     mrdata += HdhStruct.BtnSubHide("CallalorId", idno);
                     // Delete, move-up and move-down are plain links with a confirm prompt. Each
                     // reuses the stored return address plus its action and id.
-                    mrdata += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=del&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                    mrdata += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + idno, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                     mrdata += "</td></tr>\n";
                     mrdata += "<tr>";
                     mrdata += "<td></td>";
@@ -676,7 +676,7 @@ namespace AldaRa.AppCode
                     // The image picker gets the image slot (one, two or bnt), the row id, the
                     // section id and the section mode. The "clear" link uses the same slot names
                     // that the "deltp" case turns into a column name.
-                    mrdata = mrdata + "<a href='" + BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=sck&get=ok&lx=lbt&CallalorLx=one&CallalorFromId=" + idno + "&CallalorFromLb=" + CallalorAllCs + "&CallalorFromLx=" + donfordzys + "' onclick=\"checkclick('确定更换图片素材？');\">选择图片</a>";
+                    mrdata = mrdata + "<a href='" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=lbt&CallalorLx=one&CallalorFromId=" + idno + "&CallalorFromLb=" + CallalorAllCs + "&CallalorFromLx=" + donfordzys + "' onclick=\"checkclick('确定更换图片素材？');\">选择图片</a>";
                     mrdata = mrdata + "<a href='?CallalorAllCs=" + CallalorAllCs + "&CallalorDalvobex=lb&CallalorType=deltp&LmtId=" + idno + "&CallalorLx=one' onclick=\"checkclick('确定清除图片？');\">清除图片</a>";
                     mrdata += "</td>";
                     mrdata += "<td>";

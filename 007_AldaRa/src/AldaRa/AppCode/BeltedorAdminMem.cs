@@ -37,7 +37,7 @@ namespace AldaRa.AppCode
             CallalorYm="";
             // The stylesheet path is built from the CallalorSsml folder of the row marked
             // CallalorWxUser='y', so both files live under that folder.
-            CallalorWhere = "select CallalorSsml from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
+            CallalorWhere = "select CallalorSsml from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
 			// "s" selects the mobile stylesheet; any other value, including none, falls back to
 			// the desktop one and is normalised to "p" so the form posts it back unchanged.
 			if (DGetLx=="s")
@@ -108,7 +108,7 @@ namespace AldaRa.AppCode
 			string CallalorXm="";
 			int CallalorPm=1;
             //查询会员类别！
-            CallalorWhere="select CallalorId from "+TalraRa.BeltedorAllVar.SjkQz()+"CallalorXtsz where CallalorDh='donforhylb'";
+            CallalorWhere="select CallalorId from "+TalraRa.AllVar.SjkQz()+"CallalorXtsz where CallalorDh='donforhylb'";
             CallalorLBId= AldaRaData.GetFieldValue(CallalorWhere, "CallalorId");
             //生成表头
             sb.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -133,7 +133,7 @@ namespace AldaRa.AppCode
 			// The subquery counts only orders with status 5 and type 2 that belong to this member;
 			// a member with no such orders gets a null total, which FunGetDoubleAll turns into the
 			// displayed figure.
-			CallalorWhere = CallalorWhere + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx=" + 2 + ") as CallalorZk,(select ";
+			CallalorWhere = CallalorWhere + " from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx=" + 2 + ") as CallalorZk,(select ";
 			if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
 			{
 				CallalorWhere = CallalorWhere + " Count(isnull(CallalorDdje,0))";
@@ -145,7 +145,7 @@ namespace AldaRa.AppCode
 			// Only members whose category belongs to the group found above and has CallalorZdYn
 			// '0' are listed; if that setting row is missing, CallalorLBId is whatever
 			// GetFieldValue returns for no row.
-			CallalorWhere = CallalorWhere + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx="+2+") as CallalorCs from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj a where CallalorHylb in (select CallalorId from "+TalraRa.BeltedorAllVar.SjkQz()+"CallalorXtsz where CallalorLb="+CallalorLBId+" and CallalorZdYn='0' )";
+			CallalorWhere = CallalorWhere + " from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx="+2+") as CallalorCs from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where CallalorHylb in (select CallalorId from "+TalraRa.AllVar.SjkQz()+"CallalorXtsz where CallalorLb="+CallalorLBId+" and CallalorZdYn='0' )";
             if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
 			{
 				// With this ordering the rank column follows the summed amount, highest first, and
@@ -204,7 +204,7 @@ namespace AldaRa.AppCode
 			string CallalorXm="";
 			int CallalorPm=1;
             //查询会员类别！
-            CallalorWhere="select CallalorId from "+TalraRa.BeltedorAllVar.SjkQz()+"CallalorXtsz where CallalorDh='donforhylb'";
+            CallalorWhere="select CallalorId from "+TalraRa.AllVar.SjkQz()+"CallalorXtsz where CallalorDh='donforhylb'";
             CallalorLBId= AldaRaData.GetFieldValue(CallalorWhere, "CallalorId");
             //生成表头
             sb.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -223,7 +223,7 @@ namespace AldaRa.AppCode
 			{
 				CallalorWhere = CallalorWhere + "(select sum(iif(isnull(CallalorDdje),0,CallalorDdje))";
 			}
-			CallalorWhere = CallalorWhere + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx=" + 2 + ") as CallalorZk,(select ";
+			CallalorWhere = CallalorWhere + " from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx=" + 2 + ") as CallalorZk,(select ";
 			if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
 			{
 				CallalorWhere = CallalorWhere + " Count(isnull(CallalorDdje,0))";
@@ -234,7 +234,7 @@ namespace AldaRa.AppCode
 			}
 			// Same member filter as in hyzkpmxx: the group comes from the 'donforhylb' setting and
 			// only categories with CallalorZdYn '0' are included.
-			CallalorWhere = CallalorWhere + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx="+2+") as CallalorCs from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj a where CallalorHylb in (select CallalorId from "+TalraRa.BeltedorAllVar.SjkQz()+"CallalorXtsz where CallalorLb="+CallalorLBId+" and CallalorZdYn='0' )";
+			CallalorWhere = CallalorWhere + " from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl b where b.CallalorUid=a.CallalorId and b.CallalorDdzt=5 and CallalorDdlx="+2+") as CallalorCs from " + TalraRa.AllVar.SjkQz() + "CallalorHysj a where CallalorHylb in (select CallalorId from "+TalraRa.AllVar.SjkQz()+"CallalorXtsz where CallalorLb="+CallalorLBId+" and CallalorZdYn='0' )";
             if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
 			{
 				CallalorWhere = CallalorWhere + " Order by CallalorZk desc";

@@ -17,7 +17,7 @@ namespace AldaRa.AppCode
     {
         public string BeltedorSetGg()
         {
-            string CallalorBdz = BeltedorAllVar.SysGgsxCpgg;
+            string CallalorBdz = AllVar.SysGgsxCpgg;
             string re = "";
             string sql = "";
             string Donformc = "";
@@ -33,7 +33,7 @@ namespace AldaRa.AppCode
             int CallalorId = 0;
 
             string CallalorClass2 = AldaRaFun.AldaRaRequest("CallalorType");
-            string zlm = AldaRaFun.AldaRaRequest(BeltedorAllVar.HdhVarZblm);
+            string zlm = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
 
             BeltedorAllXm HdhxmClass = new BeltedorAllXm();
 
@@ -41,7 +41,7 @@ namespace AldaRa.AppCode
 
             re = re + HdhStruct.AdminRightTop("商品规格管理中心");
             re = re + HdhStruct.AdminRightL();
-            re = re + HdhStruct.FunAnBackHref("规格属性名列表", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+            re = re + HdhStruct.FunAnBackHref("规格属性名列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto");
 
             re = re + HdhStruct.AdminRightR();
 
@@ -68,7 +68,7 @@ namespace AldaRa.AppCode
                     if (CallalorId > 0)
                     {
                         //修改已有记录
-                        sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorId=" + Donforxh;
+                        sql = "select count(CallalorId) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorGgsx where CallalorId=" + Donforxh;
                         // Editing a row that does not exist sends the browser back with an error
                         // and writes nothing.
                         if (AldaRaData.CountCmd(sql) == 0)
@@ -78,7 +78,7 @@ namespace AldaRa.AppCode
                         // The update leaves CallalorBl and CallalorPl unchanged, because the variable
                         // name is also a column name in other tables. The edit form also posts no
                         // CallalorBl, since that input is disabled.
-                        sql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Set CallalorMc='" + SqlText(Donformc) + "',CallalorLb=" + CallalorClass + ",CallalorSm='" + SqlText(Donforbz) + "'  where CallalorId=" + Donforxh;
+                        sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Set CallalorMc='" + SqlText(Donformc) + "',CallalorLb=" + CallalorClass + ",CallalorSm='" + SqlText(Donforbz) + "'  where CallalorId=" + Donforxh;
                     }
                     else
                     {
@@ -88,19 +88,19 @@ namespace AldaRa.AppCode
                         {
                             // If CallalorGgzh already has a column with this name, the insert is
                             // refused so that the later ALTER TABLE cannot collide.
-                            if (AldaRaData.FieldIsExists(Donforbl, TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgzh"))
+                            if (AldaRaData.FieldIsExists(Donforbl, TalraRa.AllVar.SjkQz() + "CallalorGgzh"))
                             {
                                 AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                             }
                             else
                             {
-                                sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
                                 // Two names in the same level may not share a variable name.
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorGgsx where CallalorBl='" + SqlText(Donforbl) + "' and CallalorLb=" + CallalorClass;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
@@ -109,10 +109,10 @@ namespace AldaRa.AppCode
                         }
 
                         //获得新增位置
-                        sql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorPl>=0 and CallalorLb=" + CallalorClass;
+                        sql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorGgsx where CallalorPl>=0 and CallalorLb=" + CallalorClass;
                         if (AldaRaData.CountCmd(sql) > 0)
                         {
-                            sql = "select top 1 CallalorPl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorPl>=0 and CallalorLb=" + CallalorClass + "  order by CallalorPl Desc";
+                            sql = "select top 1 CallalorPl from " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorPl>=0 and CallalorLb=" + CallalorClass + "  order by CallalorPl Desc";
                             // Convert.ToInt16 only takes values up to 32767. A larger stored
                             // position throws an OverflowException.
                             CallalorPlwz = Convert.ToString(Convert.ToInt16(AldaRaData.GetFieldValue(sql, "CallalorPl")) + 1);
@@ -126,17 +126,17 @@ namespace AldaRa.AppCode
                         // column already exists when the name appears in the list.
                         if (CallalorClass == "0")
                         {
-                            sql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgzh Add " + SqlName(Donforbl) + " int";
+                            sql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorGgzh Add " + SqlName(Donforbl) + " int";
                             AldaRaData.ExecuteCmd(sql);
                         }
-                        sql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx(CallalorMc,CallalorPl,CallalorBl,CallalorSm,CallalorLb,CallalorGglx) values('" + SqlText(Donformc) + "'," + CallalorPlwz + ",'" + SqlText(Donforbl) + "','" + SqlText(Donforbz) + "'," + CallalorClass + ",'" + SqlText(CallalorBdz) + "')";
+                        sql = "insert into " + TalraRa.AllVar.SjkQz() + "CallalorGgsx(CallalorMc,CallalorPl,CallalorBl,CallalorSm,CallalorLb,CallalorGglx) values('" + SqlText(Donformc) + "'," + CallalorPlwz + ",'" + SqlText(Donforbl) + "','" + SqlText(Donforbz) + "'," + CallalorClass + ",'" + SqlText(CallalorBdz) + "')";
                     }
                     // Runs whichever statement was built above: the update on edit, the insert on
                     // add.
                     AldaRaData.ExecuteCmd(sql);
 
                     // Shows the success message and returns to the list at the same level.
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
 
                     break;
 
@@ -147,7 +147,7 @@ namespace AldaRa.AppCode
 
                     // The variable name is read before the row is deleted, because it is needed to
                     // drop the matching columns.
-                    sql = "select CallalorBl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorId + "";
+                    sql = "select CallalorBl From " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorId + "";
                     //执行删除动作
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
@@ -157,11 +157,11 @@ namespace AldaRa.AppCode
                             // The column is dropped from all three tables (CallalorGgzh, CallalorDdmx
                             // and CallalorGwc) before the row itself is removed. If the row is not
                             // found, no column is dropped, and the delete below affects nothing.
-                            sql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgzh Drop Column " + SqlName(CallalorBl);
+                            sql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorGgzh Drop Column " + SqlName(CallalorBl);
                             AldaRaData.ExecuteCmd(sql);
-                            sql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorDdmx Drop Column " + SqlName(CallalorBl);
+                            sql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorDdmx Drop Column " + SqlName(CallalorBl);
                             AldaRaData.ExecuteCmd(sql);
-                            sql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGwc Drop Column " + SqlName(CallalorBl);
+                            sql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorGwc Drop Column " + SqlName(CallalorBl);
                             AldaRaData.ExecuteCmd(sql);
 
                         }
@@ -170,10 +170,10 @@ namespace AldaRa.AppCode
                     }
                     // The row is deleted even when its columns were not dropped, for example when
                     // the id matches nothing.
-                    sql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorId=" + CallalorId;
+                    sql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorGgsx where CallalorId=" + CallalorId;
                     AldaRaData.ExecuteCmd(sql);
 
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
                     break;
 
                 case "upp":
@@ -184,23 +184,23 @@ namespace AldaRa.AppCode
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     // The id must belong to the current level. Otherwise the browser goes back
                     // with an error.
-                    sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select count(CallalorId) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     if (AldaRaData.CountCmd(sql) == 0)
                     {
                         AldaRaFun.FunHistoryBack(hc.Error_Czcw);
                     }
-                    sql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select CallalorPl from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     string locId = AldaRaData.GetFieldValue(sql, "CallalorPl");
 
                     // Moving up only happens when an entry with a smaller position exists. The
                     // first entry stays where it is.
-                    sql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and  CallalorPl < " + locId + "";
+                    sql = "select count(CallalorPl) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and  CallalorPl < " + locId + "";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
                         // The neighbour is the entry with the largest position below the current
                         // one. The two positions are then swapped. For example, if id 7 is at 3
                         // and id 2 is at 1, id 7 gets 1 and id 2 gets 3.
-                        sql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx" +
+                        sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorGgsx" +
                              " where CallalorLb=" + CallalorClass + " and  CallalorPl < " + locId + "  order by CallalorPl Desc ";
                         string locLmX = AldaRaData.GetFieldValue(sql, "CallalorId");
                         string locTop = AldaRaData.GetFieldValue(sql, "CallalorPl");
@@ -208,13 +208,13 @@ namespace AldaRa.AppCode
 
                         // Both updates are limited to this level, so entries of other levels keep
                         // their positions.
-                        sql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locTop + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + CallalorId + "";
+                        sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locTop + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + CallalorId + "";
                         AldaRaData.ExecuteCmd(sql);
 
-                        sql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locId + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + locLmX + "";
+                        sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locId + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + locLmX + "";
                         AldaRaData.ExecuteCmd(sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
 
                     break;
 
@@ -223,35 +223,35 @@ namespace AldaRa.AppCode
                     Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
-                    sql = "select count(CallalorId) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select count(CallalorId) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+"CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     if (AldaRaData.CountCmd(sql) == 0)
                     {
                         AldaRaFun.FunHistoryBack(hc.Error_Czcw);
                     }
-                    sql = "select CallalorPl from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
+                    sql = "select CallalorPl from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorId = " + CallalorId + "";
                     locId = AldaRaData.GetFieldValue(sql, "CallalorPl");
 
                     // This mirrors the move-up case. The entry swaps with the nearest larger
                     // position, and the last entry stays in place.
-                    sql = "select count(CallalorPl) from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorPl > " + locId + "";
+                    sql = "select count(CallalorPl) from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz()+ "CallalorGgsx where CallalorLb=" + CallalorClass + " and CallalorPl > " + locId + "";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
-                        sql = "select Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx" +
+                        sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorGgsx" +
                             " where CallalorLb=" + CallalorClass + " and CallalorPl > " + locId + " order by CallalorPl Asc ";
                         string locLmX = AldaRaData.GetFieldValue(sql, "CallalorId");
                         string locTop = AldaRaData.GetFieldValue(sql, "CallalorPl");
 
 
-                        sql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locTop + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + CallalorId + "";
+                        sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locTop + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + CallalorId + "";
                         AldaRaData.ExecuteCmd(sql);
 
-                        sql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locId + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + locLmX + "";
+                        sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Set CallalorPl=" + locId + " Where CallalorLb=" + CallalorClass + " and CallalorId=" + locLmX + "";
                         AldaRaData.ExecuteCmd(sql);
 
                         
                     }
 
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorClass + "");
 
                     break;
 
@@ -284,7 +284,7 @@ namespace AldaRa.AppCode
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, zlm);
                         re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                         re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
@@ -293,7 +293,7 @@ namespace AldaRa.AppCode
 
                         // Only names of this page's type are listed. The type is the same
                         // CallalorGglx stored on insert.
-                        sql = "select CallalorId,CallalorMc,CallalorBl,CallalorSm from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=0 and CallalorGglx='" + SqlText(CallalorBdz) + "' Order By CallalorPl Asc ";
+                        sql = "select CallalorId,CallalorMc,CallalorBl,CallalorSm from " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorLb=0 and CallalorGglx='" + SqlText(CallalorBdz) + "' Order By CallalorPl Asc ";
 
                     }
                     else
@@ -317,13 +317,13 @@ namespace AldaRa.AppCode
                         re = re + "<td align='center'><input type='text' value='" + Donformc + "' name='CallalorMc' /></td>\n";
 
                         // The parent name is looked up by using CallalorClass as a CallalorId.
-                        sql = "select CallalorMc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorClass + "";
+                        sql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorClass + "";
                         re = re + "<td align='center'><b>【" + HttpUtility.HtmlEncode(AldaRaData.GetFieldValue(sql, "CallalorMc")) + "】</b></td>\n";
                         re = re + "<td align='center'><input type='text' value='" + Donforbz + "' name='CallalorSm' /></td>\n";
 
                         re = re + "<td height=\"30\" align='center'>\n";
                         re = re + "<input type='submit' value='增 加' class='xan' />";
-                        re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
+                        re = re + HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, zlm);
                         re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                         re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                         re = re + "</td>\n";
@@ -331,7 +331,7 @@ namespace AldaRa.AppCode
                         re = re + "</form>";
 
                         // Value rows are filtered only by parent, not by CallalorGglx.
-                        sql = "select CallalorId,CallalorMc,CallalorBl,CallalorSm from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorLb=" + CallalorClass + " Order By CallalorPl Asc ";
+                        sql = "select CallalorId,CallalorMc,CallalorBl,CallalorSm from " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorLb=" + CallalorClass + " Order By CallalorPl Asc ";
                     }
 
 
@@ -364,7 +364,7 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                sql = "select CallalorMc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorClass + "";
+                                sql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorGgsx Where CallalorId=" + CallalorClass + "";
                                 re = re + "<td align='center'>" + HttpUtility.HtmlEncode(AldaRaData.GetFieldValue(sql, "CallalorMc")) + "</td>\n";
                             }
 
@@ -398,7 +398,7 @@ namespace AldaRa.AppCode
 
                             re = re + "<td height=\"30\" align='center'>\n";
                             re = re + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            re = re + HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, zlm);
+                            re = re + HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, zlm);
                             re = re + HdhStruct.BtnSubHide("CallalorType", "addok");
                             re = re + HdhStruct.BtnSubHide("CallalorLb", CallalorClass);
                             // Every existing row posts its CallalorId, so submitting it edits rather
@@ -406,14 +406,14 @@ namespace AldaRa.AppCode
                             re = re + HdhStruct.BtnSubHide("CallalorId", Donforxh);
                             // Deleting a name also drops its columns, which the confirmation text
                             // warns about.
-                            re = re + HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
-                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=upp&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            re = re + HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=dnn&CallalorLb=" + CallalorClass + "&CallalorId=" + Donforxh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
                             if (CallalorClass == "0")
                             {
                                 // A name row links to its own values by passing its id as
                                 // CallalorLb.
-                                re = re + HdhStruct.FunAnBackHrefCss(HdhxmClass.Zlm, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + Donforxh + "", "anonered", "auto","");
+                                re = re + HdhStruct.FunAnBackHrefCss(HdhxmClass.Zlm, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + Donforxh + "", "anonered", "auto","");
                             }
                             else
                             {

@@ -15,7 +15,7 @@ namespace AldaRa.AppCode
         {
             if (CallalorYh.Trim().Length == 0)
             {
-                CallalorYh = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+                CallalorYh = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             }
             string str = string.Empty;
             if (CallalorBz.Trim().Length > 200)
@@ -37,16 +37,16 @@ namespace AldaRa.AppCode
             string ip = SqlText(str2);
             if (CallalorYh.Length > 0)
             {
-                str = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "'";
+                str = "select count(*) from " + AllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "'";
                 if (FennoNor.AldaRaData.CountCmd(str) > 30)
                 {
-                    str = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "' order by CallalorSj asc";
+                    str = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "' order by CallalorSj asc";
                     string fieldValue = FennoNor.AldaRaData.GetFieldValue(str, "CallalorId");
-                    str = string.Concat(new object[] { "update ", BeltedorAllVar.SjkQz(), "CallalorXtrz set CallalorYh='", user, "',CallalorLx=", CallalorLx, ",CallalorLm=", CallalorLm, ",CallalorBz='", note, "',CallalorIp='", ip, "'  where CallalorId=", fieldValue });
+                    str = string.Concat(new object[] { "update ", AllVar.SjkQz(), "CallalorXtrz set CallalorYh='", user, "',CallalorLx=", CallalorLx, ",CallalorLm=", CallalorLm, ",CallalorBz='", note, "',CallalorIp='", ip, "'  where CallalorId=", fieldValue });
                 }
                 else
                 {
-                    str = string.Concat(new object[] { "insert into ", BeltedorAllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
+                    str = string.Concat(new object[] { "insert into ", AllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
                 }
                 if (CallalorYh.Trim().Length < 15)
                 {
@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                str = string.Concat(new object[] { "insert into ", BeltedorAllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
+                str = string.Concat(new object[] { "insert into ", AllVar.SjkQz(), "CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('", user, "',", CallalorLx, ",", CallalorLm, ",'", note, "','", ip, "')" });
                 FennoNor.AldaRaData.ExecuteCmd(str);
             }
         }

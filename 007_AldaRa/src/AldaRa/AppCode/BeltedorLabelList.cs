@@ -91,7 +91,7 @@ namespace AldaRa.AppCode
             // case, contains the configured main domain. The test is a substring match and is
             // case-sensitive on the MainDomain side, so MainDomain must be stored in lower case or
             // this never matches.
-            if (AldaRaSub.AldaRaFun.AldaRaGetDomain().ToLower().Contains(TalraRa.BeltedorAllVar.MainDomain) == true)
+            if (AldaRaSub.AldaRaFun.AldaRaGetDomain().ToLower().Contains(TalraRa.AllVar.MainDomain) == true)
             {
                 txt.Append("<h1>官网域名授权代码</h1>");
                 txt.Append("<div class='dmk'><pre>");
@@ -891,7 +891,7 @@ order 的取值为以上“[content:”与“]”中间的值，如果是以编�
             {
                 // The ID is placed into the SQL as the number returned by FunGetNum, not as the
                 // raw request text, so only a number reaches the query.
-                hdhname = "select CallalorMs from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej);
+                hdhname = "select CallalorMs from " + TalraRa.AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej);
                 dschlm = AldaRaData.GetFieldValue(hdhname, "CallalorMs");
                 // CallalorMs holds the section's module type. An unknown type, an empty value or a
                 // missing row falls to default, which appends nothing.
@@ -2730,7 +2730,7 @@ Num：显示的记录条数
                     txt.Append("<div class='xsk'>");
                     // Dej goes through FunGetNum before it goes into the SQL, so only a number is
                     // placed in the query. An empty result gives a div with no sections.
-                    hdhstr = "select CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorMc,CallalorDh from " + TalraRa.AllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -2753,7 +2753,7 @@ Num：显示的记录条数
                     txt.Append("<div class='xsk'>");
                     // CallalorLx=0 selects image ad groups, and case "3" selects CallalorLx=1, the
                     // text link groups. Both are ordered by CallalorPl ascending.
-                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=0 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.AllVar.SjkQz() + "CallalorGglb where CallalorLx=0 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -2828,7 +2828,7 @@ URL：[urlads:广告内容ID]
                 case "3":
 
                     txt.Append("<div class='xsk'>");
-                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorLx=1 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
+                    hdhstr = "select CallalorId,CallalorDh,CallalorMc,CallalorSl from " + TalraRa.AllVar.SjkQz() + "CallalorGglb where CallalorLx=1 and CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {
@@ -2920,7 +2920,7 @@ banner=的值可以为“auto”或“ID值”，为""auto""时表示这是一�
                         txt.Append(System.Web.HttpContext.Current.Server.HtmlEncode(hdhstr));
                         txt.Append("</pre></div>");
                     }
-                    hdhstr = "select CallalorId,CallalorMc from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorYn='y' and CallalorLb=" + Dyj + " order by CallalorPl asc";
+                    hdhstr = "select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLm where CallalorYn='y' and CallalorLb=" + Dyj + " order by CallalorPl asc";
                     dt = AldaRaData.GetDataTable(hdhstr);
                     foreach (DataRow dr in dt.Rows)
                     {

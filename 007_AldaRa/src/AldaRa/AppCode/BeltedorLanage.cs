@@ -20,10 +20,10 @@ namespace AldaRa.AppCode
             //页面中变量
             string RequestDB = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
             string theaction = AldaRaSub.AldaRaFun.AldaRaRequest("DMbSj");
-            string hdhvarurl = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.BeltedorAllVar.HdhVarZblm);
+            string hdhvarurl = AldaRaSub.AldaRaFun.AldaRaRequest(TalraRa.AllVar.HdhVarZblm);
 
             //实例化变量
-            langstrsql = "select CallalorMc,CallalorBl,CallalorCd from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb  Order By CallalorPl Asc";
+            langstrsql = "select CallalorMc,CallalorBl,CallalorCd from " + TalraRa.AllVar.SjkQz() + "CallalorYylb  Order By CallalorPl Asc";
             using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
             {
                 foreach (System.Data.DataRow dr in dbrc.Rows)
@@ -37,27 +37,27 @@ namespace AldaRa.AppCode
                     }
                     else
                     {
-                        langzdabc = langzdabc + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[0].ToString();
-                        langzdtxt = langzdtxt + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[1].ToString();
-                        langzdcd = langzdcd + TalraRa.BeltedorAllVar.SysFormFglDxm + dr[2].ToString();
+                        langzdabc = langzdabc + TalraRa.AllVar.SysFormFglDxm + dr[0].ToString();
+                        langzdtxt = langzdtxt + TalraRa.AllVar.SysFormFglDxm + dr[1].ToString();
+                        langzdcd = langzdcd + TalraRa.AllVar.SysFormFglDxm + dr[2].ToString();
                     }
                 }
             }
-            string[] langzdtxtdayu = Regex.Split(langzdabc, TalraRa.BeltedorAllVar.SysFormFglDxm);
-            string[] langzdabct = Regex.Split(langzdtxt, TalraRa.BeltedorAllVar.SysFormFglDxm);
-            string[] langzdcdt = Regex.Split(langzdcd, TalraRa.BeltedorAllVar.SysFormFglDxm);
+            string[] langzdtxtdayu = Regex.Split(langzdabc, TalraRa.AllVar.SysFormFglDxm);
+            string[] langzdabct = Regex.Split(langzdtxt, TalraRa.AllVar.SysFormFglDxm);
+            string[] langzdcdt = Regex.Split(langzdcd, TalraRa.AllVar.SysFormFglDxm);
 
             //主体部分
             langstr = langstr + TalraRa.HdhStruct.AdminRightTop("语言管理中心");
             langstr = langstr + TalraRa.HdhStruct.AdminRightL();
-            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言版本维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=bbwh", "auto");
-            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言内容维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref), "auto");
+            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言版本维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=bbwh", "auto");
+            langstr = langstr + TalraRa.HdhStruct.FunAnBackHref("语言内容维护", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref), "auto");
 
             langstr = langstr + "<div class='lsfixed'>";
             langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
             langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc") + "\" />";
             langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
-            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
+            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
             langstr = langstr + "</form>";
             langstr = langstr + "</div>";
 
@@ -90,12 +90,12 @@ namespace AldaRa.AppCode
                             //添加与修改
                             if (Convert.ToInt16(langstrid) > 0)
                             {
-                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
+                                langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                                 }
-                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorMc='" + langstrname.Replace("'", "''") + "',CallalorCd=" + langstrcd + "  where CallalorId=" + langstrid;
+                                langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorMc='" + langstrname.Replace("'", "''") + "',CallalorCd=" + langstrcd + "  where CallalorId=" + langstrid;
                             }
                             else
                             {
@@ -103,45 +103,45 @@ namespace AldaRa.AppCode
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                                 }
-                                if (FennoNor.AldaRaData.FieldIsExists(langstrbl, TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr") == true)
+                                if (FennoNor.AldaRaData.FieldIsExists(langstrbl, TalraRa.AllVar.SjkQz() + "CallalorYylr") == true)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
+                                langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorBl='" + langstrbl + "'";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
                                     AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
 
                                 //最大排序
-                                langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorPl>=0";
+                                langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorPl>=0";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
-                                    langstrsql = "select top 1 CallalorPl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorPl>=0  order by CallalorPl Desc";
+                                    langstrsql = "select top 1 CallalorPl from " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorPl>=0  order by CallalorPl Desc";
                                     langmaxpaixu = Convert.ToString(Convert.ToInt16(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     langmaxpaixu = "0";
                                 }
-                                langstrsql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Add " + langstrbl + " varchar(" + langstrcd + ")";
+                                langstrsql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorYylr Add " + langstrbl + " varchar(" + langstrcd + ")";
                                 FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                                langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb(CallalorMc,CallalorYn,CallalorPl,CallalorBl,CallalorCd) values('" + langstrname.Replace("'", "''") + "','n'," + langmaxpaixu + ",'" + langstrbl + "'," + langstrcd + ")";
+                                langstrsql = "insert into " + TalraRa.AllVar.SjkQz() + "CallalorYylb(CallalorMc,CallalorYn,CallalorPl,CallalorBl,CallalorCd) values('" + langstrname.Replace("'", "''") + "','n'," + langmaxpaixu + ",'" + langstrbl + "'," + langstrcd + ")";
                             }
                             FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "del":
                             //删除
                             BeltedorAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            langstrsql = "select CallalorBl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
+                            langstrsql = "select CallalorBl From " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
                             {
                                 if (dbrc.Rows.Count > 0)
@@ -151,13 +151,13 @@ namespace AldaRa.AppCode
                                     {
                                         AldaRaSub.AldaRaFun.FunHistoryBack("中文版不能删除！");
                                     }
-                                    langstrsql = "alter table " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Drop Column " + langstrbl;
+                                    langstrsql = "alter table " + TalraRa.AllVar.SjkQz() + "CallalorYylr Drop Column " + langstrbl;
                                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                                 }
                             }
-                            langstrsql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
+                            langstrsql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorId=" + langstrid;
                             FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "upp":
@@ -165,64 +165,64 @@ namespace AldaRa.AppCode
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
 
-                            langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                             }
-                            langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
 
-                            langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx;
+                            langstrsql = "select count(CallalorPl) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                             {
-                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
+                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
                                 languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
                                 languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                                langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
                                 FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                                langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
                                 FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                             }
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "dnn":
                             BeltedorAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
-                            langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                             }
-                            langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
+                            langstrsql = "select CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
                             langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                            langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where CallalorPl>" + langsxpx;
+                            langstrsql = "select count(CallalorPl) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where CallalorPl>" + langsxpx;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                             {
-                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
+                                langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
                                 languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
                                 languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                                langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
                                 FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                                langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                                langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
                                 FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                             }
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "def":
                             BeltedorAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            langstrsql = "Select Count(CallalorYn) From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
+                            langstrsql = "Select Count(CallalorYn) From " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                             {
                                 AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                             }
-                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorYn='n' Where CallalorYn<>'n'");
-                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Set CallalorYn='y' Where CallalorId=" + langstrid);
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorYn='n' Where CallalorYn<>'n'");
+                            FennoNor.AldaRaData.ExecuteCmd("update " + TalraRa.AllVar.SjkQz() + "CallalorYylb Set CallalorYn='y' Where CallalorId=" + langstrid);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "drbb":
@@ -232,10 +232,10 @@ namespace AldaRa.AppCode
                             langstrname = "";
                             RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
-                            HdhGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
-                            langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
+                            HdhGetSub.DoCreateDir(TalraRa.AllVar.SysBakFileDir);
+                            langstrsql = "select CallalorBl from " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
                             langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
-                            langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
+                            langstrswf = TalraRa.AllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
                             langstrname = HdhGetSub.DReadLine(langstrswf);
                             if (langstrname.Length == 0)
                             {
@@ -243,18 +243,18 @@ namespace AldaRa.AppCode
                             }
                             string[] langylb = langstrname.Split('$');
 
-                            langstrsql = "select Top 1 CallalorPl From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorId>0 Order By CallalorPl Desc";
+                            langstrsql = "select Top 1 CallalorPl From " + TalraRa.AllVar.SjkQz() + "CallalorYylr Where CallalorId>0 Order By CallalorPl Desc";
                             RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1;
                             langmaxid = RequestUrl.ToString();
                             for (int j = 0; j < langylb.Length; j++)
                             {
-                                langstrsql = "select count(CallalorDh) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
+                                langstrsql = "select count(CallalorDh) from " + TalraRa.AllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
                                 if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                                 {
-                                    langstrsql = "select count(" + langdbsj + ") from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "' and " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "'";
+                                    langstrsql = "select count(" + langdbsj + ") from " + TalraRa.AllVar.SjkQz() + "CallalorYylr Where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "' and " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "'";
                                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                                     {
-                                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr set " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "' where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
+                                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr set " + langdbsj + "='" + langylb[j].Split('|')[2].Replace("'", "''") + "' where CallalorDh='" + langylb[j].Split('|')[1].Replace("'", "''") + "'";
                                         langcount = langcount + 1;
                                     }
                                     else
@@ -264,7 +264,7 @@ namespace AldaRa.AppCode
                                 }
                                 else
                                 {
-                                    langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorDh," + langdbsj + ",CallalorPl) values" +
+                                    langstrsql = "insert into " + TalraRa.AllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorDh," + langdbsj + ",CallalorPl) values" +
                                         "('" + langylb[j].Split('|')[0].Replace("'", "''") + "','" + langylb[j].Split('|')[1].Replace("'", "''") + "','" + langylb[j].Split('|')[2].Replace("'", "''") + "'," + langmaxid + ")";
                                     langcountadd = langcountadd + 1;
                                     langmaxid = (AldaRaSub.AldaRaFun.AldaRaGetNum(langmaxid) + 1).ToString();
@@ -274,7 +274,7 @@ namespace AldaRa.AppCode
                                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                                 }
                             }
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n新增记录：" + langcountadd + "条\\n修改记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n新增记录：" + langcountadd + "条\\n修改记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         case "dcbb":
@@ -282,11 +282,11 @@ namespace AldaRa.AppCode
                             langcount = 0;
                             RequestUrl = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDoId"));
                             langdaochuid = RequestUrl.ToString();
-                            HdhGetSub.DoCreateDir(TalraRa.BeltedorAllVar.SysBakFileDir);
-                            langstrsql = "select CallalorBl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
+                            HdhGetSub.DoCreateDir(TalraRa.AllVar.SysBakFileDir);
+                            langstrsql = "select CallalorBl from " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langdaochuid;
                             langdbsj = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorBl");
-                            langstrswf = TalraRa.BeltedorAllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
-                            langstrsql = "select CallalorMc,CallalorDh," + langdbsj + " from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorId>0 and " + langdbsj + "<>'' order By CallalorPl asc";
+                            langstrswf = TalraRa.AllVar.SysBakFileDir + "/Lanage" + langdbsj + ".txt";
+                            langstrsql = "select CallalorMc,CallalorDh," + langdbsj + " from " + TalraRa.AllVar.SjkQz() + "CallalorYylr Where CallalorId>0 and " + langdbsj + "<>'' order By CallalorPl asc";
                             using (System.Data.DataTable dbrc1 = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
                             {
                                 foreach (System.Data.DataRow dr1 in dbrc1.Rows)
@@ -307,7 +307,7 @@ namespace AldaRa.AppCode
                                 AldaRaSub.AldaRaFun.FunHistoryBack("没有资料无法导出！");
                             }
                             HdhGetSub.DoCreateTxtFile(langstrswf, langstrname);
-                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n共导出记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB);
+                            AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg + "\\n共导出记录：" + langcount + "条", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB);
                             break;
 
                         default:
@@ -325,13 +325,13 @@ namespace AldaRa.AppCode
                             langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
                             langstr = langstr + "</td>\n";
                             langstr = langstr + "</tr>\n";
                             langstr = langstr + "</form>";
-                            langstrsql = "select CallalorId,CallalorMc,CallalorBl,CallalorCd,CallalorYn from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylb Order By CallalorPl Asc";
+                            langstrsql = "select CallalorId,CallalorMc,CallalorBl,CallalorCd,CallalorYn from " + TalraRa.AllVar.SjkQz() + "CallalorYylb Order By CallalorPl Asc";
                             using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
                             {
                                 foreach (System.Data.DataRow dr in dbrc.Rows)
@@ -348,23 +348,23 @@ namespace AldaRa.AppCode
                                     langstr = langstr + "<td align='center'><input type='text' value='" + langstrcd + "' name='CallalorCd' /></td>\n";
                                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                                     langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
+                                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", RequestDB);
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("DMbSj", "addok");
                                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
-                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
-                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
-                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl + "\\n\\n对应版本下的字段全部清除。");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
                                     if (langstrzd != "y")
                                     {
-                                        langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("设为默认语言", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=def&CallalorId=" + langstrid, "anblue", "确定设为站点默认语言？\\n\\n\\n设定后原默认语言将取消！");
+                                        langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("设为默认语言", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=def&CallalorId=" + langstrid, "anblue", "确定设为站点默认语言？\\n\\n\\n设定后原默认语言将取消！");
                                     }
                                     else
                                     {
                                         langstr = langstr + "<span class=\"anonered\" >默认站点语言</span> ";
                                     }
-                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导入", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=drbb&CallalorDoId=" + langstrid, "anblue", "确认导入此版本？");
-                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导出", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dcbb&CallalorDoId=" + langstrid, "anblue", "确认导出此版本？");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导入", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=drbb&CallalorDoId=" + langstrid, "anblue", "确认导入此版本？");
+                                    langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("导出", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=" + RequestDB + "&DMbSj=dcbb&CallalorDoId=" + langstrid, "anblue", "确认导出此版本？");
                                     langstr = langstr + "</td>\n";
                                     langstr = langstr + "</tr>\n";
                                     langstr = langstr + "</form>";
@@ -436,54 +436,54 @@ namespace AldaRa.AppCode
                     //添加与修改
                     if (Convert.ToInt16(langstrid) > 0)
                     {
-                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
+                        langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                         }
-                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorMc='" + langstrname.Replace("'", "''") + "'" + langy3 + "  where CallalorId=" + langstrid;
+                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr Set CallalorMc='" + langstrname.Replace("'", "''") + "'" + langy3 + "  where CallalorId=" + langstrid;
                     }
                     else
                     {
-                        if (FennoNor.AldaRaData.FieldIsExists(langstrcanshu, TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr") == true)
+                        if (FennoNor.AldaRaData.FieldIsExists(langstrcanshu, TalraRa.AllVar.SjkQz() + "CallalorYylr") == true)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack("此变量代号已经添加。");
                         }
-                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                         }
-                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
+                        langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorDh='" + langstrcanshu.Replace("'", "''") + "'";
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                         {
                             AldaRaSub.AldaRaFun.FunHistoryBack(TalraRa.BeltedorSetTs.Tsxx_Sjyjcz);
                         }
 
                         //最大排序
-                        langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorPl>=0";
+                        langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorPl>=0";
                         if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                         {
-                            langstrsql = "select top 1 CallalorPl from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Where CallalorPl>=0  order by CallalorPl Desc";
+                            langstrsql = "select top 1 CallalorPl from " + TalraRa.AllVar.SjkQz() + "CallalorYylr Where CallalorPl>=0  order by CallalorPl Desc";
                             langmaxpaixu = Convert.ToString(Convert.ToInt16(FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl")) + 1);
                         }
                         else
                         {
                             langmaxpaixu = "0";
                         }
-                        langstrsql = "insert into " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorPl,CallalorDh" + langy1 + ") values('" + langstrname.Replace("'", "''") + "'," + langmaxpaixu + ",'" + langstrcanshu.Replace("'", "''") + "'" + langy2 + ")";
+                        langstrsql = "insert into " + TalraRa.AllVar.SjkQz() + "CallalorYylr(CallalorMc,CallalorPl,CallalorDh" + langy1 + ") values('" + langstrname.Replace("'", "''") + "'," + langmaxpaixu + ",'" + langstrcanshu.Replace("'", "''") + "'" + langy2 + ")";
                     }
                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref));
                     break;
 
                 case "del":
                     //删除
                     BeltedorAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    langstrsql = "delete from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
+                    langstrsql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref));
                     break;
 
                 case "upp":
@@ -491,51 +491,51 @@ namespace AldaRa.AppCode
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
 
-                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                     {
                         AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                     }
-                    langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
 
-                    langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx;
+                    langstrsql = "select count(CallalorPl) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                     {
-                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
+                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorPl<" + langsxpx + "  order by CallalorPl desc";
                         languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
                         languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
                         FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
                         FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                     }
-                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref));
                     break;
 
                 case "dnn":
                     BeltedorAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
-                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
                     {
                         AldaRaSub.AldaRaFun.FunHistoryBack(langclass.Error_Czcw);
                     }
-                    langstrsql = "select CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
+                    langstrsql = "select CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;
                     langsxpx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                    langstrsql = "select count(CallalorPl) from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where CallalorPl>" + langsxpx;
+                    langstrsql = "select count(CallalorPl) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorPl>" + langsxpx;
                     if (FennoNor.AldaRaData.CountCmd(langstrsql) > 0)
                     {
-                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.BeltedorAllVar.DVarSpace + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
+                        langstrsql = "select Top 1 CallalorId,CallalorPl from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorPl>" + langsxpx + "  order by CallalorPl Asc";
                         languiseID = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorId");
                         languisepx = FennoNor.AldaRaData.GetFieldValue(langstrsql, "CallalorPl");
-                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
+                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + languisepx + " Where  CallalorId=" + langstrid;
                         FennoNor.AldaRaData.ExecuteCmd(langstrsql);
-                        langstrsql = "update " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
+                        langstrsql = "update " + TalraRa.AllVar.SjkQz() + "CallalorYylr Set CallalorPl=" + langsxpx + " Where  CallalorId=" + languiseID;
                         FennoNor.AldaRaData.ExecuteCmd(langstrsql);
                     }
-                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx(TalraRa.BeltedorSetTs.Tsxx_Czcg, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref));
                     break;
 
                 default:
@@ -583,12 +583,12 @@ namespace AldaRa.AppCode
                     }
                     langstr = langstr + "<td height=\"30\" align='center'>\n";
                     langstr = langstr + "<input type='submit' value='增 加' class='xan' />";
-                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
+                    langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
                     langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
                     langstr = langstr + "</td>\n";
                     langstr = langstr + "</tr>\n";
                     langstr = langstr + "</form>";
-                    HttpContext.Current.Session[TalraRa.BeltedorAllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref);
+                    HttpContext.Current.Session[TalraRa.AllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref);
                     langpagesize = 20;
                     pagenow = 0;
 
@@ -599,14 +599,14 @@ namespace AldaRa.AppCode
                     {
                         pagenow = 1;
                     }
-                    langwhere = TalraRa.BeltedorAllVar.DVarSpace + "where CallalorId>0";
+                    langwhere = TalraRa.AllVar.DVarSpace + "where CallalorId>0";
                     langstrgeo = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc");
                     if (langstrgeo != null && langstrgeo != "")
                     {
                         langwhere = langwhere + " And (CallalorMc like '%" + langstrgeo.Replace("'", "''") + "%' Or CallalorDh like '%" + langstrgeo.Replace("'", "''") + "%')";
-                        HttpContext.Current.Session[TalraRa.BeltedorAllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref) + "&CallalorGjc=" + langstrgeo;
+                        HttpContext.Current.Session[TalraRa.AllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.PageHref) + "&CallalorGjc=" + langstrgeo;
                     }
-                    langstrsql = "select count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" + langwhere;
+                    langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" + langwhere;
                     langrcrows = FennoNor.AldaRaData.CountCmd(langstrsql);
                     langsyym = (langrcrows - 1) / langpagesize + 1;
                     if (pagenow > langsyym)
@@ -617,26 +617,26 @@ namespace AldaRa.AppCode
                     {
                         if (pagenow < 2)
                         {
-                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.BeltedorAllVar.SysFormFglDxm, ",") + "  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                            langstrsql = "select top " + TalraRa.AllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.AllVar.SysFormFglDxm, ",") + "  from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" +
                             langwhere + " order by  CallalorPl Asc";
                         }
                         else
                         {
-                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.BeltedorAllVar.SysFormFglDxm, ",") + "  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
-                           langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
+                            langstrsql = "select top " + TalraRa.AllVar.PageSize + " CallalorId,CallalorMc,CallalorDh," + langzdtxt.Replace(TalraRa.AllVar.SysFormFglDxm, ",") + "  from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" +
+                           langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.AllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
                         }
                     }
                     else
                     {
                         if (pagenow < 2)
                         {
-                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
+                            langstrsql = "select top " + TalraRa.AllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" +
                             langwhere + " order by  CallalorPl Asc";
                         }
                         else
                         {
-                            langstrsql = "select top " + TalraRa.BeltedorAllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr" +
-                            langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
+                            langstrsql = "select top " + TalraRa.AllVar.PageSize + " CallalorId,CallalorMc,CallalorDh from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" +
+                            langwhere + " And CallalorId Not In(select top " + ((pagenow - 1) * langpagesize) + " CallalorId from " + TalraRa.AllVar.SjkQz() + "CallalorYylr " + langwhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
                         }
                     }
                     using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
@@ -666,19 +666,19 @@ namespace AldaRa.AppCode
                             }
                             langstr = langstr + "<td height=\"30\" align='center'>\n";
                             langstr = langstr + "<input type='submit' value='修 改' class=\"anonered\" />";
-                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.BeltedorAllVar.HdhVarZblm, hdhvarurl);
+                            langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorType", "addok");
                             langstr = langstr + TalraRa.HdhStruct.BtnSubHide("CallalorId", langstrid);
-                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
-                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
-                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=del&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Qdsccjl);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=upp&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xqyyw);
+                            langstr = langstr + TalraRa.HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorType=dnn&CallalorId=" + langstrid, "anblue", TalraRa.BeltedorSetTs.Tsxx_Xhyyw);
                             langstr = langstr + "</td>\n";
                             langstr = langstr + "</tr>\n";
                             langstr = langstr + "</form>";
                         }
                     }
                     langstr = langstr + "</table>\n";
-                    langstr = langstr + BeltedorGetFun.FunGetPage(langrcrows, langpagesize, pagenow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.PageHref));
+                    langstr = langstr + BeltedorGetFun.FunGetPage(langrcrows, langpagesize, pagenow, AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.PageHref));
                     break;
             }
             langstr = langstr + TalraRa.HdhStruct.AdminRightR();

@@ -71,11 +71,11 @@ namespace AldaRa.AppCode
 
                     // The colour is quote-doubled before it is embedded in the update, which is
                     // scoped to the current WxUser row.
-                    strsql = "update " + BeltedorAllVar.SjkQz() + "CallalorBeltedor set CallalorSj" + CallalorZdm + "='" + CallalorYsbh.Replace("'", "''") + "'" +
-                  " Where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                    strsql = "update " + AllVar.SjkQz() + "CallalorBeltedor set CallalorSj" + CallalorZdm + "='" + CallalorYsbh.Replace("'", "''") + "'" +
+                  " Where CallalorWxUser='" + AllVar.WxUser + "'";
 
                     AldaRaData.ExecuteCmd(strsql);
-                    AldaRaSub.AldaRaFun.FunTsxx("成功设为纯颜色背景！", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.FunTsxx("成功设为纯颜色背景！", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref));
 
                     break;
 
@@ -83,7 +83,7 @@ namespace AldaRa.AppCode
                 default:
 
 
-                    strsql = "select CallalorSjHyTbj,CallalorSjHybjt,CallalorSjHdbjt From " + BeltedorAllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
+                    strsql = "select CallalorSjHyTbj,CallalorSjHybjt,CallalorSjHdbjt From " + AllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + AllVar.WxUser + "'";
 
                     // Three lookups run the same select, one per column; each stored value is
                     // either a colour code or an image path.
@@ -118,7 +118,7 @@ namespace AldaRa.AppCode
                     }
                     // The lx value must match the CallalorZdm name posted by the form below, so an
                     // image picked here lands in the same column.
-                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + BeltedorAllVar.HdhVarZblm + "=sck&get=ok&lx=HyTbj", "auto") + "</td><td></td></tr>\n";
+                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=HyTbj", "auto") + "</td><td></td></tr>\n";
 
                     // Each of the three panels has its own form so only one column is posted per
                     // submit.
@@ -132,7 +132,7 @@ namespace AldaRa.AppCode
                     // The script repeats the 7-character "#" rule before confirming, so a bad code
                     // is stopped in the browser.
                     sqlstr += "<tr><td width=\"20\"></td><td align=center><input type='submit' onclick=\"if(document.getElementById('CallalorYsbh1').value.length != 7 || document.getElementById('CallalorYsbh1').value.substr(0,1)!='#'){alert('颜色填写错误!正确格式如下。\\n 比如红色为：#ff0000');return false;}else{checkclick('确定背景用纯颜色？');}\" class=\"an\" value=\"改用纯颜色\" /></td><td></td></tr>\n";
-                    sqlstr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorKenbest);
+                    sqlstr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                     sqlstr += HdhStruct.BtnSubHide("CallalorType", "setok");
                     // Tells the "setok" branch which column this form writes.
                     sqlstr += HdhStruct.BtnSubHide("CallalorZdm", "HyTbj");
@@ -156,7 +156,7 @@ namespace AldaRa.AppCode
                         sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center><img src=\"" + HttpUtility.HtmlEncode(BeltedorUpWj.UpWj_Djml + CallalorSjHybjt) + "\" " +
                        "onload=\"if(this.width>180){this.width=180;}if(this.height>120){this.height=120;}\"></td><td></td></tr>\n";
                     }
-                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + BeltedorAllVar.HdhVarZblm + "=sck&get=ok&lx=Hybjt", "auto") + "</td><td></td></tr>\n";
+                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=Hybjt", "auto") + "</td><td></td></tr>\n";
 
                     sqlstr += "<form action=\"?action=ok\" method=\"post\">";
                     sqlstr += "<tr><td width=\"20\"></td><td align=center><b>颜色编号(比如：#ff0000)：</b></td><td></td></tr>\n";
@@ -164,7 +164,7 @@ namespace AldaRa.AppCode
                     sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center><input type='text' name=\"CallalorYsbh\" value='" + HttpUtility.HtmlEncode(CallalorYsbh) + "' id=\"CallalorYsbh2\" /></td><td></td></tr>\n";
 
                     sqlstr += "<tr><td width=\"20\"></td><td align=center><input type='submit' onclick=\"if(document.getElementById('CallalorYsbh2').value.length != 7 || document.getElementById('CallalorYsbh2').value.substr(0,1)!='#'){alert('颜色填写错误!正确格式如下。\\n 比如红色为：#ff0000');return false;}else{checkclick('确定背景用纯颜色？');}\" class=\"an\" value=\"改用纯颜色\" /></td><td></td></tr>\n";
-                    sqlstr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorKenbest);
+                    sqlstr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                     sqlstr += HdhStruct.BtnSubHide("CallalorType", "setok");
                     sqlstr += HdhStruct.BtnSubHide("CallalorZdm", "Hybjt");
                     sqlstr += "</form>";
@@ -188,7 +188,7 @@ namespace AldaRa.AppCode
                         sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center><img src=\"" + HttpUtility.HtmlEncode(BeltedorUpWj.UpWj_Djml + CallalorSjHdbjt) + "\" " +
                        "onload=\"if(this.width>180){this.width=180;}if(this.height>120){this.height=120;}\"></td><td></td></tr>\n";
                     }
-                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + BeltedorAllVar.HdhVarZblm + "=sck&get=ok&lx=Hdbjt", "auto") + "</td><td></td></tr>\n";
+                    sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center>" + HdhStruct.FunAnBackHref("从素材库获取", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=Hdbjt", "auto") + "</td><td></td></tr>\n";
 
                     sqlstr += "<form action=\"?action=ok\" method=\"post\">";
                     sqlstr += "<tr><td width=\"20\"></td><td align=center><b>颜色编号(比如：#ff0000)：</b></td><td></td></tr>\n";
@@ -196,7 +196,7 @@ namespace AldaRa.AppCode
                     sqlstr = sqlstr + "<tr><td width=\"20\"></td><td align=center><input type='text' name=\"CallalorYsbh\" value='" + HttpUtility.HtmlEncode(CallalorYsbh) + "' id=\"CallalorYsbh3\" /></td><td></td></tr>\n";
 
                     sqlstr += "<tr><td width=\"20\"></td><td align=center><input type='submit' onclick=\"if(document.getElementById('CallalorYsbh3').value.length != 7 || document.getElementById('CallalorYsbh3').value.substr(0,1)!='#'){alert('颜色填写错误!正确格式如下。\\n 比如红色为：#ff0000');return false;}else{checkclick('确定背景用纯颜色？');}\" class=\"an\" value=\"改用纯颜色\" /></td><td></td></tr>\n";
-                    sqlstr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorKenbest);
+                    sqlstr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                     sqlstr += HdhStruct.BtnSubHide("CallalorType", "setok");
                     sqlstr += HdhStruct.BtnSubHide("CallalorZdm", "Hdbjt");
                     sqlstr += "</form>";

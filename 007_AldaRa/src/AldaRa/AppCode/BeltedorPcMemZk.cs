@@ -50,39 +50,39 @@ namespace AldaRa.AppCode
             switch (CallalorWgZt)
             {
                 case "y":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "n":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "d":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "t":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
                     break;
                 default:
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
             }
             outstr += "</dl>";
@@ -113,35 +113,35 @@ namespace AldaRa.AppCode
                     CallalorLy = AldaRaFun.AldaRaRequest("CallalorLy");
                     CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb");
                     CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb");
-                    Sql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
+                    Sql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorLmh = AldaRaData.GetFieldValue(Sql, "CallalorLb");
-                    Sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
+                    Sql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorMs = AldaRaData.GetFieldValue(Sql, "CallalorMs");
                     if (CallalorId == "0")
                     {
                         string CallalorWjTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
-                        Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
+                        Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
                             + CallalorLb + "," + CurrPage + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorGjc) + "','" + SqlStr(CallalorZy) + "','" + SqlStr(CallalorLr) + "','" + SqlStr(CallalorSj) + "','n','" + SqlStr(CallalorWjTp) + "','" + SqlStr(CallalorEig)
                             + "',0,'" + SqlStr(CallalorYhj) + "','" + SqlStr(CallalorFiv) + "','" + SqlStr(CallalorPcmb) + "','" + SqlStr(CallalorSjmb) + "'," + CallalorLmh + ",'" + strTime + "','" + strTime + "','" + SqlStr(CallalorNin) + "','" + SqlStr(CallalorOne)
-                            + "','" + SqlStr(CallalorTwo) + "','" + SqlStr(CallalorThr) + "','" + SqlStr(CallalorFor) + "','" + SqlStr(CallalorSix) + "','" + SqlStr(CallalorSev) + "','" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "自主添加','" + SqlStr(CallalorZro)
-                            + "','" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "','" + SqlStr(CallalorStr) + "','" + SqlStr(CallalorEnd) + "')";
+                            + "','" + SqlStr(CallalorTwo) + "','" + SqlStr(CallalorThr) + "','" + SqlStr(CallalorFor) + "','" + SqlStr(CallalorSix) + "','" + SqlStr(CallalorSev) + "','" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "自主添加','" + SqlStr(CallalorZro)
+                            + "','" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "','" + SqlStr(CallalorStr) + "','" + SqlStr(CallalorEnd) + "')";
                     }
                     else   //修改
                     {
-                        Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorStr='" + SqlStr(CallalorStr) + "',CallalorEnd='" + SqlStr(CallalorEnd) + "',CallalorGjc='" + SqlStr(CallalorGjc) + "',CallalorZy='" + SqlStr(CallalorZy)
+                        Sql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorStr='" + SqlStr(CallalorStr) + "',CallalorEnd='" + SqlStr(CallalorEnd) + "',CallalorGjc='" + SqlStr(CallalorGjc) + "',CallalorZy='" + SqlStr(CallalorZy)
                             + "',CallalorLr='" + SqlStr(CallalorLr) + "',CallalorYbj=0,CallalorYhj='" + SqlStr(CallalorYhj) + "',CallalorFiv='" + SqlStr(CallalorFiv) + "',CallalorSj='" + SqlStr(CallalorSj) + "',CallalorEig='" + SqlStr(CallalorEig)
                             + "',CallalorPcmb='" + SqlStr(CallalorPcmb) + "',CallalorSjmb='" + SqlStr(CallalorSjmb) + "',CallalorLmh=" + CallalorLmh + ",CallalorWz='" + strTime + "',CallalorSphh='" + HtmlFile + "',CallalorNin='" + SqlStr(CallalorNin)
                             + "',CallalorOne='" + SqlStr(CallalorOne) + "',CallalorTwo='" + SqlStr(CallalorTwo) + "',CallalorThr='" + SqlStr(CallalorThr) + "',CallalorFor='" + SqlStr(CallalorFor) + "',CallalorSix='" + SqlStr(CallalorSix)
-                            + "',CallalorSev='" + SqlStr(CallalorSev) + "',CallalorLy='" + SqlStr(CallalorLy) + "',CallalorZro='" + SqlStr(CallalorZro) + "',CallalorYn='n',CallalorLb=" + CallalorLb + BeltedorAllVar.DVarSpace
-                            + "where CallalorId=" + CallalorId + "  And CallalorDlb=" + CurrPage + "   and CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                            + "',CallalorSev='" + SqlStr(CallalorSev) + "',CallalorLy='" + SqlStr(CallalorLy) + "',CallalorZro='" + SqlStr(CallalorZro) + "',CallalorYn='n',CallalorLb=" + CallalorLb + AllVar.DVarSpace
+                            + "where CallalorId=" + CallalorId + "  And CallalorDlb=" + CurrPage + "   and CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     }
                     AldaRaData.ExecuteCmd(Sql);
                     if (CallalorId == "0")
                     {
-                        Sql = "select  Top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + CurrPage + " And CallalorEig='" + SqlStr(CallalorEig) + "' And CallalorMc='" + SqlStr(CallalorMc) + "' order by CallalorSj Desc";
+                        Sql = "select  Top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + CurrPage + " And CallalorEig='" + SqlStr(CallalorEig) + "' And CallalorMc='" + SqlStr(CallalorMc) + "' order by CallalorSj Desc";
                         CallalorId = AldaRaData.GetFieldValue(Sql, "CallalorId");
                     }
-                    Sql = "select count(CallalorWj) from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                    Sql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
                         string CallalorScMc = CallalorMc == null ? "" : CallalorMc.Trim();
@@ -149,20 +149,20 @@ namespace AldaRa.AppCode
                         {
                             CallalorScMc = CallalorScMc.Substring(0, 28);
                         }
-                        Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                        Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow Rzr in Rz.Rows)
                             {
                                 string CallalorWj = Rzr["CallalorWj"].ToString();
-                                Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorLb + ",'" + CallalorMs + "','" + SqlStr(CallalorScMc) + "','" + SqlStr(CallalorWj) + "','" + CallalorId + "')";
+                                Sql = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorLb + ",'" + CallalorMs + "','" + SqlStr(CallalorScMc) + "','" + SqlStr(CallalorWj) + "','" + CallalorId + "')";
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                         }
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
                     break;
                 case "add": //增加
                     RecordCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -175,12 +175,12 @@ namespace AldaRa.AppCode
                         CallalorMc = "";
                         CallalorSj = DateTime.Now.ToString();
                         CallalorYhj = "0";
-                        CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorPcLr");
-                        CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorSjLr");
+                        CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorPcLr");
+                        CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorSjLr");
                     }
                     else   //修改
                     {
-                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
+                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             CallalorLb = Rz.Rows[0][0].ToString();
@@ -232,7 +232,7 @@ namespace AldaRa.AppCode
                     }
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>" + Xm.ZkXm + "：</b></td><td align=\"left\">\n";
                     HtmlStr += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
-                    Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
+                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                     if (AldaRaData.CountCmd(Sql) == 0)
                     {
                         HtmlStr += HdhStruct.BtnSubHide("CallalorZlb", "0");
@@ -248,7 +248,7 @@ namespace AldaRa.AppCode
                         {
                             HtmlStr += "<option value=\"0\">" + Xm.Bxzlm + "</option>\n";
                         }
-                        Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
+                        Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow Rzr in Rz.Rows)
@@ -338,7 +338,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorDalvobex);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
@@ -349,15 +349,15 @@ namespace AldaRa.AppCode
                     break;
                 case "scwz": //单个删除
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
-                        Sql = "select CallalorTp,CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                        Sql = "select CallalorTp,CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                         HdhGetSub.DoDeleteFile(CallalorTp);
                         string mklx = BeltedorGetData.GetMklx(CallalorDlb);
-                        Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
+                        Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow rsar in rsa.Rows)
@@ -366,12 +366,12 @@ namespace AldaRa.AppCode
                                 HdhGetSub.DoDeleteFile(CallalorTp);
                             }
                         }
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         AldaRaData.ExecuteCmd(Sql);
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref)].ToString());
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(AllVar.AdminHref)].ToString());
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -383,10 +383,10 @@ namespace AldaRa.AppCode
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
                                 CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
-                                Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                 if (CallalorId != "0" && AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + CallalorId + " Order By CallalorSj Desc";
+                                    Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + CallalorId + " Order By CallalorSj Desc";
                                     using (DataTable RsDt = AldaRaData.GetDataTable(Sql))
                                     {
                                         foreach (DataRow RsDtr in RsDt.Rows)
@@ -399,22 +399,22 @@ namespace AldaRa.AppCode
 
                                         }
                                     }
-                                    Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='news' And CallalorBh=" + CallalorId;
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBm='news' And CallalorBh=" + CallalorId;
                                     AldaRaData.ExecuteCmd(Sql);
-                                    Sql = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + CallalorId;
+                                    Sql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + CallalorId;
                                     CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                                     if (CallalorTp.Trim().Length > 5)
                                     {
                                         HdhGetSub.DoDeleteFile(CallalorTp);
                                     }
-                                    Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
                             }
                             break;
                         case "moveto": //批量转移（按照ID）
                             string CallalorMoveToInput = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMoveToInput")).ToString();
-                            Sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
+                            Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(czscs.Error_Jlbcz);
@@ -422,20 +422,20 @@ namespace AldaRa.AppCode
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
                                 CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
-                                Sql = "select CallalorDlb From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
+                                Sql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
                                 CurrPage = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
-                                Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + BeltedorAllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                Sql = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + AllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                             break;
                         default:
-                            AldaRaFun.FunTsxx("操作错误！", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) +"&CallalorLb="+ RecordCount);
+                            AldaRaFun.FunTsxx("操作错误！", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&CallalorLb="+ RecordCount);
                             break;
                     }
-                    AldaRaFun.FunTsxx("操作成功！", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));//跳转页面提示
+                    AldaRaFun.FunTsxx("操作成功！", AldaRaFun.FunGetSesVal(AllVar.AdminHref));//跳转页面提示
                     break;
                 case "zkmx": //捐赠明细
-                    tiaozhuan = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&CallalorId=" + CallalorId;
+                    tiaozhuan = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&CallalorId=" + CallalorId;
                     string StrTime = AldaRaFun.AldaRaRequest("StrTime");
                     string EndTime = AldaRaFun.AldaRaRequest("EndTime");
                     string Zkr = AldaRaFun.AldaRaRequest("Zkr");
@@ -462,7 +462,7 @@ namespace AldaRa.AppCode
                         EndTime = da.ToString("yyyy-MM-dd");
                     }
                     HtmlStr += "<form action='?action=ok' method='post'><div>";
-                    Sql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
+                    Sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                     HtmlStr = HtmlStr + "<b>受款人姓名：<b>" + AldaRaData.GetFieldValue(Sql, "CallalorMc");
                     HtmlStr += "<br>捐款记录搜索：</b><input type='text' name=Zkr value='" + Zkr + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
                     HtmlStr += "<input type='submit' value='搜索'>";
@@ -515,12 +515,12 @@ namespace AldaRa.AppCode
                         fl = fl + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<='" + EndTime + "')";
                         if (Zkr.Length > 0)
                         {
-                            fl = fl + " And CallalorUid in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + SqlStr(Zkr) + "%')";
+                            fl = fl + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + SqlStr(Zkr) + "%')";
                         }
                     }
-                    Sql = "select isnull(sum(CallalorDdje),0) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl " + fl;
+                    Sql = "select isnull(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + fl;
                     CallalorDdj = AldaRaData.SumCmd(Sql);
-                    Sql = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj,CallalorDdzt from " + BeltedorAllVar.SjkQz() + "CallalorDdgl a join " + BeltedorAllVar.SjkQz() + "CallalorHysj b on CallalorId=CallalorUid";
+                    Sql = "select CallalorDdh,CallalorYh,CallalorXdSj,CallalorStr,CallalorEnd,CallalorDdje,b.CallalorSj,CallalorDdzt from " + AllVar.SjkQz() + "CallalorDdgl a join " + AllVar.SjkQz() + "CallalorHysj b on CallalorId=CallalorUid";
                     Sql = Sql + fl;
                     using (DataTable RsVoteOptionDT = AldaRaData.GetDataTable(Sql))
                     {
@@ -543,7 +543,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n";
                     HtmlStr += "<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >";
                     HtmlStr += "<div class=\"gdcd\">";
-                    Sql = "select CallalorId,CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorMs='donation' And CallalorLb>0 Order by CallalorLb asc,CallalorPl asc";
+                    Sql = "select CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorMs='donation' And CallalorLb>0 Order by CallalorLb asc,CallalorPl asc";
                     using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                     {
                         foreach (DataRow Rzr in Rz.Rows)
@@ -552,11 +552,11 @@ namespace AldaRa.AppCode
                             CallalorMc = Rzr[1].ToString();
                             if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == CallalorDlb)
                             {
-                                HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
+                                HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
                             else
                             {
-                                HtmlStr += "<div class=\"xlm\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
+                                HtmlStr += "<div class=\"xlm\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
                         }
                     }
@@ -568,22 +568,22 @@ namespace AldaRa.AppCode
                     CallalorLb = AldaRaFun.AldaRaRequest("CallalorLb");
                     RecordCount = CallalorLb;
                     CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
-                    HttpContext.Current.Session[BeltedorAllVar.PageHref] = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
+                    HttpContext.Current.Session[AllVar.PageHref] = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
                     int PageSize = 20;
                     int iPageNo = 0;
                     iPageNo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     tempid.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorDlb,CallalorTp");
-                    tempid.Append(",(select isnull(sum(CallalorDdje),0) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                    tempid.Append(",(select isnull(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
                     if (iPageNo == 0)
                         iPageNo = 1;
                     string SqlWhere;
                     if (CurrPage == "0")
                     {
-                        SqlWhere = BeltedorAllVar.DVarSpace + "where CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='donation') ";
+                        SqlWhere = AllVar.DVarSpace + "where CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorMs='donation') ";
                     }
                     else
                     {
-                        SqlWhere = BeltedorAllVar.DVarSpace + "where CallalorDlb='" + CurrPage + "' And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='donation') ";
+                        SqlWhere = AllVar.DVarSpace + "where CallalorDlb='" + CurrPage + "' And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorMs='donation') ";
                     }
                     if (CallalorWgZt != null && CallalorWgZt.Length > 0)
                     {
@@ -595,11 +595,11 @@ namespace AldaRa.AppCode
                     }
                     if (CurrPage == "0")
                     {
-                        Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
+                        Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
                     }
                     else
                     {
-                        Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
+                        Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
                     }
                     RecordCount = AldaRaData.CountCmd(Sql).ToString();
                     MaxPages = (((int.Parse(RecordCount) - 1) / PageSize) + 1).ToString();
@@ -610,17 +610,17 @@ namespace AldaRa.AppCode
                     if (CurrPage == "0")
                     {
                         if (iPageNo < 2)
-                            Sql = "select top " + BeltedorAllVar.PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
+                            Sql = "select top " + AllVar.PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
                         else
-                            Sql = "select top " + BeltedorAllVar.PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top " + ((iPageNo - 1) * PageSize) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                            Sql = "select top " + AllVar.PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top " + ((iPageNo - 1) * PageSize) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
 
                     }
                     else
                     {
                         if (iPageNo < 2)
-                            Sql = "select top " + PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
+                            Sql = "select top " + PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
                         else
-                            Sql = "select top " + PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top" + (BeltedorAllVar.DVarSpace + ((iPageNo - 1) * PageSize)).ToString() + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                            Sql = "select top " + PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top" + (AllVar.DVarSpace + ((iPageNo - 1) * PageSize)).ToString() + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     HtmlStr += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                     HtmlStr += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"tablelb\">\n";
@@ -654,7 +654,7 @@ namespace AldaRa.AppCode
                                 case "t":
                                     break;
                                 case "y":
-                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=zkmx&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">\n捐款明细</a> ";
+                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=zkmx&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">\n捐款明细</a> ";
                                     break;
                                 case "n":
                                     HtmlStr += "<span align=center style='color:#f00;'>";
@@ -662,7 +662,7 @@ namespace AldaRa.AppCode
                                     HtmlStr += "</span>\n";
                                     break;
                                 case "d":
-                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
+                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
                                     break;
                             }
                             HtmlStr += "</td>\n";
@@ -672,7 +672,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "</table>\n";
                     Sql = "";
                     HtmlStr += "</form>\n";
-                    HtmlStr += BeltedorGetFun.FunGetPage(int.Parse(RecordCount), PageSize, iPageNo, AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+                    HtmlStr += BeltedorGetFun.FunGetPage(int.Parse(RecordCount), PageSize, iPageNo, AldaRaFun.FunGetSesVal(AllVar.PageHref));
                     HtmlStr += "</td>";
                     HtmlStr += "</tr></table>";
                     break;
@@ -706,39 +706,39 @@ namespace AldaRa.AppCode
             switch (CallalorWgZt)
             {
                 case "y":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "n":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "d":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
                 case "t":
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_blue", "auto", "");
                     break;
                 default:
-                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "xan_blue", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
-                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("ALL", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan_blue", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("通过", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=y", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("待审", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=n", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("打回", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=d", "xan_huise", "auto", "");
+                    outstr += HdhStruct.FunAnBackHrefCss("退稿", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorWgZt=t", "xan_huise", "auto", "");
                     break;
             }
             outstr += "</dl>";
@@ -769,35 +769,35 @@ namespace AldaRa.AppCode
                     CallalorLy = AldaRaFun.AldaRaRequest("CallalorLy");
                     CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb");
                     CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb");
-                    Sql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
+                    Sql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorLmh = AldaRaData.GetFieldValue(Sql, "CallalorLb");
-                    Sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
+                    Sql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CurrPage;
                     string CallalorMs = AldaRaData.GetFieldValue(Sql, "CallalorMs");
                     if (CallalorId == "0")
                     {
                         string CallalorWjTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
-                        Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
+                        Sql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorYbj,CallalorYhj,CallalorFiv,CallalorPcmb,CallalorSjmb,CallalorLmh,CallalorWz,CallalorSphh,CallalorNin,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro,CallalorYh,CallalorStr,CallalorEnd) values("
                             + CallalorLb + "," + CurrPage + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorGjc) + "','" + SqlStr(CallalorZy) + "','" + SqlStr(CallalorLr) + "','" + SqlStr(CallalorSj) + "','n','" + SqlStr(CallalorWjTp) + "','" + SqlStr(CallalorEig)
                             + "',0," + CallalorYhj + ",'" + SqlStr(CallalorFiv) + "','" + SqlStr(CallalorPcmb) + "','" + SqlStr(CallalorSjmb) + "'," + CallalorLmh + ",'" + strTime + "','" + strTime + "','" + SqlStr(CallalorNin) + "','" + SqlStr(CallalorOne)
-                            + "','" + SqlStr(CallalorTwo) + "','" + SqlStr(CallalorThr) + "','" + SqlStr(CallalorFor) + "','" + SqlStr(CallalorSix) + "','" + SqlStr(CallalorSev) + "','" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "自主添加','" + SqlStr(CallalorZro)
-                            + "','" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "','" + SqlStr(CallalorStr) + "','" + SqlStr(CallalorEnd) + "')";
+                            + "','" + SqlStr(CallalorTwo) + "','" + SqlStr(CallalorThr) + "','" + SqlStr(CallalorFor) + "','" + SqlStr(CallalorSix) + "','" + SqlStr(CallalorSev) + "','" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "自主添加','" + SqlStr(CallalorZro)
+                            + "','" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "','" + SqlStr(CallalorStr) + "','" + SqlStr(CallalorEnd) + "')";
                     }
                     else   //修改
                     {
-                        Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorStr='" + SqlStr(CallalorStr) + "',CallalorEnd='" + SqlStr(CallalorEnd) + "',CallalorGjc='" + SqlStr(CallalorGjc) + "',CallalorZy='" + SqlStr(CallalorZy)
+                        Sql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorStr='" + SqlStr(CallalorStr) + "',CallalorEnd='" + SqlStr(CallalorEnd) + "',CallalorGjc='" + SqlStr(CallalorGjc) + "',CallalorZy='" + SqlStr(CallalorZy)
                             + "',CallalorLr='" + SqlStr(CallalorLr) + "',CallalorYbj=0,CallalorYhj=" + CallalorYhj + ",CallalorFiv='" + SqlStr(CallalorFiv) + "',CallalorSj='" + SqlStr(CallalorSj) + "',CallalorEig='" + SqlStr(CallalorEig)
                             + "',CallalorPcmb='" + SqlStr(CallalorPcmb) + "',CallalorSjmb='" + SqlStr(CallalorSjmb) + "',CallalorLmh=" + CallalorLmh + ",CallalorWz='" + strTime + "',CallalorSphh='" + HtmlFile + "',CallalorNin='" + SqlStr(CallalorNin)
                             + "',CallalorOne='" + SqlStr(CallalorOne) + "',CallalorTwo='" + SqlStr(CallalorTwo) + "',CallalorThr='" + SqlStr(CallalorThr) + "',CallalorFor='" + SqlStr(CallalorFor) + "',CallalorSix='" + SqlStr(CallalorSix)
-                            + "',CallalorSev='" + SqlStr(CallalorSev) + "',CallalorLy='" + SqlStr(CallalorLy) + "',CallalorZro='" + SqlStr(CallalorZro) + "',CallalorYn='n',CallalorLb=" + CallalorLb + BeltedorAllVar.DVarSpace
-                            + "where CallalorId=" + CallalorId + "  And CallalorDlb=" + CurrPage + "   and CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                            + "',CallalorSev='" + SqlStr(CallalorSev) + "',CallalorLy='" + SqlStr(CallalorLy) + "',CallalorZro='" + SqlStr(CallalorZro) + "',CallalorYn='n',CallalorLb=" + CallalorLb + AllVar.DVarSpace
+                            + "where CallalorId=" + CallalorId + "  And CallalorDlb=" + CurrPage + "   and CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     }
                     AldaRaData.ExecuteCmd(Sql);
                     if (CallalorId == "0")
                     {
-                        Sql = "select  Top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + CurrPage + " And CallalorEig='" + SqlStr(CallalorEig) + "' And CallalorMc='" + SqlStr(CallalorMc) + "' order by CallalorSj Desc";
+                        Sql = "select  Top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + CurrPage + " And CallalorEig='" + SqlStr(CallalorEig) + "' And CallalorMc='" + SqlStr(CallalorMc) + "' order by CallalorSj Desc";
                         CallalorId = AldaRaData.GetFieldValue(Sql, "CallalorId");
                     }
-                    Sql = "select count(CallalorWj) from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                    Sql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
                         string CallalorScMc = CallalorMc == null ? "" : CallalorMc.Trim();
@@ -805,20 +805,20 @@ namespace AldaRa.AppCode
                         {
                             CallalorScMc = CallalorScMc.Substring(0, 28);
                         }
-                        Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                        Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow Rzr in Rz.Rows)
                             {
                                 string CallalorWj = Rzr["CallalorWj"].ToString();
-                                Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorLb + ",'" + CallalorMs + "','" + SqlStr(CallalorScMc) + "','" + SqlStr(CallalorWj) + "','" + CallalorId + "')";
+                                Sql = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorLb + ",'" + CallalorMs + "','" + SqlStr(CallalorScMc) + "','" + SqlStr(CallalorWj) + "','" + CallalorId + "')";
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                         }
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + BeltedorAllVar.WxUser + "'";
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CurrPage + "&CallalorZlb=" + CallalorLb);
                     break;
                 case "add": //增加
                     RecordCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
@@ -831,13 +831,13 @@ namespace AldaRa.AppCode
                         CallalorMc = "";
                         CallalorSj = DateTime.Now.ToString();
                         CallalorYhj = "0";
-                        CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorPcLr");
-                        CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorSjLr");
-                        CallalorLy = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "添加";
+                        CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorPcLr");
+                        CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CurrPage, "CallalorSjLr");
+                        CallalorLy = AldaRaFun.FunGetSesVal(AllVar.SesMem) + "添加";
                     }
                     else   //修改
                     {
-                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
+                        Sql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             CallalorLb = Rz.Rows[0][0].ToString();
@@ -889,7 +889,7 @@ namespace AldaRa.AppCode
                     }
                     HtmlStr += "<tr><td width=\"10\"></td><td width=\"100\" ><b>物品名称：</b></td><td align=\"left\">\n";
                     HtmlStr += HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text\"  required \"", "dsrk", "");
-                    Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
+                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                     if (AldaRaData.CountCmd(Sql) == 0)
                     {
                         HtmlStr += HdhStruct.BtnSubHide("CallalorZlb", "0");
@@ -905,7 +905,7 @@ namespace AldaRa.AppCode
                         {
                             HtmlStr += "<option value=\"0\">" + Xm.Bxzlm + "</option>\n";
                         }
-                        Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
+                        Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CurrPage;
                         using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow Rzr in Rz.Rows)
@@ -969,7 +969,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<tr><td width=\"10\"></td><td colspan=\"2\">\n";
                     HtmlStr += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorDlb", CurrPage);
-                    HtmlStr += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
+                    HtmlStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorDalvobex);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorType", "aok");
                     HtmlStr += HdhStruct.BtnSubHide("CallalorYn", istuijian);
                     HtmlStr += HdhStruct.BtnSubHide("CallalorId", CallalorId);
@@ -980,15 +980,15 @@ namespace AldaRa.AppCode
                     break;
                 case "scwz": //单个删除
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                     if (AldaRaData.CountCmd(Sql) > 0)
                     {
-                        Sql = "select CallalorTp,CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "'";
+                        Sql = "select CallalorTp,CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "'";
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                         HdhGetSub.DoDeleteFile(CallalorTp);
                         string mklx = BeltedorGetData.GetMklx(CallalorDlb);
-                        Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
+                        Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
                         {
                             foreach (DataRow rsar in rsa.Rows)
@@ -997,12 +997,12 @@ namespace AldaRa.AppCode
                                 HdhGetSub.DoDeleteFile(CallalorTp);
                             }
                         }
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         AldaRaData.ExecuteCmd(Sql);
-                        Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
+                        Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref)].ToString());
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(AllVar.AdminHref)].ToString());
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -1014,10 +1014,10 @@ namespace AldaRa.AppCode
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
                                 CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
-                                Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                 if (CallalorId != "0" && AldaRaData.CountCmd(Sql) > 0)
                                 {
-                                    Sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + CallalorId + " Order By CallalorSj Desc";
+                                    Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + CallalorId + " Order By CallalorSj Desc";
                                     using (DataTable RsDt = AldaRaData.GetDataTable(Sql))
                                     {
                                         foreach (DataRow RsDtr in RsDt.Rows)
@@ -1030,22 +1030,22 @@ namespace AldaRa.AppCode
 
                                         }
                                     }
-                                    Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='news' And CallalorBh=" + CallalorId;
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBm='news' And CallalorBh=" + CallalorId;
                                     AldaRaData.ExecuteCmd(Sql);
-                                    Sql = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + CallalorId;
+                                    Sql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + CallalorId;
                                     CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                                     if (CallalorTp.Trim().Length > 5)
                                     {
                                         HdhGetSub.DoDeleteFile(CallalorTp);
                                     }
-                                    Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                    Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                     AldaRaData.ExecuteCmd(Sql);
                                 }
                             }
                             break;
                         case "moveto": //批量转移（按照ID）
                             string CallalorMoveToInput = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMoveToInput")).ToString();
-                            Sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
+                            Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorMoveToInput;
                             if (AldaRaData.CountCmd(Sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(czscs.Error_Jlbcz);
@@ -1053,17 +1053,17 @@ namespace AldaRa.AppCode
                             for (int i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                             {
                                 CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)).ToString();
-                                Sql = "select CallalorDlb From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
+                                Sql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + CallalorId;
                                 CurrPage = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
-                                Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + BeltedorAllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem)) + "'";
+                                Sql = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + CurrPage + ", CallalorLb=" + CallalorMoveToInput + "" + AllVar.DVarSpace + "where CallalorId=" + CallalorId + " And CallalorYh='" + SqlStr(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
                                 AldaRaData.ExecuteCmd(Sql);
                             }
                             break;
                         default:
-                            AldaRaFun.FunTsxx("操作错误！", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) +"&CallalorLb="+ RecordCount);
+                            AldaRaFun.FunTsxx("操作错误！", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&CallalorLb="+ RecordCount);
                             break;
                     }
-                    AldaRaFun.FunTsxx("操作成功！", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));//跳转页面提示
+                    AldaRaFun.FunTsxx("操作成功！", AldaRaFun.FunGetSesVal(AllVar.AdminHref));//跳转页面提示
                     break;
                 default:
                     CallalorWgZt = AldaRaFun.AldaRaRequest("CallalorWgZt");
@@ -1071,7 +1071,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<table class=\"tablelb\" cellspacing=\"0\" cellspacing=\"0\" ><tr>\n";
                     HtmlStr += "<td width=\"170\" valign=\"top\" class=\"bt\" align=\"left\" >";
                     HtmlStr += "<div class=\"gdcd\">";
-                    Sql = "select CallalorId,CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorMs='donate' And CallalorLb>0 Order by CallalorLb asc,CallalorPl asc";
+                    Sql = "select CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorMs='donate' And CallalorLb>0 Order by CallalorLb asc,CallalorPl asc";
                     using (DataTable Rz = AldaRaData.GetDataTable(Sql))
                     {
                         foreach (DataRow Rzr in Rz.Rows)
@@ -1080,11 +1080,11 @@ namespace AldaRa.AppCode
                             CallalorMc = Rzr[1].ToString();
                             if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == CallalorDlb)
                             {
-                                HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
+                                HtmlStr += "<div class=\"xok\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
                             else
                             {
-                                HtmlStr += "<div class=\"xlm\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
+                                HtmlStr += "<div class=\"xlm\">◆ <a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorDlb=" + CallalorDlb + "&CallalorWgZt=" + CallalorWgZt + "\">" + CallalorMc + "</a> 【<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "\" class=\"orange\">增加</a>】</div>";
                             }
                         }
                     }
@@ -1096,7 +1096,7 @@ namespace AldaRa.AppCode
                     CallalorLb = AldaRaFun.AldaRaRequest("CallalorLb");
                     RecordCount = CallalorLb;
                     CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
-                    HttpContext.Current.Session[BeltedorAllVar.PageHref] = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
+                    HttpContext.Current.Session[AllVar.PageHref] = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLb=" + CallalorLb + "&CallalorYn=" + CallalorYn;
                     int PageSize = 20;
                     int iPageNo = 0;
                     iPageNo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
@@ -1106,11 +1106,11 @@ namespace AldaRa.AppCode
                     string SqlWhere;
                     if (CurrPage == "0")
                     {
-                        SqlWhere = BeltedorAllVar.DVarSpace + "where CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='donate') ";
+                        SqlWhere = AllVar.DVarSpace + "where CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorMs='donate') ";
                     }
                     else
                     {
-                        SqlWhere = BeltedorAllVar.DVarSpace + "where CallalorDlb='" + CurrPage + "' And CallalorYh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='donate') ";
+                        SqlWhere = AllVar.DVarSpace + "where CallalorDlb='" + CurrPage + "' And CallalorYh='" + AldaRaFun.FunGetSesVal(AllVar.SesMem) + "' and CallalorDlb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorMs='donate') ";
                     }
                     if (CallalorWgZt != null && CallalorWgZt.Length > 0)
                     {
@@ -1122,11 +1122,11 @@ namespace AldaRa.AppCode
                     }
                     if (CurrPage == "0")
                     {
-                        Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
+                        Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
                     }
                     else
                     {
-                        Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
+                        Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + SqlWhere;
                     }
                     RecordCount = AldaRaData.CountCmd(Sql).ToString();
                     MaxPages = (((int.Parse(RecordCount) - 1) / PageSize) + 1).ToString();
@@ -1137,17 +1137,17 @@ namespace AldaRa.AppCode
                     if (CurrPage == "0")
                     {
                         if (iPageNo < 2)
-                            Sql = "select top " + BeltedorAllVar.PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
+                            Sql = "select top " + AllVar.PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
                         else
-                            Sql = "select top " + BeltedorAllVar.PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top " + ((iPageNo - 1) * PageSize) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                            Sql = "select top " + AllVar.PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top " + ((iPageNo - 1) * PageSize) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
 
                     }
                     else
                     {
                         if (iPageNo < 2)
-                            Sql = "select top " + PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
+                            Sql = "select top " + PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " order by  CallalorSj Desc";
                         else
-                            Sql = "select top " + PageSize + "" + BeltedorAllVar.DVarSpace + "" + tempid + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top" + (BeltedorAllVar.DVarSpace + ((iPageNo - 1) * PageSize)).ToString() + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                            Sql = "select top " + PageSize + "" + AllVar.DVarSpace + "" + tempid + "  from " + AllVar.SjkQz() + "CallalorWzLr a" + SqlWhere + " And CallalorId Not In(select top" + (AllVar.DVarSpace + ((iPageNo - 1) * PageSize)).ToString() + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + SqlWhere + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                     }
                     HtmlStr += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                     HtmlStr += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"tablelb\">\n";
@@ -1181,7 +1181,7 @@ namespace AldaRa.AppCode
                                 case "t":
                                     break;
                                 case "y":
-                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
+                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
                                     break;
                                 case "n":
                                     HtmlStr += "<span align=center style='color:#f00;'>";
@@ -1189,7 +1189,7 @@ namespace AldaRa.AppCode
                                     HtmlStr += "</span>\n";
                                     break;
                                 case "d":
-                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
+                                    HtmlStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorDlb=" + CallalorDlb + "&CallalorId=" + CallalorId + "\" class=\"anoneblue\">修改</a> ";
                                     break;
                             }
                             HtmlStr += "</td>\n";
@@ -1199,7 +1199,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "</table>\n";
                     Sql = "";
                     HtmlStr += "</form>\n";
-                    HtmlStr += BeltedorGetFun.FunGetPage(int.Parse(RecordCount), PageSize, iPageNo, AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+                    HtmlStr += BeltedorGetFun.FunGetPage(int.Parse(RecordCount), PageSize, iPageNo, AldaRaFun.FunGetSesVal(AllVar.PageHref));
                     HtmlStr += "</td>";
                     HtmlStr += "</tr></table>";
                     break;

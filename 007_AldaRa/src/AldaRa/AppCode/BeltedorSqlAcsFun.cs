@@ -29,7 +29,7 @@ namespace AldaRa.AppCode{
         public static string FunGetSjkTpf()
         {
             string Gate = BeltedorGetAcsOrSql();
-            String[] SjkTpfAry = BeltedorAllVar.HdhSjkTpf.Split('|');
+            String[] SjkTpfAry = AllVar.HdhSjkTpf.Split('|');
             // The data type picks a '|'-separated entry by index, so the list needs an entry for
             // each data type.
             string SjkTpf = SjkTpfAry[AldaRaFun.AldaRaGetNum(Gate)];

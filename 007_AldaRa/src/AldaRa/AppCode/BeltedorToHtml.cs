@@ -69,16 +69,16 @@ namespace AldaRa.AppCode
             //是否是第三方（文件寄存在服务器的用户）
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
             //判断是否存在数据库类型配置
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
                 //模板寄存文件
-                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
                 //保存路径(存储文件生成夹路径)
-                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+                FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + AllVar.WxUser + "'";
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
 
                 if (CallalorResourcesFileName.Trim().Length == 0)
@@ -90,12 +90,12 @@ namespace AldaRa.AppCode
                 {
                     if (Hegr.Dzt > 0)
                     {
-                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
-                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + AllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
                         if (AldaRaData.CountCmd(sql) > 0)
                         {
-                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
-                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                            sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorZtxq where CallalorId=" + Hegr.Dzt + "";
+                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                         }
                         else
                         {
@@ -104,12 +104,12 @@ namespace AldaRa.AppCode
                     }
                     else if (Hegr.Dzl > 0)
                     {
-                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
-                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                        sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
                         if (AldaRaData.CountCmd(sql) > 0)
                         {
-                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
-                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                            sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Hegr.Dzl + "";
+                            CallalorLr = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                         }
                         else
                         {
@@ -121,8 +121,8 @@ namespace AldaRa.AppCode
                         CallalorLr = "";
                         return null;
                     }
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, CallalorLr);
-                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, CallalorLr);
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
                     return CallalorLr;
                 }
@@ -152,17 +152,17 @@ namespace AldaRa.AppCode
 
             //是否是第三方（文件寄存在服务器的用户）
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+            if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
             //模板寄存文件
-            Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+            Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
             //保存路径(存储文件生成夹路径)
-            FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+            FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
@@ -170,9 +170,9 @@ namespace AldaRa.AppCode
                     return null;
                 }
 
-                sql = "select CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSm"));
-                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                sql = "select CallalorSm from " + AllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSm"));
+                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
 
                 string _strUrl = HttpContext.Current.Request.Url.ToString();
                 if (_strUrl.IndexOf(FromPath) == -1)
@@ -205,16 +205,16 @@ namespace AldaRa.AppCode
             //是否是第三方（文件寄存在服务器的用户）
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
             //判断是否存在数据库类型配置
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
                 //模板寄存文件
-                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
                 //保存路径(存储文件生成夹路径)
-                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+                FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
@@ -223,9 +223,9 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    sql = "select CallalorComment from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorComment"));
-                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    sql = "select CallalorComment from " + AllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorComment"));
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
 
                     return CallalorLr;
@@ -260,27 +260,27 @@ namespace AldaRa.AppCode
                     Vszm = "_";
                 }
                 string CallalorGjcSql = CallalorGjc.Replace("'", "''");
-                sql = "select COUNT(*) from " + BeltedorAllVar.SjkQz() + "CallalorTagsLr where CallalorGjcmc='" + CallalorGjcSql + "'";
+                sql = "select COUNT(*) from " + AllVar.SjkQz() + "CallalorTagsLr where CallalorGjcmc='" + CallalorGjcSql + "'";
                 if (AldaRaData.CountCmd(sql).Equals(0))
                 {
-                    sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorTagsLr(CallalorGjcmc,CallalorSszs,CallalorSsfl,CallalorDkfs,CallalorZxfs,CallalorKqzt,CallalorSzm) values('" + CallalorGjcSql + "',1,0,2,1,2,'" + Vszm + "')";
+                    sql = "insert into " + AllVar.SjkQz() + "CallalorTagsLr(CallalorGjcmc,CallalorSszs,CallalorSsfl,CallalorDkfs,CallalorZxfs,CallalorKqzt,CallalorSzm) values('" + CallalorGjcSql + "',1,0,2,1,2,'" + Vszm + "')";
                 }
                 else
                 {
-                    sql = "update " + BeltedorAllVar.SjkQz() + "CallalorTagsLr set CallalorSszs=CallalorSszs+1,CallalorSzm='" + Vszm + "' where CallalorGjcmc='" + CallalorGjcSql + "'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorTagsLr set CallalorSszs=CallalorSszs+1,CallalorSzm='" + Vszm + "' where CallalorGjcmc='" + CallalorGjcSql + "'";
                 }
                 AldaRaData.ExecuteCmd(sql);
             }
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
                 //模板寄存文件
-                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
                 //保存路径(存储文件生成夹路径)
-                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+                FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
@@ -288,9 +288,9 @@ namespace AldaRa.AppCode
                     return null;
                 }
 
-                sql = "select CallalorSearch from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSearch"));
-                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                sql = "select CallalorSearch from " + AllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + CallalorResourcesFileName + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSearch"));
+                CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                 CallalorLr = Templable(CallalorLr, Hegr);
 
                 return CallalorLr;
@@ -316,16 +316,16 @@ namespace AldaRa.AppCode
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
 
             //判断是否存在数据库类型配置
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+                if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
                 //模板寄存文件
-                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
                 //保存路径(存储文件生成夹路径)
-                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+                FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where  CallalorWxUser='" + AllVar.WxUser + "'";
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where  CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
 
                 if (CallalorResourcesFileName.Trim().Length == 0)
@@ -335,9 +335,9 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    sql = "select CallalorSpace from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where  CallalorWj='" + CallalorResourcesFileName + "'";
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSpace"));
-                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempFile));
+                    sql = "select CallalorSpace from " + AllVar.SjkQz() + "CallalorXtmb where  CallalorWj='" + CallalorResourcesFileName + "'";
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesTempFile, AldaRaData.GetFieldValue(sql, "CallalorSpace"));
+                    CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + AldaRaFun.FunGetSesVal(AllVar.SesTempFile));
                     CallalorLr = Templable(CallalorLr, Hegr);
 
                     return CallalorLr;
@@ -374,12 +374,12 @@ namespace AldaRa.AppCode
 
             //是否是第三方（文件寄存在服务器的用户）
             string Callalor_Error_Qszwzmb = H_AllCw.Error_Qszwzmb;
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
+            if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir) { Callalor_Error_Qszwzmb = Callalor_Error_Qszwzmb.Replace("'admin/'", "'../admin/'"); }
             //判断是否存在数据库类型配置
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                sql = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sql + ")";
                 CallalorResourcesFileName = AldaRaData.GetFieldValue(sql, "CallalorWj");
                 if (CallalorResourcesFileName.Trim().Length == 0)
                 {
@@ -390,11 +390,11 @@ namespace AldaRa.AppCode
                 {
                     if (AldaRaFun.AldaRaGetNum(callalorFLmId) == 0)
                     {
-                        sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
+                        sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
                         if (AldaRaData.CountCmd(sql) > 0)
                         {
-                            sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
-                            CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                            sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorLmId + "";
+                            CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                         }
                         else
                         {
@@ -408,12 +408,12 @@ namespace AldaRa.AppCode
                     {
                         if (AldaRaFun.AldaRaGetNum(callalorZtId) == 0 && AldaRaFun.AldaRaGetNum(CallalorNrId) == 0)
                         {
-                            sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                            sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
-                                CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
-                                sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                                sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
+                                CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
+                                sql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + callalorFLmId + "";
                                 string CallalorContentLmMs = AldaRaData.GetFieldValue(sql, "CallalorMs");
                             }
                             else
@@ -431,11 +431,11 @@ namespace AldaRa.AppCode
                         {
                             if (AldaRaFun.AldaRaGetNum(CallalorNrId) == 0)
                             {
-                                sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
+                                sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
-                                    CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                                    sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + callalorZtId + "";
+                                    CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                                 }
                                 else
                                 {
@@ -447,11 +447,11 @@ namespace AldaRa.AppCode
                 }
                 if (CallalorNrId != "0")
                 {
-                    sql = "select Count(" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + ") from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
+                    sql = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
-                        sql = "select " + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
-                        CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                        sql = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorNrId + "";
+                        CallalorTempFile = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                     }
                     else
                     {
@@ -461,10 +461,10 @@ namespace AldaRa.AppCode
 
 
                 //模板寄存文件
-                Temp_FileName = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
+                Temp_FileName = AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
 
                 //保存路径(存储文件生成夹路径)
-                FromPath = AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirSave);
+                FromPath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
 
                 CallalorLr = AldaRaGetSub.GetFileContent(FromPath + CallalorResourcesFileName + CallalorTempFile);
                 CallalorLr = Templable(CallalorLr, Hegr);

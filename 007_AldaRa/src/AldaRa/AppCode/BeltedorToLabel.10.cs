@@ -66,8 +66,8 @@ namespace AldaRa.AppCode
             // Fixed fields always loaded for a display block. ZkCount and ZkSum count and total
             // the paid orders (CallalorIsFk = 'y') of the article.
             fieldstr = ",CallalorId,CallalorTp,CallalorSp,CallalorHtml,CallalorSj,CallalorYh,CallalorXzdz";
-            fieldstr += ",(select count(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdGl where CallalorZkid=CallalorId and CallalorIsFk = 'y') as ZkCount";
-            fieldstr += ",(select Sum(CallalorDdje) from " + BeltedorAllVar.SjkQz() + "CallalorDdGl where CallalorZkid=CallalorId and CallalorIsFk = 'y') as ZkSum";
+            fieldstr += ",(select count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdGl where CallalorZkid=CallalorId and CallalorIsFk = 'y') as ZkCount";
+            fieldstr += ",(select Sum(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdGl where CallalorZkid=CallalorId and CallalorIsFk = 'y') as ZkSum";
             string piccontent = string.Empty;
             string htmlcontent = string.Empty;
             string htmltype = string.Empty;
@@ -136,7 +136,7 @@ namespace AldaRa.AppCode
                 votecontent = str2.Replace("{votelist:content}", "").Replace("{/votelist:content}", "");
                 // Questions of the poll are listed by article id. Their choices are then loaded
                 // per question below.
-                sqlstr = "select CallalorId,CallalorTm,CallalorSx from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + SqlNum(str);
+                sqlstr = "select CallalorId,CallalorTm,CallalorSx from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + SqlNum(str);
                 i = 0;
                 using (DataTable TempDtZj = AldaRaData.GetDataTable(sqlstr))
                 {
@@ -160,7 +160,7 @@ namespace AldaRa.AppCode
                         // 0-based one. The same pattern holds for the list ids of choices.
                         outdata = votedata.Replace("[voteitemid1]", (i + 1).ToString()).Replace("[voteitemid0]", (i).ToString()).Replace("[voteitemname]", votetitle2);
                         outdata1 = "";
-                        sqlstr = "select CallalorId,CallalorBt,CallalorSj from " + BeltedorAllVar.SjkQz() +
+                        sqlstr = "select CallalorId,CallalorBt,CallalorSj from " + AllVar.SjkQz() +
                             "CallalorZjLr where CallalorWz=" + SqlNum(str) + " and CallalorZj=" + votetitle1;
                         using (DataTable TempDt = AldaRaData.GetDataTable(sqlstr))
                         {
@@ -236,22 +236,22 @@ namespace AldaRa.AppCode
                 }
                 else if (AldaRaFun.AldaRaGetNum(Dxlb) > 0)
                 {
-                    sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + SqlNum(Dxlb);
+                    sqlstr = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + SqlNum(Dxlb);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
                 else if (AldaRaFun.AldaRaGetNum(Ddlb) > 0)
                 {
-                    sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=" + SqlNum(Ddlb);
+                    sqlstr = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=" + SqlNum(Ddlb);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
                 else if (AldaRaFun.AldaRaGetNum(Dlmj) > 0)
                 {
-                    sqlstr = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=0 and CallalorLmh=" + SqlNum(Dlmj);
+                    sqlstr = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=0 and CallalorLmh=" + SqlNum(Dlmj);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
                 if (Did == "0" || !(string.IsNullOrEmpty(Did)))
                 {
-                    sqlstr = "select CallalorMs From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + SqlNum(Dej);
+                    sqlstr = "select CallalorMs From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + SqlNum(Dej);
                     upfield = AldaRaData.GetFieldValue(sqlstr, "CallalorMs");
                     // For sections of mode "page" or "form", the article shown is the one attached
                     // to the section itself, with no small class or with the current small class.
@@ -260,12 +260,12 @@ namespace AldaRa.AppCode
                     {
                         if (Dsj == "0")
                         {
-                            sqlstr = "select CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorDlb=" + SqlNum(Dej) + " And CallalorLb=0";
+                            sqlstr = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorDlb=" + SqlNum(Dej) + " And CallalorLb=0";
                             Did = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
                         }
                         else
                         {
-                            sqlstr = "select CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + SqlNum(Dsj) + " And CallalorDlb=" + SqlNum(Dej);
+                            sqlstr = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + SqlNum(Dsj) + " And CallalorDlb=" + SqlNum(Dej);
                             Did = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlstr, "CallalorId")).ToString();
                         }
                     }
@@ -274,15 +274,15 @@ namespace AldaRa.AppCode
                 // where the article really sits, not the ids the page was called with.
                 if (Did != ("0") && !(string.IsNullOrEmpty(Did)))
                 {
-                    sqlstr = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + SqlNum(Did);
+                    sqlstr = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + SqlNum(Did);
                     Dsj = AldaRaData.GetFieldValue(sqlstr, "CallalorLb");
-                    sqlstr = "select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + SqlNum(Did);
+                    sqlstr = "select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + SqlNum(Did);
                     Dej = AldaRaData.GetFieldValue(sqlstr, "CallalorDlb");
-                    sqlstr = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dej);
+                    sqlstr = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dej);
                     Dyj = AldaRaData.GetFieldValue(sqlstr, "CallalorLb");
                     if (Dyj != ("0") && !(string.IsNullOrEmpty(Dyj)))
                     {
-                        sqlstr = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dyj);
+                        sqlstr = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dyj);
                         dlmc = AldaRaData.GetFieldValue(sqlstr, "CallalorMc");
                         // dlmc ends up as the column URL, not the name read above, so it is the
                         // base for the big and small class links and the text of
@@ -295,7 +295,7 @@ namespace AldaRa.AppCode
                     }
                     if (Dej != ("0") && !(string.IsNullOrEmpty(Dej)))
                     {
-                        sqlstr = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dej);
+                        sqlstr = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + SqlNum(Dej);
                         xlmc = AldaRaData.GetFieldValue(sqlstr, "CallalorMc");
                         // Links grow level by level. With column 3 and big class 7, the big class
                         // link is the default file followed by "?DYj=3&DEj=7", and a small class
@@ -308,7 +308,7 @@ namespace AldaRa.AppCode
                     }
                     if (Dsj != ("0"))
                     {
-                        sqlstr = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + SqlNum(Dsj);
+                        sqlstr = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + SqlNum(Dsj);
                         planname = AldaRaData.GetFieldValue(sqlstr, "CallalorMc");
                         xllink = dllink + "&DSj=" + Dsj;
                     }
@@ -352,13 +352,13 @@ namespace AldaRa.AppCode
                     if (string.IsNullOrEmpty(AldaRaSub.AldaRaFun.AldaRaCookiesGet("ListDid", "Did" + Did)))
                     {
                         AldaRaSub.AldaRaFun.AldaRaCookiesSet("ListDid", "Did" + Did, Did, 4);
-                        sqlstr = "update" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
+                        sqlstr = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
                         AldaRaData.ExecuteCmd(sqlstr);
                     }
                     else if (AldaRaSub.AldaRaFun.AldaRaCookiesGet("ListDid", "Did" + Did) != (Did))
                     {
                         AldaRaSub.AldaRaFun.AldaRaCookiesSet("ListDid", "Did" + Did, Did, 4);
-                        sqlstr = "update" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
+                        sqlstr = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr  set CallalorDjs=CallalorDjs+1 where CallalorId=" + SqlNum(Did);
                         AldaRaData.ExecuteCmd(sqlstr);
                     }
                     // With no callalor tags requested, the select list would start with a comma.
@@ -377,7 +377,7 @@ namespace AldaRa.AppCode
                             fieldstr = fieldstr.Replace("," + outdata2.Split(new char[] { ',' })[I], "");
                         }
                     }
-                    sqlstr = "select top 1 " + outdata2 + fieldstr + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + SqlNum(Did);
+                    sqlstr = "select top 1 " + outdata2 + fieldstr + "  from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + SqlNum(Did);
                     using (DataTable TempDt1 = AldaRaData.GetDataTable(sqlstr))
                     {
                         if (TempDt1.Rows.Count > 0)
@@ -462,9 +462,9 @@ namespace AldaRa.AppCode
                             outdata3 = outdata3.Replace("[display:outtopmc]", dlmc);
                             outdata3 = outdata3.Replace("[display:outtopurl]", topurl);
                             outdata3 = outdata3.Replace("[display:outkjlb]", outkjlb);
-                            outdata3 = outdata3.Replace("[display:outculsum]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=w&Wzid=" + outttphoto + "\"></script>");
-                            outdata3 = outdata3.Replace("[display:outculxs]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=xs&Wzid=" + outttphoto + "\"></script>");
-                            outdata3 = outdata3.Replace("[display:outculck]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=ck&Wzid=" + outttphoto + "\"></script>");
+                            outdata3 = outdata3.Replace("[display:outculsum]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=w&Wzid=" + outttphoto + "\"></script>");
+                            outdata3 = outdata3.Replace("[display:outculxs]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=xs&Wzid=" + outttphoto + "\"></script>");
+                            outdata3 = outdata3.Replace("[display:outculck]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=ck&Wzid=" + outttphoto + "\"></script>");
                             outdata3 = outdata3.Replace("[display:gwcurl]", BeltedorGetCode.KeepUrlValue("Get=1&CallalorDo=gwcok&Did=" + outttphoto));
                             outdata3 = outdata3.Replace("[display:buyurl]", BeltedorGetCode.KeepUrlValue("Get=1&CallalorDo=buyok&Did=" + outttphoto));
                             outdata3 = outdata3.Replace("[display:outdownurl]", PubWebUrl + "down.aspx?CallalorDalvobex=down&Did=" + Did);
@@ -516,11 +516,11 @@ namespace AldaRa.AppCode
                                     outdata3 = outdata3.Replace("[display:" + outdata2.Split(new char[] { ',' })[I] + "]", getdata3);
                                 }
                             }
-                            sqlstr = "Select CallalorSj From " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + SqlNum(Did);
+                            sqlstr = "Select CallalorSj From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + SqlNum(Did);
                             AldaRaData.GetFieldValue(sqlstr, "CallalorSj");
-                            sqlstr = "select top 1 CallalorId,CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
-                            strb = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
-                            strc = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
+                            sqlstr = "select top 1 CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
+                            strb = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
+                            strc = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzlr Where CallalorDlb=" + SqlNum(Dej);
                             if (Dsj != ("0"))
                             {
                                 sqlstr = sqlstr + " And CallalorLb=" + SqlNum(Dsj);
@@ -645,7 +645,7 @@ namespace AldaRa.AppCode
                 }
                 else
                 {
-                    votealldata = votealldata.Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);//替换附件目录
+                    votealldata = votealldata.Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);//替换附件目录
                 }
                 // The expanded article, or nothing when no article row was found, replaces every
                 // copy of the block text in the page.

@@ -117,7 +117,7 @@ namespace AldaRa.AppCode
                     }
                     string str = "select top " + num1 +
                                  " CallalorGjcmc,CallalorZxdz,CallalorSxsj,CallalorDjzs,CallalorSszs from " +
-                                 BeltedorAllVar.SjkQz() + "CallalorTagsLr " + where;
+                                 AllVar.SjkQz() + "CallalorTagsLr " + where;
                     using (DataTable dt = AldaRaData.GetDataTable(str))
                     {
                         int j = 0;
@@ -225,20 +225,20 @@ namespace AldaRa.AppCode
                     id = AldaRaFun.AldaRaGetNum(Did).ToString();
                 }
 
-                sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + id;
+                sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + id;
                 if (AldaRaData.CountCmd(sql) > 0)
                 {
                     // num "0" means no limit, so all rows are fetched.
                     if (num == "0")
                     {
                         //如果没有定义要取的东西的数量啊啊...就直接全取
-                        sql = "select CallalorXmm,CallalorXmz from " + BeltedorAllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + id +
+                        sql = "select CallalorXmm,CallalorXmz from " + AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + id +
                               " Order By CallalorPl asc";
                     }
                     else
                     {
                         //如果有定义要取的东西的数量啊啊...那就只取那些
-                        sql = "select Top " + num + " CallalorXmm,CallalorXmz from " + BeltedorAllVar.SjkQz() +
+                        sql = "select Top " + num + " CallalorXmm,CallalorXmz from " + AllVar.SjkQz() +
                               "CallalorLrcs where CallalorLrid=" + id + " Order By CallalorPl asc";
                     }
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
@@ -302,7 +302,7 @@ namespace AldaRa.AppCode
                     Match m = regex[i];
                     s = m.Groups[1].Value;
 
-                    sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorLrcs   where CallalorLrId=" + s;
+                    sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorLrcs   where CallalorLrId=" + s;
                     xmz = AldaRaData.CountCmd(sql).ToString();
 
                     //替换自定义标签

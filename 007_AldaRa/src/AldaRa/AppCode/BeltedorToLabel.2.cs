@@ -37,18 +37,18 @@ namespace AldaRa.AppCode
             if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
             {
                 sqlstr = "select CallalorGs,CallalorBt,CallalorGjc,CallalorMs,CallalorJym,CallalorLogo,CallalorDemo,(select CallalorWj from "
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=CAST("
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor.CallalorPcMb as int)),"
+                    + TalraRa.AllVar.SjkQz() + "CallalorXtmb Where CallalorId=CAST("
+                    + TalraRa.AllVar.SjkQz() + "CallalorBeltedor.CallalorPcMb as int)),"
                     + "CallalorSsml,CallalorMusic,(select CallalorWj from "
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=CAST("
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor.CallalorSjMb as int)) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
+                    + TalraRa.AllVar.SjkQz() + "CallalorXtmb Where CallalorId=CAST("
+                    + TalraRa.AllVar.SjkQz() + "CallalorBeltedor.CallalorSjMb as int)) from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
             }
             else
             {
                 sqlstr = "select CallalorGs,CallalorBt,CallalorGjc,CallalorMs,CallalorJym,CallalorLogo,CallalorDemo,(select CallalorWj from "
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor.CallalorPcMb),CallalorSsml,"
+                    + TalraRa.AllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + TalraRa.AllVar.SjkQz() + "CallalorBeltedor.CallalorPcMb),CallalorSsml,"
                     + "CallalorMusic,(select CallalorWj from "
-                    + TalraRa.BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor.CallalorSjMb) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
+                    + TalraRa.AllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + TalraRa.AllVar.SjkQz() + "CallalorBeltedor.CallalorSjMb) from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
             }
             using (DataTable dt1 = FennoNor.AldaRaData.GetDataTable(sqlstr))
             {
@@ -68,7 +68,7 @@ namespace AldaRa.AppCode
                     CallalorLr = CallalorLr.Replace("{garlevex:sitegs}", donforsite);
                     CallalorLr = CallalorLr.Replace("{garlevex:sitejym}", purview);
                     CallalorLr = CallalorLr.Replace("{garlevex:sitelogo}", logo);
-                    if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir)
+                    if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
                     {
                         CallalorLr = CallalorLr.Replace("{garlevex:sitemb}", donforsite9);
                         CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?DHy=m", "")); //返回手机版会员中心首页
@@ -86,26 +86,26 @@ namespace AldaRa.AppCode
             if (space.Trim().Length > 0)
             {
                 string spacesql = space.Replace("'", "''");
-                sqlstr = "select admin_xm from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGlcy where admin='" + spacesql + "'";
+                sqlstr = "select admin_xm from " + TalraRa.AllVar.SjkQz() + "CallalorGlcy where admin='" + spacesql + "'";
                 adminname = FennoNor.AldaRaData.GetFieldValue(sqlstr, "admin_xm"); ;
                 CallalorLr = CallalorLr.Replace("{garlevex:adminname}", adminname);
                 //获取昵称通过变量读取
-                sqlstr = "select CallalorGsm from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
+                sqlstr = "select CallalorGsm from " + TalraRa.AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
                 adminname = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorGsm");
                 //若没有设置，则默认取用户姓名
                 if (adminname.Trim().Length == 0 || adminname.Trim() == "n")
                 {
-                    sqlstr = "select CallalorXm from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
+                    sqlstr = "select CallalorXm from " + TalraRa.AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
                     adminname = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorXm");
                     //若姓名没填，则默认取登录用户名
                     if (adminname.Trim().Length == 0)
                     {
-                        sqlstr = "select CallalorUser from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
+                        sqlstr = "select CallalorUser from " + TalraRa.AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
                         adminname = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorUser");
                     }
                 }
                 CallalorLr = CallalorLr.Replace("{garlevex:membername}", adminname);
-                sqlstr = "select CallalorTp from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
+                sqlstr = "select CallalorTp from " + TalraRa.AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + spacesql + "'";
                 adminname = Fdh.CallalorSsMl + FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorTp");
                 CallalorLr = CallalorLr.Replace("{garlevex:memberpic}", adminname.Replace("|n", ""));
             }
@@ -117,7 +117,7 @@ namespace AldaRa.AppCode
             //详细页时
             if (Did != "0")
             {
-                sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
+                sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
                 using (DataTable dt2 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                 {
                     if (dt2.Rows.Count > 0)
@@ -130,12 +130,12 @@ namespace AldaRa.AppCode
             }
             else if (Dsj != "0")//栏目页动态获取标题
             {
-                sqlstr = "select CallalorMs,CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
+                sqlstr = "select CallalorMs,CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
                 Donforsub = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorMs");
                 banner = Fdh.CallalorSsMl + FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorLmtBnt");
                 if (Donforsub == "page")//页面
                 {
-                    sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + Dej + " And CallalorLb=" + Dsj;
+                    sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + Dej + " And CallalorLb=" + Dsj;
                     using (DataTable dt3 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                     {
                         if (dt3.Rows.Count > 0)
@@ -150,11 +150,11 @@ namespace AldaRa.AppCode
                 {
                     if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
                     {
-                        sqlstr = "select  case when ISNULL(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ,Isnull(CallalorSeoGjc,CallalorMc),Isnull(CallalorSeoMs,CallalorMc),CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dsj;
+                        sqlstr = "select  case when ISNULL(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ,Isnull(CallalorSeoGjc,CallalorMc),Isnull(CallalorSeoMs,CallalorMc),CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dsj;
                     }
                     else
                     {
-                        sqlstr = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dsj;
+                        sqlstr = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dsj;
                     }
                     using (DataTable dt4 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                     {
@@ -170,12 +170,12 @@ namespace AldaRa.AppCode
             }
             else if (Dej != "0")//二级栏目页动态获取标题
             {
-                sqlstr = "select CallalorMs,CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
+                sqlstr = "select CallalorMs,CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
                 Donforsub = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorMs");
                 banner = Fdh.CallalorSsMl + FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorLmtBnt");
                 if (Donforsub == "page")//页面
                 {
-                    sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + Dej + " And CallalorLb=0";
+                    sqlstr = "select CallalorMc,CallalorGjc,CallalorZy from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + Dej + " And CallalorLb=0";
                     using (DataTable dt5 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                     {
                         if (dt5.Rows.Count > 0)
@@ -190,11 +190,11 @@ namespace AldaRa.AppCode
                 {
                     if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
                     {
-                        sqlstr = "select  case when ISNULL(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ,Isnull(CallalorSeoGjc,CallalorMc),Isnull(CallalorSeoMs,CallalorMc),CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
+                        sqlstr = "select  case when ISNULL(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ,Isnull(CallalorSeoGjc,CallalorMc),Isnull(CallalorSeoMs,CallalorMc),CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
                     }
                     else
                     {
-                        sqlstr = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt from" + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
+                        sqlstr = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt from" + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
                     }
                     using (DataTable dt6 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                     {
@@ -215,12 +215,12 @@ namespace AldaRa.AppCode
                 {
                     sqlstr = "select  case when ISNULL(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," +
                         "Isnull(CallalorSeoGjc,CallalorMc),Isnull(CallalorSeoMs,CallalorMc),CallalorLmtBnt from"
-                        + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dyj;
+                        + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dyj;
                 }
                 else
                 {
                     sqlstr = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt from"
-                    + TalraRa.BeltedorAllVar.DVarKg + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dyj;
+                    + TalraRa.AllVar.DVarKg + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dyj;
                 }
                 using (DataTable dt7 = FennoNor.AldaRaData.GetDataTable(sqlstr))
                 {
@@ -247,7 +247,7 @@ namespace AldaRa.AppCode
             CallalorLr = CallalorLr.Replace("{garlevex:banner}", banner);
             CallalorLr = CallalorLr.Replace("{garlevex:sitegjc}", Donforgjc);
             CallalorLr = CallalorLr.Replace("{garlevex:sitems}", Donforms);
-            if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir)
+            if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
             {
                 CallalorLr = CallalorLr.Replace("{garlevex:indexlink}", donforsite7 + "m/");
             }
@@ -269,9 +269,9 @@ namespace AldaRa.AppCode
             CallalorLr = CallalorLr.Replace("{garlevex:month}", System.DateTime.Now.Month.ToString());
             CallalorLr = CallalorLr.Replace("{garlevex:day}", System.DateTime.Now.Day.ToString());
 //后台登录成功js显示
-            CallalorLr = CallalorLr.Replace("{garlevex:adminloginok}", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=adminislogin\"></script>");
+            CallalorLr = CallalorLr.Replace("{garlevex:adminloginok}", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=adminislogin\"></script>");
 //星期几 用0--6存储
-            CallalorLr = CallalorLr.Replace("{garlevex:weekday}", TalraRa.BeltedorAllVar.BeltedorWeekString.Split(',')[Convert.ToInt32(System.DateTime.Now.DayOfWeek)]);
+            CallalorLr = CallalorLr.Replace("{garlevex:weekday}", TalraRa.AllVar.BeltedorWeekString.Split(',')[Convert.ToInt32(System.DateTime.Now.DayOfWeek)]);
 //对话评论地址
             CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Get=2&DYj=" + Dyj + "&DEj=" + Dej + "&DSj=" + Dsj + "&Did=" + Did, ""));
 //生成静态页面后,执行删除静态库命令
@@ -301,9 +301,9 @@ namespace AldaRa.AppCode
             {
                 purl = purl.Substring(purl.IndexOf(".aspx") + 5, purl.Length - (purl.IndexOf(".aspx") + 5));
                 //20151216危险符号过滤
-                if (TalraRa.BeltedorAllVar.BeltedorWjtFgx != TalraRa.BeltedorAllVar.BeltedorZfjFxg && purl.Trim().Length > 0)
+                if (TalraRa.AllVar.BeltedorWjtFgx != TalraRa.AllVar.BeltedorZfjFxg && purl.Trim().Length > 0)
                 {
-                    purl = purl.Replace(TalraRa.BeltedorAllVar.BeltedorZfjFxg, "");
+                    purl = purl.Replace(TalraRa.AllVar.BeltedorZfjFxg, "");
                 }
             }
             Keywords = TalraRa.AldaRaGetSub.GetUrlValue(purl, "donforgjc");
@@ -329,9 +329,9 @@ namespace AldaRa.AppCode
             int i;
             pStr = "{templatefile:[";
 
-            string sqlstr = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"
-                 + TalraRa.BeltedorAllVar.WxUser + "'";
-            sqlstr = "select CallalorWj from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sqlstr + ")";
+            string sqlstr = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"
+                 + TalraRa.AllVar.WxUser + "'";
+            sqlstr = "select CallalorWj from " + TalraRa.AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sqlstr + ")";
             string tempdir = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorWj");
 
             MatchCollection m = System.Text.RegularExpressions.Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*\w+)]}");
@@ -373,15 +373,15 @@ namespace AldaRa.AppCode
                     rString = "";
                     System.Text.RegularExpressions.Match m1 = m[i];
                     pStr1 = m1.Groups[1].Value;
-                    sqlstr = "select Count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + pStr1 + "'";
+                    sqlstr = "select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb where CallalorDh='" + pStr1 + "'";
                     if (FennoNor.AldaRaData.CountCmd(sqlstr) > 0)
                     {
-                        sqlstr = "select CallalorId from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorDh='" + pStr1 + "'";
+                        sqlstr = "select CallalorId from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb  where CallalorDh='" + pStr1 + "'";
                         strKey = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorId");
-                        sqlstr = "select Count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + strKey;
+                        sqlstr = "select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + strKey;
                         if (FennoNor.AldaRaData.CountCmd(sqlstr) > 0)
                         {
-                            sqlstr = "select CallalorLr from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + strKey;
+                            sqlstr = "select CallalorLr from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + strKey;
                             rString = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorLr");
                         }
                     }
@@ -419,10 +419,10 @@ namespace AldaRa.AppCode
                 {
                     System.Text.RegularExpressions.Match m1 = m[i];
                     pStr1 = m1.Groups[1].Value;
-                    sqlstr = "select Count(CallalorId) from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgLb  where CallalorId=" + pStr1;
+                    sqlstr = "select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorGgLb  where CallalorId=" + pStr1;
                     if (FennoNor.AldaRaData.CountCmd(sqlstr) > 0)
                     {
-                        sqlstr = "select CallalorMc from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorGgLb  where CallalorId=" + pStr1;
+                        sqlstr = "select CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorGgLb  where CallalorId=" + pStr1;
                         rString = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorMc");
                         CallalorLr = CallalorLr.Replace(pStr + pStr1 + "]", rString);
                     }

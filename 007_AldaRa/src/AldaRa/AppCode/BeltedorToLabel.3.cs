@@ -64,7 +64,7 @@ namespace AldaRa.AppCode
 
                 if (Dzt != "0" && !string.IsNullOrEmpty(Dzt) || Dzl != "0" && !string.IsNullOrEmpty(Dzl))
                 {
-                    BeltedorSql = "select \r\n(a.CallalorZtbt+'|'+a.CallalorPcMb+'|'+a.CallalorSjMb+'|'+cast(a.CallalorSsLm as varchar(10))+'|'+b.CallalorFlm+'|'+b.CallalorCjbh) as abc\r\nFrom " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtxq a\r\nleft join " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtlm b on a.CallalorSslm=b.CallalorId\r\nWhere a.CallalorId=" + Dzt;
+                    BeltedorSql = "select \r\n(a.CallalorZtbt+'|'+a.CallalorPcMb+'|'+a.CallalorSjMb+'|'+cast(a.CallalorSsLm as varchar(10))+'|'+b.CallalorFlm+'|'+b.CallalorCjbh) as abc\r\nFrom " + TalraRa.AllVar.SjkQz() + "CallalorZtxq a\r\nleft join " + TalraRa.AllVar.SjkQz() + "CallalorZtlm b on a.CallalorSslm=b.CallalorId\r\nWhere a.CallalorId=" + Dzt;
                     MButil = "";
                     CallalorLink = Dtoa + "?dzt=" + Dzt;
                     dt = null;
@@ -80,7 +80,7 @@ namespace AldaRa.AppCode
 
                         if (AldaRaFun.AldaRaGetNum(Dzl)>0)
                         {
-                            BeltedorSql = "select CallalorCjbh from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Dzl;
+                            BeltedorSql = "select CallalorCjbh from " + TalraRa.AllVar.SjkQz() + "CallalorZtlm where CallalorId=" + Dzl;
                             CallalorCjbh = AldaRaData.GetFieldValue(BeltedorSql, "CallalorCjbh");
                         }
                         if (CallalorCjbh.Trim().Length > 0)
@@ -88,7 +88,7 @@ namespace AldaRa.AppCode
                             for (int j = CallalorCjbh.Trim().Length / 3; j > 0; j--)
                             {
                                 string CjbhSub = CallalorCjbh.Substring(0, j * 3);
-                                BeltedorSql = "select (cast(CallalorId as varchar(10))+'|'+CallalorFlm) as abc  from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtlm where CallalorCjbh='" + CjbhSub + "'";
+                                BeltedorSql = "select (cast(CallalorId as varchar(10))+'|'+CallalorFlm) as abc  from " + TalraRa.AllVar.SjkQz() + "CallalorZtlm where CallalorCjbh='" + CjbhSub + "'";
                                 string TagMc = AldaRaData.GetFieldValue(BeltedorSql, "abc");
                                 CallalorLink = Dtoa + "?dzl=" + TagMc.Split('|')[0];
                                 CallalorLinks = CallalorLinks + WeiSpace + TagMc.Split('|')[1];
@@ -100,7 +100,7 @@ namespace AldaRa.AppCode
                         {
                             string CsTxt = MButil.Split('|')[0];
                             CallalorLink = Dtoa + "?dzt=" + Dzt;
-                            if (AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir)
+                            if (AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
                             {
                                 if (MButil.Split('|')[2] != "0")
                                 {
@@ -129,13 +129,13 @@ namespace AldaRa.AppCode
                 }
                 else if (Dyj != "0" && !string.IsNullOrEmpty(Dyj))
                 {
-                    BeltedorSql = "select (CallalorMc+'|'+CallalorPcMb+'|'+CallalorSjMb) abc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dyj;
+                    BeltedorSql = "select (CallalorMc+'|'+CallalorPcMb+'|'+CallalorSjMb) abc From " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dyj;
                     MButil = AldaRaData.GetFieldValue(BeltedorSql, "abc");
                     if (MButil.Trim().Length > 0)
                     {
                         CallalorLinks = WeiSpace + MButil.Split('|')[0];
                         Dtoa = Dtoa + "?DYj=" + Dyj;
-                        if (AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir) //手机版
+                        if (AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir) //手机版
                         {
                             if (MButil.Split('|')[2] != "0")
                             {
@@ -159,7 +159,7 @@ namespace AldaRa.AppCode
                         }
                         if (Dej != "0" && !string.IsNullOrEmpty(Dej))
                         {
-                            BeltedorSql = "select CallalorMc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dej;
+                            BeltedorSql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dej;
                             MButil = AldaRaData.GetFieldValue(BeltedorSql, "CallalorMc");
                             Dtoa = Dtoa + "&DEj=" + Dej;
                             if (MButil.Trim().Length > 0)
@@ -168,7 +168,7 @@ namespace AldaRa.AppCode
                                 strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(Dtoa, "") + "\">" + MButil + "</a>";//位置
                                 if (Dsj != "0" && !string.IsNullOrEmpty(Dsj))
                                 {
-                                    BeltedorSql = "select CallalorMc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Dsj;
+                                    BeltedorSql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Dsj;
                                     MButil = AldaRaData.GetFieldValue(BeltedorSql, "CallalorMc");
                                     Dtoa = Dtoa + "&DSj=" + Dsj;
                                     if (MButil.Trim().Length > 0)
@@ -181,7 +181,7 @@ namespace AldaRa.AppCode
                                 {
                                     if (First)
                                     {
-                                        BeltedorSql = "select CallalorMc From " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
+                                        BeltedorSql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
                                         MButil = AldaRaData.GetFieldValue(BeltedorSql, "CallalorMc");
                                         Dtoa = Dtoa + "&DId=" + Did;
                                         if (MButil.Trim().Length > 0)
@@ -278,7 +278,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorZtbt, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField+ " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtxq Where CallalorId=" + Dzt;
+                    CallalorSeoBt = "select " + CallalorField+ " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorZtxq Where CallalorId=" + Dzt;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                 }
                 if (Dzl != "0" && !string.IsNullOrEmpty(Dzl))
@@ -291,7 +291,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorZtlm Where CallalorId=" + Dzl;
+                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorZtlm Where CallalorId=" + Dzl;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                 }
                 if (Did != "0" && !string.IsNullOrEmpty(Did))
@@ -304,7 +304,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
+                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                 }
                 if (TagTex != "") CallalorSeoBts = TagTex;
@@ -320,7 +320,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Dsj;
+                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Dsj;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                     Sbs.Append(TagTex);
 
@@ -354,7 +354,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dej;
+                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dej;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                     Sbs.Append(TagTex);
                     if (WeiSpace2.Trim().Length > 0)
@@ -385,7 +385,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorField = " iif(IsNull(CallalorSeoBt),CallalorMc, CallalorSeoBt ) ";
                     }
-                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dyj;
+                    CallalorSeoBt = "select " + CallalorField + " CallalorSeoBt from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + Dyj;
                     TagTex = AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorSeoBt");
                     Sbs.Append(TagTex);
                     if (WeiSpace2.Trim().Length > 0)
@@ -408,7 +408,7 @@ namespace AldaRa.AppCode
                 else if (string.IsNullOrEmpty(AldaRaFun.AldaRaRequest("Get")))//读取首页
                 {
                     Sbs.Clear();
-                    CallalorSeoBt = "select CallalorBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + TalraRa.BeltedorAllVar.WxUser + "'";
+                    CallalorSeoBt = "select CallalorBt from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + TalraRa.AllVar.WxUser + "'";
                     Sbs.Append(AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorBt"));
                     if (WeiSpace2.Trim().Length > 0)
                     {
@@ -451,7 +451,7 @@ namespace AldaRa.AppCode
                 }
                 else if (Dyj != "0")
                 {
-                    CallalorSeoBt = "select CallalorBt from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + TalraRa.BeltedorAllVar.WxUser + "'";
+                    CallalorSeoBt = "select CallalorBt from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + TalraRa.AllVar.WxUser + "'";
                     if (WeiSpace2.Trim().Length > 0)
                     {
                         CallalorSeoBts = CallalorSeoBts + WeiSpace2 + AldaRaData.GetFieldValue(CallalorSeoBt, "CallalorBt");

@@ -66,7 +66,7 @@ public partial class BeltedorToLabel
 
         // This is the base URL used for the home entry of the class menu. It comes from the first
         // CallalorBeltedor row flagged for the mobile shop, and the mobile site appends "m/".
-        SqlText = "select CallalorSsml from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
+        SqlText = "select CallalorSsml from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
         string WXHTTP = AldaRaData.GetFieldValue(SqlText, "CallalorSsml");
         #endregion
 
@@ -104,9 +104,9 @@ public partial class BeltedorToLabel
                     + "select * from (\r\n"
                     + "                    select \r\n"
                     + "                    admin\r\n"
-                    + "                    ,(select count(c.CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr b," + BeltedorAllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.Admin and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as newcount\r\n"
+                    + "                    ,(select count(c.CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr b," + AllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.Admin and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as newcount\r\n"
                     + "                    ,admin_xm" //用户名称
-                    + " from " + BeltedorAllVar.SjkQz() + "CallalorGlcy a \r\n"
+                    + " from " + AllVar.SjkQz() + "CallalorGlcy a \r\n"
                     + "                    where admin_qx>0 and hdyn=1\r\n"
                     + ")newtable order by newcount desc\r\n"
                     + "                    ";
@@ -239,14 +239,14 @@ public partial class BeltedorToLabel
                 {
                     SqlText = "\r\n"
                               + "select " + Topnum + " * from(\r\n"
-                              + "select a.CallalorYh,(select count(c.CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr b," + BeltedorAllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.CallalorYh " + SQLCL + " and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + BeltedorAllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y'\r\n"
+                              + "select a.CallalorYh,(select count(c.CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr b," + AllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.CallalorYh " + SQLCL + " and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,CallalorXm,CallalorTp,a.CallalorJcsj,a.CallalorJcsj as CallalorJcsjBack from " + AllVar.SjkQz() + "CallalorHysj a where a.CallalorYn='y'\r\n"
                               + ")newtable \r\n";
                 }
                 else
                 {
                     SqlText = "\r\n"
                               + "select " + Topnum + " * from(\r\n"
-                              + "select admin,(select count(c.CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr b," + BeltedorAllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.Admin " + SQLCL + " and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + BeltedorAllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and hdyn=1\r\n"
+                              + "select admin,(select count(c.CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr b," + AllVar.SjkQz() + "CallalorWzlm c  where b.CallalorYh=a.Admin " + SQLCL + " and b.CallalorDlb=c.CallalorId and (c.CallalorMs='news' or c.CallalorMs='tuwen' or c.CallalorMs='video')) as amount,admin_xm,'n' as CallalorTp,LastDate as CallalorJcsj,LastDate as CallalorJcsjBack from " + AllVar.SjkQz() + "CallalorGlcy a where admin_qx>0 and hdyn=1\r\n"
                               + ")newtable \r\n";
                 }
                 SqlText = SqlText + " " + orderby; 
@@ -294,7 +294,7 @@ public partial class BeltedorToLabel
         {
             // The session value matching SysGetSjDir selects the mobile site. Menu entries are
             // then filtered by CallalorSj instead of CallalorYn.
-            if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir){
+            if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir){
                 UserGroup=" And CallalorSj='y'";
             }else{
                 UserGroup=" And CallalorYn='y'";
@@ -332,7 +332,7 @@ public partial class BeltedorToLabel
                 // tags.
                 CHaveStr = UserChar.Replace("{garlevex:mainmenu}", "").Replace(US, "");
 
-                SqlText = "select CallalorId,CallalorMc,CallalorUrl,CallalorSeoMs,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 " + UserGroup + " order by CallalorPl Asc";
+                SqlText = "select CallalorId,CallalorMc,CallalorUrl,CallalorSeoMs,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 " + UserGroup + " order by CallalorPl Asc";
                 using (DataTable TRow = AldaRaData.GetDataTable(SqlText))
                 {
 
@@ -465,7 +465,7 @@ public partial class BeltedorToLabel
             // 信息条模板
             CHaveStr = UserChar.Replace(RtnStr, "").Replace(US, "").Replace(UserChar, "").Replace(US, "");
 
-            SqlText = "select CallalorId,CallalorMc,CallalorUrl,CallalorSeoMs,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 "+UserGroup+" order by CallalorPl Asc";
+            SqlText = "select CallalorId,CallalorMc,CallalorUrl,CallalorSeoMs,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 "+UserGroup+" order by CallalorPl Asc";
             using (DataTable TRow = AldaRaData.GetDataTable(SqlText))
             {
                 FunContent = "";
@@ -482,7 +482,7 @@ public partial class BeltedorToLabel
                 {
                     MenuClass = "class=\"" + CheckStr + "\"";
                 }
-                if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir)
+                if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
                 {
                     // The home entry uses StartNum 0, so its "[mainmenu:0count]" renders -1 and
                     // the class entries start at 1. MainTemp still holds the last value from the
@@ -638,7 +638,7 @@ public partial class BeltedorToLabel
                 TypeId = AldaRaSub.AldaRaFun.AldaRaGetNum(Did ?? "").ToString();
             }
 
-            SqlText = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId;
+            SqlText = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId;
             // The photo query runs only when the article has album rows. Otherwise the block is
             // replaced with an empty string and the template shows nothing for it.
             if (AldaRaData.CountCmd(SqlText) > 0)
@@ -647,11 +647,11 @@ public partial class BeltedorToLabel
                 // limits the result to that many rows.
                 if (RtnNumber == "0")
                 {
-                    SqlText = "select CallalorTp,CallalorTm from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId + " Order By CallalorPl asc";
+                    SqlText = "select CallalorTp,CallalorTm from " + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId + " Order By CallalorPl asc";
                 }
                 else
                 {
-                    SqlText = "select Top" + BeltedorAllVar.DVarKg + RtnNumber + " CallalorTp,CallalorTm from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId + " Order By CallalorPl asc";
+                    SqlText = "select Top" + AllVar.DVarKg + RtnNumber + " CallalorTp,CallalorTm from " + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + TypeId + " Order By CallalorPl asc";
                 }
 
                 using (DataTable TPhoto = AldaRaData.GetDataTable(SqlText))

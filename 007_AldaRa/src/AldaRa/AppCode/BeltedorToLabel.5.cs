@@ -71,20 +71,20 @@ namespace AldaRa.AppCode
 
             #region 自定义搜索方案(主站)
             //-----自定义搜索主站方案
-            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (!string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
-                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + BeltedorAllVar.WxUser + "'";
-                BeltedorAllVar.SysTempId = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir));
+                sql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                AllVar.SysTempId = AldaRaData.GetFieldValue(sql, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                 // The session directory decides which Xtmb row supplies the search setting:
                 // CallalorYn=0 for the system directory, 1 for any other.
-                if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir) == BeltedorAllVar.SysGetSjDir)
+                if (AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) == AllVar.SysGetSjDir)
                 {
-                    sql = "select CallalorSearch From " + BeltedorAllVar.SjkQz() + "Callalor" + "Xtmb Where CallalorYn=0 And CallalorLb=0 And CallalorId=" + BeltedorAllVar.SysTempId;
+                    sql = "select CallalorSearch From " + AllVar.SjkQz() + "Callalor" + "Xtmb Where CallalorYn=0 And CallalorLb=0 And CallalorId=" + AllVar.SysTempId;
                 }
                 else
                 {
 
-                    sql = "select CallalorSearch From " + BeltedorAllVar.SjkQz() + "Callalor" + "Xtmb Where CallalorYn=1 And CallalorLb=0 And CallalorId=" + BeltedorAllVar.SysTempId;
+                    sql = "select CallalorSearch From " + AllVar.SjkQz() + "Callalor" + "Xtmb Where CallalorYn=1 And CallalorLb=0 And CallalorId=" + AllVar.SysTempId;
                 }
 
                 Donforj1 = AldaRaData.GetFieldValue(sql, "CallalorSearch");
@@ -104,10 +104,10 @@ namespace AldaRa.AppCode
                     Donfordz = MathLs.Replace(hdhhdhkeyEnd, "").Replace("{garlevex:keyword}", "").Replace("\n", "");
                     if (Did != "0" && !string.IsNullOrEmpty(Did))
                     {
-                        sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
+                        sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
                         if (AldaRaData.CountCmd(sql) > 0)
                         {
-                            sql = "select CallalorGjc from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
+                            sql = "select CallalorGjc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
                             CallalorGjc = AldaRaData.GetFieldValue(sql, "CallalorGjc");
                             // Pipes, full-width commas and spaces all count as separators, so "a|b
                             // c" becomes "a,b,c".
@@ -203,7 +203,7 @@ namespace AldaRa.AppCode
             {
                 string keyzzgjc = "";
                 string CallalorKj = "";                    //会员空间
-                sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
+                sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + Did;
                 if (AldaRaData.CountCmd(sql) > 0 || MathLs.IndexOf("keyword=") > 0)
                 {
                     while (CallalorLrBeltedorKeyMathKey.Success && Donforkey.IndexOf(MathLs) == -1)
@@ -248,7 +248,7 @@ namespace AldaRa.AppCode
                         }
                         else
                         {
-                            sql = "select CallalorGjc from" + BeltedorAllVar.DVarKg + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
+                            sql = "select CallalorGjc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Did;
                             CallalorGjc = AldaRaData.GetFieldValue(sql, "CallalorGjc");
                             // The stored keywords are quoted the same way as the attribute value
                             // above.
@@ -367,11 +367,11 @@ namespace AldaRa.AppCode
                                 {
                                     if (Donformaxyja < CallalorSort.Split('|').Length - 1)
                                     {
-                                        CallalorSj += BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[Donformaxyja];
+                                        CallalorSj += AllVar.DVarSpace + CallalorSort.Split('|')[Donformaxyja];
                                     }
                                     else
                                     {
-                                        CallalorSj += BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
+                                        CallalorSj += AllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
                                     }
                                 }
                                 else if (CallalorSort.Length == 0)
@@ -380,7 +380,7 @@ namespace AldaRa.AppCode
                                 }
                                 else
                                 {
-                                    CallalorSj += BeltedorAllVar.DVarSpace + CallalorSort;
+                                    CallalorSj += AllVar.DVarSpace + CallalorSort;
                                 }
                             }
                             CallalorSj = " Order By " + CallalorSj.Remove(0, 1);
@@ -515,7 +515,7 @@ namespace AldaRa.AppCode
                         }
                         // Columns that are already in the fixed select list are stripped from the
                         // collected list, so they are not selected twice.
-                        sql = "select Top " + topBeltedor + " CallalorLmh,CallalorDlb,CallalorLb,CallalorId,CallalorSj" + CallalorSjLStr.Replace(",CallalorId", "").Replace(",CallalorLbm", "").Replace(",CallalorDlb", "").Replace(",CallalorLb", "") + " from " + BeltedorAllVar.SjkQz() + "CallalorWzlr" + Donforj + " order By " + MSqlRND + " CallalorSj Desc";
+                        sql = "select Top " + topBeltedor + " CallalorLmh,CallalorDlb,CallalorLb,CallalorId,CallalorSj" + CallalorSjLStr.Replace(",CallalorId", "").Replace(",CallalorLbm", "").Replace(",CallalorDlb", "").Replace(",CallalorLb", "") + " from " + AllVar.SjkQz() + "CallalorWzlr" + Donforj + " order By " + MSqlRND + " CallalorSj Desc";
                         // The leading comma is removed so that Split gives bare column names for
                         // the row lookups below.
                         if (CallalorSjLStr.IndexOf(",") == 0)

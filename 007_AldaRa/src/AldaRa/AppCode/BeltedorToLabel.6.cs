@@ -41,7 +41,7 @@ namespace AldaRa.AppCode
             // session value equals SysGetSjDir, CallalorSj is used; otherwise CallalorYn is used.
             // The result is appended to every CallalorWzlm query below, so both branches must
             // start with " And".
-            if (AldaRaFun.FunGetSesVal(TalraRa.BeltedorAllVar.SesGetPcSjDir) == TalraRa.BeltedorAllVar.SysGetSjDir)
+            if (AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
             {
                 ch = " And CallalorSj='y'";
             }
@@ -142,9 +142,9 @@ namespace AldaRa.AppCode
                 // && binds tighter than ||. Second-level rows under Dyj are listed when Dyj is set
                 // and Dej is not, or when Dej is set but has no third-level rows. Otherwise, with
                 // Dej set, its third-level rows are listed.
-                if (AldaRaFun.AldaRaGetNum(Dyj) > 0 && AldaRaFun.AldaRaGetNum(Dej) == 0 || AldaRaFun.AldaRaGetNum(Dej) > 0 && AldaRaData.CountCmd("select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej)) == 0)//--Ej
+                if (AldaRaFun.AldaRaGetNum(Dyj) > 0 && AldaRaFun.AldaRaGetNum(Dej) == 0 || AldaRaFun.AldaRaGetNum(Dej) > 0 && AldaRaData.CountCmd("select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej)) == 0)//--Ej
                 {
-                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
+                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
                     using (DataTable dataY = AldaRaData.GetDataTable(y))
                     {
                         jsQ = 1;
@@ -176,7 +176,7 @@ namespace AldaRa.AppCode
                 }
                 else if (AldaRaFun.AldaRaGetNum(Dej) > 0)//--Sj
                 {
-                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
+                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
                     using (DataTable dataE = AldaRaData.GetDataTable(y))
                     {
                         jsE = 1;
@@ -453,7 +453,7 @@ namespace AldaRa.AppCode
                 if (Convert.ToInt32(x) == 0)//--Yj
                 {
                     z = Str;
-                    y = "select Count(CallalorMc) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + ch + "";
+                    y = "select Count(CallalorMc) From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + ch + "";
                     sj16 = AldaRaData.CountCmd(y);
                     // sj16 drives the render loop over arrY, so it must not exceed the rows that
                     // "top N" actually returned.
@@ -461,7 +461,7 @@ namespace AldaRa.AppCode
                     {
                         sj16 = myNum;
                     }
-                    y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + ch + " order by CallalorPl asc";
+                    y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=0  " + ch + " order by CallalorPl asc";
 
                     using (DataTable dataY = AldaRaData.GetDataTable(y))
                     {
@@ -493,13 +493,13 @@ namespace AldaRa.AppCode
                     if (sj7 == Str)//------------------
                     {
                         cg = 0;
-                        y = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch;
+                        y = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch;
                         sj15 = AldaRaData.CountCmd(y);
                         if (myNum > 0 && sj15 > myNum)
                         {
                             sj15 = myNum;
                         }
-                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
+                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + AldaRaFun.AldaRaGetNum(Dyj) + "  " + ch + " order by CallalorPl asc";
 
                         using (DataTable dataE = AldaRaData.GetDataTable(y))
                         {
@@ -524,13 +524,13 @@ namespace AldaRa.AppCode
                         if (AldaRaFun.AldaRaGetNum(Dej) > 0)
                         {
                             cg = 0;
-                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
+                            y = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
                             sj17 = AldaRaData.CountCmd(y);
                             if (myNum > 0 && sj17 > myNum)
                             {
                                 sj17 = myNum;
                             }
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
 
                             using (DataTable dataS = AldaRaData.GetDataTable(y))
                             {
@@ -711,13 +711,13 @@ namespace AldaRa.AppCode
                 else if (allMenuSw == "ok")//--------全部枚举
                 {
                     cg = 0;
-                    y = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch;
+                    y = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch;
                     sj16 = AldaRaData.CountCmd(y);
                     if (myNum > 0 && sj16 > myNum)
                     {
                         sj16 = myNum;
                     }
-                    y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + " order by CallalorPl asc";
+                    y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + " order by CallalorPl asc";
 
                     using (DataTable dataY = AldaRaData.GetDataTable(y))
                     {
@@ -770,13 +770,13 @@ namespace AldaRa.AppCode
                             sj15 = 0;
                             // This runs one count and one select per second-level row, so the cost
                             // grows with the number of entries.
-                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + arrE[cg, 0] + " and CallalorYn=1";
+                            y = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + arrE[cg, 0] + " and CallalorYn=1";
                             sj17 = AldaRaData.CountCmd(y);
                             if (myNum > 0 && sj17 > myNum)
                             {
                                 sj17 = myNum;
                             }
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + arrE[cg, 0] + " and CallalorYn=1 order by CallalorPl asc";
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + arrE[cg, 0] + " and CallalorYn=1 order by CallalorPl asc";
 
                             using (DataTable dataS = AldaRaData.GetDataTable(y))
                             {
@@ -841,17 +841,17 @@ namespace AldaRa.AppCode
                 {
                     // Parent x is first tried as a first-level id. If it has no second-level rows,
                     // the else branch treats x as a second-level id.
-                    y = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + "";
+                    y = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + "";
                     if (AldaRaData.CountCmd(y) > 0)//--栏目标识存
                     {
                         cg = 0;
-                        y = "select count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch;
+                        y = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch;
                         sj16 = AldaRaData.CountCmd(y);
                         if (myNum > 0 && sj16 > myNum)
                         {
                             sj16 = myNum;
                         }
-                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + " order by CallalorPl asc";
+                        y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorLb=" + x + "  " + ch + " order by CallalorPl asc";
 
                         using (DataTable dataY = AldaRaData.GetDataTable(y))
                         {
@@ -875,13 +875,13 @@ namespace AldaRa.AppCode
                         if (AldaRaFun.AldaRaGetNum(Dej) > 0 && sj5 != Str)
                         {
                             cg = 0;
-                            y = "select Count(CallalorId) From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
+                            y = "select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1";
                             sj17 = AldaRaData.CountCmd(y);
                             if (myNum > 0 && sj17 > myNum)
                             {
                                 sj17 = myNum;
                             }
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
 
                             using (DataTable dataS = AldaRaData.GetDataTable(y))
                             {
@@ -1038,8 +1038,8 @@ namespace AldaRa.AppCode
                         if (sj5 != Str)//---- 标签三级有  单枚举  自动向上获取
                         {
                             sj8 = Str;
-                            string parentYj = AldaRaData.GetFieldValue("Select CallalorLb From " + BeltedorAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + x, "CallalorLb");
-                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + BeltedorAllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + x + " and CallalorYn=1";
+                            string parentYj = AldaRaData.GetFieldValue("Select CallalorLb From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + x, "CallalorLb");
+                            y = "select " + myDXl + " CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + x + " and CallalorYn=1";
 
                             using (DataTable dataY = AldaRaData.GetDataTable(y))
                             {

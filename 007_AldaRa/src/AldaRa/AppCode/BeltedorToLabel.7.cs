@@ -15,7 +15,7 @@ namespace AldaRa.AppCode
         public string GarleVexProGoodsNorms(string CallalorLr, string Dyj, string Dej, string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, string Space)
         {
             string Sql;
-            string CallalorGgsx = BeltedorAllVar.SysGgsxCpgg;
+            string CallalorGgsx = AllVar.SysGgsxCpgg;
             string FieldList = "";
             string NameList = "";
             string LbList = "";
@@ -68,7 +68,7 @@ namespace AldaRa.AppCode
                 // Only specification groups of the configured type with CallalorLb=0 are
                 // considered, in CallalorPl order; these give the column names used in the
                 // CallalorGgzh table.
-                Sql = "select CallalorMc,CallalorBl,CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorGglx='" + CallalorGgsx + "' and CallalorLb=0 order by CallalorPl asc";
+                Sql = "select CallalorMc,CallalorBl,CallalorId From " + AllVar.SjkQz() + "CallalorGgsx where CallalorGglx='" + CallalorGgsx + "' and CallalorLb=0 order by CallalorPl asc";
                 using (System.Data.DataTable dr = AldaRaData.GetDataTable(Sql))
                 {
                     foreach (DataRow dr1 in dr.Rows)
@@ -76,7 +76,7 @@ namespace AldaRa.AppCode
                         xCallalorMc = dr1[0].ToString();
                         xCallalorBl = dr1[1].ToString();
                         xCallalorId = dr1[2].ToString();
-                        Sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where " + xCallalorBl + ">0";
+                        Sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorGgzh where " + xCallalorBl + ">0";
                         // A group is kept only if at least one combination row has a positive
                         // value in its column, so unused groups get no heading.
                         if (AldaRaData.CountCmd(Sql) > 0)
@@ -102,7 +102,7 @@ namespace AldaRa.AppCode
                 // each; a name containing a comma would shift them out of line.
                 for (int i = 0; i <= NameList.Split(',').Length - 1; i++)
                 {
-                    Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorGgsx where CallalorLb=" + LbList.Split(',')[i] + " and CallalorId in (select " + FieldList.Split(',')[i] + " from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + xWz + ")";                    
+                    Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorGgsx where CallalorLb=" + LbList.Split(',')[i] + " and CallalorId in (select " + FieldList.Split(',')[i] + " from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + xWz + ")";                    
                     using (System.Data.DataTable dr = AldaRaData.GetDataTable(Sql))
                     {
                         if (dr.Rows.Count > 0)
@@ -202,7 +202,7 @@ string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, 
                 long xDidNum;
                 if (!long.TryParse(xDid, out xDidNum))
                     xDid = "0";
-                Sql = "select CallalorId,CallalorBt,CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorZjLr where CallalorWz=" + xDid + "";
+                Sql = "select CallalorId,CallalorBt,CallalorMs from " + AllVar.SjkQz() + "CallalorZjLr where CallalorWz=" + xDid + "";
                 string xcode2;
                 xcode2 = Lpn.Replace(xYs, "").Replace(Lp, "");
                 string Id;

@@ -56,7 +56,7 @@ namespace AldaRa.AppCode
             // Fixed columns appended after CallalorFields. The subquery returns the name of the
             // row's own small category under the alias BeltedorSjflm, which is used when no small
             // category was named in the tag.
-            string CommandText = ",CallalorId,CallalorTp,CallalorYh,(select CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzlb Where CallalorId=" + BeltedorAllVar.SjkQz() + "CallalorWzlr.CallalorLb) as BeltedorSjflm";
+            string CommandText = ",CallalorId,CallalorTp,CallalorYh,(select CallalorMc From " + AllVar.SjkQz() + "CallalorWzlb Where CallalorId=" + AllVar.SjkQz() + "CallalorWzlr.CallalorLb) as BeltedorSjflm";
             string CallalorGjc = BeltedorGjc;
             int m = 0;
             string CallalorDsp = "";
@@ -88,11 +88,11 @@ namespace AldaRa.AppCode
             if (nowpage.IndexOf(".aspx") >= 0)
             {
                 nowpage = nowpage.Substring(nowpage.IndexOf(".aspx") + 5, nowpage.Length - (nowpage.IndexOf(".aspx") + 5));
-                if (BeltedorAllVar.BeltedorWjtFgx != BeltedorAllVar.BeltedorZfjFxg)
+                if (AllVar.BeltedorWjtFgx != AllVar.BeltedorZfjFxg)
                 {
                     if (nowpage.Trim().Length > 0)
                     {
-                        nowpage = nowpage.Replace(BeltedorAllVar.BeltedorZfjFxg, "");
+                        nowpage = nowpage.Replace(AllVar.BeltedorZfjFxg, "");
                     }
                 }
             }
@@ -289,14 +289,14 @@ namespace AldaRa.AppCode
                         // CallalorWzlm. With an unknown id, CallalorDlbmc, CallalorTopmc and the related
                         // links keep the values they had before, which may come from an earlier
                         // tag.
-                        Donforsql = "select Count(CallalorMc) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
+                        Donforsql = "select Count(CallalorMc) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
                         if (AldaRaData.CountCmd(Donforsql) > 0)
                         {
-                            Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + CallalorBigClass;
+                            Donforsql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + CallalorBigClass;
                             CallalorDlbmc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
-                            Donforsql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
+                            Donforsql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
                             CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "CallalorLb");
-                            Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
+                            Donforsql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
                             CallalorMc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
                             CallalorTurl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc;
                             CallalorDlburl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc + "&DEj=" + CallalorBigClass;
@@ -305,22 +305,22 @@ namespace AldaRa.AppCode
                     }
                     if (CallalorSmallClass != "0")
                     {
-                        Donforsql = "select Count(CallalorMc) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorSmallClass;
+                        Donforsql = "select Count(CallalorMc) from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorSmallClass;
                         if (AldaRaData.CountCmd(Donforsql) > 0)
                         {
-                            Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorSmallClass;
+                            Donforsql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorId=" + CallalorSmallClass;
                             CallalorXlbmc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
                             // When only a small category is given, its big category is looked up
                             // from the small category's row. This lets the top category name and
                             // link still be filled.
                             if (CallalorBigClass == "0")
                             {
-                                Donforsql = "select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSmallClass;
+                                Donforsql = "select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSmallClass;
                                 CallalorBigClass = AldaRaData.GetFieldValue(Donforsql, "CallalorDlb");
                             }
-                            Donforsql = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
+                            Donforsql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorBigClass;
                             CallalorTopmc = AldaRaData.GetFieldValue(Donforsql, "CallalorLb");
-                            Donforsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
+                            Donforsql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorTopmc;
                             CallalorMc = AldaRaData.GetFieldValue(Donforsql, "CallalorMc");
                             CallalorTurl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc;
                             CallalorWzurl = BeltedorGetFun.GetDefaultFile() + "?DYj=" + CallalorTopmc + "&DEj=" + CallalorBigClass + "&DSj=" + CallalorSmallClass;
@@ -374,11 +374,11 @@ namespace AldaRa.AppCode
                             {
                                 if (m < CallalorSort.Split('|').Length - 1)
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[m];
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort.Split('|')[m];
                                 }
                                 else
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
                                 }
                             }
                             else
@@ -390,7 +390,7 @@ namespace AldaRa.AppCode
                                 }
                                 else
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort;
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort;
                                 }
                             }
                         }
@@ -421,7 +421,7 @@ namespace AldaRa.AppCode
                             dqod = dqod + " " + CallalorSort;
                         }
                     }
-                    Donforsql = "select Count(*) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                    Donforsql = "select Count(*) from " + AllVar.SjkQz() + "CallalorWzLr";
                     Donforsql = Donforsql + hdhwhere;
 
                     // When no row matches the filter, the tag is replaced with an empty string and
@@ -478,11 +478,11 @@ namespace AldaRa.AppCode
                             }
                             if (Donforyzws == "1")
                             {
-                                Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr ";
                             }
                             else
                             {
-                                Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb  from " + AllVar.SjkQz() + "CallalorWzLr ";
                             }
                             Donforsql = Donforsql + hdhwhere + dqod;
                         }
@@ -496,11 +496,11 @@ namespace AldaRa.AppCode
                                 }
                                 if (Donforyzws == "1")
                                 {
-                                    Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                    Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr ";
                                 }
                                 else
                                 {
-                                    Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  ";
+                                    Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb  from " + AllVar.SjkQz() + "CallalorWzLr  ";
                                 }
                                 Donforsql = Donforsql + hdhwhere + dqod;
                             }
@@ -518,7 +518,7 @@ namespace AldaRa.AppCode
                                 }
                                 if (hdhtp.IndexOf("pageno") > 0)
                                 {
-                                    Donforsql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                                    Donforsql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr";
                                     Donforsql = Donforsql + hdhwhere;
                                     outpageCount = FennoNor.AldaRaData.CountCmd(Donforsql).ToString();
                                     // Page count is rounded up. Example: 23 rows at 10 per page
@@ -537,20 +537,20 @@ namespace AldaRa.AppCode
                                 }
                                 if (Donforyzws == "1")
                                 {
-                                    Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  ";
+                                    Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr  ";
                                 }
                                 else
                                 {
                                     // This select has no CallalorYjbh, CallalorDlb or CallalorLb
                                     // columns. The per-row code reads CallalorYjbh only when search
                                     // is on, and search uses the other select.
-                                    Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                                    Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + "  from " + AllVar.SjkQz() + "CallalorWzLr";
                                 }
                                 // Paging without row numbers. The inner query takes the ids of all
                                 // earlier pages, using the same filter and order, and the outer
                                 // query excludes them. Example: page 3 with 10 per page skips the
                                 // first 20 ids, then Top 10 of the rest are taken.
-                                Donforsql = Donforsql + hdhwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(hxlb.ToString())) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr  " + hdhwhere + dqod + ") " + dqod;
+                                Donforsql = Donforsql + hdhwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(hxlb.ToString())) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr  " + hdhwhere + dqod + ") " + dqod;
                             }
                         }
 
@@ -867,11 +867,11 @@ namespace AldaRa.AppCode
                             {
                                 if (m < CallalorSort.Split('|').Length - 1)
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[m];
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort.Split('|')[m];
                                 }
                                 else
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort.Split('|')[CallalorSort.Split('|').Length - 1];
                                 }
                             }
                             else
@@ -883,7 +883,7 @@ namespace AldaRa.AppCode
                                 }
                                 else
                                 {
-                                    dqod = dqod + BeltedorAllVar.DVarSpace + CallalorSort;
+                                    dqod = dqod + AllVar.DVarSpace + CallalorSort;
                                 }
                             }
                         }
@@ -923,7 +923,7 @@ namespace AldaRa.AppCode
                     }
 
                     //分析开始
-                    Donforsql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                    Donforsql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr ";
                     Donforsql = Donforsql + hdhwhere;
                     if (AldaRaData.CountCmd(Donforsql) > 0)
                     {
@@ -972,7 +972,7 @@ namespace AldaRa.AppCode
                             }
 
 
-                            Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                            Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + "  from " + AllVar.SjkQz() + "CallalorWzLr ";
                             Donforsql = Donforsql + hdhwhere + dqod;
                         }
                         else
@@ -987,7 +987,7 @@ namespace AldaRa.AppCode
                             }
                             if (hdhtp.IndexOf("pageno") > 0)
                             {
-                                Donforsql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                Donforsql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr ";
                                 Donforsql = Donforsql + hdhwhere;
                                 outpageCount = AldaRaData.CountCmd(Donforsql).ToString();
                                 // The page is first clamped to the row count, then to the page
@@ -1023,7 +1023,7 @@ namespace AldaRa.AppCode
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
 
-                                Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + "  from " + AllVar.SjkQz() + "CallalorWzLr ";
                                 Donforsql = Donforsql + hdhwhere + dqod;
                             }
                             else
@@ -1037,11 +1037,11 @@ namespace AldaRa.AppCode
                                 {
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
-                                Donforsql = "select" + CallalorNum + BeltedorAllVar.DVarSpace + CallalorFields + CommandText + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr ";
+                                Donforsql = "select" + CallalorNum + AllVar.DVarSpace + CallalorFields + CommandText + "  from " + AllVar.SjkQz() + "CallalorWzLr ";
                                 // Same paging scheme as the other branch. (Dym - 1) * hxlb rows
                                 // are skipped, so page 1 never reaches this code and uses the
                                 // plain query instead.
-                                Donforsql = Donforsql + hdhwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(hxlb.ToString())) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + hdhwhere + dqod + ") " + dqod;
+                                Donforsql = Donforsql + hdhwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(hxlb.ToString())) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr" + hdhwhere + dqod + ") " + dqod;
                             }
                         }
                         using (DataTable dt = AldaRaData.GetDataTable(Donforsql))
@@ -1099,7 +1099,7 @@ namespace AldaRa.AppCode
                                 // Inserts a script tag pointing at hdhcount.aspx with this article
                                 // id. The site address comes from the session value
                                 // SysGetWebSiteJym.
-                                hdhlr = hdhlr.Replace("[content:outculxs]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=xs&Wzid=" + CallalorId + "\"></script>");
+                                hdhlr = hdhlr.Replace("[content:outculxs]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=xs&Wzid=" + CallalorId + "\"></script>");
                                 for (int j = 0; j < CallalorFields.Split(',').Length; j++)
                                 {
                                     string getfdname = dr[j].ToString();

@@ -68,10 +68,10 @@ namespace AldaRa.AppCode
                 // holds the [video:href] placeholder.
                 string hmlj = abtaz.Replace(matchhdh.ToString(), "").Replace(e, "");
                 string hmlj1 = "";
-                string sqlzz = "select Count(CallalorSp) from " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + zda;
+                string sqlzz = "select Count(CallalorSp) from " + AllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + zda;
                 if (AldaRaData.CountCmd(sqlzz) > 0)
                 {
-                    sqlzz = "select CallalorSp from " + BeltedorAllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + zda;
+                    sqlzz = "select CallalorSp from " + AllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + zda;
                     string c = AldaRaData.GetFieldValue(sqlzz, "CallalorSp");
                     // Values of 7 characters or fewer count as no video, and the tag is removed.
                     if (c.Length > 7)
@@ -139,10 +139,10 @@ namespace AldaRa.AppCode
                     zda = Dzj;
                     if (zda == "0")
                     {
-                        string sqlz = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + SafeId(Did);
+                        string sqlz = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + SafeId(Did);
                         if (AldaRaData.CountCmd(sqlz) > 0)
                         {
-                            sqlz = "select top 1 CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + SafeId(Did) + " order by CallalorPl asc";
+                            sqlz = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + SafeId(Did) + " order by CallalorPl asc";
                             zda = AldaRaData.GetFieldValue(sqlz, "CallalorId");
                         }
                     }
@@ -155,16 +155,16 @@ namespace AldaRa.AppCode
                 // [video:content] for filling.
                 string hmlj = b.Replace(matchhdh.ToString(), "").Replace("{/garlevex:morevideo}", "");
                 //查询标签所对应链接名称 开始
-                string sql = "select Count(CallalorMs) from " + BeltedorAllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
+                string sql = "select Count(CallalorMs) from " + AllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
                 if (AldaRaData.CountCmd(sql) > 0)
                 {
-                    sql = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
+                    sql = "select CallalorMs from " + AllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
                     string hmlj1 = AldaRaData.GetFieldValue(sql, "CallalorMs");
                     // A CallalorMs of 7 characters or fewer is treated as empty and the tag is
                     // dropped.
                     if (hmlj1.Length > 7)
                     {
-                        sql = "select CallalorLr from " + BeltedorAllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
+                        sql = "select CallalorLr from " + AllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + zda;
                         string bt = hmlj.Replace("[video:href]", hmlj1).Replace("[video:content]", AldaRaData.GetFieldValue(sql, "CallalorLr"));
                         // Replace changes every identical copy of the tag at once, so each
                         // distinct tag costs one pass.

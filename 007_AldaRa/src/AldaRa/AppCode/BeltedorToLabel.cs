@@ -25,7 +25,7 @@ namespace AldaRa.AppCode
         {
             // Single quotes are doubled so the messaging-app user name stays inside the SQL string
             // literal.
-            PubSql = "select CallalorJym,CallalorSsMl from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + (BeltedorAllVar.WxUser ?? string.Empty).Replace("'", "''") + "'";
+            PubSql = "select CallalorJym,CallalorSsMl from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + (AllVar.WxUser ?? string.Empty).Replace("'", "''") + "'";
             PubWebUrl = AldaRaData.GetFieldValue(PubSql, "CallalorJym") + AldaRaData.GetFieldValue(PubSql, "CallalorSsMl");
 
             // Loads the site record fields that SetDefDir copies into the session.
@@ -63,23 +63,23 @@ namespace AldaRa.AppCode
 
             lists = new List<string>();
 
-            HttpContext.Current.Session[BeltedorAllVar.SysDirSave] = Fdh.CallalorSsMl;
-            HttpContext.Current.Session[BeltedorAllVar.SysDirTemp] = Fdh.CallalorPcMb;
-            HttpContext.Current.Session[BeltedorAllVar.SysWebSite] = Fdh.CallalorGs;
-            HttpContext.Current.Session[BeltedorAllVar.SysDirHtml] = Fdh.CallalorPcJt;
+            HttpContext.Current.Session[AllVar.SysDirSave] = Fdh.CallalorSsMl;
+            HttpContext.Current.Session[AllVar.SysDirTemp] = Fdh.CallalorPcMb;
+            HttpContext.Current.Session[AllVar.SysWebSite] = Fdh.CallalorGs;
+            HttpContext.Current.Session[AllVar.SysDirHtml] = Fdh.CallalorPcJt;
 
-            HttpContext.Current.Session[BeltedorAllVar.SesTempSjmb] = Fdh.CallalorSjMb;
-            HttpContext.Current.Session[BeltedorAllVar.SysGetWebSiteJym] = Fdh.CallalorJym;
-            HttpContext.Current.Session[BeltedorAllVar.SysPcLogo] = Fdh.CallalorLogo;
-            HttpContext.Current.Session[BeltedorAllVar.SysSjLogo] = Fdh.CallalorSjLogo;
-            HttpContext.Current.Session[BeltedorAllVar.SysMemQdjf] = Fdh.CallalorQdjf;
+            HttpContext.Current.Session[AllVar.SesTempSjmb] = Fdh.CallalorSjMb;
+            HttpContext.Current.Session[AllVar.SysGetWebSiteJym] = Fdh.CallalorJym;
+            HttpContext.Current.Session[AllVar.SysPcLogo] = Fdh.CallalorLogo;
+            HttpContext.Current.Session[AllVar.SysSjLogo] = Fdh.CallalorSjLogo;
+            HttpContext.Current.Session[AllVar.SysMemQdjf] = Fdh.CallalorQdjf;
 
 
             // With no member logged in, the session id becomes the member name so the visitor
             // still has a key.
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, HttpContext.Current.Session.SessionID);
+                AldaRaFun.AldaRaSetSesVal(AllVar.MemName, HttpContext.Current.Session.SessionID);
             }
 
             AldaRaFun.AldaRaSetSesVal("BeltedorHtmlYn", BeltedorGetData.GetCsYn("donforsitehtml"));
@@ -87,69 +87,69 @@ namespace AldaRa.AppCode
             
             // Closes every vote entry whose end time has passed, limited to entries in columns of
             // type 'vote'.
-            SetSql = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorVoteYn=0 where CallalorJssj<" + SetNowFun + " and CallalorDlb in (select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorMs='vote')";
+            SetSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorVoteYn=0 where CallalorJssj<" + SetNowFun + " and CallalorDlb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorMs='vote')";
             lists.Add(SetSql);
             AldaRaData.ExecuteMoreCmd(lists);
 
             #endregion
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp).Trim().Length > 0 && AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp).Trim().All(char.IsDigit))
+            if (AldaRaFun.FunGetSesVal(AllVar.SysDirTemp).Trim().Length > 0 && AldaRaFun.FunGetSesVal(AllVar.SysDirTemp).Trim().All(char.IsDigit))
             {
                 // Only reached when the stored id is all digits, so the unquoted id cannot carry
                 // text into the query.
-                SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp);
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysPcmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysPcmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SysDirTemp));
+                SetSql = "select CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
+                AldaRaFun.AldaRaSetSesVal(AllVar.SysPcmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SysPcmbId, AldaRaFun.FunGetSesVal(AllVar.SysDirTemp));
             }
 
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().Length > 0 && AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb).Trim().All(char.IsDigit))
+            if (AldaRaFun.FunGetSesVal(AllVar.SesTempSjmb).Trim().Length > 0 && AldaRaFun.FunGetSesVal(AllVar.SesTempSjmb).Trim().All(char.IsDigit))
             {
-                SetSql = "select CallalorWj From " + BeltedorAllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb);
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysSjmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysSjmbId, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesTempSjmb));
+                SetSql = "select CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where CallalorId=" + AldaRaFun.FunGetSesVal(AllVar.SesTempSjmb);
+                AldaRaFun.AldaRaSetSesVal(AllVar.SysSjmbMl, AldaRaData.GetFieldValue(SetSql, "CallalorWj"));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SysSjmbId, AldaRaFun.FunGetSesVal(AllVar.SesTempSjmb));
             }
             // Defaults the visitor type to "wx" only when nothing is set yet.
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesLx).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesLx).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesLx, "wx");
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesLx, "wx");
             }
 
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.SesJmh).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesJmh).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesJmh, AldaRaFun.FunGetSesVal(BeltedorAllVar.Jmh).Trim());
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesJmh, AldaRaFun.FunGetSesVal(AllVar.Jmh).Trim());
             }
 
             // The length checks skip short or empty values before looking up the linked member
             // account.
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Length > 5)
+            if (AldaRaFun.FunGetSesVal(AllVar.Wxh).Trim().Length > 3 && AldaRaFun.FunGetSesVal(AllVar.Wxh).Length > 5)
             {
-                SetSql = "select CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(BeltedorAllVar.Wxh).Replace("'", "''") + "'";
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
+                SetSql = "select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + AldaRaFun.FunGetSesVal(AllVar.Wxh).Replace("'", "''") + "'";
+                AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
                 // Rewrites SesMem with its own value, then passes that value to BeltedorSetMem.
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesMem, AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
-                BeltedorGetData.HdhSetMem(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem));
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                BeltedorGetData.HdhSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             // Records the connecting address as the server reports it, with no proxy header
             // consulted.
-            AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysGetUserIp, HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
+            AldaRaFun.AldaRaSetSesVal(AllVar.SysGetUserIp, HttpContext.Current.Request.ServerVariables.Get("Remote_Addr").ToString());
             // An empty admin name falls back to the messaging-app user name.
-            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim().Length < 1)
             {
-                AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.AdminName, BeltedorAllVar.WxUser);
+                AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, AllVar.WxUser);
             }
             // The desktop or mobile choice is made once per session and kept until the session
             // value is cleared.
-            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(BeltedorAllVar.SesGetPcSjDir)))
+            if (string.IsNullOrWhiteSpace(AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir)))
             {
                 string SetNowUrl = HttpContext.Current.Request.Url.ToString().Replace("://", "").Replace("/", "|");
                 // Requiring an index above 5 skips a match at the start of the scheme-and-host
                 // part, so only a later "/m/" path picks the mobile set.
                 if (SetNowUrl.IndexOf("|m|") > 5)
                 {
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetSjDir);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesGetPcSjDir, AllVar.SysGetSjDir);
                 }
                 else
                 {
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SesGetPcSjDir, BeltedorAllVar.SysGetPcDir);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesGetPcSjDir, AllVar.SysGetPcDir);
                 }
             }
         }

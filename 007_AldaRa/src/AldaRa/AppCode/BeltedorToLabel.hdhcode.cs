@@ -84,7 +84,7 @@ namespace AldaRa.AppCode
                         // For goodsnorms the operator is ignored. The true branch is kept when at
                         // least one CallalorGgzh row has CallalorWz equal to the numeric value of
                         // the right operand.
-                        lr2 = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + AldaRaFun.AldaRaGetNum(Dbl);
+                        lr2 = "select count(*) from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + AldaRaFun.AldaRaGetNum(Dbl);
                         if (AldaRaData.CountCmd(lr2) > 0)
                         {
                             tt1 = lr22;
@@ -448,7 +448,7 @@ namespace AldaRa.AppCode
                 {
                     // code= names a list by its CallalorDh code. Its CallalorId then replaces the
                     // numeric id.
-                    sql = "select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorDh='" + mzVarDh + "'";
+                    sql = "select CallalorId from " + AllVar.SjkQz() + "CallalorGglb where CallalorDh='" + mzVarDh + "'";
                     mVarLm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorId")).ToString();
                 }
                 else
@@ -458,7 +458,7 @@ namespace AldaRa.AppCode
                 // 广告类型
                 string mVarLmModel = "";
                 // The list's CallalorLx type restricts the rows read when no banner is given.
-                sql = "select CallalorLx from " + BeltedorAllVar.SjkQz() + "CallalorGglb where CallalorId=" + mVarLm;
+                sql = "select CallalorLx from " + AllVar.SjkQz() + "CallalorGglb where CallalorId=" + mVarLm;
                 mVarLmModel = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "CallalorLx")).ToString();
                 string num;
                 // Without num the query is capped at 100 rows. num=0 removes the cap, and num=5
@@ -483,13 +483,13 @@ namespace AldaRa.AppCode
                 // equal to the banner code.
                 if (mzVarBanner.Trim().Length > 0)
                 {
-                    lr9 = BeltedorAllVar.DVarSpace + "where CallalorLx=" + "3" + " and CallalorLb=" + AldaRaFun.AldaRaGetNum(mzVarCode) + " and CallalorWyh='y'";
+                    lr9 = AllVar.DVarSpace + "where CallalorLx=" + "3" + " and CallalorLb=" + AldaRaFun.AldaRaGetNum(mzVarCode) + " and CallalorWyh='y'";
                 }
                 else
                 {
-                    lr9 = BeltedorAllVar.DVarSpace + "where CallalorLb=" + mVarLm + " And CallalorWyh='y' and CallalorLx=" + mVarLmModel;
+                    lr9 = AllVar.DVarSpace + "where CallalorLb=" + mVarLm + " And CallalorWyh='y' and CallalorLx=" + mVarLmModel;
                 }
-                sql = "select" + num + "  Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorGgLr" + lr9;
+                sql = "select" + num + "  Count(CallalorId) from " + AllVar.SjkQz() + "CallalorGgLr" + lr9;
                 string lr2 = "";
                 // When no row matches, mzVarHtml stays empty and the block is removed from the
                 // page.
@@ -506,9 +506,9 @@ namespace AldaRa.AppCode
                         if (!string.IsNullOrEmpty(lr3))
                         {
                             // 获取值
-                            sql = "select" + num + BeltedorAllVar.DVarSpace + @"
+                            sql = "select" + num + AllVar.DVarSpace + @"
                             CallalorWz,CallalorWj,CallalorMc,CallalorSm,CallalorFbt,CallalorLjmc,CallalorWjTwo,CallalorWjThr,CallalorWjFor,CallalorXzOne,CallalorXzTwo,CallalorXzThr,CallalorSp
-                             from " + BeltedorAllVar.SjkQz() + "CallalorGgLr" + lr9 + "  Order By CallalorPl Asc";
+                             from " + AllVar.SjkQz() + "CallalorGgLr" + lr9 + "  Order By CallalorPl Asc";
                             // The column order in the select fixes the mdy indexes: 0 link, 1
                             // picture, 2 title, 3 description, 4 subtitle, 5 link name, 6 to 8
                             // extra pictures, 9 to 11 files, 12 video.
@@ -537,56 +537,56 @@ dr[12].ToString(),
                                     {
                                         if (mdy[1].ToLower().IndexOf("http://") == -1 || mdy[1].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[1] = mdy[1].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[1] = mdy[1].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[6].Trim().Length > 5)
                                     {
                                         if (mdy[6].ToLower().IndexOf("http://") == -1 || mdy[6].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[6] = mdy[6].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[6] = mdy[6].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[7].Trim().Length > 5)
                                     {
                                         if (mdy[7].ToLower().IndexOf("http://") == -1 || mdy[7].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[7] = mdy[7].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[7] = mdy[7].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[8].Trim().Length > 5)
                                     {
                                         if (mdy[8].ToLower().IndexOf("http://") == -1 || mdy[8].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[8] = mdy[8].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[8] = mdy[8].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[9].Trim().Length > 5)
                                     {
                                         if (mdy[9].ToLower().IndexOf("http://") == -1 || mdy[9].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[9] = mdy[9].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[9] = mdy[9].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[10].Trim().Length > 5)
                                     {
                                         if (mdy[10].ToLower().IndexOf("http://") == -1 || mdy[10].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[10] = mdy[10].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[10] = mdy[10].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[11].Trim().Length > 5)
                                     {
                                         if (mdy[11].ToLower().IndexOf("http://") == -1 || mdy[11].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[11] = mdy[11].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[11] = mdy[11].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     if (mdy[12].Trim().Length > 5)
                                     {
                                         if (mdy[12].ToLower().IndexOf("http://") == -1 || mdy[12].ToLower().IndexOf("https://") == -1)
                                         {
-                                            mdy[12] = mdy[12].Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                                            mdy[12] = mdy[12].Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                                         }
                                     }
                                     lr2 = lr3.Replace("[slidelist:link]", mdy[0]).Replace("[slidelist:linktwo]", mdy[0]).Replace("[slidelist:pic]", mdy[1]).Replace("[slidelist:picone]", mdy[1])
@@ -702,7 +702,7 @@ dr[12].ToString(),
                     }
                     if (mVarChild != "")
                     {
-                        sql = "select " + mVarChild + ",CallalorId from " + BeltedorAllVar.SjkQz() +
+                        sql = "select " + mVarChild + ",CallalorId from " + AllVar.SjkQz() +
                             "CallalorZjLr Where CallalorWz=" + AldaRaFun.AldaRaGetNum(Did) + " order by CallalorPl asc";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
                         {
@@ -751,7 +751,7 @@ dr[12].ToString(),
                     if (mVarChild != "")
                     {
                         // CallalorMs is selected as well, to supply the video address.
-                        sql = "select " + mVarChild + ",CallalorId,CallalorMs from " + BeltedorAllVar.SjkQz() +
+                        sql = "select " + mVarChild + ",CallalorId,CallalorMs from " + AllVar.SjkQz() +
                             "CallalorZjLr Where CallalorWz=" + AldaRaFun.AldaRaGetNum(Did) + " order by CallalorPl asc";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
                         {
@@ -788,7 +788,7 @@ dr[12].ToString(),
                 }
                 // The upload directory prefix is stripped from the whole page after each block,
                 // not just from the block that was expanded.
-                CallalorLr = CallalorLr.Replace(lr1, lr8).Replace(BeltedorUpWj.UpWj_Djml, BeltedorAllVar.DVarNoThing);
+                CallalorLr = CallalorLr.Replace(lr1, lr8).Replace(BeltedorUpWj.UpWj_Djml, AllVar.DVarNoThing);
                 lr2 = "";
                 mc = Regex.Match(CallalorLr, pettern2);
                 lr1 = mc.ToString();

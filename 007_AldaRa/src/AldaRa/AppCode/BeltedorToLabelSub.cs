@@ -203,7 +203,7 @@ namespace AldaRa.AppCode
                     ////此项ID是二级栏目ID(co返回值为0)，查栏目类别对应的一级栏目ID
                     if (cn != "0")
                     {
-                        a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + cn;
+                        a = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorId=" + cn;
                         cw = AldaRaData.GetFieldValue(a, "CallalorLb");
                     }
                     else
@@ -229,14 +229,14 @@ namespace AldaRa.AppCode
                     }
                     if (cn != "0" && !string.IsNullOrEmpty(cn))
                     {
-                        a = "select Count(CallalorMc) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                        a = "select Count(CallalorMc) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
                         if (AldaRaData.CountCmd(a) > 0)
                         {
-                            a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                            a = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
-                            a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                            a = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
                             cw = AldaRaData.GetFieldValue(a, "CallalorLb");
-                            a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
+                            a = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
                             cs = cs + " And CallalorDlb=" + cn;
                             if (bt == "1")
@@ -249,21 +249,21 @@ namespace AldaRa.AppCode
                     ////此项ID是三级栏目ID(如果ID=0，则上面的查询栏目会得到co值)
                     if (co != "0" && !string.IsNullOrEmpty(co))
                     {
-                        a = "select Count(CallalorMc) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
+                        a = "select Count(CallalorMc) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
                         if (AldaRaData.CountCmd(a) > 0)
                         {
-                            a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
+                            a = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
                             // With only a small class given, the big class is looked up from the
                             // small-class row so that Donforlb can be found.
                             if (cn == "0")
                             {
-                                a = "select CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
+                                a = "select CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + co;
                                 cn = AldaRaData.GetFieldValue(a, "CallalorDlb");
                             }
-                            a = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
+                            a = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cn;
                             cw = AldaRaData.GetFieldValue(a, "CallalorLb");
-                            a = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
+                            a = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + cw;
                             AldaRaData.GetFieldValue(a, "CallalorMc");
                             c = c + "&DSj=" + co;
                             cs = cs + " And CallalorLb=" + co;
@@ -321,11 +321,11 @@ namespace AldaRa.AppCode
                                 {
                                     if (cx1 < cr.Split(new char[] { '|' }).Length - 1)
                                     {
-                                        ct = ct + BeltedorAllVar.DVarSpace + cr.Split(new char[] { '|' })[cx1];
+                                        ct = ct + AllVar.DVarSpace + cr.Split(new char[] { '|' })[cx1];
                                     }
                                     else
                                     {
-                                        ct = ct + BeltedorAllVar.DVarSpace + cr.Split(new char[] { '|' })[cr.Split(new char[] { '|' }).Length - 1];
+                                        ct = ct + AllVar.DVarSpace + cr.Split(new char[] { '|' })[cr.Split(new char[] { '|' }).Length - 1];
                                     }
                                 }
                                 else
@@ -336,7 +336,7 @@ namespace AldaRa.AppCode
                                     }
                                     else
                                     {
-                                        ct = ct + BeltedorAllVar.DVarSpace + cr;
+                                        ct = ct + AllVar.DVarSpace + cr;
                                     }
                                 }
                             }
@@ -383,12 +383,12 @@ namespace AldaRa.AppCode
                     // Comments are counted only when they are approved with CallalorYn='y'.
                     if (bt == "1")
                     {
-                        a = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzPl";
+                        a = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzPl";
                         cs = cs + " and CallalorYn='y' ";
                     }
                     else
                     {
-                        a = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                        a = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr";
                     }
                     a = a + cs;
                     // When no rows match, the tag is replaced by an empty string.
@@ -398,11 +398,11 @@ namespace AldaRa.AppCode
                         {
                             if (bt == "1")
                             {
-                                a = "select" + ci + BeltedorAllVar.DVarSpace + cu + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzPl";
+                                a = "select" + ci + AllVar.DVarSpace + cu + "  from " + AllVar.SjkQz() + "CallalorWzPl";
                             }
                             else
                             {
-                                a = "select" + ci + BeltedorAllVar.DVarSpace + cu + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                                a = "select" + ci + AllVar.DVarSpace + cu + "  from " + AllVar.SjkQz() + "CallalorWzLr";
                                 a = a + cs + ct;
                             }
                         }
@@ -413,11 +413,11 @@ namespace AldaRa.AppCode
 
                                 if (bt == "1")
                                 {
-                                    a = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzPl";
+                                    a = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzPl";
                                 }
                                 else
                                 {
-                                    a = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr";
+                                    a = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr";
                                 }
                                 a = a + cs;
                                 ce = AldaRaData.CountCmd(a).ToString();

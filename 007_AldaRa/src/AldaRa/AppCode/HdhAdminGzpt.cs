@@ -23,7 +23,7 @@ namespace AldaRa.AppCode
         {
             string sql, DFor;
             string DMbSj;
-            string CallalorApiGzpt = HdhAllVar.BeltedorApiGzpt;
+            string CallalorApiGzpt = AllVar.BeltedorApiGzpt;
             string CallalorLbLx = "";
             string CallalorXh;
             string CallalorId = "";
@@ -60,18 +60,18 @@ namespace AldaRa.AppCode
             string CallalorLxTemp;
             string CallalorLxSql;
             //首先判断默认平台是否已设定
-            CallalorLxTemp = AldaRaData.GetFieldValue("Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorApiGzpt + "' And CallalorLb=0", "CallalorId");
-            CallalorLxSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' and CallalorMrYn='y'";
+            CallalorLxTemp = AldaRaData.GetFieldValue("Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorApiGzpt + "' And CallalorLb=0", "CallalorId");
+            CallalorLxSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' and CallalorMrYn='y'";
             if (AldaRaData.CountCmd(CallalorLxSql) == 0)
             {
                 //判断是否存在可用平台
-                CallalorLxSql = "select top 1 CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' Order By CallalorPl Asc";
+                CallalorLxSql = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' Order By CallalorPl Asc";
                 CallalorId = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorLxSql, "CallalorId").Trim()).ToString();
-                CallalorLxSql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz set CallalorMrYn='y' where CallalorId=" + CallalorId;
+                CallalorLxSql = "update " + AllVar.SjkQz() + "CallalorXtsz set CallalorMrYn='y' where CallalorId=" + CallalorId;
                 AldaRaData.ExecuteCmd(CallalorLxSql);
             }
 
-            CallalorLxSql = "select CallalorId,CallalorMc,CallalorMrYn,CallalorYn,CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' Order By CallalorPl Asc";
+            CallalorLxSql = "select CallalorId,CallalorMc,CallalorMrYn,CallalorYn,CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' Order By CallalorPl Asc";
             try
             {
                 using (DataTable dt = AldaRaData.GetDataTable(CallalorLxSql))
@@ -87,16 +87,16 @@ namespace AldaRa.AppCode
                         //平台输出
                         if (CallalorMrYn == "y")
                         {
-                            strd += HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=xzch&CallalorLx=" + CallalorDh, "an_red\" onclick=\"checkclick('确定操作此公众平台？');", "auto", "");
-                            HttpContext.Current.Session[HdhAllVar.SysGzptType] = CallalorDh;
+                            strd += HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=xzch&CallalorLx=" + CallalorDh, "an_red\" onclick=\"checkclick('确定操作此公众平台？');", "auto", "");
+                            HttpContext.Current.Session[AllVar.SysGzptType] = CallalorDh;
                         }
                         else
                         {
-                            strd += HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=xzch&CallalorLx=" + CallalorDh, "an\" onclick=\"checkclick('确定操作此公众平台？');", "auto", "");
+                            strd += HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=xzch&CallalorLx=" + CallalorDh, "an\" onclick=\"checkclick('确定操作此公众平台？');", "auto", "");
                         }
                     }
                 }
-                CallalorLbLx = AldaRaFun.FunGetSesVal(HdhAllVar.SysGzptType);
+                CallalorLbLx = AldaRaFun.FunGetSesVal(AllVar.SysGzptType);
             }
             catch (Exception Exc)
             {
@@ -147,37 +147,37 @@ namespace AldaRa.AppCode
             }
             if (BeltedorNumVar.DUpOverQx == BeltedorGetFun.FunGetAdminQx())
             {
-                strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[0], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=lxgl", Naidaran[0], "auto", "");
+                strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[0], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=lxgl", Naidaran[0], "auto", "");
             }
-            strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[1], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), Naidaran[1], "auto", "");
+            strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[1], AldaRaFun.FunGetSesVal(AllVar.AdminHref), Naidaran[1], "auto", "");
             if (CallalorGz == "y")
             {
-                strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[2], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=gzhsz", Naidaran[2], "auto", "");
-                strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[3], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=gzhhf&DMbSj=lb", Naidaran[3], "auto", "");
-                CallalorHref = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
+                strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[2], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=gzhsz", Naidaran[2], "auto", "");
+                strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[3], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=gzhhf&DMbSj=lb", Naidaran[3], "auto", "");
+                CallalorHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
                 if (CallalorYyid != "n")
                 {
-                    strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[4], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=gjjk", Naidaran[4], "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[4], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=gjjk", Naidaran[4], "auto", "");
                 }
                 //认证用户
                 if ((CallalorLb == "0" && CallalorTy == "y" || CallalorLb == "1") && CallalorLbLx == "wx" || (BeltedorGetFun.FunTopQxOk() || CallalorLbLx == "xzh"))
                 {
-                    strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[5], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=wdcd", Naidaran[5], "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[5], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=wdcd", Naidaran[5], "auto", "");
                 }
                 if (CallalorLbLx == "xzh" || CallalorLbLx == "wx" && CallalorLb == "1" && CallalorTy == "y")
                 {
-                    strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=mbxx", Naidaran[7], "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[8], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=mbxx", Naidaran[7], "auto", "");
                 }
-                strd += HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.BrivaRaCd.Split(',')[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=ghgzh", Naidaran[6], BeltedorTs.Ghjrgzh);
+                strd += HdhStruct.FunAnBackHrefCssTsxx(AllVar.BrivaRaCd.Split(',')[6], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=ghgzh", Naidaran[6], BeltedorTs.Ghjrgzh);
 
             }
             strd += "</td><td valign=\"top\">";
             //右边菜单显示
 
-            strd += "<div class=\"dwzts\">接口地址：" + AldaRaFun.FunGetSesVal(HdhAllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) + "m/api.aspx?lx=" + CallalorLbLx;
+            strd += "<div class=\"dwzts\">接口地址：" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "m/api.aspx?lx=" + CallalorLbLx;
             if (CallalorGz == "y")
             {
-                strd += HdhAllVar.DVarSpace + HdhAllVar.DVarSpace + HdhAllVar.DVarSpace + "  <span class=green>【接入成功！】</span>";
+                strd += AllVar.DVarSpace + AllVar.DVarSpace + AllVar.DVarSpace + "  <span class=green>【接入成功！】</span>";
             }
             else
             {
@@ -190,16 +190,16 @@ namespace AldaRa.AppCode
                 case "mbxx":
                     break;
                 case "wdcd":
-                    HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
-                    strd += HdhStruct.FunAnBackHrefCss("生成菜单", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=set", "an\" onclick=\"checkclick('确定生成新的菜单？');", "auto", "");
-                    strd += HdhStruct.FunAnBackHrefCss("删除菜单", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=out", "an\" onclick=\"checkclick('确定删除此菜单？');", "auto", "");
+                    HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
+                    strd += HdhStruct.FunAnBackHrefCss("生成菜单", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DMbSj=set", "an\" onclick=\"checkclick('确定生成新的菜单？');", "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCss("删除菜单", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DMbSj=out", "an\" onclick=\"checkclick('确定删除此菜单？');", "auto", "");
                     switch (DMbSj)
                     {
                         case "out":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = "https://api.weixin.qq.com/cgi-bin/menu/delete?access_token=" + GetAccessToken(CallalorLbLx);
                             AldaRaWebRequest.DGetPostUrlData(CallalorId, "post", "text/html", "utf-8");
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgscjl, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         case "set":
                             HdhAdminMain.AdminIsDemo();
@@ -228,7 +228,7 @@ namespace AldaRa.AppCode
                                     }
                                     break;
                             }
-                            AldaRaFun.FunTsxx(CallalorMc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(CallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         case "add":
                             AldaRaNum CallalorNum = new AldaRaNum();
@@ -258,26 +258,26 @@ namespace AldaRa.AppCode
                             HdhGetSub.SubEmptyBack(CallalorId, BeltedorSetTs.Tsxx_Mcbnwk);
                             if (CallalorXh != "0")
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                 }
                                 if (CallalorLx == "0")
                                 {
-                                    sql = "select CallalorSx from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorSx from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                                     CallalorLxSx = AldaRaData.GetFieldValue(sql, "CallalorSx");
-                                    sql = "select Count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorXh;
+                                    sql = "select Count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorXh;
                                     if (CallalorLxSx == "0" && AldaRaData.CountCmd(sql) > 0 && CallalorMc != "0")
                                     {
                                         AldaRaFun.FunHistoryBack(AllCw.Error_Clmxezl);
                                     }
                                 }
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorGzcd Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorSx='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorLx + "  where CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorSx='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorLx + "  where CallalorId=" + CallalorXh;
                             }
                             else
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx;
                                 if (CallalorLx == "0")
                                 {
                                     if (AldaRaData.CountCmd(sql) >= 3)
@@ -289,36 +289,36 @@ namespace AldaRa.AppCode
                                 {
                                     AldaRaFun.FunHistoryBack("二级菜单限制在5个菜单项！");
                                 }
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorPl>=0 and CallalorLb=" + CallalorLx;
+                                sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzcd where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    sql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorGzcd Where CallalorPl>=0 and CallalorLb=" + CallalorLx + " order by CallalorPl Desc";
+                                    sql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorGzcd Where CallalorPl>=0 and CallalorLb=" + CallalorLx + " order by CallalorPl Desc";
                                     CallalorPl = System.Convert.ToString(System.Convert.ToInt16(AldaRaData.GetFieldValue(sql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorPl = "0";
                                 }
-                                sql = "insert into " + HdhAllVar.SjkQz() + "CallalorGzcd (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
+                                sql = "insert into " + AllVar.SjkQz() + "CallalorGzcd (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                             break;
                         case "del":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select CallalorLb from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                            sql = "select CallalorLb from " + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorLb");
                             if (CallalorMc == "0")
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Qxscclmxzl);
@@ -326,11 +326,11 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorLx=" + CallalorMc;
+                                HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&CallalorLx=" + CallalorMc;
                             }
-                            sql = "delete from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                            sql = "delete from " + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         case "upp":
                         case "dnn":
@@ -348,28 +348,28 @@ namespace AldaRa.AppCode
                                 CallalorFh = ">";
                                 CallalorPx = "Asc";
                             }
-                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
-                            sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
+                            sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorId=" + CallalorXh;
                             CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                            sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorPl" + CallalorFh + CallalorId;
+                            sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorPl" + CallalorFh + CallalorId;
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorPl" + CallalorFh + CallalorId + "  order by CallalorPl " + CallalorPx;
+                                sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorGzcd where CallalorPl" + CallalorFh + CallalorId + "  order by CallalorPl " + CallalorPx;
                                 CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                 CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + CallalorMrYn + " Where CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + CallalorMrYn + " Where CallalorId=" + CallalorXh;
                                 AldaRaData.ExecuteCmd(sql);
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+                                sql = "update " + AllVar.SjkQz() + "CallalorGzcd Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         default:
-                            sql = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorLb>0";
+                            sql = "select CallalorMc From " + AllVar.SjkQz() + "CallalorHflb Where CallalorLb>0";
                             using (DataTable dt = AldaRaData.GetDataTable(sql))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -413,18 +413,18 @@ namespace AldaRa.AppCode
                             strd += "</select>";
                             strd += "</td><td>\n";
                             strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Zj, "submit", "anonered", "");
-                            strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                            strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                             strd += HdhStruct.BtnSubHide("DMbSj", "add");
                             strd += HdhStruct.BtnSubHide("CallalorLx", CallalorLx);
                             strd += HdhStruct.BtnSubHide("CallalorId", "0");
                             if (CallalorLx != "0")
                             {
-                                strd += HdhStruct.FunAnBackHrefCss("返回自定义菜单分组", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "anonered", "auto", "");
+                                strd += HdhStruct.FunAnBackHrefCss("返回自定义菜单分组", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "anonered", "auto", "");
                             }
                             strd += "</td></tr>\n";
                             strd += "</form>\n";
-                            sql = "select CallalorId,CallalorMc,CallalorLb,CallalorSx from " + HdhAllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx + "  Order by CallalorPl Asc";
+                            sql = "select CallalorId,CallalorMc,CallalorLb,CallalorSx from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=" + CallalorLx + "  Order by CallalorPl Asc";
                             using (DataTable dt = AldaRaData.GetDataTable(sql))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -481,22 +481,22 @@ namespace AldaRa.AppCode
                                     strd += "</select>";
                                     strd += "</td><td>\n";
                                     strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Xg, "submit", "anonered", "");
-                                    strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                    strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                     strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                     strd += HdhStruct.BtnSubHide("DMbSj", "add");
                                     strd += HdhStruct.BtnSubHide("CallalorId", CallalorId);
                                     strd += HdhStruct.BtnSubHide("CallalorLx", CallalorMrYn);
                                     if (CallalorLx == "0" && CallalorYn == "0")
                                     {
-                                        strd += HdhStruct.FunAnBackHrefCss("管理子菜单", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorId, "anonered", "auto", "");
+                                        strd += HdhStruct.FunAnBackHrefCss("管理子菜单", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorId, "anonered", "auto", "");
                                     }
                                     if (CallalorYn.IndexOf("|url|") >= 0)
                                     {
-                                        strd += HdhStruct.FunAnBackHrefCss("选指向模块", "?" + HdhAllVar.HdhVarZblm + "=url&DoLx=menu&CallalorFromId=" + CallalorId, "anonered", "auto", "");
+                                        strd += HdhStruct.FunAnBackHrefCss("选指向模块", "?" + AllVar.HdhVarZblm + "=url&DoLx=menu&CallalorFromId=" + CallalorId, "anonered", "auto", "");
                                     }
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td></tr>\n";
                                     strd += "</form>\n";
                                 }
@@ -527,43 +527,43 @@ namespace AldaRa.AppCode
                         DateTime CallalorTime = DateTime.Now;
                         CallalorTime = CallalorTime.AddSeconds(Convert.ToInt32(CallalorYn));
                         CallalorYn = CallalorTime.ToString();
-                        sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + CallalorMrYn + "',CallalorAccessTime='" + CallalorYn + "' where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
+                        sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + CallalorMrYn + "',CallalorAccessTime='" + CallalorYn + "' where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
                         AldaRaData.ExecuteCmd(sql);
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                         break;
                     }
-                    sql = "select CallalorAccessToken,CallalorAccessTime From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
+                    sql = "select CallalorAccessToken,CallalorAccessTime From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorYyid='" + CallalorYyid + "' And CallalorYyms='" + CallalorYyms + "'";
                     CallalorId = AldaRaData.GetFieldValue(sql, "CallalorAccessToken");
                     CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorAccessTime");
                     strd += HdhStruct.AdminRightTop("access_token是公众号的全局唯一票据");
                     strd += HdhStruct.AdminRightL();
                     strd += HdhStruct.BtnSubList("acn", "过期时间：" + CallalorMc, "text", "\" style=\"width:300px;", "") + "<br />";
                     strd += "<textarea style='width:300px;height:100px;'>" + CallalorId + "</textarea><br>";
-                    strd += HdhStruct.FunAnBackHrefCss("获取access_token", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=ok", "an_red", "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCss("获取access_token", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=ok", "an_red", "auto", "");
                     strd += HdhStruct.AdminRightR();
                     strd += HdhStruct.AdminRightFot();
                     break;
                 case "ghgzh":
                     HdhAdminMain.AdminIsDemo();
-                    sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYn='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 case "xzch":
                     CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx").ToString();
                     HdhAdminMain.AdminIsDemo();
-                    sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='n' Where  CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='n' Where  CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
-                    sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + FunSqlText(CallalorLx) + "' And CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMrYn='y' Where CallalorDh='" + FunSqlText(CallalorLx) + "' And CallalorLb=" + CallalorLxTemp + " And CallalorYn='y'";
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 case "gzhhf":
-                    HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
+                    HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&CallalorType=" + CallalorGzptType;
                     DFor = AldaRaFun.AldaRaRequest("DFor");
                     strd += HdhStruct.AldaRaAdminKjL("", "");
-                    strd += HdhStruct.FunAnBackHrefCss(HdhAllVar.BrivaRaCd.Split(',')[7], CallalorHref + "&CallalorType=" + CallalorGzptType + "&DMbSj=lb", "danred", "auto", "");
-                    sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorLb=0 Order By CallalorPl Asc";
+                    strd += HdhStruct.FunAnBackHrefCss(AllVar.BrivaRaCd.Split(',')[7], CallalorHref + "&CallalorType=" + CallalorGzptType + "&DMbSj=lb", "danred", "auto", "");
+                    sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorHflb where CallalorLb=0 Order By CallalorPl Asc";
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -580,7 +580,7 @@ namespace AldaRa.AppCode
                             }
                             if (CallalorId == CallalorLx)
                             {
-                                sql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorLb=" + CallalorLx + " Order By CallalorPl Asc";
+                                sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorHflb where CallalorLb=" + CallalorLx + " Order By CallalorPl Asc";
                                 using (DataTable dt2 = AldaRaData.GetDataTable(sql))
                                 {
                                     foreach (DataRow dr2 in dt2.Rows)
@@ -609,53 +609,53 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
-                            sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                            sql = "select count(CallalorPl) from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl<" + CallalorId;
+                            sql = "select count(CallalorPl) from " + AllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl<" + CallalorId;
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl<" + CallalorId + "  order by CallalorPl desc";
+                                sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl<" + CallalorId + "  order by CallalorPl desc";
                                 CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                 CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                                 AldaRaData.ExecuteCmd(sql);
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
+                                sql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
-                            sql = "select CallalorPl from " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                            sql = "select CallalorPl from " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                             CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                            sql = "select count(CallalorPl) from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl>" + CallalorId;
+                            sql = "select count(CallalorPl) from " + AllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl>" + CallalorId;
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl>" + CallalorId + "  order by CallalorPl Asc";
+                                sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + " and  CallalorPl>" + CallalorId + "  order by CallalorPl Asc";
                                 CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                 CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorXh;
                                 AldaRaData.ExecuteCmd(sql);
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
+                                sql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorZl + " and  CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl);
                             break;
                         case "lb":
-                            HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&DMbSj=" + DMbSj;
+                            HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&DMbSj=" + DMbSj;
                             DFor = AldaRaFun.AldaRaRequest("DFor");
                             switch (DFor)
                             {
@@ -670,48 +670,48 @@ namespace AldaRa.AppCode
                                     HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                                     if (CallalorXh != "0")
                                     {
-                                        sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                        sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                         if (AldaRaData.CountCmd(sql) == 0)
                                         {
                                             AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                         }
-                                        sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorSx='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorLx + "  where CallalorId=" + CallalorXh;
+                                        sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorSx='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorLx + "  where CallalorId=" + CallalorXh;
                                     }
                                     else
                                     {
-                                        sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
+                                        sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorLx + " ";
                                         if (AldaRaData.CountCmd(sql) > 0)
                                         {
                                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                         }
-                                        sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorPl>=0 and CallalorLb=" + CallalorLx;
+                                        sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflb where CallalorPl>=0 and CallalorLb=" + CallalorLx;
                                         if (AldaRaData.CountCmd(sql) > 0)
                                         {
-                                            sql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorPl>=0 and CallalorLb=" + CallalorLx + " order by CallalorPl Desc";
+                                            sql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorHflb Where CallalorPl>=0 and CallalorLb=" + CallalorLx + " order by CallalorPl Desc";
                                             CallalorPl = System.Convert.ToString(System.Convert.ToInt16(AldaRaData.GetFieldValue(sql, "CallalorPl")) + 1);
                                         }
                                         else
                                         {
                                             CallalorPl = "0";
                                         }
-                                        sql = "insert into " + HdhAllVar.SjkQz() + "CallalorHflb (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
+                                        sql = "insert into " + AllVar.SjkQz() + "CallalorHflb (CallalorMc,CallalorSx,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "'," + CallalorPl + "," + CallalorLx + ")";
                                     }
                                     AldaRaData.ExecuteCmd(sql);
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "del":
                                     HdhAdminMain.AdminIsDemo();
                                     CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
-                                    sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorXh;
+                                    sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorXh;
                                     if (AldaRaData.CountCmd(sql) > 0)
                                     {
                                         AldaRaFun.FunHistoryBack(AllCw.Error_Qxscclmxzl);
                                     }
-                                    sql = "delete from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                    sql = "delete from " + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                     break;
                                 case "upp":
                                 case "dnn":
@@ -729,73 +729,73 @@ namespace AldaRa.AppCode
                                         CallalorFh = ">";
                                         CallalorPx = "Asc";
                                     }
-                                    sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                    sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                     if (AldaRaData.CountCmd(sql) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                     }
-                                    sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorId=" + CallalorXh;
                                     CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                    sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorPl" + CallalorFh + CallalorId;
+                                    sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorPl" + CallalorFh + CallalorId;
                                     if (AldaRaData.CountCmd(sql) > 0)
                                     {
-                                        sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflb where CallalorPl" + CallalorFh + CallalorId + "  order by CallalorPl " + CallalorPx;
+                                        sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflb where CallalorPl" + CallalorFh + CallalorId + "  order by CallalorPl " + CallalorPx;
                                         CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                         CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                        sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + CallalorMrYn + " Where CallalorId=" + CallalorXh;
+                                        sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + CallalorMrYn + " Where CallalorId=" + CallalorXh;
                                         AldaRaData.ExecuteCmd(sql);
-                                        sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+                                        sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
                                         AldaRaData.ExecuteCmd(sql);
                                     }
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                                     break;
                                 case "gzwm":
                                     HdhAdminMain.AdminIsDemo();
                                     CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorGz='y'";
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorGz='y'";
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorGz='y' Where CallalorId=" + CallalorXh;
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorGz='y' Where CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxgz":
                                     HdhAdminMain.AdminIsDemo();
                                     CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorId=" + CallalorXh;
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorGz='n' Where CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "tyhf":
                                     HdhAdminMain.AdminIsDemo();
                                     CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where CallalorTy='y'";
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where CallalorTy='y'";
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorTy='y' Where CallalorId=" + CallalorXh;
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorTy='y' Where CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 case "qxty":
                                     HdhAdminMain.AdminIsDemo();
                                     CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                                     websafe.OutFeiFa(CallalorId);
                                     CallalorXh = CallalorId;
-                                    sql = "update " + HdhAllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where  CallalorId=" + CallalorXh;
+                                    sql = "update " + AllVar.SjkQz() + "CallalorHflb Set CallalorTy='n' Where  CallalorId=" + CallalorXh;
                                     AldaRaData.ExecuteCmd(sql);
-                                    sql = "select CallalorLb From  " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
+                                    sql = "select CallalorLb From  " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorXh;
                                     CallalorLx = AldaRaData.GetFieldValue(sql, "CallalorLb");
-                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
+                                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx);
                                     break;
                                 default:
                                     CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
@@ -815,15 +815,15 @@ namespace AldaRa.AppCode
                                     {
                                         strd += "   <b>属性：</b>";
                                         strd += "<select name=CallalorSx size=1>";
-                                        for (int i = 0; i < HdhAllVar.SysGzhHfdm.Split(',').Length; i++)
+                                        for (int i = 0; i < AllVar.SysGzhHfdm.Split(',').Length; i++)
                                         {
-                                            strd += "<option value=\"" + HdhAllVar.SysGzhHfdm.Split(',')[i] + "\">" + HdhAllVar.SysGzhHfsm.Split(',')[i] + "</option>";
+                                            strd += "<option value=\"" + AllVar.SysGzhHfdm.Split(',')[i] + "\">" + AllVar.SysGzhHfsm.Split(',')[i] + "</option>";
                                         }
                                         strd += "</select>";
                                     }
                                     strd += "</td><td>\n";
                                     strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
-                                    strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                    strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                     strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                     strd += HdhStruct.BtnSubHide("DMbSj", DMbSj);
                                     strd += HdhStruct.BtnSubHide("DFor", "add");
@@ -831,11 +831,11 @@ namespace AldaRa.AppCode
                                     strd += HdhStruct.BtnSubHide("CallalorId", "0");
                                     if (CallalorLx != "0")
                                     {
-                                        strd += HdhStruct.FunAnBackHrefCss("返回关键词分组", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "anonered", "auto", "");
+                                        strd += HdhStruct.FunAnBackHrefCss("返回关键词分组", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "anonered", "auto", "");
                                     }
                                     strd += "</td></tr>\n";
                                     strd += "</form>\n";
-                                    sql = "select CallalorId,CallalorMc,CallalorLb,CallalorSx,CallalorGz,CallalorTy from " + HdhAllVar.SjkQz() + "CallalorHflb where CallalorLb=" + CallalorLx + "  Order by CallalorPl Asc";
+                                    sql = "select CallalorId,CallalorMc,CallalorLb,CallalorSx,CallalorGz,CallalorTy from " + AllVar.SjkQz() + "CallalorHflb where CallalorLb=" + CallalorLx + "  Order by CallalorPl Asc";
                                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                                     {
                                         foreach (DataRow dr in dt.Rows)
@@ -866,22 +866,22 @@ namespace AldaRa.AppCode
                                             {
                                                 strd += "   <b>属性：</b>";
                                                 strd += "<select name=CallalorSx size=1>";
-                                                for (int i = 0; i < HdhAllVar.SysGzhHfdm.Split(',').Length; i++)
+                                                for (int i = 0; i < AllVar.SysGzhHfdm.Split(',').Length; i++)
                                                 {
-                                                    if (CallalorYn == HdhAllVar.SysGzhHfdm.Split(',')[i])
+                                                    if (CallalorYn == AllVar.SysGzhHfdm.Split(',')[i])
                                                     {
-                                                        strd += "<option value=\"" + HdhAllVar.SysGzhHfdm.Split(',')[i] + "\" selected>" + HdhAllVar.SysGzhHfsm.Split(',')[i] + "</option>";
+                                                        strd += "<option value=\"" + AllVar.SysGzhHfdm.Split(',')[i] + "\" selected>" + AllVar.SysGzhHfsm.Split(',')[i] + "</option>";
                                                     }
                                                     else
                                                     {
-                                                        strd += "<option value=\"" + HdhAllVar.SysGzhHfdm.Split(',')[i] + "\">" + HdhAllVar.SysGzhHfsm.Split(',')[i] + "</option>";
+                                                        strd += "<option value=\"" + AllVar.SysGzhHfdm.Split(',')[i] + "\">" + AllVar.SysGzhHfsm.Split(',')[i] + "</option>";
                                                     }
                                                 }
                                                 strd += "</select>";
                                             }
                                             strd += "</td><td>\n";
                                             strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", "");
-                                            strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                                            strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                                             strd += HdhStruct.BtnSubHide("DMbSj", DMbSj);
                                             strd += HdhStruct.BtnSubHide("DFor", "add");
@@ -889,29 +889,29 @@ namespace AldaRa.AppCode
                                             strd += HdhStruct.BtnSubHide("CallalorLx", CallalorMrYn);
                                             if (CallalorLx == "0")
                                             {
-                                                strd += HdhStruct.FunAnBackHrefCss("管理关键词", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorId, "anonered", "auto", "");
+                                                strd += HdhStruct.FunAnBackHrefCss("管理关键词", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorId, "anonered", "auto", "");
                                             }
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                            strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                             if (CallalorLx != "0")
                                             {
-                                                strd += HdhStruct.FunAnBackHrefCss("增加回复", (AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorId + "&DMbSj=add").Replace("&DMbSj=" + DMbSj, ""), "anonegreen", "auto", "");
+                                                strd += HdhStruct.FunAnBackHrefCss("增加回复", (AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorId + "&DMbSj=add").Replace("&DMbSj=" + DMbSj, ""), "anonegreen", "auto", "");
                                                 if (CallalorDh == "y")
                                                 {
-                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("取消默认关注回复", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=qxgz&CallalorId=" + CallalorId, "anonered", "确定取消此默认关注回复？");
+                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("取消默认关注回复", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=qxgz&CallalorId=" + CallalorId, "anonered", "确定取消此默认关注回复？");
                                                 }
                                                 else
                                                 {
-                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("设为默认关注", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=gzwm&CallalorId=" + CallalorId, "anblue", "确定设为默认关注回复？");
+                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("设为默认关注", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=gzwm&CallalorId=" + CallalorId, "anblue", "确定设为默认关注回复？");
                                                 }
                                                 if (CallalorPl == "y")
                                                 {
-                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("取消通用回复", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=qxty&CallalorId=" + CallalorId, "anonered", "确定取消此通用回复？");
+                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("取消通用回复", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=qxty&CallalorId=" + CallalorId, "anonered", "确定取消此通用回复？");
                                                 }
                                                 else
                                                 {
-                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("设为通用回复", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DFor=tyhf&CallalorId=" + CallalorId, "anblue", "确定设为通用回复？");
+                                                    strd += HdhStruct.FunAnBackHrefCssTsxx("设为通用回复", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DFor=tyhf&CallalorId=" + CallalorId, "anblue", "确定设为通用回复？");
                                                 }
                                             }
                                             strd += "</td></tr>\n";
@@ -932,34 +932,34 @@ namespace AldaRa.AppCode
                             HdhGetSub.SubEmptyBack(CallalorId, "名称不能为空！");
                             if (CallalorXh != "0")
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                 }
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorHflr Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorTp='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorMrYn + ",CallalorLr='" + FunSqlText(CallalorYn) + "' where CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorHflr Set CallalorMc='" + FunSqlText(CallalorId) + "',CallalorTp='" + FunSqlText(CallalorMc) + "',CallalorLb=" + CallalorMrYn + ",CallalorLr='" + FunSqlText(CallalorYn) + "' where CallalorId=" + CallalorXh;
                             }
                             else
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorHflr where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorMrYn + " ";
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorHflr where CallalorMc='" + FunSqlText(CallalorId) + "' and CallalorLb=" + CallalorMrYn + " ";
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorPl>=0 and CallalorLb=" + CallalorMrYn;
+                                sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHflr where CallalorPl>=0 and CallalorLb=" + CallalorMrYn;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    sql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorPl>=0 and CallalorLb=" + CallalorMrYn + " order by CallalorPl Desc";
+                                    sql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorHflr Where CallalorPl>=0 and CallalorLb=" + CallalorMrYn + " order by CallalorPl Desc";
                                     CallalorPl = System.Convert.ToString(System.Convert.ToInt16(AldaRaData.GetFieldValue(sql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorPl = "0";
                                 }
-                                sql = "insert into " + HdhAllVar.SjkQz() + "CallalorHflr (CallalorMc,CallalorTp,CallalorLr,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "','" + FunSqlText(CallalorYn) + "'," + CallalorPl + "," + CallalorMrYn + ")";
+                                sql = "insert into " + AllVar.SjkQz() + "CallalorHflr (CallalorMc,CallalorTp,CallalorLr,CallalorPl,CallalorLb) values('" + FunSqlText(CallalorId) + "','" + FunSqlText(CallalorMc) + "','" + FunSqlText(CallalorYn) + "'," + CallalorPl + "," + CallalorMrYn + ")";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorMrYn);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorMrYn);
                             break;
                         case "add":
                             CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
@@ -972,24 +972,24 @@ namespace AldaRa.AppCode
                             CallalorMc = "";
                             CallalorMrYn = "";
                             CallalorYn = "";
-                            CallalorLxSx = AldaRaData.GetFieldValue("select CallalorSx From " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorZl, "CallalorSx");
+                            CallalorLxSx = AldaRaData.GetFieldValue("select CallalorSx From " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorZl, "CallalorSx");
                             if (CallalorLxSx == "text" && CallalorXh == "0")
                             {
-                                sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl;
+                                sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    CallalorXh = AldaRaData.GetFieldValue("select CallalorId From " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl, "CallalorId");
+                                    CallalorXh = AldaRaData.GetFieldValue("select CallalorId From " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl, "CallalorId");
                                 }
                             }
                             else
                             {
-                                sql = "select count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl;
+                                sql = "select count(CallalorId) From " + AllVar.SjkQz() + "CallalorHflr Where CallalorLb=" + CallalorZl;
                                 if (AldaRaData.CountCmd(sql) >= CallalorTwNum)
                                 {
                                     AldaRaFun.FunHistoryBack("多图文回复不能超过" + CallalorTwNum + "条。");
                                 }
                             }
-                            sql = "select CallalorMc,CallalorTp,CallalorLb,CallalorLr from " + HdhAllVar.SjkQz() + "CallalorHflr Where CallalorId=" + CallalorXh;
+                            sql = "select CallalorMc,CallalorTp,CallalorLb,CallalorLr from " + AllVar.SjkQz() + "CallalorHflr Where CallalorId=" + CallalorXh;
                             using (DataTable dt = AldaRaData.GetDataTable(sql))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -1029,7 +1029,7 @@ namespace AldaRa.AppCode
                             strd += "<td witdh=100>所属关键词</td>";
                             strd += "<td>";
                             strd += "<select name=CallalorGjc size=1>";
-                            sql = "select CallalorId,CallalorMc From " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorLb=" + CallalorLx;
+                            sql = "select CallalorId,CallalorMc From " + AllVar.SjkQz() + "CallalorHflb Where CallalorLb=" + CallalorLx;
                             using (DataTable dt = AldaRaData.GetDataTable(sql))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -1059,7 +1059,7 @@ namespace AldaRa.AppCode
                             strd += "<td witdh=100></td>";
                             strd += "<td>";
                             strd += HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "");
-                            strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                            strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                             strd += HdhStruct.BtnSubHide("CallalorType", CallalorGzptType);
                             strd += HdhStruct.BtnSubHide("CallalorLx", CallalorLx);
                             strd += HdhStruct.BtnSubHide("CallalorZl", CallalorZl);
@@ -1071,10 +1071,10 @@ namespace AldaRa.AppCode
                             strd += "</table>";
                             break;
                         default:
-                            strd += HdhStruct.FunAnBackHrefCss("增加新的回复内容", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add", "an", "auto", "");
-                            CallalorLxSx = AldaRaData.GetFieldValue("select CallalorSx From " + HdhAllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorZl, "CallalorSx");
+                            strd += HdhStruct.FunAnBackHrefCss("增加新的回复内容", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add", "an", "auto", "");
+                            CallalorLxSx = AldaRaData.GetFieldValue("select CallalorSx From " + AllVar.SjkQz() + "CallalorHflb Where CallalorId=" + CallalorZl, "CallalorSx");
                             strd += "<table width=\"100%\" class=\"lb\" cellspacing=\"0\">\n";
-                            sql = "select CallalorId,CallalorMc,CallalorLb,CallalorTp,CallalorLr,CallalorWz from " + HdhAllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + "  Order by CallalorPl Asc";
+                            sql = "select CallalorId,CallalorMc,CallalorLb,CallalorTp,CallalorLr,CallalorWz from " + AllVar.SjkQz() + "CallalorHflr where CallalorLb=" + CallalorZl + "  Order by CallalorPl Asc";
                             strd += "<tr class=\"bt\"><td width=10></td>";
                             strd += "<td width=100>标题</td>";
                             strd += "<td width=100>回复图片</td>";
@@ -1109,15 +1109,15 @@ namespace AldaRa.AppCode
                                     strd += "</td>\n";
                                     strd += "<td><textarea style='width:200px;height:40px;'>" + CallalorDh + "</textarea></td>\n";
                                     strd += "<td>";
-                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + CallalorId, "anblue", "auto", "");
+                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=add&CallalorId=" + CallalorId, "anblue", "auto", "");
                                     if (CallalorLxSx == "news")
                                     {
-                                        strd += HdhStruct.FunAnBackHrefCss("获取图片", "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=gzhhf&CallalorFromId=" + CallalorId, "anblue", "auto", "");
+                                        strd += HdhStruct.FunAnBackHrefCss("获取图片", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=gzhhf&CallalorFromId=" + CallalorId, "anblue", "auto", "");
                                     }
-                                    strd += HdhStruct.FunAnBackHrefCss("获取网址", "?" + HdhAllVar.HdhVarZblm + "=url&DoLx=gzh&CallalorFromId=" + CallalorId, "anblue", "auto", "");
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCss("获取网址", "?" + AllVar.HdhVarZblm + "=url&DoLx=gzh&CallalorFromId=" + CallalorId, "anblue", "auto", "");
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLx=" + CallalorLx + "&CallalorZl=" + CallalorZl + "&DMbSj=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td>\n";
                                     strd += "<td width=10></td></tr>";
                                     strd += "</form>\n";
@@ -1135,13 +1135,13 @@ namespace AldaRa.AppCode
                         CallalorLx = AldaRaFun.AldaRaRequest("CallalorLx");
                         if (CallalorLx == "gzt" || CallalorLx == "ewm")
                         {
-                            sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set Callalor" + CallalorLx + "='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
+                            sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set Callalor" + CallalorLx + "='n' Where CallalorSsPt='" + CallalorLbLx + "' and  CallalorYn='y'";
                             AldaRaData.ExecuteCmd(sql);
                         }
-                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                        AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                         break;
                     }
-                    sql = "select CallalorGzt,CallalorEwm From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                    sql = "select CallalorGzt,CallalorEwm From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     CallalorId = AldaRaData.GetFieldValue(sql, "CallalorGzt");
                     CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorEwm");
                     strd += "<table cellapdding=\"5\" width=100% cellspacing=0 class=\"lb\">";
@@ -1184,11 +1184,11 @@ namespace AldaRa.AppCode
                     }
                     strd += "</td></tr>";
                     strd += "<tr ><td width=50% ><div class=center>";
-                    strd += HdhStruct.FunAnBackHrefCss("选取图片", "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=gzhgzt", "anblue", "auto", "");
-                    strd += HdhStruct.FunAnBackHrefCssTsxx("清除图片", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=over&CallalorLx=gzt", "anblue", "确定清除此图？");
+                    strd += HdhStruct.FunAnBackHrefCss("选取图片", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=gzhgzt", "anblue", "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCssTsxx("清除图片", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=over&CallalorLx=gzt", "anblue", "确定清除此图？");
                     strd += "</div></td><td width=50% ><div class=center>";
-                    strd += HdhStruct.FunAnBackHrefCss("选取图片", "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=gzhewm", "anblue", "auto", "");
-                    strd += HdhStruct.FunAnBackHrefCssTsxx("清除图片", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=over&CallalorLx=ewm", "anblue", "确定清除此图？");
+                    strd += HdhStruct.FunAnBackHrefCss("选取图片", "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=gzhewm", "anblue", "auto", "");
+                    strd += HdhStruct.FunAnBackHrefCssTsxx("清除图片", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=over&CallalorLx=ewm", "anblue", "确定清除此图？");
                     strd += "</div></td></tr>";
                     strd += "</table>";
                     break;
@@ -1207,39 +1207,39 @@ namespace AldaRa.AppCode
                             CallalorMr = AldaRaFun.AldaRaRequest("CallalorMrYn");
                             if (System.Convert.ToInt16(CallalorXh) > 0)
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
                                 if (AldaRaData.CountCmd(sql) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                                 }
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorXh + " And CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorXh + " And CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorDh='" + FunSqlText(CallalorMrYn) + "',CallalorYn='" + FunSqlText(CallalorKq) + "',CallalorMrYn='" + FunSqlText(CallalorMr) + "',CallalorLb=" + CallalorLxTemp + "  where CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorDh='" + FunSqlText(CallalorMrYn) + "',CallalorYn='" + FunSqlText(CallalorKq) + "',CallalorMrYn='" + FunSqlText(CallalorMr) + "',CallalorLb=" + CallalorLxTemp + "  where CallalorId=" + CallalorXh;
                             }
                             else
                             {
-                                sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
+                                sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + FunSqlText(CallalorMrYn) + "' And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLxTemp;
+                                sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLxTemp;
                                 if (AldaRaData.CountCmd(sql) > 0)
                                 {
-                                    sql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLxTemp + "  order by CallalorPl Desc";
+                                    sql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLxTemp + "  order by CallalorPl Desc";
                                     CallalorPl = System.Convert.ToString(System.Convert.ToInt16(AldaRaData.GetFieldValue(sql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorPl = "0";
                                 }
-                                sql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorPl,CallalorLb,CallalorDh) values('" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorKq) + "','" + FunSqlText(CallalorMr) + "'," + CallalorPl + "," + CallalorLxTemp + ",'" + FunSqlText(CallalorMrYn) + "')";
+                                sql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorPl,CallalorLb,CallalorDh) values('" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorKq) + "','" + FunSqlText(CallalorMr) + "'," + CallalorPl + "," + CallalorLxTemp + ",'" + FunSqlText(CallalorMrYn) + "')";
                             }
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         case "add":
                             string CallalorCopy = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")).ToString();
@@ -1248,17 +1248,17 @@ namespace AldaRa.AppCode
                             CallalorKq = AldaRaFun.AldaRaRequest("CallalorYn");
                             if (CallalorKq == "0" || CallalorKq == "1")
                             {
-                                strd += HdhStruct.FunAnBackHref("新增公众平台", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&CallalorType=add", "auto");
+                                strd += HdhStruct.FunAnBackHref("新增公众平台", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&CallalorType=add", "auto");
                             }
                             strd += "<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n";
                             strd += "<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n";
                             if (AldaRaFun.AldaRaGetNum(CallalorXh) > 0)
                             {
-                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh) == 0)
+                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack("error!");
                                 }
-                                sql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorXh;
+                                sql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorXh;
                                 using (DataTable dt = AldaRaData.GetDataTable(sql))
                                 {
                                     CallalorPtMc = dt.Rows[0]["CallalorMc"].ToString();
@@ -1278,11 +1278,11 @@ namespace AldaRa.AppCode
                                 strd += "新增公众平台类型";
                                 if (CallalorCopy != "0")
                                 {
-                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy) == 0)
+                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy) == 0)
                                     {
                                         AldaRaFun.FunHistoryBack("error!");
                                     }
-                                    sql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy;
+                                    sql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorDh From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy;
                                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                                     {
                                         CallalorPtMc = dt.Rows[0]["CallalorMc"].ToString();
@@ -1339,7 +1339,7 @@ namespace AldaRa.AppCode
                             strd += "<tr>\n";
                             strd += "<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n";
                             strd += "</tr>\n";
-                            strd += "<input type='hidden' value='" + CallalorKenbest + "' name='" + HdhAllVar.HdhVarZblm + "' />\n";
+                            strd += "<input type='hidden' value='" + CallalorKenbest + "' name='" + AllVar.HdhVarZblm + "' />\n";
                             strd += "<input type='hidden' value='" + CallalorGzptType + "' name='CallalorType' />\n";
                             strd += "<input type='hidden' value='" + CallalorXh + "' name='CallalorId' />\n";
                             strd += "<input type='hidden' value='addok' name='DMbSj' />\n";
@@ -1349,62 +1349,62 @@ namespace AldaRa.AppCode
                         case "del":
                             HdhAdminMain.AdminIsDemo();
                             CallalorXh = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            sql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
+                            sql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorXh;
                             AldaRaData.ExecuteCmd(sql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
                             CallalorXh = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorXh);
-                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
-                            sql = "select CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                            sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl<" + CallalorId;
+                            sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl<" + CallalorId;
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl<" + CallalorId + "  order by CallalorPl desc";
+                                sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl<" + CallalorId + "  order by CallalorPl desc";
                                 CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                 CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                                 AldaRaData.ExecuteCmd(sql);
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
+                                sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
                             CallalorXh = CallalorId;
-                            sql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             if (AldaRaData.CountCmd(sql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
                             }
-                            sql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                            sql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                             CallalorId = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                            sql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl>" + CallalorId;
+                            sql = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl>" + CallalorId;
                             if (AldaRaData.CountCmd(sql) > 0)
                             {
-                                sql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl>" + CallalorId + "  order by CallalorPl Asc";
+                                sql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLxTemp + " And CallalorPl>" + CallalorId + "  order by CallalorPl Asc";
                                 CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorId");
                                 CallalorMrYn = AldaRaData.GetFieldValue(sql, "CallalorPl");
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
+                                sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorMrYn + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorXh;
                                 AldaRaData.ExecuteCmd(sql);
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
+                                sql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorId + " Where CallalorLb=" + CallalorLxTemp + " And CallalorId=" + CallalorMc;
                                 AldaRaData.ExecuteCmd(sql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType);
                             break;
                         default:
-                            strd += "<p>" + HdhStruct.FunAnBackHrefCss("增加新公公众平台类型", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=add", "anblue", "auto", "") + "</p>";
-                            sql = "select Count(CallalorDh) from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' and CallalorMrYn='y'";
+                            strd += "<p>" + HdhStruct.FunAnBackHrefCss("增加新公公众平台类型", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorGzptType + "&DMbSj=add", "anblue", "auto", "") + "</p>";
+                            sql = "select Count(CallalorDh) from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " And CallalorYn='y' and CallalorMrYn='y'";
                             if (AldaRaData.CountCmd(sql) <= 0)
                             {
                                 break;
@@ -1417,7 +1417,7 @@ namespace AldaRa.AppCode
                             strd += "<td width=\"160\" align='center'><b class='white'>是否默认</b></td>\n";
                             strd += "<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n";
                             strd += "</tr>\n";
-                            sql = "select CallalorId,CallalorMc,CallalorMrYn,CallalorYn,CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " Order By CallalorPl Asc";
+                            sql = "select CallalorId,CallalorMc,CallalorMrYn,CallalorYn,CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLxTemp + " Order By CallalorPl Asc";
                             using (DataTable dt = AldaRaData.GetDataTable(sql))
                             {
                                 foreach (DataRow dr in dt.Rows)
@@ -1451,11 +1451,11 @@ namespace AldaRa.AppCode
                                     }
                                     strd += "</td>\n";
                                     strd += "<td height=\"30\" align='center'>\n";
-                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorId=" + CallalorXh, "anblue", "auto", "");
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Copy, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorCopy=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdfzcxm);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=del&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=upp&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=dnn&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                                    strd += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorId=" + CallalorXh, "anblue", "auto", "");
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Copy, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=add&CallalorCopy=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdfzcxm);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=del&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=upp&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                                    strd += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorKq + "&CallalorType=" + CallalorGzptType + "&DMbSj=dnn&CallalorId=" + CallalorXh, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                                     strd += "</td>\n";
                                     strd += "</tr>\n";
                                 }
@@ -1477,28 +1477,28 @@ namespace AldaRa.AppCode
                     CallalorJbjs = AldaRaFun.AldaRaRequestSubStr("CallalorJbjs", 150);
                     CallalorYyid = AldaRaFun.AldaRaRequestSubStr("CallalorYyid", 50);
                     CallalorYyms = AldaRaFun.AldaRaRequestSubStr("CallalorYyms", 50);
-                    sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                    sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
-                        sql = "select CallalorYyid,CallalorYyms From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                        sql = "select CallalorYyid,CallalorYyms From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                         CallalorId = AldaRaData.GetFieldValue(sql, "CallalorYyid");
                         CallalorMc = AldaRaData.GetFieldValue(sql, "CallalorYyms");
                         if (CallalorId != "n" && !string.IsNullOrEmpty(CallalorId))
                         {
                             if (CallalorId != CallalorYyid || CallalorMc != CallalorYyms)
                             {
-                                sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "',CallalorAccessToken='n',CallalorAccessTime='1980/03/27 8:29:32' where CallalorSspt='" + CallalorLbLx + "'";
+                                sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "',CallalorAccessToken='n',CallalorAccessTime='1980/03/27 8:29:32' where CallalorSspt='" + CallalorLbLx + "'";
                                 AldaRaData.ExecuteCmd(sql);
                             }
                         }
-                        sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorGzh='" + FunSqlText(CallalorGzh) + "',CallalorYsid='" + FunSqlText(CallalorYsid) + "',CallalorToken='" + FunSqlText(CallalorToken) + "',CallalorYx='" + FunSqlText(CallalorYx) + "',CallalorGjrz='" + FunSqlText(CallalorGjrz) + "',CallalorLx=" + CallalorLx + ",CallalorGzwz='" + FunSqlText(CallalorGzwz) + "',CallalorJbjs='" + FunSqlText(CallalorJbjs) + "',CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "' where CallalorSspt='" + CallalorLbLx + "'";
+                        sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorMc='" + FunSqlText(CallalorPtMc) + "',CallalorGzh='" + FunSqlText(CallalorGzh) + "',CallalorYsid='" + FunSqlText(CallalorYsid) + "',CallalorToken='" + FunSqlText(CallalorToken) + "',CallalorYx='" + FunSqlText(CallalorYx) + "',CallalorGjrz='" + FunSqlText(CallalorGjrz) + "',CallalorLx=" + CallalorLx + ",CallalorGzwz='" + FunSqlText(CallalorGzwz) + "',CallalorJbjs='" + FunSqlText(CallalorJbjs) + "',CallalorYyid='" + FunSqlText(CallalorYyid) + "',CallalorYyms='" + FunSqlText(CallalorYyms) + "' where CallalorSspt='" + CallalorLbLx + "'";
                     }
                     else
                     {
-                        sql = "insert into " + HdhAllVar.SjkQz() + "CallalorGzjk(CallalorSsPt,CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYyid,CallalorYyms) values('" + CallalorLbLx + "','" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorGzh) + "','" + FunSqlText(CallalorYsid) + "','" + FunSqlText(CallalorToken) + "','" + FunSqlText(CallalorYx) + "','" + FunSqlText(CallalorGjrz) + "'," + CallalorLx + ",'" + FunSqlText(CallalorGzwz) + "','" + FunSqlText(CallalorJbjs) + "','" + FunSqlText(CallalorYyid) + "','" + FunSqlText(CallalorYyms) + "')";
+                        sql = "insert into " + AllVar.SjkQz() + "CallalorGzjk(CallalorSsPt,CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYyid,CallalorYyms) values('" + CallalorLbLx + "','" + FunSqlText(CallalorPtMc) + "','" + FunSqlText(CallalorGzh) + "','" + FunSqlText(CallalorYsid) + "','" + FunSqlText(CallalorToken) + "','" + FunSqlText(CallalorYx) + "','" + FunSqlText(CallalorGjrz) + "'," + CallalorLx + ",'" + FunSqlText(CallalorGzwz) + "','" + FunSqlText(CallalorJbjs) + "','" + FunSqlText(CallalorYyid) + "','" + FunSqlText(CallalorYyms) + "')";
                     }
                     AldaRaData.ExecuteCmd(sql);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 default:
                     CallalorPtMc = "";
@@ -1511,10 +1511,10 @@ namespace AldaRa.AppCode
                     CallalorGzwz = "";
                     CallalorJbjs = "";
                     CallalorKq = "n";
-                    sql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                    sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                     if (AldaRaData.CountCmd(sql) > 0)
                     {
-                        sql = "select CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYn,CallalorYyid,CallalorYyms from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
+                        sql = "select CallalorMc,CallalorGzh,CallalorYsid,CallalorToKen,CallalorYx,CallalorGjrz,CallalorLx,CallalorGzwz,CallalorJbjs,CallalorYn,CallalorYyid,CallalorYyms from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorLbLx + "'";
                         using (DataTable dt = AldaRaData.GetDataTable(sql))
                         {
                             if (dt.Rows.Count > 0)
@@ -1635,7 +1635,7 @@ namespace AldaRa.AppCode
                     strd += "<td align='right' valign='top'></td>";
                     strd += "<td>" + HdhStruct.BtnSubList("tj", "提交", "submit", "an", "") + "</td>";
                     strd += "</tr>";
-                    strd += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                    strd += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                     strd += HdhStruct.BtnSubHide("CallalorType", "jkok");
                     strd += "</form>";
                     strd += "</table>";
@@ -1660,10 +1660,10 @@ namespace AldaRa.AppCode
         public string GetAccessToken(string CallalorSspt)
         {
             string o = "0";
-            string CallalorYyid = AldaRaData.GetFieldValue("select CallalorYyid From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorYyid");
-            string CallalorYyms = AldaRaData.GetFieldValue("select CallalorYyms From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorYyms");
-            string CallalorAccessTime = AldaRaData.GetFieldValue("select CallalorAccessTime From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorAccessTime");
-            string CallalorAccessToken = AldaRaData.GetFieldValue("select CallalorAccessToken From " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorAccessToken");
+            string CallalorYyid = AldaRaData.GetFieldValue("select CallalorYyid From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorYyid");
+            string CallalorYyms = AldaRaData.GetFieldValue("select CallalorYyms From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorYyms");
+            string CallalorAccessTime = AldaRaData.GetFieldValue("select CallalorAccessTime From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorAccessTime");
+            string CallalorAccessToken = AldaRaData.GetFieldValue("select CallalorAccessToken From " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'", "CallalorAccessToken");
             string url;
             string sql;
             string wbStatusCodeDesc;
@@ -1700,7 +1700,7 @@ namespace AldaRa.AppCode
                     DateTime dt = DateTime.Now;
                     dt = dt.AddSeconds(Convert.ToInt32(wbStatusMessage));
                     CallalorAccessTime = dt.ToString();
-                    sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + CallalorAccessToken + "',CallalorAccessTime='" + CallalorAccessTime + "' where CallalorSspt='" + CallalorSspt + "'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorGzjk Set CallalorAccessToken='" + CallalorAccessToken + "',CallalorAccessTime='" + CallalorAccessTime + "' where CallalorSspt='" + CallalorSspt + "'";
 
                     AldaRaData.ExecuteCmd(sql);
                 }
@@ -1720,7 +1720,7 @@ namespace AldaRa.AppCode
             string Ticket = string.Empty;
             string Overtime = string.Empty;
             bool Isblank = false;
-            sql = "select CallalorJsApiTicket,CallalorJsApiOver from " + HdhAllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'";
+            sql = "select CallalorJsApiTicket,CallalorJsApiOver from " + AllVar.SjkQz() + "CallalorGzjk Where CallalorSspt='" + CallalorSspt + "'";
 
             System.Data.DataTable dt = AldaRaData.GetDataTable(sql);
             try
@@ -1764,7 +1764,7 @@ namespace AldaRa.AppCode
                     DateTime dt2 = DateTime.Now;
                     DateTime dt3 = dt2.AddSeconds(Convert.ToDouble(stj));
                     stj = dt3.ToString();
-                    sql = "update " + HdhAllVar.SjkQz() + "CallalorGzjk set CallalorJsApiTicket='" + Ticket + "',CallalorJsApiOver='" + stj + "'  Where CallalorSspt='" + CallalorSspt + "'";
+                    sql = "update " + AllVar.SjkQz() + "CallalorGzjk set CallalorJsApiTicket='" + Ticket + "',CallalorJsApiOver='" + stj + "'  Where CallalorSspt='" + CallalorSspt + "'";
                     AldaRaData.ExecuteCmd(sql);
                     stj = Ticket;
                 }
@@ -1789,7 +1789,7 @@ namespace AldaRa.AppCode
             string WxFrom = string.Empty;
             string Amid = string.Empty;
             string Nowid = string.Empty;
-            sql = HdhAllVar.SjkQz() + "CallalorHdFb";
+            sql = AllVar.SjkQz() + "CallalorHdFb";
             if (WxSence.Length >= 8)
             {
                 WxFrom = WxSence.Substring(0, 8);

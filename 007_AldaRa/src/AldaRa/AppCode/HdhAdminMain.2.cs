@@ -44,12 +44,12 @@ namespace AldaRa.AppCode
             string CallalorAdminHtml = "";
             CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
             CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.AdminHref, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorAllCs=" + CallalorAllCs);
+            AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorAllCs=" + CallalorAllCs);
             CallalorCss = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLbId").Trim()).ToString();
 
             //内容开始……
             CallalorAdminHtml += AdminGetFzMenu(CallalorAllCs, 3);
-            CallalorQuery = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
+            CallalorQuery = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorAllCs;
             CallalorMc = AldaRaData.GetFieldValue(CallalorQuery, "CallalorMc") + "栏目轮播图" + DopamMaTe.Glzx + "【轮播图的图片需要从素材库选择，<a href='hdhadmin.aspx?CallalorKenbest=sck' style='color:#fff;'>点此上传图片到素材库</a>】";
             CallalorAdminHtml += TalraRa.HdhStruct.AdminRightTop(CallalorMc);
             CallalorAdminHtml += TalraRa.HdhStruct.AdminRightL();
@@ -58,22 +58,22 @@ namespace AldaRa.AppCode
             {
                 if (CallalorCss == "0")
                 {
-                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss("首页轮播图", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLbId=0", "allantwo_red", "", "");
+                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss("首页轮播图", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLbId=0", "allantwo_red", "", "");
                 }
                 else
                 {
-                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss("首页轮播图", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLbId=0", "allantwo", "", "");
+                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss("首页轮播图", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLbId=0", "allantwo", "", "");
                 }
             }
             else
             {
                 if (CallalorCss == "0")
                 {
-                    CallalorQuery = "select top 1 CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + CallalorAllCs + " order by CallalorLb asc ,CallalorPl asc";
+                    CallalorQuery = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + CallalorAllCs + " order by CallalorLb asc ,CallalorPl asc";
                     CallalorCss = AldaRaData.GetFieldValue(CallalorQuery, "CallalorId");
                 }
             }
-            CallalorQuery = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + CallalorAllCs + " order by CallalorLb asc ,CallalorPl asc";
+            CallalorQuery = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + CallalorAllCs + " order by CallalorLb asc ,CallalorPl asc";
             using (DataTable dtZyl = AldaRaData.GetDataTable(CallalorQuery))
             {
                 foreach (DataRow Ydr in dtZyl.Rows)
@@ -88,7 +88,7 @@ namespace AldaRa.AppCode
                     {
                         CallalorQuery = "allantwo";
                     }
-                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorLbId=" + CallalorKenbestLrId, CallalorQuery, "", "");
+                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss(CallalorMc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorLbId=" + CallalorKenbestLrId, CallalorQuery, "", "");
                 }
             }
             CallalorAdminHtml += TalraRa.HdhStruct.AldaRaAdminKjC("");
@@ -108,17 +108,17 @@ namespace AldaRa.AppCode
                     CallalorKenbestLrId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLrId")).ToString();
                     websafe.OutFeiFa(CallalorMc);
                     websafe.OutFeiFa(CallalorLb);
-                    CallalorQuery = "update " + HdhAllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx;
+                    CallalorQuery = "update " + AllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx;
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     CallalorCss = "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss;
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorCss);
                     break;
                 case "upgg":
                     CallalorKenbestLrId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLrId")).ToString();
-                    CallalorQuery = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorGgLr where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + HdhAllVar.WxUser + "'";
+                    CallalorQuery = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorGgLr where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(CallalorQuery) > 0)
                     {
-                        CallalorQuery = "select CallalorWj,CallalorMc,CallalorWz,CallalorSm,CallalorLb,CallalorFbt,CallalorLjmc,CallalorXzOne,CallalorXzTwo,CallalorXzThr from " + HdhAllVar.SjkQz() + "CallalorGgLr where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + HdhAllVar.WxUser + "'";
+                        CallalorQuery = "select CallalorWj,CallalorMc,CallalorWz,CallalorSm,CallalorLb,CallalorFbt,CallalorLjmc,CallalorXzOne,CallalorXzTwo,CallalorXzThr from " + AllVar.SjkQz() + "CallalorGgLr where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + AllVar.WxUser + "'";
                         using (DataTable dtZyl = AldaRaData.GetDataTable(CallalorQuery))
                         {
                             if (dtZyl.Rows.Count > 0)
@@ -186,7 +186,7 @@ namespace AldaRa.AppCode
                     CallalorAdminHtml += "<tr><td width=\"10\" height=\"30\"  align='center'></td>\n";
                     CallalorAdminHtml += "<td width=\"200\" align='right'></td><td width=\"10\"align='center'></td>\n";
                     CallalorAdminHtml += "<td align='left'>\n";
-                    CallalorAdminHtml += HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest);
+                    CallalorAdminHtml += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest);
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorType", "upok");
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs);
                     CallalorAdminHtml += HdhStruct.BtnSubHide("CallalorLrId", CallalorKenbestLrId);
@@ -198,7 +198,7 @@ namespace AldaRa.AppCode
                     break;
                 case "del":
                     CallalorKenbestLb = AldaRaFun.AldaRaGetNum(CallalorKenbestLb).ToString();
-                    CallalorQuery = "delete from " + HdhAllVar.SjkQz() + "CallalorGglr where CallalorId=" + CallalorKenbestLb;
+                    CallalorQuery = "delete from " + AllVar.SjkQz() + "CallalorGglr where CallalorId=" + CallalorKenbestLb;
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     AldaRaFun.FunTsxx("操作成功！", "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss);
                     break;
@@ -207,7 +207,7 @@ namespace AldaRa.AppCode
                     CallalorJpLj = "?CallalorKenbest=url&DoLx=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorFromId=" + CallalorCss;
                     CallalorPhoneWJ = "?CallalorKenbest=getlbt&CallalorType=del&CallalorAllCs=0&CallalorLbId=" + CallalorCss;
                     CallalorLjXz = "?CallalorKenbest=getlbt&CallalorType=upgg&CallalorAllCs=0&CallalorLbId=" + CallalorCss;
-                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhXtbl.Split(new char[] { '$' })[4], DoLx, "an", "", "icon-add");
+                    CallalorAdminHtml += TalraRa.HdhStruct.FunAnBackHrefCss(AllVar.HdhXtbl.Split(new char[] { '$' })[4], DoLx, "an", "", "icon-add");
                     CallalorAdminHtml += "<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n";
                     CallalorAdminHtml += "<form action=\"?action=ok\" method=\"post\">";
                     CallalorAdminHtml += "<tr class='bjsls'><td width=10></td>\n";
@@ -216,7 +216,7 @@ namespace AldaRa.AppCode
                     CallalorAdminHtml += "<td width=150><b class='white'>操作</b></td>\n";
                     CallalorAdminHtml += "<td align='left'><b class='white'>操作</b></td>\n";
                     CallalorAdminHtml += "</tr>\n";
-                    CallalorQuery = "select  CallalorId,CallalorWj from " + HdhAllVar.SjkQz() + "CallalorGgLr where CallalorLb=" + CallalorCss + " and CallalorLx=" + CallalorLx;
+                    CallalorQuery = "select  CallalorId,CallalorWj from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=" + CallalorCss + " and CallalorLx=" + CallalorLx;
                     using (DataTable dtZyl = AldaRaData.GetDataTable(CallalorQuery))
                     {
                         foreach (DataRow Ydr in dtZyl.Rows)
@@ -278,7 +278,7 @@ namespace AldaRa.AppCode
                     if (CallalorTpData.Length > 20)
                     {
                         CallalorWj = HdhUpFile.Base64ToImage(CallalorTpData, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, "", "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
-                        CallalorQuery = "insert into " + HdhAllVar.SjkQz() + "CallalorZjLb(CallalorWz,CallalorTp,CallalorTm,CallalorPl) values(" + DtempOne + ",'" + CallalorWj + "','" + (CallalorTm ?? "").Replace("'", "''") + "'," + CallalorPl.ToString() + ")";
+                        CallalorQuery = "insert into " + AllVar.SjkQz() + "CallalorZjLb(CallalorWz,CallalorTp,CallalorTm,CallalorPl) values(" + DtempOne + ",'" + CallalorWj + "','" + (CallalorTm ?? "").Replace("'", "''") + "'," + CallalorPl.ToString() + ")";
                         AldaRaData.ExecuteCmd(CallalorQuery);
                         CallalorPl++;
                     }

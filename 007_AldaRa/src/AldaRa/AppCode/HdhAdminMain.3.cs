@@ -43,7 +43,7 @@ namespace AldaRa.AppCode
 
             string HdhType = AldaRaSub.AldaRaFun.AldaRaRequest("HdhType");
 
-            string SesAdmin = AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            string SesAdmin = AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             // Doubles each single quote because the administrator name is pasted inside quoted SQL
             // literals in the permission queries below. A null session value becomes an empty
             // string, so the queries still run and match only rows with an empty CallalorGly.
@@ -61,7 +61,7 @@ namespace AldaRa.AppCode
             // The admin level returned here drives the branch at the menu body: below 2 or 9 means
             // the full menu, anything else means per-entry permissions.
             int j = BeltedorGetFun.FunGetAdminQx();
-            string HdhGlLx = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
+            string HdhGlLx = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
             var Hdhzlm = HdhDoDef.GetMainCom();
             string sqlCmd;
 
@@ -80,23 +80,23 @@ namespace AldaRa.AppCode
                 // 38 comma-separated items, or Split(',')[37] throws an IndexOutOfRangeException.
                 HdhListText = new string[]
                 {
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=gly')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=set')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=cs')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sys')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=file')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=setmob')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=gzpt')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=xcx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=mem')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=msg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=ord')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=plzx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=cpgg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sck')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=ymgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=yjmb')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
-                "<a onclick=\"HdhToRight('" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sbgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[36]) + "</a>"
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gly')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=set')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cs')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sys')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=file')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=setmob')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gzpt')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=xcx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=msg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ord')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=plzx')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cpgg')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sck')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ymgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=yjmb')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
+                "<a onclick=\"HdhToRight('" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sbgl')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "</a>"
                 };
             }
             else
@@ -106,23 +106,23 @@ namespace AldaRa.AppCode
                 // same HdhHtglCd label is used for both the popup title and the link text.
                 HdhListText = new string[]
                 {
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[2]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=gly','modelLable','gly','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[3]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=set','modelLable','set','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[4]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=cs','modelLable','cs','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[5]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sys','modelLable','sys','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[6]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=file','modelLable','file','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[8]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=setmob','modelLable','setmob','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[11]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=gzpt','modelLable','gzpt','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[29]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=xcx','modelLable','xcx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[13]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=mem','modelLable','mem','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[15]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=msg','modelLable','msg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[16]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=ord','modelLable','ord','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[21]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=plzx','modelLable','plzx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[23]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=cpgg','modelLable','cpgg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[18]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sck','modelLable','sck','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[25]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=ymgl','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[37]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=yjmb','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
-                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[36]) + "','90%;','100%','" + HdhAllVar.BeltedorHtglwj + "?" + HdhAllVar.HdhVarZblm + "=sbgl','modelLable','sbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(HdhAllVar.BeltedorHtglCd.Split(',')[36]) + "</a>"
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gly','modelLable','gly','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[2]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=set','modelLable','set','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[3]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cs','modelLable','cs','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[4]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sys','modelLable','sys','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[5]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=file','modelLable','file','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[6]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=setmob','modelLable','setmob','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[8]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=gzpt','modelLable','gzpt','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[11]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=xcx','modelLable','xcx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[29]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=mem','modelLable','mem','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[13]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=msg','modelLable','msg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[15]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ord','modelLable','ord','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[16]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=plzx','modelLable','plzx','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[21]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=cpgg','modelLable','cpgg','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[23]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sck','modelLable','sck','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[18]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=ymgl','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[25]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=yjmb','modelLable','ymgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[37]) + "</a>",
+                "<a onclick=\"aldaRaOpenIframes('" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "','90%;','100%','" + AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=sbgl','modelLable','sbgl','hdhztl','hdhtckall')\"><i class=\"iconfont icon-file\"></i>" + AldaRaSub.AldaRaFun.FunReplaceHhf(AllVar.BeltedorHtglCd.Split(',')[36]) + "</a>"
                 };
             }
 
@@ -135,7 +135,7 @@ namespace AldaRa.AppCode
             // the wrapper divs are still emitted.
             if (listbt)
             {
-                HdhListMenu += "<b><i class=\"iconfont icon-folder\"></i>" + HdhAllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
+                HdhListMenu += "<b><i class=\"iconfont icon-folder\"></i>" + AllVar.BeltedorHtglCd.Split(',')[0] + "</b>\n";
             }
             // Every entry appended below goes inside this div. The two closing tags near the end
             // close this div and the outer admincd div, in that order.
@@ -152,7 +152,7 @@ namespace AldaRa.AppCode
 
                 // The parameter entry shows when at least one CallalorXtcs row has CallalorHy='y', or
                 // when the top-level permission check passed.
-                sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorXtcs where CallalorHy='y'";
+                sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorXtcs where CallalorHy='y'";
                 if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0 || boolTopOk)
                 {
                     HdhListMenu += HdhListText[2];
@@ -225,7 +225,7 @@ namespace AldaRa.AppCode
                 // Each check counts the CallalorGlqx rows for this administrator with CallalorMkm=0
                 // and the given CallalorZlm. A count of zero hides the entry, and any positive count
                 // shows it. Each check costs one database round trip.
-                sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=6";
+                sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=6";
                 if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                 {
                     HdhListMenu += HdhListText[1];
@@ -234,7 +234,7 @@ namespace AldaRa.AppCode
                 //手机站
                 if (boolDonformobilesite)
                 {
-                    sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=9";
+                    sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=9";
                     if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                     {
                         HdhListMenu += HdhListText[5];
@@ -243,7 +243,7 @@ namespace AldaRa.AppCode
                 }
                 if (HdhGetData.GetCsYn("donforpublicopen"))
                 {
-                    sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=10";
+                    sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=10";
                     if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                     {
                         HdhListMenu += HdhListText[6];
@@ -251,7 +251,7 @@ namespace AldaRa.AppCode
                 }
                 if (boolDonforhdhkqxcxjr)
                 {
-                    sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=11";
+                    sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=11";
                     if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                     {
                         HdhListMenu += HdhListText[7];
@@ -260,7 +260,7 @@ namespace AldaRa.AppCode
                 //会员
                 if (boolDonformemberyn)
                 {
-                    sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=5";
+                    sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=5";
                     if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                     {
                         HdhListMenu += HdhListText[8];
@@ -268,13 +268,13 @@ namespace AldaRa.AppCode
                 }
 
 
-                sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=7";
+                sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=7";
                 if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                 {
                     HdhListMenu += HdhListText[15];
                 }
 
-                sqlCmd = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=7";
+                sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=7";
                 if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)
                 {
                     HdhListMenu += HdhListText[16];

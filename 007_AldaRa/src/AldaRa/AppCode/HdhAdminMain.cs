@@ -52,7 +52,7 @@ namespace AldaRa.AppCode
             string HdhStrMbtj;
             string HdhStrBasePath = "";
             string HdhStrMbmc = "";
-            string HdhStrAbsPath = AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SysDirSave);
+            string HdhStrAbsPath = AldaRaFun.FunGetSesVal(TalraRa.AllVar.SysDirSave);
             string HdhStrPcmb = "";
             string HdhStrTemp = "";
             string HdhStrcolumn1 = "0";
@@ -69,7 +69,7 @@ namespace AldaRa.AppCode
             HdhAdminMain = HdhStruct.AdminRightTop("静态文件生成管理中心");
             // The column name that the "html" branch reads from the session (SesGetPcSjDir) is set
             // on every call, so it is in place before any iframe request uses it.
-            HttpContext.Current.Session[TalraRa.HdhAllVar.SesGetPcSjDir] = TalraRa.HdhAllVar.SysGetPcDir;
+            HttpContext.Current.Session[TalraRa.AllVar.SesGetPcSjDir] = TalraRa.AllVar.SysGetPcDir;
             // Liji is the running delay in ms for the next scheduled script step. It starts at 300
             // and grows by Litime (500) per iframe, so the steps load 300, 800, 1300… ms after the
             // page opens, not all at once. Livwh (700) is the extra pause before a batch reload.
@@ -77,7 +77,7 @@ namespace AldaRa.AppCode
             int Litime = 500;
             int Livwh = 700;
             HdhAdminMain += HdhStruct.AdminRightL();
-            HdhAdminMain += HdhStruct.FunAnBackHref("生成管理", AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref), "auto");
+            HdhAdminMain += HdhStruct.FunAnBackHref("生成管理", AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref), "auto");
             HdhAdminMain += HdhStruct.FunAnBackHref("生成首页", HdhQueryStr + "&HdhTo=index", "auto");
             HdhAdminMain += HdhStruct.FunAnBackHref("生成一级频道", HdhQueryStr + "&HdhTo=yjlm", "auto");
             HdhAdminMain += HdhStruct.FunAnBackHref("生成二级频道", HdhQueryStr + "&HdhTo=ejpd", "auto");
@@ -95,21 +95,21 @@ namespace AldaRa.AppCode
                     // path from the ids that are present.
                     if (HdhStrgdyi == "0")
                     {
-                        AldaRaFun.FunGetSesVal(HdhAllVar.SysDirTemp);
-                        HdhStrBasePath = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrPcXx = HdhStrBasePath + HdhAllVar.BeltedorZwjm + HdhAllVar.BeltedorKzm;
+                        AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
+                        HdhStrBasePath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
+                        HdhStrPcXx = HdhStrBasePath + AllVar.BeltedorZwjm + AllVar.BeltedorKzm;
                         // The inner query picks the template-set column configured for this WeChat
                         // user. The outer query turns it into the template folder name
                         // (CallalorWj).
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
-                        HdhStrXym = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                        HdhStrXym = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrXym, "CallalorWj");
-                        HdhStrpcxxsql = "select CallalorSm from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + HdhStrMbmc + "'";
-                        HttpContext.Current.Session[TalraRa.HdhAllVar.SesTempFile] = FennoNor.AldaRaData.GetFieldValue(HdhStrpcxxsql, "CallalorSm");
+                        HdhStrpcxxsql = "select CallalorSm from " + AllVar.SjkQz() + "CallalorXtmb where CallalorWj='" + HdhStrMbmc + "'";
+                        HttpContext.Current.Session[TalraRa.AllVar.SesTempFile] = FennoNor.AldaRaData.GetFieldValue(HdhStrpcxxsql, "CallalorSm");
                         // Template file = save root + template folder + file name stored in the
                         // session. The session value must be set by the line above before it is
                         // read here.
-                        HdhStrXym = TalraRa.AldaRaGetSub.GetFileContent(HdhStrBasePath + HdhStrMbmc + HttpContext.Current.Session[TalraRa.HdhAllVar.SesTempFile].ToString());
+                        HdhStrXym = TalraRa.AldaRaGetSub.GetFileContent(HdhStrBasePath + HdhStrMbmc + HttpContext.Current.Session[TalraRa.AllVar.SesTempFile].ToString());
                         HdhStrXym = My_HdhToHtml.Templable(HdhStrXym, My_HdhEnGlobalRequset);
                         HdhGetSub.DoCreateTxtFile(HdhStrPcXx, HdhStrXym);
                         AldaRaFun.AldaRaWrite(HdhStrPcXx);
@@ -120,25 +120,25 @@ namespace AldaRa.AppCode
                         HdhStrMbtj = "";
                         // HdhStrPcXx starts empty, so this is the save root. Each level below
                         // appends its directory name plus HdhZfjFxg.
-                        HdhStrPcXx = HdhStrPcXx + AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
-                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + HdhAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + HdhAllVar.WxUser + "'";
-                        HdhStrMbmc = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
+                        HdhStrPcXx = HdhStrPcXx + AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
+                        HdhStrpcxxsql = "select " + BeltedorGetFun.BeltedorSetPcSjMl() + "  from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "'";
+                        HdhStrMbmc = "select CallalorWj from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + HdhStrpcxxsql + ")";
                         HdhStrMbmc = FennoNor.AldaRaData.GetFieldValue(HdhStrMbmc, "CallalorWj");
                         // The levels are told apart by the first zero id. Dej=0 means a
                         // first-level channel, Dsj=0 a second-level one, Did=0 a third-level one,
                         // and a nonzero Did an article.
                         if (HdhStrgdyi != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdej) == 0)
                         {
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + AllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
                             // The template column name comes from the session. If the channel row
                             // is missing, the branch ends with the template-missing error and does
                             // not read an empty template name.
-                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
+                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
                             {
-                                SqlStr = "select " + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + "  from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
-                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir));
+                                SqlStr = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
+                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                             }
                             else
                             {
@@ -149,15 +149,15 @@ namespace AldaRa.AppCode
                         {
                             // Second-level files live under first-level dir/second-level dir, so
                             // both names are appended in that order.
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + AllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + AllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
-                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdej;
+                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdej;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
                             {
-                                SqlStr = "select " + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + "  from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdej;
-                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir));
-                                SqlStr = "select CallalorMs from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
+                                SqlStr = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdej;
+                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
+                                SqlStr = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + HdhStrgdyi;
                                 FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorMs");
                             }
                             else
@@ -167,17 +167,17 @@ namespace AldaRa.AppCode
                         }
                         if (HdhStrgdyi != "0" && HdhStrgdej != "0" && HdhStrgdsan != "0" && AldaRaFun.AldaRaGetNum(HdhStrgdsi) == 0)
                         {
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdyi, "CallalorMlm") + AllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLm Where CallalorId=" + HdhStrgdej, "CallalorMlm") + AllVar.BeltedorZfjFxg;
                             // The third-level directory name comes from CallalorWzLb, not
                             // CallalorWzLm, because third-level channels are kept in that table.
-                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + HdhStrgdsan, "CallalorMlm") + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrPcXx = HdhStrPcXx + FennoNor.AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + HdhStrgdsan, "CallalorMlm") + AllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrPcXx);
-                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan;
+                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
                             {
-                                SqlStr = "select " + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + "  from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan;
-                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir));
+                                SqlStr = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan;
+                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                             }
                             else
                             {
@@ -189,26 +189,26 @@ namespace AldaRa.AppCode
                         // the channel path built above is not used.
                         if (HdhStrgdsi != "0")
                         {
-                            HdhStrAbsPath = HdhStrAbsPath + HdhAllVar.SysJtml + HdhAllVar.BeltedorZfjFxg;
+                            HdhStrAbsPath = HdhStrAbsPath + AllVar.SysJtml + AllVar.BeltedorZfjFxg;
                             HdhGetSub.DoCreateDir(HdhStrAbsPath);
-                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + ") from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
+                            SqlStr = "select Count(" + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + ") from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             if (FennoNor.AldaRaData.CountCmd(SqlStr) > 0)
                             {
-                                SqlStr = "select " + AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir) + "  from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
-                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(HdhAllVar.SesGetPcSjDir));
+                                SqlStr = "select " + AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir) + "  from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
+                                HdhStrMbtj = FennoNor.AldaRaData.GetFieldValue(SqlStr, AldaRaFun.FunGetSesVal(AllVar.SesGetPcSjDir));
                             }
                             else
                             {
                                 AldaRaFun.AldaRaOver(My_HdhAllCw.Error_Mbwjicz);
                             }
-                            SqlStr = "select CallalorSj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
+                            SqlStr = "select CallalorSj from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorSj");
-                            SqlStr = "select CallalorSj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
+                            SqlStr = "select CallalorSj from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + HdhStrgdsi;
                             FennoNor.AldaRaData.GetFieldValue(SqlStr, "CallalorSj");
                             HdhStrPcXx = BeltedorGetFun.BeltedorGetJtFileName(HdhStrgdsi);
                         }
-                        AldaRaFun.FunGetSesVal(HdhAllVar.SysDirTemp);
-                        HdhStrBasePath = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave);
+                        AldaRaFun.FunGetSesVal(AllVar.SysDirTemp);
+                        HdhStrBasePath = AldaRaFun.FunGetSesVal(AllVar.SysDirSave);
                         // Channel pages take a page suffix only past page 1. DYm=3 gives name +
                         // "3" + extension, while DYm 0 or 1 gives the plain name, so page 1 keeps
                         // the channel's default file name.
@@ -216,11 +216,11 @@ namespace AldaRa.AppCode
                         {
                             if (AldaRaFun.AldaRaGetNum(HdhStrupage) > 1)
                             {
-                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.BeltedorZwjm + HdhStrupage + HdhAllVar.BeltedorKzm;
+                                HdhStrPcXx = HdhStrPcXx + AllVar.BeltedorZwjm + HdhStrupage + AllVar.BeltedorKzm;
                             }
                             else
                             {
-                                HdhStrPcXx = HdhStrPcXx + HdhAllVar.BeltedorZwjm + HdhAllVar.BeltedorKzm;
+                                HdhStrPcXx = HdhStrPcXx + AllVar.BeltedorZwjm + AllVar.BeltedorKzm;
                             }
                         }
                         // The template path is the same as for the home page, but the file name is
@@ -243,7 +243,7 @@ namespace AldaRa.AppCode
                     // Dyj and so defaults to the home branch.
                     HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【首页频道】<b><br><iframe width=100% height=30 src=\"" + HdhStrQueryStr + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                     Liji = Liji + Litime;
-                    SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
+                    SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
                     using (System.Data.DataTable rm = AldaRaData.GetDataTable(SqlStr))
                     {
                         foreach (System.Data.DataRow dr in rm.Rows)
@@ -263,7 +263,7 @@ namespace AldaRa.AppCode
                             }
                             HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrLmMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                             Liji = Liji + Litime;
-                            SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrLmId + " And CallalorYn='y' order by CallalorPl Asc";
+                            SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrLmId + " And CallalorYn='y' order by CallalorPl Asc";
                             using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                             {
                                 foreach (System.Data.DataRow dp in rd.Rows)
@@ -315,11 +315,11 @@ namespace AldaRa.AppCode
                     {
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【首页频道】<b><br><iframe width=100% height=30 src=\"" + HdhStrQueryStr + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                         Liji = Liji + Litime;
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
                     }
                     else
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + HdhStrcolumn + " And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + HdhStrcolumn + " And CallalorYn='y' order by CallalorPl Asc";
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -329,7 +329,7 @@ namespace AldaRa.AppCode
                             HdhStrLmMc = dd[1].ToString();
                             // From here the loop's own id drives the record count and the URLs.
                             HdhStrcolumn = HdhStrLmId;
-                            HdhStrPcmb = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbMl) + dd[2].ToString();
+                            HdhStrPcmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dd[2].ToString();
                             HdhStrTemp = TalraRa.AldaRaGetSub.GetFileContent(HdhStrPcmb);
                             // Only a template containing a content tag can be paged. Without it,
                             // one URL without DYm is scheduled for the channel.
@@ -347,7 +347,7 @@ namespace AldaRa.AppCode
                                     // value reads as 0.
                                     HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
-                                    SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLmh=" + HdhStrcolumn;
+                                    SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLmh=" + HdhStrcolumn;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Page count rounds up: 25 records at num=10 gives (24/10)+1 =
                                     // 3 pages. For 0 records, integer division truncates -1/10 to
@@ -406,11 +406,11 @@ namespace AldaRa.AppCode
                     {
                         HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【首页频道】<b><br><iframe width=100% height=30 src=\"" + HdhStrQueryStr + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                         Liji = Liji + Litime;
-                        SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 And CallalorYn='y' order by CallalorPl Asc";
                     }
                     else
                     {
-                        SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + HdhStrgdyi + " And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + HdhStrgdyi + " And CallalorYn='y' order by CallalorPl Asc";
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -443,11 +443,11 @@ namespace AldaRa.AppCode
                     // child, and only if its parent is Dyj.
                     if (AldaRaFun.AldaRaGetNum(HdhStrgdej) == 0)
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + " And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + " And CallalorYn='y' order by CallalorPl Asc";
                     }
                     else
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + " And CallalorId=" + HdhStrgdej + " And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + " And CallalorId=" + HdhStrgdej + " And CallalorYn='y' order by CallalorPl Asc";
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -455,7 +455,7 @@ namespace AldaRa.AppCode
                         {
                             HdhStrLmId = dd[0].ToString();
                             HdhStrLmMc = dd[1].ToString();
-                            HdhStrPcmb = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbMl) + dd[2].ToString();
+                            HdhStrPcmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dd[2].ToString();
                             HdhStrTemp = TalraRa.AldaRaGetSub.GetFileContent(HdhStrPcmb);
                             if (HdhStrTemp.IndexOf("garlevex:content") > 0)
                             {
@@ -466,7 +466,7 @@ namespace AldaRa.AppCode
                                 {
                                     HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
-                                    SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
+                                    SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Same round-up as the first-level count, but counting by
                                     // CallalorDlb. For example, 31 records at num=10 gives 30/10+1
@@ -557,11 +557,11 @@ namespace AldaRa.AppCode
                     {
                         // All enabled channels that have a parent (CallalorLb>0) across the site,
                         // or just the one given by Dej.
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb>0 And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb>0 And CallalorYn='y' order by CallalorPl Asc";
                     }
                     else
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb>0 And CallalorId=" + HdhStrgdej + " And CallalorYn='y' order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb>0 And CallalorId=" + HdhStrgdej + " And CallalorYn='y' order by CallalorPl Asc";
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -569,7 +569,7 @@ namespace AldaRa.AppCode
                         {
                             HdhStrLmId = dd[0].ToString();
                             HdhStrLmMc = dd[1].ToString();
-                            HdhStrPcmb = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbMl) + dd[2].ToString();
+                            HdhStrPcmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dd[2].ToString();
                             // The parent id is taken from each row, so every URL carries the right
                             // Dyj. The completion link therefore uses the last row's parent.
                             HdhStrgdyi = dd[3].ToString();
@@ -583,7 +583,7 @@ namespace AldaRa.AppCode
                                 {
                                     HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
-                                    SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
+                                    SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorDlb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per second-level channel. For example,
                                     // 10 records at num=10 gives 9/10+1 = 1, so the single-link
@@ -635,11 +635,11 @@ namespace AldaRa.AppCode
                     // come from the request, not from the rows.
                     if (HdhStrgdsan == "0")
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + HdhStrgdej + " order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + HdhStrgdej + " order by CallalorPl Asc";
                     }
                     else
                     {
-                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan + " order by CallalorPl Asc";
+                        SqlStr = "select CallalorId,CallalorMc,CallalorPcMb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + HdhStrgdsan + " order by CallalorPl Asc";
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -648,7 +648,7 @@ namespace AldaRa.AppCode
                             HdhStrLmId = dd[0].ToString();
                             HdhStrLmMc = dd[1].ToString();
                             //模板内容
-                            HdhStrPcmb = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbMl) + dd[2].ToString();
+                            HdhStrPcmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dd[2].ToString();
                             HdhStrTemp = TalraRa.AldaRaGetSub.GetFileContent(HdhStrPcmb);
                             if (HdhStrTemp.IndexOf("garlevex:content") > 0)
                             {
@@ -659,7 +659,7 @@ namespace AldaRa.AppCode
                                 {
                                     HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
-                                    SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
+                                    SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per third-level channel, counted by
                                     // CallalorLb.
@@ -710,7 +710,7 @@ namespace AldaRa.AppCode
                     // The join supplies the first-level id of each third-level channel's parent,
                     // so one query can address every level. Rows with a non-empty CallalorDh are
                     // left out.
-                    SqlStr = "select a.CallalorId,a.CallalorMc,a.CallalorPcMb,a.CallalorDlb,b.CallalorLb as CallalorLmh from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLb a left join " + HdhAllVar.SjkQz() + "CallalorWzLm b on a.CallalorDlb=b.CallalorId where a.CallalorDlb>0 and (CallalorDh is null or Len(CallalorDh)=0) order by a.CallalorPl Asc";
+                    SqlStr = "select a.CallalorId,a.CallalorMc,a.CallalorPcMb,a.CallalorDlb,b.CallalorLb as CallalorLmh from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb a left join " + AllVar.SjkQz() + "CallalorWzLm b on a.CallalorDlb=b.CallalorId where a.CallalorDlb>0 and (CallalorDh is null or Len(CallalorDh)=0) order by a.CallalorPl Asc";
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
                         foreach (System.Data.DataRow dd in rd.Rows)
@@ -718,7 +718,7 @@ namespace AldaRa.AppCode
                             HdhStrLmId = dd[0].ToString();
                             HdhStrLmMc = dd[1].ToString();
                             //模板内容
-                            HdhStrPcmb = AldaRaFun.FunGetSesVal(HdhAllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbMl) + dd[2].ToString();
+                            HdhStrPcmb = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) /*栏目模板路径*/+ AldaRaFun.FunGetSesVal(AllVar.SysPcmbMl) + dd[2].ToString();
                             // Dej and Dyj are taken per row, so the completion link below carries
                             // the last row's ids.
                             HdhStrgdej = dd[3].ToString();
@@ -734,7 +734,7 @@ namespace AldaRa.AppCode
                                 {
                                     HdhStrcolumn1 = AldaRaFun.AldaRaGetNum(Regex.Match(HdhStrTemp, "num=(\\w+)\\W+").ToString().Replace("num=", "")).ToString();
                                     //获取当前栏目下数据库有多少个公开数据。
-                                    SqlStr = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
+                                    SqlStr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=" + HdhStrLmId;
                                     HdhStrcolumn4 = AldaRaData.CountCmd(SqlStr).ToString();
                                     // Round-up page count per third-level channel, counted by
                                     // CallalorLb, as in "sjlm".
@@ -822,24 +822,24 @@ namespace AldaRa.AppCode
                     {
                         youX = youX + " and CallalorId=" + HdhStrgdsi;
                     }
-                    HdhStrpcxxsql = "select Count(CallalorId) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg + youX;
+                    HdhStrpcxxsql = "select Count(CallalorId) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr" + AllVar.DVarKg + youX;
                     HdhStrcolumn4 = AldaRaData.CountCmd(HdhStrpcxxsql).ToString();
                     // Batch count at 10 articles per batch. For example, 45 matching articles
                     // gives 44/10+1 = 5 batches, so the page reloads four times.
                     HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
                     if (HdhStrcolumn3 == "1")
                     {
-                        SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg;
+                        SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr" + AllVar.DVarKg;
                         SqlStr = SqlStr + youX + youXOrder;
                     }
                     else
                     {
-                        SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg;
+                        SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr" + AllVar.DVarKg;
                         // Later batches skip the rows of earlier batches by excluding the first
                         // (PageNow-1)*10 ids in the same order. For example, PageNow=3 excludes
                         // the top 20. Both parts must use the same youX and youXOrder, or batches
                         // overlap or skip rows.
-                        SqlStr = SqlStr + youX + " And CallalorId Not in(select Top " + ((AldaRaFun.AldaRaGetNum(HdhStrcolumn3) - 1) * AldaRaFun.AldaRaGetNum(HdhStrcolumn1)) + " CallalorId From " + HdhAllVar.SjkQz() + "CallalorWzLr " + youX + youXOrder + " )" + youXOrder;
+                        SqlStr = SqlStr + youX + " And CallalorId Not in(select Top " + ((AldaRaFun.AldaRaGetNum(HdhStrcolumn3) - 1) * AldaRaFun.AldaRaGetNum(HdhStrcolumn1)) + " CallalorId From " + AllVar.SjkQz() + "CallalorWzLr " + youX + youXOrder + " )" + youXOrder;
                     }
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -852,7 +852,7 @@ namespace AldaRa.AppCode
                             HdhStrgdsan = dd[4].ToString();
                             HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrgdej + "&Dsj=" + HdhStrgdsan + "&Did=" + HdhStrLmId;
                             //判断ID是否有分页文章
-                            HdhStrpcxxsql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + HdhStrLmId;
+                            HdhStrpcxxsql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + HdhStrLmId;
                             // Articles without chapter rows get one iframe. Articles with chapters
                             // get one iframe per chapter, ordered by CallalorPl.
                             if (FennoNor.AldaRaData.CountCmd(HdhStrpcxxsql) == 0)
@@ -867,7 +867,7 @@ namespace AldaRa.AppCode
                                 // with 3 chapters gets Di 1,2,3, and the next chaptered article
                                 // starts at 5.
                                 HdhNumTtz++;
-                                HdhStrpcxxsql = "select CallalorId,CallalorBt from " + HdhAllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + HdhStrLmId + " Order By CallalorPl asc";
+                                HdhStrpcxxsql = "select CallalorId,CallalorBt from " + AllVar.SjkQz() + "CallalorZjLr Where CallalorWz=" + HdhStrLmId + " Order By CallalorPl asc";
                                 using (System.Data.DataTable rm = AldaRaData.GetDataTable(HdhStrpcxxsql))
                                 {
                                     foreach (System.Data.DataRow dm in rm.Rows)
@@ -923,12 +923,12 @@ namespace AldaRa.AppCode
                     // which is what makes this an append run and not a full rebuild.
                     youX = "where CallalorYn='y' And CallalorLmh>0 And Len(CallalorJtwj)<5";
 
-                    HdhStrpcxxsql = "select Count(CallalorId) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg + youX;
+                    HdhStrpcxxsql = "select Count(CallalorId) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr" + AllVar.DVarKg + youX;
                     HdhStrcolumn4 = AldaRaData.CountCmd(HdhStrpcxxsql).ToString();
                     HdhStrcolumn2 = ((AldaRaFun.AldaRaGetNum(HdhStrcolumn4) - 1) / AldaRaFun.AldaRaGetNum(HdhStrcolumn1) + 1).ToString();
                     // No offset is applied here. Every batch re-runs the top 10 of the filtered
                     // set, and PageNow only feeds the stop test and the progress message below.
-                    SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr" + HdhAllVar.DVarKg;
+                    SqlStr = "select  top " + HdhStrcolumn1 + " CallalorId,CallalorMc,CallalorLmh,CallalorDlb,CallalorLb from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr" + AllVar.DVarKg;
                     SqlStr = SqlStr + youX + youXOrder;
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
@@ -973,7 +973,7 @@ namespace AldaRa.AppCode
                     HdhAdminMain += "</td></tr>";
                     // Lists every top-level channel, enabled or not, each with links for its own
                     // page, its second-level pages and its content.
-                    SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 order by CallalorPl asc";
+                    SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 order by CallalorPl asc";
                     using (System.Data.DataTable rd = AldaRaData.GetDataTable(SqlStr))
                     {
                         foreach (System.Data.DataRow dd in rd.Rows)
@@ -989,7 +989,7 @@ namespace AldaRa.AppCode
                             //输出二级栏目
                             if (HdhStrgdyi == HdhStrLmId)
                             {
-                                SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + HdhAllVar.DVarKg + "order by CallalorPl asc";
+                                SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + HdhStrgdyi + AllVar.DVarKg + "order by CallalorPl asc";
                                 using (System.Data.DataTable rd2 = AldaRaData.GetDataTable(SqlStr))
                                 {
                                     foreach (System.Data.DataRow dd2 in rd2.Rows)
@@ -998,13 +998,13 @@ namespace AldaRa.AppCode
                                         HdhStrEjMc = dd2[1].ToString();
                                         HdhAdminMain += "<tr>";
                                         HdhAdminMain += "<td>&nbsp;&nbsp;&nbsp;&nbsp;|__" + HdhStrEjMc + "&nbsp;&nbsp;&nbsp;&nbsp;" + HdhStruct.FunAnBackHrefCss("进入子栏目", HdhQueryStr + "&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId, "", "auto", "") + "</td>";
-                                        HdhAdminMain += "<td>&nbsp;&nbsp;|__" + HdhStruct.FunAnBackHrefCss("更新本频道页", HdhQueryStr + "&HdhTo=ejlm&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "") + HdhStruct.FunAnBackHrefCss("更新三级频道页", HdhQueryStr + "&HdhTo=sjlm&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "") + HdhAllVar.DVarKg + HdhAllVar.DVarKg + HdhStruct.FunAnBackHrefCss("生成所有资料", HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "");
+                                        HdhAdminMain += "<td>&nbsp;&nbsp;|__" + HdhStruct.FunAnBackHrefCss("更新本频道页", HdhQueryStr + "&HdhTo=ejlm&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "") + HdhStruct.FunAnBackHrefCss("更新三级频道页", HdhQueryStr + "&HdhTo=sjlm&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "") + AllVar.DVarKg + AllVar.DVarKg + HdhStruct.FunAnBackHrefCss("生成所有资料", HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HdhStrLmId + "&DEj=" + HdhStrEjId, "", "auto", "");
                                         HdhAdminMain += "</td>";
                                         HdhAdminMain += "</tr>";
                                         //输出三级栏目
                                         if (HdhStrgdej == HdhStrEjId)
                                         {
-                                            SqlStr = "select CallalorId,CallalorMc from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + HdhStrgdej + HdhAllVar.DVarKg + "order by CallalorPl asc";
+                                            SqlStr = "select CallalorId,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + HdhStrgdej + AllVar.DVarKg + "order by CallalorPl asc";
                                             using (System.Data.DataTable rd3 = AldaRaData.GetDataTable(SqlStr))
                                             {
                                                 foreach (System.Data.DataRow dd3 in rd3.Rows)
@@ -1013,7 +1013,7 @@ namespace AldaRa.AppCode
                                                     HdhStrSjMc = dd3[1].ToString();
                                                     HdhAdminMain += "<tr>";
                                                     HdhAdminMain += "<td>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;|__" + HdhStrSjMc + "</td>";
-                                                    HdhAdminMain += "<td>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;|_" + HdhStruct.FunAnBackHrefCss("生成本频道页", HdhQueryStr + "&HdhTo=sjlm&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId + "&Dsj=" + HdhStrSjId, "", "auto", "") + HdhAllVar.DVarKg + HdhAllVar.DVarKg + HdhStruct.FunAnBackHrefCss("生成所有资料", HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId + "&Dsj=" + HdhStrSjId, "", "auto", "");
+                                                    HdhAdminMain += "<td>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;|_" + HdhStruct.FunAnBackHrefCss("生成本频道页", HdhQueryStr + "&HdhTo=sjlm&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId + "&Dsj=" + HdhStrSjId, "", "auto", "") + AllVar.DVarKg + AllVar.DVarKg + HdhStruct.FunAnBackHrefCss("生成所有资料", HdhQueryStr + "&HdhTo=hdhlr&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId + "&Dsj=" + HdhStrSjId, "", "auto", "");
                                                     HdhAdminMain += "</td>";
                                                     HdhAdminMain += "</tr>";
                                                 }

@@ -61,19 +61,19 @@ namespace AldaRa.AppCode
             string CallalorUser = "";
             string donforhyzkcmd = "0";
             string CallalorHdhwbsz = "0";
-            string CallalorHylbId = HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberLbMc);
-            string CallalorHyzbId = HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberZbMc);
+            string CallalorHylbId = HdhGetData.GetCallalorSetId(AllVar.HdhMemberLbMc);
+            string CallalorHyzbId = HdhGetData.GetCallalorSetId(AllVar.HdhMemberZbMc);
             string callalorCsLb, callalorCsZb;
             callalorCsLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsLb")).ToString();
             callalorCsZb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsZb")).ToString();
             System.Text.StringBuilder Str = new System.Text.StringBuilder();
-            string CallalorZblm = HdhAllVar.HdhMemberZbMc;
+            string CallalorZblm = AllVar.HdhMemberZbMc;
             string CallalorZbId = "";
-            string CallalorQylm = HdhAllVar.HdhMemberQyMc;
+            string CallalorQylm = AllVar.HdhMemberQyMc;
             string CallalorLb = "";
             string callalorZbMenu = "";
             string CallalorKh = "";
-            string OrderNumber = HdhAllVar.HdhMemberLbMc;
+            string OrderNumber = AllVar.HdhMemberLbMc;
             string CallalorHyLbm = "";
             string[] CallalorCss = new string[] { "an", "an", "an", "an", "an", "an", "an", "an", "an", "an" };
             string CallalorCssValues = "xan_blue,xan_blue,xan_blue,xan_blue,xan_blue";
@@ -128,7 +128,7 @@ namespace AldaRa.AppCode
             string donforhuiyuanMclx = AldaRaFun.AldaRaRequest("CallalorType");
             string CallalorHyMbSj = AldaRaFun.AldaRaRequest("DMbSj");
             string callalorYhYn = AldaRaFun.AldaRaRequest("DCsYn");
-            string CallalorLbkey = AldaRaFun.AldaRaRequest(HdhAllVar.HdhVarZblm);
+            string CallalorLbkey = AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
             callalorZbMenu = AldaRaFun.AldaRaRequest("HdhKey");
             HdhStruct.AdminRightTop("会员管理中心");
             HdhStruct.AdminRightL();
@@ -154,20 +154,20 @@ namespace AldaRa.AppCode
                     case "hylb": CallalorCss[1] = "an_red"; break;
                     default: CallalorCss[0] = "an_red"; break;
                 }
-                Str.Append(HdhStruct.FunAnBackHrefCss("会员信息列表", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), CallalorCss[0], "auto", ""));
-                Str.Append(HdhStruct.FunAnBackHrefCss("会员类别管理", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&CallalorType=hylb", CallalorCss[1], "auto", ""));
-                Str.Append(HdhStruct.FunAnBackHrefCss("会员级别管理", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&CallalorType=hyzb", CallalorCss[2], "auto", ""));
-                Str.Append(HdhStruct.FunAnBackHrefCss("会员参数设置", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=jcxy", CallalorCss[4], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("会员信息列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref), CallalorCss[0], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("会员类别管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&CallalorType=hylb", CallalorCss[1], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("会员级别管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&CallalorType=hyzb", CallalorCss[2], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("会员参数设置", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=jcxy", CallalorCss[4], "auto", ""));
                 if (Hgethdh._boolDonforhdhwhykgl)
                 {
-                    Str.Append(HdhStruct.FunAnBackHrefCss("会员卡管理", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&CallalorType=whyk", CallalorCss[5], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss("会员卡管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&CallalorType=whyk", CallalorCss[5], "auto", ""));
                 }
-                Str.Append(HdhStruct.FunAnBackHrefCss("第三方登录设置", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&CallalorType=sfdl", CallalorCss[6], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("第三方登录设置", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&CallalorType=sfdl", CallalorCss[6], "auto", ""));
                 if (Hgethdh._boolDonforhdhzxzkgl)
                 {
-                    Str.Append(HdhStruct.FunAnBackHrefCss("参与排名信息", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&CallalorType=zkpm", CallalorCss[7], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss("参与排名信息", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&CallalorType=zkpm", CallalorCss[7], "auto", ""));
                 }
-                Str.Append(HdhStruct.FunAnBackHrefCss("会员样式", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=pccss", CallalorCss[8], "auto", ""));
+                Str.Append(HdhStruct.FunAnBackHrefCss("会员样式", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=pccss", CallalorCss[8], "auto", ""));
                 Str.Append(HdhStruct.AdminRightR());
                 Str.Append(HdhStruct.AdminRightFot());
                 #endregion;
@@ -183,13 +183,13 @@ namespace AldaRa.AppCode
                 case "pccss":
                     if (LbLx == "s")
                     {
-                        Str.Append(HdhStruct.FunAnBackHref("PC端会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "", "auto"));
-                        Str.Append(HdhStruct.FunAnBackHrefCss("手机端会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DGetLx=s", "an_red", "auto", ""));
+                        Str.Append(HdhStruct.FunAnBackHref("PC端会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "", "auto"));
+                        Str.Append(HdhStruct.FunAnBackHrefCss("手机端会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DGetLx=s", "an_red", "auto", ""));
                     }
                     else
                     {
-                        Str.Append(HdhStruct.FunAnBackHrefCss("PC端会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "", "an_red", "auto", ""));
-                        Str.Append(HdhStruct.FunAnBackHref("手机端会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DGetLx=s", "auto"));
+                        Str.Append(HdhStruct.FunAnBackHrefCss("PC端会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "", "an_red", "auto", ""));
+                        Str.Append(HdhStruct.FunAnBackHref("手机端会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DGetLx=s", "auto"));
                     }
                     break;
                 case "whyk":
@@ -216,81 +216,81 @@ namespace AldaRa.AppCode
                         }
                     }
                     CallalorCssValues = CallalorCssList;
-                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[0], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, CallalorCssValues.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
-                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[1], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=1", CallalorCssValues.Split(HdhAllVar.VarFglDh)[1], "auto", ""));
-                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[2], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=2", CallalorCssValues.Split(HdhAllVar.VarFglDh)[2], "auto", ""));
-                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[3], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=3", CallalorCssValues.Split(HdhAllVar.VarFglDh)[3], "auto", ""));
-                    Str.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[4], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=4", CallalorCssValues.Split(HdhAllVar.VarFglDh)[4], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[0], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, CallalorCssValues.Split(AllVar.VarFglDh)[0], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[1], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=1", CallalorCssValues.Split(AllVar.VarFglDh)[1], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[2], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=2", CallalorCssValues.Split(AllVar.VarFglDh)[2], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[3], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=3", CallalorCssValues.Split(AllVar.VarFglDh)[3], "auto", ""));
+                    Str.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[4], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&HdhLx=4", CallalorCssValues.Split(AllVar.VarFglDh)[4], "auto", ""));
                     break;
                 case "jcxy":
-                    Str.Append(HdhStruct.FunAnBackHref("会员注册协议", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
-                    Str.Append(HdhStruct.FunAnBackHref("二维码规则", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=set", "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("会员注册协议", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("二维码规则", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=set", "auto"));
                     break;
                 case "hyzb":
-                    Str.Append(HdhStruct.FunAnBackHref("会员组列表", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
-                    Str.Append(HdhStruct.FunAnBackHref("增加新级别", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("会员组列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("增加新级别", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
                     break;
                 case "hyqy":
-                    Str.Append(HdhStruct.FunAnBackHref("区域名列表", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
-                    Str.Append(HdhStruct.FunAnBackHref("增加新区域", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("区域名列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("增加新区域", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
                     break;
                 case "hylb":
-                    Str.Append(HdhStruct.FunAnBackHref("会员分类列表", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
-                    Str.Append(HdhStruct.FunAnBackHref("增加会员分类", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("会员分类列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("增加会员分类", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
                     break;
                 case "sfdl":
-                    Str.Append(HdhStruct.FunAnBackHref("第三方登录列表", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
-                    Str.Append(HdhStruct.FunAnBackHref("增加第三方登录", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("第三方登录列表", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx, "auto"));
+                    Str.Append(HdhStruct.FunAnBackHref("增加第三方登录", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add", "auto"));
                     break;
                 default:
                     #region::"会员筛选"
                     if (!string.IsNullOrEmpty(callalorZbMenu))
                     {
-                        HttpContext.Current.Session[HdhAllVar.AdminHref] = HttpContext.Current.Session[HdhAllVar.AdminHref] + "&HdhKey=" + callalorZbMenu;
+                        HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + callalorZbMenu;
                     }
                     switch (callalorYhYn)
                     {
                         case "y":
-                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "auto"));
-                            Str.Append(HdhStruct.FunAnBackHrefCss("正常会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
-                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto"));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("正常会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
                             break;
                         case "n":
-                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHrefCss("待审会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
-                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("待审会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
                             break;
                         case "d":
-                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHrefCss("打回会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
-                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("打回会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
                             break;
                         case "s":
-                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHrefCss("锁定会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHref("所有会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("锁定会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "an_red", "auto", ""));
                             break;
                         default:
-                            Str.Append(HdhStruct.FunAnBackHrefCss("所有会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "an_red", "auto", ""));
-                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) +"&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
-                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref)  + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("所有会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "an_red", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHref("正常会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=y&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("待审会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=n&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("打回会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref) +"&DCsYn=d&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
+                            Str.Append(HdhStruct.FunAnBackHref("锁定会员", AldaRaFun.FunGetSesVal(AllVar.AdminHref)  + "&DCsYn=s&DCsLb=" + callalorCsLb + "&DCsZb=" + callalorCsZb + "", "auto"));
                             break;
                     }
 
-                    CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId + "";
+                    CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId + "";
                     if (AldaRaData.CountCmd(CallalorHysql) > 0)
                     {
-                        CallalorHysql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId + "";
+                        CallalorHysql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId + "";
                         DataTable DgetCallalorLxmc = AldaRaData.GetDataTable(CallalorHysql);
                         using (DgetCallalorLxmc)
                         {
@@ -299,11 +299,11 @@ namespace AldaRa.AppCode
                                 Str.Append("<select size=1 class='an' onchange=\"location.href=this.value;\">");
                                 if (callalorCsLb == "0")
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "' selected>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "' selected>不限</option>");
                                 }
                                 else
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "'>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "'>不限</option>");
                                 }
                                 foreach (System.Data.DataRow Rdr in DgetCallalorLxmc.Rows)
                                 {
@@ -311,11 +311,11 @@ namespace AldaRa.AppCode
                                     CallalorHylbmc = Rdr[1].ToString();
                                     if (CallalorOptId == callalorCsLb)
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "' selected>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "' selected>" + CallalorHylbmc + "</option>");
                                     }
                                     else
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "'>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "'>" + CallalorHylbmc + "</option>");
                                     }
                                 }
                                 Str.Append("</select>");
@@ -323,10 +323,10 @@ namespace AldaRa.AppCode
                         }
                     }
 
-                    CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId + "";
+                    CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId + "";
                     if (AldaRaData.CountCmd(CallalorHysql) > 0)
                     {
-                        CallalorHysql = "select CallalorDjz,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId + "";
+                        CallalorHysql = "select CallalorDjz,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId + "";
                         DataTable DgCallalorHylbzb = AldaRaData.GetDataTable(CallalorHysql);
                         using (DgCallalorHylbzb)
                         {
@@ -335,11 +335,11 @@ namespace AldaRa.AppCode
                                 Str.Append("<select size=1 class='an' onchange=\"location.href=this.value;\">");
                                 if (callalorCsZb == "0")
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "' selected>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "' selected>不限</option>");
                                 }
                                 else
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "'>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "'>不限</option>");
                                 }
                                 foreach (System.Data.DataRow RdrZb in DgCallalorHylbzb.Rows)
                                 {
@@ -347,11 +347,11 @@ namespace AldaRa.AppCode
                                     CallalorHylbmc = RdrZb[1].ToString();
                                     if (CallalorOptId == callalorCsZb)
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "' selected>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "' selected>" + CallalorHylbmc + "</option>");
                                     }
                                     else
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "'>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "'>" + CallalorHylbmc + "</option>");
                                     }
                                 }
                                 Str.Append("</select>");
@@ -418,7 +418,7 @@ namespace AldaRa.AppCode
                 #region::"会员组-编辑级别"
                 case "hyzb":
                     Hdonforxtsz.setValue("0");
-                    CallalorZbId = AldaRaData.GetFieldValue("Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorZblm + "' And CallalorLb=0", "CallalorId");
+                    CallalorZbId = AldaRaData.GetFieldValue("Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorZblm + "' And CallalorLb=0", "CallalorId");
                     switch (CallalorHyMbSj)
                     {
                         case "addok":
@@ -440,44 +440,44 @@ namespace AldaRa.AppCode
                             CallalorHdhfz = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCsJf")).ToString();
                             CallalorHdhzf = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCsJe")).ToString();
                             CallalorHdhwl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorGwZk")).ToString();
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn='" + CallalorSqlStr(CallalorZdYn) + "',CallalorDjz=" + CallalorDjz + ",CallalorSjJf=" + CallalorHdhhy + ",CallalorCsJf=" + CallalorHdhfz + ",CallalorCsJe=" + CallalorHdhzf + ",CallalorGwZk=" + CallalorHdhwl + ",CallalorLb=" + CallalorZbId + "  where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn='" + CallalorSqlStr(CallalorZdYn) + "',CallalorDjz=" + CallalorDjz + ",CallalorSjJf=" + CallalorHdhhy + ",CallalorCsJf=" + CallalorHdhfz + ",CallalorCsJe=" + CallalorHdhzf + ",CallalorGwZk=" + CallalorHdhwl + ",CallalorLb=" + CallalorZbId + "  where CallalorId=" + CallalorId + "";
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "") > 0)
                                 {
-                                    CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "  order by CallalorPl Desc";
+                                    CallalorHysql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorZbId + "  order by CallalorPl Desc";
                                     CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorWzPl2 = "0";
                                 }
-                                CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorPl,CallalorLb,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "','" + CallalorSqlStr(CallalorMbLx) + "','" + CallalorSqlStr(CallalorZdYn) + "'," + CallalorDjz + "," + CallalorHdhhy + "," + CallalorHdhfz + "," + CallalorHdhzf + "," + CallalorHdhwl + "," + CallalorWzPl2 + "," + CallalorZbId + "," + Hdonforxtsz.CallalorSz + ")";
+                                CallalorHysql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorPl,CallalorLb,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "','" + CallalorSqlStr(CallalorMbLx) + "','" + CallalorSqlStr(CallalorZdYn) + "'," + CallalorDjz + "," + CallalorHdhhy + "," + CallalorHdhfz + "," + CallalorHdhzf + "," + CallalorHdhwl + "," + CallalorWzPl2 + "," + CallalorZbId + "," + Hdonforxtsz.CallalorSz + ")";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -485,22 +485,22 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
                             CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbId + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
                             {
-                                Str.Append(HdhStruct.FunAnBackHref("新增会员级别", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
+                                Str.Append(HdhStruct.FunAnBackHref("新增会员级别", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
                             }
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
                             #region::"修改信息"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId) == 0)
+                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId) == 0)
                                 {
                                     AldaRaFun.FunHistoryBack("error!");
                                 }
-                                CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorSz From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorSz From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
                                 DataTable DgetCallalorWzMenu = AldaRaData.GetDataTable(CallalorHysql);
                                 using (DgetCallalorWzMenu)
                                 {
@@ -526,11 +526,11 @@ namespace AldaRa.AppCode
                                 Str.Append("新增会员级别");
                                 if (CallalorCopy != "0")
                                 {
-                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
+                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
                                     {
                                         AldaRaFun.FunHistoryBack("error!");
                                     }
-                                    CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorSz From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
+                                    CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorDjz,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwZk,CallalorSz From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
                                     DataTable DgetCallalorWzCopy = AldaRaData.GetDataTable(CallalorHysql);
                                     using (DgetCallalorWzCopy)
                                     {
@@ -659,58 +659,58 @@ namespace AldaRa.AppCode
                         case "del":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
+                            CallalorHysql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl<" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl<" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl desc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl desc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl>" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl>" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbId + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorZbId + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -733,7 +733,7 @@ namespace AldaRa.AppCode
                             }
                             Str.Append("<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select CallalorId,CallalorMc,CallalorDjz,CallalorMrYn,CallalorZdYn,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwzk,CallalorYn,CallalorSz from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorZbId + " Order By CallalorPl Asc";
+                            CallalorHysql = "select CallalorId,CallalorMc,CallalorDjz,CallalorMrYn,CallalorZdYn,CallalorSjJf,CallalorCsJf,CallalorCsJe,CallalorGwzk,CallalorYn,CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorZbId + " Order By CallalorPl Asc";
                             DataTable DgetCallalorZbMenu = AldaRaData.GetDataTable(CallalorHysql);
                             using (DgetCallalorZbMenu)
                             {
@@ -798,11 +798,11 @@ namespace AldaRa.AppCode
                                         Str.Append("<td align='center'>" + Hdonforxtsz.CallalorSz + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("复制会员级别", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorCopy=" + CallalorId + "", "anblue", "确定复制此模块？\\n \\n复制后请填写正确的资料以便于区别。"));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("复制会员级别", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorCopy=" + CallalorId + "", "anblue", "确定复制此模块？\\n \\n复制后请填写正确的资料以便于区别。"));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -815,7 +815,7 @@ namespace AldaRa.AppCode
                 #endregion;
                 #region::"会员类型-编辑类型"
                 case "hylb":
-                    CallalorHysql = "Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + OrderNumber + "' And CallalorLb=0";
+                    CallalorHysql = "Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + OrderNumber + "' And CallalorLb=0";
                     CallalorLb = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                     switch (CallalorHyMbSj)
                     {
@@ -831,44 +831,44 @@ namespace AldaRa.AppCode
                             CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
                             CallalorMbLx = AldaRaFun.AldaRaRequest("CallalorMrYn");
                             CallalorZdYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZdYn")).ToString();
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn=" + CallalorZdYn + ",CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorSz=" + Hdonforxtsz.CallalorSz + ",CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorMrYn='" + CallalorSqlStr(CallalorMbLx) + "',CallalorZdYn=" + CallalorZdYn + ",CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  where CallalorId=" + CallalorId + "";
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
+                                    CallalorHysql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
                                     CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorWzPl2 = "0";
                                 }
-                                CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorMrYn,CallalorZdYn,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorSqlStr(CallalorMbLx) + "'," + CallalorZdYn + "," + Hdonforxtsz.CallalorSz + ")";
+                                CallalorHysql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorMrYn,CallalorZdYn,CallalorSz) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorSqlStr(CallalorMbLx) + "'," + CallalorZdYn + "," + Hdonforxtsz.CallalorSz + ")";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -877,21 +877,21 @@ namespace AldaRa.AppCode
                             websafe.OutFeiFa(CallalorId);
                             CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
                             CallalorZdYn = AldaRaFun.AldaRaRequest("CallalorZdYn");
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
                             {
-                                Str.Append(HdhStruct.FunAnBackHref("新增会员分类", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
+                                Str.Append(HdhStruct.FunAnBackHref("新增会员分类", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
                             }
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack("error!");
                                 }
-                                CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorSz From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "select CallalorMc,CallalorYn,CallalorMrYn,CallalorZdYn,CallalorSz From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
                                 CallalorTitMp = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMc");
                                 CallalorHdhlx = AldaRaData.GetFieldValue(CallalorHysql, "CallalorYn");
                                 CallalorMbLx = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMrYn");
@@ -908,11 +908,11 @@ namespace AldaRa.AppCode
                                 Str.Append("新增会员分类");
                                 if (CallalorCopy != "0")
                                 {
-                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
+                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
                                     {
                                         AldaRaFun.FunHistoryBack("error!");
                                     }
-                                    CallalorHysql = "select CallalorMc,CallalorYn,CallalorSz From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
+                                    CallalorHysql = "select CallalorMc,CallalorYn,CallalorSz From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
                                     CallalorTitMp = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMc");
                                     CallalorHdhlx = AldaRaData.GetFieldValue(CallalorHysql, "CallalorYn");
                                     Hdonforxtsz.CallalorSz = AldaRaData.GetFieldValue(CallalorHysql, "CallalorSz");
@@ -1020,58 +1020,58 @@ namespace AldaRa.AppCode
                         case "del":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
+                            CallalorHysql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl Desc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl Desc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -1085,7 +1085,7 @@ namespace AldaRa.AppCode
                             }
                             Str.Append("<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select CallalorId,CallalorMc,CallalorYn,CallalorMrYn,CallalorSz from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLb + " Order By CallalorPl Asc";
+                            CallalorHysql = "select CallalorId,CallalorMc,CallalorYn,CallalorMrYn,CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLb + " Order By CallalorPl Asc";
                             DataTable DgetCallalorLbMenu = AldaRaData.GetDataTable(CallalorHysql);
                             using (DgetCallalorLbMenu)
                             {
@@ -1125,10 +1125,10 @@ namespace AldaRa.AppCode
                                         Str.Append("<td align='center'>" + System.Enum.GetName(typeof(AldaRaEnum.ZeroYn), (AldaRaFun.AldaRaGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -1146,7 +1146,7 @@ namespace AldaRa.AppCode
                 #endregion;
                 #region::"会员区域-编辑类型"
                 case "hyqy":
-                    CallalorLb = AldaRaData.GetFieldValue("Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorQylm + "' And CallalorLb=0", "CallalorId");
+                    CallalorLb = AldaRaData.GetFieldValue("Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + CallalorQylm + "' And CallalorLb=0", "CallalorId");
                     switch (CallalorHyMbSj)
                     {
                         case "addok":
@@ -1160,44 +1160,44 @@ namespace AldaRa.AppCode
                             CallalorHdhwbsz = AldaRaFun.AldaRaRequest("CallalorSz");
                             websafe.OutFeiFa(CallalorHdhwbsz);
                             CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             #region::"修改资料"
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId + " And CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  ,CallalorDh='" + CallalorQylm + "' where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + CallalorSqlStr(CallalorTitMp) + "',CallalorYn='" + CallalorSqlStr(CallalorHdhlx) + "',CallalorLb=" + CallalorLb + "  ,CallalorDh='" + CallalorQylm + "' where CallalorId=" + CallalorId + "";
                             }
                             else
                             {
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + CallalorSqlStr(CallalorDh) + "' And CallalorLb=" + CallalorLb + "") > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                                 }
-                                if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
+                                if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorLb + "") > 0)
                                 {
-                                    CallalorHysql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
+                                    CallalorHysql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorLb + "  order by CallalorPl Desc";
                                     CallalorWzPl2 = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl")) + 1);
                                 }
                                 else
                                 {
                                     CallalorWzPl2 = "0";
                                 }
-                                CallalorHysql = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorQylm + "')";
+                                CallalorHysql = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('" + CallalorSqlStr(CallalorTitMp) + "','" + CallalorSqlStr(CallalorHdhlx) + "'," + CallalorWzPl2 + "," + CallalorLb + ",'" + CallalorQylm + "')";
                             }
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             #endregion;
                             break;
                         case "add":
@@ -1205,21 +1205,21 @@ namespace AldaRa.AppCode
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
                             CallalorHdhlx = AldaRaFun.AldaRaRequest("CallalorYn");
-                            CallalorHysql = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
+                            CallalorHysql = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorLb + "";
                             AldaRaData.GetFieldValue(CallalorHysql, "CallalorDh");
                             if (CallalorHdhlx == "0" || CallalorHdhlx == "1")
                             {
-                                Str.Append(HdhStruct.FunAnBackHref("新增区域", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
+                                Str.Append(HdhStruct.FunAnBackHref("新增区域", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&CallalorType=add", "auto"));
                             }
                             Str.Append("<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n");
                             Str.Append("<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n");
                             if (AldaRaFun.AldaRaGetNum(CallalorId) > 0)
                             {
-                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
+                                if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId + "") == 0)
                                 {
                                     AldaRaFun.FunHistoryBack("error!");
                                 }
-                                CallalorHysql = "select CallalorMc,CallalorYn From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
+                                CallalorHysql = "select CallalorMc,CallalorYn From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId + "";
                                 CallalorTitMp = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMc");
                                 CallalorHdhlx = AldaRaData.GetFieldValue(CallalorHysql, "CallalorYn");
                                 Str.Append("修改区域");
@@ -1233,11 +1233,11 @@ namespace AldaRa.AppCode
                                 Str.Append("新增区域");
                                 if (CallalorCopy != "0")
                                 {
-                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
+                                    if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorCopy + "") == 0)
                                     {
                                         AldaRaFun.FunHistoryBack("error!");
                                     }
-                                    CallalorHysql = "select CallalorMc,CallalorYn From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
+                                    CallalorHysql = "select CallalorMc,CallalorYn From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorCopy + "";
                                     CallalorTitMp = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMc");
                                     CallalorHdhlx = AldaRaData.GetFieldValue(CallalorHysql, "CallalorYn");
                                 }
@@ -1278,58 +1278,58 @@ namespace AldaRa.AppCode
                         case "del":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                            CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
+                            CallalorHysql = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId;
                             AldaRaData.ExecuteCmd(CallalorHysql);
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "upp":
                             HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorId);
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl Desc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl<" + CallalorWzPl + "  order by CallalorPl Desc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         case "dnn":
                             HdhAdminMain.AdminIsDemo();
                             CallalorWzPl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             websafe.OutFeiFa(CallalorWzPl);
                             CallalorId = CallalorWzPl;
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             if (AldaRaData.CountCmd(CallalorHysql) == 0)
                             {
                                 AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             }
-                            CallalorHysql = "select CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                            CallalorHysql = "select CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                             CallalorWzPl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                            CallalorHysql = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "";
+                            CallalorHysql = "select count(CallalorPl) from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "";
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
-                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + "" + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
+                                CallalorHysql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + "" + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorLb + " And CallalorPl>" + CallalorWzPl + "  order by CallalorPl Asc";
                                 CallalorId2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorId");
                                 CallalorWzPl2 = AldaRaData.GetFieldValue(CallalorHysql, "CallalorPl");
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl2 + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorWzPl + " Where CallalorLb=" + CallalorLb + " And CallalorId=" + CallalorId2 + "";
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + donforhuiyuanMclx);
                             break;
                         default:
                             Str.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -1338,7 +1338,7 @@ namespace AldaRa.AppCode
                             Str.Append("<td width=\"60\" align='center'><b class='white'>隐藏</b></td>\n");
                             Str.Append("<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select CallalorId,CallalorMc,CallalorYn from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLb + " Order By CallalorPl Asc";
+                            CallalorHysql = "select CallalorId,CallalorMc,CallalorYn from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorLb + " Order By CallalorPl Asc";
                             DataTable DgetCallalorQyMenu = AldaRaData.GetDataTable(CallalorHysql);
                             using (DgetCallalorQyMenu)
                             {
@@ -1361,10 +1361,10 @@ namespace AldaRa.AppCode
                                     }
                                     Str.Append("</td>\n");
                                     Str.Append("<td height=\"30\" align='center'>\n");
-                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=del&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=upp&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+                                    Str.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=dnn&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Xhyyw));
                                     Str.Append("</td>\n");
                                     Str.Append("</tr>\n");
                                 }
@@ -1380,8 +1380,8 @@ namespace AldaRa.AppCode
                     callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
                     FieldHyCallalorHysj Hloginhysj = new FieldHyCallalorHysj();
                     Hloginhysj.setFieldCallalorHysj(callalorYh, "CallalorYh");
-                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, callalorYh);
-                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, Hloginhysj._CallalorXm);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, callalorYh);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Hloginhysj._CallalorXm);
                     AldaRaFun.AldaRaToDirection("../member/");
                     break;
                 #endregion;
@@ -1421,8 +1421,8 @@ namespace AldaRa.AppCode
                             websafe.OutFeiFa(Hdonforhysj._CallalorDzyj);
                             websafe.OutFeiFa(Hdonforhysj._CallalorMz);
                             websafe.OutFeiFa(Hdonforhysj._CallalorJgdz);
-                            string HsqlCallalorHy = "update " + HdhAllVar.SjkQz() + "CallalorHysj Set CallalorXm='" + CallalorSqlStr(Hdonforhysj._CallalorXm) + "',CallalorXb='" + CallalorSqlStr(Hdonforhysj._CallalorXb) + "',CallalorSj='" + CallalorSqlStr(Hdonforhysj._CallalorSj) + "',CallalorDh='" + CallalorSqlStr(Hdonforhysj._CallalorDh) + "',CallalorGsm='" + CallalorSqlStr(Hdonforhysj._CallalorGsm) + "',CallalorQy='" + CallalorSqlStr(Hdonforhysj._CallalorQy) + "',CallalorLxdz='" + CallalorSqlStr(Hdonforhysj._CallalorLxdz) + "',CallalorYzbm='" + CallalorSqlStr(Hdonforhysj._CallalorYzbm) + "',CallalorSfz='" + CallalorSqlStr(Hdonforhysj._CallalorSfz) + "',CallalorDzyj='" + CallalorSqlStr(Hdonforhysj._CallalorDzyj) + "',CallalorYn='" + CallalorSqlStr(Hdonforhysj._CallalorYn) + "',CallalorMz='" + CallalorSqlStr(Hdonforhysj._CallalorMz) + "',CallalorJgdz='" + CallalorSqlStr(Hdonforhysj._CallalorJgdz) + "',CallalorHylb=" + Hdonforhysj._CallalorHyLb + ",CallalorHyzb=" + Hdonforhysj._CallalorHyzb;
-                            string callalorUserConut = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorHysj where  (CallalorYh<>'" + CallalorSqlStr(callalorYh) + "' and CallalorUser='" + CallalorSqlStr(Hdonforhysj._CallalorUser) + "')";
+                            string HsqlCallalorHy = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorXm='" + CallalorSqlStr(Hdonforhysj._CallalorXm) + "',CallalorXb='" + CallalorSqlStr(Hdonforhysj._CallalorXb) + "',CallalorSj='" + CallalorSqlStr(Hdonforhysj._CallalorSj) + "',CallalorDh='" + CallalorSqlStr(Hdonforhysj._CallalorDh) + "',CallalorGsm='" + CallalorSqlStr(Hdonforhysj._CallalorGsm) + "',CallalorQy='" + CallalorSqlStr(Hdonforhysj._CallalorQy) + "',CallalorLxdz='" + CallalorSqlStr(Hdonforhysj._CallalorLxdz) + "',CallalorYzbm='" + CallalorSqlStr(Hdonforhysj._CallalorYzbm) + "',CallalorSfz='" + CallalorSqlStr(Hdonforhysj._CallalorSfz) + "',CallalorDzyj='" + CallalorSqlStr(Hdonforhysj._CallalorDzyj) + "',CallalorYn='" + CallalorSqlStr(Hdonforhysj._CallalorYn) + "',CallalorMz='" + CallalorSqlStr(Hdonforhysj._CallalorMz) + "',CallalorJgdz='" + CallalorSqlStr(Hdonforhysj._CallalorJgdz) + "',CallalorHylb=" + Hdonforhysj._CallalorHyLb + ",CallalorHyzb=" + Hdonforhysj._CallalorHyzb;
+                            string callalorUserConut = "select count(*) from " + AllVar.SjkQz() + "CallalorHysj where  (CallalorYh<>'" + CallalorSqlStr(callalorYh) + "' and CallalorUser='" + CallalorSqlStr(Hdonforhysj._CallalorUser) + "')";
                             if (AldaRaData.CountCmd(callalorUserConut) == 0 && Hdonforhysj._CallalorUser.Trim().Length > 5)
                             {
                                 HsqlCallalorHy = HsqlCallalorHy + " , CallalorUser='" + CallalorSqlStr(Hdonforhysj._CallalorUser) + "' ";
@@ -1471,7 +1471,7 @@ namespace AldaRa.AppCode
                                     CallalorEmailRe = BeltedorEmailMb.BeltedorEmailSend(Hdonforhysj._CallalorYh, "0", 2, CallalorHtmlNa, "0");
                                 }
                             }
-                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                         default:
                             Hdonforhysj.setFieldCallalorHysj(callalorYh, "CallalorYh");
@@ -1484,13 +1484,13 @@ namespace AldaRa.AppCode
                             Str.Append("<td></td><td width=\"100\"><span><b>用户名:</b></span></td>\n");
                             Str.Append("<td align=\"left\"><input type=\"text\" name=\"CallalorUser\" value=\"" + CallalorHtml(Hdonforhysj._CallalorUser) + "\" ></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId;
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId;
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
                                 Str.Append("<tr>\n");
                                 Str.Append("<td></td><td width=\"100\"><span><b>会员类型:</b></span></td>\n");
                                 Str.Append("<td align=\"left\">");
-                                CallalorHysql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId;
+                                CallalorHysql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHylbId;
                                 DataTable DgCallalorHysql = AldaRaData.GetDataTable(CallalorHysql);
                                 using (DgCallalorHysql)
                                 {
@@ -1519,13 +1519,13 @@ namespace AldaRa.AppCode
                             {
                                 Str.Append("<input type=\"hidden\" name=\"CallalorHylb\" value=\"0\">\n");
                             }
-                            CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId;
+                            CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId;
                             if (AldaRaData.CountCmd(CallalorHysql) > 0)
                             {
                                 Str.Append("<tr>\n");
                                 Str.Append("<td></td><td width=\"100\"><span><b>会员级别:</b></span></td>\n");
                                 Str.Append("<td align=\"left\">");
-                                CallalorHysql = "select CallalorDjz,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId;
+                                CallalorHysql = "select CallalorDjz,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorHyzbId;
                                 DataTable DgCallalorHysqlzb = AldaRaData.GetDataTable(CallalorHysql);
                                 using (DgCallalorHysqlzb)
                                 {
@@ -1593,7 +1593,7 @@ namespace AldaRa.AppCode
                             Str.Append("<td></td><td width=\"100\"><span><b>公司名称:</b></span></td>\n");
                             Str.Append("<td align=\"left\"><input type=\"text\" name=\"CallalorGsm\" value=\"" + CallalorHtml(Hdonforhysj._CallalorGsm) + "\"><span class=\"ts\"></span></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select CallalorMc,CallalorId from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhGetData.GetCallalorSetId(HdhAllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
+                            CallalorHysql = "select CallalorMc,CallalorId from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhGetData.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
                             DataTable DgetCallalorQylx = AldaRaData.GetDataTable(CallalorHysql);
                             using (DgetCallalorQylx)
                             {
@@ -1708,7 +1708,7 @@ namespace AldaRa.AppCode
                                 CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
                                 if (CallalorRecordId != "0")
                                 {
-                                    CallalorHysql = "select CallalorDzyj from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
+                                    CallalorHysql = "select CallalorDzyj from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
                                     CallalorEmail = AldaRaData.GetFieldValue(CallalorHysql, "CallalorDzyj").Trim();
                                     if (CallalorEmail.Trim().IndexOf("@") > 3)
                                     {
@@ -1725,7 +1725,7 @@ namespace AldaRa.AppCode
                                 CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
                                 if (CallalorRecordId != "0")
                                 {
-                                    CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
+                                    CallalorHysql = "delete from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorRecordId;
                                     AldaRaData.ExecuteCmd(CallalorHysql);
                                 }
                             }
@@ -1735,24 +1735,24 @@ namespace AldaRa.AppCode
                             for (recordIndex = 1; recordIndex <= AldaRaFun.AldaRaGetNum(CallalorCount); recordIndex++)
                             {
                                 CallalorRecordId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + recordIndex)).ToString();
-                                CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorYn='" + CallalorSqlStr(CallalorMoveTo) + "' where CallalorId=" + CallalorRecordId;
+                                CallalorHysql = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorYn='" + CallalorSqlStr(CallalorMoveTo) + "' where CallalorId=" + CallalorRecordId;
                                 AldaRaData.ExecuteCmd(CallalorHysql);
                             }
                             break;
                         default:
-                            AldaRaFun.FunTsxx("操作错误，请选择要操作的选项！", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                            AldaRaFun.FunTsxx("操作错误，请选择要操作的选项！", AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                             break;
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"删除会员"
                 case "scwz":
                     HdhAdminMain.AdminIsDemo();
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    CallalorHysql = "delete from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
+                    CallalorHysql = "delete from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"密码置初"
@@ -1763,7 +1763,7 @@ namespace AldaRa.AppCode
                     websafe.OutFeiFa(callalorYh);
                     CallalorTitMp = AldaRaFun.AldaRaGetRandomNum(6, "1");
                     Hdonforhysj._CallalorMm = AldaRaFun.AldaRaGetMd5(CallalorTitMp);
-                    CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorMm='" + Hdonforhysj._CallalorMm + "'  where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
+                    CallalorHysql = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorMm='" + Hdonforhysj._CallalorMm + "'  where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                     AldaRaData.ExecuteCmd(CallalorHysql);
                     AldaRaFun.AldaRaOver(BeltedorEmailMb.BeltedorEmailSend(callalorYh, "0", 5, "<br><b>帐号：</b>" + Hdonforhysj._CallalorUser + "<br><b>新密码：<b/>" + CallalorTitMp + "", "1") + "=Ok");
                     break;
@@ -1776,11 +1776,11 @@ namespace AldaRa.AppCode
                     {
                         AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                     }
-                    if (AldaRaData.CountCmd("select count(CallalorTp) from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "") == 0)
+                    if (AldaRaData.CountCmd("select count(CallalorTp) from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "") == 0)
                     {
                         AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                     }
-                    CallalorHysql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
+                    CallalorHysql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + CallalorId + "";
                     CallalorWzUrl = AldaRaData.GetFieldValue(CallalorHysql, "CallalorTp");
                     CallalorWzUrl = CallalorWzUrl.Replace("|n", "");
                     switch (CallalorHyMbSj)
@@ -1796,16 +1796,16 @@ namespace AldaRa.AppCode
                             AldaRaFun.FunHistoryBack(Hallcw.Error_Czcw);
                             break;
                     }
-                    CallalorHysql = "update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorTp='" + CallalorSqlStr(CallalorWzUrl) + "'  where CallalorId=" + CallalorId + "";
+                    CallalorHysql = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorTp='" + CallalorSqlStr(CallalorWzUrl) + "'  where CallalorId=" + CallalorId + "";
                     AldaRaData.ExecuteCmd(CallalorHysql);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref));
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 #endregion;
                 #region::"捐款明细"
                 case "zkmx":
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     CallalorDMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
-                    CallalorProgrum = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
+                    CallalorProgrum = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
                     CallalorStrTime = AldaRaFun.AldaRaRequest("StrTime");
                     CallalorEndTime = AldaRaFun.AldaRaRequest("EndTime");
                     CallalorZkr = AldaRaFun.AldaRaRequest("Zkr");
@@ -1868,7 +1868,7 @@ namespace AldaRa.AppCode
                     Str.Append("<td width='120' align='center'><b class='white'>捐款金额</b></td>\n");
                     Str.Append("<td height='30' align='center'><b class='white'>捐款年限</b></td>\n");
                     Str.Append("</tr>\n");
-                    CallalorPxZbbd = " where CallalorDdlx=2 and CallalorUid in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSqlStr(callalorYh) + "')";
+                    CallalorPxZbbd = " where CallalorDdlx=2 and CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSqlStr(callalorYh) + "')";
                     if (CallalorDMs != "0")
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and CallalorDdzt=" + CallalorDMs + "";
@@ -1878,12 +1878,12 @@ namespace AldaRa.AppCode
                         CallalorPxZbbd = CallalorPxZbbd + " and (CallalorXdsj>'" + CallalorStrTime + "' and CallalorXdsj<'" + CallalorEndTime + "')";
                         if (CallalorZkr.Length > 0)
                         {
-                            CallalorPxZbbd = CallalorPxZbbd + " And CallalorUid in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + CallalorSqlStr(CallalorZkr) + "%')";
+                            CallalorPxZbbd = CallalorPxZbbd + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + CallalorSqlStr(CallalorZkr) + "%')";
                         }
                     }
-                    CallalorHysql = "select isnull(sum(CallalorDdje),0) from " + HdhAllVar.SjkQz() + "CallalorDdgl " + CallalorPxZbbd;
+                    CallalorHysql = "select isnull(sum(CallalorDdje),0) from " + AllVar.SjkQz() + "CallalorDdgl " + CallalorPxZbbd;
                     donforhyzkcmd = AldaRaData.SumCmd(CallalorHysql);
-                    CallalorHysql = "select CallalorDdh,CallalorYh,CallalorXdSj,a.CallalorStr,a.CallalorEnd,CallalorDdje,b.CallalorSj,b.CallalorMc from " + HdhAllVar.SjkQz() + "CallalorDdgl a join " + HdhAllVar.SjkQz() + "CallalorWzLr b on CallalorId=CallalorZkid";
+                    CallalorHysql = "select CallalorDdh,CallalorYh,CallalorXdSj,a.CallalorStr,a.CallalorEnd,CallalorDdje,b.CallalorSj,b.CallalorMc from " + AllVar.SjkQz() + "CallalorDdgl a join " + AllVar.SjkQz() + "CallalorWzLr b on CallalorId=CallalorZkid";
                     CallalorHysql += CallalorPxZbbd;
                     DataTable DgetDonforjfxx = AldaRaData.GetDataTable(CallalorHysql);
                     using (DgetDonforjfxx)
@@ -1912,7 +1912,7 @@ namespace AldaRa.AppCode
                     {
                         pagenow = 1;
                     }
-                    CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorKhsj" + CallalorPxZbbd + "";
+                    CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorKhsj" + CallalorPxZbbd + "";
                     recordcount = AldaRaData.CountCmd(CallalorHysql);
                     pagecount = (recordcount - 1) / rowpages + 1;
                     if (pagenow > pagecount)
@@ -1921,7 +1921,7 @@ namespace AldaRa.AppCode
                     }
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     CallalorDMs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
-                    CallalorProgrum = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
+                    CallalorProgrum = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorLbkey + "&CallalorId=" + CallalorId + "";
                     CallalorStrTime = AldaRaFun.AldaRaRequest("StrTime");
                     CallalorEndTime = AldaRaFun.AldaRaRequest("EndTime");
                     CallalorZkr = AldaRaFun.AldaRaRequest("Zkr");
@@ -1970,16 +1970,16 @@ namespace AldaRa.AppCode
                     if (pagenow < 2)
                     {
                         CallalorHysql = @"
-                        select top " + rowpages + @"  a.CallalorId,a.CallalorBm,a.CallalorSj,a.CallalorZj,a.CallalorFs,a.CallalorCl,a.CallalorClsj,a.CallalorClr,a.CallalorYh,b.CallalorXm,c.CallalorMc from " + HdhAllVar.SjkQz() + "CallalorSbCj a \r\n                        left join " + HdhAllVar.SjkQz() + @"CallalorHysj b on a.CallalorYh=b.CallalorYh
-                        left join " + HdhAllVar.SjkQz() + @"CallalorSbgl c on a.CallalorBm=c.CallalorBh
+                        select top " + rowpages + @"  a.CallalorId,a.CallalorBm,a.CallalorSj,a.CallalorZj,a.CallalorFs,a.CallalorCl,a.CallalorClsj,a.CallalorClr,a.CallalorYh,b.CallalorXm,c.CallalorMc from " + AllVar.SjkQz() + "CallalorSbCj a \r\n                        left join " + AllVar.SjkQz() + @"CallalorHysj b on a.CallalorYh=b.CallalorYh
+                        left join " + AllVar.SjkQz() + @"CallalorSbgl c on a.CallalorBm=c.CallalorBh
                         " + CallalorPxZbbd + " order by  a.CallalorId Desc";
                     }
                     else
                     {
                         CallalorHysql = @"
-                        select top " + rowpages + @"  a.CallalorId,a.CallalorBm,a.CallalorSj,a.CallalorZj,a.CallalorFs,a.CallalorCl,a.CallalorClsj,a.CallalorClr,a.CallalorYh,b.CallalorXm,c.CallalorMc from " + HdhAllVar.SjkQz() + "CallalorSbCj a \r\n                        left join " + HdhAllVar.SjkQz() + @"CallalorHysj b on a.CallalorYh=b.CallalorYh
-                        left join " + HdhAllVar.SjkQz() + @"CallalorSbgl c on a.CallalorBm=c.CallalorBh
-                        " + CallalorPxZbbd + " And CallalorId Not In(select top " + ((pagenow - 1) * rowpages) + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorSbCj " + CallalorPxZbbd + " order by  CallalorId Asc) order by  a.CallalorId Asc";
+                        select top " + rowpages + @"  a.CallalorId,a.CallalorBm,a.CallalorSj,a.CallalorZj,a.CallalorFs,a.CallalorCl,a.CallalorClsj,a.CallalorClr,a.CallalorYh,b.CallalorXm,c.CallalorMc from " + AllVar.SjkQz() + "CallalorSbCj a \r\n                        left join " + AllVar.SjkQz() + @"CallalorHysj b on a.CallalorYh=b.CallalorYh
+                        left join " + AllVar.SjkQz() + @"CallalorSbgl c on a.CallalorBm=c.CallalorBh
+                        " + CallalorPxZbbd + " And CallalorId Not In(select top " + ((pagenow - 1) * rowpages) + " CallalorId from " + AllVar.SjkQz() + "CallalorSbCj " + CallalorPxZbbd + " order by  CallalorId Asc) order by  a.CallalorId Asc";
                     }
                     DataTable DgetDonforxxmc = AldaRaData.GetDataTable(CallalorHysql);
                     using (DgetDonforxxmc)
@@ -1997,16 +1997,16 @@ namespace AldaRa.AppCode
                         }
                     }
                     Str.Append("</tbody></table>\n");
-                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(AllVar.PageHref)));
                     break;
                 #endregion;
                 #region::"微信二维码"
                 case "ewm":
                     callalorYh = AldaRaFun.AldaRaRequest("CallalorYh");
-                    CallalorHysql = "select CallalorLr from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb in (select CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDh='memberhyewmgz')";
+                    CallalorHysql = "select CallalorLr from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb in (select CallalorId from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDh='memberhyewmgz')";
                     CallalorEwmText = AldaRaData.GetFieldValue(CallalorHysql, "CallalorLr");
                     CallalorEwmFields = "CallalorYh,CallalorDzyj,CallalorXm,CallalorXb,CallalorSj,CallalorDh,CallalorGsm,CallalorLxdz,CallalorYzbm,CallalorSfz,CallalorCsrq,CallalorMz,CallalorJgdz";
-                    CallalorHysql = "select " + CallalorEwmFields + " from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
+                    CallalorHysql = "select " + CallalorEwmFields + " from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                     DataTable Dmyewmfile = AldaRaData.GetDataTable(CallalorHysql);
                     using (Dmyewmfile)
                     {
@@ -2070,7 +2070,7 @@ namespace AldaRa.AppCode
                     CallalorQyyh = AldaRaFun.AldaRaRequest("Qyyh").Trim();
                     if (CallalorQyyh.Trim().Length > 2 && callalorYh.Trim().Length > 2)
                     {
-                        CallalorHysql = "Update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorYh='" + CallalorSqlStr(CallalorQyyh) + "' where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
+                        CallalorHysql = "Update " + AllVar.SjkQz() + "CallalorWzlr set CallalorYh='" + CallalorSqlStr(CallalorQyyh) + "' where CallalorYh='" + CallalorSqlStr(callalorYh) + "'";
                         AldaRaData.ExecuteCmd(CallalorHysql);
                         AldaRaFun.HdhReLoadParentPage("迁移成功！");
                         break;
@@ -2102,13 +2102,13 @@ namespace AldaRa.AppCode
                     Str.Append("</tr>\n");
                     if (CallalorGjc.Trim().Length > 0)
                     {
-                        CallalorHysql = @"select top 20 CallalorYh,CallalorUser,CallalorDzyj,CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh <>'" + CallalorSqlStr(callalorYh) + @"'
+                        CallalorHysql = @"select top 20 CallalorYh,CallalorUser,CallalorDzyj,CallalorXm from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh <>'" + CallalorSqlStr(callalorYh) + @"'
                             and (CallalorXm like '%" + CallalorSqlStr(CallalorGjc) + "%' or CallalorUser like '%" + CallalorSqlStr(CallalorGjc) + "%' or CallalorYh like '%" + CallalorSqlStr(CallalorGjc) + "%' or CallalorDzyj like '%" + CallalorSqlStr(CallalorGjc) + @"%')
                             ";
                     }
                     else
                     {
-                        CallalorHysql = @"select top 20 CallalorYh,CallalorUser,CallalorDzyj,CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj where CallalorYh <>'" + CallalorSqlStr(callalorYh) + "'";
+                        CallalorHysql = @"select top 20 CallalorYh,CallalorUser,CallalorDzyj,CallalorXm from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh <>'" + CallalorSqlStr(callalorYh) + "'";
                     }
                     DataTable Dsworkxxrs = AldaRaData.GetDataTable(CallalorHysql);
                     using (Dsworkxxrs)
@@ -2132,8 +2132,8 @@ namespace AldaRa.AppCode
                     #region::"会员管理"
                     callalorYhYn = AldaRaFun.AldaRaRequestSubStr("DCsYn", 1);
                     CallalorZdzl = "0";
-                    HttpContext.Current.Session[HdhAllVar.PageHref] = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref);
-                    CallalorCjCount = AldaRaData.CountCmd("select count(*) from " + HdhAllVar.SjkQz() + "CallalorSbCj");
+                    HttpContext.Current.Session[AllVar.PageHref] = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
+                    CallalorCjCount = AldaRaData.CountCmd("select count(*) from " + AllVar.SjkQz() + "CallalorSbCj");
                     rowpages = 20;
                     pagenow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
                     if (pagenow == 0)
@@ -2141,16 +2141,16 @@ namespace AldaRa.AppCode
                         pagenow = 1;
                     }
                     #region::"统计条数"
-                    CallalorPxZbbd = HdhAllVar.DVarSpace + "where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+                    CallalorPxZbbd = AllVar.DVarSpace + "where CallalorWxUser='" + AllVar.WxUser + "'";
                     if (callalorYhYn != "")
                     {
-                        CallalorPxZbbd = CallalorPxZbbd + HdhAllVar.DVarSpace + "And CallalorYn='" + CallalorSqlStr(callalorYhYn) + "'";
-                        HttpContext.Current.Session[HdhAllVar.PageHref] = HttpContext.Current.Session[HdhAllVar.PageHref] + "&DCsYn=" + callalorYhYn;
+                        CallalorPxZbbd = CallalorPxZbbd + AllVar.DVarSpace + "And CallalorYn='" + CallalorSqlStr(callalorYhYn) + "'";
+                        HttpContext.Current.Session[AllVar.PageHref] = HttpContext.Current.Session[AllVar.PageHref] + "&DCsYn=" + callalorYhYn;
                     }
                     if (!string.IsNullOrEmpty(callalorZbMenu))
                     {
                         CallalorPxZbbd = CallalorPxZbbd + " and (CallalorDzyj like '%" + CallalorSqlStr(callalorZbMenu) + "%' Or CallalorYh like '%" + CallalorSqlStr(callalorZbMenu) + "%' Or CallalorXm like '%" + CallalorSqlStr(callalorZbMenu) + "%'"
-                            + " Or CallalorYh in(select CallalorYh from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorKh like '%" + CallalorSqlStr(callalorZbMenu) + "%'))";
+                            + " Or CallalorYh in(select CallalorYh from " + AllVar.SjkQz() + "CallalorKhsj where CallalorKh like '%" + CallalorSqlStr(callalorZbMenu) + "%'))";
                     }
                     if (AldaRaFun.AldaRaGetNum(callalorCsLb) > 0)
                     {
@@ -2161,11 +2161,11 @@ namespace AldaRa.AppCode
                         CallalorPxZbbd = CallalorPxZbbd + " and CallalorHyzb=" + callalorCsZb + "";
                     }
                     CallalorFields = @"CallalorId,CallalorYh,CallalorJcsj,CallalorTp,CallalorHyzb,CallalorDzyj,CallalorZhje,CallalorZhjf,CallalorYn,CallalorXm,CallalorDlsj
-                        ,(select CallalorKh from " + HdhAllVar.SjkQz() + @"CallalorKhsj kh where kh.CallalorYh=hy.CallalorYh) as CallalorKh
-                        ,(select CallalorMc From " + HdhAllVar.SjkQz() + @"CallalorXtsz Where CallalorId=CallalorHylb) as CallalorHyLbm,CallalorSfz,CallalorUser
-                        ,(select count(*) from " + HdhAllVar.SjkQz() + @"CallalorWzlr wz where wz.CallalorYh=hy.CallalorYh) as ArticCounts 
+                        ,(select CallalorKh from " + AllVar.SjkQz() + @"CallalorKhsj kh where kh.CallalorYh=hy.CallalorYh) as CallalorKh
+                        ,(select CallalorMc From " + AllVar.SjkQz() + @"CallalorXtsz Where CallalorId=CallalorHylb) as CallalorHyLbm,CallalorSfz,CallalorUser
+                        ,(select count(*) from " + AllVar.SjkQz() + @"CallalorWzlr wz where wz.CallalorYh=hy.CallalorYh) as ArticCounts 
                     ";
-                    CallalorHysql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + "";
+                    CallalorHysql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + "";
                     recordcount = AldaRaData.CountCmd(CallalorHysql);
                     pagecount = (recordcount - 1) / rowpages + 1;
                     if (pagenow > pagecount)
@@ -2174,11 +2174,11 @@ namespace AldaRa.AppCode
                     }
                     if (pagenow < 2)
                     {
-                        CallalorHysql = "select top " + rowpages + " " + CallalorFields + " from " + HdhAllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + " order by  CallalorJcsj Desc";
+                        CallalorHysql = "select top " + rowpages + " " + CallalorFields + " from " + AllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + " order by  CallalorJcsj Desc";
                     }
                     else
                     {
-                        CallalorHysql = "select top " + rowpages + "  " + CallalorFields + "  from " + HdhAllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + " And CallalorId Not In(select top " + (pagenow - 1) * rowpages + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorHysj " + CallalorPxZbbd + " order by  CallalorJcsj Desc) order by  CallalorJcsj Desc";
+                        CallalorHysql = "select top " + rowpages + "  " + CallalorFields + "  from " + AllVar.SjkQz() + "CallalorHysj hy " + CallalorPxZbbd + " And CallalorId Not In(select top " + (pagenow - 1) * rowpages + " CallalorId from " + AllVar.SjkQz() + "CallalorHysj " + CallalorPxZbbd + " order by  CallalorJcsj Desc) order by  CallalorJcsj Desc";
                     }
                     #endregion;
                     Str.Append("<br><form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
@@ -2202,7 +2202,7 @@ namespace AldaRa.AppCode
                             CallalorTitfg = WDgetCallalorMenu[2].ToString();
                             CallalorWzUrl = WDgetCallalorMenu[3].ToString();
                             CallalorUpHyDj = WDgetCallalorMenu[4].ToString();
-                            CallalorHysql = "select CallalorMc From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorHyzbId + " And CallalorDjz=" + CallalorUpHyDj + "";
+                            CallalorHysql = "select CallalorMc From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorHyzbId + " And CallalorDjz=" + CallalorUpHyDj + "";
                             CallalorHylbmc = AldaRaData.GetFieldValue(CallalorHysql, "CallalorMc");
                             CallalorDzyj = WDgetCallalorMenu[5].ToString();
                             CallalorZhje = WDgetCallalorMenu[6].ToString();
@@ -2230,8 +2230,8 @@ namespace AldaRa.AppCode
                             }
                             if (CallalorWzUrl.IndexOf("|n") >= 0)
                             {
-                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=ok&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdshtg));
-                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=head&DMbSj=sc&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdsccjl));
+                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Tg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=head&DMbSj=ok&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdshtg));
+                                Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=head&DMbSj=sc&CallalorId=" + CallalorId + "", "", BeltedorSetTs.Tsxx_Qdsccjl));
                             }
                             Str.Append("</td>");
                             Str.Append("<td style='border:0px;' valign=\"top\">");
@@ -2287,16 +2287,16 @@ namespace AldaRa.AppCode
                             switch (CallalorHdhlx)
                             {
                                 case "y":
-                                    Str.Append(HdhStruct.FunAnBackHrefCss("锁定", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss("锁定", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                                     break;
                                 case "n":
-                                    Str.Append(HdhStruct.FunAnBackHrefCss("审核", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss("审核", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                                     break;
                                 case "d":
-                                    Str.Append(HdhStruct.FunAnBackHrefCss("恢复", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss("恢复", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                                     break;
                                 case "s":
-                                    Str.Append(HdhStruct.FunAnBackHrefCss("解锁", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                    Str.Append(HdhStruct.FunAnBackHrefCss("解锁", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                                     break;
                                 default:
                                     Str.Append("数据异常");
@@ -2310,17 +2310,17 @@ namespace AldaRa.AppCode
                                     Str.Append("<a class='anoneblue' onclick=\"OpenIframeNo('推送邮件','400','400','hdhadmin.aspx?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=" + callalorYh + "','modelLable')\">推送邮件</a>");
                                 }
                             }
-                            Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
-                            Str.Append(HdhStruct.FunAnBackHrefCss("管理", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=login&CallalorYh=" + callalorYh + "", "anblue\" target=\"_blank", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=modi&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                            Str.Append(HdhStruct.FunAnBackHrefCss("管理", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=login&CallalorYh=" + callalorYh + "", "anblue\" target=\"_blank", "auto", ""));
                             Str.Append("<a class='anoneblue' onclick=\"OpenIframeNo('密码置初','400','400','hdhadmin.aspx?CallalorKenbest=mem&CallalorType=mmzc&CallalorYh=" + callalorYh + "','modelLable')\">密码置初</a>");
-                            Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=scwz&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+                            Str.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=scwz&CallalorId=" + CallalorId + "", "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
                             if (Hgethdh._boolDonforhdhzxzkgl)
                             {
-                                Str.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=zkmx&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                Str.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=zkmx&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                             }
                             if (CallalorCjCount > 0)
                             {
-                                Str.Append(HdhStruct.FunAnBackHrefCss("采集明细", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=cjmx&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
+                                Str.Append(HdhStruct.FunAnBackHrefCss("采集明细", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=cjmx&CallalorYh=" + callalorYh + "", "anblue", "auto", ""));
                             }
                             if (Hgethdh._boolDonformemberartic || Hgethdh._boolDonforhdhzdshysh)
                             {
@@ -2349,12 +2349,12 @@ namespace AldaRa.AppCode
                             Str.Append("<input type=radio name=DoChoice value='sendemail' style='Border:0px;'>群发邮件");
                         }
                     }
-                    Str.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorLbkey));
+                    Str.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorLbkey));
                     Str.Append("<input type=hidden name=CallalorType value='donfordoallchoice'>\n");
                     Str.Append("<input type=submit value='提交' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n");
                     Str.Append("</div>\n");
                     Str.Append("</form>\n");
-                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+                    Str.Append(BeltedorGetFun.FunGetPage(recordcount, rowpages, pagenow, AldaRaFun.FunGetSesVal(AllVar.PageHref)));
                     Str.Append("<div id=\"modelLable\"></div>");
                     #endregion;
                     break;

@@ -33,7 +33,7 @@ namespace AldaRa.AppCode
 			string CallalorSql = "";
 			string CallalorZcss = "xan_blue,xan_blue,xan_blue,xan_blue,xan_blue,xan_blue";
             string CallalorTxt1, CallalorTxt2, CallalorLb;
-			string CallalorLsll = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType; ;
+			string CallalorLsll = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType; ;
 			//关键词
 			string CallalorGjc = AldaRaFun.AldaRaRequest("CallalorGjc"); ;
 			string CallalorDone = "n", CallalorDtwo = "n", CallalorDthr = "", CallalorDfou = "", CallalorDfiv = "", CallalorDsix = "", CallalorDsvn = "", CallalorDnie = "";
@@ -45,10 +45,10 @@ namespace AldaRa.AppCode
 			switch (CallalorLx)
 			{
 				case "1":
-					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					CallalorSql = "select count(CallalorWxUser) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 					if (AldaRaData.CountCmd(CallalorSql) > 0)
 					{
-						CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 						using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 						{
 							if (dt.Rows.Count > 0)
@@ -68,14 +68,14 @@ namespace AldaRa.AppCode
 						CallalorBy = AldaRaFun.AldaRaRequestSubStr("CallalorBy", 20);
 						CallalorXfhg = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXfhg")).ToString();
 						CallalorXfmm = AldaRaFun.AldaRaRequestSubStr("CallalorXfmm", 20);
-						CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						CallalorSql = "select count(CallalorWxUser) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 						if (AldaRaData.CountCmd(CallalorSql) > 0)
 						{
-							CallalorSql = "update" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz set CallalorMc='" + SqlStr(CallalorMc1) + "',CallalorQz='" + SqlStr(CallalorQz) + "',CallalorBy='" + SqlStr(CallalorBy) + "',CallalorXfhg=" + CallalorXfhg + ",CallalorXfmm='" + SqlStr(CallalorXfmm) + "' where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							CallalorSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz set CallalorMc='" + SqlStr(CallalorMc1) + "',CallalorQz='" + SqlStr(CallalorQz) + "',CallalorBy='" + SqlStr(CallalorBy) + "',CallalorXfhg=" + CallalorXfhg + ",CallalorXfmm='" + SqlStr(CallalorXfmm) + "' where CallalorWxUser='" + AllVar.WxUser + "'";
 						}
 						else
 						{
-							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz(CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorWxUser) values('" + SqlStr(CallalorMc1) + "','" + SqlStr(CallalorQz) + "','" + SqlStr(CallalorBy) + "'," + CallalorXfhg + ",'" + SqlStr(CallalorXfmm) + "','" + HdhAllVar.WxUser + "')";
+							CallalorSql = "insert into" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz(CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorWxUser) values('" + SqlStr(CallalorMc1) + "','" + SqlStr(CallalorQz) + "','" + SqlStr(CallalorBy) + "'," + CallalorXfhg + ",'" + SqlStr(CallalorXfmm) + "','" + AllVar.WxUser + "')";
 						}
 						AldaRaData.ExecuteCmd(CallalorSql);
 						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll + "&HdhLx=" + CallalorLx);
@@ -100,17 +100,17 @@ namespace AldaRa.AppCode
 						sbHtml.Append("<td>" + HdhStruct.BtnSubList("CallalorXfmm", CallalorXfmm, "text", "", "") + "<i>限20个字符</i></td>\n<td></td></tr>\n");
 						sbHtml.Append("<tr><td></td>\n");
 						sbHtml.Append("<td colspan=\"2\">" + HdhStruct.BtnSubList("", "设置会员卡参数", "submit", "an", "") + "</td>\n<td></td></tr>\n");
-						sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+						sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
 						sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + HdhStruct.BtnSubHide("HdhDo", "szok"));
 						sbHtml.Append("</form>");
 						sbHtml.Append("</table>\n");
 					}
 					break;
 				case "2":
-					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					CallalorSql = "select count(CallalorWxUser) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 					if (AldaRaData.CountCmd(CallalorSql) > 0)
 					{
-						CallalorSql = "select CallalorQz from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						CallalorSql = "select CallalorQz from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 						CallalorQz = AldaRaData.GetFieldValue(CallalorSql, "CallalorQz");
                         if (CallalorQz.Length < 1)
                             AldaRaFun.FunTsxx("请设置卡号前缀，至少一个字母", CallalorLsll + "&HdhLx=1");
@@ -118,9 +118,9 @@ namespace AldaRa.AppCode
 					else
 						AldaRaFun.FunTsxx("请设置会员卡参数", CallalorLsll);
 
-					CallalorDthr = (HdhAllVar.HdhCardLong - CallalorQz.Length).ToString();
+					CallalorDthr = (AllVar.HdhCardLong - CallalorQz.Length).ToString();
 					CallalorDnie = "500";
-					CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+					CallalorSql = "select count(CallalorWxUser) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + AllVar.WxUser + "'";
 					if (AldaRaData.CountCmd(CallalorSql) == 0)
 					{
 						CallalorDfou = "1";
@@ -129,13 +129,13 @@ namespace AldaRa.AppCode
 					}
 					else
 					{
-						CallalorSql = "select top 1 CallalorKh from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + HdhAllVar.WxUser + "' order by CallalorId desc";
+						CallalorSql = "select top 1 CallalorKh from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsj where CallalorWxUser='" + AllVar.WxUser + "' order by CallalorId desc";
 						CallalorDfou = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorKh").Replace(CallalorQz, "")).ToString();
 						CallalorDfiv = CallalorDfou;
 						CallalorDfou = (AldaRaFun.AldaRaGetNum(CallalorDfou.Replace(CallalorQz, "")) + 1).ToString();
 						CallalorDfiv = AldaRaFun.AldaRaGetNum(CallalorDfiv.Replace(CallalorQz, "")).ToString();
-						CallalorDfiv = CallalorDfiv.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
-						CallalorDfou = CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
+						CallalorDfiv = CallalorDfiv.PadLeft(AllVar.HdhCardLong - CallalorQz.Length, '0');
+						CallalorDfou = CallalorDfou.PadLeft(AllVar.HdhCardLong - CallalorQz.Length, '0');
 					}
 					if (CallalorDo == "szok")
 					{
@@ -146,12 +146,12 @@ namespace AldaRa.AppCode
 						}
 						for (int i = 1; i <= AldaRaFun.AldaRaGetNum(CallalorDnie); i++)
 						{
-							CallalorDsix = CallalorQz + CallalorDfou.PadLeft(HdhAllVar.HdhCardLong - CallalorQz.Length, '0');
-							CallalorSql = "insert into" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsj(CallalorKh,CallalorWxUser,CallalorYn) values('" + SqlStr(CallalorDsix) + "','" + HdhAllVar.WxUser + "','y')";
+							CallalorDsix = CallalorQz + CallalorDfou.PadLeft(AllVar.HdhCardLong - CallalorQz.Length, '0');
+							CallalorSql = "insert into" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsj(CallalorKh,CallalorWxUser,CallalorYn) values('" + SqlStr(CallalorDsix) + "','" + AllVar.WxUser + "','y')";
 							AldaRaData.ExecuteCmd(CallalorSql);
 							CallalorDfou = (AldaRaFun.AldaRaGetNum(CallalorDfou) + 1).ToString();
 						}
-						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgzjhyk.Replace(HdhAllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
+						AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Cgzjhyk.Replace(AllVar.HdhReplacelabel, CallalorDnie), CallalorLsll + "&HdhLx=" + CallalorLx);
 					}
 					else
 					{
@@ -170,7 +170,7 @@ namespace AldaRa.AppCode
 						sbHtml.Append("<tr><td></td>\n<td>最近发卡：</td>\n");
 						sbHtml.Append("<td>" + CallalorQz + CallalorDfiv + "</td>\n<td></td></tr>\n");
 						sbHtml.Append("<td colspan=\"2\">" + HdhStruct.BtnSubList("", "我要发卡", "submit", "an", "") + "</td>\n<td></td></tr>\n");
-						sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+						sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
 						sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + HdhStruct.BtnSubHide("HdhDo", "szok"));
 						sbHtml.Append("</form>");
 						sbHtml.Append("</table>\n");
@@ -206,16 +206,16 @@ namespace AldaRa.AppCode
                     CallalorZcss = CallalorDthr;
 
 					sbHtml.Append("<table border=\"0\" width=\"100%\"><tr><td width=100 valign=\"top\">");
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[0], CallalorLsll, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[1], CallalorLsll + "&HdhDo=1", CallalorZcss.Split(HdhAllVar.VarFglDh)[1], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[2], CallalorLsll + "&HdhDo=2", CallalorZcss.Split(HdhAllVar.VarFglDh)[2], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[3], CallalorLsll + "&HdhDo=3", CallalorZcss.Split(HdhAllVar.VarFglDh)[3], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[4], CallalorLsll + "&HdhDo=4", CallalorZcss.Split(HdhAllVar.VarFglDh)[4], "auto", ""));
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykCd.Split(HdhAllVar.VarFglDh)[5], CallalorLsll + "&HdhDo=5", CallalorZcss.Split(HdhAllVar.VarFglDh)[5], BeltedorSetTs.Tsxx_Qcsywyjl));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[0], CallalorLsll, CallalorZcss.Split(AllVar.VarFglDh)[0], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[1], CallalorLsll + "&HdhDo=1", CallalorZcss.Split(AllVar.VarFglDh)[1], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[2], CallalorLsll + "&HdhDo=2", CallalorZcss.Split(AllVar.VarFglDh)[2], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[3], CallalorLsll + "&HdhDo=3", CallalorZcss.Split(AllVar.VarFglDh)[3], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[4], CallalorLsll + "&HdhDo=4", CallalorZcss.Split(AllVar.VarFglDh)[4], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(AllVar.HdhWhykCd.Split(AllVar.VarFglDh)[5], CallalorLsll + "&HdhDo=5", CallalorZcss.Split(AllVar.VarFglDh)[5], BeltedorSetTs.Tsxx_Qcsywyjl));
                     sbHtml.Append("<form action=\"?action=ok\" method=\"post\"><b>卡号或用户名：</b><br>");
                     sbHtml.Append(HdhStruct.BtnSubList("CallalorGjc", CallalorGjc, "text", "\" style=\"width:90%;",""));
                     sbHtml.Append(HdhStruct.BtnSubList("", BeltedorSetAn.An_Tj, "submit", "\" style=\"width:90%;",""));
-                    sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
+                    sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", CallalorType));
                     sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx) + "</form>");
                     sbHtml.Append("</td><td valign=\"top\">");
 					
@@ -227,32 +227,32 @@ namespace AldaRa.AppCode
 						case "zt":
 							CallalorDone = AldaRaFun.AldaRaRequest("CallalorZt"); ;
 							CallalorDtwo = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString() ;
-							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYn='" + SqlStr(CallalorDone) + "' Where CallalorId=" + CallalorDtwo + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							CallalorSql = "update " + AllVar.SjkQz() + "CallalorKhsj Set CallalorYn='" + SqlStr(CallalorDone) + "' Where CallalorId=" + CallalorDtwo + " and CallalorWxUser='" + AllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 						
 						case "zc":
 							CallalorDone = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-							CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsj Set CallalorYh='n' Where CallalorId=" + CallalorDone + " and CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							CallalorSql = "update " + AllVar.SjkQz() + "CallalorKhsj Set CallalorYh='n' Where CallalorId=" + CallalorDone + " and CallalorWxUser='" + AllVar.WxUser + "'";
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 
 						case "5":
-							AldaRaData.ExecuteCmd("delete from " + HdhAllVar.SjkQz() + "CallalorKhsj where CallalorYh='n' and CallalorWxUser='" + HdhAllVar.WxUser + "'");
+							AldaRaData.ExecuteCmd("delete from " + AllVar.SjkQz() + "CallalorKhsj where CallalorYh='n' and CallalorWxUser='" + AllVar.WxUser + "'");
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
 
 						default:
-							HttpContext.Current.Session[HdhAllVar.PageHref] = CallalorLsll + "&HdhDo=" + CallalorDo;
+							HttpContext.Current.Session[AllVar.PageHref] = CallalorLsll + "&HdhDo=" + CallalorDo;
 							CallalorPageSize = 20;
 							CallalorPageNow = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
 							if (CallalorPageNow == 0)
 							{
 								CallalorPageNow = 1;
 							}
-							CallalorTxt1 = HdhAllVar.DVarSpace + "where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+							CallalorTxt1 = AllVar.DVarSpace + "where CallalorWxUser='" + AllVar.WxUser + "'";
 							switch (CallalorDo)
 							{
 								case "1":
@@ -271,9 +271,9 @@ namespace AldaRa.AppCode
 							if (!string.IsNullOrEmpty(CallalorGjc))
 							{
 								CallalorTxt1 += " and ( CallalorKh like '%" + SqlStr(CallalorGjc) + "%' Or CallalorYh like '%" + SqlStr(CallalorGjc) + "%')";
-                                HttpContext.Current.Session[HdhAllVar.PageHref] = HttpContext.Current.Session[HdhAllVar.PageHref] + "&CallalorGjc=" + CallalorGjc;
+                                HttpContext.Current.Session[AllVar.PageHref] = HttpContext.Current.Session[AllVar.PageHref] + "&CallalorGjc=" + CallalorGjc;
 							}
-							CallalorSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorKhsj" + CallalorTxt1;
+							CallalorSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorKhsj" + CallalorTxt1;
 							CallalorRsCount = AldaRaData.CountCmd(CallalorSql);
 							CallalorPageCount = (CallalorRsCount - 1) / CallalorPageSize + 1;
 							if (CallalorPageNow > CallalorPageCount)
@@ -283,13 +283,13 @@ namespace AldaRa.AppCode
 							if (CallalorPageNow < 2)
 							{
                                 CallalorSql = "select top " + CallalorPageSize +
-                                                    " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + HdhAllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + HdhAllVar.SjkQz() +
+                                                    " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + AllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + AllVar.SjkQz() +
                                                     "CallalorKhsj" + CallalorTxt1 + " order by  CallalorJksj Asc";
 							}
 							else
 							{
-                                CallalorSql = "select top " + CallalorPageSize + " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + HdhAllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + HdhAllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + HdhAllVar.SjkQz() +
-													"CallalorKhsj" + CallalorTxt1 + " And CallalorId Not In(select top " + ((CallalorPageNow - 1) * CallalorPageSize) + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorKhsj " + CallalorTxt1 +
+                                CallalorSql = "select top " + CallalorPageSize + " CallalorId,CallalorKh,CallalorJksj,CallalorKksj,CallalorYh,CallalorYn,(select CallalorXm from " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh=" + AllVar.SjkQz() + "CallalorKhsj.CallalorYh) as CallalorXm from " + AllVar.SjkQz() +
+													"CallalorKhsj" + CallalorTxt1 + " And CallalorId Not In(select top " + ((CallalorPageNow - 1) * CallalorPageSize) + " CallalorId from " + AllVar.SjkQz() + "CallalorKhsj " + CallalorTxt1 +
 													" order by  CallalorJksj Asc) order by  CallalorJksj Asc";
 							}
 							sbHtml.Append("<table border=\"0\" width=\"100%\" cellapdding=\"15\" cellspacing='0' class=\"lb\">\n");
@@ -350,7 +350,7 @@ namespace AldaRa.AppCode
 								}
 							}
 							sbHtml.Append("</table>\n");
-							sbHtml.Append(BeltedorGetFun.FunGetPage(CallalorRsCount, CallalorPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(HdhAllVar.PageHref)));
+							sbHtml.Append(BeltedorGetFun.FunGetPage(CallalorRsCount, CallalorPageSize, CallalorPageNow, AldaRaFun.FunGetSesVal(AllVar.PageHref)));
 							break;
 					}
 					sbHtml.Append("</td></tr>\n</table>\n");
@@ -360,16 +360,16 @@ namespace AldaRa.AppCode
 
 					CallalorLsll += "&HdhLx=" + CallalorLx;
 					sbHtml.Append("<table border=\"0\" width=\"100%\"><tr><td width=110 valign=\"top\" align=\"left\">");
-                    sbHtml.Append(HdhStruct.FunAnBackHrefCss("使用说明项目", CallalorLsll, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
+                    sbHtml.Append(HdhStruct.FunAnBackHrefCss("使用说明项目", CallalorLsll, CallalorZcss.Split(AllVar.VarFglDh)[0], "auto", ""));
 
-                    CallalorSql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
+                    CallalorSql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + AllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
 					using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 					{
 						foreach (DataRow dr in dt.Rows)
 						{
 							 CallalorId = dr[0].ToString();
                              CallalorHyk = dr[1].ToString(); ;
-                             sbHtml.Append(HdhStruct.FunAnBackHrefCss(CallalorHyk, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorId, CallalorZcss.Split(HdhAllVar.VarFglDh)[0], "auto", ""));
+                             sbHtml.Append(HdhStruct.FunAnBackHrefCss(CallalorHyk, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorId, CallalorZcss.Split(AllVar.VarFglDh)[0], "auto", ""));
 						}
 					}
 					sbHtml.Append("</td><td valign=\"top\">");
@@ -385,30 +385,30 @@ namespace AldaRa.AppCode
                             CallalorJksj = AldaRaFun.AldaRaRequest("CallalorLr");
 							CallalorJksj = CallalorJksj.Replace("net/../../", "../");
 							CallalorSj = CallalorMc;
-							CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + HdhAllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
+							CallalorSql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + AllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
 							if (AldaRaData.CountCmd(CallalorSql) > 0)
 							{
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorGjc='" + SqlStr(CallalorDone) + "',CallalorZy='" + SqlStr(CallalorDtwo) + "',CallalorLr='" + SqlStr(CallalorJksj) + "',CallalorSj='" + SqlStr(CallalorHyk) + "' where CallalorLb=" + CallalorZcss + HdhAllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorGjc='" + SqlStr(CallalorDone) + "',CallalorZy='" + SqlStr(CallalorDtwo) + "',CallalorLr='" + SqlStr(CallalorJksj) + "',CallalorSj='" + SqlStr(CallalorHyk) + "' where CallalorLb=" + CallalorZcss + AllVar.DVarSpace + "And CallalorDlb=" + CallalorLb;
 							}
 							else
 							{
-								CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn) values(" + CallalorZcss + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorDone) + "','" + SqlStr(CallalorDtwo) + "','" + SqlStr(CallalorJksj) + "','" + SqlStr(CallalorHyk) + "','y')";
+								CallalorSql = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn) values(" + CallalorZcss + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorDone) + "','" + SqlStr(CallalorDtwo) + "','" + SqlStr(CallalorJksj) + "','" + SqlStr(CallalorHyk) + "','y')";
 							}
 							AldaRaData.ExecuteCmd(CallalorSql);
-							CallalorSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'" ;
+							CallalorSql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'" ;
 							if (AldaRaData.CountCmd(CallalorSql) > 0)
 							{
-								CallalorSql = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+								CallalorSql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
 								using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 								{
 									foreach (DataRow dr in dt.Rows)
 									{
                                         CallalorDtwo = dr["CallalorWj"].ToString();
-										CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorZcss + ",'" + SqlStr(CallalorSj) + "','" + SqlStr(CallalorMc.Trim().Substring(0, Math.Min(28, CallalorMc.Trim().Length))) + "','" + CallalorDtwo + "'," + AldaRaFun.AldaRaGetNum(CallalorId) + ")";
+										CallalorSql = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + CallalorZcss + ",'" + SqlStr(CallalorSj) + "','" + SqlStr(CallalorMc.Trim().Substring(0, Math.Min(28, CallalorMc.Trim().Length))) + "','" + CallalorDtwo + "'," + AldaRaFun.AldaRaGetNum(CallalorId) + ")";
 										AldaRaData.ExecuteCmd(CallalorSql);
 									}
 								}
-								CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+								CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll + "&HdhDo=zlr&CallalorZlb=" + CallalorZcss);
@@ -418,23 +418,23 @@ namespace AldaRa.AppCode
 							CallalorZcss = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb")).ToString();
 							if (CallalorZcss != "0")
 							{
-								CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
+								CallalorSql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
 								if (AldaRaData.CountCmd(CallalorSql) == 0)
                                     AldaRaFun.FunHistoryBack(xmcw.Error_Jlbcz);
 							}
 
-							CallalorSql = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
+							CallalorSql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
 							{
 								CallalorId = "0";
 								if (CallalorZcss == "0")
 								{
-									CallalorSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorLb;
+									CallalorSql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorLb;
 									CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorMc");
 								}
 								else
 								{
-									CallalorSql = "select CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
+									CallalorSql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorZcss;
 									CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorMc");
 								}
 								CallalorGjc = "";
@@ -444,7 +444,7 @@ namespace AldaRa.AppCode
 							}
 							else
 							{
-								CallalorSql = "select CallalorId,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
+								CallalorSql = "select CallalorId,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorZcss + " And CallalorDlb=" + CallalorLb;
 								using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 								{
                                     CallalorId = dt.Rows[0][0].ToString();
@@ -478,7 +478,7 @@ namespace AldaRa.AppCode
                             sbHtml.Append("</td><td width=\"10\"></td></tr>\n");
                             sbHtml.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
 							sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
-							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+							sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
 							sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
 							sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "zok"));
@@ -493,9 +493,9 @@ namespace AldaRa.AppCode
 							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
 							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
-							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							AldaRaData.ExecuteCmd(CallalorSql);
-							CallalorSql = "delete from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorNum;
+							CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorLb=" + CallalorNum;
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 							break;
@@ -503,19 +503,19 @@ namespace AldaRa.AppCode
 							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
 							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
-							CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
-							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							CallalorId = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
-							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl desc";
+							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl<" + CallalorId + " and CallalorHy='y' and CallalorDh='" + AllVar.HdhMemberWkSm + "' order by CallalorPl desc";
 							CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
 							if (CallalorMc.Trim().Length > 0)
 							{
 								CallalorHyk = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
 								AldaRaData.ExecuteCmd(CallalorSql);
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
@@ -524,21 +524,21 @@ namespace AldaRa.AppCode
 							CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                             websafe.OutFeiFa(CallalorId);
 							CallalorNum = AldaRaFun.AldaRaGetNum(CallalorId);
-							CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							if (AldaRaData.CountCmd(CallalorSql) == 0)
                                 AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
-							CallalorSql = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+							CallalorSql = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 							CallalorId = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
-							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
+							CallalorSql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + AllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
 							CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
 							if (CallalorMc.Trim().Length > 0)
 							{
-								CallalorSql = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
+								CallalorSql = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorPl>" + CallalorId + " and CallalorHy='y' and CallalorDh='" + AllVar.HdhMemberWkSm + "' order by CallalorPl Asc";
 								CallalorMc = AldaRaData.GetFieldValue(CallalorSql, "CallalorId");
 								CallalorHyk = AldaRaData.GetFieldValue(CallalorSql, "CallalorPl");
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorHyk + " Where CallalorId=" + CallalorNum;
 								AldaRaData.ExecuteCmd(CallalorSql);
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorPl=" + CallalorId + " Where CallalorId=" + CallalorMc;
 								AldaRaData.ExecuteCmd(CallalorSql);
 							}
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
@@ -555,24 +555,24 @@ namespace AldaRa.AppCode
 								if (CallalorLb == "0")
 									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
 								HdhGetSub.SubEmptyBack(CallalorId, "模块名称不能为空！");
-								CallalorSql = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
+								CallalorSql = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorNum;
 								if (AldaRaData.CountCmd(CallalorSql) == 0)
                                     AldaRaFun.FunHistoryBack(xmcw.Error_Czcw);
-								CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + SqlStr(CallalorId) + "',CallalorDh='" + SqlStr(CallalorMc) + "',CallalorDlb=0,CallalorHy='y' where CallalorId=" + CallalorNum;
+								CallalorSql = "update " + AllVar.SjkQz() + "CallalorWzLb Set CallalorMc='" + SqlStr(CallalorId) + "',CallalorDh='" + SqlStr(CallalorMc) + "',CallalorDlb=0,CallalorHy='y' where CallalorId=" + CallalorNum;
 							}
 							else
 							{
 								if (CallalorLb == "0")
 									HdhGetSub.SubEmptyBack(CallalorMc, "调用代号不能为空！");
 								HdhGetSub.SubEmptyBack(CallalorId, "页面标题不能为空！");
-								CallalorSql = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorHy='y' and CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' order by CallalorPl Desc";
+								CallalorSql = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorWzLb Where CallalorPl>=0 and CallalorHy='y' and CallalorDh='" + AllVar.HdhMemberWkSm + "' order by CallalorPl Desc";
 								CallalorLr = Convert.ToString(AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorSql, "CallalorPl")) + 1);
 								if (CallalorLr.Trim().Length.Equals(0))
 								{
 									CallalorLr = "0";
 								}
 
-								CallalorSql = "insert into " + HdhAllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorHy) values('" + SqlStr(CallalorId) + "'," + CallalorLr + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','y')";
+								CallalorSql = "insert into " + AllVar.SjkQz() + "CallalorWzLb (CallalorMc,CallalorPl,CallalorDlb,CallalorDh,CallalorHy) values('" + SqlStr(CallalorId) + "'," + CallalorLr + "," + CallalorLb + ",'" + SqlStr(CallalorMc) + "','y')";
 							}
 							AldaRaData.ExecuteCmd(CallalorSql);
 							AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
@@ -586,15 +586,15 @@ namespace AldaRa.AppCode
 							sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
 							sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", "", "text", "", "") + "</td><td>\n");
 							sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
-							sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
-							sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+							sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", AllVar.HdhMemberWkSm));
+							sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
 							sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
 							sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "add"));
 							sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", "0"));
 							sbHtml.Append("</td></tr>\n");
 							sbHtml.Append("</form>\n");
-							CallalorSql = "select CallalorId,CallalorMc,CallalorDh from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + HdhAllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
+							CallalorSql = "select CallalorId,CallalorMc,CallalorDh from " + AllVar.SjkQz() + "CallalorWzLb where CallalorHy='y' And CallalorDh='" + AllVar.HdhMemberWkSm + "' Order by CallalorPl Asc";
 							using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 							{
 								foreach (DataRow dr in dt.Rows)
@@ -606,15 +606,15 @@ namespace AldaRa.AppCode
 									sbHtml.Append("<td width=\"10\"></td><td width=\"100\"><b>" + CallalorTxt2 + "：</a></td>\n");
 									sbHtml.Append("<td width=\"180\">" + HdhStruct.BtnSubList("CallalorMc", CallalorMc, "text", "", "") + "</td><td>\n");
 									sbHtml.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
-									sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", HdhAllVar.HdhMemberWkSm));
-									sbHtml.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+									sbHtml.Append(HdhStruct.BtnSubHide("CallalorDh", AllVar.HdhMemberWkSm));
+									sbHtml.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
 									sbHtml.Append(HdhStruct.BtnSubHide("CallalorType", CallalorType));
 									sbHtml.Append(HdhStruct.BtnSubHide("HdhLx", CallalorLx));
 									sbHtml.Append(HdhStruct.BtnSubHide("HdhDo", "add"));
 									sbHtml.Append(HdhStruct.BtnSubHide("CallalorId", CallalorId));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
-									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=del&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Qdsccjl));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=upp&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xqyyw));
+									sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=" + CallalorLx + "&HdhDo=dnn&CallalorId=" + CallalorId, "anblue", BeltedorSetTs.Tsxx_Xhyyw));
 									sbHtml.Append("</td></tr>\n");
 									sbHtml.Append("</form>\n");
 								}
@@ -628,16 +628,16 @@ namespace AldaRa.AppCode
 				case "qcbt":
 					if (CallalorDo == "tp" || CallalorDo == "bj")
 					{
-						CallalorSql = "update " + HdhAllVar.SjkQz() + "CallalorKhsz set Callalor" + CallalorDo + "='n' Where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+						CallalorSql = "update " + AllVar.SjkQz() + "CallalorKhsz set Callalor" + CallalorDo + "='n' Where CallalorWxUser='" + AllVar.WxUser + "'";
 						AldaRaData.ExecuteCmd(CallalorSql);
 					}
 					AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorLsll);
 					break;
 				default:
-		            CallalorSql = "select count(CallalorWxUser) from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+		            CallalorSql = "select count(CallalorWxUser) from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 		            if (AldaRaData.CountCmd(CallalorSql) > 0)
 		            {
-		                CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorTp,CallalorBj from" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + HdhAllVar.WxUser + "'";
+		                CallalorSql = "select CallalorMc,CallalorQz,CallalorBy,CallalorXfhg,CallalorXfmm,CallalorTp,CallalorBj from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
 		                using (DataTable dt = AldaRaData.GetDataTable(CallalorSql))
 		                {
 		                    if (dt.Rows.Count > 0)
@@ -666,14 +666,14 @@ namespace AldaRa.AppCode
 		            sbHtml.Append("<form action=\"?action=ok\" method=\"post\">");
 		            sbHtml.Append("<tr class='bjsls'><td width=\"10\"></td>\n");
 		            sbHtml.Append("<td width=\"130\"><b class='white'>" + xmxm.Gnmk + "</b></td>\n");
-		            sbHtml.Append("<td><b class='white'>" + HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[0] + "</b></td>\n");
+		            sbHtml.Append("<td><b class='white'>" + AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[0] + "</b></td>\n");
 		            sbHtml.Append("<td width=\"20\"></td></tr>\n");
 		            sbHtml.Append("<tr><td width=\"10\"></td>\n");
 		            sbHtml.Append("<td width=\"130\">");
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[5], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hyktp", "xan_blue", "auto", ""));
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[6], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=tp", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[7], "?" + HdhAllVar.HdhVarZblm + "=sck&get=ok&lx=hykbj", "xan_blue", "auto", ""));
-		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(HdhAllVar.HdhWhykSz.Split(HdhAllVar.VarFglDh)[8], AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=bj", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[5], "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=hyktp", "xan_blue", "auto", ""));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[6], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=tp", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCss(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[7], "?" + AllVar.HdhVarZblm + "=sck&get=ok&lx=hykbj", "xan_blue", "auto", ""));
+		            sbHtml.Append(HdhStruct.FunAnBackHrefCssTsxx(AllVar.HdhWhykSz.Split(AllVar.VarFglDh)[8], AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType + "&HdhLx=qcbt&HdhDo=bj", "xan_blue", BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
 		            sbHtml.Append("</td>\n<td>");
 		            sbHtml.Append("<div class='cardcenter' >");
 		            sbHtml.Append("<div class='card'>");

@@ -41,7 +41,7 @@ namespace AldaRa.AppCode
             string CallalorAppId = "";
             string CallalorAppKey = "";
             strHasZyj = "";
-            CallalorZbm = AldaRaData.GetFieldValue("Select CallalorId From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + HdhAllVar.HdhConectDsfdl + "' And CallalorLb=0", "CallalorId");
+            CallalorZbm = AldaRaData.GetFieldValue("Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.HdhConectDsfdl + "' And CallalorLb=0", "CallalorId");
             switch (DMbSj)
             {
                 case "addok":
@@ -61,45 +61,45 @@ namespace AldaRa.AppCode
                     CallalorWbz = CallalorAppId.Trim() + "," + CallalorAppKey.Trim();
                     if (Convert.ToInt16(CallalorId1) > 0)
                     {
-                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
+                        Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
                         if (AldaRaData.CountCmd(Callalor02) == 0)
                         {
                             AldaRaFun.FunHistoryBack(Cw.Error_Czcw);
                         }
-                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId1 + " And CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where  CallalorId <>" + CallalorId1 + " And CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
-                        Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorYn='" + SqlStr(CallalorYn) + "',CallalorWbz='" + SqlStr(CallalorWbz) + "',CallalorLb=" + CallalorZbm + "  where CallalorId=" + CallalorId1;
+                        Callalor02 = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorMc='" + SqlStr(CallalorMc) + "',CallalorYn='" + SqlStr(CallalorYn) + "',CallalorWbz='" + SqlStr(CallalorWbz) + "',CallalorLb=" + CallalorZbm + "  where CallalorId=" + CallalorId1;
                     }
                     else
                     {
-                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
-                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='" + SqlStr(CallalorDh) + "' And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
                             AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);
                         }
 
-                        Callalor02 = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbm;
+                        Callalor02 = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz where CallalorPl>=0 And CallalorLb=" + CallalorZbm;
                         if (AldaRaData.CountCmd(Callalor02) > 0)
                         {
-                            Callalor02 = "select top 1 CallalorPl from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorZbm + "  order by CallalorPl Desc";
+                            Callalor02 = "select top 1 CallalorPl from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorPl>=0 And CallalorLb=" + CallalorZbm + "  order by CallalorPl Desc";
                             CallalorId = Convert.ToString(Convert.ToInt16(AldaRaData.GetFieldValue(Callalor02, "CallalorPl")) + 1);
                         }
                         else
                         {
                             CallalorId = "0";
                         }
-                        Callalor02 = "insert into " + HdhAllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorWbz) values('" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorYn) + "'," + CallalorId + "," + CallalorZbm + ",'" + SqlStr(CallalorWbz) + "')";
+                        Callalor02 = "insert into " + AllVar.SjkQz() + "CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorWbz) values('" + SqlStr(CallalorMc) + "','" + SqlStr(CallalorYn) + "'," + CallalorId + "," + CallalorZbm + ",'" + SqlStr(CallalorWbz) + "')";
                     }
                     AldaRaData.ExecuteCmd(Callalor02);
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
                 case "add":
                     object timetiao = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorCopy")); //被复制的第三方登录ID
@@ -107,21 +107,21 @@ namespace AldaRa.AppCode
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
-                    Callalor02 = "select CallalorDh from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbm;
+                    Callalor02 = "select CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorZbm;
                     CallalorDh = AldaRaData.GetFieldValue(Callalor02, "CallalorDh");
                     if (CallalorYn == "0" || CallalorYn == "1")
                     {
-                        strHasZyj += HdhStruct.FunAnBackHref("新增登录", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&CallalorType=add", "auto");
+                        strHasZyj += HdhStruct.FunAnBackHref("新增登录", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&CallalorType=add", "auto");
                     }
                     strHasZyj += "<table border=0 width=100% cellapdding=5 class=\"lb\" cellspacing=0>\n";
                     strHasZyj += "<tr><td width=\"10\"></td><td colspan=\"2\" align=\"left\" ><b class=\"bigbt\">\n";
                     if (AldaRaFun.AldaRaGetNum(CallalorId1) > 0)
                     {
-                        if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1) == 0)
+                        if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1) == 0)
                         {
                             AldaRaFun.FunHistoryBack("error!");
                         }
-                        Callalor02 = "select CallalorMc,CallalorYn,CallalorSz,CallalorWbz From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId1;
+                        Callalor02 = "select CallalorMc,CallalorYn,CallalorSz,CallalorWbz From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + CallalorId1;
                         CallalorMc = AldaRaData.GetFieldValue(Callalor02, "CallalorMc");
                         CallalorYn = AldaRaData.GetFieldValue(Callalor02, "CallalorYn");
                         CallalorSz = AldaRaData.GetFieldValue(Callalor02, "CallalorSz");
@@ -147,11 +147,11 @@ namespace AldaRa.AppCode
                         strHasZyj += "新增第三方登录";
                         if (Copggg != "0")
                         {
-                            if (AldaRaData.CountCmd("Select Count(CallalorId) From " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + Copggg) == 0)
+                            if (AldaRaData.CountCmd("Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + Copggg) == 0)
                             {
                                 AldaRaFun.FunHistoryBack("error!");
                             }
-                            Callalor02 = "select CallalorMc,CallalorYn From " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + Copggg;
+                            Callalor02 = "select CallalorMc,CallalorYn From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorId=" + Copggg;
                             CallalorMc = AldaRaData.GetFieldValue(Callalor02, "CallalorMc");
                             CallalorYn = AldaRaData.GetFieldValue(Callalor02, "CallalorYn");
                         }
@@ -197,7 +197,7 @@ namespace AldaRa.AppCode
                     strHasZyj += "<tr>\n";
                     strHasZyj += "<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n";
                     strHasZyj += "</tr>\n";
-                    strHasZyj += "<input type='hidden' value='" + CallalorDalvobex + "' name='" + HdhAllVar.HdhVarZblm + "' />\n";
+                    strHasZyj += "<input type='hidden' value='" + CallalorDalvobex + "' name='" + AllVar.HdhVarZblm + "' />\n";
                     strHasZyj += "<input type='hidden' value='" + CallalorType + "' name='CallalorType' />\n";
                     strHasZyj += "<input type='hidden' value='" + CallalorId1 + "' name='CallalorId' />\n";
                     strHasZyj += "<input type='hidden' value='addok' name='DMbSj' />\n";
@@ -209,10 +209,10 @@ namespace AldaRa.AppCode
                     HdhAdminMain.AdminIsDemo();
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 
-                    Callalor02 = "delete from " + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
+                    Callalor02 = "delete from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + CallalorId1;
                     AldaRaData.ExecuteCmd(Callalor02);
 
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 case "upp":
@@ -220,50 +220,50 @@ namespace AldaRa.AppCode
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
 
-                    Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
                     {
                         AldaRaFun.FunHistoryBack(Cw.Error_Czcw);
                     }
-                    Callalor02 = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     CallalorPl = AldaRaData.GetFieldValue(Callalor02, "CallalorPl");
-                    Callalor02 = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl<" + CallalorPl;
+                    Callalor02 = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl<" + CallalorPl;
                     if (AldaRaData.CountCmd(Callalor02) > 0)
                     {
-                        Callalor02 = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl<" + CallalorPl + "  order by CallalorPl Desc";
+                        Callalor02 = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl<" + CallalorPl + "  order by CallalorPl Desc";
                         CallalorId = AldaRaData.GetFieldValue(Callalor02, "CallalorId");
                         CallalorPl2 = AldaRaData.GetFieldValue(Callalor02, "CallalorPl");
-                        Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl2 + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                        Callalor02 = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl2 + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                         AldaRaData.ExecuteCmd(Callalor02);
-                        Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
+                        Callalor02 = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Callalor02);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 case "dnn":
                     HdhAdminMain.AdminIsDemo();
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId1 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    Callalor02 = "select count(CallalorId) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     if (AldaRaData.CountCmd(Callalor02) == 0)
                     {
                         AldaRaFun.FunHistoryBack(Cw.Error_Czcw);
                     }
-                    Callalor02 = "select CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                    Callalor02 = "select CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                     CallalorPl = AldaRaData.GetFieldValue(Callalor02, "CallalorPl");
-                    Callalor02 = "select count(CallalorPl) from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl>" + CallalorPl;
+                    Callalor02 = "select count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl>" + CallalorPl;
                     if (AldaRaData.CountCmd(Callalor02) > 0)
                     {
-                        Callalor02 = "select Top 1 CallalorId,CallalorPl from " + HdhAllVar.DVarSpace + HdhAllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl>" + CallalorPl + "  order by CallalorPl Asc";
+                        Callalor02 = "select Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorXtsz where CallalorLb=" + CallalorZbm + " And CallalorPl>" + CallalorPl + "  order by CallalorPl Asc";
                         CallalorId = AldaRaData.GetFieldValue(Callalor02, "CallalorId");
                         CallalorPl2 = AldaRaData.GetFieldValue(Callalor02, "CallalorPl");
-                        Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl2 + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
+                        Callalor02 = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl2 + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId1;
                         AldaRaData.ExecuteCmd(Callalor02);
-                        Callalor02 = "update " + HdhAllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
+                        Callalor02 = "update " + AllVar.SjkQz() + "CallalorXtsz Set CallalorPl=" + CallalorPl + " Where CallalorLb=" + CallalorZbm + " And CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Callalor02);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorType=" + CallalorType);
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=" + CallalorType);
                     break;
 
                 default:
@@ -274,7 +274,7 @@ namespace AldaRa.AppCode
                     strHasZyj += "<td width=\"60\" align='center'><b class='white'>" + Xm.Yc + "</b></td>\n";
                     strHasZyj += "<td height=\"30\" align='center'><b class='white'>管  理</b></td>\n";
                     strHasZyj += "</tr>\n";
-                    Callalor02 = "select CallalorId,CallalorMc,CallalorYn from " + HdhAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorZbm + " Order By CallalorPl Asc";
+                    Callalor02 = "select CallalorId,CallalorMc,CallalorYn from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorZbm + " Order By CallalorPl Asc";
                     using (DataTable dt = AldaRaData.GetDataTable(Callalor02))
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -289,10 +289,10 @@ namespace AldaRa.AppCode
                             if (CallalorYn == "y") { strHasZyj += Xm.Zc; } else { strHasZyj += Xm.Yc; }
                             strHasZyj += "</td>\n";
                             strHasZyj += "<td height=\"30\" align='center'>\n";
-                            strHasZyj += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorId1, "anblue", "auto", "");
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
-                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
+                            strHasZyj += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=add&CallalorId=" + CallalorId1, "anblue", "auto", "");
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx(BeltedorSetAn.An_Sc, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=del&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Qdsccjl);
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∧", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=upp&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xqyyw);
+                            strHasZyj += HdhStruct.FunAnBackHrefCssTsxx("∨", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorYn + "&CallalorType=" + CallalorType + "&DMbSj=dnn&CallalorId=" + CallalorId1, "anblue", BeltedorSetTs.Tsxx_Xhyyw);
                             strHasZyj += "</td>\n";
                             strHasZyj += "</tr>\n";
                         }
@@ -334,7 +334,7 @@ namespace AldaRa.AppCode
             {
                 strCallalorLogin += "<div class=\"yzm\"><input type=\"text\" class=\"yzm\" name=\"CallalorYzm\" value=\"\" /><img src=\"../yzm.aspx\" id=\"Img1\" onclick=\"this.src='../yzm.aspx?aa='+ Math.random()\" class=\"yzm\" style='cursor:pointer;' /></div>";
             }
-            strCallalorLogin += "<span><input type='submit' value='" + BeltedorSetAn.An_Tj + "' class=\"tjk\" /><input type=\"hidden\" value=\"loginok\" name=\"" + HdhAllVar.HdhVarZblm + "\" /></span>";
+            strCallalorLogin += "<span><input type='submit' value='" + BeltedorSetAn.An_Tj + "' class=\"tjk\" /><input type=\"hidden\" value=\"loginok\" name=\"" + AllVar.HdhVarZblm + "\" /></span>";
             if (CallalorZc)
             {
                 strCallalorLogin += "<span><input type='button' value='注册' class=\"tjk\" onclick=\"location.href='?HdhLx=jc';\" /></span>";
@@ -517,7 +517,7 @@ namespace AldaRa.AppCode
                 strQh_T = strQh_T + "<a href='" + param + "&DState=1'>" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.AldaRaAdminState), 1) + "</a>";
                 strQh_T = strQh_T + "</li>";
             }
-            string adminsql = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 order by CallalorPl asc";
+            string adminsql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=0 order by CallalorPl asc";
             using (DataTable dt = AldaRaData.GetDataTable(adminsql))
             {
                 foreach (DataRow dr in dt.Rows)
@@ -545,7 +545,7 @@ namespace AldaRa.AppCode
                             strQh_T = strQh_T + "</li>";
                         }
 
-                        string Callalor14 = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorLb=" + strYjId + " and CallalorYn='y' order by CallalorPl asc";
+                        string Callalor14 = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorLb=" + strYjId + " and CallalorYn='y' order by CallalorPl asc";
                         using (DataTable dt0 = AldaRaData.GetDataTable(Callalor14))
                         {
                             foreach (DataRow dr0 in dt0.Rows)
@@ -558,7 +558,7 @@ namespace AldaRa.AppCode
                                     strQh_T = strQh_T + "<a href='" + param + "&Dyj=" + CallalorYj + "&Dej=" + CallalorEj + "' class='axz'>|_" + strEjMc + "</a>";
                                     strQh_T = strQh_T + "</li>";
 
-                                    string Callalor15 = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + strEjId + " and CallalorYn=1  order by CallalorPl asc";
+                                    string Callalor15 = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlb where CallalorDlb=" + strEjId + " and CallalorYn=1  order by CallalorPl asc";
                                     using (DataTable dt1 = AldaRaData.GetDataTable(Callalor15))
                                     {
                                         foreach (DataRow dr1 in dt1.Rows)
@@ -679,7 +679,7 @@ namespace AldaRa.AppCode
 
             int Callalor01 = BeltedorGetFun.FunGetAdminQx();
             string sql_xt_glqx = "";
-            string adminname = AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            string adminname = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             HdhAllXm Xm = new HdhAllXm();
             string strCallalorZlb = "";
             strCallalorZlb += "<select size=\"1\" name=\"CallalorZlb\" style='width:150px;' class=\"xsrk\" >\n";
@@ -697,7 +697,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                sql_xt_glqx = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + adminname + "' and CallalorMkm=" + CallalorAllCs + " and CallalorZlm=0";
+                sql_xt_glqx = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + adminname + "' and CallalorMkm=" + CallalorAllCs + " and CallalorZlm=0";
                 if (AldaRaData.CountCmd(sql_xt_glqx) > 0)
                 {
                     if (CallalorZlb == "0")
@@ -712,12 +712,12 @@ namespace AldaRa.AppCode
             }
             if (Callalor01 > 1)
             {
-                sql_xt_glqx = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
-                sql_xt_glqx = sql_xt_glqx + " and CallalorId in (select CallalorZlm from " + HdhAllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + adminname + "')";
+                sql_xt_glqx = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
+                sql_xt_glqx = sql_xt_glqx + " and CallalorId in (select CallalorZlm from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + adminname + "')";
             }
             else
             {
-                sql_xt_glqx = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
+                sql_xt_glqx = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
             }
             string CallalorId, CallalorMc;
             using (DataTable dt = AldaRaData.GetDataTable(sql_xt_glqx))

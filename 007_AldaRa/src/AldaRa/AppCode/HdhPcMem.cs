@@ -20,7 +20,7 @@ namespace AldaRa.AppCode
         /// <summary>Top bar: the site's name, a link to its home page.</summary>
         public static string memhead()
         {
-            return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite)) + "</a> 会员中心\n";
+            return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(AllVar.SysWebSite)) + "</a> 会员中心\n";
         }
 
         /// <summary>The member menu of the models (the links of the selectors below).</summary>
@@ -36,7 +36,7 @@ namespace AldaRa.AppCode
             BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
             Hegr.requestAdmin(Gh);
             BeltedorEnCallalorHysj HeHysj = new BeltedorEnCallalorHysj();
-            HeHysj.setValue(AldaRaFun.FunGetSesVal(HdhAllVar.SesMem), "CallalorYh", "", false);
+            HeHysj.setValue(AldaRaFun.FunGetSesVal(AllVar.SesMem), "CallalorYh", "", false);
             switch (Hegr.CallalorKenbest)
             {
                 case "grzl":
@@ -66,10 +66,10 @@ namespace AldaRa.AppCode
                     Hegr.requestValue(Gh);
                     return new FentaToDonation().HdhDnDonation(Gh, Hegr, HeHysj);
                 case "tcdl":
-                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMem, null);
-                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, null);
-                    AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMemBeltedorEnCallalorHysj, null);
-                    AldaRaFun.AldaRaCookiesSet(HdhAllVar.CokMemSet, HdhAllVar.CokMemUse, null, 0);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, null);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.MemName, null);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
+                    AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, null, 0);
                     AldaRaFun.FunTsxx("成功退出！", "./");
                     return "";
                 default:
@@ -85,8 +85,8 @@ namespace AldaRa.AppCode
                 string Xm = AldaRaFun.AldaRaRequestSubStr("CallalorXm", 50), Mob = AldaRaFun.AldaRaRequestSubStr("CallalorMob", 20);
                 string Email = AldaRaFun.AldaRaRequestSubStr("CallalorEmail", 100), Lxdz = AldaRaFun.AldaRaRequestSubStr("CallalorLxdz", 100);
                 websafe.OutFeiFa(Xm); websafe.OutFeiFa(Mob); websafe.OutFeiFa(Email);
-                AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorXm=@p0,CallalorSj=@p1,CallalorDzyj=@p2,CallalorLxdz=@p3 where CallalorYh=@p4", Xm, Mob, Email, Lxdz, Hy.CallalorYh);
-                AldaRaFun.AldaRaSetSesVal(HdhAllVar.MemName, Xm);
+                AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorXm=@p0,CallalorSj=@p1,CallalorDzyj=@p2,CallalorLxdz=@p3 where CallalorYh=@p4", Xm, Mob, Email, Lxdz, Hy.CallalorYh);
+                AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Xm);
                 Saved(Hegr.AdminHref);
             }
             StringBuilder sb = new StringBuilder("<form action=\"?action=ok\" method=\"post\">\n");
@@ -95,7 +95,7 @@ namespace AldaRa.AppCode
                 sb.Append("<dl>\n<dt>\n" + f[0] + "：\n</dt>\n<dd>\n<input type=\"text\" name=\"" + f[1] + "\" value=\"" + HttpUtility.HtmlEncode(f[2]) + "\" class=\"srk\">\n</dd>\n</dl>\n");
             }
             sb.Append("<div align=\"center\"><input type=\"submit\" value=\"修改\" class=\"tjk_orange\" ></div>\n");
-            sb.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok") + "</form>\n");
+            sb.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok") + "</form>\n");
             return sb.ToString();
         }
 
@@ -108,11 +108,11 @@ namespace AldaRa.AppCode
             if (Hegr.CallalorType == "ok")
             {
                 string Tp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 1).Replace(BeltedorUpWj.UpWj_Djml, "");
-                AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorTp=@p0 where CallalorYh=@p1", Tp + "|n", Hy.CallalorYh);
+                AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorTp=@p0 where CallalorYh=@p1", Tp + "|n", Hy.CallalorYh);
                 Saved("./");
             }
             return "<form action=\"?action=ok\" method=\"post\" enctype=\"multipart/form-data\">\n<img src=\"" + HttpUtility.HtmlEncode(BeltedorUpWj.UpWj_Djml + Hy.CallalorTp.Replace("|n", "")) + "\" onerror=\"this.src='images/user.png';\">\n"
-                + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok")
+                + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok")
                 + "<input type=\"submit\" value=\"上传\" class=\"tjk_orange\" ></form>\n";
         }
 
@@ -128,7 +128,7 @@ namespace AldaRa.AppCode
                 AldaRaFun.FunHistoryBack("今天已经签到！");
             }
             int Jf = AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorQdjf);
-            AldaRaData.ExecuteCmd("update " + HdhAllVar.SjkQz() + "CallalorHysj set CallalorZhjf=CallalorZhjf+@p0,CallalorQdsj=@p1 where CallalorYh=@p2", Jf, DateTime.Today, Hy.CallalorYh);
+            AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorZhjf=CallalorZhjf+@p0,CallalorQdsj=@p1 where CallalorYh=@p2", Jf, DateTime.Today, Hy.CallalorYh);
             Saved("./");
             return "";
         }
@@ -136,7 +136,7 @@ namespace AldaRa.AppCode
         /// <summary>Drops the member row the session keeps, then says so and opens Url.</summary>
         private static void Saved(string Url)
         {
-            AldaRaFun.AldaRaSetSesVal(HdhAllVar.SesMemBeltedorEnCallalorHysj, null);
+            AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Url);
         }
     }
@@ -148,7 +148,7 @@ namespace AldaRa.AppCode
         public static bool memisok()
         {
             new HdhRegLogin().HdhGetLogionCookies();
-            return AldaRaFun.FunGetSesVal(HdhAllVar.SesMem).Trim().Length > 0;
+            return AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length > 0;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace AldaRa.api
             string varJmfs = "";
             string varSjcs = "";
             string Sql;
-            Sql = "Select CallalorTszt,CallalorToken,CallalorJmmy,CallalorJmfs,CallalorSjcs from " + BeltedorAllVar.SjkQz() + "CallalorXcxjk where CallalorLx=" + varLx;
+            Sql = "Select CallalorTszt,CallalorToken,CallalorJmmy,CallalorJmfs,CallalorSjcs from " + AllVar.SjkQz() + "CallalorXcxjk where CallalorLx=" + varLx;
             using (DataTable dTable = AldaRaData.GetDataTable(Sql))
             {
                 if (dTable.Rows.Count > 0)
@@ -54,7 +54,7 @@ namespace AldaRa.api
                     {
                         // The "CallalorTszt<>1" guard makes a repeated verification call leave an
                         // already verified row as it is.
-                        Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorXcxjk Set CallalorTszt=1 Where CallalorLx=" + varLx + " and  CallalorTszt<>1";
+                        Sql = "update " + AllVar.SjkQz() + "CallalorXcxjk Set CallalorTszt=1 Where CallalorLx=" + varLx + " and  CallalorTszt<>1";
                         AldaRaData.ExecuteCmd(Sql);
                         // The settings are marked verified before the challenge is echoed, so a
                         // failed echo still leaves the row at state 1.

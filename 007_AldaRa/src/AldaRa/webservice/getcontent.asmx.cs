@@ -94,12 +94,12 @@ namespace AldaRa.webservice
                                     gp_xcll_sj = System.DateTime.Now.ToString();
                                     if (!websafe.PostData())
                                     {
-                                        sqlzfc = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_tagvalue;
+                                        sqlzfc = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_tagvalue;
                                         gp_xcll_lmx = AldaRaData.GetFieldValue(sqlzfc, "CallalorLb");
                                         if (gp_xcll_lmx.Trim().Length == 0) { mystrnr.Append(",\"success\":\"false\""); mystrnr.Append(",\"errormsg\":\"无法获取指定的频道数据\""); }
                                         else
                                         {
-                                            sqlzfc = "insert into " + BeltedorAllVar.SjkQz() + "CallalorWzLr(CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorSj,CallalorLb,CallalorDlb,CallalorXzdz,CallalorLmh) values('" + SqlText(gp_xcll_mc) + "','" + SqlText(gp_xcll_gjc) + "','" + SqlText(gp_xcll_zz) + "','" + SqlText(gp_xcll_shr) + "','" + SqlText(gp_xcll_ly) + "','" + SqlText(gp_xcll_lr) + "','" + SqlText(gp_xcll_ip) + "','" + gp_xcll_sj + "','0','" + gp_xcll_tagvalue + "','" + SqlText(gp_xcll_ly) + "'," + gp_xcll_lmx + ")";
+                                            sqlzfc = "insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorSj,CallalorLb,CallalorDlb,CallalorXzdz,CallalorLmh) values('" + SqlText(gp_xcll_mc) + "','" + SqlText(gp_xcll_gjc) + "','" + SqlText(gp_xcll_zz) + "','" + SqlText(gp_xcll_shr) + "','" + SqlText(gp_xcll_ly) + "','" + SqlText(gp_xcll_lr) + "','" + SqlText(gp_xcll_ip) + "','" + gp_xcll_sj + "','0','" + gp_xcll_tagvalue + "','" + SqlText(gp_xcll_ly) + "'," + gp_xcll_lmx + ")";
                                             AldaRaData.ExecuteCmd(sqlzfc);
                                             mystrnr.Append(",\"success\":\"true\""); mystrnr.Append(",\"errormsg\":\"留言成功！\"");
                                         }
@@ -131,9 +131,9 @@ namespace AldaRa.webservice
                                         case "dyj":
                                             gp_xcll_lm = gp_xcll_tagvalue;
                                             //进一步检测指定的TagValue（单页Value）是否存在与栏目，存在则返回数据，否则返回单页错误
-                                            sqlzfc = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_lm + " and CallalorYn='y' and CallalorXcxYn=1";
+                                            sqlzfc = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_lm + " and CallalorYn='y' and CallalorXcxYn=1";
                                             gp_xcll_sluganame = AldaRaData.GetFieldValue(sqlzfc, "CallalorMc");
-                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + gp_xcll_lm + " and CallalorYn='y' and CallalorXcxYn=1 and (select CallalorXcxYn from " + BeltedorAllVar.SjkQz() + "CallalorGnmk where CallalorBh=CallalorMs)=1";
+                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorMs from " + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=" + gp_xcll_lm + " and CallalorYn='y' and CallalorXcxYn=1 and (select CallalorXcxYn from " + AllVar.SjkQz() + "CallalorGnmk where CallalorBh=CallalorMs)=1";
                                             using (DataTable BeltedorDataTable = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 mystrnr.Append(",\"type\":\"dyj\"");
@@ -168,7 +168,7 @@ namespace AldaRa.webservice
                                             if (gp_xcll_tagname == "dej")
                                             {
                                                 gp_xcll_dej = gp_xcll_tagvalue;
-                                                sqlzfc = "select CallalorMs,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_dej;
+                                                sqlzfc = "select CallalorMs,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_dej;
                                                 gp_xcll_tagbackhtml = AldaRaData.GetFieldValue(sqlzfc, "CallalorMs").Trim().ToLower();
                                                 gp_xcll_tagtext = AldaRaData.GetFieldValue(sqlzfc, "CallalorMc");
                                                 gp_xcll_where = " and CallalorLb=0 and CallalorDlb=" + gp_xcll_tagvalue + " ";
@@ -176,10 +176,10 @@ namespace AldaRa.webservice
                                             else
                                             {
                                                 gp_xcll_nr = gp_xcll_tagvalue;
-                                                sqlzfc = "select CallalorSeoMs,CallalorMc,CallalorDlb from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + gp_xcll_nr;
+                                                sqlzfc = "select CallalorSeoMs,CallalorMc,CallalorDlb from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + gp_xcll_nr;
                                                 gp_xcll_tagtext = AldaRaData.GetFieldValue(sqlzfc, "CallalorMc");
                                                 gp_xcll_dej = AldaRaData.GetFieldValue(sqlzfc, "CallalorDlb");
-                                                sqlzfc = "select CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_dej;
+                                                sqlzfc = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + gp_xcll_dej;
                                                 gp_xcll_tagbackhtml = AldaRaData.GetFieldValue(sqlzfc, "CallalorMs").Trim().ToLower();
                                                 gp_xcll_where = " and CallalorLb=" + gp_xcll_tagvalue + " ";
                                             }
@@ -200,7 +200,7 @@ namespace AldaRa.webservice
                                                 //单页
                                                 case "page":
                                                     mystrnr.Append(",\"success\":\"true\"");
-                                                    sqlzfc = "select CallalorLr from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where 1=1 " + gp_xcll_where;
+                                                    sqlzfc = "select CallalorLr from " + AllVar.SjkQz() + "CallalorWzLr where 1=1 " + gp_xcll_where;
                                                     gp_xcll_tagtext = AldaRaData.GetFieldValue(sqlzfc, "CallalorLr");
                                                     gp_xcll_tagtext = AldaRaSub.AldaRaFun.BeltedorReplaceZbf(gp_xcll_tagtext);
                                                     gp_xcll_tagtext = gp_xcll_tagtext.Replace("\"../upfiles/", "\"" + donforurl + "/upfiles/");
@@ -211,7 +211,7 @@ namespace AldaRa.webservice
                                                     gp_xcll_bintop = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagesize"].ToString()).ToString();
                                                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
                                                     gp_xcll_pagenow = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagenow"].ToString()).ToString();
-                                                    sqlzfc = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
+                                                    sqlzfc = "select count(*) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
                                                     gp_xcll_recordcount = AldaRaData.CountCmd(sqlzfc).ToString();
                                                     BeltedorPageCount = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop) + 1).ToString();
                                                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) < 2)
@@ -234,13 +234,13 @@ namespace AldaRa.webservice
                                                     }
                                                     if (gp_xcll_pagenow.Trim().Equals("1"))
                                                     {
-                                                        sqlzfc = @"select top " + gp_xcll_bintop + @" CallalorId,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorZy,CallalorSj,CallalorJssj,CallalorYh from " + BeltedorAllVar.SjkQz() + @"CallalorWzlr where  1=1 " + gp_xcll_where + @"  order by CallalorSj desc";
+                                                        sqlzfc = @"select top " + gp_xcll_bintop + @" CallalorId,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorZy,CallalorSj,CallalorJssj,CallalorYh from " + AllVar.SjkQz() + @"CallalorWzlr where  1=1 " + gp_xcll_where + @"  order by CallalorSj desc";
                                                     }
                                                     else
                                                     {
                                                         gp_xcll_skip = ((AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop)).ToString();
-                                                        sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorZy,CallalorSj,CallalorJssj,CallalorYh from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
-                                                        sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
+                                                        sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorLy,CallalorLr,CallalorWz,CallalorZy,CallalorSj,CallalorJssj,CallalorYh from " + AllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
+                                                        sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
                                                     }
                                                     using (DataTable mytable = AldaRaData.GetDataTable(sqlzfc))
                                                     {
@@ -285,7 +285,7 @@ namespace AldaRa.webservice
                                                     gp_xcll_bintop = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagesize"].ToString()).ToString();
                                                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop).Equals(0)) { gp_xcll_bintop = "10"; }
                                                     gp_xcll_pagenow = AldaRaSub.AldaRaFun.AldaRaGetNum(hdhrequest["pagenow"].ToString()).ToString();
-                                                    sqlzfc = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
+                                                    sqlzfc = "select count(*) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorDlb=" + gp_xcll_dej;
                                                     gp_xcll_recordcount = AldaRaData.CountCmd(sqlzfc).ToString();
                                                     BeltedorPageCount = (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_recordcount) / AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop) + 1).ToString();
                                                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) < 2)
@@ -308,13 +308,13 @@ namespace AldaRa.webservice
                                                     }
                                                     if (gp_xcll_pagenow.Trim().Equals("1"))
                                                     {
-                                                        sqlzfc = @"select top " + gp_xcll_bintop + @" CallalorId,CallalorMc,CallalorZy,CallalorTp,CallalorSp,CallalorSj from " + BeltedorAllVar.SjkQz() + @"CallalorWzlr where  1=1 " + gp_xcll_where + @"  order by CallalorSj desc";
+                                                        sqlzfc = @"select top " + gp_xcll_bintop + @" CallalorId,CallalorMc,CallalorZy,CallalorTp,CallalorSp,CallalorSj from " + AllVar.SjkQz() + @"CallalorWzlr where  1=1 " + gp_xcll_where + @"  order by CallalorSj desc";
                                                     }
                                                     else
                                                     {
                                                         gp_xcll_skip = ((AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_pagenow) - 1) * AldaRaSub.AldaRaFun.AldaRaGetNum(gp_xcll_bintop)).ToString();
-                                                        sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorZy,CallalorTp,CallalorSp,CallalorSj from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
-                                                        sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
+                                                        sqlzfc = "select top " + gp_xcll_bintop + " CallalorId,CallalorMc,CallalorZy,CallalorTp,CallalorSp,CallalorSj from " + AllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " and ";
+                                                        sqlzfc = sqlzfc + " CallalorId not in(select top " + gp_xcll_skip + " CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where  1=1 " + gp_xcll_where + " order by CallalorSj desc) order by CallalorSj desc";
                                                     }
                                                     using (DataTable tablenews = AldaRaData.GetDataTable(sqlzfc))
                                                     {
@@ -350,7 +350,7 @@ namespace AldaRa.webservice
                                                     break;
                                             }
                                             //------------------------------一级导航和二级导航
-                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + gp_xcll_dej + " and CallalorYn=1 order by CallalorPl asc";
+                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + gp_xcll_dej + " and CallalorYn=1 order by CallalorPl asc";
                                             using (DataTable tableType = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tableType.Rows.Count > 0)
@@ -375,12 +375,12 @@ namespace AldaRa.webservice
                                             }
                                             break;
                                         case "did":
-                                            sqlzfc = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorDjs=CallalorDjs+1 where CallalorId=" + gp_xcll_tagvalue;
+                                            sqlzfc = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorDjs=CallalorDjs+1 where CallalorId=" + gp_xcll_tagvalue;
                                             AldaRaData.ExecuteCmd(sqlzfc);
                                             sqlzfc = @" select
                                  a.CallalorDlb,a.CallalorMc,a.CallalorSj,a.CallalorDjs,a.CallalorTp,a.CallalorSp,a.CallalorZz,a.CallalorLr,b.CallalorMs 
-                                from " + BeltedorAllVar.SjkQz() + @"CallalorWzLr a
-                                left join " + BeltedorAllVar.SjkQz() + @"CallalorWzLm b on a.CallalorDlb=b.CallalorId
+                                from " + AllVar.SjkQz() + @"CallalorWzLr a
+                                left join " + AllVar.SjkQz() + @"CallalorWzLm b on a.CallalorDlb=b.CallalorId
                                 where a.CallalorId=" + gp_xcll_tagvalue + @"  and a.CallalorYn='y' ";
                                             mystrnr.Append(",\"type\":\"" + gp_xcll_tagname + "\"");
                                             mystrnr.Append(",\"id\":\"" + gp_xcll_tagvalue + "\"");
@@ -419,9 +419,9 @@ namespace AldaRa.webservice
                                             //------------------首页
                                             string Donforbnt = ""; string Donforaddms = ""; string Donforgywm = ""; string Donforjybb = ""; string Donforfwbz = ""; string Donforaddwz = ""; string Donforzsbs = ""; string Donforlxwm = ""; string Donfortjcp = ""; string sybuttons = ""; string Donfortjcpt = ""; string Donforsyant = "";
                                             gp_xcll_apilogo = "";//logo，图片新闻，关于我们，联系我们，服务保证，推荐产品，首页按钮
-                                            sqlzfc = "select CallalorBt from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
+                                            sqlzfc = "select CallalorBt from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='y'";
                                             gp_xcll_tagname = AldaRaData.GetFieldValue(sqlzfc, "CallalorBt");
-                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorMs from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 and CallalorYn='y' and CallalorXcxYn=1";
+                                            sqlzfc = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorMs from " + AllVar.SjkQz() + "CallalorWzLm where CallalorLb=0 and CallalorYn='y' and CallalorXcxYn=1";
                                             using (DataTable tableMenu = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tableMenu.Rows.Count > 0)
@@ -444,7 +444,7 @@ namespace AldaRa.webservice
                                                     mystrnr = mystrnr.Replace("},]", "}]");
                                                 }
                                             }
-                                            sqlzfc = "select CallalorLogo,CallalorBnt,CallalorJsbttz,CallalorSyjs,CallalorGsjjt,CallalorLxbttz,CallalorSylx,CallalorYjbh,CallalorZsbttz,CallalorZzzst,CallalorTjbttz,CallalorTjcpt,CallalorSyant from " + BeltedorAllVar.SjkQz() + "CallalorXcxmb where CallalorMbdh='" + SqlText(hdhxcxset.CallalorMbdh) + "'";
+                                            sqlzfc = "select CallalorLogo,CallalorBnt,CallalorJsbttz,CallalorSyjs,CallalorGsjjt,CallalorLxbttz,CallalorSylx,CallalorYjbh,CallalorZsbttz,CallalorZzzst,CallalorTjbttz,CallalorTjcpt,CallalorSyant from " + AllVar.SjkQz() + "CallalorXcxmb where CallalorMbdh='" + SqlText(hdhxcxset.CallalorMbdh) + "'";
                                             using (DataTable tablesy = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tablesy.Rows.Count > 0)
@@ -456,7 +456,7 @@ namespace AldaRa.webservice
                                             mystrnr.Append(",\"logo\":\"" + gp_xcll_apilogo + "\"");
                                             mystrnr.Append(",\"phonenumber\":\"" + Donforzsbs + "\"");
                                             mystrnr.Append(",\"bannercount\":\"" + Donforbnt.Split('|')[2] + "\"");
-                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforbnt.Split('|')[1]) + "')";
+                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + AllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforbnt.Split('|')[1]) + "')";
                                             using (DataTable tablebnt = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tablebnt.Rows.Count > 0)
@@ -513,7 +513,7 @@ namespace AldaRa.webservice
                                                 }
                                             }
                                             mystrnr.Append(",\"buttoncount\":\"" + Donforsyant.Split('|')[2] + "\"");
-                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforsyant.Split('|')[1]) + "')";
+                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + AllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforsyant.Split('|')[1]) + "')";
                                             using (DataTable tablebutton = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tablebutton.Rows.Count > 0)
@@ -616,7 +616,7 @@ namespace AldaRa.webservice
                                             mystrnr.Append(",\"aboutlink\":\"" + gp_xcll_tagaction + "\"");
                                             mystrnr.Append(",\"aboutcontent\":\"" + Donforgywm + "\"");
                                             mystrnr.Append(",\"aboutpicnum\":\"" + Donforjybb.Split('|')[2] + "\"");
-                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforjybb.Split('|')[1]) + "')";
+                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + AllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donforjybb.Split('|')[1]) + "')";
                                             using (DataTable tableabout = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tableabout.Rows.Count > 0)
@@ -758,7 +758,7 @@ namespace AldaRa.webservice
                                             mystrnr.Append(",\"certlink\":\"" + gp_xcll_tagaction + "\"");
 
                                             mystrnr.Append(",\"certpicnum\":\"" + Donfortjcp.Split('|')[2] + "\"");
-                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donfortjcp.Split('|')[1]) + "')";
+                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + AllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donfortjcp.Split('|')[1]) + "')";
                                             using (DataTable tablecert = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tablecert.Rows.Count > 0)
@@ -860,7 +860,7 @@ namespace AldaRa.webservice
                                             mystrnr.Append(",\"recommenlink\":\"" + gp_xcll_tagaction + "\"");
 
                                             mystrnr.Append(",\"recommendpicnum\":\"" + Donfortjcpt.Split('|')[2] + "\"");
-                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + BeltedorAllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donfortjcpt.Split('|')[1]) + "')";
+                                            sqlzfc = "select CallalorMc,CallalorWz,CallalorWj,CallalorSm from " + AllVar.SjkQz() + "CallalorGgLr where CallalorLb=(select CallalorId from " + AllVar.SjkQz() + "CallalorGgLb where CallalorDh='" + SqlText(Donfortjcpt.Split('|')[1]) + "')";
                                             using (DataTable tablerecommend = AldaRaData.GetDataTable(sqlzfc))
                                             {
                                                 if (tablerecommend.Rows.Count > 0)

@@ -54,10 +54,10 @@ namespace Com.Alipay
             key = "";
             input_charset = "utf-8";
             sign_type = "MD5";
-            string sqlserverqz = BeltedorAllVar.SjkQz();
+            string sqlserverqz = AllVar.SjkQz();
             // Doubling single quotes keeps each session value inside its SQL string literal. Only
             // rows with CallalorYn 'y' matching both session values are read.
-            string sqlqz1 = "select CallalorHzz,CallalorAqm,CallalorZfzh From " + sqlserverqz + "CallalorZfsz Where CallalorZfms='" + Convert.ToString(HttpContext.Current.Session[BeltedorAllVar.CallalorZfms]).Replace("'", "''") + "' And CallalorYn='y' And CallalorZflx='" + Convert.ToString(HttpContext.Current.Session[BeltedorAllVar.CallalorZflx]).Replace("'", "''") + "'";
+            string sqlqz1 = "select CallalorHzz,CallalorAqm,CallalorZfzh From " + sqlserverqz + "CallalorZfsz Where CallalorZfms='" + Convert.ToString(HttpContext.Current.Session[AllVar.CallalorZfms]).Replace("'", "''") + "' And CallalorYn='y' And CallalorZflx='" + Convert.ToString(HttpContext.Current.Session[AllVar.CallalorZflx]).Replace("'", "''") + "'";
             partner = AldaRaData.GetFieldValue(sqlqz1, "CallalorHzz");//支付宝配置
             seller_email = AldaRaData.GetFieldValue(sqlqz1, "CallalorZfzh");//支付宝配置
             key = AldaRaData.GetFieldValue(sqlqz1, "CallalorAqm");//支付宝配置

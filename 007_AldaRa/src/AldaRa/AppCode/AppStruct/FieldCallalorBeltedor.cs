@@ -100,7 +100,7 @@ namespace AldaRa.AppCode.AppStruct
 			// The query is built before the reset below; this.CallalorWxUser is cleared there, but
 			// the parameter keeps its value, and quotes are doubled so a value such as O'Neil
 			// stays inside the literal.
-			String Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"+(CallalorWxUser ?? "").Replace("'", "''")+"'";
+			String Sql = "select * from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='"+(CallalorWxUser ?? "").Replace("'", "''")+"'";
 			/// <summary>编号</summary>
 			CallalorId = "0";
 			/// <summary>网站标题</summary>

@@ -104,7 +104,7 @@ namespace AldaRa.AppCode.AppStruct
 			id = AldaRaSub.AldaRaFun.AldaRaGetNum(id).ToString();
 			// With the default "0", the lookup runs for id 0 and the fields stay empty unless such
 			// a row exists.
-			String Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGglr where CallalorId=" + id;
+			String Sql = "select * from " + AllVar.SjkQz() + "CallalorGglr where CallalorId=" + id;
 			using(DataTable dTable=AldaRaData.GetDataTable(Sql))
 			{
 				// When no row matches, every field keeps the empty string set above, so callers

@@ -112,7 +112,7 @@ namespace AldaRa.AppCode.AppStruct
             // Non-positive or non-numeric ids skip both queries.
             if (AldaRaFun.AldaRaGetNum(id) > 0)
             {
-                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorJlxx where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
+                string SqlStr = "select * from " + AllVar.SjkQz() + "CallalorJlxx where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
                 {
                     if (Dt.Rows.Count > 0)
@@ -124,7 +124,7 @@ namespace AldaRa.AppCode.AppStruct
                         // CallalorZwId. That id is put into the query as read from the row, so it
                         // must be set before this line; moving this line above the CallalorZwId
                         // assignment would query with an empty id.
-                        CallalorZwMc = AldaRaData.GetFieldValue("select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + CallalorZwId, "CallalorMc");
+                        CallalorZwMc = AldaRaData.GetFieldValue("select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + CallalorZwId, "CallalorMc");
                         CallalorXm = AldaRaFun.AldaRaObjectToString(Dr["CallalorXm"]);
                         CallalorXb = AldaRaFun.AldaRaObjectToString(Dr["CallalorXb"]);
                         CallalorZjhm = AldaRaFun.AldaRaObjectToString(Dr["CallalorZjhm"]);

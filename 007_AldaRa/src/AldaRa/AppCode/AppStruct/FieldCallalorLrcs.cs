@@ -41,7 +41,7 @@ namespace AldaRa.AppCode.AppStruct
             // An id that parses to 0 skips the query and leaves every field empty.
             if (!id.Equals("0"))
             {
-                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorLrcs where CallalorId=" + id;
+                string SqlStr = "select * from " + AllVar.SjkQz() + "CallalorLrcs where CallalorId=" + id;
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
                 {
                     // This loops over all rows instead of taking the first, so if several rows

@@ -130,7 +130,7 @@ namespace AldaRa.AppCode.AppStruct
                 // The table name is the configured prefix plus CallalorWzlb. The id is put in as
                 // the parsed number rather than the raw string, so only a numeric value reaches
                 // the query.
-                string SqlS = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlb where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorLb);
+                string SqlS = "select * from " + AllVar.SjkQz() + "CallalorWzlb where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorLb);
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlS))
                 {
                     // With no matching row, the fields keep the empty strings set above.

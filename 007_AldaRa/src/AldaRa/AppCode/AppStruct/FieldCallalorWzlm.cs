@@ -155,7 +155,7 @@ namespace AldaRa.AppCode.AppStruct
 			{
 				// The id is reduced to a number again here, so the raw parameter text never
 				// reaches the SQL.
-				Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
+				Sql = "select * from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
 				
 				using(DataTable dTable = AldaRaData.GetDataTable(Sql))
 				{

@@ -327,7 +327,7 @@ namespace AldaRa.AppCode.AppStruct
             // Unlike the section loader, there is no guard on a positive id. The query always
             // runs, and an id of "0" or a non-numeric one is sent as whatever FunGetNum returns,
             // normally matching no row.
-            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
+            string SqlStr = "select * from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
             using (DataTable CallalorDt = AldaRaData.GetDataTable(SqlStr))
             {
                 // When nothing matches, every field stays an empty string.

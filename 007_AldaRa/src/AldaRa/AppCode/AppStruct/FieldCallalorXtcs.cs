@@ -51,7 +51,7 @@ namespace AldaRa.AppCode.AppStruct
             CallalorPl = "";
             CallalorHy = "";
             // There is no positive-id guard, so the query always runs.
-            string strSql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtcs where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
+            string strSql = "select * from " + AllVar.SjkQz() + "CallalorXtcs where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
             using (DataTable Dt = AldaRaData.GetDataTable(strSql))
             {
                 // If several rows come back, the last one wins.

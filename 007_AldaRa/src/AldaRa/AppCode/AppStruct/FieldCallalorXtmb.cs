@@ -83,7 +83,7 @@ namespace AldaRa.AppCode.AppStruct
             if (BeltedorId > 0)
             {
                 // The id is an int, so only a number can be put into the query text.
-                string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtmb where CallalorId=" + BeltedorId;
+                string SqlStr = "select * from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=" + BeltedorId;
                 using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
                 {
                     // Only the first row is read. A missing row leaves the defaults, including the

@@ -51,7 +51,7 @@ namespace AldaRa.AppCode.AppStruct
             CallalorGwZk = "";
             CallalorWbz = "";
             // The query runs for any id, including zero or non-numeric input.
-            string SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
+            string SqlStr = "select * from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + AldaRaFun.AldaRaGetNum(id);
             using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
             {
                 // Each returned row overwrites the fields, so the last row read wins.

@@ -68,7 +68,7 @@ namespace AldaRa.AppCode.AppStruct
 			
 			// Matches a cart line by both account and product, and only the first matching row is
 			// read.
-			String Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGwc where CallalorYh='"+(varCallalorYh ?? "").Replace("'", "''") +"' and CallalorCp="+varCallalorCp;
+			String Sql = "select * from " + AllVar.SjkQz() + "CallalorGwc where CallalorYh='"+(varCallalorYh ?? "").Replace("'", "''") +"' and CallalorCp="+varCallalorCp;
 			using(DataTable dTable=AldaRaData.GetDataTable(Sql))
 			{
 				if(dTable.Rows.Count>0)

@@ -105,7 +105,7 @@ namespace AldaRa.AppCode.AppStruct
 			{
 				// With no account passed in, the member is looked up by the account kept in the
 				// session.
-				HyCallalorYh = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesMem);
+				HyCallalorYh = AldaRaFun.FunGetSesVal(AllVar.SesMem);
 			}
 			
 			/// <summary>会员编号</summary>
@@ -185,7 +185,7 @@ namespace AldaRa.AppCode.AppStruct
 
 			// HyCallalorYhZd is placed into the SQL as a column name without quoting, so callers
 			// must pass a real column name; only the value has its quotes doubled.
-			String Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHysj where "+HyCallalorYhZd+"='" + (HyCallalorYh ?? "").Replace("'", "''") + "'";
+			String Sql = "select * from " + AllVar.SjkQz() + "CallalorHysj where "+HyCallalorYhZd+"='" + (HyCallalorYh ?? "").Replace("'", "''") + "'";
 			using(DataTable dTable=AldaRaData.GetDataTable(Sql))
 			{
 				if(dTable.Rows.Count>0)
@@ -268,12 +268,12 @@ namespace AldaRa.AppCode.AppStruct
                     // _CallalorHyLb is placed into the SQL without quotes, so this lookup needs a
                     // numeric value; an empty value leaves "where CallalorId=" with nothing after
                     // it.
-                    Sql = "select CallalorSz from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorId=" + _CallalorHyLb;
+                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + _CallalorHyLb;
 					_CallalorTgYn = AldaRaData.GetFieldValue(Sql, "CallalorSz");
                     // The promotion count is chosen by member status inside the settings group
                     // whose CallalorDh is 'donforhyzb'; this subquery uses the table name
                     // Synedex_CallalorXtsz instead of the SjkQz() prefix.
-                    Sql = "select CallalorSz from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorDjz=" + _CallalorHyzb + " and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"; 
+                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDjz=" + _CallalorHyzb + " and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"; 
 					_CallalorTgSl = AldaRaData.GetFieldValue(Sql, "CallalorSz");
 				}
 			}

@@ -41,7 +41,7 @@ namespace AldaRa.AppCode.AppSys
             DataTable Dt;
             DataRow Dr;
             // CallalorLx is selected but has no field to go into, so it only serves the filter.
-            Sql = "select CallalorMc,CallalorLogo,CallalorLx,CallalorJhlp,CallalorAppId,CallalorAppMy,CallalorXcxLx,CallalorYesNo,CallalorEwm,CallalorTszt,CallalorWz,CallalorToken,CallalorJmmy,CallalorJmfs,CallalorSjcs,CallalorMbdh from " + BeltedorAllVar.SjkQz() + "CallalorXcxjk where CallalorLx=" + 1.ToString();
+            Sql = "select CallalorMc,CallalorLogo,CallalorLx,CallalorJhlp,CallalorAppId,CallalorAppMy,CallalorXcxLx,CallalorYesNo,CallalorEwm,CallalorTszt,CallalorWz,CallalorToken,CallalorJmmy,CallalorJmfs,CallalorSjcs,CallalorMbdh from " + AllVar.SjkQz() + "CallalorXcxjk where CallalorLx=" + 1.ToString();
             Dt = AldaRaData.GetDataTable(Sql);
             try
             {

@@ -166,18 +166,18 @@ namespace AldaRa.AppCode.AppSys
             CallalorGzptDh = BeltedorPtlx;
             if (BeltedorPtlx.Trim().Length > 0)
             {
-                Bianhao = AldaRaData.GetFieldValue("Select CallalorId From " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + BeltedorAllVar.BeltedorApiGzpt + "' And CallalorLb=0", "CallalorId");
+                Bianhao = AldaRaData.GetFieldValue("Select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.BeltedorApiGzpt + "' And CallalorLb=0", "CallalorId");
 
                 // Without the parent category record, nothing more is loaded and the properties
                 // stay at their reset values.
                 if (AldaRaFun.AldaRaGetNum(Bianhao) > 0)
                 {
-                    Strsql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " And CallalorYn='y' and CallalorMrYn='y'";
+                    Strsql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " And CallalorYn='y' and CallalorMrYn='y'";
                     if (AldaRaData.CountCmd(Strsql) > 0)
                     {
                         // The enabled default type with the lowest CallalorPl wins, and it
                         // overrides any type that was requested.
-                        Strsql = "select top 1 CallalorDh from " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " And CallalorYn='y' and CallalorMrYn='y' Order By CallalorPl Asc";
+                        Strsql = "select top 1 CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " And CallalorYn='y' and CallalorMrYn='y' Order By CallalorPl Asc";
                         //默认公众平台类型，选择排序第一个的类型为默认平台
                         BeltedorPtlx = AldaRaData.GetFieldValue(Strsql, "CallalorDh");
 
@@ -189,12 +189,12 @@ namespace AldaRa.AppCode.AppSys
                     }
 
                     // The chosen type is stored in the session so later requests can read it.
-                    AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.SysGzptType, BeltedorPtlx);
+                    AldaRaFun.AldaRaSetSesVal(AllVar.SysGzptType, BeltedorPtlx);
 
-                    Strsql = "select CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " and CallalorDh='" + BeltedorPtlx.Replace("'", "''") + "' And CallalorYn='y' and CallalorMrYn='y' Order By CallalorPl Asc";
+                    Strsql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + Bianhao + " and CallalorDh='" + BeltedorPtlx.Replace("'", "''") + "' And CallalorYn='y' and CallalorMrYn='y' Order By CallalorPl Asc";
                     CallalorGzptMc = AldaRaData.GetFieldValue(Strsql, "CallalorMc");
 
-                    Strsql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGzjk where CallalorSsPt='" + BeltedorPtlx.Replace("'", "''") + "'";
+                    Strsql = "select * from " + AllVar.SjkQz() + "CallalorGzjk where CallalorSsPt='" + BeltedorPtlx.Replace("'", "''") + "'";
                     using (DataTable Dt = AldaRaData.GetDataTable(Strsql))
                     {
                         // If more than one row matches, the last row read is the one whose values

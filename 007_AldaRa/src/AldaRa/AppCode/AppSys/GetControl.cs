@@ -77,7 +77,7 @@ namespace AldaRa.AppCode.AppSys
             Fdlm.CallalorXcxYn = "";
             Fdlm.CallalorCj = "";
             //栏目参数
-            string CallalorCmdTxt = "select * from " + BeltedorAllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorLmId);
+            string CallalorCmdTxt = "select * from " + AllVar.SjkQz() + "CallalorWzLm where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorLmId);
             using (DataTable CallalorTable = AldaRaData.GetDataTable(CallalorCmdTxt))
             {
                 // An empty result is not an error here; Fdlm keeps the empty strings set above.

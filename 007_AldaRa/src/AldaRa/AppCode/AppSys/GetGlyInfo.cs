@@ -55,12 +55,12 @@ namespace AldaRa.AppCode.AppSys
             // argument relies on this, and a null argument would throw here.
             if (string.IsNullOrEmpty(SesAdmin.ToString()))
             {
-                SesAdmin = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+                SesAdmin = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             }
             // Single quotes are doubled so an account name containing an apostrophe stays inside
             // the string literal; a null name becomes an empty literal. The table name is built
             // from the SjkQz prefix.
-            sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorGlcy where Admin='" + (SesAdmin ?? "").Replace("'", "''") + "'";
+            sql = "select * from " + AllVar.SjkQz() + "CallalorGlcy where Admin='" + (SesAdmin ?? "").Replace("'", "''") + "'";
             using (DataTable dT = FennoNor.AldaRaData.GetDataTable(sql))
             {
                 // When no row matches, every field keeps its previous value, which is empty on a

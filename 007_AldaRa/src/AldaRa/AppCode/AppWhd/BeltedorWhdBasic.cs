@@ -36,7 +36,7 @@ namespace AldaRa.AppCode.AppWhd
 
             // The id is forced through FunGetNum before it is placed in the SQL, so the query text
             // only ever holds a number.
-            string Mysql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where Amid=" + AldaRaFun.AldaRaGetNum(Amid);
+            string Mysql = "select * from " + AllVar.SjkQz() + "CallalorHdfb where Amid=" + AldaRaFun.AldaRaGetNum(Amid);
             using (DataTable Dt = AldaRaData.GetDataTable(Mysql))
             {
                 // With no row, the user is sent back with a message, and FHdfb keeps whatever
@@ -122,7 +122,7 @@ namespace AldaRa.AppCode.AppWhd
             string mysql = string.Empty;
             // Each event has its own sign-up table, named from the numeric event id. For example,
             // event 12 uses the prefix + "CallalorHdfb12Sign".
-            string ChatTable = BeltedorAllVar.SjkQz() + "CallalorHdfb" + AldaRaFun.AldaRaGetNum(Amid) + "Sign";
+            string ChatTable = AllVar.SjkQz() + "CallalorHdfb" + AldaRaFun.AldaRaGetNum(Amid) + "Sign";
             // Nothing is queried unless there is a positive AsId or a WeChat id longer than 8
             // characters. Otherwise FHdbm is left as it was.
             if (AldaRaFun.AldaRaGetNum(AsId) > 0 || Wxh.Trim().Length > 8)

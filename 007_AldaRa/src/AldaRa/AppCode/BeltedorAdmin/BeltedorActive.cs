@@ -17,7 +17,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public string BeltedorBigScreenLuckyDraw(string CallalorDalvobex)
         {
             string funout = "";
-            string href = BeltedorAllVar.BeltedorHtglwj + "?" + BeltedorAllVar.HdhVarZblm + "=" + CallalorDalvobex;
+            string href = AllVar.BeltedorHtglwj + "?" + AllVar.HdhVarZblm + "=" + CallalorDalvobex;
 
             //类型
             String BeltedorLx = AldaRaFun.AldaRaRequest("BeltedorLx");

@@ -94,7 +94,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     if (Cylx == "sc")
                     {//删除参与人员
                         string ScId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("ScId")).ToString();
-                        SqlStr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign where AsId=" + ScId;
+                        SqlStr = "delete from " + AllVar.SjkQz() + "CallalorHdfbSign where AsId=" + ScId;
                         AldaRaData.ExecuteCmd(SqlStr);
                         BeltedorFun.FunTsxxNodo("删除成功！");
                     }
@@ -175,7 +175,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                     #endregion
 
-                    SqlStr = "select count(AmId) from " + BeltedorAllVar.SjkQz() + "CallalorHdfb" + WHereSql;
+                    SqlStr = "select count(AmId) from " + AllVar.SjkQz() + "CallalorHdfb" + WHereSql;
                     RecordCount = AldaRaData.CountCmd(SqlStr);
                     PageCount = (RecordCount - 1) / PageSize + 1;
                     if (PageNow > PageCount)
@@ -185,14 +185,14 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     if (PageNow > 1)
                     {
                         SqlStr = "select top " + PageSize + " AmId, AmName,AmBack,AmMusic,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,  AmYn,";
-                        SqlStr += "AmMainPic,AmWechatPic,AmLottery,AmAddr,AmLoc,Amsignover,amMoney,AmIsSignIn,AmIsSignOut,AmIsLottery from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb " + WHereSql;
-                        SqlStr += " and AmId not in (select top " + ((PageNow - 1) * PageSize) + " AmId from " + BeltedorAllVar.SjkQz() + "CallalorHdfb " + WHereSql + " order by AmId desc)";
+                        SqlStr += "AmMainPic,AmWechatPic,AmLottery,AmAddr,AmLoc,Amsignover,amMoney,AmIsSignIn,AmIsSignOut,AmIsLottery from  " + AllVar.SjkQz() + "CallalorHdfb " + WHereSql;
+                        SqlStr += " and AmId not in (select top " + ((PageNow - 1) * PageSize) + " AmId from " + AllVar.SjkQz() + "CallalorHdfb " + WHereSql + " order by AmId desc)";
                         SqlStr += " order by AmId desc ";
                     }
                     else
                     {
                         SqlStr = "select top " + PageSize + " AmId, AmName,AmBack,AmMusic,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,  AmYn,";
-                        SqlStr += "AmMainPic,AmWechatPic,AmLottery,AmAddr,AmLoc,Amsignover,amMoney,AmIsSignIn,AmIsSignOut,AmIsLottery from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb " + WHereSql;
+                        SqlStr += "AmMainPic,AmWechatPic,AmLottery,AmAddr,AmLoc,Amsignover,amMoney,AmIsSignIn,AmIsSignOut,AmIsLottery from  " + AllVar.SjkQz() + "CallalorHdfb " + WHereSql;
                         SqlStr += " order by AmId desc ";
                     }
 
@@ -529,7 +529,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             {
                 isType = "1";
 
-                SqlStr = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
+                SqlStr = "select * from " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
                 using (DataTable DT = AldaRaData.GetDataTable(SqlStr))
                 {
                     foreach (DataRow DR in DT.Rows)
@@ -1265,7 +1265,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                 //获取背景图片路径
                 AmBackImg = FileAmBack.FileName;
-                Sqlstr = "select AmBack from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
+                Sqlstr = "select AmBack from  " + AllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
                 BeltedorPt = AldaRaData.GetFieldValue(Sqlstr, "AmBack");
                 if (BeltedorPt != AmBackImg)
                 {
@@ -1285,7 +1285,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                 //获取活动主图路径
                 AmMainPicImg = FileAmMainPic.FileName;
-                Sqlstr = "select AmMainPic from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
+                Sqlstr = "select AmMainPic from  " + AllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
                 BeltedorPt = AldaRaData.GetFieldValue(Sqlstr, "AmMainPic");
                 if (BeltedorPt != AmMainPicImg)
                 {
@@ -1305,7 +1305,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
                 //获取活动公众号图路径
                 AmWechatPicImg = FileAmWechatPic.FileName;
-                Sqlstr = "select AmWechatPic from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
+                Sqlstr = "select AmWechatPic from  " + AllVar.SjkQz() + "CallalorHdfb  where AmId=" + AmId;
                 BeltedorPt = AldaRaData.GetFieldValue(Sqlstr, "AmWechatPic");
                 if (BeltedorPt != AmWechatPicImg)
                 {
@@ -1329,16 +1329,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
 
                 /*检测定点签到预留空间重新预留*/
-                Sqlstr = "select AmSigns from  " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
+                Sqlstr = "select AmSigns from  " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
                 int RuleSigns = BeltedorFun.AldaRaGetNum(AldaRaData.GetFieldValue(Sqlstr, "AmSigns"));
                 if (BeltedorFun.AldaRaGetNum(AmSigns) != RuleSigns)
                 {
-                    Sqlstr = " delete from " + BeltedorAllVar.SjkQz() + "CallalorHdfb" + AmId + "SignPoint";
+                    Sqlstr = " delete from " + AllVar.SjkQz() + "CallalorHdfb" + AmId + "SignPoint";
                     SqlList.Add(Sqlstr);
                 }
 
 
-                Sqlstr = " update  " + BeltedorAllVar.SjkQz() + "CallalorHdfb set AmName='" + AmName + "',AmBack='" + AmBack + "',AmMusic='" + AmMusic + "',AmPrizes='" + AmPrizes + "' ";
+                Sqlstr = " update  " + AllVar.SjkQz() + "CallalorHdfb set AmName='" + AmName + "',AmBack='" + AmBack + "',AmMusic='" + AmMusic + "',AmPrizes='" + AmPrizes + "' ";
                 Sqlstr += " ,AmStr='" + AmStr + "',AmEnd='" + AmEnd + "',AmOutline='" + AmOutline + "',AmDemo='" + AmDemo + "', AmMost=" + AmMost + ", ";
                 Sqlstr += " AmSigns=" + AmSigns + ",AmOverman=" + AmOverman + ",AmOverYn=" + AmOverYn + ",AmState=" + AmState + ",AmYn=" + AmYn;
                 Sqlstr += " ,AmMainPic='" + AmMainPic + "',AmWechatPic='" + AmWechatPic + "',AmAddr='" + AmAddr + "',AmLoc='" + AmLoc + "'";
@@ -1392,7 +1392,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 AmIsSignIn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmIsSignIn")).ToString();//活动是否要签到
                 AmGiftYn = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmGiftYn")).ToString();//签到礼品
 
-                Sqlstr = " insert into " + BeltedorAllVar.SjkQz() + "CallalorHdfb(AmName,AmBack,AmMusic,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn";
+                Sqlstr = " insert into " + AllVar.SjkQz() + "CallalorHdfb(AmName,AmBack,AmMusic,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn";
                 Sqlstr += @"
                 ,AmMainPic,AmWechatPic,AmAddr,AmLoc,Amsignover,amMoney,AmStrIsSignUp,AmStrIsSignIn,AmIsSignIn,AmIsSignOut,AmIsLottery,AmGiftYn
                 ,AmIsList,AmSignInAddr,AmSignInLoc,AmSignInLimit,AmSignOutAddr,AmSignOutLoc,AmSignOutLimit,AmSignField) ";
@@ -1410,7 +1410,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 GetSet.SetDataBase();
                 if (GetSet.AldaRaDataType == "2")
                 {//
-                    Sqlstr = "select (max(AmId)) as TopId from " + BeltedorAllVar.SjkQz() + "CallalorHdfb";
+                    Sqlstr = "select (max(AmId)) as TopId from " + AllVar.SjkQz() + "CallalorHdfb";
                     AmId2 = BeltedorFun.AldaRaGetNum(AldaRaData.GetFieldValue(Sqlstr, "TopId"));
                     BeltedorFun.FunTsxx("添加活动成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1");
                 }
@@ -1470,9 +1470,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
             if (BeltedorFun.AldaRaGetNum(WAmId) > 0)
             {
                 TableName = "CallalorHdfb" + WAmId + "Sign";
-                if (!AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (!AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "create table " + BeltedorAllVar.SjkQz() + TableName + "(AsId int identity(1,1) primary key,WechatId varchar(80),AsName nvarchar(80),AsHead varchar(200),AsMobile varchar(30)\r\n                    ";
+                    SqlStr1 = "create table " + AllVar.SjkQz() + TableName + "(AsId int identity(1,1) primary key,WechatId varchar(80),AsName nvarchar(80),AsHead varchar(200),AsMobile varchar(30)\r\n                    ";
                     SqlStr1 += ",AsPrize int default 0 not null,AsGetTime datetime,AsAccTime datetime,AsOverYn int default 0 not null,AsSignOver int default 0 not null\r\n                    ";
                     SqlStr1 += ",AmSignTime datetime default " + TimeDtabl + " not null,AmSignIn datetime,AmSignInLoc varchar(100),AmSignOut datetime,AmSignOutLoc varchar(100)\r\n                    ";
                     SqlStr1 += ",AmSignLoc varchar(100),OrderId varchar(40),AmGiftTime datetime,AmGiftLoc varchar(100),AmSginInDistance\tint default 0 not null,AmSginOutDistance int default 0 not null\r\n                    ";
@@ -1480,21 +1480,21 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfb" + WAmId + "Prize";
-                if (!AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (!AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "create table " + BeltedorAllVar.SjkQz() + TableName + "(ArId int identity(1,1) primary key,ArLevel int default 0 not null,ArName nvarchar(50),ArCount int default 0 not null,ArExplain nvarchar(200),ArUnit nvarchar(30),ArState int default 1 not null,ArLevelName nvarchar(50))";
+                    SqlStr1 = "create table " + AllVar.SjkQz() + TableName + "(ArId int identity(1,1) primary key,ArLevel int default 0 not null,ArName nvarchar(50),ArCount int default 0 not null,ArExplain nvarchar(200),ArUnit nvarchar(30),ArState int default 1 not null,ArLevelName nvarchar(50))";
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfb" + WAmId + "SignPoint";
-                if (!AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (!AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "create table " + BeltedorAllVar.SjkQz() + TableName + "(ApId int identity(1,1) primary key,ApOrder int default 1 not null,ApAddr nvarchar(200),ApPoint varchar(80),ApLimit int default 30 not null,ApTicket varchar(150),ApCode varchar(200),ApInvalid datetime,ApExplain ntext)";
+                    SqlStr1 = "create table " + AllVar.SjkQz() + TableName + "(ApId int identity(1,1) primary key,ApOrder int default 1 not null,ApAddr nvarchar(200),ApPoint varchar(80),ApLimit int default 30 not null,ApTicket varchar(150),ApCode varchar(200),ApInvalid datetime,ApExplain ntext)";
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfb" + WAmId + "SignExplain";
-                if (!AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (!AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "create table " + BeltedorAllVar.SjkQz() + TableName + "(AeId int identity(1,1) primary key,AsId int not null,ApId int not null,ApSignPoint varchar(80),AsDistance int default 0 not null,AsTime datetime default " + TimeDtabl + " not null)";
+                    SqlStr1 = "create table " + AllVar.SjkQz() + TableName + "(AeId int identity(1,1) primary key,AsId int not null,ApId int not null,ApSignPoint varchar(80),AsDistance int default 0 not null,AsTime datetime default " + TimeDtabl + " not null)";
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
             }
@@ -1512,27 +1512,27 @@ namespace AldaRa.AppCode.BeltedorAdmin
             if (BeltedorFun.AldaRaGetNum(WAmId) > 0)
             {
                 TableName = "CallalorHdfbSign";
-                if (AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "delete from  " + BeltedorAllVar.SjkQz() + TableName + " where AmId=" + WAmId;
+                    SqlStr1 = "delete from  " + AllVar.SjkQz() + TableName + " where AmId=" + WAmId;
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfbPrize";
-                if (AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "delete from  " + BeltedorAllVar.SjkQz() + TableName + " where AmId=" + WAmId;
+                    SqlStr1 = "delete from  " + AllVar.SjkQz() + TableName + " where AmId=" + WAmId;
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfbSignPoint";
-                if (AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "delete from  " + BeltedorAllVar.SjkQz() + TableName + " where AmId=" + WAmId;
+                    SqlStr1 = "delete from  " + AllVar.SjkQz() + TableName + " where AmId=" + WAmId;
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
                 TableName = "CallalorHdfbSignExplain";
-                if (AldaRaData.TableIsExists(BeltedorAllVar.SjkQz() + TableName))
+                if (AldaRaData.TableIsExists(AllVar.SjkQz() + TableName))
                 {
-                    SqlStr1 = "delete from  " + BeltedorAllVar.SjkQz() + TableName + " where AmId=" + WAmId;
+                    SqlStr1 = "delete from  " + AllVar.SjkQz() + TableName + " where AmId=" + WAmId;
                     AldaRaData.ExecuteCmd(SqlStr1);
                 }
             }
@@ -1557,7 +1557,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string YnSql = string.Empty;
             string BeltedorPt = "";
             HdhAdminGzpt Gzpt = new HdhAdminGzpt();
-            string GzptType = BeltedorFun.FunGetSesVal(BeltedorAllVar.SysGzptType);
+            string GzptType = BeltedorFun.FunGetSesVal(AllVar.SysGzptType);
             if (AmId.Trim().Length == 0 || CodeID.Trim().Length == 0)
             {
                 BeltedorPt = "参数错误！";
@@ -1583,7 +1583,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         YnWhere = " and AmOutTime>getdate() ";
                         break;
                 }
-                YnTable = BeltedorAllVar.SjkQz() + "CallalorHdfb";
+                YnTable = AllVar.SjkQz() + "CallalorHdfb";
                 YnSql = "select count(*) from " + YnTable + " where AmId=" + AmId + YnWhere;
                 if (AldaRaData.CountCmd(YnSql) > 0)
                 {
@@ -1652,7 +1652,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string FieldName = string.Empty;
             string YnWherer = string.Empty;
             HdhAdminGzpt Gzpt = new HdhAdminGzpt();
-            string GzptType = BeltedorFun.FunGetSesVal(BeltedorAllVar.SysGzptType);
+            string GzptType = BeltedorFun.FunGetSesVal(AllVar.SysGzptType);
             if (AmId.Trim().Length == 0 || ApOrder.Trim().Length == 0)
             {
                 AldaRaFun.AldaRaOver("参数错误！");
@@ -1662,7 +1662,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             YnSql = "";
             FieldName = "ApCode";
             YnWherer = " and ApInvalid > " + TimeDtabl;
-            string YnTable = BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint";
+            string YnTable = AllVar.SjkQz() + "CallalorHdfbSignPoint";
             YnSql = "select count(*) from " + YnTable + " where Amid=" + AmId + " and len(ApCode)>5 and ApOrder=" + ApOrder + YnWherer;
             if (AldaRaData.CountCmd(YnSql) > 0)
             {
@@ -1696,7 +1696,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             BeltedorAdminMain.AdminIsDemo();
             string SqlStr = "";
             //删除活动的时候同时 要删除海报图片
-            SqlStr = "select AmBack,AmCode from   " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
+            SqlStr = "select AmBack,AmCode from   " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
             DataTable DT = AldaRaData.GetDataTable(SqlStr);
             if (DT.Rows.Count == 0)
             {
@@ -1716,7 +1716,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             }
             //删除数据表
             DelWxActive(AmId);
-            SqlStr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
+            SqlStr = "delete from " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
             int tkz = AldaRaData.ExecuteCmd(SqlStr);
 
             if (tkz >= 1)
@@ -1739,7 +1739,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");
             string BeltedorFs = BeltedorFun.AldaRaRequest("BeltedorFs");
 
-            QArgument = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
+            QArgument = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
             DataTable DT = AldaRaData.GetDataTable(QArgument);
 
             #region 第一部分 活动基本信息
@@ -1748,7 +1748,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             #endregion
 
             #region 活动奖项信息
-            QArgument = "select ArLevel,ArName,ArCount,ArExplain,ArUnit,ArLevelName from " + BeltedorAllVar.SjkQz() + "CallalorHdfbPrize where Amid=" + AmId + " order by  arid asc";
+            QArgument = "select ArLevel,ArName,ArCount,ArExplain,ArUnit,ArLevelName from " + AllVar.SjkQz() + "CallalorHdfbPrize where Amid=" + AmId + " order by  arid asc";
             DataTable DT2 = AldaRaData.GetDataTable(QArgument);
 
             BeltedorPt += @"
@@ -1968,11 +1968,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             try
             {
-                strSQL = "delete from  " + BeltedorAllVar.SjkQz() + "CallalorHdfbPrize where Amid=" + AmId;
+                strSQL = "delete from  " + AllVar.SjkQz() + "CallalorHdfbPrize where Amid=" + AmId;
                 AldaRaData.ExecuteCmd(strSQL);
                 for (int i = 0; i < ListPeize.Count; i++)
                 {
-                    strSQL = "insert into " + BeltedorAllVar.SjkQz() + "CallalorHdfbPrize(ArLevel,ArLevelName,ArName,ArCount,ArExplain,ArUnit,AmId) ";
+                    strSQL = "insert into " + AllVar.SjkQz() + "CallalorHdfbPrize(ArLevel,ArLevelName,ArName,ArCount,ArExplain,ArUnit,AmId) ";
                     strSQL += "values(" + ListPeize[i].ArLevel + ",'" + ListPeize[i].ArLevelName + "','" + ListPeize[i].ArName + "'," + ListPeize[i].ArCount + ",'" + ListPeize[i].ArExplain + "','" + ListPeize[i].ArUnit + "'," + AmId + ")";
                     SqlList.Add(strSQL);
                 }
@@ -2009,7 +2009,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string AmId = "";                                     //活动ID
             int AmSigns = 0;                                      //签到数
 
-            strSQL = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + BeltedorAllVar.SjkQz() + "CallalorHdfb where AmId=" + Amid;
+            strSQL = "select AmId,AmName,AmPrizes,AmStr,AmEnd,AmOutline,AmDemo,AmMost,AmSigns,AmOverman,AmOverYn,AmState,AmYn  from " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + Amid;
             DataTable DT_Wx = AldaRaData.GetDataTable(strSQL);
             AmId = DT_Wx.Rows[0]["AmId"].ToString();
             AmSigns = BeltedorFun.AldaRaGetNum(DT_Wx.Rows[0]["AmSigns"].ToString()); //签到数
@@ -2022,7 +2022,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string AmOverYn = DT_Wx.Rows[0]["AmOverYn"].ToString();
             string AmStr = DT_Wx.Rows[0]["AmStr"].ToString();
             string AmEnd = DT_Wx.Rows[0]["AmEnd"].ToString();
-            strSQL = "select ApOrder,ApAddr,ApPoint,ApLimit from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + AmId + " order by ApId asc";
+            strSQL = "select ApOrder,ApAddr,ApPoint,ApLimit from " + AllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + AmId + " order by ApId asc";
             DataTable DT_Point = AldaRaData.GetDataTable(strSQL);
 
 
@@ -2255,7 +2255,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             AmId = BeltedorFun.AldaRaGetNum(AmId).ToString();
             try
             {
-                strSQL = "delete from  " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + AmId;
+                strSQL = "delete from  " + AllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + AmId;
                 AldaRaData.ExecuteCmd(strSQL);
                 /*开始写入数据*/
                 for (int i = 1; i <= AmSigns; i++)
@@ -2266,7 +2266,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     strApPoint = BeltedorFun.AldaRaRequest("ApPoint_" + str).Replace("'", "''");
                     strSignsLimit = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("SignsLimit_" + str)).ToString();
 
-                    strSQL = " insert into " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint(ApOrder,ApAddr,ApPoint,ApLimit,AmId)";
+                    strSQL = " insert into " + AllVar.SjkQz() + "CallalorHdfbSignPoint(ApOrder,ApAddr,ApPoint,ApLimit,AmId)";
                     strSQL += " values(" + strSignsOrd + ",'" + strApAddr + "','" + strApPoint + "'," + strSignsLimit + "," + AmId + ")";
                     SqlList.Add(strSQL);
                 }
@@ -2295,7 +2295,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         {
             BeltedorAdminMain.AdminIsDemo();
             string sqlstr = "";
-            sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorHdfb set AmState=3  where AmId=" + AmId;
+            sqlstr = "update " + AllVar.SjkQz() + "CallalorHdfb set AmState=3  where AmId=" + AmId;
             try
             {
                 AldaRaData.ExecuteCmd(sqlstr);
@@ -2313,7 +2313,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string YnVal = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("amYn")).ToString();
             string SqlStr = "";
             List<string> SqlList = new List<string>();
-            SqlStr = "update " + BeltedorAllVar.SjkQz() + "CallalorHdfb set AmYn =" + YnVal + " where AmId=" + Amid;
+            SqlStr = "update " + AllVar.SjkQz() + "CallalorHdfb set AmYn =" + YnVal + " where AmId=" + Amid;
             SqlList.Add(SqlStr);
             string CallalorDalvobex = BeltedorFun.AldaRaRequest("CallalorDalvobex");
             string BeltedorLx = BeltedorFun.AldaRaRequest("BeltedorLx");
@@ -2336,7 +2336,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             string Hbid = Amid;
             BeltedorWhdMain ButtonOut = new BeltedorWhdMain();
-            BeltedorPt = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign where Amid=" + Hbid;
+            BeltedorPt = "select * from " + AllVar.SjkQz() + "CallalorHdfbSign where Amid=" + Hbid;
 
             string AsId = "";
             string WechatId = "";
@@ -2368,7 +2368,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             int AmIsSignOut = BeltedorFun.AldaRaGetNum(ActiveBase.FHdfb.AmIsSignOut);
             string GetSignPoint = "";
 
-            BeltedorPt = "select ApOrder,ApAddr,ApPoint from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + Hbid;
+            BeltedorPt = "select ApOrder,ApAddr,ApPoint from " + AllVar.SjkQz() + "CallalorHdfbSignPoint where Amid=" + Hbid;
             if (AmSigns > 0)
             {
                 using (DataTable dtable = AldaRaData.GetDataTable(BeltedorPt))
@@ -2393,7 +2393,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             PageNow = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("PageNow"));
             if (PageNow == 0) { PageNow = 1; }
 
-            BeltedorPt = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
+            BeltedorPt = "select count(*) from " + AllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
             RecordCount = AldaRaData.CountCmd(BeltedorPt);
 
             PageCount = (RecordCount - 1) / PageSize + 1;
@@ -2404,12 +2404,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
             }
             if (PageNow < 2)
             {
-                BeltedorPt = "select top " + PageSize + " * from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
+                BeltedorPt = "select top " + PageSize + " * from " + AllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
             }
             else
             {
-                BeltedorPt = "select top " + PageSize + " * from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
-                BeltedorPt += " and AsId not in (select top " + ((PageNow - 1) * PageSize) + " AsId from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSign " + wherestr + " order by AsId desc)";
+                BeltedorPt = "select top " + PageSize + " * from " + AllVar.SjkQz() + "CallalorHdfbSign" + wherestr;
+                BeltedorPt += " and AsId not in (select top " + ((PageNow - 1) * PageSize) + " AsId from " + AllVar.SjkQz() + "CallalorHdfbSign " + wherestr + " order by AsId desc)";
             }
             BeltedorPt += " order by AsId desc";
             StringBuilder SB_Pt = new StringBuilder();
@@ -2526,11 +2526,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         {
                             SB_Pt.Append("<br><b>第【" + GetSignPoint.Split('|')[i].Split('#')[0] + "】定点签到地址：</b>");
                             SB_Pt.Append("<br>&nbsp;&nbsp;<b>地址：</b>" + GetSignPoint.Split('|')[i].Split('#')[1]);
-                            BeltedorPt = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignExplain  where Amid=" + Hbid + " and AsId=" + AsId + " and ApId=" + GetSignPoint.Split('|')[i].Split('#')[0];
+                            BeltedorPt = "select count(*) from " + AllVar.SjkQz() + "CallalorHdfbSignExplain  where Amid=" + Hbid + " and AsId=" + AsId + " and ApId=" + GetSignPoint.Split('|')[i].Split('#')[0];
                             SB_Pt.Append("<br>&nbsp;&nbsp;<b>签到：</b>");
                             if (AldaRaData.CountCmd(BeltedorPt) > 0)
                             {
-                                BeltedorPt = "select * from " + BeltedorAllVar.SjkQz() + "CallalorHdfbSignExplain  where Amid=" + Hbid + " and AsId=" + AsId + " and ApId=" + GetSignPoint.Split('|')[i].Split('#')[0];
+                                BeltedorPt = "select * from " + AllVar.SjkQz() + "CallalorHdfbSignExplain  where Amid=" + Hbid + " and AsId=" + AsId + " and ApId=" + GetSignPoint.Split('|')[i].Split('#')[0];
                                 using (DataTable dttt = AldaRaData.GetDataTable(BeltedorPt))
                                 {
                                     if (dttt.Rows.Count > 0)

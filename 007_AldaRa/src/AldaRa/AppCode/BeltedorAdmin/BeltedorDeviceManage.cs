@@ -62,8 +62,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
             Type = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorType");
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightTop("设备管理中心");
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightL();
-            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("新增设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add", "auto");
-            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("所有设备", AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref), "auto");
+            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("新增设备", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add", "auto");
+            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHref("所有设备", AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref), "auto");
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightR();
             switch (Type)
             {
@@ -72,7 +72,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     // The Id is passed through FunGetNum before it is joined into the SQL text, so
                     // only a number reaches the delete statement.
                     Id = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    Sql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorSbgl where CallalorId=" + Id;
+                    Sql = "delete from " + AllVar.SjkQz() + "CallalorSbgl where CallalorId=" + Id;
                     FennoNor.AldaRaData.ExecuteCmd(Sql);
                     AldaRaSub.AldaRaFun.FunTsxx("删除成功！", BeltedorRange);
                     break;
@@ -95,11 +95,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(Id) > 0)
                     {
                         // The embedded line breaks are only whitespace inside the SQL text.
-                        Sql = "update " + BeltedorAllVar.SjkQz() + "CallalorSbgl set CallalorLb=" + Lb + ",CallalorMc='" + SqlText(Mc) + "',CallalorZt=" + Zt + ",CallalorQy=" + Qy + "\r\n                        ,CallalorBh='" + SqlText(Bh) + "',CallalorIp='" + SqlText(Ip) + "',CallalorDk='" + SqlText(Dk) + "',CallalorZj=" + Zj + ",CallalorFs=" + Fs + ",CallalorBj='" + SqlText(Bj) + "' \r\n                        where CallalorId=" + Id;
+                        Sql = "update " + AllVar.SjkQz() + "CallalorSbgl set CallalorLb=" + Lb + ",CallalorMc='" + SqlText(Mc) + "',CallalorZt=" + Zt + ",CallalorQy=" + Qy + "\r\n                        ,CallalorBh='" + SqlText(Bh) + "',CallalorIp='" + SqlText(Ip) + "',CallalorDk='" + SqlText(Dk) + "',CallalorZj=" + Zj + ",CallalorFs=" + Fs + ",CallalorBj='" + SqlText(Bj) + "' \r\n                        where CallalorId=" + Id;
                     }
                     else
                     {
-                        Sql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorSbgl(CallalorLb,CallalorMc,CallalorZt,CallalorQy,CallalorBh,CallalorIp,CallalorDk,CallalorZj,CallalorFs,CallalorBj) values(\r\n                        " + Lb + ", '" + SqlText(Mc) + "', " + Zt + ", " + Qy + ", '" + SqlText(Bh) + "', '" + SqlText(Ip) + "', '" + SqlText(Dk) + "'\r\n                        , " + Zj + ", " + Fs + ", '" + SqlText(Bj) + "'\r\n                        )";
+                        Sql = "insert into " + AllVar.SjkQz() + "CallalorSbgl(CallalorLb,CallalorMc,CallalorZt,CallalorQy,CallalorBh,CallalorIp,CallalorDk,CallalorZj,CallalorFs,CallalorBj) values(\r\n                        " + Lb + ", '" + SqlText(Mc) + "', " + Zt + ", " + Qy + ", '" + SqlText(Bh) + "', '" + SqlText(Ip) + "', '" + SqlText(Dk) + "'\r\n                        , " + Zj + ", " + Fs + ", '" + SqlText(Bj) + "'\r\n                        )";
                     }
                     FennoNor.AldaRaData.ExecuteCmd(Sql);
                     AldaRaSub.AldaRaFun.FunTsxx("操作成功！", BeltedorRange);
@@ -109,7 +109,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     // and points mode "0".
                     if (AldaRaSub.AldaRaFun.AldaRaGetNum(Id.Trim()) > 0)
                     {
-                        Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Id.Trim()).ToString();
+                        Sql = "select * from " + AllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(Id.Trim()).ToString();
                         var RecordTable = AldaRaData.GetDataTable(Sql);
                         try
                         {
@@ -167,7 +167,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "<select name=\"CallalorQy\" size=\"1\">";
                     // Area choices come from the CallalorXtsz rows with code donforhyqy, a
                     // positive category and the y flag set.
-                    Sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorXtsz where CallalorDh='donforhyqy' and CallalorLb>0 and CallalorYn='y'";
+                    Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh='donforhyqy' and CallalorLb>0 and CallalorYn='y'";
                     // Value 0 stands for no area chosen, which matches the insert default.
                     BeltedorReturn = BeltedorReturn + "<option value=\"0\">请选择</option>";
                     var AreaTable = AldaRaData.GetDataTable(Sql);
@@ -236,13 +236,13 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "</td></tr>\n";
                     // The hidden fields route the post back to this page as an aok save for the
                     // same Id.
-                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorDalvobex);
+                    BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorDalvobex);
                     BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorId", Id);
                     BeltedorReturn = BeltedorReturn + HdhStruct.BtnSubHide("CallalorType", "aok");
                     BeltedorReturn = BeltedorReturn + "</table></form>\n";
                     break;
                 default:
-                    AldaRaSub.AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref));
+                    AldaRaSub.AldaRaFun.AldaRaSetSesVal(AllVar.PageHref, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     // Page size; the page count and the skip count below both derive from it.
                     int BeltedorCount = 20;
                     int PageNum = 0;
@@ -252,7 +252,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     {
                         PageNum = 1;
                     }
-                    Sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorSbgl" + Whe;
+                    Sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorSbgl" + Whe;
                     int AllRows = FennoNor.AldaRaData.CountCmd(Sql);
                     // Ceiling division, e.g. 45 rows over 20 per page gives (44 / 20) + 1 = 3
                     // pages; 0 rows still gives 1 page.
@@ -262,8 +262,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     {
                         PageNum = AllNum;
                     }
-                    Sql = "select top " + BeltedorCount + "   a.*,b.CallalorMc as CallalorQym  from " + BeltedorAllVar.SjkQz() + "CallalorSbgl a";
-                    Sql = Sql + " left join " + BeltedorAllVar.SjkQz() + "CallalorXtsz b on a.CallalorQy=b.CallalorId ";
+                    Sql = "select top " + BeltedorCount + "   a.*,b.CallalorMc as CallalorQym  from " + AllVar.SjkQz() + "CallalorSbgl a";
+                    Sql = Sql + " left join " + AllVar.SjkQz() + "CallalorXtsz b on a.CallalorQy=b.CallalorId ";
                     // Page 1 just takes the top rows; later pages skip earlier rows with NOT IN,
                     // e.g. page 3 excludes the top 40 by CallalorRq.
                     if ((PageNum < 2))
@@ -274,7 +274,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     {
                         // Whe is empty here, so the text placed before the NOT IN is appended with
                         // no WHERE in front of it.
-                        Sql = Sql + Whe + " And a.CallalorId Not In(select top " + (PageNum - 1) * BeltedorCount + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorSbgl " + Whe + " order by  CallalorRq Desc) order by  a.CallalorRq Desc";
+                        Sql = Sql + Whe + " And a.CallalorId Not In(select top " + (PageNum - 1) * BeltedorCount + " CallalorId from " + AllVar.SjkQz() + "CallalorSbgl " + Whe + " order by  CallalorRq Desc) order by  a.CallalorRq Desc";
                     }
                     BeltedorReturn = BeltedorReturn + "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                     Record = 0;
@@ -316,8 +316,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorReturn = BeltedorReturn + "<td>\n  IP：" + HttpUtility.HtmlEncode(Ip) + "<br>端口：" + HttpUtility.HtmlEncode(Dk) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n " + HttpUtility.HtmlEncode(Bj) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td width=100>\n";
-                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=add&CallalorId=" + Id, "ar xan_black", "auto", "") + BeltedorAllVar.DVarSpace;
-                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Id, "ar xan_black \" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", "") + BeltedorAllVar.DVarSpace;
+                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Xg, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=add&CallalorId=" + Id, "ar xan_black", "auto", "") + AllVar.DVarSpace;
+                            BeltedorReturn = BeltedorReturn + HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sc, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorType=del&CallalorId=" + Id, "ar xan_black \" onclick=\"checkclick('" + TalraRa.BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", "") + AllVar.DVarSpace;
                             BeltedorReturn = BeltedorReturn + "</td>\n";
                             BeltedorReturn = BeltedorReturn + "<tr>\n";
                         }
@@ -346,7 +346,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "</form>\n";
                     // Pager links are built from the page address stored in the session at the
                     // start of this branch.
-                    BeltedorReturn = BeltedorReturn + BeltedorGetFun.FunGetPage(AllRows, BeltedorCount, PageNum, AldaRaSub.AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+                    BeltedorReturn = BeltedorReturn + BeltedorGetFun.FunGetPage(AllRows, BeltedorCount, PageNum, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.PageHref));
                     break;
             }
             BeltedorReturn = BeltedorReturn + HdhStruct.AdminRightFot();

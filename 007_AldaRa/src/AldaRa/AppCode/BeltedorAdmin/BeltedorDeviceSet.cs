@@ -29,7 +29,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public void BeltedorSetValueLb(string BeltedorId = "0")
         {
             string Sql = "";
-            Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
+            Sql = "select * from " + AllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
             var CategoryTable = AldaRaData.GetDataTable(Sql);
             try
             {
@@ -80,7 +80,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public void BeltedorSetValueLr(string BeltedorId = "0")
         {
             string Sql = "";
-            Sql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
+            Sql = "select * from " + AllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
             var RecordTable = AldaRaData.GetDataTable(Sql);
             try
             {

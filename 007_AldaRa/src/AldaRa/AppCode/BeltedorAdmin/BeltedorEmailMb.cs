@@ -35,7 +35,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			string CallalorSql = "";
 			string CallalorSqlPlus = "";
 			string CallalorMoth = AldaRaFun.AldaRaRequest("CallalorType");
-			string CallalorPageHref = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref);
+			string CallalorPageHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
 			CallalorRe += HdhStruct.AdminRightTop("邮件模板管理中心");
 			CallalorRe += HdhStruct.AdminRightL();
 			CallalorRe += HdhStruct.FunAnBackHref("新增邮件模板",CallalorPageHref + "&CallalorType=add","auto");
@@ -72,7 +72,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					// The id goes through FunGetNum before it is concatenated into the delete
 					// statement, so only a number reaches the SQL text.
 					EmailMbset._CallalorId = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")));
-					CallalorSql = "delete from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + EmailMbset._CallalorId;
+					CallalorSql = "delete from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + EmailMbset._CallalorId;
 					AldaRaData.ExecuteCmd(CallalorSql);
 					AldaRaFun.FunTsxx("删除成功！",Donforurl);
 					break;
@@ -152,7 +152,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "</td></tr>\n";
 					// Hidden fields send the same module key, the record id and the "aok" action
 					// back, so submitting this form goes to the save branch.
-					CallalorRe += HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm,CallalorDalvobex);
+					CallalorRe += HdhStruct.BtnSubHide(AllVar.HdhVarZblm,CallalorDalvobex);
 					CallalorRe += HdhStruct.BtnSubHide("CallalorId",EmailMbset._CallalorId);
 					CallalorRe += HdhStruct.BtnSubHide("CallalorType","aok");
 					CallalorRe += "<tr><td></td><td>\n";
@@ -186,7 +186,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					// as default.
 					if (AldaRaFun.AldaRaGetNum(EmailMbset._CallalorMrYn) == 1)
 					{
-						CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorEmailMb set  CallalorMrYn=" + "2" + " where CallalorMk=" + EmailMbset._CallalorMK;
+						CallalorSql = "update " + AllVar.SjkQz() + "CallalorEmailMb set  CallalorMrYn=" + "2" + " where CallalorMk=" + EmailMbset._CallalorMK;
 						AldaRaData.ExecuteCmd(CallalorSql);
 					}
 					EmailMbset._CallalorQyYn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorQyYn")).ToString();
@@ -196,11 +196,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					{
 						// Text fields are quoted by doubling single quotes. Numeric fields were
 						// already forced through FunGetNum.
-						CallalorSql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorEmailMb(CallalorMK,CallalorMc,CallalorLr,CallalorMrYn,CallalorQyYn) values(" + EmailMbset._CallalorMK + ",'" + EmailMbset._CallalorMc.Replace("'", "''") + "','" + EmailMbset._CallalorLr.Replace("'", "''") + "'," + EmailMbset._CallalorMrYn + "," + EmailMbset._CallalorQyYn + ")";
+						CallalorSql = "insert into " + AllVar.SjkQz() + "CallalorEmailMb(CallalorMK,CallalorMc,CallalorLr,CallalorMrYn,CallalorQyYn) values(" + EmailMbset._CallalorMK + ",'" + EmailMbset._CallalorMc.Replace("'", "''") + "','" + EmailMbset._CallalorLr.Replace("'", "''") + "'," + EmailMbset._CallalorMrYn + "," + EmailMbset._CallalorQyYn + ")";
 					}
 					else
 					{
-						CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorEmailMb set  CallalorMc='" + EmailMbset._CallalorMc.Replace("'", "''") + "',CallalorMK=" + EmailMbset._CallalorMK + ",CallalorLr='" + EmailMbset._CallalorLr.Replace("'", "''") + "',CallalorMrYn=" + EmailMbset._CallalorMrYn + ",CallalorQyYn=" + EmailMbset._CallalorQyYn + " where CallalorId=" + EmailMbset._CallalorId;
+						CallalorSql = "update " + AllVar.SjkQz() + "CallalorEmailMb set  CallalorMc='" + EmailMbset._CallalorMc.Replace("'", "''") + "',CallalorMK=" + EmailMbset._CallalorMK + ",CallalorLr='" + EmailMbset._CallalorLr.Replace("'", "''") + "',CallalorMrYn=" + EmailMbset._CallalorMrYn + ",CallalorQyYn=" + EmailMbset._CallalorQyYn + " where CallalorId=" + EmailMbset._CallalorId;
 					}
 					AldaRaData.ExecuteCmd(CallalorSql);
 					AldaRaFun.FunTsxx("操作成功！",Donforurl);
@@ -208,7 +208,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 				default:
 					// Stores this page's link in the session, so the pager below builds its links
 					// from it.
-					AldaRaFun.AldaRaSetSesVal(BeltedorAllVar.PageHref,CallalorPageHref);
+					AldaRaFun.AldaRaSetSesVal(AllVar.PageHref,CallalorPageHref);
 					if (!CallalorLB.Equals("0"))
 					{
 						CallalorSqlPlus = " where CallalorMk=" + CallalorLB;
@@ -222,7 +222,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					{
 						CallalorRecordTotalpage = 1;
 					}
-					CallalorSql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb " + CallalorSqlPlus;
+					CallalorSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorEmailMb " + CallalorSqlPlus;
 					int CallalorRecordTotalcount = AldaRaData.CountCmd(CallalorSql);
 					// Ceiling division with 20 rows per page. For example, 45 records give
 					// (44)/20+1 = 3 pages. Zero records give (-1)/20+1 = 1, because integer
@@ -233,7 +233,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					{
 						CallalorRecordTotalpage = CallalorPageTotalcount;
 					}
-					CallalorSql = "select top " + CallalorPageTotal + " CallalorId,CallalorMc,CallalorMK,CallalorSj,CallalorMrYn,CallalorQyYn from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb a";
+					CallalorSql = "select top " + CallalorPageTotal + " CallalorId,CallalorMc,CallalorMK,CallalorSj,CallalorMrYn,CallalorQyYn from " + AllVar.SjkQz() + "CallalorEmailMb a";
 					// Page 1 just takes the newest 20 rows.
 					if (CallalorRecordTotalpage < 2)
 					{
@@ -245,7 +245,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 						// top 40 ids under the same filter and ordering, then takes the next 20.
 						// The module filter already supplies a WHERE, so the skip condition is
 						// joined with AND in that case.
-						CallalorSql = CallalorSql + CallalorSqlPlus + (CallalorSqlPlus.Length > 0 ? " And" : " where") + " a.CallalorId Not In(select top " + (CallalorRecordTotalpage - 1) * CallalorPageTotal + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb " + CallalorSqlPlus + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+						CallalorSql = CallalorSql + CallalorSqlPlus + (CallalorSqlPlus.Length > 0 ? " And" : " where") + " a.CallalorId Not In(select top " + (CallalorRecordTotalpage - 1) * CallalorPageTotal + " CallalorId from " + AllVar.SjkQz() + "CallalorEmailMb " + CallalorSqlPlus + " order by  CallalorSj Desc) order by  CallalorSj Desc";
 					}
 					CallalorRe += "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
 					int CallalorRowCount = 0;
@@ -301,7 +301,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 					CallalorRe += "<input type=submit value='" + BeltedorSetAn.An_Tj + "' class=\"antjk\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');\">\n";
 					CallalorRe += "</div>\n";
 					CallalorRe += "</form>\n";
-					CallalorRe += BeltedorGetFun.FunGetPage(CallalorRecordTotalcount,CallalorPageTotal,CallalorRecordTotalpage,AldaRaFun.FunGetSesVal(BeltedorAllVar.PageHref));
+					CallalorRe += BeltedorGetFun.FunGetPage(CallalorRecordTotalcount,CallalorPageTotal,CallalorRecordTotalpage,AldaRaFun.FunGetSesVal(AllVar.PageHref));
 					break;
 			}
 			CallalorRe += HdhStruct.AdminRightFot();
@@ -366,7 +366,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 						// time in CallalorTssj.
 						if (3 == EmailType)
 						{
-							CallalorSql = "select CallalorTssj from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorDzyj='" + set._CallalorDzyj.Replace("'", "''") + "'";
+							CallalorSql = "select CallalorTssj from " + AllVar.SjkQz() + "CallalorHysj where CallalorDzyj='" + set._CallalorDzyj.Replace("'", "''") + "'";
 							Donfortime = AldaRaData.GetFieldValue(CallalorSql,"CallalorTssj");
 							DateTime gettime = DateTime.Parse(Donfortime);
 							DateTime nowtime = DateTime.Now;
@@ -407,7 +407,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 								// skipped or failed branches do not restart the interval.
 								if (3 == EmailType)
 								{
-									CallalorSql = "update " + BeltedorAllVar.SjkQz() + "CallalorHysj set CallalorTssj=" + serverTime + " where CallalorDzyj='" + set._CallalorDzyj.Replace("'", "''") + "'";
+									CallalorSql = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorTssj=" + serverTime + " where CallalorDzyj='" + set._CallalorDzyj.Replace("'", "''") + "'";
 									AldaRaData.ExecuteCmd(CallalorSql);
 								}
 								CallalorRe = set._CallalorDzyj + "邮件发送成功！";
@@ -516,10 +516,10 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			switch (BeltedorLx)
 			{
 				case "1":
-					CallalorSql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb where CallalorMk=" + BeltedorId + " and CallalorMrYn=1 and CallalorQyYn=1";
+					CallalorSql = "select * from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorMk=" + BeltedorId + " and CallalorMrYn=1 and CallalorQyYn=1";
 					break;
 				default:
-					CallalorSql = "select * from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + BeltedorId;
+					CallalorSql = "select * from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorId=" + BeltedorId;
 					break;
 			}
 			using (DataTable CallalorBeltedorRsdt = AldaRaData.GetDataTable(CallalorSql))
@@ -548,7 +548,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 			bool boolmbok = false;
 			if (CallalorMk > 0)
 			{
-				string CallalorSql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorEmailMb where CallalorMrYn=" + 1 + " and  CallalorQyYn=" + 1 + " and  CallalorMk=" + CallalorMk;
+				string CallalorSql = "select count(*) from " + AllVar.SjkQz() + "CallalorEmailMb where CallalorMrYn=" + 1 + " and  CallalorQyYn=" + 1 + " and  CallalorMk=" + CallalorMk;
 				if (AldaRaData.CountCmd(CallalorSql) > 0)
 				{
 					boolmbok = true ;

@@ -204,7 +204,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         {
                             CallalorYh = dr[wangcontent[0,0]].ToString();
                             //判断用户名是否存在
-                            string ichksql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorYh.Replace("'", "''") + "'";
+                            string ichksql = "select count(*) from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + CallalorYh.Replace("'", "''") + "'";
                             if (AldaRaData.CountCmd(ichksql)==0 && CallalorYh.Trim().Length>1 )
                             {
                                 //拼接SQL语句
@@ -254,7 +254,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                                         tableEow = tableEow + ")";
                                     }
                                     
-                                    ichksql = "insert into " + BeltedorAllVar.SjkQz() + "CallalorHysj" + tableRow + "values" + tableEow;
+                                    ichksql = "insert into " + AllVar.SjkQz() + "CallalorHysj" + tableRow + "values" + tableEow;
                                     
                                   
                                 sqlStrList.Add(ichksql);

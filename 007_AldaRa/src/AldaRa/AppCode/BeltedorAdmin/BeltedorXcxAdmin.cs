@@ -19,8 +19,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
         public string BeltedorXcxMain(string CallalorDalvobex)
         {
-            string href = "?" + BeltedorAllVar.HdhVarZblm + "=" + CallalorDalvobex;
-            string table = BeltedorAllVar.SjkQz() + "CallalorXcxjk";
+            string href = "?" + AllVar.HdhVarZblm + "=" + CallalorDalvobex;
+            string table = AllVar.SjkQz() + "CallalorXcxjk";
             if (AldaRaFun.AldaRaRequest("DMbSj") == "ok")
             {
                 BeltedorAdminMain.AdminIsDemo();

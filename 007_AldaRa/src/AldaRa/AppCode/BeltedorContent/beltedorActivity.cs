@@ -30,7 +30,7 @@ namespace AldaRa.AppCode.BeltedorContent
             AppCode.AppSys.GetControl BeltedorControl = new AppCode.AppSys.GetControl();
             BeltedorControl.getCsYn();
             StringBuilder Donforstr = new StringBuilder();
-            string CallalorAdd = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+            string CallalorAdd = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             string CallalorKon = "0";
             string CallalorPxSk = "";
             string CallalorSql;
@@ -38,7 +38,7 @@ namespace AldaRa.AppCode.BeltedorContent
             string DonforlxMs = "";
             string CallalorId, CallalorMc, CallalorSj, CallalorYn, CallalorTp, CallalorEig, CallalorDayIndex, CallalorTj, CallalorSp, CallalorLrr;
             string CallalorSPTP = "";
-            string CallalorSptmc = BeltedorAllVar.SysGgsxCpgg;
+            string CallalorSptmc = AllVar.SysGgsxCpgg;
             string CallalorGjc = "";
             string CallalorTt = "";
             string CallalorGdzt, CallalorXtzt;
@@ -66,7 +66,7 @@ namespace AldaRa.AppCode.BeltedorContent
                 pagenow = 1;
             }
 
-            CallalorSql = BeltedorAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs);
+            CallalorSql = AllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs);
             if ((CallalorLx != null) && CallalorLx.Length > 0)
             {
                 CallalorSql = CallalorSql + " And CallalorYn='" + CallalorLx.Replace("'", "''") + "'";
@@ -90,15 +90,15 @@ namespace AldaRa.AppCode.BeltedorContent
             }
 
 
-            string sql = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + CallalorSql;
+            string sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + CallalorSql;
             i_total = AldaRaData.CountCmd(sql);
             int pagecount = ((i_total - 1) / pagesize) + 1;
             Donforstr.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorGd,CallalorTj,CallalorSp,CallalorYh,CallalorTt");
             if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
             {
-                Donforstr.Append(",(select sum(isnull(CallalorDdje,0)) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                Donforstr.Append(",(select sum(isnull(CallalorDdje,0)) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
             }
-            else { Donforstr.Append(",(select sum(iif(isnull(CallalorDdje),0,CallalorDdje)) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)"); }
+            else { Donforstr.Append(",(select sum(iif(isnull(CallalorDdje),0,CallalorDdje)) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)"); }
             Donforstr.Append(",CallalorPl");
 
             if (pagenow > pagecount)
@@ -108,11 +108,11 @@ namespace AldaRa.AppCode.BeltedorContent
 
             if (pagenow < 2)
             {
-                sql = "select top " + pagesize + BeltedorAllVar.DVarSpace + Donforstr + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " order by  CallalorSj Desc";
+                sql = "select top " + pagesize + AllVar.DVarSpace + Donforstr + "  from " + AllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " order by  CallalorSj Desc";
             }
             else
             {
-                sql = "select top " + pagesize + BeltedorAllVar.DVarSpace + Donforstr + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " And CallalorId Not In(select top " + ((pagenow - 1) * pagesize) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + CallalorSql + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                sql = "select top " + pagesize + AllVar.DVarSpace + Donforstr + "  from " + AllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " And CallalorId Not In(select top " + ((pagenow - 1) * pagesize) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + CallalorSql + " order by  CallalorSj Desc) order by  CallalorSj Desc";
             }
 
             mMyBuilder.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
@@ -167,13 +167,13 @@ namespace AldaRa.AppCode.BeltedorContent
                 mMyBuilder.Append("</td>\n");
                 mMyBuilder.Append("<td>"+ CallalorJe + "元 </td>\n");
                 mMyBuilder.Append("<td height=\"30\" align='center' style='line-height:200%;'>\n");
-                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("参与明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorId, "anblue"));
+                mMyBuilder.Append(HdhStruct.FunAnBackHrefCss("参与明细", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorId, "anblue"));
                 if ((BeltedorControl.CallalorHdhzdshysh) || (BeltedorControl.CallalorHdhxzzhfw))
                 {
                     if (BeltedorGetFun.FunGetAdminQx() > 1)
                     {
                         //编辑本人
-                        if (AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName).Trim() == CallalorLrr.Trim())
+                        if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim() == CallalorLrr.Trim())
                         {
                             switch (CallalorYn)
                             {
@@ -307,7 +307,7 @@ namespace AldaRa.AppCode.BeltedorContent
                             break;
                     }
 
-                    if (BeltedorAllVar.SysControlVideo == "y")
+                    if (AllVar.SysControlVideo == "y")
                     {
                         mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
                     }
@@ -328,19 +328,19 @@ namespace AldaRa.AppCode.BeltedorContent
             mMyBuilder.Append("<input type=button value='" + BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSlef + ")' class=\"antjk\"><input type=button value='" + BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSlef + ")' class=\"antjk\"><input type=button value='" + BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSlef + ")' class=\"antjk\">\n");
             mMyBuilder.Append("<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlAttributeEncode(CallalorPx) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlAttributeEncode(CallalorAllCs) + "'>\n");
             mMyBuilder.Append("<input type=hidden name=CallalorCount value='" + CallalorSlef + "'><b style='color:#ff0000;'>" + BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
-            sql = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + DonforlxMs + "'";
+            sql = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + DonforlxMs + "'";
             //执行总数
             if (AldaRaData.CountCmd(sql) > 0)
             {
                 mMyBuilder.Append("<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + hallXm.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + hallXm.Qxz + "--</Option>\n");
-                sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + DonforlxMs + "' order by CallalorLb asc, CallalorPl asc";
+                sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + DonforlxMs + "' order by CallalorLb asc, CallalorPl asc";
                 DataTable Ddt = FennoNor.AldaRaData.GetDataTable(sql);
                 foreach (DataRow dr in Ddt.Rows)
                 {
                     string CallalorDt_dlbid = dr[0].ToString();
                     string CallalorDt_dlbmc = dr[1].ToString();
                     mMyBuilder.Append("<option value='" + CallalorDt_dlbid + "'>\n" + CallalorDt_dlbmc + "</option>\n");
-                    sql = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + CallalorDt_dlbid + " order by CallalorPl asc";
+                    sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + CallalorDt_dlbid + " order by CallalorPl asc";
                     DataTable Ddt1 = FennoNor.AldaRaData.GetDataTable(sql);
                     foreach (DataRow dr1 in Ddt1.Rows)
                     {

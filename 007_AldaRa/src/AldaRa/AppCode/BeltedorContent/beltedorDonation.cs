@@ -26,7 +26,7 @@ namespace AldaRa.AppCode.BeltedorContent
             AldaRa.AppCode.AppSys.GetControl sysSetCs = new AppSys.GetControl();
             sysSetCs.getCsYn();
             StringBuilder sbSql = new StringBuilder();//SQL语句组件
-            string userC = AldaRaFun.FunGetSesVal(BeltedorAllVar.SesAdmin);
+            string userC = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             string PxsqlAddNum = "0";
             string PxsqlAdd = "";
             string sqlZd;//SQL字段
@@ -45,7 +45,7 @@ namespace AldaRa.AppCode.BeltedorContent
             string CallalorZdTj = "";
             string CallalorZdSp = "";
             string CallalorZdTt = "";
-            string CallalorYswz = BeltedorAllVar.SysGgsxCpgg;
+            string CallalorYswz = AllVar.SysGgsxCpgg;
             string CallalorZuiTing;
             string CallalorWzbt;
             string CallalorSj;//时间
@@ -71,7 +71,7 @@ namespace AldaRa.AppCode.BeltedorContent
             CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn");
             CallalorPageS = 20;
             CallalorPageN = AldaRaFun.AldaRaGetNum((AldaRaFun.AldaRaRequest("PageNow")));if (CallalorPageN == 0) { CallalorPageN = 1; }
-            CallalorSql = BeltedorAllVar.DVarSpace + "where " + "CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs) ;
+            CallalorSql = AllVar.DVarSpace + "where " + "CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs) ;
             if (!string.IsNullOrEmpty(CallalorYn)) { CallalorSql = CallalorSql + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'"; }
             if (!string.IsNullOrEmpty(CallalorLbxs)) { CallalorSql = CallalorSql + " And CallalorLb=" + AldaRaFun.AldaRaGetNum(CallalorLbxs); }
             if (glyInfoOb.Glfw == "2")//自己
@@ -81,27 +81,27 @@ namespace AldaRa.AppCode.BeltedorContent
                     CallalorSql = CallalorSql + " and CallalorYh='" + userC + "'";
                 }
             }
-            sqlZd = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr" + CallalorSql;
+            sqlZd = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + CallalorSql;
             CallalorA_Z = AldaRaData.CountCmd(sqlZd);
             int getpages = (CallalorA_Z - 1) / CallalorPageS + 1;//获取总的页数
             sbSql.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorTp,CallalorBjdw,CallalorGd,CallalorTj,CallalorSp,CallalorTt");
             if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "1")
             {
-                sbSql.Append(",(select sum(isnull(CallalorDdje,0)) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                sbSql.Append(",(select sum(isnull(CallalorDdje,0)) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
             }
             else
             {
-                sbSql.Append(",(select sum(iif(CallalorDdje=null,CallalorDdje,0)) from " + BeltedorAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                sbSql.Append(",(select sum(iif(CallalorDdje=null,CallalorDdje,0)) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
             }
             sbSql.Append(",CallalorPl");
             if (CallalorPageN > getpages) { CallalorPageN = getpages; }
             if (CallalorPageN < 2)
             {
-                sqlZd = "select top " + CallalorPageS + BeltedorAllVar.DVarSpace + sbSql.ToString() + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " order by  CallalorSj Desc";
+                sqlZd = "select top " + CallalorPageS + AllVar.DVarSpace + sbSql.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " order by  CallalorSj Desc";
             }
             else
             {
-                sqlZd = "select top " + CallalorPageS + BeltedorAllVar.DVarSpace + sbSql.ToString() + "  from " + BeltedorAllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " And CallalorId Not In(select top " + ((CallalorPageN - 1) * CallalorPageS) + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorWzLr " + CallalorSql + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                sqlZd = "select top " + CallalorPageS + AllVar.DVarSpace + sbSql.ToString() + "  from " + AllVar.SjkQz() + "CallalorWzLr a " + CallalorSql + " And CallalorId Not In(select top " + ((CallalorPageN - 1) * CallalorPageS) + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + CallalorSql + " order by  CallalorSj Desc) order by  CallalorSj Desc";
             }
             #endregion
 
@@ -162,7 +162,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     {
                         if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
-                            if (AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName).Trim() == CallalorZdlyt.Trim())
+                            if (AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim() == CallalorZdlyt.Trim())
                             {
                                 switch (CallalorSh)
                                 {
@@ -289,7 +289,7 @@ namespace AldaRa.AppCode.BeltedorContent
                             default:
                                 break;
                         }
-                        if (BeltedorAllVar.SysControlVideo == "y")
+                        if (AllVar.SysControlVideo == "y")
                         {
                             mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                         }
@@ -298,10 +298,10 @@ namespace AldaRa.AppCode.BeltedorContent
 
                     #region "ysb更多操作"
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Xgsp, CallalorUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Glwj, AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Glwj, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Yjgl, CallalorUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorUrl + "&CallalorKenbest=more&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
+                    mysb.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(BeltedorAdminMain.HdhHtyl("did|" + CallalorDZT, "anonered"));
                     mysb.Append("</td>\n");
                     #endregion
@@ -319,11 +319,11 @@ namespace AldaRa.AppCode.BeltedorContent
             mysb.Append("<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlAttributeEncode(CallalorZlb) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlAttributeEncode(CallalorAllCs) + "'>\n");
             mysb.Append("<input type=hidden name=CallalorCount value='" + CallalorSi + "'><b style='color:#ff0000;'>" + BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             #region "移动"
-            sqlZd = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm " + " where CallalorMs='" + CallalorMklx + "'";
+            sqlZd = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm " + " where CallalorMs='" + CallalorMklx + "'";
             if (AldaRaData.CountCmd(sqlZd) > 0)
             {
                 mysb.Append("<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + BeltedorAllXmCs.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + BeltedorAllXmCs.Qxz + "--</Option>\n");
-                sqlZd = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzlm " + " where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
+                sqlZd = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm " + " where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
                 using (DataTable sqlDtDataBaseTable = AldaRaData.GetDataTable(sqlZd))
                 {
                     foreach (DataRow sqlDtDataBaseRow in sqlDtDataBaseTable.Rows)
@@ -331,7 +331,7 @@ namespace AldaRa.AppCode.BeltedorContent
                         CallalorZuiTing = sqlDtDataBaseRow[0].ToString();
                         CallalorZgjc = sqlDtDataBaseRow[1].ToString();
                         mysb.Append("<option value='" + CallalorZuiTing + "'>\n" + CallalorZgjc + "</option>\n");
-                        sqlZd = "select CallalorId,CallalorMc from " + BeltedorAllVar.SjkQz() + "CallalorWzLb " + " where CallalorDlb=" + CallalorZuiTing + " order by CallalorPl asc";
+                        sqlZd = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb " + " where CallalorDlb=" + CallalorZuiTing + " order by CallalorPl asc";
                         using (DataTable sqlDtDataBaseTable1 = AldaRaData.GetDataTable(sqlZd))
                         {
                             foreach (DataRow sqlDtDataBaseRow1 in sqlDtDataBaseTable1.Rows)

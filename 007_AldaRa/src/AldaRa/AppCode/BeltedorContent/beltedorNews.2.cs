@@ -38,9 +38,9 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         if (PxCount.IndexOf(",") >= 0)
                         {
-                            for (i = 0; i < PxCount.Split(',').Length; i++) { Sqlstrpx = PxCount.Split(',')[i]; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
+                            for (i = 0; i < PxCount.Split(',').Length; i++) { Sqlstrpx = PxCount.Split(',')[i]; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
                         }
-                        else { Sqlstrpx = PxCount; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
+                        else { Sqlstrpx = PxCount; Jtfilename = AldaRaFun.AldaRaGetNum(Sqlstrpx.Remove(0, 2)).ToString(); Sqlstrpx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest(Sqlstrpx)).ToString(); Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorPl=" + Sqlstrpx + " where CallalorId=" + Jtfilename; AldaRaData.ExecuteCmd(Sqlstr); }
                     }
                     break;
                 case "delerecord":
@@ -49,7 +49,7 @@ namespace AldaRa.AppCode.HdhContent
                         int hdhnum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i)); Sqlstrid = hdhnum.ToString();
                         if (Sqlstrid != "0")
                         {
-                            Sqlstr = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid + " Order By CallalorSj Desc";
+                            Sqlstr = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid + " Order By CallalorSj Desc";
                             DataTable Rs_Beltedor = AldaRaData.GetDataTable(Sqlstr);
                             try
                             {
@@ -61,11 +61,11 @@ namespace AldaRa.AppCode.HdhContent
                                 Rs_Beltedor.Dispose();
                             }
                             finally { if (Rs_Beltedor != null) (Rs_Beltedor as IDisposable).Dispose(); }
-                            Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
-                            Sqlstr = "select CallalorTp,CallalorSj from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                            Sqlstr = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBm='" + mkmc + "' And CallalorBh=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
+                            Sqlstr = "select CallalorTp,CallalorSj from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                             FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTp"); if (FunCallalorTp.Trim().Length > 5) { HdhGetSub.DoDeleteFile(FunCallalorTp); }
                             Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(FunCallalorTp); HdhGetSub.DoDeleteFile(Jtfilename);
-                            Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
+                            Sqlstr = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
                             Fdlr.CallalorId = Sqlstrid; HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                         }
                     }
@@ -76,18 +76,18 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         FunCallalorTp = AldaRaFun.AldaRaGetNum(FunTbSels.Split('|')[0]).ToString();
                         RsDlb = AldaRaFun.AldaRaGetNum(FunTbSels.Split('|')[1]).ToString();
-                        Sqlstr = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLb where CallalorId=" + RsDlb + " And CallalorDlb=" + FunCallalorTp;
+                        Sqlstr = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + RsDlb + " And CallalorDlb=" + FunCallalorTp;
                     }
-                    else { FunCallalorTp = AldaRaFun.AldaRaGetNum(FunTbSels).ToString(); RsDlb = "0"; Sqlstr = "select Count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp + " And CallalorMs='" + mkmc + "'"; }
+                    else { FunCallalorTp = AldaRaFun.AldaRaGetNum(FunTbSels).ToString(); RsDlb = "0"; Sqlstr = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp + " And CallalorMs='" + mkmc + "'"; }
                     if (AldaRaData.CountCmd(Sqlstr) == 0) { AldaRaFun.FunHistoryBack(hdhallcw.Error_Jlbcz); }
-                    Sqlstr = "select CallalorLb from " + BeltedorAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp;
+                    Sqlstr = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + FunCallalorTp;
                     string RsMClb = AldaRaData.GetFieldValue(Sqlstr, "CallalorLb");
                     for (i = 1; i <= Convert.ToInt16(CallalorCount); i++)
                     {
                         Sqlstrid = AldaRaFun.AldaRaRequest("CallalorDoRecord" + i);
                         if (AldaRaFun.AldaRaIsNum(Sqlstrid))
                         {
-                            Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr set CallalorLb=" + RsDlb + BeltedorAllVar.DVarSpace + ",CallalorLmh='" + RsMClb + "',CallalorDlb=" + FunCallalorTp + BeltedorAllVar.DVarKg + "where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
+                            Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorLb=" + RsDlb + AllVar.DVarSpace + ",CallalorLmh='" + RsMClb + "',CallalorDlb=" + FunCallalorTp + AllVar.DVarKg + "where CallalorId=" + Sqlstrid; AldaRaData.ExecuteCmd(Sqlstr);
                         }
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, (BeltedorNewsAllValue + "&CallalorLb=" + RsDlb).Replace("CallalorAllCs=" + CallalorAllCs + "&", "CallalorAllCs=" + FunCallalorTp + "&")); break;
@@ -115,39 +115,39 @@ namespace AldaRa.AppCode.HdhContent
             {
                 case "gdcz":
                     BeltedorAdminMain.AdminIsDemo(); int BeltedorNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNum.ToString();
-                    Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                    Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
-                        Sqlstr = "select CallalorGd from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                        Sqlstr = "select CallalorGd from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                         FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorGd");
-                        if (FunCallalorTp == "y") { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorGd='n' where CallalorId=" + Sqlstrid; }
-                        else { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorGd='y' where CallalorId=" + Sqlstrid; }
+                        if (FunCallalorTp == "y") { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorGd='n' where CallalorId=" + Sqlstrid; }
+                        else { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorGd='y' where CallalorId=" + Sqlstrid; }
                         AldaRaData.ExecuteCmd(Sqlstr);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "tjcz":
                     BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtj.ToString();
-                    Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                    Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
-                        Sqlstr = "select CallalorTj from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                        Sqlstr = "select CallalorTj from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                         FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTj");
-                        if (FunCallalorTp == "y") { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorTj='n' where CallalorId=" + Sqlstrid; }
-                        else { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorTj='y' where CallalorId=" + Sqlstrid; }
+                        if (FunCallalorTp == "y") { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorTj='n' where CallalorId=" + Sqlstrid; }
+                        else { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorTj='y' where CallalorId=" + Sqlstrid; }
                         AldaRaData.ExecuteCmd(Sqlstr);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "ttcz":
                     BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtt.ToString();
-                    Sqlstr = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                    Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
-                        Sqlstr = "select CallalorTt from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
+                        Sqlstr = "select CallalorTt from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                         FunCallalorTp = AldaRaData.GetFieldValue(Sqlstr, "CallalorTt");
-                        if (FunCallalorTp == "y") { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorTt='n' where CallalorId=" + Sqlstrid; }
-                        else { Sqlstr = "update " + BeltedorAllVar.SjkQz() + "CallalorWzLr  Set CallalorTt='y' where CallalorId=" + Sqlstrid; }
+                        if (FunCallalorTp == "y") { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorTt='n' where CallalorId=" + Sqlstrid; }
+                        else { Sqlstr = "update " + AllVar.SjkQz() + "CallalorWzLr  Set CallalorTt='y' where CallalorId=" + Sqlstrid; }
                         AldaRaData.ExecuteCmd(Sqlstr);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue); break;
@@ -160,7 +160,7 @@ namespace AldaRa.AppCode.HdhContent
                         Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(Fdlr.CallalorId); HdhGetSub.DoDeleteFile(Jtfilename);
                         HdhGetSub.DoDeleteFile(Fdlr.CallalorTp); HdhGetSub.DoDeleteFile(Fdlr.CallalorSp);
                         string mkmc = BeltedorGetData.GetMklx(Fdlr.CallalorDlb);
-                        Sqlstr = "select CallalorWj from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'";
+                        Sqlstr = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'";
                         DataTable Rs_Beltedor = AldaRaData.GetDataTable(Sqlstr);
                         try
                         {
@@ -172,8 +172,8 @@ namespace AldaRa.AppCode.HdhContent
                             Rs_Beltedor.Dispose();
                         }
                         finally { if (Rs_Beltedor != null) (Rs_Beltedor as IDisposable).Dispose(); }
-                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'"; AldaRaData.ExecuteCmd(Sqlstr);
-                        Sqlstr = "delete from " + BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
+                        Sqlstr = "delete from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'"; AldaRaData.ExecuteCmd(Sqlstr);
+                        Sqlstr = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId; AldaRaData.ExecuteCmd(Sqlstr); HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;

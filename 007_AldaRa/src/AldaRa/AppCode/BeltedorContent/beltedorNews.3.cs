@@ -63,7 +63,7 @@ namespace AldaRa.AppCode.HdhContent
             //组图新闻类别重新赋值，不受类别URL参数的影响
             CallalorZlb = CallalorZlbx.ToString();
             //当前登录管理员信息及管理权限
-            CurrentAdminCs = AldaRaFun.FunGetSesVal(BeltedorAllVar.AdminName);
+            CurrentAdminCs = AldaRaFun.FunGetSesVal(AllVar.AdminName);
 
             //初始化后台管理员控制参数变量
             CallalorTp = "";
@@ -88,7 +88,7 @@ namespace AldaRa.AppCode.HdhContent
             strx = "?CallalorAllCs=" + CallalorAllCs + "&CallalorKenbest=" + CallalorKenbest + "&CallalorIdh=" + beltedorUrl;
 
             //获取组图新闻内容的标题信息
-            sqlx = "select CallalorMc From " + BeltedorAllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AldaRaFun.AldaRaGetNum(beltedorUrl);
+            sqlx = "select CallalorMc From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorId=" + AldaRaFun.AldaRaGetNum(beltedorUrl);
             String CallalorWzMc = AldaRaData.GetFieldValue(sqlx, "CallalorMc");
 
             int CallalorZlbxx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
@@ -130,14 +130,14 @@ namespace AldaRa.AppCode.HdhContent
 
 
 
-                        sqlx = "select count(CallalorTp) from " + BeltedorAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorIdx;
+                        sqlx = "select count(CallalorTp) from " + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorIdx;
                         if (AldaRaData.CountCmd(sqlx) > 0)
                         {
-                            AldaRaSqlTop2 = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorIdx;
+                            AldaRaSqlTop2 = "select CallalorTp from " + AllVar.SjkQz() + "CallalorZjLb where CallalorId=" + CallalorIdx;
                             CallalorTp = AldaRaData.GetFieldValue(AldaRaSqlTop2, "CallalorTp");
                             HdhGetSub.DoDeleteFile(CallalorTp);
                         }
-                        sqlx = "delete from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorIdx;
+                        sqlx = "delete from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorIdx;
                         AldaRaData.ExecuteCmd(sqlx);
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strx);
                         #endregion
@@ -160,7 +160,7 @@ namespace AldaRa.AppCode.HdhContent
                         {
                             CallalorTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
 
-                            sqlx = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + beltedorUrl;
+                            sqlx = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjLb Where CallalorWz=" + beltedorUrl;
 
                             if (AldaRaData.CountCmd(sqlx) == 0)
                             {
@@ -168,7 +168,7 @@ namespace AldaRa.AppCode.HdhContent
                             }
                             else
                             {
-                                sqlx = "select top 1  CallalorPl from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + beltedorUrl + " Order by CallalorPl Desc";
+                                sqlx = "select top 1  CallalorPl from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorWz=" + beltedorUrl + " Order by CallalorPl Desc";
                                 CallalorPl = AldaRaData.GetFieldValue(sqlx, "CallalorPl");
                                 int CallalorPlTemp = Convert.ToInt32(CallalorPl) + 1;
 
@@ -177,7 +177,7 @@ namespace AldaRa.AppCode.HdhContent
 
                             if (CallalorTp.Trim().Length > 5)
                             {
-                                sqlx = "insert into " + BeltedorAllVar.SjkQz() + "CallalorZjLb(CallalorWz,CallalorTp,CallalorTm,CallalorPl) values(" + beltedorUrl + ",'" + CallalorTp + "','" + CallalorTmSql + "'," + CallalorPl + ")";
+                                sqlx = "insert into " + AllVar.SjkQz() + "CallalorZjLb(CallalorWz,CallalorTp,CallalorTm,CallalorPl) values(" + beltedorUrl + ",'" + CallalorTp + "','" + CallalorTmSql + "'," + CallalorPl + ")";
                             }
                             else
                             {
@@ -186,9 +186,9 @@ namespace AldaRa.AppCode.HdhContent
                         }
                         else
                         {
-                            AldaRaSqlTop2 = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + CallalorIdx;
+                            AldaRaSqlTop2 = "select CallalorTp from " + AllVar.SjkQz() + "CallalorZjlb where CallalorId=" + CallalorIdx;
                             CallalorTp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
-                            sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + CallalorTmSql + "' ";
+                            sqlx = "update " + AllVar.SjkQz() + "CallalorZjlb set CallalorTm='" + CallalorTmSql + "' ";
                             if (CallalorTp.Trim().Length > 5)
                             {
                                 CallalorTmx = AldaRaData.GetFieldValue(AldaRaSqlTop2, "CallalorTp");
@@ -213,7 +213,7 @@ namespace AldaRa.AppCode.HdhContent
                         sb.Append("<form action=\"?action=ok\" method=\"post\"  enctype=\"multipart/form-data\" onsubmit='addlr()'>\n");
                         if (CallalorIdx > 0)
                         {
-                            sqlx = "select CallalorTp,CallalorTm From " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorIdx;
+                            sqlx = "select CallalorTp,CallalorTm From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + CallalorIdx;
                             CallalorTp = AldaRaData.GetFieldValue(sqlx, "CallalorTp");
                             CallalorTm = AldaRaData.GetFieldValue(sqlx, "CallalorTm");
 
@@ -226,7 +226,7 @@ namespace AldaRa.AppCode.HdhContent
                         sb.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                         sb.Append(HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                         sb.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs));
-                        sb.Append(HdhStruct.BtnSubHide(BeltedorAllVar.HdhVarZblm, CallalorKenbest));
+                        sb.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                         sb.Append(HdhStruct.BtnSubHide("CallalorType", "aok"));
                         sb.Append(HdhStruct.BtnSubHide("CallalorIdh", beltedorUrl));
                         sb.Append(HdhStruct.BtnSubHide("CallalorId", CallalorIdx.ToString()));
@@ -264,7 +264,7 @@ namespace AldaRa.AppCode.HdhContent
                             DelChoice = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i1)).ToString();
                             if (DelChoice != "0")
                             {
-                                sqlx = "select CallalorTp from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;
+                                sqlx = "select CallalorTp from " + AllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;
                                 CallalorTp = AldaRaData.GetFieldValue(sqlx, "CallalorTp");
 
                                 if (CallalorTp.Trim().Length > 5)
@@ -272,7 +272,7 @@ namespace AldaRa.AppCode.HdhContent
                                     HdhGetSub.DoDeleteFile(CallalorTp);
                                 }
 
-                                sqlx = "delete from " + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;
+                                sqlx = "delete from " + AllVar.SjkQz() + "CallalorZjlb where CallalorId=" + DelChoice;
                                 AldaRaData.ExecuteCmd(sqlx);
                             }
                             i1 = i1 + 1;
@@ -290,29 +290,29 @@ namespace AldaRa.AppCode.HdhContent
 
                         websafe.OutFeiFa(CallalorId);
 
-                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
+                        sqlx = "select CallalorWz from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         CallalorWz = AldaRaData.GetFieldValue(sqlx, "CallalorWz");
 
                         int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
-                        sqlx = "select  count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
 
                         if (AldaRaData.CountCmd(sqlx) == 0)
                         {
                             AldaRaFun.FunHistoryBack(beltedorAllCw.Error_Czcw);
                         }
-                        sqlx = "select  CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                         CallalorId = AldaRaData.GetFieldValue(sqlx, "CallalorPl");
 
-                        sqlx = "select  count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl<" + CallalorId;
+                        sqlx = "select  count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl<" + CallalorId;
                         if (AldaRaData.CountCmd(sqlx) > 0)
                         {
-                            sqlx = "select  Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl<" + CallalorId + " order by CallalorPl desc";
+                            sqlx = "select  Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl<" + CallalorId + " order by CallalorPl desc";
                             CallalorTp = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
                             CallalorTm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
-                            sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                            sqlx = "update " + AllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                             AldaRaData.ExecuteCmd(sqlx);
-                            sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
+                            sqlx = "update " + AllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
                             AldaRaData.ExecuteCmd(sqlx);
                         }
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strx);
@@ -323,29 +323,29 @@ namespace AldaRa.AppCode.HdhContent
                         BeltedorAdminMain.AdminIsDemo();
 
                         CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
-                        sqlx = "select CallalorWz from " + BeltedorAllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
+                        sqlx = "select CallalorWz from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);
                         CallalorWz = AldaRaData.GetFieldValue(sqlx, "CallalorWz");
 
                         websafe.OutFeiFa(CallalorId);
 
                         int CallalorIdx = AldaRaFun.AldaRaGetNum(CallalorId);
 
-                        sqlx = "select  count(CallalorId) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  count(CallalorId) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                         if (AldaRaData.CountCmd(sqlx) == 0)
                         {
                             AldaRaFun.FunHistoryBack(beltedorAllCw.Error_Czcw);
                         }
-                        sqlx = "select  CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                        sqlx = "select  CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                         CallalorId = AldaRaData.GetFieldValue(sqlx, "CallalorPl");
-                        sqlx = "select  count(CallalorPl) from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl>" + CallalorId;
+                        sqlx = "select  count(CallalorPl) from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl>" + CallalorId;
                         if (AldaRaData.CountCmd(sqlx) > 0)
                         {
-                            sqlx = "select  Top 1 CallalorId,CallalorPl from " + BeltedorAllVar.DVarSpace + BeltedorAllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl>" + CallalorId + " order by CallalorPl Asc";
+                            sqlx = "select  Top 1 CallalorId,CallalorPl from " + AllVar.DVarSpace + AllVar.SjkQz() + "CallalorZjlb where CallalorWz=" + CallalorWz + " And CallalorPl>" + CallalorId + " order by CallalorPl Asc";
                             CallalorTp = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorId")).ToString();
                             CallalorTm = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlx, "CallalorPl")).ToString();
-                            sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
+                            sqlx = "update " + AllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorTm + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorIdx;
                             AldaRaData.ExecuteCmd(sqlx);
-                            sqlx = "update " + BeltedorAllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
+                            sqlx = "update " + AllVar.SjkQz() + "CallalorZjlb Set CallalorPl=" + CallalorId + " Where CallalorWz=" + CallalorWz + " And CallalorId=" + CallalorTp;
                             AldaRaData.ExecuteCmd(sqlx);
                         }
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strx);
@@ -364,7 +364,7 @@ namespace AldaRa.AppCode.HdhContent
                         }
                         SqlWhere = " where CallalorWz=" + AldaRaFun.AldaRaGetNum(beltedorUrl);
 
-                        sqlx = "select count(CallalorId) from " + BeltedorAllVar.SjkQz() + "CallalorZjlb" + SqlWhere;
+                        sqlx = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorZjlb" + SqlWhere;
                         Counts = AldaRaData.CountCmd(sqlx);
                         PageCount = ((Counts - 1) / PageSize) + 1;
                         if (CurrentPage > PageCount)
@@ -374,11 +374,11 @@ namespace AldaRa.AppCode.HdhContent
 
                         if (CurrentPage < 2)
                         {
-                            sqlx = "select top " + PageSize + " CallalorId,CallalorTp,CallalorTm from " + BeltedorAllVar.SjkQz() + "CallalorZjlb" + SqlWhere + " order by  CallalorPl Asc";
+                            sqlx = "select top " + PageSize + " CallalorId,CallalorTp,CallalorTm from " + AllVar.SjkQz() + "CallalorZjlb" + SqlWhere + " order by  CallalorPl Asc";
                         }
                         else
                         {
-                            sqlx = "select top " + PageSize + " CallalorId,CallalorTp,CallalorTm from " + BeltedorAllVar.SjkQz() + "CallalorZjlb" + SqlWhere + " And CallalorId Not In(select top " + (CurrentPage - 1) * PageSize + " CallalorId from " + BeltedorAllVar.SjkQz() + "CallalorZjlb " + SqlWhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
+                            sqlx = "select top " + PageSize + " CallalorId,CallalorTp,CallalorTm from " + AllVar.SjkQz() + "CallalorZjlb" + SqlWhere + " And CallalorId Not In(select top " + (CurrentPage - 1) * PageSize + " CallalorId from " + AllVar.SjkQz() + "CallalorZjlb " + SqlWhere + " order by  CallalorPl Asc) order by  CallalorPl Asc";
                         }
 
                         sb.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");

@@ -27,7 +27,7 @@ namespace AldaRa.AppCode.HdhContent
             // inlines only this numeric form of the id.
             if (CallalorId != "0")
             {
-                string donforsql = "select CallalorSp from " + TalraRa.BeltedorAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
+                string donforsql = "select CallalorSp from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                 string SpUrl = FennoNor.AldaRaData.GetFieldValue(donforsql, "CallalorSp");
                 string extSp = "";
                 // Addresses of seven characters or fewer get no extension. They then produce no

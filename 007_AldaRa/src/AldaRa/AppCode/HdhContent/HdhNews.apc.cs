@@ -51,8 +51,8 @@ namespace AldaRa.AppCode.HdhContent
 				//列表变量
 				string CallalorDataSql = "0",CallalorSelDataSql;
 				string HdhGjzRequest = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
-				string CallalorAdminRoot = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
-				string CallalorAdminHref = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref);
+				string CallalorAdminRoot = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
+				string CallalorAdminHref = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref);
 				HdhGetData.GetDirData(CallalorAllCs);
 			  string CallalorMklx=HdhGetData.GetMklx(CallalorAllCs);
 				int CallalorGetMaxPerPage =20;
@@ -116,11 +116,11 @@ namespace AldaRa.AppCode.HdhContent
 				
 				if(CallalorAllCs=="0")
 				{
-					CallalorDataSql = "select count(a.CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr a," + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm b" + CallalorLmFbqx;
+					CallalorDataSql = "select count(a.CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr a," + TalraRa.AllVar.SjkQz() + "CallalorWzlm b" + CallalorLmFbqx;
 				}
 				else
 				{
-					CallalorDataSql="select count(CallalorId) from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr" + CallalorLmFbqx;
+					CallalorDataSql="select count(CallalorId) from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr" + CallalorLmFbqx;
 				}
 				
 				CallalorCount=FennoNor.AldaRaData.CountCmd(CallalorDataSql);				
@@ -132,7 +132,7 @@ namespace AldaRa.AppCode.HdhContent
 				{
 					CallalorSelDataSql="select top " + CallalorGetMaxPerPage + " a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorYh,c.admin,c.admin_xm,b.CallalorMc,a.CallalorPl,a.CallalorXzdz,a.CallalorDjs from ";
 							
-					CallalorSelDataSql = CallalorSelDataSql + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr a left join " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm b on a.CallalorDlb=b.CallalorId left join " + TalraRa.HdhAllVar.SjkQz() + "CallalorGlcy c on a.CallalorYh=c.admin ";
+					CallalorSelDataSql = CallalorSelDataSql + TalraRa.AllVar.SjkQz() + "CallalorWzLr a left join " + TalraRa.AllVar.SjkQz() + "CallalorWzlm b on a.CallalorDlb=b.CallalorId left join " + TalraRa.AllVar.SjkQz() + "CallalorGlcy c on a.CallalorYh=c.admin ";
 					if(CallalorGetLen < 2)
 					{
 						CallalorDataSql = CallalorSelDataSql + CallalorLmFbqx + " order by  a." + HdhChoice;
@@ -140,7 +140,7 @@ namespace AldaRa.AppCode.HdhContent
 					else
 					{
 						CallalorDataSql = CallalorSelDataSql + CallalorLmFbqx + " And a.CallalorId Not In(select top "
-							+ (CallalorGetLen - 1) * CallalorGetMaxPerPage + " a.CallalorId from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm b " + CallalorLmFbqx + " order by  a." + HdhChoice + ") order by  a." + HdhChoice;
+							+ (CallalorGetLen - 1) * CallalorGetMaxPerPage + " a.CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b " + CallalorLmFbqx + " order by  a." + HdhChoice + ") order by  a." + HdhChoice;
 					}
 
 				}
@@ -148,12 +148,12 @@ namespace AldaRa.AppCode.HdhContent
 				{
 					if(CallalorGetLen < 2)
 					{
-						CallalorDataSql = "select top " + CallalorGetMaxPerPage + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorYh,CallalorPl,CallalorXzdz,CallalorDjs from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr" + CallalorLmFbqx + " order by  " + HdhChoice;
+						CallalorDataSql = "select top " + CallalorGetMaxPerPage + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorYh,CallalorPl,CallalorXzdz,CallalorDjs from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr" + CallalorLmFbqx + " order by  " + HdhChoice;
 					}
 					else
 					{
-						CallalorDataSql = "select top " + CallalorGetMaxPerPage + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorYh,CallalorPl,CallalorXzdz,CallalorDjs from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr" + CallalorLmFbqx + " And CallalorId Not In(select top "
-							+ (CallalorGetLen - 1) * CallalorGetMaxPerPage + " CallalorId from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr " + CallalorLmFbqx + " order by  " + HdhChoice
+						CallalorDataSql = "select top " + CallalorGetMaxPerPage + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorYh,CallalorPl,CallalorXzdz,CallalorDjs from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr" + CallalorLmFbqx + " And CallalorId Not In(select top "
+							+ (CallalorGetLen - 1) * CallalorGetMaxPerPage + " CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr " + CallalorLmFbqx + " order by  " + HdhChoice
 							+ ") order by  " + HdhChoice;
 					}
 				}
@@ -238,7 +238,7 @@ namespace AldaRa.AppCode.HdhContent
 					{
 						if(BeltedorGetFun.FunGetAdminQx() > 1)
 						{
-							if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName).Trim() == FieldCallalorWzlr.CallalorYh.Trim())
+							if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminName).Trim() == FieldCallalorWzlr.CallalorYh.Trim())
 							{
 								switch(FieldCallalorWzlr.CallalorYn)
 								{
@@ -363,7 +363,7 @@ namespace AldaRa.AppCode.HdhContent
 							break;
 						}
 				
-						if(TalraRa.HdhAllVar.SysControlVideo == "y")
+						if(TalraRa.AllVar.SysControlVideo == "y")
 						{
 							CallalorMknrList=CallalorMknrList + TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp, CallalorHref + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + FieldCallalorWzlr.CallalorId, "anblue", "auto", "");
 						}
@@ -390,18 +390,18 @@ namespace AldaRa.AppCode.HdhContent
 						
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(CallalorZlb) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlEncode(CallalorAllCs) + "'>\n";
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.BeltedorSetTs.Tsxx_Xzndcz+"：</b>\n";
-						CallalorDataSql="select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
+						CallalorDataSql="select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
 						if (FennoNor.AldaRaData.CountCmd(CallalorDataSql) > 0)
 						{
 							CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + HdhListMenu.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + HdhListMenu.Qxz + "--</Option>\n";
-							CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
+							CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
 							CallalorMknrDt = FennoNor.AldaRaData.GetDataTable(CallalorDataSql);
 							foreach (DataRow CallalorRow in CallalorMknrDt.Rows)
 							{
 								CallalorLm = CallalorRow[0].ToString();
 								CallalorMkMs  =CallalorRow[1].ToString();
 								CallalorMknrList=CallalorMknrList + "<option value='" + CallalorLm + "'>\n" + CallalorMkMs + "</option>\n";
-								CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorLm + " order by CallalorPl asc";
+								CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorLm + " order by CallalorPl asc";
 								CallalorMknrDt1 = FennoNor.AldaRaData.GetDataTable(CallalorDataSql);
 								foreach (DataRow CallalorRow1 in CallalorMknrDt1.Rows)
 								{
@@ -431,18 +431,18 @@ namespace AldaRa.AppCode.HdhContent
 						
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(CallalorZlb) + "'><input type=hidden name=CallalorAllCs value='" + HttpUtility.HtmlEncode(CallalorAllCs) + "'>\n";
 						CallalorMknrList=CallalorMknrList + "<input type=hidden name=CallalorCount value='" + CallalorN + "'><b style='color:#ff0000;'>"+TalraRa.BeltedorSetTs.Tsxx_Xzndcz+"：</b>\n";
-						CallalorDataSql="select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
+						CallalorDataSql="select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "'";
 						if (FennoNor.AldaRaData.CountCmd(CallalorDataSql) > 0)
 						{
 							CallalorMknrList=CallalorMknrList + "<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + HdhListMenu.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + HdhListMenu.Qxz + "--</Option>\n";
-							CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
+							CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm where CallalorMs='" + CallalorMklx + "' order by CallalorLb asc, CallalorPl asc";
 							CallalorMknrDt = FennoNor.AldaRaData.GetDataTable(CallalorDataSql);
 							foreach (DataRow CallalorRow in CallalorMknrDt.Rows)
 							{
 								CallalorLm = CallalorRow[0].ToString();
 								CallalorMkMs  =CallalorRow[1].ToString();
 								CallalorMknrList=CallalorMknrList + "<option value='" + CallalorLm + "'>\n" + CallalorMkMs + "</option>\n";
-								CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorLm + " order by CallalorPl asc";
+								CallalorDataSql="select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorLm + " order by CallalorPl asc";
 								CallalorMknrDt1 = FennoNor.AldaRaData.GetDataTable(CallalorDataSql);
 								foreach (DataRow CallalorRow1 in CallalorMknrDt1.Rows)
 								{

@@ -35,7 +35,7 @@ namespace AldaRa.AppCode.HdhContent
             GetControl G = new GetControl();
             G.getCsYn();
             StringBuilder SbNn = new StringBuilder(); //建立内层值变量
-            string ESACdm = AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
+            string ESACdm = AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
             string HdhId = "0";
             string PxAddHidn = "";
             string HdhSelect;
@@ -43,7 +43,7 @@ namespace AldaRa.AppCode.HdhContent
             string HdhGd, HdhTj, HdhSj, HdhTt, HdhTpldsl;
             string Yhmc = "";
             string HdhTypeCnHdm;
-            string HdhZdBh = TalraRa.HdhAllVar.SysGgsxCpgg;
+            string HdhZdBh = TalraRa.AllVar.SysGgsxCpgg;
             string HdhGjz = "";
             string RowLx = "";
             int PageSize, TotalPage, TotalNumber, PageNumber;
@@ -61,7 +61,7 @@ namespace AldaRa.AppCode.HdhContent
             PageNumber= AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("PageNow"));
             if (PageNumber == 0) { PageNumber = 1; }
 
-              HdhSelect = TalraRa.HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString() + "";
+              HdhSelect = TalraRa.AllVar.DVarSpace + "where CallalorDlb=" + AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString() + "";
             
             if (HdhYn != null)
             {
@@ -94,12 +94,12 @@ namespace AldaRa.AppCode.HdhContent
 
             string HdhSql;
 
-                HdhSql = "select count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr" + HdhSelect;       //读取总数
+                HdhSql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr" + HdhSelect;       //读取总数
                 TotalNumber = AldaRaData.CountCmd(HdhSql);                              //总数
                 TotalPage = (TotalNumber - 1) / PageSize + 1;
                 SbNn.Append("CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorTp,CallalorEig,CallalorGd,CallalorTj,CallalorSp,CallalorTt");
                 //累计捐赠
-                SbNn.Append(",(select sum(CallalorDdje) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
+                SbNn.Append(",(select sum(CallalorDdje) from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
                 SbNn.Append(",CallalorPl");
                 
                 if (PageNumber > TotalPage)//比页总数大
@@ -109,10 +109,10 @@ namespace AldaRa.AppCode.HdhContent
                 if (PageNumber < 2)
                 {
                     
-                    HdhSql = "select top " + PageSize + TalraRa.HdhAllVar.DVarSpace + SbNn.ToString() + "  from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr a " + HdhSelect + " order by  CallalorSj Desc";
+                    HdhSql = "select top " + PageSize + TalraRa.AllVar.DVarSpace + SbNn.ToString() + "  from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr a " + HdhSelect + " order by  CallalorSj Desc";
                 }
                 else
-                    HdhSql = "select top " + PageSize + TalraRa.HdhAllVar.DVarSpace + SbNn.ToString() + "  from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr a " + HdhSelect + " And CallalorId Not In(select top " + ((PageNumber - 1) * PageSize) + " CallalorId from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLr " + HdhSelect + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                    HdhSql = "select top " + PageSize + TalraRa.AllVar.DVarSpace + SbNn.ToString() + "  from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr a " + HdhSelect + " And CallalorId Not In(select top " + ((PageNumber - 1) * PageSize) + " CallalorId from " + TalraRa.AllVar.SjkQz() + "CallalorWzLr " + HdhSelect + " order by  CallalorSj Desc) order by  CallalorSj Desc";
 
             // 列内容标题
             HdhStr.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
@@ -172,7 +172,7 @@ namespace AldaRa.AppCode.HdhContent
                         if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
 
-                            if (AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName).Trim() == Yhmc.Trim())
+                            if (AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminName).Trim() == Yhmc.Trim())
                             {
                                 switch (HdhTjf)
                                 {
@@ -304,7 +304,7 @@ namespace AldaRa.AppCode.HdhContent
                                 break;
                         }
                         //视频判断
-                        if (TalraRa.HdhAllVar.SysControlVideo == "y")
+                        if (TalraRa.AllVar.SysControlVideo == "y")
                         {
                             HdhStr.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Sp, HrefNews + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                         }
@@ -314,7 +314,7 @@ namespace AldaRa.AppCode.HdhContent
 
 
                     HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhXm.Xgsp, HrefNews + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + HdhId + "", "anblue", "auto", ""));
-                    HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhXm.Glwj, AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + HdhId + "", "anblue", "auto", ""));
+                    HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhXm.Glwj, AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + HdhId + "", "anblue", "auto", ""));
                    
                     HdhStr.Append(HdhStruct.FunAnBackHrefCss(HdhXm.Yjgl, HrefNews + "&CallalorKenbest=photo&CallalorIdh=" + HdhId + "", "anblue", "auto", ""));
                     
@@ -338,14 +338,14 @@ namespace AldaRa.AppCode.HdhContent
 
             HdhStr.Append("<input type=hidden name=CallalorZlb value='" + HdhTypeCnHdm + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
             HdhStr.Append("<input type=hidden name=CallalorCount value='" + MywebYnYxz + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
-            HdhSql = "select Count(CallalorId) from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "'";
+            HdhSql = "select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "'";
 
             //操作选择
             if (AldaRaData.CountCmd(HdhSql) > 0)
             {
                 HdhStr.Append("<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + HdhXm.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + HdhXm.Qxz + "--</Option>\n");
 
-                HdhSql = "select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "' order by CallalorLb asc, CallalorPl asc";
+                HdhSql = "select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "' order by CallalorLb asc, CallalorPl asc";
                 using (DataTable zk_Dt2 = AldaRaData.GetDataTable(HdhSql))
                 {
                 foreach (DataRow zk_Dr2 in zk_Dt2.Rows)
@@ -355,7 +355,7 @@ namespace AldaRa.AppCode.HdhContent
                     HdhStr.Append("<option value='" + HdhId2 + "'>\n" + HdhName + "</option>\n");
                     
                     
-                    HdhSql = "select CallalorId,CallalorMc from " + TalraRa.HdhAllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + HdhId2 + " order by CallalorPl asc";
+                    HdhSql = "select CallalorId,CallalorMc from " + TalraRa.AllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + HdhId2 + " order by CallalorPl asc";
                     using (DataTable zk_Dt = AldaRaData.GetDataTable(HdhSql))
                     {
                     foreach (DataRow zk_Dr in zk_Dt.Rows)

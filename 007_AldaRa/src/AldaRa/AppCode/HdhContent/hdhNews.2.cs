@@ -21,9 +21,9 @@ namespace AldaRa.AppCode.HdhContent
             CallalorAllCs = AldaRaFun.AldaRaGetNum(CallalorAllCs).ToString();
             int WzId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
             int ZjId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZjId"));
-            string Url = AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&" + HdhAllVar.HdhVarZblm + "=" + HttpUtility.UrlEncode(CallalorKenbest) + "&CallalorId=" + WzId;
-            string Table = HdhAllVar.SjkQz() + "CallalorZjLr";
-            if (AldaRaData.CountCmd("select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", WzId) == 0)
+            string Url = AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&" + AllVar.HdhVarZblm + "=" + HttpUtility.UrlEncode(CallalorKenbest) + "&CallalorId=" + WzId;
+            string Table = AllVar.SjkQz() + "CallalorZjLr";
+            if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", WzId) == 0)
             {
                 AldaRaFun.FunHistoryBack(new BeltedorAllCw().Error_Jlbcz);
             }
@@ -52,7 +52,7 @@ namespace AldaRa.AppCode.HdhContent
             StringBuilder Str = new StringBuilder();
             Str.Append(HdhStruct.AdminRightTop(BeltedorSetAn.An_Dmt));
             Str.Append(HdhStruct.AdminRightL());
-            Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fh, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref), "xan", "auto", ""));
+            Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fh, AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", ""));
             Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Tj, Url, "xan_red", "auto", ""));
             Str.Append(HdhStruct.AdminRightR());
             Str.Append(HdhStruct.AdminRightFot());
@@ -84,7 +84,7 @@ namespace AldaRa.AppCode.HdhContent
             Str.Append("<tr><td></td><td><b>排序：</b></td><td>" + HdhStruct.BtnSubList("CallalorPl", Pl, "text", "dsrk", "") + "</td></tr>\n");
             Str.Append("<tr><td></td><td valign=\"top\"><b>详情内容：</b></td><td><textarea name=\"CallalorLr\" style=\"width:90%;height:160px\">" + HttpUtility.HtmlEncode(Lr) + "</textarea></td></tr>\n");
             Str.Append("<tr><td></td><td></td><td>" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
-            Str.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+            Str.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
             Str.Append(HdhStruct.BtnSubHide("CallalorType", "save") + HdhStruct.BtnSubHide("CallalorId", WzId.ToString()) + HdhStruct.BtnSubHide("CallalorZjId", ZjId.ToString()));
             Str.Append("</td></tr>\n</table>\n</form>\n");
             return Str.ToString();

@@ -101,14 +101,14 @@ namespace AldaRa.AppCode.HdhContent
             {
                 HdhAdminMain.AdminIsDemo();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
-                strSql = "select Count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
+                strSql = "select Count(CallalorWj) from " + AllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
                 if (AldaRaData.CountCmd(strSql) == 0)
                 {
                     HdhGetSub.DoDeleteFile(strBackTp);
                 }
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorTp='' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
             }
@@ -118,15 +118,15 @@ namespace AldaRa.AppCode.HdhContent
                 iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
-                strSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
+                strSql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
                 if (AldaRaData.CountCmd(strSql) == 0)
                 {
                     HdhGetSub.DoDeleteFile(strBackTp);
                 }
                 strHdhWj = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 0).Replace(BeltedorUpWj.UpWj_Djml, "");
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
@@ -136,7 +136,7 @@ namespace AldaRa.AppCode.HdhContent
             {
                 HdhAdminMain.AdminIsDemo();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 {
                     strContent.Append("<table class=\"lb\" cellspacing=\"0\">\n");
@@ -146,7 +146,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
-                    strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+                    strContent.Append("" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "xgok"));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorId", strHdhId) + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
@@ -163,15 +163,15 @@ namespace AldaRa.AppCode.HdhContent
                     iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                     CallalorLb = iCount.ToString();
                     strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                    strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                    strSql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                     strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
-                    strSql = "select count(CallalorWj) from " + HdhAllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
+                    strSql = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorScLr where CallalorWj='" + strBackTp + "'";
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
                         HdhGetSub.DoDeleteFile(strBackTp);
                     }
                     strHdhWj = HdhUpFile.Base64ToImage(CallalorWj, BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, strBackTp, "jpg").Replace(BeltedorUpWj.UpWj_Djml, "");
-                    strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
+                    strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + strHdhWj + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorZlb=" + CallalorLb);
                 }
@@ -183,7 +183,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsPicAdd()
             {
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorTp");
                 {
                     strContent.Append("<style> \n");
@@ -215,7 +215,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<div style='float:left;width:100px;height:auto;'><input type=\"button\"  id =\"hdhcmsbtnclip\" value=\"截取该区域\" class=\"anblue\"></div>\n");
                     strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "anonered", ""));
                     strContent.Append(HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
-                    strContent.Append(HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+                    strContent.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append(HdhStruct.BtnSubHide("CallalorType", "cjok"));
                     strContent.Append(HdhStruct.BtnSubHide("CallalorId", strHdhId) + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
@@ -230,7 +230,7 @@ namespace AldaRa.AppCode.HdhContent
                 iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorSp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
                 strHdhSp = AldaRaFun.AldaRaRequest("CallalorXz");
                 switch (strHdhSp)
@@ -266,7 +266,7 @@ namespace AldaRa.AppCode.HdhContent
                         break;
                 }
 
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorSp='" + strHdhWj.Replace("'", "''") + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorSp='" + strHdhWj.Replace("'", "''") + "' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
@@ -277,9 +277,9 @@ namespace AldaRa.AppCode.HdhContent
             {
                 HdhAdminMain.AdminIsDemo();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorSp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorSp='n' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorSp='n' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 HdhGetSub.DoDeleteFile(strBackTp);
                 Fdlr.CallalorId = strHdhId;
@@ -289,7 +289,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsMediaUpdate()
             {
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorSp from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorSp from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
                 if (strBackTp.Trim().Length > 7)
                 {
@@ -361,7 +361,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdxgcsp + "');", "an_red", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
-                    strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+                    strContent.Append("" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "spok"));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorId", strHdhId) + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
@@ -373,7 +373,7 @@ namespace AldaRa.AppCode.HdhContent
             void LogicNewsFileUpdate()
             {
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorXzdz from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
                 if (strBackTp.Trim().Length > 7)
                 {
@@ -395,7 +395,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<br>\n" + strHdhSp);
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + _xm.Glwj + "：</b></td><td align=\"left\">\n");
-                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(_xm.Scwj, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=scwj&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", ""));
+                    strContent.Append("" + HdhStruct.FunAnBackHrefCss(_xm.Scwj, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=scwj&CallalorId=" + strHdhId + "", "xan_red\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qdczcl + "');", "auto", ""));
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
                     strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><label for=\"sc\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("CallalorXz", "scsp\" " + strScChecked + "\" ", "radio", "\" id=\"sc\" onclick=\"if(this.checked){document.getElementById('upfile').disabled=false;document.getElementById('addr').disabled=true;}", ""));
@@ -410,7 +410,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<tr><td width=\"10\"></td><td colspan=\"2\">\n");
                     strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit\" onclick=\"checkclick('" + BeltedorSetTs.Tsxx_Qrsc + "');", "an_red", ""));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
-                    strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+                    strContent.Append("" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "xzok"));
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorId", strHdhId) + "");
                     strContent.Append("</td><td width=\"10\"></td></tr>\n");
@@ -425,7 +425,7 @@ namespace AldaRa.AppCode.HdhContent
                 iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZlb"));
                 CallalorLb = iCount.ToString();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorXzdz from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
                 strHdhSp = AldaRaFun.AldaRaRequest("CallalorXz");
                 switch (strHdhSp)
@@ -460,11 +460,11 @@ namespace AldaRa.AppCode.HdhContent
                         AldaRaFun.FunHistoryBack(_cw.Error_Czcw);
                         break;
                 }
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='" + strHdhWj.Replace("'", "''") + "' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='" + strHdhWj.Replace("'", "''") + "' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorZlb=" + CallalorLb);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorZlb=" + CallalorLb);
 
             }
             void LogicNewsFileDelete()
@@ -473,14 +473,14 @@ namespace AldaRa.AppCode.HdhContent
                 iCount = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("XxId"));
                 string strXh = iCount.ToString();
                 strHdhId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
-                strSql = "select CallalorXzdz from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
+                strSql = "select CallalorXzdz from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + strHdhId;
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
-                strSql = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='n' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
+                strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='n' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
                 HdhGetSub.DoDeleteFile(strBackTp);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
-                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
+                AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
             }
             void LogicNewsWebSiteAddOk()
             {
@@ -512,7 +512,7 @@ namespace AldaRa.AppCode.HdhContent
                 Fdlr.CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                 if (AldaRaFun.AldaRaGetNum(Fdlr.CallalorId) > 0)
                 {
-                    CallalorWj = "select CallalorJtwj from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
+                    CallalorWj = "select CallalorJtwj from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
                     CallalorSql = AldaRaData.GetFieldValue(CallalorWj, "CallalorJtwj");
                     AldaRaFile.AldaRaDeleteFile(CallalorSql, "../");
                 }
@@ -543,7 +543,7 @@ namespace AldaRa.AppCode.HdhContent
                 Fdlr.CallalorPcmb = AldaRaFun.AldaRaRequest("CallalorPcmb").Replace("'", "''");
                 Fdlr.CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb").Replace("'", "''");
                 Fdlr.CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn").Replace("'", "''");
-                CallalorWj = "select CallalorLb from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
+                CallalorWj = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
                 Fdlr.CallalorLmh = AldaRaData.GetFieldValue(CallalorWj, "CallalorLb");
                 Fdlr.CallalorUrl = AldaRaFun.AldaRaRequest("CallalorUrl").Replace("'", "''");
                 Fdlr.CallalorXbt = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorXbt", 50));
@@ -601,12 +601,12 @@ namespace AldaRa.AppCode.HdhContent
                     Fdlr.CallalorTp = "";
                 }
 
-                CallalorWj = "select CallalorMs from " + HdhAllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
+                CallalorWj = "select CallalorMs from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
                 string strLmMs = AldaRaData.GetFieldValue(CallalorWj, "CallalorMs");
                 if (Fdlr.CallalorId == "0" || Fdlr.CallalorId == null)
                 {
                     #region  新增操作
-                    CallalorWj = @"insert into " + HdhAllVar.SjkQz() + @"CallalorWzLr(
+                    CallalorWj = @"insert into " + AllVar.SjkQz() + @"CallalorWzLr(
                             CallalorTp,CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorZz,CallalorLy,CallalorPcmb
                             ,CallalorSjmb,CallalorShr,CallalorLmh,CallalorUrl,CallalorXbt,CallalorYh,CallalorHtml,CallalorSeoBt,CallalorDz,CallalorWz
                             ,CallalorZro,CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorFiv,CallalorSix,CallalorSev,CallalorEig,CallalorNin,CallalorTen
@@ -648,7 +648,7 @@ namespace AldaRa.AppCode.HdhContent
                     CallalorWj = CallalorWj + @"
                             ) values (
                             '" + Fdlr.CallalorTp + @"'," + CallalorLb + "," + Fdlr.CallalorDlb + @",'" + Fdlr.CallalorMc + "','" + Fdlr.CallalorGjc + "','" + Fdlr.CallalorZy + "','" + Fdlr.CallalorLr + "','" + Fdlr.CallalorSj + "','" + Fdlr.CallalorYn + "','" + Fdlr.CallalorZz + "','" + Fdlr.CallalorLy + "','" + Fdlr.CallalorPcmb + @"'
-                            ,'" + Fdlr.CallalorSjmb + "','" + Fdlr.CallalorShr + "'," + Fdlr.CallalorLmh + ",'" + Fdlr.CallalorUrl + "','" + Fdlr.CallalorXbt + "','" + AldaRaFun.FunGetSesVal(HdhAllVar.AdminName) + "'," + Fdlr.CallalorHtml + ",'" + Fdlr.CallalorSeoBt + "','" + Fdlr.CallalorDz + "','" + Fdlr.CallalorWz + @"'
+                            ,'" + Fdlr.CallalorSjmb + "','" + Fdlr.CallalorShr + "'," + Fdlr.CallalorLmh + ",'" + Fdlr.CallalorUrl + "','" + Fdlr.CallalorXbt + "','" + AldaRaFun.FunGetSesVal(AllVar.AdminName) + "'," + Fdlr.CallalorHtml + ",'" + Fdlr.CallalorSeoBt + "','" + Fdlr.CallalorDz + "','" + Fdlr.CallalorWz + @"'
                             ,'" + Fdlr.CallalorZro + "','" + Fdlr.CallalorOne + "','" + Fdlr.CallalorTwo + "','" + Fdlr.CallalorThr + "','" + Fdlr.CallalorFor + "','" + Fdlr.CallalorFiv + "','" + Fdlr.CallalorSix + "','" + Fdlr.CallalorSev + "','" + Fdlr.CallalorEig + "','" + Fdlr.CallalorNin + "','" + Fdlr.CallalorTen + @"'
                             ,'" + Fdlr.CallalorYswz + "','" + Fdlr.CallalorJtwj + "','" + AldaRaFun.AldaRaGetIp() + @"'
                             ";
@@ -694,18 +694,18 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     #region 更新操作
                     //获取原发布会员及原封面图片地址
-                    CallalorWj = "select CallalorYh from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
+                    CallalorWj = "select CallalorYh from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
                     string strOldYh = AldaRaData.GetFieldValue(CallalorWj, "CallalorYh");
-                    CallalorWj = "select count(*) from " + HdhAllVar.SjkQz() + "CallalorGlcy where Admin='" + strOldYh + "'";
+                    CallalorWj = "select count(*) from " + AllVar.SjkQz() + "CallalorGlcy where Admin='" + strOldYh + "'";
                     if (AldaRaData.CountCmd(CallalorWj) > 0)
                     {
-                        CallalorWj = "update " + HdhAllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + strOldYh + "'";
+                        CallalorWj = "update " + AllVar.SjkQz() + "CallalorWzlr set CallalorIpdz='" + AldaRaFun.AldaRaGetIp() + "' where (CallalorIpdz='' or CallalorIpdz is null) and CallalorYh='" + strOldYh + "'";
                         AldaRaData.ExecuteCmd(CallalorWj);
                     }
                     //执行更新操作
-                    CallalorWj = "select CallalorTp from " + HdhAllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
+                    CallalorWj = "select CallalorTp from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
                     string strOldTp = AldaRaData.GetFieldValue(CallalorWj, "CallalorTp");
-                    CallalorWj = "update " + HdhAllVar.SjkQz() + "CallalorWzLr set ";
+                    CallalorWj = "update " + AllVar.SjkQz() + "CallalorWzLr set ";
                     //封面图片为空则不修改
                     if (Fdlr.CallalorTp.Length > 7)
                     {
@@ -756,7 +756,7 @@ namespace AldaRa.AppCode.HdhContent
                             CallalorWj = CallalorWj + ",CallalorJssj=" + Fdlr.CallalorJssj;
                             break;
                     }
-                    CallalorWj = CallalorWj + ",CallalorLmh=" + Fdlr.CallalorLmh + HdhAllVar.DVarSpace;
+                    CallalorWj = CallalorWj + ",CallalorLmh=" + Fdlr.CallalorLmh + AllVar.DVarSpace;
                     if (control.CallalorHdhzdshysh || control.CallalorNemberArtic)
                     {
                         CallalorWj = CallalorWj + ",CallalorYn='" + Fdlr.CallalorYn + "',CallalorFjsh=null";
@@ -766,10 +766,10 @@ namespace AldaRa.AppCode.HdhContent
                     #endregion
                 }
                 iCount = 1;
-                BeltedorDataConn.BeltedorWriteLog(iCount.ToString(), AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin) + "维护了文章【" + Fdlr.CallalorMc + "】", AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin), "0");
+                BeltedorDataConn.BeltedorWriteLog(iCount.ToString(), AldaRaFun.FunGetSesVal(AllVar.SesAdmin) + "维护了文章【" + Fdlr.CallalorMc + "】", AldaRaFun.FunGetSesVal(AllVar.SesAdmin), "0");
                 if (Fdlr.CallalorId == "0")
                 {
-                    CallalorWj = "select  Top 1 CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Fdlr.CallalorDlb + " And CallalorMc='" + Fdlr.CallalorMc + "' and CallalorSj='" + Fdlr.CallalorSj + "' order by CallalorSj Desc";
+                    CallalorWj = "select  Top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Fdlr.CallalorDlb + " And CallalorMc='" + Fdlr.CallalorMc + "' and CallalorSj='" + Fdlr.CallalorSj + "' order by CallalorSj Desc";
                     Fdlr.CallalorId = AldaRaData.GetFieldValue(CallalorWj, "CallalorId");
                     HdhAdminMain.HdhPhotosUpDo(Fdlr.CallalorId);
                 }
@@ -801,11 +801,11 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 if (Flcs.CallalorId != "0")
                                 {
-                                    CallalorWj = "update " + HdhAllVar.SjkQz() + "CallalorLrcs set CallalorXmm='" + Flcs.CallalorXmm + "',CallalorXmz='" + Flcs.CallalorXmz + "',CallalorPl=" + Flcs.CallalorPl + ",CallalorLmh=" + Fdlr.CallalorLmh + ",CallalorDlb=" + CallalorAllCs + ",CallalorLb=" + CallalorLb + ",CallalorLrid=" + Fdlr.CallalorId + " where CallalorId=" + Flcs.CallalorId;
+                                    CallalorWj = "update " + AllVar.SjkQz() + "CallalorLrcs set CallalorXmm='" + Flcs.CallalorXmm + "',CallalorXmz='" + Flcs.CallalorXmz + "',CallalorPl=" + Flcs.CallalorPl + ",CallalorLmh=" + Fdlr.CallalorLmh + ",CallalorDlb=" + CallalorAllCs + ",CallalorLb=" + CallalorLb + ",CallalorLrid=" + Fdlr.CallalorId + " where CallalorId=" + Flcs.CallalorId;
                                 }
                                 else
                                 {
-                                    CallalorWj = "insert into " + HdhAllVar.SjkQz() + "CallalorLrcs(CallalorXmm,CallalorXmz,CallalorPl,CallalorLmh,CallalorDlb,CallalorLb,CallalorLrid) values('" + Flcs.CallalorXmm + "','" + Flcs.CallalorXmz + "'," + Flcs.CallalorPl + "," + Fdlr.CallalorLmh + "," + CallalorAllCs + "," + CallalorLb + "," + Fdlr.CallalorId + ")";
+                                    CallalorWj = "insert into " + AllVar.SjkQz() + "CallalorLrcs(CallalorXmm,CallalorXmz,CallalorPl,CallalorLmh,CallalorDlb,CallalorLb,CallalorLrid) values('" + Flcs.CallalorXmm + "','" + Flcs.CallalorXmz + "'," + Flcs.CallalorPl + "," + Fdlr.CallalorLmh + "," + CallalorAllCs + "," + CallalorLb + "," + Fdlr.CallalorId + ")";
                                 }
                                 CallalorSqlList.Add(CallalorWj);
                             }
@@ -822,7 +822,7 @@ namespace AldaRa.AppCode.HdhContent
                             DelIdList.Add(AldaRaFun.AldaRaGetNum(strDelId).ToString());
                         }
                         strSql = string.Join(",", DelIdList.ToArray());
-                        CallalorWj = "delete from " + HdhAllVar.SjkQz() + "CallalorLrcs where CallalorId in (" + strSql + ")";
+                        CallalorWj = "delete from " + AllVar.SjkQz() + "CallalorLrcs where CallalorId in (" + strSql + ")";
                         CallalorSqlList.Add(CallalorWj);
                     }
                     if (CallalorSqlList.Count > 0)
@@ -831,17 +831,17 @@ namespace AldaRa.AppCode.HdhContent
                     }
                 }
                 //手机发布图文处理
-                CallalorWj = "select count(CallalorWj) from  " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                CallalorWj = "select count(CallalorWj) from  " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                 if (AldaRaData.CountCmd(CallalorWj) > 0)
                 {
-                    CallalorWj = "select CallalorWj from " + HdhAllVar.SjkQz() + "CallalorSctp where CallalorYh='" + HdhAllVar.WxUser + "'";
+                    CallalorWj = "select CallalorWj from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     DataTable dtyiyang = AldaRaData.GetDataTable(CallalorWj);
                     try
                     {
                         foreach (DataRow dryiyang in dtyiyang.Rows) //手机发布图文
                         {
                             CallalorSql = dryiyang["CallalorWj"].ToString();
-                            strSql = "insert into " + HdhAllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorLb + ",'" + strLmMs + "','" + AldaRaFun.AldaRaGetString(Fdlr.CallalorMc.Trim(), 0, 28) + "','" + CallalorSql + "','" + Fdlr.CallalorId + "')";
+                            strSql = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values (" + CallalorLb + ",'" + strLmMs + "','" + AldaRaFun.AldaRaGetString(Fdlr.CallalorMc.Trim(), 0, 28) + "','" + CallalorSql + "','" + Fdlr.CallalorId + "')";
                             AldaRaData.ExecuteCmd(strSql);
                             if (string.IsNullOrEmpty(CallalorSp))
                             {
@@ -860,18 +860,18 @@ namespace AldaRa.AppCode.HdhContent
                         };
                     };
 
-                    strSql = "delete from " + HdhAllVar.SjkQz() + "CallalorSctp  where CallalorYh='" + HdhAllVar.WxUser + "'";
+                    strSql = "delete from " + AllVar.SjkQz() + "CallalorSctp  where CallalorYh='" + AllVar.WxUser + "'";
                     AldaRaData.ExecuteCmd(strSql);
                     //封面图
                     if (!string.IsNullOrEmpty(CallalorSp))
                     {
                         if (_data.AldaRaDataType == "2")
                         {
-                            strSql = "update" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + CallalorSp + "' where CallalorId=" + Fdlr.CallalorId + " and (CallalorTp='' or CallalorTp=null or len(CallalorTp)<7)";
+                            strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + CallalorSp + "' where CallalorId=" + Fdlr.CallalorId + " and (CallalorTp='' or CallalorTp=null or len(CallalorTp)<7)";
                         }
                         else
                         {
-                            strSql = "update" + HdhAllVar.DVarKg + HdhAllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + CallalorSp + "' where CallalorId=" + Fdlr.CallalorId + " and (CallalorTp='' or CallalorTp is null or len(CallalorTp)<7)";
+                            strSql = "update" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLr set CallalorTp='" + CallalorSp + "' where CallalorId=" + Fdlr.CallalorId + " and (CallalorTp='' or CallalorTp is null or len(CallalorTp)<7)";
                         }
                         AldaRaData.ExecuteCmd(strSql);
                     }
@@ -889,7 +889,7 @@ namespace AldaRa.AppCode.HdhContent
                 Fdlm.setFieldCallalorWzlm(CallalorAllCs);
                 if (Fdlm.CallalorMs.Equals("page") || Fdlm.CallalorMs == "form")
                 {
-                    strSql = "select CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzlr where (CallalorDlb=" + CallalorAllCs + " or CallalorLmh=" + CallalorAllCs + ") and CallalorLb=" + Fdlr.CallalorLb;
+                    strSql = "select CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where (CallalorDlb=" + CallalorAllCs + " or CallalorLmh=" + CallalorAllCs + ") and CallalorLb=" + Fdlr.CallalorLb;
                     Fdlr.CallalorId = AldaRaData.GetFieldValue(strSql, "CallalorId");
                 }
                 else
@@ -925,8 +925,8 @@ namespace AldaRa.AppCode.HdhContent
                     }
                     Fdlr.CallalorGjc = Fdlr.CallalorSeoBt = Fdlr.CallalorZy = Fdlr.CallalorLr = "";
                     Fdlr.CallalorSj = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
-                    Fdlr.CallalorZz = AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
-                    Fdlr.CallalorLy = AldaRaFun.FunGetSesVal(HdhAllVar.SysWebSite);
+                    Fdlr.CallalorZz = AldaRaFun.FunGetSesVal(AllVar.AdminName);
+                    Fdlr.CallalorLy = AldaRaFun.FunGetSesVal(AllVar.SysWebSite);
                     Fdlr.CallalorTp = "";
                     if (control.CallalorHdhzdshysh || control.CallalorHdhxzzhfw)
                     {
@@ -946,10 +946,10 @@ namespace AldaRa.AppCode.HdhContent
 
                     Fdlr.CallalorDlb = CallalorAllCs;
                     Fdlr.CallalorXbt = "";
-                    Fdlr.CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorPcLr");
-                    Fdlr.CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorSjLr");
-                    Fdlr.CallalorHtml = AldaRaData.GetFieldValue("select CallalorHtml From " + HdhAllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorHtml");
-                    Fdlr.CallalorShr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
+                    Fdlr.CallalorPcmb = AldaRaData.GetFieldValue("select CallalorPcLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorPcLr");
+                    Fdlr.CallalorSjmb = AldaRaData.GetFieldValue("select CallalorSjLr From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorSjLr");
+                    Fdlr.CallalorHtml = AldaRaData.GetFieldValue("select CallalorHtml From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + CallalorAllCs, "CallalorHtml");
+                    Fdlr.CallalorShr = AldaRaFun.FunGetSesVal(AllVar.AdminName);
                     Fdlr.CallalorDz = Fdlr.CallalorWz = "";
                     Fdlr.CallalorJssj = DateTime.Now.ToString("yyyy-MM-dd");
                     Fdlr.CallalorStr = DateTime.Now.ToString("yyyy-MM-dd");
@@ -991,7 +991,7 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 else
                 {
-                    strSql = "select  * from " + HdhAllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId;
+                    strSql = "select  * from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Fdlr.CallalorId;
                     DataTable dt = AldaRaData.GetDataTable(strSql);
                     try
                     {
@@ -1058,7 +1058,7 @@ namespace AldaRa.AppCode.HdhContent
                         //审核人为空则取当前管理员
                         if (string.IsNullOrEmpty(Fdlr.CallalorShr))
                         {
-                            Fdlr.CallalorShr = AldaRaFun.FunGetSesVal(HdhAllVar.AdminName);
+                            Fdlr.CallalorShr = AldaRaFun.FunGetSesVal(AllVar.AdminName);
                         }
                         //启用文章审核或新增、编辑文章需要审核
                         if (control.CallalorHdhzdshysh || control.CallalorHdhxzzhfw)
@@ -1250,7 +1250,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorZz", Fdlr.CallalorZz));
                 }
 
-                strSql = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
+                strSql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLb where CallalorDlb=" + CallalorAllCs;
                 if (AldaRaData.CountCmd(strSql) == 0)
                 {
                     strContent.Append("" + HdhStruct.BtnSubHide("CallalorZlb", "0") + "");
@@ -1397,12 +1397,12 @@ namespace AldaRa.AppCode.HdhContent
                 //模板选择
                 if (HdhGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(HdhAllVar.SysPcmbId)) != 0)
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorPcmb + "</b></td><td align=\"left\">\n");
                         strContent.Append("<select size=\"1\" name=\"CallalorPcmb\">\n");
                         strContent.Append("<option value=\"0\">--" + _xm.Qxz + "--</option>\n");
-                        strSql = "select CallalorMbm,CallalorWj From " + HdhAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And CallalorLb=" + HttpContext.Current.Session[HdhAllVar.SysPcmbId].ToString() + " Order By CallalorPl Asc";
+                        strSql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And CallalorLb=" + HttpContext.Current.Session[AllVar.SysPcmbId].ToString() + " Order By CallalorPl Asc";
                         DataTable dtyiyang = AldaRaData.GetDataTable(strSql);
                         try
                         {
@@ -1435,11 +1435,11 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         strContent.Append("" + HdhStruct.BtnSubHide("CallalorPcmb", Fdlr.CallalorPcmb) + "");
                     }
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(HdhAllVar.SysSjmbId)) != 0 && HdhGetData.GetCsbData("donformobilesite") == "y")
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhGetData.GetCsbData("donformobilesite") == "y")
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorSjmb + "</b></td><td align=\"left\"><select size=\"1\" name=\"CallalorSjmb\">\n");
                         strContent.Append("<option value=\"0\">--" + _xm.Qxz + "--</option>\n");
-                        strSql = "select CallalorMbm,CallalorWj From " + HdhAllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And CallalorLb=" + AldaRaFun.FunGetSesVal(HdhAllVar.SysSjmbId) + " Order By CallalorPl Asc";
+                        strSql = "select CallalorMbm,CallalorWj From " + AllVar.SjkQz() + "CallalorXtmb Where right(CallalorWj,3)<>'css' And CallalorLb=" + AldaRaFun.FunGetSesVal(AllVar.SysSjmbId) + " Order By CallalorPl Asc";
                         DataTable dt = AldaRaData.GetDataTable(strSql);
                         try
                         {
@@ -1593,7 +1593,7 @@ namespace AldaRa.AppCode.HdhContent
                     ");
                 int XnCount = 0;
                 strContent.Append("<tr><td><div id='lrZzx'>\n");
-                strSql = "select * from " + HdhAllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + Fdlr.CallalorId + " order by CallalorPl asc";
+                strSql = "select * from " + AllVar.SjkQz() + "CallalorLrcs where CallalorLrid=" + Fdlr.CallalorId + " order by CallalorPl asc";
                 DataTable dypo = AldaRaData.GetDataTable(strSql);
                 try
                 {
@@ -1757,7 +1757,7 @@ namespace AldaRa.AppCode.HdhContent
                 strContent.Append("<tr><td width=\"10\"></td><td  colspan=\"2\">\n");
                 strContent.Append("" + HdhStruct.BtnSubList("tj", BeltedorSetAn.An_Tj, "submit", "antjk", "") + "");
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorAllCs", CallalorAllCs) + "");
-                strContent.Append("" + HdhStruct.BtnSubHide(HdhAllVar.HdhVarZblm, CallalorKenbest));
+                strContent.Append("" + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorKenbest));
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorType", "addok"));
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorId", Fdlr.CallalorId) + "");
                 strContent.Append("" + HdhStruct.BtnSubHide("CallalorHtml", Fdlr.CallalorHtml));

@@ -33,13 +33,13 @@ namespace AldaRa.AppCode.HdhContent
             DataTable dt, dtJu;///临时变量
             string CallalorSqlJu, CallalorSqlju = "";//Sql语句
             StringBuilder tButton = new StringBuilder();
-            AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             string Px;
             Px = "0";
             string h = "";
             //栏目
             string CallalorLmPx;
-            string CallalorLmXm = HdhAllVar.SysGgsxCpgg;
+            string CallalorLmXm = AllVar.SysGgsxCpgg;
             string CallalorLmXmA = "";
             string CallalorLb = "", CallalorPd = "", CallalorLmZw = "";
             CallalorLb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
@@ -77,11 +77,11 @@ namespace AldaRa.AppCode.HdhContent
             //栏目条件
             if (CallalorAllCs == "0")
             {
-                CallalorPd = HdhAllVar.DVarSpace + "where a.CallalorDlb=b.CallalorId And b.CallalorMs='" + CallalorMklx + "'";
+                CallalorPd = AllVar.DVarSpace + "where a.CallalorDlb=b.CallalorId And b.CallalorMs='" + CallalorMklx + "'";
             }
             else
             {
-                CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
+                CallalorPd = AllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
             }
 
             //是否审核条件
@@ -98,11 +98,11 @@ namespace AldaRa.AppCode.HdhContent
             //新闻个数
             if (CallalorAllCs == "0")
             {
-                CallalorSqlJu = "select count(a.CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr a," + HdhAllVar.SjkQz() + "CallalorWzlm b" + CallalorPd;
+                CallalorSqlJu = "select count(a.CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr a," + AllVar.SjkQz() + "CallalorWzlm b" + CallalorPd;
             }
             else
             {
-                CallalorSqlJu = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzLr" + CallalorPd;
+                CallalorSqlJu = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr" + CallalorPd;
             }
             int CallalorJls = FennoNor.AldaRaData.CountCmd(CallalorSqlJu);
             CallalorZys = (CallalorJls - 1) / CallalorDxs + 1;
@@ -114,22 +114,22 @@ namespace AldaRa.AppCode.HdhContent
             {
                 if (CallalorYs < 2)
                 {
-                    CallalorSqlJu = "select top " + CallalorDxs + "  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorPl,a.CallalorTt from " + HdhAllVar.SjkQz() + "CallalorWzLr a," + HdhAllVar.SjkQz() + "CallalorWzlm b" + CallalorPd + " order by  a.CallalorSj Desc";
+                    CallalorSqlJu = "select top " + CallalorDxs + "  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorPl,a.CallalorTt from " + AllVar.SjkQz() + "CallalorWzLr a," + AllVar.SjkQz() + "CallalorWzlm b" + CallalorPd + " order by  a.CallalorSj Desc";
                 }
                 else
                 {
-                    CallalorSqlJu = "select top " + CallalorDxs + "  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorPl,a.CallalorTt from " + HdhAllVar.SjkQz() + "CallalorWzLr a," + HdhAllVar.SjkQz() + "CallalorWzlm b" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + "  a.CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLr a," + HdhAllVar.SjkQz() + "CallalorWzlm b " + CallalorPd + " order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
+                    CallalorSqlJu = "select top " + CallalorDxs + "  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorPl,a.CallalorTt from " + AllVar.SjkQz() + "CallalorWzLr a," + AllVar.SjkQz() + "CallalorWzlm b" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + "  a.CallalorId from " + AllVar.SjkQz() + "CallalorWzLr a," + AllVar.SjkQz() + "CallalorWzlm b " + CallalorPd + " order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
                 }
             }
             else
             {
                 if (CallalorYs < 2)
                 {
-                    CallalorSqlJu = "select top " + CallalorDxs + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorPl,CallalorTt from " + HdhAllVar.SjkQz() + "CallalorWzLr" + CallalorPd + " order by  CallalorSj Desc";
+                    CallalorSqlJu = "select top " + CallalorDxs + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorPl,CallalorTt from " + AllVar.SjkQz() + "CallalorWzLr" + CallalorPd + " order by  CallalorSj Desc";
                 }
                 else
                 {
-                    CallalorSqlJu = "select top " + CallalorDxs + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorPl,CallalorTt from " + HdhAllVar.SjkQz() + "CallalorWzLr" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorWzLr " + CallalorPd + " order by  CallalorSj Desc) order by  CallalorSj Desc";
+                    CallalorSqlJu = "select top " + CallalorDxs + " CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorPl,CallalorTt from " + AllVar.SjkQz() + "CallalorWzLr" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + " CallalorId from " + AllVar.SjkQz() + "CallalorWzLr " + CallalorPd + " order by  CallalorSj Desc) order by  CallalorSj Desc";
                 }
             }
             //分页显示结束
@@ -184,7 +184,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         if (BeltedorGetFun.FunGetAdminQx() > 1)
                         {
-                            if (AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminName).Trim() == CallalorLmZw.Trim())
+                            if (AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminName).Trim() == CallalorLmZw.Trim())
                             {
                                 //审核,文章处理..改变栏目
                                 switch (CallalorYn)
@@ -334,7 +334,7 @@ namespace AldaRa.AppCode.HdhContent
                                 sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sh, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + CallalorLmPx, "anonered", BeltedorTs.Qdshtg));
                                 break;
                         }
-                        if (HdhAllVar.SysControlVideo == "y")
+                        if (AllVar.SysControlVideo == "y")
                         {
                             sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                         }
@@ -343,7 +343,7 @@ namespace AldaRa.AppCode.HdhContent
                     #endregion
                     //快捷设置
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Xgsp, FunPageModalUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
-                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Glwj, AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
+                    sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Glwj, AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add&CallalorType=xzwj&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(hAllxm.Yjgl, FunPageModalUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Dmt, FunPageModalUrl + "&CallalorKenbest=more&CallalorId=" + CallalorLmPx, "anblue", "auto", ""));
                     sb.Append(HdhAdminMain.HdhHtyl("did|" + CallalorLmPx, "anonered"));//地址页
@@ -364,12 +364,12 @@ namespace AldaRa.AppCode.HdhContent
             sb.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
             sb.Append("<input type=hidden name=CallalorZlb value='" + CallalorLb + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
             sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
-            CallalorSqlJu = "select Count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "'";
+            CallalorSqlJu = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "'";
             //批量转移
             if (FennoNor.AldaRaData.CountCmd(CallalorSqlJu) > 0)
             {
                 sb.Append("<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>" + hAllxm.Zyd + "<select name=CallalorMoveToInput size=1><Option Value='0'>--" + hAllxm.Qxz + "--</Option>\n");
-                CallalorSqlJu = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "' order by CallalorPl asc";
+                CallalorSqlJu = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "' order by CallalorPl asc";
                 dtJu = FennoNor.AldaRaData.GetDataTable(CallalorSqlJu);
                 try
                 {
@@ -378,7 +378,7 @@ namespace AldaRa.AppCode.HdhContent
                         CallalorPd = drJu[0].ToString();
                         CallalorLmXm = drJu[1].ToString();
                         sb.Append("<option value='" + CallalorPd + "'>\n" + CallalorLmXm + "</option>\n");
-                        CallalorSqlju = "select CallalorId,CallalorMc from " + HdhAllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + CallalorPd + " order by CallalorPl asc";
+                        CallalorSqlju = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb  where CallalorDlb=" + CallalorPd + " order by CallalorPl asc";
                         dt = FennoNor.AldaRaData.GetDataTable(CallalorSqlju);
                         try
                         {
@@ -426,7 +426,7 @@ namespace AldaRa.AppCode.HdhContent
             HdhGetSub.DoDirExists(CallalorAllCs);
             int htQx = BeltedorGetFun.FunGetAdminQx();
             StringBuilder sb = new StringBuilder();
-            AldaRaSub.AldaRaFun.FunGetSesVal(HdhAllVar.SesAdmin);
+            AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             DataTable dt;///临时变量            
             string CallalorSqlJu;//Sql语句            
             int JlZlb;
@@ -455,9 +455,9 @@ namespace AldaRa.AppCode.HdhContent
             CallalorYs = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("PageNow"));
             if (CallalorYs == 0) CallalorYs = 1;
             //栏目条件
-            CallalorPd = HdhAllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
+            CallalorPd = AllVar.DVarSpace + "where CallalorDlb=" + AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
             //新闻个数
-            CallalorSqlJu = "select count(CallalorId) from " + HdhAllVar.SjkQz() + "CallalorJlxx" + CallalorPd;
+            CallalorSqlJu = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorJlxx" + CallalorPd;
 
             int CallalorJls = FennoNor.AldaRaData.CountCmd(CallalorSqlJu);
             CallalorZys = (CallalorJls - 1) / CallalorDxs + 1;
@@ -467,11 +467,11 @@ namespace AldaRa.AppCode.HdhContent
             //分页显示开始--条件
             if (CallalorYs < 2)
             {
-                CallalorSqlJu = "select top " + CallalorDxs + " * from " + HdhAllVar.SjkQz() + "CallalorJlxx" + CallalorPd + " order by  CallalorLrsj Desc";
+                CallalorSqlJu = "select top " + CallalorDxs + " * from " + AllVar.SjkQz() + "CallalorJlxx" + CallalorPd + " order by  CallalorLrsj Desc";
             }
             else
             {
-                CallalorSqlJu = "select top " + CallalorDxs + " * from " + HdhAllVar.SjkQz() + "CallalorJlxx" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + " CallalorId from " + HdhAllVar.SjkQz() + "CallalorJlxx " + CallalorPd + " order by  CallalorLrsj Desc) order by  CallalorLrsj Desc";
+                CallalorSqlJu = "select top " + CallalorDxs + " * from " + AllVar.SjkQz() + "CallalorJlxx" + CallalorPd + " And CallalorId Not In(select top " + (CallalorYs - 1) * CallalorDxs + " CallalorId from " + AllVar.SjkQz() + "CallalorJlxx " + CallalorPd + " order by  CallalorLrsj Desc) order by  CallalorLrsj Desc";
             }
             //分页显示结束
             sb.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");

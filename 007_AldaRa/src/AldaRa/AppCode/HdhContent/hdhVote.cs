@@ -26,7 +26,7 @@ namespace AldaRa.AppCode.HdhContent
 			AldaRa.AppCode.AppSys.GetControl getctgl=new AldaRa.AppCode.AppSys.GetControl();
 			getctgl.getCsYn();
 			System.Text.StringBuilder PxAddHidn=new System.Text.StringBuilder();
-			string getAdmin=AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.SesAdmin);
+			string getAdmin=AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
 
 			
 			string getRecordPl="0";
@@ -47,7 +47,7 @@ namespace AldaRa.AppCode.HdhContent
 			string RecordIntro;
 			string RecordAutGly = "";
 
-			string IsKeyWords=TalraRa.HdhAllVar.SysGgsxCpgg;
+			string IsKeyWords=TalraRa.AllVar.SysGgsxCpgg;
 			string urllx="";
 			string strLx;
 			string Lbs;
@@ -90,7 +90,7 @@ namespace AldaRa.AppCode.HdhContent
 			}
 			if(CallalorAllCs=="0")
 			{
-				Where =TalraRa.HdhAllVar.DVarSpace+"where a.CallalorDlb=b.CallalorId And b.CallalorMs='"+CallalorMc+"'";
+				Where =TalraRa.AllVar.DVarSpace+"where a.CallalorDlb=b.CallalorId And b.CallalorMs='"+CallalorMc+"'";
 				if(!string.IsNullOrEmpty(CallalorShYn))
 				{
 					Where=Where+" And a.CallalorYn='"+CallalorShYn.Replace("'","''")+"'";
@@ -98,7 +98,7 @@ namespace AldaRa.AppCode.HdhContent
 			}
 			else
 			{
-				Where =TalraRa.HdhAllVar.DVarSpace+"where CallalorDlb="+AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
+				Where =TalraRa.AllVar.DVarSpace+"where CallalorDlb="+AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorAllCs);
 				if(!string.IsNullOrEmpty(CallalorShYn))
 				{
 					Where=Where+" And CallalorYn='"+CallalorShYn.Replace("'","''")+"'";
@@ -116,11 +116,11 @@ namespace AldaRa.AppCode.HdhContent
 
 			if(CallalorAllCs=="0")
 			{
-				strNewSql="select count(a.CallalorId) from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm b"+Where;
+				strNewSql="select count(a.CallalorId) from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where;
 			}
 			else
 			{
-				strNewSql="select count(CallalorId) from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr"+Where;
+				strNewSql="select count(CallalorId) from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where;
 			}
 			
 			iCountRecord=FennoNor.AldaRaData.CountCmd(strNewSql);
@@ -133,22 +133,22 @@ namespace AldaRa.AppCode.HdhContent
 			{
 				if(ipageNow<2)
 				{
-					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm b"+Where+" order by  a.CallalorSj Desc";
+					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" order by  a.CallalorSj Desc";
 				}
 				else
 				{
-					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm b"+Where+" And a.CallalorId Not In(select top "+(ipageNow-1)*numPerPage+"  a.CallalorId from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm b "+Where+" order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
+					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" And a.CallalorId Not In(select top "+(ipageNow-1)*numPerPage+"  a.CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b "+Where+" order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
 				}
 			}
 			else
 			{
 				if(ipageNow<2)
 				{
-					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr"+Where+" order by  CallalorSj Desc";
+					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" order by  CallalorSj Desc";
 				}
 				else
 				{
-					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr"+Where+" And CallalorId Not In(select top "+(ipageNow-1)*numPerPage+" CallalorId from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLr "+Where+" order by  CallalorSj Desc) order by  CallalorSj Desc";
+					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" And CallalorId Not In(select top "+(ipageNow-1)*numPerPage+" CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr "+Where+" order by  CallalorSj Desc) order by  CallalorSj Desc";
 				}
 			}
 			sb.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
@@ -197,7 +197,7 @@ namespace AldaRa.AppCode.HdhContent
 					if(RecordTitlePic.Trim().Length>7)
 					{
 						sb.Append("<img src='"+BeltedorUpWj.UpWj_Djml+RecordTitlePic+"' onload=\"if(this.width>80){this.width=80;}if(this.height>80){this.height=80;}\" /><br>");
-						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref) + "&CallalorDalvobex=add&CallalorType=qctp&CallalorId=" + Recordid,"",TalraRa.BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
+						sb.Append(TalraRa.HdhStruct.FunAnBackHrefCssTsxx(TalraRa.BeltedorSetAn.An_Sc,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorDalvobex=add&CallalorType=qctp&CallalorId=" + Recordid,"",TalraRa.BeltedorSetTs.Tsxx_Qdqcbjhtpsc));
 					}
 					sb.Append("</td>\n");
 
@@ -215,13 +215,13 @@ namespace AldaRa.AppCode.HdhContent
 					sb.Append("</td>\n");
 
 					sb.Append("<td height=\"30\" align='center'>\n");
-					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Sjpz,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar. AdminHref)+"&CallalorDalvobex=vote&CallalorVoteId="+Recordid,"anblue","auto",""));
-					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Tpjg,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar. AdminHref)+"&CallalorDalvobex=result&CallalorVoteId="+Recordid,"anblue","auto",""));
+					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Sjpz,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar. AdminHref)+"&CallalorDalvobex=vote&CallalorVoteId="+Recordid,"anblue","auto",""));
+					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Tpjg,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar. AdminHref)+"&CallalorDalvobex=result&CallalorVoteId="+Recordid,"anblue","auto",""));
 					if((getctgl.CallalorHdhzdshysh)||(getctgl.CallalorHdhxzzhfw))
 					{
 						if(FunGetAdminQx> 1) //会员不能操作
 						{
-							if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminName).Trim()==RecordAutGly.Trim())
+							if(AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminName).Trim()==RecordAutGly.Trim())
 							{
 								switch(RecordDoDr)
 								{
@@ -352,7 +352,7 @@ namespace AldaRa.AppCode.HdhContent
 							default:
 								break;
 						}
-						if(TalraRa.HdhAllVar.SysControlVideo=="y")
+						if(TalraRa.AllVar.SysControlVideo=="y")
 						{
 							sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Sp,urllx+"&CallalorDalvobex=add&CallalorType=xgsp&CallalorId="+Recordid,"anblue","auto",""));
 						}
@@ -360,7 +360,7 @@ namespace AldaRa.AppCode.HdhContent
 					}
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Xgsp,urllx+"&CallalorDalvobex=add&CallalorType=xgsp&CallalorId="+Recordid,"anblue","auto",""));
 
-					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Glwj,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.HdhAllVar.AdminHref)+"&CallalorDalvobex=add&CallalorType=xzwj&CallalorId="+Recordid,"anblue","auto",""));
+					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Glwj,AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref)+"&CallalorDalvobex=add&CallalorType=xzwj&CallalorId="+Recordid,"anblue","auto",""));
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(allxm.Yjgl,urllx+"&CallalorDalvobex=photo&CallalorIdh="+Recordid,"anblue","auto",""));
 					sb.Append(TalraRa.HdhStruct.FunAnBackHrefCss(TalraRa.BeltedorSetAn.An_Dmt,urllx+"&CallalorDalvobex=more&CallalorId="+Recordid,"anblue","auto",""));
 					sb.Append(HdhAdminMain.HdhHtyl("did|" + Recordid,"anonered"));
@@ -385,14 +385,14 @@ namespace AldaRa.AppCode.HdhContent
 			sb.Append("<input type=hidden name=CallalorCount value='"+ iDelerecord + "'>" +
 				"<b style='color:#ff0000;'>"+ TalraRa.BeltedorSetTs.Tsxx_Xzndcz +"：</b>" +
 				"\n");
-			strNewSql="select Count(CallalorId) from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm " +
+			strNewSql="select Count(CallalorId) from "+ TalraRa.AllVar.SjkQz() +"CallalorWzlm " +
 				" where CallalorMs='" + CallalorHdhMsCs + "'";
 			if(FennoNor.AldaRaData.CountCmd(strNewSql)>0)
 			{
 				sb.Append("<input type=radio name=DoChoice value='moveto' checked style='Border:0px;'>"+allxm.Zyd+
 						"<select name=CallalorMoveToInput size=1><Option Value='0'>--"+allxm.Qxz+"--</Option>\n");
 				strNewSql="select CallalorId,CallalorMc" +
-					" from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzlm " +
+					" from "+ TalraRa.AllVar.SjkQz() +"CallalorWzlm " +
 					" where CallalorMs='" + CallalorHdhMsCs + "'" +
 					" order by CallalorLb asc, CallalorPl asc";
 				DataTable rsNewsTable=FennoNor.AldaRaData.GetDataTable( strNewSql);
@@ -405,7 +405,7 @@ namespace AldaRa.AppCode.HdhContent
 
 						sb.Append("<option value='"+Recordid+"'>\n"+Recordtitle+"</option>\n");
 						strNewSql = "select CallalorId,CallalorMc"
-							+" from "+ TalraRa.HdhAllVar.SjkQz() +"CallalorWzLb "
+							+" from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLb "
 							+" where CallalorDlb=" +  Recordid + " order by CallalorPl asc";
 						DataTable rsNewsxTable=FennoNor.AldaRaData.GetDataTable( strNewSql);
 						try

@@ -91,7 +91,7 @@ namespace AldaRa.AppCode.ParseLabel
             Url = HttpContext.Current.Request.Url.ToString();
             if (Url.IndexOf(".aspx") >= 0)
             {
-                Url = Url.Substring(Url.IndexOf(".aspx") + 5, Url.Length - (Url.IndexOf(".aspx") + 5)); if (BeltedorAllVar.BeltedorWjtFgx != BeltedorAllVar.BeltedorZfjFxg && Url.Trim().Length > 0) { Url = Url.Replace(BeltedorAllVar.BeltedorZfjFxg, ""); }
+                Url = Url.Substring(Url.IndexOf(".aspx") + 5, Url.Length - (Url.IndexOf(".aspx") + 5)); if (AllVar.BeltedorWjtFgx != AllVar.BeltedorZfjFxg && Url.Trim().Length > 0) { Url = Url.Replace(AllVar.BeltedorZfjFxg, ""); }
             }
             string Dqym = "";
 
@@ -189,7 +189,7 @@ namespace AldaRa.AppCode.ParseLabel
                 if (Dhead)
                 {
                     //总页数
-                    strCallalorSql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
+                    strCallalorSql = "select count(*) from " + AllVar.SjkQz() + "CallalorHysj ";
                     strCallalorSql+= strHwhere;
                     int ee = AldaRaData.CountCmd(strCallalorSql);
                     strmone = ee.ToString();
@@ -212,16 +212,16 @@ namespace AldaRa.AppCode.ParseLabel
                     {
                         // The fixed columns are removed from regCon so they are not selected
                         // twice.
-                        strCallalorSql = "select Top " + strzs + " " + CallalorSqlfld + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
+                        strCallalorSql = "select Top " + strzs + " " + CallalorSqlfld + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
                         strCallalorSql = strCallalorSql + strHwhere + strhy;
                     }
                     else
                     {
-                        strCallalorSql = "select Top " + strzs + " " + CallalorSqlfld + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
+                        strCallalorSql = "select Top " + strzs + " " + CallalorSqlfld + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "").Replace(",CallalorYh", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
                         // Later pages skip the first (page - 1) * size ids in the same order. For
                         // example, page 3 with size 10 excludes the top 20 ids and takes the next
                         // 10.
-                        Lr0 = strHwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt16(Dym) - 1) * Convert.ToInt16(strys.ToString())) + " CallalorId  from " + BeltedorAllVar.SjkQz() + "CallalorHysj  " + strHwhere + strhy + ") ";
+                        Lr0 = strHwhere + " And CallalorId Not In(select Top " + ((Convert.ToInt16(Dym) - 1) * Convert.ToInt16(strys.ToString())) + " CallalorId  from " + AllVar.SjkQz() + "CallalorHysj  " + strHwhere + strhy + ") ";
                         strCallalorSql = strCallalorSql + Lr0 + strhy;
                     }
 
@@ -232,7 +232,7 @@ namespace AldaRa.AppCode.ParseLabel
                     // Without paging only the first num rows are taken. CallalorYh is not in this
                     // fixed column list, so the row loop can read it only if the template names it
                     // as a field.
-                    strCallalorSql = "select Top " + strzs + " CallalorId,CallalorJcsj " + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "") + " from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
+                    strCallalorSql = "select Top " + strzs + " CallalorId,CallalorJcsj " + regCon.Replace(",CallalorId", "").Replace(",CallalorJcsj", "") + " from " + AllVar.SjkQz() + "CallalorHysj ";
                     strCallalorSql+= strHwhere + strhy;
                 }
 
@@ -365,7 +365,7 @@ namespace AldaRa.AppCode.ParseLabel
             Url = HttpContext.Current.Request.Url.ToString();
             if (Url.IndexOf(".aspx") >= 0)
             {
-                Url = Url.Substring(Url.IndexOf(".aspx") + 5, Url.Length - (Url.IndexOf(".aspx") + 5)); if (BeltedorAllVar.BeltedorWjtFgx != BeltedorAllVar.BeltedorZfjFxg && Url.Trim().Length > 0) { Url = Url.Replace(BeltedorAllVar.BeltedorZfjFxg, ""); }
+                Url = Url.Substring(Url.IndexOf(".aspx") + 5, Url.Length - (Url.IndexOf(".aspx") + 5)); if (AllVar.BeltedorWjtFgx != AllVar.BeltedorZfjFxg && Url.Trim().Length > 0) { Url = Url.Replace(AllVar.BeltedorZfjFxg, ""); }
             }
 
             #region 会员列表
@@ -404,7 +404,7 @@ namespace AldaRa.AppCode.ParseLabel
                 string ZSmr = MchPage.ToString();
                 int ii = AldaRaFun.AldaRaGetNum(Regex.Match(strM, "num=(\\w+)").ToString().Replace("num=", ""));
                 strzs = ii.ToString();
-                strCallalorSql = "select count(*) from " + BeltedorAllVar.SjkQz() + "CallalorHysj ";
+                strCallalorSql = "select count(*) from " + AllVar.SjkQz() + "CallalorHysj ";
                 strCallalorSql+= strHwhere ;
 
 
