@@ -19,7 +19,7 @@ public partial class Admin_download : System.Web.UI.Page
         TalraRa.HdhGetSub.SubRunValue();
         AldaRa.AppCode.HdhAdminPub hap = new AldaRa.AppCode.HdhAdminPub();
         AldaRa.AppCode.AppSys.GetGlyInfo adminInfo = new AldaRa.AppCode.AppSys.GetGlyInfo();
-        AldaRa.AppCode.AppSys.GetHdh hdhadmin = new AldaRa.AppCode.AppSys.GetHdh();
+        GetBeltedor hdhadmin = new GetBeltedor();
         hdhadmin.AdminIsOk();
         hdhadmin.SetValue("y");
         hdhadmin.SetBoolWebSiteFunction();

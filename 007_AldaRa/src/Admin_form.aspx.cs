@@ -92,7 +92,7 @@ public partial class Admin_form : System.Web.UI.Page
             //实例化管理员信息提交类
             GetGlyInfo AdminInfo = new GetGlyInfo();
             //实例化内容页管理权限类
-            GetHdh Qx = new GetHdh();
+            GetBeltedor Qx = new GetBeltedor();
             Qx.AdminIsOk();
             Qx.SetValue("y");
             Qx.SetBoolWebSiteFunction();
@@ -103,22 +103,22 @@ public partial class Admin_form : System.Web.UI.Page
             //频道操作权限变量
             bool AdminBqYn = Qx.AdminBqYn;
             //表单类列表管理是否启用(Y/N)
-            HdhGetData.GetCsYn(CallalorVarName.CsDonforhdhzdshysh);
+            HdhDataGet.GetCsYn(CallalorVarName.CsDonforhdhzdshysh);
             //内容发布提交员资格审核(Y/N)
-            HdhGetData.GetCsYn(CallalorVarName.CsDonformemberartic);
+            HdhDataGet.GetCsYn(CallalorVarName.CsDonformemberartic);
             //只允许处理自己负责的工单（Y/N）
-            HdhGetData.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw);
+            HdhDataGet.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw);
 
             //强制退出验证
             AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             //实例化文章栏目绑定
             new HdhAdminMain();
             //实例化文字信息类
-            HdhAllXm AdminXm = new HdhAllXm();
+            BeltedorSetXm AdminXm = new BeltedorSetXm();
             //实例化错误信息类
-            HdhAllCw AdminCw = new HdhAllCw();
+            BeltedorAllCw AdminCw = new BeltedorAllCw();
             //实例化表标签解除绑定层文档
-            new HdhToLabel();
+            new BeltedorToLabel();
             //实例化管理后台主要程序类
             HdhAdminMain AdminMain = new HdhAdminMain();
 
@@ -152,7 +152,7 @@ public partial class Admin_form : System.Web.UI.Page
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
             CallalorHref = AldaRaFun.FunGetSesVal(AllVar.AdminHref);
             HdhGetSub.DoDirExists(CallalorAllCs);
-            Ymc = HdhGetData.GetDirData(CallalorAllCs);//域名称+数据栏
+            Ymc = HdhDataGet.GetDirData(CallalorAllCs);//域名称+数据栏
             HdhListStr = HdhStruct.AdminRightTop(Ymc + AdminXm.Glzx);
 
             //管理菜单
@@ -1123,7 +1123,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 CallalorWhere = CallalorWhere + " And CallalorWz='" + CallalorWzId + "'";
                             }
                             //限制只查看自己负责的工单
-                            if (AdminFgl_Qx > 1 && HdhGetData.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw))
+                            if (AdminFgl_Qx > 1 && HdhDataGet.GetCsYn(CallalorVarName.CsDonforhdhxzzhfw))
                             {
                                 CallalorWhere = CallalorWhere + " and CallalorShr='" + CallalorSqlText(AldaRaFun.FunGetSesVal(AllVar.SesAdmin)) + "' ";
                             }

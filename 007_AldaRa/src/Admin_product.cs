@@ -29,7 +29,7 @@ public partial class Admin_product : System.Web.UI.Page
                 HdhAdminPub HdhAdPub = new HdhAdminPub();  
  
                 GetGlyInfo GlyRet = new GetGlyInfo();
-                GetHdh HdhGetAppAllHdh = new GetHdh();                         // 寄存函数
+                GetBeltedor HdhGetAppAllHdh = new GetBeltedor();                         // 寄存函数
                 
                 HdhGetAppAllHdh.AdminIsOk();
                 HdhGetAppAllHdh.SetValue("y");
@@ -39,16 +39,16 @@ public partial class Admin_product : System.Web.UI.Page
 
                 int iAdminQx = BeltedorGetFun.FunGetAdminQx();
                 bool boolBqYn = HdhGetAppAllHdh.AdminBqYn;                     // 权限
-                bool boolCreatHtml = HdhGetData.GetCsYn("donforhdhzdshysh");         //sql
-                bool boolForMemberArtic = HdhGetData.GetCsYn("donformemberartic");  //sql
-                bool boolHdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");         //sql
+                bool boolCreatHtml = HdhDataGet.GetCsYn("donforhdhzdshysh");         //sql
+                bool boolForMemberArtic = HdhDataGet.GetCsYn("donformemberartic");  //sql
+                bool boolHdhxzzhfw = HdhDataGet.GetCsYn("donforhdhxzzhfw");         //sql
                 string userName =  AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
 
                 beltedorDonation HdhDonation = new beltedorDonation();
                 HdhAdminMain HdhMainAdm = new HdhAdminMain();             // 文章相关
-                HdhAllXm HdhMyStr = new HdhAllXm();                        // 各种名称
-                HdhAllCw HdhMyCw = new HdhAllCw();                         // 寄存错误
-                HdhToLabel HdhLab = new HdhToLabel();              // 细细的各种标签转换
+                BeltedorSetXm HdhMyStr = new BeltedorSetXm();                        // 各种名称
+                BeltedorAllCw HdhMyCw = new BeltedorAllCw();                         // 寄存错误
+                BeltedorToLabel HdhLab = new BeltedorToLabel();              // 细细的各种标签转换
 
                 var sysGgsxCpgg = AllVar.SysGgsxCpgg;
 
@@ -82,8 +82,8 @@ public partial class Admin_product : System.Web.UI.Page
 
                 HdhGetSub.DoDirExists(strCallalorListAll);
                 string strDirList;
-                strDirList = HdhGetData.GetDirData(strCallalorListAll);      // app  返回类目，一位二级后面有时候就成了4位数
-                string sListMklx = HdhGetData.GetMklx(strCallalorListAll);      // app
+                strDirList = HdhDataGet.GetDirData(strCallalorListAll);      // app  返回类目，一位二级后面有时候就成了4位数
+                string sListMklx = HdhDataGet.GetMklx(strCallalorListAll);      // app
 
                 HdhListStr = HdhStruct.AdminRightTop(strDirList + HdhMyStr.Glzx);    //app 显示文章列表的头部
                 HdhListStr += HdhStruct.AdminRightL();          // app
@@ -97,7 +97,7 @@ public partial class Admin_product : System.Web.UI.Page
                 {
                     Session[AllVar.AdminHref] = Session[AllVar.AdminHref] + "&HdhKey=" + strKeyHdh;
                 }
-                HdhListStr += HdhGetData.HdhHtSearch(strKeyHdh, strCallalorListAll, "0");
+                HdhListStr += HdhDataGet.HdhHtSearch(strKeyHdh, strCallalorListAll, "0");
                 string lm_Sel = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(strCallalorListAll) + "  Order by CallalorPl Asc";     // app
                 string strArId = "";                       // app
                 string strArName = "";                     // app

@@ -31,7 +31,7 @@ public class Admin_vote : System.Web.UI.Page
         TalraRa.HdhGetSub.SubRunValue();
 
         AldaRa.AppCode.AppSys.GetGlyInfo hdhgly = new AldaRa.AppCode.AppSys.GetGlyInfo();
-        AldaRa.AppCode.AppSys.GetHdh hdhobj = new AldaRa.AppCode.AppSys.GetHdh();
+        GetBeltedor hdhobj = new GetBeltedor();
         hdhobj.AdminIsOk();
         hdhobj.SetValue("y");
         hdhobj.SetBoolWebSiteFunction();
@@ -302,9 +302,9 @@ public class Admin_vote : System.Web.UI.Page
                             HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc'></div>";
                             HdhListStr += "<div class='dl'>";
                             HdhListStr += "<select name='VoteTpXx'>";
-                            foreach (int values in Enum.GetValues(typeof(AldaRaEnum.VoteItem)))
+                            foreach (int values in Enum.GetValues(typeof(BeltedorMainEnum.VoteItem)))
                             {
-                                HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
+                                HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(BeltedorMainEnum.VoteItem), values) + "</option>";
 
                             }
                             HdhListStr += "</select>";
@@ -328,12 +328,12 @@ public class Admin_vote : System.Web.UI.Page
                                     HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc' value='" + ct + "'></div>";
                                     HdhListStr += "<div class='dl'>";
                                     HdhListStr += "<select name='VoteTpXx'>";
-                                    foreach (int values in Enum.GetValues(typeof(AldaRaEnum.VoteItem)))
+                                    foreach (int values in Enum.GetValues(typeof(BeltedorMainEnum.VoteItem)))
                                     {
                                         if (AldaRaFun.AldaRaGetNum(z) == values)
-                                            HdhListStr += "<option value='" + values + "' selected>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
+                                            HdhListStr += "<option value='" + values + "' selected>" + Enum.GetName(typeof(BeltedorMainEnum.VoteItem), values) + "</option>";
                                         else
-                                            HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(AldaRaEnum.VoteItem), values) + "</option>";
+                                            HdhListStr += "<option value='" + values + "'>" + Enum.GetName(typeof(BeltedorMainEnum.VoteItem), values) + "</option>";
 
                                     }
                                     HdhListStr += "</select>";

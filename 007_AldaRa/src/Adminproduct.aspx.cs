@@ -23,7 +23,7 @@ public class Adminproduct : System.Web.UI.Page
         AldaRa.AppCode.HdhAdminPub AdminPub = new AldaRa.AppCode.HdhAdminPub();
 
         AldaRa.AppCode.AppSys.GetGlyInfo AdminGly = new AldaRa.AppCode.AppSys.GetGlyInfo();
-        AldaRa.AppCode.AppSys.GetBeltedor AdminBeltedor = new AldaRa.AppCode.AppSys.GetBeltedor();
+        GetBeltedor AdminBeltedor = new GetBeltedor();
         
         AldaRa.AppCode.BeltedorContent.beltedorProduct beltedorProduct = new AldaRa.AppCode.BeltedorContent.beltedorProduct();
         AdminBeltedor.AdminIsOk();
@@ -40,7 +40,7 @@ public class Adminproduct : System.Web.UI.Page
         /////////////////////////////////////////////////////////////////
         AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
         /////////////////////////////////////////////////////////////////
-        AldaRa.AppCode.BeltedorAdminMain beltedorMain = new AldaRa.AppCode.BeltedorAdminMain();  
+        AldaRa.AppCode.HdhAdminMain beltedorMain = new AldaRa.AppCode.HdhAdminMain();  
         TalraRa.BeltedorSetXm BeltedorXm = new TalraRa.BeltedorSetXm();
         AldaRa.AppCode.BeltedorAllCw BeltedorCw = new AldaRa.AppCode.BeltedorAllCw();
         
@@ -209,7 +209,7 @@ public class Adminproduct : System.Web.UI.Page
                         BeltedorListStr += "</form>";
                         break;
                     case "szok"://修改属性
-                        AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
+                        AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
                         sKus = "select count(CallalorWz) from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         syl = AldaRaData.CountCmd(sKus).ToString();
                         for (i = 0; i < AldaRaFun.AldaRaGetNum(syl); i++)
@@ -234,7 +234,7 @@ public class Adminproduct : System.Web.UI.Page
                         AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + sCallalorLb + "&CallalorType=szjg&CallalorIdh=" + sBeltedorXgwz);
                         break;
                     case "szzh": //设置组合
-                        AldaRa.AppCode.BeltedorAdminMain.AdminIsDemo();
+                        AldaRa.AppCode.HdhAdminMain.AdminIsDemo();
                         sKus = "delete from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + sBeltedorXgwz;
                         AldaRaData.ExecuteCmd(sKus);
                         sBeltedorCsAn = Regex.Replace(AldaRaFun.AldaRaRequest("BeltedorCsAn"), @"[^\w,]", "");

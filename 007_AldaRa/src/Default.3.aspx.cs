@@ -32,7 +32,7 @@ public partial class member_Default : System.Web.UI.Page {
 		AppEntity.FieldHyCallalorHysj Get_CallalorHysj=new AppEntity.FieldHyCallalorHysj();
 		HdhPcMem Mem=new HdhPcMem();
 		new BeltedorEmailMbSet();
-		var apiConfig=new AppSys.GetHdh();
+		var apiConfig=new GetBeltedor();
 			apiConfig.SetValue("y");
 			apiConfig.SetBoolWebSiteFunction();
 
@@ -55,10 +55,10 @@ public partial class member_Default : System.Web.UI.Page {
 		sb.Append("</head>\n");
 		sb.Append("<body>\n");
 		sb.Append("<div class=\"top\">\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
+		if(!HdhDataGet.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		sb.Append(HdhPcMem.memhead());
 		sb.Append("</div>\n");
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
+		if(!HdhDataGet.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		if(!HdhMobMemSub.memisok()) {
 			CallalorKenbest=AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
 			switch(CallalorKenbest) {
@@ -66,7 +66,7 @@ public partial class member_Default : System.Web.UI.Page {
 				string CallalorHyZb="0",CallalorZhJf="0",CallalorZhJe="0",CallalorHyLb=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHylb"))).ToString(),CallalorQy=((int)AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorHyqy"))).ToString();
 				string CallalorXb=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorXb",1)),CallalorSfZ=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorSfz",18));
 				string CallalorCsrq=AldaRaFun.AldaRaRequest("CallalorCsrq"),CallalorLxdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorLxdz",100)),CallalorJgdz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorJgdz",100)),CallalorMz=SqlText(AldaRaFun.AldaRaRequestSubStr("CallalorMz",50));
-				string CallalorSethylb=HdhGetData.GetCallalorSetId(AllVar.HdhMemberZbMc);
+				string CallalorSethylb=HdhDataGet.GetCallalorSetId(AllVar.HdhMemberZbMc);
 				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
 				if(CallalorYn!="1") {
 					AldaRaFun.FunHistoryBack("操作错误！");
@@ -81,7 +81,7 @@ public partial class member_Default : System.Web.UI.Page {
                         AldaRaFun.FunHistoryBack("不能使用“" + CallalorYhm + "”作为用户名！");
                     }
                     websafe.OutFeiFa(CallalorYhm);
-                    if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+                    if (HdhDataGet.GetCsbData("donforwebsiteyzm") == "y")
                     {
                         VerifiCode.DoVerifiUserOk();
                     }
@@ -208,7 +208,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</dd>\n");
 					sb.Append("</dl>\n");
 					//城市类型
-					string CallalorSetHyQy=HdhGetData.GetCallalorSetId(AllVar.HdhMemberQyMc);
+					string CallalorSetHyQy=HdhDataGet.GetCallalorSetId(AllVar.HdhMemberQyMc);
 					Sql="select count(CallalorId) from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallalorSetHyQy;
 					if(AldaRaData.CountCmd(Sql)>0) {
 						sb.Append("<dl>\n");
@@ -231,7 +231,7 @@ public partial class member_Default : System.Web.UI.Page {
 					} else {
 						sb.Append("<input type=\"hidden\" name=\"CallalorHyqy\" value=\"0\">\n");
 					}
-					string CallaLorSetHyLb=HdhGetData.GetCallalorSetId(AllVar.HdhMemberLbMc);
+					string CallaLorSetHyLb=HdhDataGet.GetCallalorSetId(AllVar.HdhMemberLbMc);
 					Sql="select count(CallalorId) from "+AllVar.SjkQz()+"CallalorXtsz where CallalorYn='y' and CallalorLb="+CallaLorSetHyLb;
 					if(AldaRaData.CountCmd(Sql)>0) {
 						sb.Append("<dl>\n");
@@ -274,7 +274,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("<i>（填写正确的邮箱地址，忘记密码时可以通过邮箱找回）</i>\n");
 					sb.Append("</dd>\n");
 					sb.Append("</dl>\n");
-					if(HdhGetData.GetCsbData("donforwebsiteyzm")=="y") {
+					if(HdhDataGet.GetCsbData("donforwebsiteyzm")=="y") {
 						sb.Append("<dl>\n");
 						sb.Append("<dt>\n");
 						sb.Append("<em>*</em>\n验证码：\n");
@@ -301,7 +301,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("</div>\n");
 					sb.Append("<div id=\"zjxkxy\">");
 					sb.Append("<span>");
-					sb.Append(HdhGetData.DoGetMk(BeltedorSetMk.Hyjcxy));
+					sb.Append(HdhDataGet.DoGetMk(BeltedorSetMk.Hyjcxy));
 					sb.Append("</span>");
 					sb.Append("<a href=\"#\" class=\"tjk_green\" onclick=\"document.getElementById('zjxkxy').style.display='none';\">OK</a>");
 					sb.Append("</div>\n");
@@ -311,7 +311,7 @@ public partial class member_Default : System.Web.UI.Page {
 				CallalorYhm = AldaRaFun.AldaRaRequest("CallalorYhm"); CallalorPwd = AldaRaFun.AldaRaRequest("CallalorPwd");
 				var oDt=DateTime.Now;
 				websafe.OutFeiFa(CallalorYhm); CallalorYhm = AldaRaFun.AldaRaReplaceHtml(CallalorYhm);
-				if(HdhGetData.GetCsbData("donforwebsiteyzm")=="y") { VerifiCode.DoVerifiUserOk(); }
+				if(HdhDataGet.GetCsbData("donforwebsiteyzm")=="y") { VerifiCode.DoVerifiUserOk(); }
 				
 				CallalorPwd=AldaRaFun.AldaRaGetMd5(CallalorPwd);
 				CallalorYn=AldaRaFun.AldaRaRequest("CallalorYn");
@@ -370,7 +370,7 @@ public partial class member_Default : System.Web.UI.Page {
 					sb.Append("<span>密    码：</span>");
 					sb.Append("<input type=\"password\" class=\"srk\" required name=\"CallalorPwd\" value=\"\" />");
 					sb.Append("</div>");
-					if(HdhGetData.GetCsbData("donforwebsiteyzm")=="y") {
+					if(HdhDataGet.GetCsbData("donforwebsiteyzm")=="y") {
 						sb.Append("<div class=\"kj\">\n");
 						sb.Append("<span>验证码：</span>");
 						sb.Append("<input type=\"text\" class=\"yzk\" name=\"CallalorYzm\" onf ocus=\"document.getElementById('yzm').src='../yzm.aspx';\" value=\"\" />");
@@ -414,13 +414,13 @@ public partial class member_Default : System.Web.UI.Page {
 			sb.Append("<div class=\"r\">\n");
 			Sql="select CallalorYn from "+AllVar.SjkQz()+"CallalorHysj where CallalorYh='"+SqlText(AldaRaFun.FunGetSesVal(AllVar.SesMem))+"'";
 			if(AldaRaData.GetFieldValue(Sql,"CallalorYn")=="y"||
-				CallalorKenbest == "tcdl" || HdhGetData.GetMemDefChecked()) {
+				CallalorKenbest == "tcdl" || HdhDataGet.GetMemDefChecked()) {
                 sb.Append(Mem.memmain());
 			}
 			sb.Append("</div>\n");
 			sb.Append("</div>\n");
 		}
-		if(!HdhGetData.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
+		if(!HdhDataGet.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
 		sb.Append("<div class=\"fot\">\n");
 		sb.Append("</div>\n");
 		sb.Append("</body>\n");

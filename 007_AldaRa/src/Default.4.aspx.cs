@@ -23,7 +23,7 @@ public partial class _Default : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        BeltedorDoDef.AldaRaStart();
+        HdhDoDef.AldaRaStart();
         HdhGetSub.SubRunValue();
         Session[AllVar.SesGetPcSjDir] = Mobile ? AllVar.SysGetSjDir : AllVar.SysGetPcDir;
         BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
@@ -101,7 +101,7 @@ public partial class _Default : System.Web.UI.Page
         string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
         ArticleExists(Hegr.Did);
         HdhGetSub.SubEmptyBack(Lr, "请填写评论内容！");
-        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+        if (HdhDataGet.GetCsbData("donforwebsiteyzm") == "y")
         {
             VerifiCode.DoVerifiUserOk();
         }
@@ -208,7 +208,7 @@ public partial class _Default : System.Web.UI.Page
             AldaRaFun.AldaRaOver(Yn.Length == 0 ? "查询编码不存在|" : FormState(Yn) + "|" + Ms);
         }
         ArticleExists(Hegr.Did);
-        if (HdhGetData.GetCsbData("donforwebsiteyzm") == "y")
+        if (HdhDataGet.GetCsbData("donforwebsiteyzm") == "y")
         {
             VerifiCode.DoVerifiUserOk();
         }

@@ -13,8 +13,8 @@ public partial class Admin_Hdhadmin : System.Web.UI.Page
     /// </summary>
     private string CallalorPcMb = "";//电脑模板
     private string CallalorSjMb = "";//手机模板
-    private HdhAllXm AllXm = new HdhAllXm();//全局项目
-    private HdhAllCw AllCw = new HdhAllCw();//全局错误
+    private BeltedorSetXm AllXm = new BeltedorSetXm();//全局项目
+    private BeltedorAllCw AllCw = new BeltedorAllCw();//全局错误
     private string HdhKey = "";
 
     private string CallalorLm = string.Empty;

@@ -201,7 +201,7 @@ public partial class Search : System.Web.UI.Page
                     }
                     else
                     {
-                        Session[AllVar.AdminHref] = BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dyj=" + yjbh + "&Dej=" + dlb + "&Dsj=" + lb + "&Did=" + id, "");
+                        Session[AllVar.AdminHref] = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dyj=" + yjbh + "&Dej=" + dlb + "&Dsj=" + lb + "&Did=" + id, "");
                     }
                     BeltedorListStr = BeltedorListStr + "<dl>\n";
                     BeltedorListStr = BeltedorListStr + "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "\" target=\"_blank\">\n" + zd + "</a>\n";

@@ -26,7 +26,7 @@ public class admin_MasterPage : System.Web.UI.MasterPage
         BeltedorGetFun.FunGetAdminQx();
         HdhDoDef.GetMainCom();
         BeltedorGetFun.FunIsAdmin();
-        AppSys.GetHdh ogetdonforcss = new AppSys.GetHdh();
+        GetBeltedor ogetdonforcss = new GetBeltedor();
         ogetdonforcss.SetValue("y");
         // Enum.GetName returns null when the number matches no HdhAdminCssValue member, so the
         // field can end up null here.

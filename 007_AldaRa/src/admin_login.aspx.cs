@@ -27,8 +27,8 @@ public class admin_login : System.Web.UI.Page
             HdhListStr = lx == "jc" ? hap.hdhhtgljc() : hap.hdhhtgldl();
             return;
         }
-        if (lx == "ok" && !HdhGetData.GetCsYn("donforhdhkqglyjc")) { AldaRaFun.AldaRaToDirection("login.aspx"); }
-        if (HdhGetData.GetCsYn("donforhtdlyzm")) { VerifiCode.DoVerifiUserOk(); }
+        if (lx == "ok" && !HdhDataGet.GetCsYn("donforhdhkqglyjc")) { AldaRaFun.AldaRaToDirection("login.aspx"); }
+        if (HdhDataGet.GetCsYn("donforhtdlyzm")) { VerifiCode.DoVerifiUserOk(); }
         string user = AldaRaFun.AldaRaRequest("CallalorYhm", 0).Trim();
         string pwd = AldaRaFun.AldaRaRequest("CallalorPwd", 0);
         websafe.OutFeiFa(user);

@@ -27,21 +27,21 @@ public partial class Admin_cert : System.Web.UI.Page
         HdhGetSub.SubRunValue();
         HdhAdminPub HdhAdminPub = new HdhAdminPub();
         GetGlyInfo GetGlyInfo = new GetGlyInfo();
-        GetHdh GetHdh = new GetHdh();
-        GetHdh.AdminIsOk();
-        GetHdh.SetValue("y");
-        GetHdh.SetBoolWebSiteFunction();
+        GetBeltedor GetBeltedor = new GetBeltedor();
+        GetBeltedor.AdminIsOk();
+        GetBeltedor.SetValue("y");
+        GetBeltedor.SetBoolWebSiteFunction();
         GetGlyInfo.SetValue("");
         int intMmQx = BeltedorGetFun.FunGetAdminQx();
-        bool blnAdminBqyn = GetHdh.AdminBqYn;
-        var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
-        var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
-        var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+        bool blnAdminBqyn = GetBeltedor.AdminBqYn;
+        var donforhdhzdshysh = HdhDataGet.GetCsYn("donforhdhzdshysh");
+        var donformemberartic = HdhDataGet.GetCsYn("donformemberartic");
+        var donforhdhxzzhfw = HdhDataGet.GetCsYn("donforhdhxzzhfw");
         AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
         HdhAdminMain HdhAdminMain = new HdhAdminMain();
-        HdhAllXm HdhAllXm = new HdhAllXm();
-        HdhAllCw HdhAllCw = new HdhAllCw();
-        HdhToLabel HdhToLabel = new HdhToLabel();
+        BeltedorSetXm BeltedorSetXm = new BeltedorSetXm();
+        BeltedorAllCw BeltedorAllCw = new BeltedorAllCw();
+        BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
 
 
         HdhListStr = "";
@@ -53,13 +53,13 @@ public partial class Admin_cert : System.Web.UI.Page
         donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
         AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
         HdhGetSub.DoDirExists(callalorAllCs);
-        donformLeftUrl = HdhGetData.GetDirData(callalorAllCs);
-        donformklx = HdhGetData.GetMklx(callalorAllCs);
-        HdhListStr = HdhStruct.AdminRightTop(donformLeftUrl + HdhAllXm.Glzx);
+        donformLeftUrl = HdhDataGet.GetDirData(callalorAllCs);
+        donformklx = HdhDataGet.GetMklx(callalorAllCs);
+        HdhListStr = HdhStruct.AdminRightTop(donformLeftUrl + BeltedorSetXm.Glzx);
         HdhListStr = HdhListStr + HdhStruct.AdminRightL();
-        if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
+        if (intMmQx < 1 || GetBeltedor._boolDonforhdhzlmgl)
         {
-            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
         HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有证书", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
@@ -67,7 +67,7 @@ public partial class Admin_cert : System.Web.UI.Page
         {
             HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + donforlsStr;
         }
-        HdhListStr = HdhListStr + HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
+        HdhListStr = HdhListStr + HdhDataGet.HdhHtSearch(donforlsStr, callalorAllCs, "0");
         string strSql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where  (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
         string callalorAdmission = "";
         string callalorLbname = "";

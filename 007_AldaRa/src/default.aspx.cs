@@ -12,7 +12,7 @@ public partial class admin_Default : System.Web.UI.Page
         //视频文件播放
         if (DSpId != "0")
         {
-            beltedorNews bcnewsV = new beltedorNews();
+            AldaRa.AppCode.HdhContent.hdhNews bcnewsV = new AldaRa.AppCode.HdhContent.hdhNews();
             string bcvideobg = bcnewsV.NewsPlayVideo(DSpId);
             AldaRaSub.AldaRaFun.AldaRaOver(bcvideobg);
         }
@@ -20,11 +20,11 @@ public partial class admin_Default : System.Web.UI.Page
         {
             // The default task runs first, then the front-end run values are loaded, before the
             // task output is written.
-            BeltedorDoDef.DoDefNow();
+            HdhDoDef.DoDefNow();
             ////获取前台运行数据
             HdhGetSub.SubRunValue();
             //////执行指定任务
-            AldaRaSub.AldaRaFun.AldaRaOver(BeltedorAdminMain.GetDefault());
+            AldaRaSub.AldaRaFun.AldaRaOver(HdhAdminMain.GetDefault());
         }
     }
 }

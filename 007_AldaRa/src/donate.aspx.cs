@@ -43,14 +43,14 @@ public partial class Admin_donate : System.Web.UI.Page
         //判断信息审核后可编辑情况
         var bcgbzxsh = bckdyb.AdminBqYn;
 
-        var JcZdshYn = BeltedorGetData.GetCsYn("donforhdhzdshysh");
-        var JcZdsczYn = BeltedorGetData.GetCsYn("donformemberartic");
-        var JcZdxzsczYn = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
+        var JcZdshYn = HdhDataGet.GetCsYn("donforhdhzdshysh");
+        var JcZdsczYn = HdhDataGet.GetCsYn("donformemberartic");
+        var JcZdxzsczYn = HdhDataGet.GetCsYn("donforhdhxzzhfw");
 
         //获取管理代码
         string bcadkey = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
 
-        BeltedorAdminMain bcglmained = new BeltedorAdminMain();
+        HdhAdminMain bcglmained = new HdhAdminMain();
         BeltedorAllXm bcxm = new BeltedorAllXm();
         BeltedorAllCw bcallcw = new BeltedorAllCw();
 
@@ -93,10 +93,10 @@ public partial class Admin_donate : System.Web.UI.Page
         AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + varnavclass);
         HdhGetSub.DoDirExists(varnavclass);
 
-        bcfenlei = BeltedorGetData.GetDirData(varnavclass);
+        bcfenlei = HdhDataGet.GetDirData(varnavclass);
         string bcmlx2;
 
-        bcmlx2 = BeltedorGetData.GetMklx(varnavclass);
+        bcmlx2 = HdhDataGet.GetMklx(varnavclass);
         //主功能菜单
         BeltedorListStr = HdhStruct.AdminRightTop(bcfenlei + bcxm.Glzx);
         // Each toolbar row opens with AdminRightL and must close with AdminRightR before the next
@@ -120,7 +120,7 @@ public partial class Admin_donate : System.Web.UI.Page
             HttpContext.Current.Session[AllVar.AdminHref] += "&BeltedorKey=" + HttpUtility.UrlEncode(bcgjzXss);
         }
 
-        BeltedorListStr += BeltedorGetData.HdhHtSearch(bcgjzXss, varnavclass, "0");
+        BeltedorListStr += HdhDataGet.HdhHtSearch(bcgjzXss, varnavclass, "0");
         /////按发信人分类
 
         bcklsql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(varnavclass) + "  Order by CallalorPl Asc";

@@ -10,7 +10,7 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        GetHdh gh = new GetHdh();//初始化引导类
+        GetBeltedor gh = new GetBeltedor();//初始化引导类
         gh.SetValue("y");//严谨授权
         // Built fresh on each load; static, so all requests share this field.
         HdhListStr = "<html xmlns='http://www.w3.org/1999/xhtml'>";
@@ -20,7 +20,7 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
         HdhListStr += "</head>";
         // Unless the "donfortestonline" setting is on, a top-level load of this header is sent to
         // the default file, so it only shows inside a frame.
-        if (!HdhGetData.GetCsYn("donfortestonline"))
+        if (!HdhDataGet.GetCsYn("donfortestonline"))
         {
             AldaRaFun.AldaRaWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
         }

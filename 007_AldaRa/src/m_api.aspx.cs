@@ -18,7 +18,7 @@ using HdhApiWx = QuameNo.HdhApiWx;
 
 public partial class m_api : System.Web.UI.Page
 {
-    HdhToLabel HdhToLabel = new HdhToLabel();
+    BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
     string Token = "token";
 
     private static string SqlText(string value)
@@ -84,7 +84,7 @@ public partial class m_api : System.Web.UI.Page
         switch (HdhLx)
         {
             case "wx"://微信
-                HdhToLabel.SetDefDir();
+                BeltedorToLabel.SetDefDir();
                 if (Request.HttpMethod.ToLower() == "post")
                 {
                     try
@@ -104,7 +104,7 @@ public partial class m_api : System.Web.UI.Page
                 }
                 break;
             case "xzh":
-                HdhToLabel.SetDefDir();
+                BeltedorToLabel.SetDefDir();
                 if (Request.HttpMethod.ToLower() == "post")
                 {
                     try

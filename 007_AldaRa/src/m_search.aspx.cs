@@ -24,8 +24,8 @@ public partial class m_search : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        HdhToLabel HdhToLabel = new HdhToLabel();
-        HdhToLabel.SetDefDir();
+        BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
+        BeltedorToLabel.SetDefDir();
         System.Web.HttpContext.Current.Session[AllVar.SesGetPcSjDir] = AllVar.SysGetSjDir;
         string HdhSql, HdhGjc;
         int intSl = 20;
@@ -153,7 +153,7 @@ public partial class m_search : System.Web.UI.Page
                     string HdhWzTp = MyRow[7].ToString();
                     HdhWzMc = HdhWzMc.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
                     HdhWzZy = HdhWzZy.Replace(HdhGjc, "<font color=\"#f00\">" + HttpUtility.HtmlEncode(HdhGjc) + "</font>");
-                    System.Web.HttpContext.Current.Session[AllVar.AdminHref] = HdhGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
+                    System.Web.HttpContext.Current.Session[AllVar.AdminHref] = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile()+"?Dyj=" + HdhWzLx + "&Dej=" + HdhWzLb + "&Dsj=" + HdhWzDlx + "&Did=" + HdhWzId, "");
                     HdhListStr += "<dl>\n";
                     HdhListStr += "<a href=\"" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "\" target=\"_blank\">\n" + HdhWzMc + "</a>\n";
                     HdhListStr += "</dl>\n";

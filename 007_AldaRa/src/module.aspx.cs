@@ -24,17 +24,17 @@ public partial class Admin_module : System.Web.UI.Page
     public string CallalorDlb = string.Empty;
     protected void Page_Load(object sender, EventArgs e)
     {
-        AppSys.GetHdh HdhY = new AppSys.GetHdh();
+        GetBeltedor HdhY = new GetBeltedor();
         HdhY.SetValue("y");
         HdhGetSub.SubRunValue();
-        HdhAllXm thisHdh = new HdhAllXm();
-        AppSys.GetHdh HdhGetSys = new AppSys.GetHdh();
+        BeltedorSetXm thisHdh = new BeltedorSetXm();
+        GetBeltedor HdhGetSys = new GetBeltedor();
         String t = "1";
         bool Fouc = BeltedorGetFun.FunTopQxOk();
-        HdhToLabel HdhGetLab = new HdhToLabel();
-        bool DoYn = HdhGetData.GetCsYn("donforpagetemp");
+        BeltedorToLabel HdhGetLab = new BeltedorToLabel();
+        bool DoYn = HdhDataGet.GetCsYn("donforpagetemp");
         HdhListStr = "";
-        HdhAllCw thisCw = new HdhAllCw();
+        BeltedorAllCw thisCw = new BeltedorAllCw();
         AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         CallalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
         websafe.OutFeiFa(CallalorAllCs);
@@ -49,7 +49,7 @@ public partial class Admin_module : System.Web.UI.Page
         else
         {
             HdhGetSub.DoDirExists(CallalorAllCs);
-            Ymc = HdhGetData.GetDirData(CallalorAllCs.ToString());
+            Ymc = HdhDataGet.GetDirData(CallalorAllCs.ToString());
         }
         string Action, Ban;
         Action = AldaRaFun.FunGetSesVal(AllVar.AdminHref);

@@ -29,7 +29,7 @@ public partial class Admin_news : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
+        AldaRa.AppCode.HdhContent.hdhNews my = new AldaRa.AppCode.HdhContent.hdhNews();
         HdhGetSub.SubRunValue();
         HdhAdminPub BeltedorAdminPubObj = new HdhAdminPub();
         GetGlyInfo objgetgly = new GetGlyInfo();
@@ -43,13 +43,13 @@ public partial class Admin_news : System.Web.UI.Page
         int mygly = BeltedorGetFun.FunGetAdminQx();    //管理员权限
 
         bool _bCollocationInformation = objGet.AdminBqYn;
-        bool _bSetArticleImageUploading = BeltedorGetData.GetCsYn("donformemberartic");
-        bool _bBeauty = BeltedorGetData.GetCsYn("donforhdhzdshysh");
-        bool _bBeltedorContributeShow = BeltedorGetData.GetCsYn("donforhdhxzzhfw");
+        bool _bSetArticleImageUploading = HdhDataGet.GetCsYn("donformemberartic");
+        bool _bBeauty = HdhDataGet.GetCsYn("donforhdhzdshysh");
+        bool _bBeltedorContributeShow = HdhDataGet.GetCsYn("donforhdhxzzhfw");
 
         string _gly = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);  
 
-        BeltedorAdminMain BeltedorAdminMainObj = new BeltedorAdminMain();
+        HdhAdminMain BeltedorAdminMainObj = new HdhAdminMain();
         BeltedorAllXm BeltedorAllXmObj = new BeltedorAllXm();
         BeltedorAllCw BeltedorAllCwObj = new BeltedorAllCw();
         BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
@@ -78,8 +78,8 @@ public partial class Admin_news : System.Web.UI.Page
         else
         {
             HdhGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
-            Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
-            Bmh = BeltedorGetData.GetMklx(CallalorAllCs);
+            Ymc = HdhDataGet.GetDirData(CallalorAllCs);
+            Bmh = HdhDataGet.GetMklx(CallalorAllCs);
         }
 
         BeltedorListStr = HdhStruct.AdminRightTop(Ymc + BeltedorAllXmObj.Glzx);  //栏目顶部部分
@@ -127,7 +127,7 @@ public partial class Admin_news : System.Web.UI.Page
             // The keyword is URL-encoded so spaces, & or = in it cannot split the query string.
             HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&BeltedorKey=" + HttpUtility.UrlEncode(BeltedorKey);
         }
-        BeltedorListStr = BeltedorListStr + BeltedorGetData.HdhHtSearch(BeltedorKey, CallalorAllCs, "0");
+        BeltedorListStr = BeltedorListStr + HdhDataGet.HdhHtSearch(BeltedorKey, CallalorAllCs, "0");
        
         if (CallalorAllCs != "0")
         {

@@ -35,7 +35,7 @@ public partial class Admin_page : System.Web.UI.Page
 
         HdhGetSub.SubRunValue();
         BeltedorToLabel BeltedorToLabelObj = new BeltedorToLabel();
-        BeltedorAdminMain BeltedorAdminMainObj = new BeltedorAdminMain();
+        HdhAdminMain BeltedorAdminMainObj = new HdhAdminMain();
         BeltedorListStr = "";
         BeltedorAllCw BeltedorAllCwObj = new BeltedorAllCw();
 
@@ -63,7 +63,7 @@ public partial class Admin_page : System.Web.UI.Page
         else
         {
             HdhGetSub.DoDirExists(CallalorAllCs);     //相应的单页是否存在
-            Ymc = BeltedorGetData.GetDirData(CallalorAllCs);
+            Ymc = HdhDataGet.GetDirData(CallalorAllCs);
         }
         BeltedorListStr = HdhStruct.AdminRightTop(Ymc + "管理中心");  //栏目顶部部分
         BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightL();
@@ -109,7 +109,7 @@ public partial class Admin_page : System.Web.UI.Page
         BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightR();
         BeltedorListStr = BeltedorListStr + HdhStruct.AdminRightFot();
 
-        BeltedorContent.beltedorNews my = new BeltedorContent.beltedorNews();
+        AldaRa.AppCode.HdhContent.hdhNews my = new AldaRa.AppCode.HdhContent.hdhNews();
         // Only "add" and "lb" render content. Any other value shows just the buttons.
         switch (CallalorDalvobex)  //栏目
         {

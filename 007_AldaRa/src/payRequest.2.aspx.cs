@@ -74,7 +74,7 @@ using Utils;
 				if (AldaRaData.CountCmd(strSql) > 0){
 					strSql = "select CallalorWxh from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh='" + SqlSafe(AldaRaFun.FunGetSesVal(AllVar.SesMem)) + "'";
 					AldaRaFun.AldaRaSetSesVal(AllVar.Wxh, AldaRaData.GetFieldValue(strSql, "CallalorWxh"));
-					AldaRaFun.AldaRaSetSesVal(AllVar.Jmh, "2" + BeltedorGetCode.CharAddCode(System.Web.HttpContext.Current.Session[AllVar.Wxh].ToString(), 2));
+					AldaRaFun.AldaRaSetSesVal(AllVar.Jmh, "2" + AldaRaGetSub.CharAddCode(System.Web.HttpContext.Current.Session[AllVar.Wxh].ToString(), 2));
 				}		
 			}
 

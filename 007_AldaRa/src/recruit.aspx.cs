@@ -17,12 +17,12 @@ public partial class Admin_recruit : System.Web.UI.Page
     {
         hdhRecruit HdhRecruit = new hdhRecruit();
         HdhAdminMain HdhAdminMain = new HdhAdminMain();
-        HdhAllXm HdhAllXm = new HdhAllXm();
-        GetHdh GetHdh = new GetHdh();
+        BeltedorSetXm BeltedorSetXm = new BeltedorSetXm();
+        GetBeltedor GetBeltedor = new GetBeltedor();
         HdhGetSub.SubRunValue();
-        GetHdh.AdminIsOk();
-        GetHdh.SetValue("y");
-        GetHdh.SetBoolWebSiteFunction();
+        GetBeltedor.AdminIsOk();
+        GetBeltedor.SetValue("y");
+        GetBeltedor.SetBoolWebSiteFunction();
         new GetGlyInfo().SetValue("");
         AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
         string callalorAllCs = AldaRaFun.AldaRaRequest("CallalorAllCs");
@@ -31,10 +31,10 @@ public partial class Admin_recruit : System.Web.UI.Page
         websafe.OutFeiFa(callalorKenbest);
         AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
         HdhGetSub.DoDirExists(callalorAllCs);
-        HdhListStr = HdhStruct.AdminRightTop(HdhGetData.GetDirData(callalorAllCs) + HdhAllXm.Glzx) + HdhStruct.AdminRightL();
-        if (BeltedorGetFun.FunGetAdminQx() < 1 || GetHdh._boolDonforhdhzlmgl)
+        HdhListStr = HdhStruct.AdminRightTop(HdhDataGet.GetDirData(callalorAllCs) + BeltedorSetXm.Glzx) + HdhStruct.AdminRightL();
+        if (BeltedorGetFun.FunGetAdminQx() < 1 || GetBeltedor._boolDonforhdhzlmgl)
         {
-            HdhListStr += HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+            HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
         }
         HdhListStr += HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
         HdhListStr += HdhStruct.FunAnBackHrefCss("所有职位", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");

@@ -24,21 +24,21 @@ namespace AldaRa.Admin
             HdhGetSub.SubRunValue();
             HdhAdminPub HdhAdminPub = new HdhAdminPub();
             GetGlyInfo GetGlyInfo = new GetGlyInfo();
-            GetHdh GetHdh = new GetHdh();
-            GetHdh.AdminIsOk();
-            GetHdh.SetValue("y");
-            GetHdh.SetBoolWebSiteFunction();
+            GetBeltedor GetBeltedor = new GetBeltedor();
+            GetBeltedor.AdminIsOk();
+            GetBeltedor.SetValue("y");
+            GetBeltedor.SetBoolWebSiteFunction();
             GetGlyInfo.SetValue("");
             int intMmQx = BeltedorGetFun.FunGetAdminQx();
-            bool blnAdminBqyn = GetHdh.AdminBqYn;
-            var donforhdhzdshysh = HdhGetData.GetCsYn("donforhdhzdshysh");
-            var donformemberartic = HdhGetData.GetCsYn("donformemberartic");
-            var donforhdhxzzhfw = HdhGetData.GetCsYn("donforhdhxzzhfw");
+            bool blnAdminBqyn = GetBeltedor.AdminBqYn;
+            var donforhdhzdshysh = HdhDataGet.GetCsYn("donforhdhzdshysh");
+            var donformemberartic = HdhDataGet.GetCsYn("donformemberartic");
+            var donforhdhxzzhfw = HdhDataGet.GetCsYn("donforhdhxzzhfw");
             AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
             HdhAdminMain HdhAdminMain = new HdhAdminMain();
-            HdhAllXm HdhAllXm = new HdhAllXm();
-            HdhAllCw HdhAllCw = new HdhAllCw();
-            HdhToLabel HdhToLabel = new HdhToLabel();
+            BeltedorSetXm BeltedorSetXm = new BeltedorSetXm();
+            BeltedorAllCw BeltedorAllCw = new BeltedorAllCw();
+            BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
             string callalorAdmission = "";
             string callalorLbname = "";
             string callalorTab = AllVar.SysGgsxCpgg;
@@ -57,13 +57,13 @@ namespace AldaRa.Admin
             donforlsStr = AldaRaFun.AldaRaRequest("HdhKey");
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + callalorAllCs);
             HdhGetSub.DoDirExists(callalorAllCs);
-            string donforzl = HdhGetData.GetDirData(callalorAllCs);
-            string donformklx = HdhGetData.GetMklx(callalorAllCs);
-            HdhListStr = HdhStruct.AdminRightTop(donforzl + HdhAllXm.Glzx);
+            string donforzl = HdhDataGet.GetDirData(callalorAllCs);
+            string donformklx = HdhDataGet.GetMklx(callalorAllCs);
+            HdhListStr = HdhStruct.AdminRightTop(donforzl + BeltedorSetXm.Glzx);
             HdhListStr = HdhListStr + HdhStruct.AdminRightL();
-            if (intMmQx < 1 || GetHdh._boolDonforhdhzlmgl)
+            if (intMmQx < 1 || GetBeltedor._boolDonforhdhzlmgl)
             {
-                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(HdhAllXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
+                HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetXm.Lmgl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=lb", "xan", "auto", "icon-file");
             }
             HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Fbzl, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=add", "xan", "auto", "icon-file");
             HdhListStr = HdhListStr + HdhStruct.FunAnBackHrefCss("所有数据", AldaRaFun.FunGetSesVal(AllVar.AdminHref), "xan", "auto", "icon-file");
@@ -72,7 +72,7 @@ namespace AldaRa.Admin
                 HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + donforlsStr;
             }
 
-            HdhListStr += HdhGetData.HdhHtSearch(donforlsStr, callalorAllCs, "0");
+            HdhListStr += HdhDataGet.HdhHtSearch(donforlsStr, callalorAllCs, "0");
 
             string strSql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorWzLb where (CallalorDh is null or CallalorDh = '') and CallalorDlb=" + AldaRaFun.AldaRaGetNum(callalorAllCs) + "  Order by CallalorPl Asc";
             using (DataTable dt = AldaRaData.GetDataTable(strSql))

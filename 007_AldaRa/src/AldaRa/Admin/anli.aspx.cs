@@ -33,18 +33,18 @@ namespace AldaRa.Admin
             hdhNews CallalorNews = new hdhNews();
             HdhGetSub.SubRunValue();
             new HdhAdminPub();
-            GetGlyInfo CallalorObjGly = new GetGlyInfo(); GetHdh CallalorObjHdh = new GetHdh();
+            GetGlyInfo CallalorObjGly = new GetGlyInfo(); GetBeltedor CallalorObjHdh = new GetBeltedor();
             CallalorObjHdh.AdminIsOk(); CallalorObjHdh.SetValue("y"); CallalorObjHdh.SetBoolWebSiteFunction();
             CallalorObjGly.SetValue("");
             int CallalorTemp = BeltedorGetFun.FunGetAdminQx(); var CallalorDllqx = CallalorObjHdh.AdminBqYn;
             #region 所使用的的常量都保存到本地变量
-            bool CallalorGetZdsh = HdhGetData.GetCsYn("donforhdhzdshysh");//自定栏目送审
-            bool CallalorGetGrtg = HdhGetData.GetCsYn("donformemberartic");//会员投稿
-            bool CallalorGetSyxz = HdhGetData.GetCsYn("donforhdhxzzhfw");//前台下载服务
+            bool CallalorGetZdsh = HdhDataGet.GetCsYn("donforhdhzdshysh");//自定栏目送审
+            bool CallalorGetGrtg = HdhDataGet.GetCsYn("donformemberartic");//会员投稿
+            bool CallalorGetSyxz = HdhDataGet.GetCsYn("donforhdhxzzhfw");//前台下载服务
             string CallalorGetZd = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
-            HdhAdminMain CallalorObjAdmin = new HdhAdminMain(); HdhAllXm CallalorObjAllXm = new HdhAllXm();
-            HdhAllCw CallalorObjAllCw = new HdhAllCw();
-            HdhToLabel CallalorObjToLabel = new HdhToLabel();
+            HdhAdminMain CallalorObjAdmin = new HdhAdminMain(); BeltedorSetXm CallalorObjAllXm = new BeltedorSetXm();
+            BeltedorAllCw CallalorObjAllCw = new BeltedorAllCw();
+            BeltedorToLabel CallalorObjToLabel = new BeltedorToLabel();
             this.HdhListStr = "";
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminMenuId, "1");
             //取得传过来的值
@@ -58,8 +58,8 @@ namespace AldaRa.Admin
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, "?CallalorAllCs=" + CallalorAllCs);
             #endregion
             HdhGetSub.DoDirExists(CallalorAllCs);//创建指定目录
-            Ymc = HdhGetData.GetDirData(CallalorAllCs);//名称
-            Bmh = HdhGetData.GetMklx(CallalorAllCs);
+            Ymc = HdhDataGet.GetDirData(CallalorAllCs);//名称
+            Bmh = HdhDataGet.GetMklx(CallalorAllCs);
             this.HdhListStr = HdhStruct.AdminRightTop(Ymc + CallalorObjAllXm.Glzx);
             this.HdhListStr += HdhStruct.AdminRightL();
             // The management link shows when FunGetAdminQx returns less than 1 or the site flag
@@ -79,7 +79,7 @@ namespace AldaRa.Admin
                 // the category buttons below keep it.
                 AldaRaFun.AldaRaSetSesVal(AllVar.AdminHref, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&HdhKey=" + HdhKey);
             }
-            HdhListStr += HdhGetData.HdhHtSearch(HdhKey, CallalorAllCs, "0");
+            HdhListStr += HdhDataGet.HdhHtSearch(HdhKey, CallalorAllCs, "0");
             #endregion
             #region 类别
             //读取表中分类字段信息

@@ -81,7 +81,7 @@ namespace AldaRa.Admin
             switch (BeltedorOne)
             {
                 case "scj":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     if (TempOne == "0")
                     {
@@ -165,7 +165,7 @@ namespace AldaRa.Admin
                     BeltedorListStr += "</tbody></form></table>";
                     break;
                 case "aok"://修改
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     DtempOne = AldaRaFun.AldaRaRequest("CallalorMc");
                     DtempTwo = AldaRaFun.AldaRaRequest("CallalorLr");
@@ -206,7 +206,7 @@ namespace AldaRa.Admin
                     switch (BeltedorTwo)
                     {
                         case "aok":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             DtempOne = AldaRaFun.AldaRaRequest("CallalorMc");
                             DtempTwo = AldaRaFun.AldaRaRequest("CallalorSx");
@@ -240,7 +240,7 @@ namespace AldaRa.Admin
                             AldaRaFun.FunTsxx("操作成功！", AdminHref);
                             break;
                         case "sok":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             Sql = "select count(*) from CjCallalorZbb where CallalorLb='" + CallalorId + "'";
                             if (AldaRaData.CountCmd(Sql) > 0)
@@ -268,17 +268,17 @@ namespace AldaRa.Admin
                             BeltedorListStr += "<td align=\"center\"><input maxlength=\"50\" type='text' name='CallalorMc' value='' required></td>";
                             BeltedorListStr += "<td align=\"center\">";
                             BeltedorListStr += "<select name=\"CallalorSx\" >";
-                            foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.CjZbbLrsx)))
+                            foreach (int DtempI in Enum.GetValues(typeof(BeltedorMainEnum.CjZbbLrsx)))
                             {
-                                BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.CjZbbLrsx), DtempI) + "</option>";
+                                BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.CjZbbLrsx), DtempI) + "</option>";
                             }
                             BeltedorListStr += "</select>";
                             BeltedorListStr += "</td>";
                             BeltedorListStr += "<td align=\"center\">";
                             BeltedorListStr += "<select name=\"CallalorCf\" >";
-                            foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
+                            foreach (int DtempI in Enum.GetValues(typeof(BeltedorMainEnum.YesNo)))
                             {
-                                BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.YesNo), DtempI) + "</option>";
+                                BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), DtempI) + "</option>";
                             }
                             BeltedorListStr += "</select>";
                             BeltedorListStr += "</td>";
@@ -304,30 +304,30 @@ namespace AldaRa.Admin
                                     BeltedorListStr += "<td align=\"center\"><input maxlength=\"50\" type='text' name='CallalorMc' value='" + HttpUtility.HtmlEncode(DtempTwo) + "'></td>";
                                     BeltedorListStr += "<td align=\"center\">";
                                     BeltedorListStr += "<select name=\"CallalorSx\" >";
-                                    foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.CjZbbLrsx)))
+                                    foreach (int DtempI in Enum.GetValues(typeof(BeltedorMainEnum.CjZbbLrsx)))
                                     {
                                         if (DtempI == AldaRaFun.AldaRaGetNum(DtempThr))
                                         {
-                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.CjZbbLrsx), DtempI) + "</option>";
+                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.CjZbbLrsx), DtempI) + "</option>";
                                         }
                                         else
                                         {
-                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.CjZbbLrsx), DtempI) + "</option>";
+                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.CjZbbLrsx), DtempI) + "</option>";
                                         }
                                     }
                                     BeltedorListStr += "</select>";
                                     BeltedorListStr += "</td>";
                                     BeltedorListStr += "<td align=\"center\">";
                                     BeltedorListStr += "<select name=\"CallalorCf\" >";
-                                    foreach (int DtempI in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
+                                    foreach (int DtempI in Enum.GetValues(typeof(BeltedorMainEnum.YesNo)))
                                     {
                                         if (DtempI == AldaRaFun.AldaRaGetNum(DtempFor))
                                         {
-                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.YesNo), DtempI) + "</option>";
+                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), DtempI) + "</option>";
                                         }
                                         else
                                         {
-                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.YesNo), DtempI) + "</option>";
+                                            BeltedorListStr += "<option value=\"" + DtempI.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), DtempI) + "</option>";
                                         }
                                     }
                                     BeltedorListStr += "</select>";
@@ -387,7 +387,7 @@ namespace AldaRa.Admin
                             BeltedorListStr += "<tr><td width=\"10\"></td>";
                             BeltedorListStr += "<td align=\"center\">" + HttpUtility.HtmlEncode(DtempTwo) + "</td>";
                             BeltedorListStr += "<td align=\"center\">" + HttpUtility.HtmlEncode(DtempSix) + "【" + DtempFiv + "】</td>";
-                            BeltedorListStr += "<td align=\"center\">" + Enum.GetName(typeof(AldaRaEnum.OpenClose), Convert.ToInt16(DtempFiv)) + "</td>";
+                            BeltedorListStr += "<td align=\"center\">" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), Convert.ToInt16(DtempFiv)) + "</td>";
                             BeltedorListStr += "<td height=\"50\" align=\"center\">";
                             BeltedorListStr += "<a href=\"" + AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=add&BeltedorLb=" + DtempFiv + "&CallalorId=" + DtempOne) + "\" class=\"antwo\">修改</a>";
                             BeltedorListStr += "<a href=\"" + AldaRaFun.FunAddLink(AdminHref, "BeltedorOne=scj&BeltedorLb=" + DtempFiv + "&CallalorId=" + DtempOne) + "\" onclick=\"checkclick('确定删除？');\" class=\"antwo\">删除</a>";

@@ -262,7 +262,7 @@ namespace AldaRa.AppCode
         //系统静态
         public static string GetDefault()
 		{
-			BeltedorDoDef.GetMainCom();
+			HdhDoDef.GetMainCom();
 			string strReturn="";
 			if (! BeltedorGetFun.FunAdminLogin())
 			{
@@ -272,7 +272,7 @@ namespace AldaRa.AppCode
 			{
 
 
-                AldaRa.AppCode.AppSys.GetBeltedor myEntity = new AldaRa.AppCode.AppSys.GetBeltedor();
+                GetBeltedor myEntity = new GetBeltedor();
                 myEntity.SetValue("y");
 
 			    strReturn += "<html><head><title>"+myEntity.CallalorGs+BeltedorSetMk.Htglzx+"</title>";

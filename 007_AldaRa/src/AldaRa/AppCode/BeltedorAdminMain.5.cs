@@ -38,7 +38,7 @@ namespace AldaRa.AppCode
             bool CallalorOrder = Gh._boolDonfororderadmin;
             bool CallalorHdhcpgggl = Gh._boolDonforhdhcpgggl;
 
-            var Arrwzlmtg = BeltedorGetData.GetWzlmTgYn();
+            var Arrwzlmtg = HdhDataGet.GetWzlmTgYn();
             string TypeValue = AldaRaFun.AldaRaRequest("BeltedorType");
             // Single quotes in the session admin name are doubled because the name is pasted into
             // SQL string literals below. A missing session value becomes "", so the name queries
@@ -49,7 +49,7 @@ namespace AldaRa.AppCode
 
             Tt.SetDefDir();
 
-            bool CallalorPageTemp = BeltedorGetData.GetCsYn("donforpagetemp");
+            bool CallalorPageTemp = HdhDataGet.GetCsYn("donforpagetemp");
 
             // Gives the item container the id "xm1". Only one container is built per call, so Bh
             // is still 1 when it is used.
@@ -58,7 +58,7 @@ namespace AldaRa.AppCode
             // level only sees links granted by CallalorGlqx rows.
             int Gllx = BeltedorGetFun.FunGetAdminQx();
            AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
-           BeltedorDoDef.GetMainCom();
+           HdhDoDef.GetMainCom();
             string cmd;
             string strAdminControl = "";
             string[] Tw_Tm ;
@@ -157,7 +157,7 @@ namespace AldaRa.AppCode
                     // feature switch, not by per-admin rows.
                     if (Gllx < 2 || Gllx == 9)
                     {
-                        if (BeltedorGetData.GetCsYn("donforpublicopen"))
+                        if (HdhDataGet.GetCsYn("donforpublicopen"))
                         {
                             strAdminControl = strAdminControl +
                                               Tw_Tm[6];
@@ -216,7 +216,7 @@ namespace AldaRa.AppCode
                                                   Tw_Tm[5];
                             }
                         }
-                        if (BeltedorGetData.GetCsYn("donforpublicopen"))
+                        if (HdhDataGet.GetCsYn("donforpublicopen"))
                         {
                             cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
                             if (AldaRaData.CountCmd(cmd) > 0)
@@ -335,7 +335,7 @@ namespace AldaRa.AppCode
                                                   Tw_Tm[5];
                             }
                         }
-                        if (BeltedorGetData.GetCsYn("donforpublicopen"))
+                        if (HdhDataGet.GetCsYn("donforpublicopen"))
                         {
                             cmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + Gly + "' and CallalorMkm=0 and CallalorZlm=10";
                             if (AldaRaData.CountCmd(cmd) > 0)

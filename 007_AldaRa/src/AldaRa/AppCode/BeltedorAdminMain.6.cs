@@ -154,16 +154,16 @@ namespace AldaRa.AppCode
                         strsbHtml.Append("<tr>\n");
                         strsbHtml.Append("<td><span><b>小程序:</b></span></td>\n");
                         strsbHtml.Append("<td>");
-                        foreach (int kk in Enum.GetValues(typeof(AldaRaEnum.OpenClose)))
+                        foreach (int kk in Enum.GetValues(typeof(BeltedorMainEnum.OpenClose)))
                         {
                             if (kk.ToString().Equals(strXcxYn.Trim()))
                             {
-                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\" checked>" + Enum.GetName(typeof(AldaRaEnum.OpenClose), kk));
+                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\" checked>" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), kk));
 
                             }
                             else
                             {
-                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.OpenClose), kk));
+                                strsbHtml.Append("<input type=\"radio\" name=\"CallalorXcxYn\" value=\"" + kk.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), kk));
                             }
                         }
                         strsbHtml.Append("</td>\n");
@@ -288,7 +288,7 @@ namespace AldaRa.AppCode
                                 strsbHtml.Append("<td width=10></td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strGl) + "</td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strBh) + "</td>\n");
-                                strsbHtml.Append("<td align='center'>\n" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaFun.AldaRaGetNum(strXcxYn)) + "</td>\n");
+                                strsbHtml.Append("<td align='center'>\n" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), AldaRaFun.AldaRaGetNum(strXcxYn)) + "</td>\n");
                                 strsbHtml.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(strSm) + "</td>\n");
                                 strsbHtml.Append("<td height=\"30\" align='center'>\n");
 

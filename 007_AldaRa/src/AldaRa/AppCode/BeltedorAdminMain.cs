@@ -390,7 +390,7 @@ namespace AldaRa.AppCode
             mrdata += "<td width=\"80\"><b class='white'>副标题</a></td>\n";
             mrdata += "<td width=\"80\"><b class='white'>栏目描述</a></td>\n";
             // The folder column is shown only when static site output is enabled.
-            if (BeltedorGetData.GetCsYn("donforsitehtml"))
+            if (HdhDataGet.GetCsYn("donforsitehtml"))
             {
                 mrdata += "<td width=\"10\"></td><td width=\"100\"><b class='white'>" + Beltedor_AllXm.Mlm + "</a></td>\n";
             }
@@ -399,14 +399,14 @@ namespace AldaRa.AppCode
             // mobile site option.
             if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
             {
-                if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td width=100><b class='white'>PC模板:</b></td>";
                 }
             }
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhDataGet.GetCsYn("donformobilesite"))
             {
-                if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td width=100><b class='white'>手机模板:</b></td>";
                 }
@@ -427,7 +427,7 @@ namespace AldaRa.AppCode
             mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorMc", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
             mrdata += "<td>" + HdhStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
             mrdata += "<td>" + HdhStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
-            if (BeltedorGetData.GetCsYn("donforsitehtml"))
+            if (HdhDataGet.GetCsYn("donforsitehtml"))
             {
                 mrdata += "<td width=\"10\"></td><td>\n" + HdhStruct.BtnSubList("CallalorMlm", "", "text\" style=\"width:80px;", "", "") + "</td>\n";
             }
@@ -439,7 +439,7 @@ namespace AldaRa.AppCode
             }
             if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
             {
-                if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td><select size=\"1\" name=\"CallalorPcMb\" style='width:100px;'>\n";
                     mrdata += "<option value=\"0\">--请选择--</option>\n";
@@ -473,9 +473,9 @@ namespace AldaRa.AppCode
             {
                 mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
             }
-            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+            if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhDataGet.GetCsYn("donformobilesite"))
             {
-                if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     mrdata += "<td><select size=\"1\" name=\"CallalorSjmb\" style='width:100px;'>\n";
                     mrdata += "<option value=\"0\">--请选择--</option>\n";
@@ -513,9 +513,9 @@ namespace AldaRa.AppCode
             mrdata += "<select size=1 name=\"CallalorYn\" style=\"width:90%;\">";
             // One option per YesNo enum value. The option value is the number the add handler
             // stores as CallalorYn.
-            foreach (int iii in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
+            foreach (int iii in Enum.GetValues(typeof(BeltedorMainEnum.YesNo)))
             {
-                mrdata += "<option value=\"" + iii + "\">" + Enum.GetName(typeof(AldaRaEnum.YesNo), iii) + "</option>";
+                mrdata += "<option value=\"" + iii + "\">" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), iii) + "</option>";
             }
             mrdata += "</select>";
             mrdata += "</td>";
@@ -560,7 +560,7 @@ namespace AldaRa.AppCode
                     mrdata += "<td>" + HdhStruct.BtnSubList("CallalorMc", fermc, "text\" style=\"width:80px;", "", "") + "</td>\n";
                     mrdata += "<td>" + HdhStruct.BtnSubList("CallalorFbt", CallalorFbt, "text\" style=\"width:80px;", "", "") + "</td>\n";
                     mrdata += "<td>" + HdhStruct.BtnSubList("CallalorLmms", CallalorLmms, "text\" style=\"width:80px;", "", "") + "</td>\n";
-                    if (BeltedorGetData.GetCsYn("donforsitehtml"))
+                    if (HdhDataGet.GetCsYn("donforsitehtml"))
                     {
                         mrdata += "<td width=\"10\"></td><td>" + HdhStruct.BtnSubList("CallalorMlm", donformlm, "text\" style=\"width:100px;", "", "") + "</td>\n";
                     }
@@ -570,7 +570,7 @@ namespace AldaRa.AppCode
                     }
                     if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
                     {
-                        if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                        if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {
                             mrdata += "<td><select size=\"1\" name=\"CallalorPcMb\" class='lbkdone' style='width:100px;'>\n";
                             mrdata += "<option value=\"0\">--请选择--</option>\n";
@@ -602,9 +602,9 @@ namespace AldaRa.AppCode
                     {
                         mrdata += HdhStruct.BtnSubHide("CallalorPcmb", donforpcmb);
                     }
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && BeltedorGetData.GetCsYn("donformobilesite"))
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhDataGet.GetCsYn("donformobilesite"))
                     {
-                        if (BeltedorGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                        if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                         {
                             mrdata += "<td><select size=\"1\" name=\"CallalorSjmb\" class='lbkdone' style='width:100px;'>\n";
                             mrdata += "<option value=\"0\">--请选择--</option>\n";
@@ -640,17 +640,17 @@ namespace AldaRa.AppCode
                     mrdata += "<td>\n" + HdhStruct.BtnSubList("CallalorUrl", CallalorLmdz, "text\" style=\"width:80px;", "", "") + "</td>\n";
                     mrdata += "<td>";
                     mrdata += "<select size=1 name=\"CallalorYn\" style=\"width:90%;\">";
-                    foreach (int iii in Enum.GetValues(typeof(AldaRaEnum.YesNo)))
+                    foreach (int iii in Enum.GetValues(typeof(BeltedorMainEnum.YesNo)))
                     {
                         // The stored open flag must be numeric here. A non-numeric value makes
                         // Convert.ToInt16 throw while the list is being rendered.
                         if (iii == Convert.ToInt16(DonforyNs))
                         {
-                            mrdata += "<option value=\"" + iii + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.YesNo), iii) + "</option>";
+                            mrdata += "<option value=\"" + iii + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), iii) + "</option>";
                         }
                         else
                         {
-                            mrdata += "<option value=\"" + iii + "\">" + Enum.GetName(typeof(AldaRaEnum.YesNo), iii) + "</option>";
+                            mrdata += "<option value=\"" + iii + "\">" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), iii) + "</option>";
                         }
                     }
                     mrdata += "</select>";

@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
 				case "dok":
 					// The demo check runs before anything is written, so a demo administrator
 					// cannot change the file.
-					BeltedorAdminMain.AdminIsDemo();
+					HdhAdminMain.AdminIsDemo();
 					CallalorHtml=AldaRaSub.AldaRaFun.AldaRaRequest("BeltedorGetLr");
 					// Content of 50 characters or fewer after trimming is not written, so an empty
 					// or nearly empty post cannot overwrite the stylesheet; the success message is

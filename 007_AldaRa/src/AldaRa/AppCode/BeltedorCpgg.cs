@@ -53,7 +53,7 @@ namespace AldaRa.AppCode
             switch (CallalorClass2)
             {
                 case "addok":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     websafe.OutFeiFa(AldaRaFun.AldaRaRequest("CallalorId"));
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     Donforxh = CallalorId.ToString();
@@ -141,7 +141,7 @@ namespace AldaRa.AppCode
                     break;
 
                 case "del":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
                     string CallalorBl;
 
@@ -178,7 +178,7 @@ namespace AldaRa.AppCode
 
                 case "upp":
 
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));
@@ -219,7 +219,7 @@ namespace AldaRa.AppCode
                     break;
 
                 case "dnn":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     Donforxh = AldaRaFun.AldaRaRequest("CallalorId");
                     websafe.OutFeiFa(Donforxh);
                     CallalorId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId"));

@@ -72,7 +72,7 @@ namespace AldaRa.AppCode
                     {
                         case "addok":
                             //接收参数
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             AldaRaSub.websafe.OutFeiFa(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId"));
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             langstrname = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorMc");
@@ -139,7 +139,7 @@ namespace AldaRa.AppCode
 
                         case "del":
                             //删除
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             langstrsql = "select CallalorBl From " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             using (System.Data.DataTable dbrc = (FennoNor.AldaRaData.GetDataTable(langstrsql)))
@@ -161,7 +161,7 @@ namespace AldaRa.AppCode
                             break;
 
                         case "upp":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
 
@@ -188,7 +188,7 @@ namespace AldaRa.AppCode
                             break;
 
                         case "dnn":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             AldaRaSub.websafe.OutFeiFa(langstrid);
                             langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylb where  CallalorId=" + langstrid;
@@ -213,7 +213,7 @@ namespace AldaRa.AppCode
                             break;
 
                         case "def":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                             langstrsql = "Select Count(CallalorYn) From " + TalraRa.AllVar.SjkQz() + "CallalorYylb Where CallalorId=" + langstrid;
                             if (FennoNor.AldaRaData.CountCmd(langstrsql) == 0)
@@ -226,7 +226,7 @@ namespace AldaRa.AppCode
                             break;
 
                         case "drbb":
-                            BeltedorAdminMain.AdminIsDemo();
+                            HdhAdminMain.AdminIsDemo();
                             langcount = 0;
                             langcountadd = 0;
                             langstrname = "";
@@ -377,7 +377,7 @@ namespace AldaRa.AppCode
 
                 case "addok":
                     //接收参数
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     langy1 = "";
                     langy2 = "";
                     langy3 = "";
@@ -479,7 +479,7 @@ namespace AldaRa.AppCode
 
                 case "del":
                     //删除
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     langstrsql = "delete from " + TalraRa.AllVar.SjkQz() + "CallalorYylr where CallalorId=" + langstrid;
                     FennoNor.AldaRaData.ExecuteCmd(langstrsql);
@@ -487,7 +487,7 @@ namespace AldaRa.AppCode
                     break;
 
                 case "upp":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
 
@@ -514,7 +514,7 @@ namespace AldaRa.AppCode
                     break;
 
                 case "dnn":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     langstrid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
                     AldaRaSub.websafe.OutFeiFa(langstrid);
                     langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.DVarSpace + TalraRa.AllVar.SjkQz() + "CallalorYylr where  CallalorId=" + langstrid;

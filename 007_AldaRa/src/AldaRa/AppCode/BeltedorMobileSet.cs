@@ -49,7 +49,7 @@ namespace AldaRa.AppCode
 
 
 
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
 
 
                     websafe.OutFeiFa(CallalorYsbh);

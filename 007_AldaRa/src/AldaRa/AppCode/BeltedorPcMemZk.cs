@@ -40,7 +40,7 @@ namespace AldaRa.AppCode
             BeltedorAllXm Xm = new BeltedorAllXm();
             
             CurrPage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString();
-            if (BeltedorGetData.GetCsYn("donforhdhzxzkgl") == false)
+            if (HdhDataGet.GetCsYn("donforhdhzxzkgl") == false)
             {
                 AldaRaFun.FunHistoryBack("操作错误！");
             }
@@ -356,7 +356,7 @@ namespace AldaRa.AppCode
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                         HdhGetSub.DoDeleteFile(CallalorTp);
-                        string mklx = BeltedorGetData.GetMklx(CallalorDlb);
+                        string mklx = HdhDataGet.GetMklx(CallalorDlb);
                         Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
                         {
@@ -987,7 +987,7 @@ namespace AldaRa.AppCode
                         CallalorTp = AldaRaData.GetFieldValue(Sql, "CallalorTp");
                         string CallalorDlb = AldaRaData.GetFieldValue(Sql, "CallalorDlb");
                         HdhGetSub.DoDeleteFile(CallalorTp);
-                        string mklx = BeltedorGetData.GetMklx(CallalorDlb);
+                        string mklx = HdhDataGet.GetMklx(CallalorDlb);
                         Sql = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + CallalorId + " And CallalorBm='" + mklx + "'";
                         using (DataTable rsa = AldaRaData.GetDataTable(Sql))
                         {

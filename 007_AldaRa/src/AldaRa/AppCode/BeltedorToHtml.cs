@@ -10,7 +10,6 @@ using AldaRa.AppCode.Pub;
 using AldaRa.AppCode.AppSys;
 using TalraRa.PrivaNix;
 using TalraRa.Pub.KeyWord;
-using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 namespace AldaRa.AppCode
 {
@@ -41,7 +40,7 @@ namespace AldaRa.AppCode
                 CallalorLr = ParseHtml.Parsing(CallalorLr, Hegr);
                 CallalorLr = new BrimeRix.BeltedorParse.BeltedorToLabel().GarleVexContentListLabel(CallalorLr, Hegr, H_GetBeltedor);
                 CallalorLr = CallalorLr.Replace("\"../", "\"" + H_GetBeltedor.CallalorSsMl);
-                CallalorLr = BeltedorDoDef.HdhRunIsOk(CallalorLr, H_GetBeltedor);
+                CallalorLr = HdhDoDef.HdhRunIsOk(CallalorLr, H_GetBeltedor);
             }
             return CallalorLr;
         }

@@ -385,7 +385,7 @@ namespace AldaRa.AppCode
                             upfield = TempDt1.Rows[0]["CallalorYh"].ToString().Trim();
                             // CallalorYh is used as the space value of the author's space link.
                             string outkjlb = BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + upfield;
-                            outkjlb = BeltedorGetCode.SetUrlValue(outkjlb, "");
+                            outkjlb = AldaRaGetSub.SetUrlValue(outkjlb, "");
                             outttphoto = TempDt1.Rows[0]["CallalorId"].ToString().Trim();
                             planpicpath = TempDt1.Rows[0]["CallalorTp"].ToString().Trim();
                             outurl = TempDt1.Rows[0]["CallalorXzdz"].ToString().Trim();
@@ -453,20 +453,20 @@ namespace AldaRa.AppCode
                             outdata3 = outdata3.Replace("[display:outsjday]", outsjday);
                             outdata3 = outdata3.Replace("[display:outphoto]", planpicpath);
                             outdata3 = outdata3.Replace("[display:outxlbmc]", planname);
-                            outdata3 = outdata3.Replace("[display:outxlburl]", BeltedorGetCode.SetUrlValue(xllink, ""));
+                            outdata3 = outdata3.Replace("[display:outxlburl]", AldaRaGetSub.SetUrlValue(xllink, ""));
                             outdata3 = outdata3.Replace("[display:outdlbmc]", xlmc);
                             outdata3 = outdata3.Replace("[display:outzkcount]", outpjbz);
                             outdata3 = outdata3.Replace("[display:outzksum]", outzfbz);
-                            outdata3 = outdata3.Replace("[display:outdlburl]", BeltedorGetCode.SetUrlValue(dllink, ""));
-                            outdata3 = outdata3.Replace("[display:outlink]", BeltedorGetCode.SetUrlValue(sjllink, ""));
+                            outdata3 = outdata3.Replace("[display:outdlburl]", AldaRaGetSub.SetUrlValue(dllink, ""));
+                            outdata3 = outdata3.Replace("[display:outlink]", AldaRaGetSub.SetUrlValue(sjllink, ""));
                             outdata3 = outdata3.Replace("[display:outtopmc]", dlmc);
                             outdata3 = outdata3.Replace("[display:outtopurl]", topurl);
                             outdata3 = outdata3.Replace("[display:outkjlb]", outkjlb);
                             outdata3 = outdata3.Replace("[display:outculsum]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=w&Wzid=" + outttphoto + "\"></script>");
                             outdata3 = outdata3.Replace("[display:outculxs]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=xs&Wzid=" + outttphoto + "\"></script>");
                             outdata3 = outdata3.Replace("[display:outculck]", "<script language=\"javascript\" src=\"" + AldaRaSub.AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + Fdh.CallalorSsMl + "hdhcount.aspx?Lx=ck&Wzid=" + outttphoto + "\"></script>");
-                            outdata3 = outdata3.Replace("[display:gwcurl]", BeltedorGetCode.KeepUrlValue("Get=1&CallalorDo=gwcok&Did=" + outttphoto));
-                            outdata3 = outdata3.Replace("[display:buyurl]", BeltedorGetCode.KeepUrlValue("Get=1&CallalorDo=buyok&Did=" + outttphoto));
+                            outdata3 = outdata3.Replace("[display:gwcurl]", AldaRaGetSub.KeepUrlValue("Get=1&CallalorDo=gwcok&Did=" + outttphoto));
+                            outdata3 = outdata3.Replace("[display:buyurl]", AldaRaGetSub.KeepUrlValue("Get=1&CallalorDo=buyok&Did=" + outttphoto));
                             outdata3 = outdata3.Replace("[display:outdownurl]", PubWebUrl + "down.aspx?CallalorDalvobex=down&Did=" + Did);
                             string getdata3;
                             for (I = 0; I < outdata2.Split(new char[] { ',' }).Length; I++)
@@ -534,7 +534,7 @@ namespace AldaRa.AppCode
                             if (AldaRaData.CountCmd(strb + " And CallalorYn='y' And CallalorId > " + SqlNum(Did)) > 0)
                             {
                                 prevlink = prevlink + "&DId=" + AldaRaData.GetFieldValue(sqlstr + " And CallalorYn='y' And CallalorId > " + SqlNum(Did) + " Order By CallalorId Asc", "CallalorId");
-                                prevlink = BeltedorGetCode.SetUrlValue(prevlink, "");
+                                prevlink = AldaRaGetSub.SetUrlValue(prevlink, "");
                                 prevlink1 += AldaRaData.GetFieldValue(sqlstr + " And CallalorYn='y' And CallalorId > " + SqlNum(Did) + " Order By CallalorId Asc", "CallalorMc");
                             }
                             else
@@ -544,7 +544,7 @@ namespace AldaRa.AppCode
                             if (AldaRaData.CountCmd(strc + " And CallalorYn='y' And CallalorId < " + SqlNum(Did)) > 0)
                             {
                                 nextlink = nextlink + "&DId=" + AldaRaData.GetFieldValue(sqlstr + " And CallalorYn='y' And CallalorId < " + SqlNum(Did) + " Order By CallalorId Desc", "CallalorId");
-                                nextlink = BeltedorGetCode.SetUrlValue(nextlink, "");
+                                nextlink = AldaRaGetSub.SetUrlValue(nextlink, "");
                                 nextlink1 += AldaRaData.GetFieldValue(sqlstr + " And CallalorYn='y' And CallalorId < " + SqlNum(Did) + " Order By CallalorId Desc", "CallalorMc");
                             }
                             else

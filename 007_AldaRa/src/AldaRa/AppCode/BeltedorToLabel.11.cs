@@ -71,7 +71,7 @@ namespace AldaRa.AppCode
                 if (tags.Trim().Length > 0)
                 {
                     //读取配置TAG列表
-                    callalorGjc = BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?get=3&donforgjc=", "");
+                    callalorGjc = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?get=3&donforgjc=", "");
                     string[] tagList = tags.Split(',');
                     for (int j = 0; j < tagList.Length; j++)
                     {
@@ -393,11 +393,11 @@ namespace AldaRa.AppCode
                 // Link placeholders are filled before the opening tag is removed. The opening tag
                 // was saved in totalTr before totalTr is overwritten.
                 totalTr =
-                    totalStr.Replace("[page:first]", BeltedorGetCode.SetUrlValue(zc, "")).Replace("[page:front]",
-                                                                                             BeltedorGetCode.
+                    totalStr.Replace("[page:first]", AldaRaGetSub.SetUrlValue(zc, "")).Replace("[page:front]",
+                                                                                             AldaRaGetSub.
                                                                                                  SetUrlValue(zq, "")).
-                        Replace("[page:next]", BeltedorGetCode.SetUrlValue(zh, "")).Replace("[page:last]",
-                                                                                       BeltedorGetCode.SetUrlValue(zj, "")).
+                        Replace("[page:next]", AldaRaGetSub.SetUrlValue(zh, "")).Replace("[page:last]",
+                                                                                       AldaRaGetSub.SetUrlValue(zj, "")).
                         Replace(totalTr, "").Replace(end, "");
 
                 //设置总记录数
@@ -506,14 +506,14 @@ namespace AldaRa.AppCode
                         if (i.ToString() == aldaraDym)
                         {
                             aldaraZhtml +=
-                                pagenumHtml.Replace("[page:url]", BeltedorGetCode.SetUrlValue(aldaraZxr, "")).Replace(
+                                pagenumHtml.Replace("[page:url]", AldaRaGetSub.SetUrlValue(aldaraZxr, "")).Replace(
                                     "[page:num]", i.ToString()).Replace(
                                         "[class]", xmm).Replace("[page:selected]", "selected");
                         }
                         else
                         {
                             aldaraZhtml +=
-                                pagenumHtml.Replace("[page:url]", BeltedorGetCode.SetUrlValue(aldaraZxr, "")).Replace(
+                                pagenumHtml.Replace("[page:url]", AldaRaGetSub.SetUrlValue(aldaraZxr, "")).Replace(
                                     "[page:num]", i.ToString())
                                     .Replace("[class]", xmz).Replace("[page:selected]", "");
                         }

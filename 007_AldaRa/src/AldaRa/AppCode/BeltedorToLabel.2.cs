@@ -71,7 +71,7 @@ namespace AldaRa.AppCode
                     if (AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesGetPcSjDir) == TalraRa.AllVar.SysGetSjDir)
                     {
                         CallalorLr = CallalorLr.Replace("{garlevex:sitemb}", donforsite9);
-                        CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?DHy=m", "")); //返回手机版会员中心首页
+                        CallalorLr = CallalorLr.Replace("{garlevex:memberpath}", AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?DHy=m", "")); //返回手机版会员中心首页
                     }
                     else
                     {
@@ -273,7 +273,7 @@ namespace AldaRa.AppCode
 //星期几 用0--6存储
             CallalorLr = CallalorLr.Replace("{garlevex:weekday}", TalraRa.AllVar.BeltedorWeekString.Split(',')[Convert.ToInt32(System.DateTime.Now.DayOfWeek)]);
 //对话评论地址
-            CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Get=2&DYj=" + Dyj + "&DEj=" + Dej + "&DSj=" + Dsj + "&Did=" + Did, ""));
+            CallalorLr = CallalorLr.Replace("{garlevex:commentlink}", AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Get=2&DYj=" + Dyj + "&DEj=" + Dej + "&DSj=" + Dsj + "&Did=" + Did, ""));
 //生成静态页面后,执行删除静态库命令
             string deletecachedirstr = "";
             string deletecachediry = "";

@@ -12,7 +12,6 @@ using System.Web.Security;
 using System.Web;
 using AldaRa.AppCode.AppSys;
 using System.Web.UI;
-using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 using BeltedorApiWx = QuameNo.BeltedorMode.BeltedorWechatSet;
 
 namespace AldaRa.AppCode
@@ -92,7 +91,7 @@ namespace AldaRa.AppCode
                                 string TagMc = AldaRaData.GetFieldValue(BeltedorSql, "abc");
                                 CallalorLink = Dtoa + "?dzl=" + TagMc.Split('|')[0];
                                 CallalorLinks = CallalorLinks + WeiSpace + TagMc.Split('|')[1];
-                                strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(CallalorLink, "") + "\">" + TagMc.Split('|')[1] + "</a>";
+                                strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(CallalorLink, "") + "\">" + TagMc.Split('|')[1] + "</a>";
                             }
                         }
 
@@ -104,7 +103,7 @@ namespace AldaRa.AppCode
                             {
                                 if (MButil.Split('|')[2] != "0")
                                 {
-                                    strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(CallalorLink, "") + "\">" + CsTxt + "</a>";
+                                    strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(CallalorLink, "") + "\">" + CsTxt + "</a>";
                                 }
                                 else
                                 {
@@ -115,7 +114,7 @@ namespace AldaRa.AppCode
                             {
                                 if (MButil.Split('|')[1] != "0")
                                 {
-                                    strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(CallalorLink, "") + "\">" + CsTxt + "</a>";
+                                    strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(CallalorLink, "") + "\">" + CsTxt + "</a>";
                                 }
                                 else
                                 {
@@ -139,7 +138,7 @@ namespace AldaRa.AppCode
                         {
                             if (MButil.Split('|')[2] != "0")
                             {
-                                strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(Dtoa, "") + "\">" + MButil.Split('|')[0] + "</a>";
+                                strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(Dtoa, "") + "\">" + MButil.Split('|')[0] + "</a>";
                             }
                             else
                             {
@@ -150,7 +149,7 @@ namespace AldaRa.AppCode
                         {
                             if (MButil.Split('|')[1] != "0")
                             {
-                                strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(Dtoa, "") + "\">" + MButil.Split('|')[0] + "</a>";
+                                strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(Dtoa, "") + "\">" + MButil.Split('|')[0] + "</a>";
                             }
                             else
                             {
@@ -165,7 +164,7 @@ namespace AldaRa.AppCode
                             if (MButil.Trim().Length > 0)
                             {
                                 CallalorLinks = CallalorLinks + WeiSpace + MButil;
-                                strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(Dtoa, "") + "\">" + MButil + "</a>";//位置
+                                strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(Dtoa, "") + "\">" + MButil + "</a>";//位置
                                 if (Dsj != "0" && !string.IsNullOrEmpty(Dsj))
                                 {
                                     BeltedorSql = "select CallalorMc From " + TalraRa.AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Dsj;
@@ -174,7 +173,7 @@ namespace AldaRa.AppCode
                                     if (MButil.Trim().Length > 0)
                                     {
                                         CallalorLinks = CallalorLinks + WeiSpace + MButil;
-                                        strLink = strLink + WeiSpace + "<a href=\"" + BeltedorGetCode.SetUrlValue(Dtoa, "") + "\">" + MButil + "</a>";
+                                        strLink = strLink + WeiSpace + "<a href=\"" + AldaRaGetSub.SetUrlValue(Dtoa, "") + "\">" + MButil + "</a>";
                                     }
                                 }
                                 if (Did != "0" && !string.IsNullOrEmpty(Did))

@@ -125,7 +125,7 @@ public partial class BeltedorToLabel
                         // The author link points to the default page with get=4 and the user name
                         // as space, passed through SetUrlValue like the other generated links.
                         LabeTencontent = BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + UName;
-                        LabeTencontent = BeltedorGetCode.SetUrlValue(LabeTencontent, "");
+                        LabeTencontent = AldaRaGetSub.SetUrlValue(LabeTencontent, "");
 
                         FunContent += LoopTemplet.Replace("[adminauthor:user]", UName).Replace("[adminauthor:amount]", UNum).Replace("[adminauthor:name]", UXm).Replace("[adminauthor:href]", LabeTencontent);
                     }
@@ -271,7 +271,7 @@ public partial class BeltedorToLabel
                         UPic = TRAdmin["CallalorTp"].ToString();
                         
                         LabeTencontent = BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + UName;
-                        LabeTencontent = BeltedorGetCode.SetUrlValue(LabeTencontent, "");
+                        LabeTencontent = AldaRaGetSub.SetUrlValue(LabeTencontent, "");
                         FunContent += LoopTemplet.Replace("[adminauthor:user]", UName).Replace("[adminauthor:amount]", UNum).Replace("[adminauthor:name]", UXm).Replace("[adminauthor:href]", LabeTencontent).Replace("[adminauthor:headpic]", UPic);
                     }
                 }
@@ -371,7 +371,7 @@ public partial class BeltedorToLabel
                         {
                             TdHref = BeltedorGetFun.GetDefaultFile() + "?DYj=" + TRPageName[0].ToString();
 
-                            LabeTencontent = CHaveStr.Replace("[mainmenu:href]", BeltedorGetCode.SetUrlValue(TdHref, "")).Replace("[mainmenu:subtitle]", lmxz_fbt).Replace("[mainmenu:subremark]",lmxz_lmms).Replace("[mainmenu:lmtone]", LmXz).Replace("[mainmenu:lmttwo]", LmXzLj).Replace("[mainmenu:lmtbnt]", LmXzXg).Replace("[mainmenu:title]", TdTitle).Replace("[mainmenu:id]", TRPageName[0].ToString()).Replace("[mainmenu:demo]", MainTemp).Replace("[mainmenu:0count]", (StartNum - 1).ToString()).Replace("[mainmenu:count]", StartNum.ToString());
+                            LabeTencontent = CHaveStr.Replace("[mainmenu:href]", AldaRaGetSub.SetUrlValue(TdHref, "")).Replace("[mainmenu:subtitle]", lmxz_fbt).Replace("[mainmenu:subremark]",lmxz_lmms).Replace("[mainmenu:lmtone]", LmXz).Replace("[mainmenu:lmttwo]", LmXzLj).Replace("[mainmenu:lmtbnt]", LmXzXg).Replace("[mainmenu:title]", TdTitle).Replace("[mainmenu:id]", TRPageName[0].ToString()).Replace("[mainmenu:demo]", MainTemp).Replace("[mainmenu:0count]", (StartNum - 1).ToString()).Replace("[mainmenu:count]", StartNum.ToString());
                         }
 
                         FunContent += LabeTencontent;
@@ -532,7 +532,7 @@ public partial class BeltedorToLabel
                     {
                         TdHref = BeltedorGetFun.GetDefaultFile() + "?DYj=" + TRPageName[0].ToString();
 
-                        LabeTencontent = CHaveStr.Replace("[mainmenu:href]", BeltedorGetCode.SetUrlValue(TdHref, "")).Replace("[mainmenu:id]", TRPageName[0].ToString()).Replace("[mainmenu:subtitle]", lmxz_fbt).Replace("[mainmenu:subremark]", lmxz_lmms).Replace("[mainmenu:lmtone]", LmXz).Replace("[mainmenu:lmttwo]", LmXzLj).Replace("[mainmenu:lmtbnt]", LmXzXg).Replace("[mainmenu:title]", TdTitle).Replace("[mainmenu:class]", MenuClass).Replace("[mainmenu:count]", StartNum.ToString()).Replace("[mainmenu:demo]", MainTemp).Replace("[mainmenu:0count]", (StartNum - 1).ToString());
+                        LabeTencontent = CHaveStr.Replace("[mainmenu:href]", AldaRaGetSub.SetUrlValue(TdHref, "")).Replace("[mainmenu:id]", TRPageName[0].ToString()).Replace("[mainmenu:subtitle]", lmxz_fbt).Replace("[mainmenu:subremark]", lmxz_lmms).Replace("[mainmenu:lmtone]", LmXz).Replace("[mainmenu:lmttwo]", LmXzLj).Replace("[mainmenu:lmtbnt]", LmXzXg).Replace("[mainmenu:title]", TdTitle).Replace("[mainmenu:class]", MenuClass).Replace("[mainmenu:count]", StartNum.ToString()).Replace("[mainmenu:demo]", MainTemp).Replace("[mainmenu:0count]", (StartNum - 1).ToString());
                     }
 
                     FunContent += LabeTencontent;

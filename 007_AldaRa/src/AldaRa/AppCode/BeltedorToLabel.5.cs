@@ -547,12 +547,12 @@ namespace AldaRa.AppCode
                                 // directly without splitting.
                                 if (CallalorSjLStr.IndexOf(",") == -1)
                                 {
-                                    CallalorGjcAsp = Donfordz.Replace("[record:link]", BeltedorGetCode.SetUrlValue(AutoPageLink + "&Did=" + dr["CallalorId"].ToString() + "", "")).Replace("[record:jsq]", Donformaxyja.ToString());
+                                    CallalorGjcAsp = Donfordz.Replace("[record:link]", AldaRaGetSub.SetUrlValue(AutoPageLink + "&Did=" + dr["CallalorId"].ToString() + "", "")).Replace("[record:jsq]", Donformaxyja.ToString());
                                     CallalorGjcAsp = CallalorGjcAsp.Replace("[record:" + CallalorSjLStr + "]", dr[CallalorSjLStr].ToString());
                                 }
                                 else
                                 {
-                                    CallalorGjcAsp = Donfordz.Replace("[record:link]", BeltedorGetCode.SetUrlValue(AutoPageLink + "&Did=" + dr["CallalorId"].ToString() + "", "")).Replace("[record:jsq]", Donformaxyja.ToString());
+                                    CallalorGjcAsp = Donfordz.Replace("[record:link]", AldaRaGetSub.SetUrlValue(AutoPageLink + "&Did=" + dr["CallalorId"].ToString() + "", "")).Replace("[record:jsq]", Donformaxyja.ToString());
                                     foreach (string CallalorSjL in CallalorSjLStr.Split(','))
                                     {
                                         CallalorGjcAsp = CallalorGjcAsp.Replace("[record:" + CallalorSjL + "]", dr[CallalorSjL].ToString());

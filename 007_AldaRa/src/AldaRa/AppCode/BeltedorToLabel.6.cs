@@ -164,7 +164,7 @@ namespace AldaRa.AppCode
                             if (string.IsNullOrEmpty(hrefStr))
                             {
                                 hrefStr = BeltedorGetFun.GetDefaultFile() + "?Dyj=" + Uri.EscapeDataString(Dyj ?? Str) + "&DEj=" + DrT[0];
-                                hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                             }
 
                             // Every row appends a fresh copy of the template, so placeholders the
@@ -192,7 +192,7 @@ namespace AldaRa.AppCode
                             if (string.IsNullOrEmpty(hrefStr))
                             {
                                 hrefStr = BeltedorGetFun.GetDefaultFile() + "?Dyj=" + Uri.EscapeDataString(Dyj ?? Str) + "&DEj=" + Uri.EscapeDataString(Dej ?? Str) + "&DSj=" + DrE[0];
-                                hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                             }
 
                             z = z + (m.Replace("[menulist:subremark]", cf).Replace("[menulist:sjcountjsq]", (jsE - 1).ToString()).Replace("[menulist:1sjcountjsq]", jsE.ToString()).Replace("[menulist:subtitle]", ce).Replace("[menulist:href]", hrefStr).Replace("[menulist:lmtone]", @as).Replace("[menulist:lmttwo]", bt).Replace("[menulist:lmtbnt]", by).Replace("[menulist:title]", DrE[1].ToString()).Replace("[menulist:sjbh]", DrE[0].ToString()).Replace("[menulist:demo]", DrE[2].ToString()));
@@ -562,7 +562,7 @@ namespace AldaRa.AppCode
                         hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + arrY[i, 0];
                         if (string.IsNullOrEmpty(arrY[i, 3]))
                         {
-                            hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                            hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                         }
                         else
                         {
@@ -589,7 +589,7 @@ namespace AldaRa.AppCode
                                     hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + arrY[i, 0] + "&DEj=" + arrE[j, 0];
                                     if (string.IsNullOrEmpty(arrE[j, 3]))
                                     {
-                                        hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                        hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                                     }
                                     else
                                     {
@@ -599,7 +599,7 @@ namespace AldaRa.AppCode
                                     if (arrE[j, 0] == Dej)//--g高亮处理
                                     {
 
-                                        yj8 = yj8 + ((es8.Replace("[menulist:href]", BeltedorGetCode.SetUrlValue(hrefStr, Str)).Replace("[menulist:lmtone]", arrE[j, 4]).Replace("[menulist:lmttwo]", arrE[j, 5]).Replace("[menulist:lmtbnt]", arrE[j, 6]).Replace("[menulist:title]", arrE[j, 1]).Replace("[menulist:ejbh]", arrE[j, 0]).Replace("[menulist:demo]", arrE[j, 2]).Replace("[menulist:ejcountjsq]", (jsE - 1).ToString()).Replace("[menulist:1ejcountjsq]", jsE.ToString()) + "\n"));
+                                        yj8 = yj8 + ((es8.Replace("[menulist:href]", AldaRaGetSub.SetUrlValue(hrefStr, Str)).Replace("[menulist:lmtone]", arrE[j, 4]).Replace("[menulist:lmttwo]", arrE[j, 5]).Replace("[menulist:lmtbnt]", arrE[j, 6]).Replace("[menulist:title]", arrE[j, 1]).Replace("[menulist:ejbh]", arrE[j, 0]).Replace("[menulist:demo]", arrE[j, 2]).Replace("[menulist:ejcountjsq]", (jsE - 1).ToString()).Replace("[menulist:1ejcountjsq]", jsE.ToString()) + "\n"));
                                         if (yj8.IndexOf("[menulist:class]") >= 0)
                                         {
                                             yj8 = yj8.Replace("[menulist:class]", es12);
@@ -614,7 +614,7 @@ namespace AldaRa.AppCode
                                                 hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + arrY[i, 0] + "&DEj=" + arrE[j, 0] + "&DSj=" + arrS[k, 0];
                                                 if (string.IsNullOrEmpty(arrS[k, 3]))
                                                 {
-                                                    hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                                    hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                                                 }
                                                 else
                                                 {
@@ -665,7 +665,7 @@ namespace AldaRa.AppCode
                         }
                         else//--非选中
                         {
-                            yj8 = yj8 + ((yj5.Replace("[menulist:href]", BeltedorGetCode.SetUrlValue(hrefStr, Str)).Replace("[menulist:lmtone]", arrY[i, 4]).Replace("[menulist:lmttwo]", arrY[i, 5]).Replace("[menulist:lmtbnt]", arrY[i, 6]).Replace("[menulist:title]", arrY[i, 1]).Replace("[menulist:yjbh]", arrY[i, 0]).Replace("[menulist:demo]", arrY[i, 2]).Replace("[menulist:yjcountjsq]", (jsQ - 1).ToString()).Replace("[menulist:1yjcountjsq]", jsQ.ToString()) + "\n"));
+                            yj8 = yj8 + ((yj5.Replace("[menulist:href]", AldaRaGetSub.SetUrlValue(hrefStr, Str)).Replace("[menulist:lmtone]", arrY[i, 4]).Replace("[menulist:lmttwo]", arrY[i, 5]).Replace("[menulist:lmtbnt]", arrY[i, 6]).Replace("[menulist:title]", arrY[i, 1]).Replace("[menulist:yjbh]", arrY[i, 0]).Replace("[menulist:demo]", arrY[i, 2]).Replace("[menulist:yjcountjsq]", (jsQ - 1).ToString()).Replace("[menulist:1yjcountjsq]", jsQ.ToString()) + "\n"));
                             if (yj8.IndexOf("[menulist:class]") >= 0)
                             {
                                 yj8 = yj8.Replace("[menulist:class]", sj9);
@@ -737,7 +737,7 @@ namespace AldaRa.AppCode
                             hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + x + "&DEj=" + arrE[cg, 0];
                             if (string.IsNullOrEmpty(arrE[cg, 3]))
                             {
-                                hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                             }
                             else
                             {
@@ -795,7 +795,7 @@ namespace AldaRa.AppCode
                                     hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + x + "&DEj=" + arrE[cg, 0] + "&DSj=" + arrS[sj15, 0];
                                     if (string.IsNullOrEmpty(arrS[sj15, 3]))
                                     {
-                                        hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                        hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                                     }
                                     else
                                     {
@@ -921,7 +921,7 @@ namespace AldaRa.AppCode
                             hrefStr = BeltedorGetFun.GetDefaultFile() + "?DYj=" + x + "&DEj=" + arrE[i, 0];
                             if (string.IsNullOrEmpty(arrE[i, 3]))
                             {
-                                hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                             }
                             else
                             {
@@ -945,7 +945,7 @@ namespace AldaRa.AppCode
                                         {
                                             if (string.IsNullOrEmpty(arrS[j, 3]))
                                             {
-                                                hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                                hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                                             }
                                             else
                                             {
@@ -1057,7 +1057,7 @@ namespace AldaRa.AppCode
                                     cf = drY["CallalorLmms"].ToString();
                                     if (string.IsNullOrEmpty(drY[3].ToString()))
                                     {
-                                        hrefStr = BeltedorGetCode.SetUrlValue(hrefStr, Str);
+                                        hrefStr = AldaRaGetSub.SetUrlValue(hrefStr, Str);
                                     }
                                     else
                                     {

@@ -216,7 +216,7 @@ string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, 
                         Id = dr[0].ToString();
                         vBt = dr[1].ToString();
                         ChkID = dr[2].ToString();
-                        xUrl = BeltedorGetCode.SetUrlValue(xDefaultFile + "&DZj=" + Id, "");
+                        xUrl = AldaRaGetSub.SetUrlValue(xDefaultFile + "&DZj=" + Id, "");
                         // From the second chapter on, static HTML links get the chapter id added
                         // before the extension, e.g. page.html becomes page_12.html; the first
                         // chapter keeps the plain name.

@@ -571,7 +571,7 @@ namespace AldaRa.AppCode
                                     CallalorWzurl = outyeall + "?Dyj=" + dr["CallalorLmh"].ToString() + "&Dej=" + dr["CallalorDlb"].ToString() + "&DSj=" + dr["CallalorLb"].ToString();
                                 }
                                 string CallalorYh = dr["CallalorYh"].ToString();
-                                string CallalorSpaceUrl = BeltedorGetCode.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + CallalorYh, "");
+                                string CallalorSpaceUrl = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?get=4&space=" + CallalorYh, "");
                                 CallalorVote = dr["CallalorVoteYn"].ToString().Trim();
                                 CallalorId = dr["CallalorId"].ToString();
                                 // Article link, made of the category link plus the article id. A
@@ -607,14 +607,14 @@ namespace AldaRa.AppCode
                                 hdhlr = hdhlr.Replace("[content:outsjmonth]", CallalorMonth);
                                 hdhlr = hdhlr.Replace("[content:outsjday]", CallalorDate);
                                 hdhlr = hdhlr.Replace("[content:outxlbmc]", CallalorXlbmc);
-                                hdhlr = hdhlr.Replace("[content:outxlburl]", BeltedorGetCode.SetUrlValue(CallalorWzurl, ""));
+                                hdhlr = hdhlr.Replace("[content:outxlburl]", AldaRaGetSub.SetUrlValue(CallalorWzurl, ""));
                                 hdhlr = hdhlr.Replace("[content:outdlbmc]", CallalorDlbmc);
-                                hdhlr = hdhlr.Replace("[content:outdlburl]", BeltedorGetCode.SetUrlValue(CallalorDlburl, ""));
-                                hdhlr = hdhlr.Replace("[content:outlink]", BeltedorGetCode.SetUrlValue(Donforwzurl, ""));
+                                hdhlr = hdhlr.Replace("[content:outdlburl]", AldaRaGetSub.SetUrlValue(CallalorDlburl, ""));
+                                hdhlr = hdhlr.Replace("[content:outlink]", AldaRaGetSub.SetUrlValue(Donforwzurl, ""));
                                 hdhlr = hdhlr.Replace("[content:outtopmc]", CallalorMc);
                                 // The brackets are not part of the search text, so the surrounding
                                 // [ ] of [content:outtopurl] stay in the output around the URL.
-                                hdhlr = hdhlr.Replace("content:outtopurl", BeltedorGetCode.SetUrlValue(CallalorTurl, ""));
+                                hdhlr = hdhlr.Replace("content:outtopurl", AldaRaGetSub.SetUrlValue(CallalorTurl, ""));
                                 // outcountjsq is the zero-based row index within this tag, and
                                 // 1outcountjsq is the same index plus one.
                                 hdhlr = hdhlr.Replace("[content:outcountjsq]", jsq2.ToString());
@@ -1086,12 +1086,12 @@ namespace AldaRa.AppCode
                                 hdhlr = hdhlr.Replace("[content:outsjmonth]", CallalorMonth);
                                 hdhlr = hdhlr.Replace("[content:outsjday]", CallalorDate);
                                 hdhlr = hdhlr.Replace("[content:outxlbmc]", CallalorXlbmc);
-                                hdhlr = hdhlr.Replace("[content:outxlburl]", BeltedorGetCode.SetUrlValue(CallalorWzurl, ""));
+                                hdhlr = hdhlr.Replace("[content:outxlburl]", AldaRaGetSub.SetUrlValue(CallalorWzurl, ""));
                                 hdhlr = hdhlr.Replace("[content:outdlbmc]", CallalorDlbmc);
-                                hdhlr = hdhlr.Replace("[content:outdlburl]", BeltedorGetCode.SetUrlValue(CallalorDlburl, ""));
-                                hdhlr = hdhlr.Replace("[content:outlink]", BeltedorGetCode.SetUrlValue(Donforwzurl, ""));
+                                hdhlr = hdhlr.Replace("[content:outdlburl]", AldaRaGetSub.SetUrlValue(CallalorDlburl, ""));
+                                hdhlr = hdhlr.Replace("[content:outlink]", AldaRaGetSub.SetUrlValue(Donforwzurl, ""));
                                 hdhlr = hdhlr.Replace("[content:outtopmc]", CallalorMc);
-                                hdhlr = hdhlr.Replace("content:outtopurl", BeltedorGetCode.SetUrlValue(CallalorTurl, ""));
+                                hdhlr = hdhlr.Replace("content:outtopurl", AldaRaGetSub.SetUrlValue(CallalorTurl, ""));
                                 hdhlr = hdhlr.Replace("[content:outcountjsq]", jsq2.ToString());
                                 hdhlr = hdhlr.Replace("[content:1outcountjsq]", (jsq2 + 1).ToString());
                                 hdhlr = hdhlr.Replace("[content:truefalse]", truefalse);

@@ -38,7 +38,7 @@ namespace AldaRa.AppCode
         /// </summary>
         public void SetDefDir()
         {
-            AppSys.GetBeltedor Beltedor =new AppSys.GetBeltedor();
+            GetBeltedor Beltedor =new GetBeltedor();
             Beltedor.SetDataBase();
 
             string SetSqlType = Beltedor.AldaRaDataType;
@@ -82,7 +82,7 @@ namespace AldaRa.AppCode
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, HttpContext.Current.Session.SessionID);
             }
 
-            AldaRaFun.AldaRaSetSesVal("BeltedorHtmlYn", BeltedorGetData.GetCsYn("donforsitehtml"));
+            AldaRaFun.AldaRaSetSesVal("BeltedorHtmlYn", HdhDataGet.GetCsYn("donforsitehtml"));
 
             
             // Closes every vote entry whose end time has passed, limited to entries in columns of
@@ -126,7 +126,7 @@ namespace AldaRa.AppCode
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, AldaRaData.GetFieldValue(SetSql, "CallalorYh"));
                 // Rewrites SesMem with its own value, then passes that value to BeltedorSetMem.
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, AldaRaFun.FunGetSesVal(AllVar.SesMem));
-                BeltedorGetData.HdhSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
+                HdhDataGet.HdhSetMem(AldaRaFun.FunGetSesVal(AllVar.SesMem));
             }
             // Records the connecting address as the server reports it, with no proxy header
             // consulted.

@@ -476,10 +476,10 @@ namespace AldaRa.AppCode
                                 // Link placeholders are filled before the opening tag (cl) and the
                                 // closing tag (y) are stripped. What remains is the tag's inner
                                 // template.
-                                cz = t.Replace("[page:first]", BeltedorGetCode.SetUrlValue(ck, ""))
-                                    .Replace("[page:front]", BeltedorGetCode.SetUrlValue(cp, ""))
-                                    .Replace("[page:next]", BeltedorGetCode.SetUrlValue(cm, ""))
-                                    .Replace("[page:last]", BeltedorGetCode.SetUrlValue(cn, "")).Replace(cl, "")
+                                cz = t.Replace("[page:first]", AldaRaGetSub.SetUrlValue(ck, ""))
+                                    .Replace("[page:front]", AldaRaGetSub.SetUrlValue(cp, ""))
+                                    .Replace("[page:next]", AldaRaGetSub.SetUrlValue(cm, ""))
+                                    .Replace("[page:last]", AldaRaGetSub.SetUrlValue(cn, "")).Replace(cl, "")
                                     .Replace(y, "");
                                 cz = cz.Replace("[page:recordcount]", ce)
                                     .Replace("[page:pagecount]", cf)
@@ -580,11 +580,11 @@ namespace AldaRa.AppCode
                                         // and an empty string.
                                         if (cf1.ToString() == Dym)
                                         {
-                                            cy = cy + ca.Replace("[page:url]", BeltedorGetCode.SetUrlValue(ch, "")).Replace("[page:num]", cf1.ToString()).Replace("[class]", cw).Replace("[page:selected]", "selected");
+                                            cy = cy + ca.Replace("[page:url]", AldaRaGetSub.SetUrlValue(ch, "")).Replace("[page:num]", cf1.ToString()).Replace("[class]", cw).Replace("[page:selected]", "selected");
                                         }
                                         else
                                         {
-                                            cy = cy + ca.Replace("[page:url]", BeltedorGetCode.SetUrlValue(ch, "")).Replace("[page:num]", cf1.ToString()).Replace("[class]", cb).Replace("[page:selected]", "");
+                                            cy = cy + ca.Replace("[page:url]", AldaRaGetSub.SetUrlValue(ch, "")).Replace("[page:num]", cf1.ToString()).Replace("[class]", cb).Replace("[page:selected]", "");
                                         }
                                     }
                                     cz = cz.Replace(tqz, cy);

@@ -50,7 +50,7 @@ namespace AldaRa.AppCode
             CallalorLx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLx")).ToString();
             CallalorZl = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorZl")).ToString();
             DMbSj = AldaRaFun.AldaRaRequest("DMbSj");
-            HdhAllCw AllCw = new HdhAllCw();
+            BeltedorAllCw AllCw = new BeltedorAllCw();
 
             string strd = "";
             string CallalorGzptType = AldaRaFun.AldaRaRequest("CallalorType");
@@ -1589,15 +1589,15 @@ namespace AldaRa.AppCode
                     }
                     else
                     {
-                        foreach (int CallalorEnum in Enum.GetValues(typeof(AldaRaEnum.BeltedorWxlx)))
+                        foreach (int CallalorEnum in Enum.GetValues(typeof(BeltedorMainEnum.BeltedorWxlx)))
                         {
                             if (AldaRaFun.AldaRaGetNum(CallalorLx) == CallalorEnum)
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.BeltedorWxlx), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorWxlx), CallalorEnum) + "</option>";
                             }
                             else
                             {
-                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.BeltedorWxlx), CallalorEnum) + "</option>";
+                                strd += "<option value=\"" + CallalorEnum.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorWxlx), CallalorEnum) + "</option>";
                             }
                         }
                     }

@@ -39,8 +39,8 @@ namespace AldaRa.AppCode
             string DoLx = "";
             string CallalorJpLj = "";
             string CallalorPhoneWJ = "";
-            HdhAllXm DopamMaTe = new HdhAllXm();
-            new HdhAllCw();
+            BeltedorSetXm DopamMaTe = new BeltedorSetXm();
+            new BeltedorAllCw();
             string CallalorAdminHtml = "";
             CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
             CallalorAllCs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorAllCs")).ToString();

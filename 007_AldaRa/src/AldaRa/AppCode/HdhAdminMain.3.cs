@@ -20,9 +20,9 @@ namespace AldaRa.AppCode
         /// </summary> 
         public static string HdhControlMenu_old(bool listbt = true, int listlx = 0)
         {
-            HdhToLabel hdhToLabel = new HdhToLabel();
+            BeltedorToLabel hdhToLabel = new BeltedorToLabel();
             HdhAdminPub hdhadmin = new HdhAdminPub();
-            AppSys.GetHdh privaNix = new AppSys.GetHdh();
+            GetBeltedor privaNix = new GetBeltedor();
             // The flags read below are filled by this call, so it must run before they are copied
             // into locals.
             privaNix.SetBoolWebSiteFunction();
@@ -39,7 +39,7 @@ namespace AldaRa.AppCode
             var boolDonforhdhcpgggl = privaNix._boolDonforhdhcpgggl;
 
             // This value is read here but nothing in this method depends on it.
-            var boolDonforpagepreview = HdhGetData.GetWzlmTgYn();
+            var boolDonforpagepreview = HdhDataGet.GetWzlmTgYn();
 
             string HdhType = AldaRaSub.AldaRaFun.AldaRaRequest("HdhType");
 
@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
 
             hdhToLabel.SetDefDir();
 
-            var boolDonforpagetemp = HdhGetData.GetCsYn("donforpagetemp");
+            var boolDonforpagetemp = HdhDataGet.GetCsYn("donforpagetemp");
 
             int HdhIDList = 1;
             // The admin level returned here drives the branch at the menu body: below 2 or 9 means
@@ -175,7 +175,7 @@ namespace AldaRa.AppCode
                 }
                 // Reads the donforpublicopen parameter on every call; the public-platform entry
                 // (6) follows it.
-                if (HdhGetData.GetCsYn("donforpublicopen"))
+                if (HdhDataGet.GetCsYn("donforpublicopen"))
 
                 {
                     HdhListMenu += HdhListText[6];
@@ -241,7 +241,7 @@ namespace AldaRa.AppCode
                     }
 
                 }
-                if (HdhGetData.GetCsYn("donforpublicopen"))
+                if (HdhDataGet.GetCsYn("donforpublicopen"))
                 {
                     sqlCmd = "select count(*) from " + AllVar.SjkQz() + "CallalorGlqx where CallalorGly='" + SesAdminSql + "' and CallalorMkm=0 and CallalorZlm=10";
                     if (FennoNor.AldaRaData.CountCmd(sqlCmd) > 0)

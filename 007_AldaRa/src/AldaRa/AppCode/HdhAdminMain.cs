@@ -65,7 +65,7 @@ namespace AldaRa.AppCode
             string HdhStrHdhPageDq = AldaRaFun.AldaRaRequest("HdhTo");
             string HdhStrupage = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DYm")).ToString();
             BeltedorToHtml My_HdhToHtml = new BeltedorToHtml();
-            HdhAllCw My_HdhAllCw = new HdhAllCw();
+            BeltedorAllCw My_HdhAllCw = new BeltedorAllCw();
             HdhAdminMain = HdhStruct.AdminRightTop("静态文件生成管理中心");
             // The column name that the "html" branch reads from the session (SesGetPcSjDir) is set
             // on every call, so it is in place before any iframe request uses it.

@@ -50,7 +50,7 @@ namespace AldaRa.AppCode
             FieldCallalorXtsz Hdonforxtsz; Hdonforxtsz = new FieldCallalorXtsz();
             bool boolHdonforhdhkqyjgn = HdhEmailMb11.BeltedorIsEmailOk(3);
             bool boolCallalorSendEmail = false;
-            GetHdh Hgethdh = new GetHdh(); Hgethdh.SetBoolWebSiteFunction();
+            GetBeltedor Hgethdh = new GetBeltedor(); Hgethdh.SetBoolWebSiteFunction();
             string CallalorHysql = "";
             string CallalorPxZbbd = "";
             string CallalorDMs = "";
@@ -61,8 +61,8 @@ namespace AldaRa.AppCode
             string CallalorUser = "";
             string donforhyzkcmd = "0";
             string CallalorHdhwbsz = "0";
-            string CallalorHylbId = HdhGetData.GetCallalorSetId(AllVar.HdhMemberLbMc);
-            string CallalorHyzbId = HdhGetData.GetCallalorSetId(AllVar.HdhMemberZbMc);
+            string CallalorHylbId = HdhDataGet.GetCallalorSetId(AllVar.HdhMemberLbMc);
+            string CallalorHyzbId = HdhDataGet.GetCallalorSetId(AllVar.HdhMemberZbMc);
             string callalorCsLb, callalorCsZb;
             callalorCsLb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsLb")).ToString();
             callalorCsZb = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DCsZb")).ToString();
@@ -85,8 +85,8 @@ namespace AldaRa.AppCode
             string CallalorWzPl2 = "";
             string CallalorDh = "";
 
-            HdhAllXm Hallxm = new HdhAllXm();
-            HdhAllCw Hallcw = new HdhAllCw();
+            BeltedorSetXm Hallxm = new BeltedorSetXm();
+            BeltedorAllCw Hallcw = new BeltedorAllCw();
             string CallalorId = "";
             string CallalorXm = "";
             string CallalorDzyj = "";
@@ -366,7 +366,7 @@ namespace AldaRa.AppCode
 
             if (donforhuiyuanMclx != "ewm" && donforhuiyuanMclx != "qygj")
             {
-                Str.Append(HdhGetData.HdhHtSearch(callalorZbMenu, "mem", "1"));//搜索表单
+                Str.Append(HdhDataGet.HdhHtSearch(callalorZbMenu, "mem", "1"));//搜索表单
             }
             Str.Append(HdhStruct.AdminRightR());
             Str.Append(HdhStruct.AdminRightL());
@@ -407,10 +407,10 @@ namespace AldaRa.AppCode
                             民族标签：[code:donformz]
                             籍贯地址标签：[code:donforjgdz]
                             ";
-                            Str.Append(HdhGetData.DoModiMk(BeltedorSetMk.Hyewmgz, "text", "DMbSj", CallalorHyMbSj, CallalorTextTitle1));
+                            Str.Append(HdhDataGet.DoModiMk(BeltedorSetMk.Hyewmgz, "text", "DMbSj", CallalorHyMbSj, CallalorTextTitle1));
                             break;
                         default:
-                            Str.Append(HdhGetData.DoModiMk(BeltedorSetMk.Hyjcxy, "html", "DMbSj", "", ""));
+                            Str.Append(HdhDataGet.DoModiMk(BeltedorSetMk.Hyjcxy, "html", "DMbSj", "", ""));
                             break;
                     }
                     break;
@@ -1122,7 +1122,7 @@ namespace AldaRa.AppCode
                                     Str.Append("</td>\n");
                                     if (Hgethdh._boolDonformemberartic)
                                     {
-                                        Str.Append("<td align='center'>" + System.Enum.GetName(typeof(AldaRaEnum.ZeroYn), (AldaRaFun.AldaRaGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
+                                        Str.Append("<td align='center'>" + System.Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), (AldaRaFun.AldaRaGetNum(Hdonforxtsz.CallalorSz))) + "</td>\n");
                                     }
                                     Str.Append("<td height=\"30\" align='center'>\n");
                                     Str.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Xg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorYn=" + CallalorHdhlx + "&CallalorType=" + donforhuiyuanMclx + "&DMbSj=add&CallalorId=" + CallalorId + "", "anblue", "auto", ""));
@@ -1593,7 +1593,7 @@ namespace AldaRa.AppCode
                             Str.Append("<td></td><td width=\"100\"><span><b>公司名称:</b></span></td>\n");
                             Str.Append("<td align=\"left\"><input type=\"text\" name=\"CallalorGsm\" value=\"" + CallalorHtml(Hdonforhysj._CallalorGsm) + "\"><span class=\"ts\"></span></td>\n");
                             Str.Append("</tr>\n");
-                            CallalorHysql = "select CallalorMc,CallalorId from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhGetData.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
+                            CallalorHysql = "select CallalorMc,CallalorId from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + HdhDataGet.GetCallalorSetId(AllVar.HdhMemberQyMc) + " And CallalorYn='y' Order By CallalorPl Asc";
                             DataTable DgetCallalorQylx = AldaRaData.GetDataTable(CallalorHysql);
                             using (DgetCallalorQylx)
                             {

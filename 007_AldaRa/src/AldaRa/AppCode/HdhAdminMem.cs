@@ -18,7 +18,7 @@ namespace AldaRa.AppCode
 	{
 		public string hykglzx(string CallalorKenbest, string CallalorType)
 		{
-			AppSys.GetHdh xz = new GetHdh();
+			GetBeltedor xz = new GetBeltedor();
 			xz.SetValue("y");
 
 			int CallalorPageSize = 20;
@@ -38,9 +38,9 @@ namespace AldaRa.AppCode
 			string CallalorGjc = AldaRaFun.AldaRaRequest("CallalorGjc"); ;
 			string CallalorDone = "n", CallalorDtwo = "n", CallalorDthr = "", CallalorDfou = "", CallalorDfiv = "", CallalorDsix = "", CallalorDsvn = "", CallalorDnie = "";
 
-            HdhAllXm xmxm = new HdhAllXm();
+            BeltedorSetXm xmxm = new BeltedorSetXm();
 
-            HdhAllCw xmcw = new HdhAllCw();
+            BeltedorAllCw xmcw = new BeltedorAllCw();
 
 			switch (CallalorLx)
 			{

@@ -23,9 +23,9 @@ namespace AldaRa.AppCode
         public string Hdhhydsfdl(string CallalorDalvobex, string CallalorType, string DMbSj)
         {
             string Callalor02 = "";
-            HdhAllXm Xm = new HdhAllXm();
-            HdhAllCw Cw = new HdhAllCw();
-            GetHdh CsXt01 = new GetHdh(); CsXt01.SetValue("y");
+            BeltedorSetXm Xm = new BeltedorSetXm();
+            BeltedorAllCw Cw = new BeltedorAllCw();
+            GetBeltedor CsXt01 = new GetBeltedor(); CsXt01.SetValue("y");
 
             string CallalorId = "";
             string CallalorZbm = "";
@@ -311,8 +311,8 @@ namespace AldaRa.AppCode
         /// <returns></returns>
         public string hdhhtgldl()
         {
-            GetHdh CsXt01 = new GetHdh(); CsXt01.SetValue("y");
-            bool CallalorZc = HdhGetData.GetCsYn("donforhdhkqglyjc");
+            GetBeltedor CsXt01 = new GetBeltedor(); CsXt01.SetValue("y");
+            bool CallalorZc = HdhDataGet.GetCsYn("donforhdhkqglyjc");
             string strCallalorLogin = "";
             AldaRaFun.AldaRaSetSesVal("HdhLoginSes", AldaRaFun.FunGetRandomOne(4));
             strCallalorLogin += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\r\n";
@@ -330,7 +330,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "            <div class=\"center\"><div class=\"loginkj\"><div class=\"srk\"><form action=\"login.aspx\" method=\"post\"><strong>" + CsXt01.CallalorGs + "</strong>\r\n";
             strCallalorLogin += "            <div class=\"yhm\"><input type=\"text\" class=\"ady\" value=\"\" name=\"CallalorYhm\" /></div>\r\n";
             strCallalorLogin += "            <div class=\"mm\"><input type=\"password\" class=\"adm\" value=\"\" name=\"CallalorPwd\" /></div>";
-            if (HdhGetData.GetCsYn("donforhtdlyzm"))
+            if (HdhDataGet.GetCsYn("donforhtdlyzm"))
             {
                 strCallalorLogin += "<div class=\"yzm\"><input type=\"text\" class=\"yzm\" name=\"CallalorYzm\" value=\"\" /><img src=\"../yzm.aspx\" id=\"Img1\" onclick=\"this.src='../yzm.aspx?aa='+ Math.random()\" class=\"yzm\" style='cursor:pointer;' /></div>";
             }
@@ -348,8 +348,8 @@ namespace AldaRa.AppCode
 
         public string hdhhtgljc()
         {
-            GetHdh CsXt01 = new GetHdh(); CsXt01.SetValue("y");
-            bool CallalorZc = HdhGetData.GetCsYn("donforhdhkqglyjc");
+            GetBeltedor CsXt01 = new GetBeltedor(); CsXt01.SetValue("y");
+            bool CallalorZc = HdhDataGet.GetCsYn("donforhdhkqglyjc");
             string maxLink = "login.aspx";
             string strCallalorLogin = "";
             strCallalorLogin += "<html xmlns=\"http://www.w3.org/1999/xhtml\">\r\n";
@@ -368,7 +368,7 @@ namespace AldaRa.AppCode
             strCallalorLogin += "            <div class=\"yhm\"><input type=\"text\" class=\"ady\" value=\"\" placeholder=\"请输入姓名/昵称\" name=\"CallalorNc\" required /></div>\r\n";
             strCallalorLogin += "            <div class=\"mm\"><input type=\"password\" class=\"adm\" value=\"\" placeholder=\"请输入密码\" name=\"CallalorPwd\" required /></div>\r\n";
             strCallalorLogin += "            <div class=\"mm\"><input type=\"password\" class=\"adm\" value=\"\" placeholder=\"请验证密码\" name=\"CallalorYzPwd\" required /></div>";
-            if (HdhGetData.GetCsYn("donforhtdlyzm"))
+            if (HdhDataGet.GetCsYn("donforhtdlyzm"))
             {
                 strCallalorLogin += "<div class=\"yzm\"><input type=\"text\" class=\"yzm\" name=\"CallalorYzm\" value=\"\" /><img src=\"../yzm.aspx\" id=\"Img1\" onclick=\"this.src='../yzm.aspx?aa='+ Math.random()\" class=\"yzm\" style='cursor:pointer;' /></div>";
             }
@@ -392,7 +392,7 @@ namespace AldaRa.AppCode
         /// <returns></returns>
         public string hdhhttop(string BodyCss = "")
         {
-            GetHdh CsXt01 = new GetHdh(); CsXt01.SetValue("y");
+            GetBeltedor CsXt01 = new GetBeltedor(); CsXt01.SetValue("y");
             string strAdminTop = "";
 
             strAdminTop = "<html xmlns='http://www.w3.org/1999/xhtml'>";
@@ -404,7 +404,7 @@ namespace AldaRa.AppCode
             strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/" + Enum.GetName(typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorAdminCssValue), AldaRaFun.AldaRaGetNum(CsXt01.CallalorCss)) + ".css' />";
             strAdminTop += "<link type='text/css' rel='Stylesheet' href='images/ico.css' />";
             strAdminTop += "<script type='text/javascript' charset='utf-8' src='../js/js.js'></script>";
-            if (!HdhGetData.GetCsYn("donfortestonline"))
+            if (!HdhDataGet.GetCsYn("donfortestonline"))
             {
                 AldaRaFun.AldaRaWrite("<script language=\"javascript\">if(top.location ==self.location){location.href='" + BeltedorGetFun.GetDefaultFile() + "';}</script>");
             }
@@ -599,7 +599,7 @@ namespace AldaRa.AppCode
                     switch (Callalor17)
                     {
                         case 2:
-                            if (!HdhGetData.GetCsYn("donformemberartic")) { Callalor18 = false; }
+                            if (!HdhDataGet.GetCsYn("donformemberartic")) { Callalor18 = false; }
                             break;
                     }
                     if (Callalor18)
@@ -680,7 +680,7 @@ namespace AldaRa.AppCode
             int Callalor01 = BeltedorGetFun.FunGetAdminQx();
             string sql_xt_glqx = "";
             string adminname = AldaRaFun.FunGetSesVal(AllVar.SesAdmin);
-            HdhAllXm Xm = new HdhAllXm();
+            BeltedorSetXm Xm = new BeltedorSetXm();
             string strCallalorZlb = "";
             strCallalorZlb += "<select size=\"1\" name=\"CallalorZlb\" style='width:150px;' class=\"xsrk\" >\n";
             if (Callalor01 < 2)

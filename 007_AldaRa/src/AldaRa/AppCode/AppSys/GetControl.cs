@@ -25,11 +25,11 @@ namespace AldaRa.AppCode.AppSys
         public void getCsYn()
         {
             //文章文集
-            CallalorNemberArtic = BeltedorGetData.GetCsYn(BeltedorEnumCskg.donformemberartic.ToString());
+            CallalorNemberArtic = HdhDataGet.GetCsYn(BeltedorEnumCskg.donformemberartic.ToString());
             //会员审核
-            CallalorHdhzdshysh = BeltedorGetData.GetCsYn(BeltedorEnumCskg.donforhdhzdshysh.ToString());
+            CallalorHdhzdshysh = HdhDataGet.GetCsYn(BeltedorEnumCskg.donforhdhzdshysh.ToString());
             //专属客服
-            CallalorHdhxzzhfw = BeltedorGetData.GetCsYn(BeltedorEnumCskg.donforhdhxzzhfw.ToString());
+            CallalorHdhxzzhfw = HdhDataGet.GetCsYn(BeltedorEnumCskg.donforhdhxzzhfw.ToString());
 
         }
 

@@ -236,7 +236,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorPt += "<img src=\"" + AmMainPic + "\" style=\"float:left;width:75px;height:120px;\" />";
                             BeltedorPt += "<div style=\"float:right;width:220px;\">";
                             BeltedorPt += "<b>报名截止：</b>&nbsp;&nbsp;" + AmSignOver + "<br>";
-                            BeltedorPt += "<b>是否启用：</b>" + Enum.GetName(typeof(AldaRaEnum.YesNo), BeltedorFun.AldaRaGetNum(AmYn)) + "<br>";
+                            BeltedorPt += "<b>是否启用：</b>" + Enum.GetName(typeof(BeltedorMainEnum.YesNo), BeltedorFun.AldaRaGetNum(AmYn)) + "<br>";
                             if (AmYn == "1")
                             {
                                 BeltedorPt += "<b>活动状态：</b>&nbsp;&nbsp;" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(AmState)) + "<br>";
@@ -1152,7 +1152,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         /// <returns></returns>
         private string SignDrawAok(string CallalorDalvobex, string BeltedorFs, string BeltedorHref, string AmId = "0")
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             string BeltedorPt = "";
             string Sqlstr = "";
             /*通用*/
@@ -1693,7 +1693,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
         private void _DelActive(string AmId = "")
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             string SqlStr = "";
             //删除活动的时候同时 要删除海报图片
             SqlStr = "select AmBack,AmCode from   " + AllVar.SjkQz() + "CallalorHdfb where AmId=" + AmId;
@@ -1759,7 +1759,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动状态</td>
                             <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmState"].ToString())) + @" </td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否启用</td>
-                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmYn"].ToString())) + @"</td>
+                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmYn"].ToString())) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">奖别等级数</td>
@@ -1779,9 +1779,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
             BeltedorPt += @"</tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否允许超员</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverman"].ToString())) + @"</td>
+                            <td>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverman"].ToString())) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">允许超员抽奖</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverYn"].ToString())) + @"</td>
+                            <td>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(DT.Rows[0]["AmOverYn"].ToString())) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">开始日期</td>
@@ -1925,7 +1925,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         /// </summary>
         private void _AddPrize()
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             int PeizeN = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("peize"));  //单页显示奖数
             string strSQL = "";
             string AmId = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmId")).ToString();   //活动ID
@@ -2039,7 +2039,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             <td style=""text-align:right;padding-right:5px;color: #a0a0a0;"">活动状态</td>
                             <td>" + Enum.GetName(typeof(BeltedorEnumMenu.BeltedorDrawState), BeltedorFun.AldaRaGetNum(AmState)) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否启用</td>
-                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmYn)) + @"</td>
+                            <td style="" border-right:none !important;"">" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmYn)) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">奖别等级数</td>
@@ -2059,9 +2059,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
             BeltedorPt += @"</tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">是否允许超员</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverman)) + @"</td>
+                            <td>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverman)) + @"</td>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">允许超员抽奖</td>
-                            <td>" + Enum.GetName(typeof(AldaRaEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverYn)) + @"</td>
+                            <td>" + Enum.GetName(typeof(BeltedorMainEnum.ZeroYn), BeltedorFun.AldaRaGetNum(AmOverYn)) + @"</td>
                         </tr>
                         <tr>
                             <td style=""text-align:right;padding-right:5px; color: #a0a0a0;"">开始日期</td>
@@ -2236,7 +2236,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         /// </summary>
         private void _AddPoint()
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             int RecordCount = 0;                                         //增加记录数
             int AmSigns = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("AmSigns"));//签到数
             string AmId = BeltedorFun.AldaRaRequest("AmId");                     //活动ID
@@ -2293,7 +2293,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
         /// <param name="amid"></param>
         private void _StratActive(string AmId, string BeltedorHref)
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             string sqlstr = "";
             sqlstr = "update " + AllVar.SjkQz() + "CallalorHdfb set AmState=3  where AmId=" + AmId;
             try
@@ -2309,7 +2309,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
         private void _BeltedorActiveYn(string Amid = "")
         {
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             string YnVal = BeltedorFun.AldaRaGetNum(BeltedorFun.AldaRaRequest("amYn")).ToString();
             string SqlStr = "";
             List<string> SqlList = new List<string>();

@@ -68,7 +68,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             switch (Type)
             {
                 case "del":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     // The Id is passed through FunGetNum before it is joined into the SQL text, so
                     // only a number reaches the delete statement.
                     Id = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
@@ -77,7 +77,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     AldaRaSub.AldaRaFun.FunTsxx("删除成功！", BeltedorRange);
                     break;
                 case "aok":
-                    BeltedorAdminMain.AdminIsDemo();
+                    HdhAdminMain.AdminIsDemo();
                     // Numeric fields go through FunGetNum and are put into SQL unquoted; text
                     // fields are quoted and passed through SqlText.
                     Id = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorId")).ToString();
@@ -145,18 +145,18 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "<tr><td valign=top align=right><b>设备状态：</b></td>\n";
                     BeltedorReturn = BeltedorReturn + "<td>";
                     BeltedorReturn = BeltedorReturn + "<select name=\"CallalorZt\" size=\"1\">";
-                    var StateValues = Enum.GetValues(typeof(AldaRaEnum.OpenClose));
+                    var StateValues = Enum.GetValues(typeof(BeltedorMainEnum.OpenClose));
                     // Each status option is marked selected when its number equals the stored
                     // status.
                     foreach (int _I in StateValues)
                     {
                         if (AldaRaSub.AldaRaFun.AldaRaGetNum(Zt) == _I)
                         {
-                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.OpenClose), _I) + "</option>";
+                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), _I) + "</option>";
                         }
                         else
                         {
-                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.OpenClose), _I) + "</option>";
+                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), _I) + "</option>";
                         }
                     }
                     BeltedorReturn = BeltedorReturn + "</select>";
@@ -209,16 +209,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     BeltedorReturn = BeltedorReturn + "<tr><td valign=top align=right><b>积分增减：</b></td>\n";
                     BeltedorReturn = BeltedorReturn + "<td>";
                     BeltedorReturn = BeltedorReturn + "<select name=\"CallalorZj\" size=\"1\">";
-                    var PointValues = Enum.GetValues(typeof(AldaRaEnum.BeltedorJfZjZt));
+                    var PointValues = Enum.GetValues(typeof(BeltedorMainEnum.BeltedorJfZjZt));
                     foreach (int _I in PointValues)
                     {
                         if (AldaRaSub.AldaRaFun.AldaRaGetNum(Zj) == _I)
                         {
-                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(AldaRaEnum.BeltedorJfZjZt), _I) + "</option>";
+                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\" selected>" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorJfZjZt), _I) + "</option>";
                         }
                         else
                         {
-                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\">" + Enum.GetName(typeof(AldaRaEnum.BeltedorJfZjZt), _I) + "</option>";
+                            BeltedorReturn = BeltedorReturn + "<option value=\"" + _I.ToString() + "\">" + Enum.GetName(typeof(BeltedorMainEnum.BeltedorJfZjZt), _I) + "</option>";
                         }
                     }
                     BeltedorReturn = BeltedorReturn + "</select>";
@@ -311,8 +311,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
                             BeltedorReturn = BeltedorReturn + "<td><input type=checkbox name='CallalorDoRecord" + Record + "' value='" + HttpUtility.HtmlEncode(Id) + "' style='Border:0px;'></td>\n";
                             // Status names come from OpenClose by number; a number with no
                             // matching name shows as empty.
-                            BeltedorReturn = BeltedorReturn + "<td>\n 名称：" + HttpUtility.HtmlEncode(Mc) + "【" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "】<br>编码：" + HttpUtility.HtmlEncode(Bh) + "  </td>\n";
-                            BeltedorReturn = BeltedorReturn + "<td>\n 区域：" + HttpUtility.HtmlEncode(Qym) + "<br>状态：" + Enum.GetName(typeof(AldaRaEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "  </td>\n";
+                            BeltedorReturn = BeltedorReturn + "<td>\n 名称：" + HttpUtility.HtmlEncode(Mc) + "【" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "】<br>编码：" + HttpUtility.HtmlEncode(Bh) + "  </td>\n";
+                            BeltedorReturn = BeltedorReturn + "<td>\n 区域：" + HttpUtility.HtmlEncode(Qym) + "<br>状态：" + Enum.GetName(typeof(BeltedorMainEnum.OpenClose), AldaRaSub.AldaRaFun.AldaRaGetNum(Zt)) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n  IP：" + HttpUtility.HtmlEncode(Ip) + "<br>端口：" + HttpUtility.HtmlEncode(Dk) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td>\n " + HttpUtility.HtmlEncode(Bj) + "  </td>\n";
                             BeltedorReturn = BeltedorReturn + "<td width=100>\n";

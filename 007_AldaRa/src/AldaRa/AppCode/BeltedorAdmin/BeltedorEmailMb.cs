@@ -11,7 +11,6 @@ using AldaRa.AppCode.ParseLabel;
 using TalraRa.PrivaNix;
 using AldaRaSub;
 using AldaRaSub.SubCommon;
-using GetBeltedor = TalraRa.PrivaNix.GetBeltedor;
 
 namespace AldaRa.AppCode.BeltedorAdmin
 {

@@ -146,7 +146,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string tableEow = "";
             string tableRow1 = "";
             List<string> sqlStrList = new List<string>();
-            var getinh = new AldaRa.AppCode.AppSys.GetBeltedor();
+            var getinh = new GetBeltedor();
             getinh.SetValue("y");
             string pathStr = HttpContext.Current.Server.MapPath(getinh.CallalorSsMl + "upfiles/TempFile/");
             string extStr = ".xls|.xlsx";

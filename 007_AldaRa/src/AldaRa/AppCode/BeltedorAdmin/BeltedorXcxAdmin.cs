@@ -23,7 +23,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             string table = AllVar.SjkQz() + "CallalorXcxjk";
             if (AldaRaFun.AldaRaRequest("DMbSj") == "ok")
             {
-                BeltedorAdminMain.AdminIsDemo();
+                HdhAdminMain.AdminIsDemo();
                 object[] values = new object[Fields.Length];
                 StringBuilder set = new StringBuilder();
                 for (int i = 0; i < Fields.Length; i++)

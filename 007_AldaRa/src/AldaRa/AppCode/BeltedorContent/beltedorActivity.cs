@@ -14,7 +14,7 @@ using TalraRa;
 
 namespace AldaRa.AppCode.BeltedorContent
 {
-    public class beltedorActivity:beltedorNews
+    public class beltedorActivity:HdhContent.hdhNews
     {
         #region//信息列表
         public override string NewsList(string CallalorAllCs, string CallalorKenbest = "")
@@ -53,8 +53,8 @@ namespace AldaRa.AppCode.BeltedorContent
             int pagenow = 0;
             int i_total = 1;
             //取栏目
-            BeltedorGetData.GetDirData(CallalorAllCs);
-            DonforlxMs = BeltedorGetData.GetMklx(CallalorAllCs);
+            HdhDataGet.GetDirData(CallalorAllCs);
+            DonforlxMs = HdhDataGet.GetMklx(CallalorAllCs);
             CallalorPx = AldaRaFun.AldaRaRequest("CallalorLb");
             CallalorGrade = CallalorPx;
             CallalorLx = AldaRaFun.AldaRaRequest("CallalorYn");
@@ -318,7 +318,7 @@ namespace AldaRa.AppCode.BeltedorContent
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Xgsp, CallalorLy + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + CallalorId, "anblue"));
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(hallXm.Yjgl, CallalorLy + "&CallalorKenbest=photo&CallalorIdh=" + CallalorId, "anblue"));
                 mMyBuilder.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorLy + "&CallalorKenbest=more&CallalorId=" + CallalorId, "anblue"));
-                mMyBuilder.Append(BeltedorAdminMain.HdhHtyl("did|" + CallalorId, "anonered"));
+                mMyBuilder.Append(HdhAdminMain.HdhHtyl("did|" + CallalorId, "anonered"));
                 mMyBuilder.Append("</td>\n");
                 mMyBuilder.Append("</tr>\n");
             }

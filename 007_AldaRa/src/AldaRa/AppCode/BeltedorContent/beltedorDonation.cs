@@ -9,7 +9,7 @@ using FennoNor;
 using AldaRa.AppCode.AppSys;
 namespace AldaRa.AppCode.BeltedorContent
 {
-    public class beltedorDonation : beltedorNews
+    public class beltedorDonation : HdhContent.hdhNews
     {
         /// <summary>
         /// 信息管理列表
@@ -60,8 +60,8 @@ namespace AldaRa.AppCode.BeltedorContent
             int CallalorPageS = 20;//每页记录数
             int CallalorPageN = 0;//当前页
             int CallalorA_Z = 1;//记录计算
-            BeltedorGetData.GetDirData(CallalorAllCs);//id|目录id|目录名|栏目模式|内容属性|图片|图片存放目录|引用连接|修饰语|模式|辅助模式|画布专题模式|共享||字段组|参数|||文件夹类型|文件夹属性|文件夹打开方式||
-            string CallalorMklx = BeltedorGetData.GetMklx(CallalorAllCs);
+            HdhDataGet.GetDirData(CallalorAllCs);//id|目录id|目录名|栏目模式|内容属性|图片|图片存放目录|引用连接|修饰语|模式|辅助模式|画布专题模式|共享||字段组|参数|||文件夹类型|文件夹属性|文件夹打开方式||
+            string CallalorMklx = HdhDataGet.GetMklx(CallalorAllCs);
             CallalorLbxs = AldaRaFun.AldaRaRequest("CallalorLb");
 
             #region "分页设置参数"
@@ -302,7 +302,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorAllXmCs.Yjgl, CallalorUrl + "&CallalorKenbest=photo&CallalorIdh=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss(BeltedorSetAn.An_Dmt, CallalorUrl + "&CallalorKenbest=more&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
                     mysb.Append(HdhStruct.FunAnBackHrefCss("捐款明细", AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=zkmx&CallalorId=" + CallalorDZT, "anblue", "auto", ""));
-                    mysb.Append(BeltedorAdminMain.HdhHtyl("did|" + CallalorDZT, "anonered"));
+                    mysb.Append(HdhAdminMain.HdhHtyl("did|" + CallalorDZT, "anonered"));
                     mysb.Append("</td>\n");
                     #endregion
                     mysb.Append("</tr>\n");

@@ -22,14 +22,14 @@ namespace AldaRa.AppCode.HdhContent
             StringBuilder str = new StringBuilder();
             BeltedorAllCw hdhallcw = new BeltedorAllCw();
             BeltedorAllXm hdhallxm = new BeltedorAllXm();
-            BeltedorAdminMain.AdminIsDemo(); Fdh._setCallalorBeltedorValue("y");
+            HdhAdminMain.AdminIsDemo(); Fdh._setCallalorBeltedorValue("y");
             string BeltedorNewsAllValue = "?CallalorAllCs=" + CallalorAllCs;
             string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
             string DoChoice = AldaRaFun.AldaRaRequest("DoChoice");
             string sCallalorZlb = AldaRaFun.AldaRaRequest("CallalorZlb");
             string Sqlstr, Sqlstrid = "", Sqlstrtp = "", mkmc = ""; int i = 0;
             string FunCallalorTp = "", RsDlb = "", Jtfilename = "";
-            if (CallalorAllCs == "0") { string Beltedor = Convert.ToString(hdhallxm.Wgshzx); mkmc = "news"; } else { HdhGetSub.DoDirExists(CallalorAllCs); BeltedorGetData.GetDirData(CallalorAllCs); mkmc = BeltedorGetData.GetMklx(CallalorAllCs); }
+            if (CallalorAllCs == "0") { string Beltedor = Convert.ToString(hdhallxm.Wgshzx); mkmc = "news"; } else { HdhGetSub.DoDirExists(CallalorAllCs); HdhDataGet.GetDirData(CallalorAllCs); mkmc = HdhDataGet.GetMklx(CallalorAllCs); }
             switch (DoChoice)
             {
                 case "sortnow":
@@ -109,12 +109,12 @@ namespace AldaRa.AppCode.HdhContent
             StringBuilder str = new StringBuilder();
             BeltedorAllCw hdhallcw = new BeltedorAllCw(); BeltedorAllXm hdhallxm = new BeltedorAllXm();
             string Sqlstr = "", Sqlstrid = "", FunCallalorTp = "", Jtfilename = ""; string BeltedorNewsAllValue = "?CallalorAllCs=" + CallalorAllCs;
-            BeltedorAdminMain.AdminIsDemo();
+            HdhAdminMain.AdminIsDemo();
             string CallalorType = AldaRaFun.AldaRaRequest("CallalorType");
             switch (CallalorType)
             {
                 case "gdcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNum.ToString();
+                    HdhAdminMain.AdminIsDemo(); int BeltedorNum = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNum.ToString();
                     Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -127,7 +127,7 @@ namespace AldaRa.AppCode.HdhContent
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "tjcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtj.ToString();
+                    HdhAdminMain.AdminIsDemo(); int BeltedorNumtj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtj.ToString();
                     Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -140,7 +140,7 @@ namespace AldaRa.AppCode.HdhContent
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue);
                     break;
                 case "ttcz":
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorNumtt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtt.ToString();
+                    HdhAdminMain.AdminIsDemo(); int BeltedorNumtt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorNumtt.ToString();
                     Sqlstr = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Sqlstrid;
                     if (AldaRaData.CountCmd(Sqlstr) > 0)
                     {
@@ -152,14 +152,14 @@ namespace AldaRa.AppCode.HdhContent
                     }
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, BeltedorNewsAllValue); break;
                 case "scwz"://鍒犻櫎鏂伴椈缁嗙珷淇℃伅鍙婂浘鐗囩瓑
-                    BeltedorAdminMain.AdminIsDemo(); int BeltedorXxId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorXxId.ToString();
+                    HdhAdminMain.AdminIsDemo(); int BeltedorXxId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")); Sqlstrid = BeltedorXxId.ToString();
                     Fdlr.setFieldCallalorWzlr(Sqlstrid); int intNum = AldaRaFun.AldaRaGetNum(Fdlr.CallalorId);
                     if (intNum > 0)
                     {
                         Fdh._setCallalorBeltedorValue("y");HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                         Jtfilename = BeltedorGetFun.BeltedorGetJtFileName(Fdlr.CallalorId); HdhGetSub.DoDeleteFile(Jtfilename);
                         HdhGetSub.DoDeleteFile(Fdlr.CallalorTp); HdhGetSub.DoDeleteFile(Fdlr.CallalorSp);
-                        string mkmc = BeltedorGetData.GetMklx(Fdlr.CallalorDlb);
+                        string mkmc = HdhDataGet.GetMklx(Fdlr.CallalorDlb);
                         Sqlstr = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr where CallalorBh=" + Fdlr.CallalorId + " And CallalorBm='" + mkmc + "'";
                         DataTable Rs_Beltedor = AldaRaData.GetDataTable(Sqlstr);
                         try

@@ -28,7 +28,7 @@ namespace AldaRa.AppCode.HdhContent
             BeltedorAllCw beltedorAllCw = new BeltedorAllCw();
             BeltedorSetXm beltedorAllXm = new BeltedorSetXm();
             HdhAdminPub beltedorAdminPub = new HdhAdminPub();
-            BeltedorAdminMain beltedorAdminMain = new BeltedorAdminMain();
+            HdhAdminMain beltedorAdminMain = new HdhAdminMain();
 
             //创建HTML字符串
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -121,7 +121,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         #region >>删除组图新闻内容
 
-                        BeltedorAdminMain.AdminIsDemo();
+                        HdhAdminMain.AdminIsDemo();
 
                         int CallalorIdhIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh"));
                         beltedorUrl = CallalorIdhIdx.ToString();
@@ -147,7 +147,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         #region >>保存组图新闻内容
 
-                        BeltedorAdminMain.AdminIsDemo();
+                        HdhAdminMain.AdminIsDemo();
 
                         int CallalorIdhIdx = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorIdh"));
                         beltedorUrl = CallalorIdhIdx.ToString();
@@ -240,7 +240,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         #region >>组图内容批处理操作
 
-                        BeltedorAdminMain.AdminIsDemo();
+                        HdhAdminMain.AdminIsDemo();
 
                         int i1 = 0;
                         CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -284,7 +284,7 @@ namespace AldaRa.AppCode.HdhContent
                     break;
                 case "upp":
                     {
-                        BeltedorAdminMain.AdminIsDemo();
+                        HdhAdminMain.AdminIsDemo();
 
                         CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
 
@@ -320,7 +320,7 @@ namespace AldaRa.AppCode.HdhContent
                     break;
                 case "dnn":
                     {
-                        BeltedorAdminMain.AdminIsDemo();
+                        HdhAdminMain.AdminIsDemo();
 
                         CallalorId = AldaRaFun.AldaRaRequest("CallalorId");
                         sqlx = "select CallalorWz from " + AllVar.SjkQz() + "CallalorZjlb Where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorId);

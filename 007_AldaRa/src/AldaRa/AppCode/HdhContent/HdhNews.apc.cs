@@ -23,8 +23,8 @@ namespace AldaRa.AppCode.HdhContent
 				/*权限验证*/
 				int CallalorQxFwRequsetInt=BeltedorGetFun.FunGetAdminQx();
 				/*实力类*/
-				HdhAllXm HdhListMenu = new HdhAllXm();
-				HdhAllCw HdhErrMsg = new HdhAllCw();
+				BeltedorSetXm HdhListMenu = new BeltedorSetXm();
+				BeltedorAllCw HdhErrMsg = new BeltedorAllCw();
 				
 				/*取公司参数*/
 				AldaRa.AppCode.AppSys.GetControl Control=new AldaRa.AppCode.AppSys.GetControl();
@@ -53,8 +53,8 @@ namespace AldaRa.AppCode.HdhContent
 				string HdhGjzRequest = AldaRaSub.AldaRaFun.AldaRaRequest("HdhKey");
 				string CallalorAdminRoot = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.SesAdmin);
 				string CallalorAdminHref = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref);
-				HdhGetData.GetDirData(CallalorAllCs);
-			  string CallalorMklx=HdhGetData.GetMklx(CallalorAllCs);
+				HdhDataGet.GetDirData(CallalorAllCs);
+			  string CallalorMklx=HdhDataGet.GetMklx(CallalorAllCs);
 				int CallalorGetMaxPerPage =20;
 				int CallalorGetCountPerPage = 0;
 

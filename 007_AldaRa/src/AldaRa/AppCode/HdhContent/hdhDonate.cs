@@ -27,8 +27,8 @@ namespace AldaRa.AppCode.HdhContent
         {
             HdhGetSub.DoDirExists(CallalorAllCs);
             GetGlyInfo GlyInfoClass = new GetGlyInfo();
-            HdhAllXm HdhXm = new HdhAllXm();
-            HdhAllCw HdhCw = new HdhAllCw();             
+            BeltedorSetXm HdhXm = new BeltedorSetXm();
+            BeltedorAllCw HdhCw = new BeltedorAllCw();             
             BeltedorGetFun.FunGetAdminQx();
             StringBuilder HdhStr = new StringBuilder();
             GlyInfoClass.SetValue("");
@@ -52,8 +52,8 @@ namespace AldaRa.AppCode.HdhContent
             string CallalorIdn = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("DMs")).ToString();
             string ReturnValue = ""; string XslxWz = AldaRaFun.AldaRaRequest("HdhXslx");
 
-            HdhGetData.GetDirData(CallalorAllCs);
-            string HdhZlb = HdhGetData.GetMklx(CallalorAllCs);
+            HdhDataGet.GetDirData(CallalorAllCs);
+            string HdhZlb = HdhDataGet.GetMklx(CallalorAllCs);
             string HrefNews = "?CallalorAllCs=" + CallalorAllCs;
             HdhYn = AldaRaFun.AldaRaRequest("CallalorYn");
 

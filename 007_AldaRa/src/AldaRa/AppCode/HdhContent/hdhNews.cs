@@ -24,11 +24,11 @@ namespace AldaRa.AppCode.HdhContent
         public string NewsPicAddModi(string CallalorAllCs, string CallalorKenbest)
         {
             Fdh._setCallalorBeltedorValue("y");
-            GetHdh _hdh = new GetHdh();
+            GetBeltedor _hdh = new GetBeltedor();
             _hdh.SetBoolWebSiteFunction();
             StringBuilder strContent = new StringBuilder();
-            HdhAllCw _cw = new HdhAllCw();
-            HdhAllXm _xm = new HdhAllXm();
+            BeltedorAllCw _cw = new BeltedorAllCw();
+            BeltedorSetXm _xm = new BeltedorSetXm();
             HdhAdminPub _pub = new HdhAdminPub();
             HdhAdminMain _main = new HdhAdminMain();
             FieldCallalorWzlm Fdlm = new FieldCallalorWzlm();
@@ -1395,7 +1395,7 @@ namespace AldaRa.AppCode.HdhContent
                 #region 第三项扩充选项
                 strContent.Append("<table class=\"lb top_1px\" cellspacing=\"0\" id=\"news3\" style=\"display:none;\">\n");
                 //模板选择
-                if (HdhGetData.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
+                if (HdhDataGet.GetCsYn("donforpagetemp") || BeltedorGetFun.FunTopQxOk())
                 {
                     if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysPcmbId)) != 0)
                     {
@@ -1435,7 +1435,7 @@ namespace AldaRa.AppCode.HdhContent
                     {
                         strContent.Append("" + HdhStruct.BtnSubHide("CallalorPcmb", Fdlr.CallalorPcmb) + "");
                     }
-                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhGetData.GetCsbData("donformobilesite") == "y")
+                    if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.SysSjmbId)) != 0 && HdhDataGet.GetCsbData("donformobilesite") == "y")
                     {
                         strContent.Append("<tr><td width=\"10\"></td><td width=\"100\" ><b>" + tFdlr.CallalorSjmb + "</b></td><td align=\"left\"><select size=\"1\" name=\"CallalorSjmb\">\n");
                         strContent.Append("<option value=\"0\">--" + _xm.Qxz + "--</option>\n");
@@ -1652,7 +1652,7 @@ namespace AldaRa.AppCode.HdhContent
                     strContent.Append("<textarea name=\"CallalorLr\" id=\"thebody\" style=\"width:100%;height:500px;margin:0px 10px 0 0;\">" + Fdlr.CallalorLr + "</textarea>");
                 }
                 strContent.Append("</td><td width=\"10\"></td></tr>\n");
-                if (HdhGetData.GetCsYn("donformemberartic") || HdhGetData.GetCsYn("donforhdhzdshysh"))
+                if (HdhDataGet.GetCsYn("donformemberartic") || HdhDataGet.GetCsYn("donforhdhzdshysh"))
                 {
                     GetGlyInfo _gly = new GetGlyInfo();
                     _gly.SetValue("");

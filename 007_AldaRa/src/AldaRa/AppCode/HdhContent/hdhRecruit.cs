@@ -22,8 +22,8 @@ namespace AldaRa.AppCode.HdhContent
         {
             HdhGetSub.DoDirExists(CallalorAllCs);//文件夹检查
             AldaRa.AppCode.AppSys.GetGlyInfo hGetxx = new AldaRa.AppCode.AppSys.GetGlyInfo();
-            HdhAllXm hAllxm = new HdhAllXm();
-            HdhAllCw hAllcw = new HdhAllCw();
+            BeltedorSetXm hAllxm = new BeltedorSetXm();
+            BeltedorAllCw hAllcw = new BeltedorAllCw();
             int htQx = BeltedorGetFun.FunGetAdminQx();
             StringBuilder sb = new StringBuilder();
             hGetxx.SetValue("");//设置会话变量
@@ -61,8 +61,8 @@ namespace AldaRa.AppCode.HdhContent
             int CallalorYs = 0;
             //总页数量
             int CallalorZys = 1;
-            HdhGetData.GetDirData(CallalorAllCs);
-            string CallalorMklx = HdhGetData.GetMklx(CallalorAllCs);
+            HdhDataGet.GetDirData(CallalorAllCs);
+            string CallalorMklx = HdhDataGet.GetMklx(CallalorAllCs);
             string FunPageModalUrl = "?CallalorAllCs=" + CallalorAllCs;
             string FunPageModalUrlKuo = FunPageModalUrl + "&CallalorLb=" + CallalorLmXmA + "&HdhXslx=" + CallalorXslx + "&CallalorYn=" + CallalorRsb;
             int CallalorSl = 0;
@@ -444,7 +444,7 @@ namespace AldaRa.AppCode.HdhContent
             int CallalorYs = 0;
             //总页数量
             int CallalorZys = 1;
-            HdhGetData.GetMklx(CallalorAllCs);
+            HdhDataGet.GetMklx(CallalorAllCs);
             string CallalorPd;
             FieldCallalorJlxx htJlxx = default(FieldCallalorJlxx);
             string FunPageModalUrl = "?CallalorAllCs=" + CallalorAllCs;

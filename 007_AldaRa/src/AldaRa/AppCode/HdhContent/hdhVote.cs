@@ -58,9 +58,9 @@ namespace AldaRa.AppCode.HdhContent
 			int numPerPage=20;	// 每页的记录数
 			int totalPages=0;	//总页数
 			int intReNumber=1;  //第几条记录
-			HdhGetData.GetDirData(CallalorAllCs);
+			HdhDataGet.GetDirData(CallalorAllCs);
 			
-			string CallalorMc=HdhGetData.GetMklx(CallalorAllCs);
+			string CallalorMc=HdhDataGet.GetMklx(CallalorAllCs);
 			Lbs=AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
 			Recordlbs=Lbs;
 			string CallalorHdhMsCs=CallalorMc;

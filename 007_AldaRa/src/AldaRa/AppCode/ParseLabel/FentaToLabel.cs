@@ -21,7 +21,7 @@ namespace AldaRa.AppCode.ParseLabel
     /// </summary>
     public class FentaToLabel
     {
-        AldaRa.AppCode.AppSys.GetBeltedor Gh = new AldaRa.AppCode.AppSys.GetBeltedor();
+        GetBeltedor Gh = new GetBeltedor();
         #region 会员标签页面
         /// <summary>
         /// 会员标签页面
@@ -267,7 +267,7 @@ namespace AldaRa.AppCode.ParseLabel
                         // directly without splitting.
                         if (regCon.IndexOf(",") == -1)
                         {
-                            dizi = ZSmr.Replace("[memberlist:hrefone]", BeltedorGetCode.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
+                            dizi = ZSmr.Replace("[memberlist:hrefone]", AldaRaGetSub.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
                             if (regCon.IndexOf("donfortp") > -1)
                             {
                                 // Fields whose name contains "donfortp" have "|n" markers removed
@@ -283,7 +283,7 @@ namespace AldaRa.AppCode.ParseLabel
                         }
                         else
                         {
-                            dizi = ZSmr.Replace("[memberlist:hrefone]", BeltedorGetCode.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
+                            dizi = ZSmr.Replace("[memberlist:hrefone]", AldaRaGetSub.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
                             foreach (string shuzu in regCon.Split(new[] { ',' }))
                             {
                                 if (shuzu.IndexOf("donfortp") > -1)
@@ -479,7 +479,7 @@ namespace AldaRa.AppCode.ParseLabel
 
                 // The first, previous, next and last links, the page count and the current page
                 // are filled in, and the opening and closing tags are removed.
-                dizi0 = strM.Replace("[page:first]", BeltedorGetCode.SetUrlValue(Yb, "")).Replace("[page:front]", BeltedorGetCode.SetUrlValue(Yc, "")).Replace("[page:next]", BeltedorGetCode.SetUrlValue(Wd, "")).Replace("[page:last]", BeltedorGetCode.SetUrlValue(Yf, "")).Replace(ZSmr, "").Replace(strRX, "").Replace("[page:pagecount]", strh).Replace("[page:pagenow]", Dym);//替换首页，上页，下页，末页，页数，当前页标签
+                dizi0 = strM.Replace("[page:first]", AldaRaGetSub.SetUrlValue(Yb, "")).Replace("[page:front]", AldaRaGetSub.SetUrlValue(Yc, "")).Replace("[page:next]", AldaRaGetSub.SetUrlValue(Wd, "")).Replace("[page:last]", AldaRaGetSub.SetUrlValue(Yf, "")).Replace(ZSmr, "").Replace(strRX, "").Replace("[page:pagecount]", strh).Replace("[page:pagenow]", Dym);//替换首页，上页，下页，末页，页数，当前页标签
                 #endregion
 
                 #region 页数
@@ -584,11 +584,11 @@ namespace AldaRa.AppCode.ParseLabel
                         // string.
                         if (i.ToString() == Dym)
                         {
-                            PageContent += strPagenum0.Replace("[page:url]", BeltedorGetCode.SetUrlValue(PageNumUrl, "")).Replace("[page:num]", i.ToString()).Replace("[class]", show).Replace("[page:selected]", "selected");
+                            PageContent += strPagenum0.Replace("[page:url]", AldaRaGetSub.SetUrlValue(PageNumUrl, "")).Replace("[page:num]", i.ToString()).Replace("[class]", show).Replace("[page:selected]", "selected");
                         }
                         else
                         {
-                            PageContent += strPagenum0.Replace("[page:url]", BeltedorGetCode.SetUrlValue(PageNumUrl, "")).Replace("[page:num]", i.ToString()).Replace("[class]", templet).Replace("[page:selected]", "");
+                            PageContent += strPagenum0.Replace("[page:url]", AldaRaGetSub.SetUrlValue(PageNumUrl, "")).Replace("[page:num]", i.ToString()).Replace("[class]", templet).Replace("[page:selected]", "");
                         }
                     }
                     dizi0 = dizi0.Replace(strPagenum, PageContent);
