@@ -12,7 +12,7 @@ using System.Web.Security;
 using System.Web;
 using AldaRa.AppCode.AppSys;
 using System.Web.UI;
-using BeltedorApiWx = QuameNo.BeltedorMode.BeltedorWechatSet;
+using QuameNo.BeltedorMode;
 
 namespace AldaRa.AppCode
 {
@@ -543,7 +543,7 @@ namespace AldaRa.AppCode
                         strImage = strResult[3];
                         strUrl = strResult[4];
 
-                        strShare = BeltedorApiWx.setWechatShare(HdhStruct.GhNow(), strTitle, strDesc, strImage, strUrl);//微信分享
+                        strShare = BeltedorWechatSet.setWechatShare(HdhStruct.GhNow(), strTitle, strDesc, strImage, strUrl);//微信分享
                         CallalorLr = CallalorLr.Replace(strTagOk, strShare);
 
                     }

@@ -7,7 +7,7 @@ using AldaRaSub;
 using TalraRa;
 using FennoNor;
 using AldaRa.AppCode;
-using BeltedorApiWx = QuameNo.HdhApiWx;
+using QuameNo;
 
 namespace AldaRa.api
 {
@@ -48,7 +48,7 @@ namespace AldaRa.api
             if (varTszt == "2")
             {
                 string echoStr = HttpContext.Current.Request.QueryString["echoStr"];
-                if (BeltedorApiWx.CheckSignature(varToken))
+                if (HdhApiWx.CheckSignature(varToken))
                 {
                     if (!string.IsNullOrEmpty(echoStr))
                     {
