@@ -38,23 +38,8 @@ namespace AldaRa.Tests
             return Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
         }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
 
-        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
-
-        private void Switch(string name, string value) => Scalar("update Synedex_CallalorXtcs set CallalorZhi=@p1 where CallalorBl=@p0", name, value);
+        private void Switch(string name, string value) => site.Scalar("update Synedex_CallalorXtcs set CallalorZhi=@p1 where CallalorBl=@p0", name, value);
 
         /// <summary>
         /// Opens path, takes the form holding marker (inputs, checked boxes, selected options,
@@ -146,8 +131,8 @@ namespace AldaRa.Tests
             Assert.Contains("<frame src='hdhhead.aspx'", home.Body);
             Assert.Contains("<frame src='hdhmenu.aspx'", home.Body);
             Assert.Contains("<frame src='hdhadmin.aspx'", home.Body);
-            Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorSp) values('视频文章','http://video.example/a.mp4')");
-            long video = Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='视频文章'");
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorSp) values('视频文章','http://video.example/a.mp4')");
+            long video = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='视频文章'");
             Assert.Contains("<source src='http://video.example/a.mp4' type='video/mp4'>", site.Get("admin/default.aspx?DSpId=" + video).Body);
 
             site.Cookies = new CookieContainer();
@@ -159,13 +144,13 @@ namespace AldaRa.Tests
         [Fact]
         public void J19_LoginChecksNameAndPasswordThenSetsSessionCookieAndCounts()
         {
-            long before = Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'");
-            long logs = Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2");
+            long before = site.Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'");
+            long logs = site.Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2");
             Assert.Contains("密码错误", Login("admin", "654321").Body);
             Assert.Contains("有非法空值", Login("", "123456").Body);
             Assert.Contains("top.location.href='default.aspx'", Login("admin", "123456").Body);
-            Assert.Equal(before + 1, Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'"));
-            Assert.Equal(logs + 1, Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
+            Assert.Equal(before + 1, site.Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'"));
+            Assert.Equal(logs + 1, site.Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
 
             // The cookie the login set logs a new session in (FunAdminLoginTo).
             Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhAdmin"];
@@ -200,9 +185,9 @@ namespace AldaRa.Tests
                     "CallalorYhm", "wangwu", "CallalorNc", "王五", "CallalorPwd", "pw1234", "CallalorYzPwd", "pw1234").Body);
             }
             finally { Switch("donforhdhkqglyjc", "n"); }
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlcy where adminuser='wangwu' and JcYn=2 and GlyZt=2 and admin_qx=2"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='wangwu' and JcYn=2 and GlyZt=2 and admin_qx=2"));
             Assert.Contains("权限不够", Login("wangwu", "pw1234").Body);
-            Scalar("update Synedex_CallalorGlcy set GlyZt=1 where adminuser='wangwu'");
+            site.Scalar("update Synedex_CallalorGlcy set GlyZt=1 where adminuser='wangwu'");
             Assert.Contains("top.location.href='default.aspx'", Login("wangwu", "pw1234").Body);
         }
 
@@ -235,47 +220,47 @@ namespace AldaRa.Tests
             Reply staff = Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
                 "AdminUser", "lisi", "Pwd", "lisi123", "admin_xm", "李四", "Admin_Qx", "2");
             Assert.Contains("保存成功", staff.Body);
-            string code = (string)Scalar("select admin from Synedex_CallalorGlcy where adminuser='lisi' and admin_qx=2 and admin_sm='普通管理'");
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorUser='lisi'", code));
+            string code = (string)site.Scalar("select admin from Synedex_CallalorGlcy where adminuser='lisi' and admin_qx=2 and admin_sm='普通管理'");
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorUser='lisi'", code));
             Assert.Contains("管理员名称必须录入", Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
                 "AdminUser", "", "Pwd", "x12345", "admin_xm", "空", "Admin_Qx", "2").Body);
 
             Assert.Contains("角色保存处理完成", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"",
                 "CallalorJsmc", "编辑", "CallalorJspx", "1").Body);
-            long role = Count("select CallalorId from Synedex_CallalorGljs where CallalorJsmc='编辑'");
-            long column = Count("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
+            long role = site.Count("select CallalorId from Synedex_CallalorGljs where CallalorJsmc='编辑'");
+            long column = site.Count("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
             Reply grant = Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
                 "CallalorQxh", column + "|0|1|0", "CallalorThree", "addok", "CallalorLb", role.ToString());
             Assert.Contains("角色设置成功", grant.Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0 and CallalorMkm=@p1 and CallalorQxm='1'", role.ToString(), column));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0 and CallalorMkm=@p1 and CallalorQxm='1'", role.ToString(), column));
 
             // A staff member (level 2) without the staff-admin role code may not add staff.
             Assert.Contains("top.location.href='default.aspx'", Login("lisi", "lisi123").Body);
             Assert.Contains("没有操作权限", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
             Assert.Contains("没有操作权限", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "zhao" }, { "Pwd", "z12345" }, { "Admin_Qx", "1" } }).Body);
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
         }
 
         [Fact]
         public void J41_J44_DemoAccountMayLookButNotWrite()
         {
             Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "demo", "Pwd", "demo123", "admin_xm", "演示", "Admin_Qx", "9");
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo' and admin_qx=9"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo' and admin_qx=9"));
             Assert.Contains("top.location.href='default.aspx'", Login("demo", "demo123").Body);
             Assert.Contains("value=\"HyTbj\"", site.Get(Admin + "?CallalorKenbest=setmob").Body);
 
             Assert.Contains("演示用户", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "demo2" }, { "Pwd", "x" }, { "Admin_Qx", "2" } }).Body);
             Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"", "CallalorJsmc", "演示角色").Body);
             Assert.Contains("演示用户", Submit(Admin + "?CallalorKenbest=setmob", "value=\"HyTbj\"", "CallalorYsbh", "#00ff00").Body);
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo2'") + Count("select count(*) from Synedex_CallalorGljs where CallalorJsmc='演示角色'"));
-            Assert.NotEqual("#00ff00", Scalar("select CallalorSjHyTbj from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo2'") + site.Count("select count(*) from Synedex_CallalorGljs where CallalorJsmc='演示角色'"));
+            Assert.NotEqual("#00ff00", site.Scalar("select CallalorSjHyTbj from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
         }
 
         [Fact]
         public void J44_MobileSiteColourIsSavedAndAWrongColourRefused()
         {
             Assert.Contains("成功设为纯颜色背景", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "#1e90ff").Body);
-            Assert.Equal("#1e90ff", Scalar("select CallalorSjHybjt from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
+            Assert.Equal("#1e90ff", site.Scalar("select CallalorSjHybjt from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
             Assert.Contains("颜色填写错误", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "blue").Body);
             Assert.Contains("#1e90ff", site.Get(Admin + "?CallalorKenbest=setmob").Body);
         }
@@ -285,12 +270,12 @@ namespace AldaRa.Tests
         {
             Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yysz&CallalorType=add", "name=\"CallalorYydh\"",
                 "CallalorYymc", "English", "CallalorYydh", "en", "CallalorPlxx", "2", "CallalorSfqy", "1").Body);
-            long id = Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='en'");
+            long id = site.Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='en'");
             Assert.Contains("English", site.Get(Admin + "?CallalorKenbest=yysz").Body);
-            long cn = Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='cn'");
+            long cn = site.Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='cn'");
             Assert.Contains("不允许删除", site.Get(Admin + "?CallalorKenbest=yysz&CallalorType=del&CallalorYyid=" + cn).Body);
             site.Get(Admin + "?CallalorKenbest=yysz&CallalorType=del&CallalorYyid=" + id);
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorYysz where CallalorYydh='en'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorYysz where CallalorYydh='en'"));
         }
 
         [Fact]
@@ -304,7 +289,7 @@ namespace AldaRa.Tests
             Assert.Equal("zhangsan", sheet.GetRow(1).GetCell(0).StringCellValue);
 
             Assert.Contains("成功导入", Import(xls));
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='zhangsan' and CallalorXm='张三' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("123456")));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='zhangsan' and CallalorXm='张三' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("123456")));
         }
 
         [Fact]
@@ -317,13 +302,13 @@ namespace AldaRa.Tests
                 new[] { "admin", "x", "重名", "男", "", "", "", "" }));
             Assert.Contains("成功导入【2】条会员数据", r);
             Assert.Contains("admin-x-重名", r);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member02' and CallalorXm='钱二' and CallalorDzyj='m02@mail.example' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("pass02")));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member02' and CallalorXm='钱二' and CallalorDzyj='m02@mail.example' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("pass02")));
             Assert.Contains("member01", site.Get(Admin + "?CallalorKenbest=mem").Body);
 
             r = Import(Sheet(head.Take(7).ToArray(), new[] { "member03", "pass03", "孙三", "男", "", "", "" }));
             Assert.Contains("电子邮件", r);
             Assert.DoesNotContain("成功导入", r);
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member03'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member03'"));
         }
 
         [Fact]
@@ -331,21 +316,21 @@ namespace AldaRa.Tests
         {
             Switch("donformemberyn", "y");
             Switch("donforhdhkqyjgn", "y");
-            Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='我的网站'", site.SmtpPort.ToString());
-            Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('mailmem','mailmem','周六','zhou@mail.example','y','2020-01-01 00:00:00')");
+            site.Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='我的网站'", site.SmtpPort.ToString());
+            site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('mailmem','mailmem','周六','zhou@mail.example','y','2020-01-01 00:00:00')");
             Login("admin", "123456"); // a new session reads the settings row and switches just set
 
             string[] form = { "CallalorMK", "3", "CallalorMrYn", "1", "CallalorQyYn", "1" };
             Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"",
                 form.Concat(new[] { "CallalorMc", "旧通知", "CallalorLr", "旧内容" }).ToArray()).Body);
-            long old = Count("select CallalorId from Synedex_CallalorEmailMb where CallalorMc='旧通知'");
+            long old = site.Count("select CallalorId from Synedex_CallalorEmailMb where CallalorMc='旧通知'");
             Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add&CallalorId=" + old, "name=\"CallalorLr\"",
                 form.Concat(new[] { "CallalorMc", "会员通知", "CallalorLr", "{garlevex:memberxm}您好，这是一封测试邮件。" }).ToArray()).Body);
             Assert.Contains("会员通知", site.Get(Admin + "?CallalorKenbest=yjmb").Body);
             // Saving another default template of the module keeps both in the module; only the new one stays default.
             Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"", form.Concat(new[] { "CallalorMc", "新通知", "CallalorLr", "新内容 {garlevex:memberxm}" }).ToArray());
-            Assert.Equal(2, Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3"));
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3 and CallalorMrYn=1 and CallalorMc='新通知'"));
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3 and CallalorMrYn=1 and CallalorMc='新通知'"));
 
             Assert.Contains("邮件发送成功", site.Get(Admin + "?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=mailmem").Body);
             string mail = site.Mails().Single(m => m.Contains("X-RcptTo: zhou@mail.example"));

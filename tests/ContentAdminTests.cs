@@ -37,21 +37,7 @@ namespace AldaRa.Tests
             return site.Cookies;
         }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        private long Id(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+        private long Id(string sql, params object[] values) => Convert.ToInt64(site.Scalar(sql, values));
 
         /// <summary>
         /// Opens path, takes the form that holds marker (its inputs, checked radios, selected
@@ -134,7 +120,7 @@ namespace AldaRa.Tests
             long id = Id("select CallalorId from Synedex_CallalorWzlm where CallalorMc='产品展示' and CallalorLb=1 and CallalorMs='product' and CallalorYydh='cn' and CallalorYymx=1");
 
             Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorId=" + id, "name='CallalorMc'", "CallalorMc", "产品中心", "CallalorSj", "n");
-            Assert.Equal("产品中心|n|product", Scalar("select CallalorMc||'|'||CallalorSj||'|'||CallalorMs from Synedex_CallalorWzlm where CallalorId=@p0", id));
+            Assert.Equal("产品中心|n|product", site.Scalar("select CallalorMc||'|'||CallalorSj||'|'||CallalorMs from Synedex_CallalorWzlm where CallalorId=@p0", id));
             string list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
             Assert.Contains(id + "：</b>产品中心", list);
             Assert.Contains("产品", list);
@@ -155,11 +141,10 @@ namespace AldaRa.Tests
             Assert.Equal(1L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", full));
 
 
-
             // Sub-columns of a column: the column page's own 栏目管理 (BeltedorSjlm).
             Reply sub = Submit("admin/product.aspx?CallalorAllCs=" + id + "&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", "男装");
             Assert.Contains("操作成功", sub.Body);
-            Assert.Equal("nz", Scalar("select CallalorMlm from Synedex_CallalorWzLb where CallalorDlb=@p0 and CallalorMc='男装'", id));
+            Assert.Equal("nz", site.Scalar("select CallalorMlm from Synedex_CallalorWzLb where CallalorDlb=@p0 and CallalorMc='男装'", id));
             Assert.Contains("男装", site.Get("admin/product.aspx?CallalorAllCs=" + id).Body);
         }
 
@@ -195,13 +180,12 @@ namespace AldaRa.Tests
             Assert.Contains("活动总金额", site.Get("admin/activity.aspx?CallalorAllCs=" + column + "&CallalorKenbest=zkpm").Body);
         }
 
-
         [Fact]
         public void J24_ArticleWithCoverPictureIsAddedAndListed()
         {
             string png = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGAAAAAEAAH2FzhVAAAAAElFTkSuQmCC";
             long id = Entry("admin/news.aspx", 2, "CallalorMc", "图片新闻", "CallalorTp", png, "CallalorLr", "<p>正文</p>");
-            string tp = (string)Scalar("select CallalorTp from Synedex_CallalorWzLr where CallalorId=@p0", id);
+            string tp = (string)site.Scalar("select CallalorTp from Synedex_CallalorWzLr where CallalorId=@p0", id);
             Assert.StartsWith("upfiles/image/", tp);
             Assert.True(File.Exists(Path.Combine(site.Root, tp)), tp);
             Assert.Contains("图片新闻", site.Get("admin/news.aspx?CallalorAllCs=2").Body);
@@ -213,7 +197,7 @@ namespace AldaRa.Tests
             long column = Column("page", "关于我们");
             Reply r = Submit("admin/page.aspx?CallalorAllCs=" + column, "name=\"CallalorMc\"", "CallalorLr", "<p>公司简介</p>");
             Assert.Contains("操作成功", r.Body);
-            Assert.Equal("<p>公司简介</p>", Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=@p0", column));
+            Assert.Equal("<p>公司简介</p>", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=@p0", column));
             Assert.Contains("公司简介", site.Get("admin/page.aspx?CallalorAllCs=" + column).Body);
         }
 
@@ -234,7 +218,7 @@ namespace AldaRa.Tests
             Submit(spec, "BeltedorCsAn", "CallalorCm", s + "," + l);
             Assert.Equal(2L, Id("select count(*) from Synedex_CallalorGgzh where CallalorWz=@p0", product));
             Submit(spec + "&CallalorType=szjg", "value=\"szok\"", "CallalorYhj0", "80", "CallalorKcsl0", "3", "CallalorKcsl1", "4");
-            Assert.Equal(80.0, Convert.ToDouble(Scalar("select CallalorYhj from Synedex_CallalorGgzh where CallalorWz=@p0 and CallalorCm=@p1", product, s)));
+            Assert.Equal(80.0, Convert.ToDouble(site.Scalar("select CallalorYhj from Synedex_CallalorGgzh where CallalorWz=@p0 and CallalorCm=@p1", product, s)));
             Assert.Equal(7L, Id("select CallalorKcsl from Synedex_CallalorWzLr where CallalorId=@p0", product));
         }
 
@@ -282,7 +266,7 @@ namespace AldaRa.Tests
             Match approve = Regex.Match(list, @"\?(CallalorKenbest=plzx[^""']*CallalorType=ok&CallalorId=" + comment + ")");
             Assert.True(approve.Success, list);
             Assert.Contains("操作成功", site.Get(Admin + "?" + approve.Groups[1].Value).Body);
-            Assert.Equal("y", Scalar("select CallalorYn from Synedex_CallalorWzPl where CallalorId=@p0", comment));
+            Assert.Equal("y", site.Scalar("select CallalorYn from Synedex_CallalorWzPl where CallalorId=@p0", comment));
             Assert.Equal(1L, Id("select CallalorPlsl from Synedex_CallalorWzLr where CallalorId=@p0", article));
         }
 
@@ -300,7 +284,6 @@ namespace AldaRa.Tests
             Assert.True(step.Success, page);
             string file = Regex.Match(site.Get(Admin + "?" + step.Groups[1].Value).Body, @"/html/[^<]*\.html").Value;
             Assert.Contains("<title>地图里的文章", File.ReadAllText(Path.Combine(site.Root, file.TrimStart('/'))));
-
 
             foreach (string type in new[] { "txt", "robots", "html", "xml" })
             {
@@ -323,19 +306,18 @@ namespace AldaRa.Tests
             JObject sent = JObject.Parse(record);
             Assert.Equal("www.site.example", (string)sent["query"]["site"]);
             Assert.Contains("did" + article, (string)sent["body"]);
-            Assert.NotNull(Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.NotNull(site.Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
             Submit(Admin + "?CallalorKenbest=bing", "name='modi'", "CallalorWbZro", "http://www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "bing-key-1");
             Assert.Contains("当前是第1次提交", Submit(Admin + "?CallalorKenbest=bing", "name='send'", "CallalorFour", "1").Body);
             JObject bing = JObject.Parse((string)JObject.Parse(Directory.GetFiles(site.StandinDir, "*ssl.bing.com_*.json").Select(File.ReadAllText).Last())["body"]);
             Assert.Contains(bing["urlList"], u => ((string)u).EndsWith("did" + article));
-            Assert.NotNull(Scalar("select CallalorBingYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.NotNull(site.Scalar("select CallalorBingYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
             // Cancelling from this article on makes it pending for Baidu again.
             Assert.Equal("true", (string)Call("CancelSend", "id", article.ToString(), "bl", "1")["status"]);
-            Assert.Null(Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article) as string);
+            Assert.Null(site.Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article) as string);
         }
-
 
         [Fact]
         public void J37_FindReplaceRuleIsSavedAndAppliedToArticleText()
@@ -349,12 +331,12 @@ namespace AldaRa.Tests
             JObject r = Call("ReplaceNtxtLrth", "ntxtField", ",CallalorLr", "pageNum", "1", "strId", "0", "strCallalorId", rule.ToString(), "strCount", "50",
                 "strBefore", "旧名称", "strAfter", "新名称", "pageCount", "0", "strCallalorThlx", "0");
             Assert.Equal("true", (string)r["status"]);
-            Assert.Contains("新名称有限公司", (string)Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.Contains("新名称有限公司", (string)site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", article));
             Assert.True(Id("select CallalorZjbh from Synedex_CallalorLrthsz where CallalorId=@p0", rule) >= article);
 
             // Plain fields (titles …) are replaced in one SQL pass.
             Assert.Equal("true", (string)Call("ReplaceNvarLrth", "strId", article.ToString(), "nvarField", ",CallalorMc", "strBefore", "替换", "strAfter", "已替换", "strCallalorThlx", "0")["status"]);
-            Assert.Equal("已替换", Scalar("select CallalorMc from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.Equal("已替换", site.Scalar("select CallalorMc from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
         }
 
@@ -365,7 +347,7 @@ namespace AldaRa.Tests
             Assert.Equal("true", (string)Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出|退款")["status"]);
             Assert.Equal("收入|支出|退款", (string)Call("GetTypeValue", "Flbl", "donforcwszdonforszlb")["data"]);
 
-            Scalar("insert into Synedex_CallalorCwsz(CallalorSzlb) values('退款')");
+            site.Scalar("insert into Synedex_CallalorCwsz(CallalorSzlb) values('退款')");
             JObject refused = Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出");
             Assert.Equal("false", (string)refused["status"]);
             Assert.Contains("退款", (string)refused["result"]);
@@ -387,9 +369,8 @@ namespace AldaRa.Tests
             Reply emptySub = Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", " ");
             Assert.Contains("子栏目名称不能为空", emptySub.Body);
 
-
-            string md5 = (string)Scalar("select Pwd from Synedex_CallalorGlcy where admin='admin'");
-            Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx,admin_xm,QyYn,GlyZt) values('demo','demo',@p0,9,'演示',1,0)", md5);
+            string md5 = (string)site.Scalar("select Pwd from Synedex_CallalorGlcy where admin='admin'");
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx,admin_xm,QyYn,GlyZt) values('demo','demo',@p0,9,'演示',1,0)", md5);
             long before = Id("select count(*) from Synedex_CallalorWzlm");
             site.Cookies = Login("demo", "123456");
             Reply column = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "演示栏目");

@@ -32,33 +32,18 @@ namespace AldaRa.Tests
             site.Get("");
         }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
 
         /// <summary>The seeded sub-column (CallalorLb &gt; 0) that articles go into, as the admin's column menu offers it.</summary>
-        private long Column() => Convert.ToInt64(Scalar("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0"));
+        private long Column() => Convert.ToInt64(site.Scalar("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0"));
 
         /// <summary>An article as the article admin (hdhNews) stores it: template from the column's CallalorPcLr/SjLr.</summary>
         private long Article(string title, string download = "")
         {
             long dlb = Column();
-            Scalar("insert into Synedex_CallalorWzLr(CallalorTp,CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorZz,CallalorLy,CallalorPcmb,CallalorSjmb,CallalorShr,CallalorLmh,CallalorUrl,CallalorXbt,CallalorYh,CallalorHtml,CallalorSeoBt,CallalorDz,CallalorWz,CallalorXzdz)"
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorTp,CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorZz,CallalorLy,CallalorPcmb,CallalorSjmb,CallalorShr,CallalorLmh,CallalorUrl,CallalorXbt,CallalorYh,CallalorHtml,CallalorSeoBt,CallalorDz,CallalorWz,CallalorXzdz)"
                 + " select '',0,CallalorId,@p0,'','','正文 ' || @p0,@p1,'y','','',CallalorPcLr,CallalorSjLr,'admin',CallalorLb,'','','admin',0,'','','',@p2 from Synedex_CallalorWzlm where CallalorId=@p3",
                 title, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), download, dlb);
-            return Convert.ToInt64(Scalar("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc=@p0", title));
+            return Convert.ToInt64(site.Scalar("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc=@p0", title));
         }
 
         private Reply Post(string path, params string[] pairs)
@@ -71,8 +56,8 @@ namespace AldaRa.Tests
         [Fact]
         public void HomePageRendersTheTemplateWithSiteNameAndColumnMenu()
         {
-            string name = (string)Scalar("select CallalorGs from Synedex_CallalorBeltedor where CallalorWxUser='y'");
-            string column = (string)Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorLb=0 order by CallalorPl");
+            string name = (string)site.Scalar("select CallalorGs from Synedex_CallalorBeltedor where CallalorWxUser='y'");
+            string column = (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorLb=0 order by CallalorPl");
             foreach (string page in new[] { "", "m/" })
             {
                 Reply r = site.Get(page);
@@ -89,7 +74,7 @@ namespace AldaRa.Tests
         {
             long id = Article("前台文章甲");
             long dlb = Column();
-            long lmh = Count("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", dlb);
+            long lmh = site.Count("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", dlb);
             Assert.Contains("前台文章甲", site.Get("").Body);
             Reply list = site.Get("default.aspx?DYj=" + lmh + "&DEj=" + dlb);
             Assert.Contains("前台文章甲", list.Body);
@@ -110,15 +95,15 @@ namespace AldaRa.Tests
             long id = Article("评论文章");
             long dlb = Column();
             Post("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "");
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0", id));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0", id));
             Reply r = Post("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "写得好");
             Assert.Contains("评论提交成功", r.Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorLr='写得好' and CallalorYn='n'", id));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorLr='写得好' and CallalorYn='n'", id));
 
             Post("default.aspx", "Get", "1", "CallalorDo", "lyok", "Dej", dlb.ToString(), "CallalorMc", "空留言", "CallalorLr", "");
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='空留言'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='空留言'"));
             Post("default.aspx", "Get", "1", "CallalorDo", "lyok", "Dej", dlb.ToString(), "CallalorMc", "咨询", "CallalorZz", "张三", "CallalorLr", "请来电");
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='咨询' and CallalorZz='张三' and CallalorLr='请来电' and CallalorDlb=@p0 and CallalorYn='n'", dlb));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='咨询' and CallalorZz='张三' and CallalorLr='请来电' and CallalorDlb=@p0 and CallalorYn='n'", dlb));
         }
 
         [Fact]
@@ -129,7 +114,7 @@ namespace AldaRa.Tests
             Assert.Equal(302, r.Status);
             Assert.EndsWith("/upfiles/file/front.zip", r.Headers["Location"]);
             Assert.StartsWith("http", r.Headers["Location"]);
-            Assert.Equal(1, Count("select CallalorSl from Synedex_CallalorWzLr where CallalorId=@p0", id));
+            Assert.Equal(1, site.Count("select CallalorSl from Synedex_CallalorWzLr where CallalorId=@p0", id));
         }
 
         [Fact]
@@ -138,7 +123,7 @@ namespace AldaRa.Tests
             long id = Article("计数文章");
             Assert.Equal("document.write('1');", site.Get("hdhcount.aspx?Lx=w&Wzid=" + id).Body);
             Assert.Equal("document.write('1');", site.Get("hdhcount.aspx?Lx=xs&Wzid=" + id).Body);
-            Assert.Equal(1, Count("select CallalorDjs from Synedex_CallalorWzLr where CallalorId=@p0", id));
+            Assert.Equal(1, site.Count("select CallalorDjs from Synedex_CallalorWzLr where CallalorId=@p0", id));
         }
 
         [Fact]

@@ -26,24 +26,9 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("");
-            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl in ('donformemberyn','donfororderadmin','donformemberartic')");
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl in ('donformemberyn','donfororderadmin','donformemberartic')");
         }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
 
         private static string Md5(string text) =>
             string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
@@ -86,16 +71,16 @@ namespace AldaRa.Tests
             return site.Post("member/?action=ok", form);
         }
 
-        private string Account(string name) => (string)Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorUser=@p0", name);
+        private string Account(string name) => (string)site.Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorUser=@p0", name);
 
         [Fact]
         public void VisitorRegistersLogsOutLogsInAndTheLoginCookieLogsInAgain()
         {
             Reply r = Register("alice01");
             Assert.Contains("注册成功", r.Body);
-            Assert.Equal(Md5("secret1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorUser='alice01'"));
+            Assert.Equal(Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorUser='alice01'"));
             string account = Account("alice01");
-            Assert.Equal(DateTime.Now.ToString("yyyyMMdd") + Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='alice01'"), account);
+            Assert.Equal(DateTime.Now.ToString("yyyyMMdd") + site.Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='alice01'"), account);
             Assert.Contains("<div class=\"hysy\">", site.Get("member/").Body);
 
             Assert.Contains("成功退出", site.Get("member/?CallalorKenbest=tcdl").Body);
@@ -105,7 +90,7 @@ namespace AldaRa.Tests
 
             Assert.Contains("操作成功", Login("alice01", "secret1", true).Body);
             Assert.Contains("尊敬的 <span>\nName alice01", site.Get("member/").Body);
-            Assert.Equal(1, Count("select CallalorDlcs from Synedex_CallalorHysj where CallalorUser='alice01'"));
+            Assert.Equal(1, site.Count("select CallalorDlcs from Synedex_CallalorHysj where CallalorUser='alice01'"));
 
             // A week later the session is gone; the login cookie alone logs the member in again.
             Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhMember"];
@@ -119,8 +104,8 @@ namespace AldaRa.Tests
         public void RegistrationIsRefusedForAnEmptyReservedTakenOrAdminNameAndAWrongCaptcha()
         {
             Register("taken01");
-            Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx) values('boss0001','boss0001',@p0,2)", Md5("x"));
-            long members = Count("select count(*) from Synedex_CallalorHysj");
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx) values('boss0001','boss0001',@p0,2)", Md5("x"));
+            long members = site.Count("select count(*) from Synedex_CallalorHysj");
             Assert.Contains("用户名长度限制", Register("").Body);
             Assert.Contains("不能使用“guest”作为用户名", Register("guest").Body);
             Assert.Contains("用户名已经被使用", Register("taken01").Body);
@@ -128,7 +113,7 @@ namespace AldaRa.Tests
             Assert.Contains("两次密码输入不一致", site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=regone").Body,
                 "CallalorYhm", "other01", "CallalorPwd", "secret1", "CallalorTwo", "secret2", "CallalorYn", "1")).Body);
 
-            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforwebsiteyzm'");
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforwebsiteyzm'");
             try
             {
                 site.Cookies = new CookieContainer();
@@ -141,17 +126,17 @@ namespace AldaRa.Tests
             }
             finally
             {
-                Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforwebsiteyzm'");
+                site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforwebsiteyzm'");
             }
-            Assert.Equal(members, Count("select count(*) from Synedex_CallalorHysj"));
+            Assert.Equal(members, site.Count("select count(*) from Synedex_CallalorHysj"));
         }
 
         [Fact]
         public void RegistrationWithMailNoticesOnSendsTheTemplateMailToTheCatcher()
         {
-            Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='Shop'", site.SmtpPort.ToString());
-            Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforhdhkqyjgn'");
-            Scalar("insert into Synedex_CallalorEmailMb(CallalorMc,CallalorMk,CallalorMrYn,CallalorQyYn,CallalorLr) values('欢迎注册',1,1,1,'<p>{garlevex:memberxm}，您的帐号 {garlevex:memberzh} 已注册。</p>')");
+            site.Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='Shop'", site.SmtpPort.ToString());
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforhdhkqyjgn'");
+            site.Scalar("insert into Synedex_CallalorEmailMb(CallalorMc,CallalorMk,CallalorMrYn,CallalorQyYn,CallalorLr) values('欢迎注册',1,1,1,'<p>{garlevex:memberxm}，您的帐号 {garlevex:memberzh} 已注册。</p>')");
             try
             {
                 Assert.Contains("carol@mail.example邮件发送成功", Register("carol03", email: "carol@mail.example").Body);
@@ -162,7 +147,7 @@ namespace AldaRa.Tests
             }
             finally
             {
-                Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforhdhkqyjgn'");
+                site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforhdhkqyjgn'");
             }
         }
 
@@ -171,11 +156,11 @@ namespace AldaRa.Tests
         {
             Register("qquser01");
             string account = Account("qquser01");
-            Scalar("update Synedex_CallalorHysj set CallalorDsfId='QQOPENID01' where CallalorUser='qquser01'");
-            if (Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
+            site.Scalar("update Synedex_CallalorHysj set CallalorDsfId='QQOPENID01' where CallalorUser='qquser01'");
+            if (site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
             {
-                Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
-                Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh,CallalorWbz) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin','101000001,qq-secret' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
+                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
+                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh,CallalorWbz) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin','101000001,qq-secret' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
             }
             site.Cookies = new CookieContainer();
             string page = site.Get("member/connect.aspx").Body;
@@ -191,36 +176,36 @@ namespace AldaRa.Tests
         {
             Register("bobby02");
             string bob = Account("bobby02");
-            Scalar("update Synedex_CallalorBeltedor set CallalorQdjf='5'");
+            site.Scalar("update Synedex_CallalorBeltedor set CallalorQdjf='5'");
             Register("dora0004");
             string dora = Account("dora0004");
 
             string page = site.Get("member/?CallalorKenbest=grzl").Body;
             Assert.Contains("value=\"Name dora0004\"", page);
             Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora D", "CallalorMob", "13800000001", "CallalorEmail", "dora@member.example", "CallalorLxdz", "1 Road")).Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorXm='Dora D' and CallalorSj='13800000001' and CallalorDzyj='dora@member.example' and CallalorLxdz='1 Road'", dora));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorXm='Dora D' and CallalorSj='13800000001' and CallalorDzyj='dora@member.example' and CallalorLxdz='1 Road'", dora));
             Assert.Contains("value=\"Dora D\"", site.Get("member/?CallalorKenbest=grzl").Body);
 
             page = site.Get("member/?CallalorKenbest=xgmm").Body;
             Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
-            Assert.Equal(Md5("newpass1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", dora));
+            Assert.Equal(Md5("newpass1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", dora));
 
             page = site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body;
             site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora", "CallalorSjhm", "13800000001", "CallalorLxdh", "010-1", "CallalorLxdz", "2 Street", "CallalorYzbm", "100000", "CallalorDzyj", "d@x.example", "CallalorYn", "y"));
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
             Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
 
-            Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
+            site.Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
             Assert.Contains("<dd>88.5  元</dd>", site.Get("member/?CallalorKenbest=zhye").Body);
 
             Assert.Contains("href=\"?CallalorKenbest=qdjf\"", site.Get("member/").Body);
             Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=qdjf").Body);
-            Assert.Equal(5, Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", dora));
+            Assert.Equal(5, site.Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", dora));
             Assert.Contains("签到   (" + DateTime.Today.ToString("yyyy-MM-dd") + ")", site.Get("member/").Body);
 
             page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
             Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "bobby02", "CallalorLr", "你好，鲍比")).Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0 and CallalorSxr=@p1 and CallalorMsg='你好，鲍比'", dora, bob));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0 and CallalorSxr=@p1 and CallalorMsg='你好，鲍比'", dora, bob));
             Assert.Contains("你好，鲍比", site.Get("member/?CallalorKenbest=zndx&CallalorFslx=m").Body);
         }
 
@@ -232,30 +217,30 @@ namespace AldaRa.Tests
             string page = site.Get("member/?CallalorKenbest=xgmm").Body;
             Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "not-mine", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
             Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass2")).Body);
-            Assert.Equal(Md5("secret1"), Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", erin));
+            Assert.Equal(Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", erin));
 
             Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=qdjf").Body);
-            long points = Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin);
+            long points = site.Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin);
             Assert.Contains("今天已经签到", site.Get("member/?CallalorKenbest=qdjf").Body);
-            Assert.Equal(points, Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin));
+            Assert.Equal(points, site.Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin));
 
             page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
             Assert.Contains("接收用户错误", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "nobody99", "CallalorLr", "hello")).Body);
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0", erin));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0", erin));
         }
 
         [Fact]
         public void ProductGoesIntoTheCartAndBecomesAnOrderListedUnderTheMembersOrders()
         {
-            if (Count("select count(*) from Synedex_CallalorWzlm where CallalorMs='product'") == 0)
-                Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorSj) values(1,'产品','product','y','cn','y')");
-            Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh) select 0,CallalorId,'茶杯',12.5,'个','CB-1','y',1 from Synedex_CallalorWzlm where CallalorMs='product'");
-            long product = Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='茶杯'");
+            if (site.Count("select count(*) from Synedex_CallalorWzlm where CallalorMs='product'") == 0)
+                site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorSj) values(1,'产品','product','y','cn','y')");
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh) select 0,CallalorId,'茶杯',12.5,'个','CB-1','y',1 from Synedex_CallalorWzlm where CallalorMs='product'");
+            long product = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='茶杯'");
             Register("frank006");
             string frank = Account("frank006");
-            long uid = Count("select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0", frank);
+            long uid = site.Count("select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0", frank);
             site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body, "CallalorXm", "Frank", "CallalorLxdz", "3 Lane", "CallalorYn", "y"));
-            long address = Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0", uid.ToString());
+            long address = site.Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0", uid.ToString());
 
             // The cart form of a product page (label {garlevex:...} cart sample).
             Reply cart = site.Post("default.aspx", new Dictionary<string, string> { { "CallalorSl", "2" }, { "Get", "1" }, { "CallalorDo", "gwcok" }, { "Did", product.ToString() }, { "PcSj", "s" } });
@@ -265,10 +250,10 @@ namespace AldaRa.Tests
             Assert.Contains("location.href='?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value", cart.Body);
 
             Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz=" + address).Body);
-            string order = (string)Scalar("select CallalorDdh from Synedex_CallalorDdgl where CallalorUid=@p0", uid);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorDdje=25 and CallalorDdzt=1 and CallalorShdz=@p1 and CallalorDdlx='1' and CallalorIsFk='n'", order, address));
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdMx where CallalorDdh=@p0 and CallalorCp=@p1 and CallalorSl=2", order, product));
-            Assert.Equal(0, Count("select count(*) from Synedex_CallalorGwc where CallalorYh=@p0", frank));
+            string order = (string)site.Scalar("select CallalorDdh from Synedex_CallalorDdgl where CallalorUid=@p0", uid);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorDdje=25 and CallalorDdzt=1 and CallalorShdz=@p1 and CallalorDdlx='1' and CallalorIsFk='n'", order, address));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdMx where CallalorDdh=@p0 and CallalorCp=@p1 and CallalorSl=2", order, product));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGwc where CallalorYh=@p0", frank));
 
             string list = site.Get("member/?CallalorKenbest=ddgl").Body;
             Assert.Contains("&CallalorType=list&CallalorDdh=" + order + "\">\n" + order, list);
@@ -282,10 +267,10 @@ namespace AldaRa.Tests
         public void ContributionAndDonationArePublishedForReview()
         {
             foreach (string ms in new[] { "donation", "donate" })
-                if (Count("select count(*) from Synedex_CallalorWzlm where CallalorMs=@p0", ms) == 0)
-                    Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorTgYn,CallalorYydh,CallalorSj) values(1,@p0,@p0,'y','y','cn','y')", ms);
-            long donation = Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donation'");
-            long donate = Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donate'");
+                if (site.Count("select count(*) from Synedex_CallalorWzlm where CallalorMs=@p0", ms) == 0)
+                    site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorTgYn,CallalorYydh,CallalorSj) values(1,@p0,@p0,'y','y','cn','y')", ms);
+            long donation = site.Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donation'");
+            long donate = site.Count("select CallalorId from Synedex_CallalorWzlm where CallalorMs='donate'");
             Register("grace007");
             string grace = Account("grace007");
 
@@ -293,12 +278,12 @@ namespace AldaRa.Tests
             Assert.Contains("?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation, page);
             page = site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation).Body;
             Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "救助小明", "CallalorYhj", "1000", "CallalorSj", "2026-01-02 10:00:00", "CallalorLr", "<p>说明</p>")).Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='救助小明' and CallalorYh=@p1 and CallalorYn='n' and CallalorYhj=1000", donation, grace));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='救助小明' and CallalorYh=@p1 and CallalorYn='n' and CallalorYhj=1000", donation, grace));
             Assert.Contains("救助小明", site.Get("member/?CallalorKenbest=zkfb&CallalorDlb=" + donation).Body);
 
             page = site.Get("member/?CallalorKenbest=zwfb&CallalorType=add&CallalorDlb=" + donate).Body;
             Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "冬衣十件", "CallalorTwo", "10", "CallalorOne", "Grace", "CallalorSj", "2026-01-02 10:00:00")).Body);
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
             Assert.Contains("冬衣十件", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate).Body);
         }
     }

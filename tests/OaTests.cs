@@ -23,30 +23,9 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("");
-            site.Cookies = Login("admin");
+            site.Cookies = site.AdminCookies("admin");
         }
 
-        private CookieContainer Login(string admin)
-        {
-            var jar = new CookieContainer();
-            string pwd = WebUtility.UrlEncode(AldaRaRsa.BeltedorJmEncrypt("123456", ""));
-            jar.Add(new Uri(site.BaseUrl), new Cookie("HdhAdmin", "HdhAdminUser=" + admin + "&HdhAdminPwd=" + pwd));
-            return jar;
-        }
-
-        private void Sql(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
 
         /// <summary>A web method as the views' scripts call it: form POST, JSON answer.</summary>
         private JObject Call(string method, params string[] pairs)
@@ -99,7 +78,7 @@ namespace AldaRa.Tests
             Assert.Contains("beltedorKhlx:3", site.Get("admin/hdhoa.aspx?CallalorKenbest=publicseas").Body);
 
             // No module key: the OA dashboard, one section per OA column (CallalorYymx=2) the column admin made.
-            Sql("insert into Synedex_CallalorWzlm(CallalorMc,CallalorMs,CallalorYymx,CallalorYydh) values('客户签单','signorder',2,'cn')");
+            site.Scalar("insert into Synedex_CallalorWzlm(CallalorMc,CallalorMs,CallalorYymx,CallalorYydh) values('客户签单','signorder',2,'cn')");
             Reply board = site.Get("admin/hdhoa.aspx");
             Assert.Contains("hdhoa.aspx?CallalorDalvobex=signorder", board.Body);
             Assert.Contains("签单总数", board.Body);
@@ -238,14 +217,14 @@ namespace AldaRa.Tests
         [Fact]
         public void DemoAccountSeesTheOaButIsRefusedWrites()
         {
-            Sql("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'oademo','oademo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
-            site.Cookies = Login("oademo");
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'oademo','oademo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
+            site.Cookies = site.AdminCookies("oademo");
             Assert.Contains("admincustomer.asmx/HdhCustomerMain", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer").Body);
             Reply r = site.Post("webservice/admincustomer.asmx/HdhCustomerSave", new Dictionary<string, string> { { "CallalorKhmc", "演示客户" }, { "CallalorLxr", "演示" } });
             Assert.Contains("您是演示用户，不可更新数据！", r.Body);
             JObject goods = Call("admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorCpmc", "演示品", "CallalorCpxh", "D1");
             Assert.Equal("没有操作权限，新增产品档案失败 ！", (string)goods["msg"]);
-            site.Cookies = Login("admin");
+            site.Cookies = site.AdminCookies("admin");
             Assert.Null(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorSsz", "演示客户"), "CallalorKhmc", "演示客户"));
         }
     }

@@ -32,41 +32,26 @@ namespace AldaRa.Tests
             this.site = site;
             site.Get("");
             standin = "http://127.0.0.1:" + Regex.Match(File.ReadAllText(Path.Combine(site.Root, "Database", "Local.config")), @"mapi\.alipay\.com=127\.0\.0\.1:(\d+)").Groups[1].Value + "/";
-            if (Count("select count(*) from Synedex_CallalorZfsz") == 0)
+            if (site.Count("select count(*) from Synedex_CallalorZfsz") == 0)
             {
-                Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn,CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs) values"
+                site.Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn,CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs) values"
                     + "('支付宝','pczfbjsdz','p','y','2088000000000001',@p0,'seller@example.com',''),('手机支付宝','zfbsjwzzf','s','y','2088000000000002',@p1,'2088000000000002',''),"
                     + "('微信支付','wechat','s','y','wx00000000000001','wx-secret','1900000001',@p2),('财付通','sjcft','s','y','1900000109',@p3,'',''),('网银在线','pcwyzx','p','y','22294531',@p4,'','')",
                     PcKey, WapKey, WxKey, TenKey, CbKey);
-                Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
+                site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
             }
         }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
 
-        private long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+        private string Paid(string order) => Convert.ToString(site.Scalar("select CallalorIsFk from Synedex_CallalorDdgl where CallalorDdh=@p0", order));
 
-        private string Paid(string order) => Convert.ToString(Scalar("select CallalorIsFk from Synedex_CallalorDdgl where CallalorDdh=@p0", order));
-
-        private double Balance() => Convert.ToDouble(Scalar("select CallalorZhje from Synedex_CallalorHysj where CallalorYh='buyer'"));
+        private double Balance() => Convert.ToDouble(site.Scalar("select CallalorZhje from Synedex_CallalorHysj where CallalorYh='buyer'"));
 
         /// <summary>An order as FentaToOrders (jsdd) writes it; Ssbk 'zxcz' is a top-up of the member's balance.</summary>
         private string Order(string amount, string ssbk = "")
         {
             string ddh = DateTime.Now.ToString("yyyyMMddHHmmss") + (System.Threading.Interlocked.Increment(ref serial) % 100).ToString("00");
-            Scalar("insert into Synedex_CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj,CallalorSsbk) values(@p0," + amount
+            site.Scalar("insert into Synedex_CallalorDdGl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorShdz,CallalorDdlx,CallalorPcsj,CallalorSsbk) values(@p0," + amount
                 + ",1,(select CallalorId from Synedex_CallalorHysj where CallalorYh='buyer'),0,1,'p',@p1)", ddh, ssbk);
             return ddh;
         }
@@ -150,7 +135,7 @@ namespace AldaRa.Tests
             var paid = MakePaid(order, partner: "2088000000000001");
             var notice = AlipayNotice(order, "12.5", PcKey, paid["notify_id"]);
             Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", notice).Body.Trim());
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='p' and CallalorZfjyh='2026000001'", order));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='p' and CallalorZfjyh='2026000001'", order));
             string back = site.Get("ok/copay/pczfbjsdz/return_url.aspx?" + string.Join("&", notice.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)))).Body;
             Assert.Contains("支付成功", back);
             Assert.Contains("=ddgl&CallalorType=list&CallalorDdh=" + order, back);
@@ -229,7 +214,7 @@ namespace AldaRa.Tests
             Assert.Contains("\"package\": \"\"", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + Order("1")).Body);
             for (int i = 0; i < 2; i++)
                 Assert.Equal("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", WxKey, paid["transaction_id"])), "text/xml").Body.Trim());
-            Assert.Equal(1, Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh=@p1", order, paid["transaction_id"]));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh=@p1", order, paid["transaction_id"]));
         }
 
         private string TenpayQuery(string order, string fee, string key, string result = "0")

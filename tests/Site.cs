@@ -95,6 +95,32 @@ namespace AldaRa.Tests
             }
         }
 
+        /// <summary>The first value of a query on the site's database (values are @p0, @p1…).</summary>
+        public object Scalar(string sql, params object[] values)
+        {
+            using (var cn = new System.Data.SQLite.SQLiteConnection("Data Source=" + DbPath))
+            {
+                cn.Open();
+                using (var cmd = cn.CreateCommand())
+                {
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                    return cmd.ExecuteScalar();
+                }
+            }
+        }
+
+        public long Count(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+
+        /// <summary>The admin cookie the code's own cookie login (FunAdminLoginTo) reads, for staff code <paramref name="admin"/>.</summary>
+        public CookieContainer AdminCookies(string admin)
+        {
+            var jar = new CookieContainer();
+            string pwd = WebUtility.UrlEncode(AldaRaSub.AldaRaRsa.BeltedorJmEncrypt("123456", ""));
+            jar.Add(new Uri(BaseUrl), new Cookie("HdhAdmin", "HdhAdminUser=" + admin + "&HdhAdminPwd=" + pwd));
+            return jar;
+        }
+
         /// <summary>The raw messages the mail catcher holds (maildir new/ and cur/).</summary>
         public string[] Mails() =>
             new[] { "new", "cur" }.Select(d => Path.Combine(MailDir, d)).Where(Directory.Exists)

@@ -32,34 +32,13 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("");
-            site.Cookies = Login("admin");
+            site.Cookies = site.AdminCookies("admin");
         }
 
-        private CookieContainer Login(string admin)
-        {
-            var jar = new CookieContainer();
-            string pwd = WebUtility.UrlEncode(AldaRaRsa.BeltedorJmEncrypt("123456", ""));
-            jar.Add(new Uri(site.BaseUrl), new Cookie("HdhAdmin", "HdhAdminUser=" + admin + "&HdhAdminPwd=" + pwd));
-            return jar;
-        }
 
-        private object Scalar(string sql, params object[] values)
-        {
-            using (var cn = new SQLiteConnection("Data Source=" + site.DbPath))
-            {
-                cn.Open();
-                using (var cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
+        private string Text(string sql, params object[] values) => Convert.ToString(site.Scalar(sql, values));
 
-        private string Text(string sql, params object[] values) => Convert.ToString(Scalar(sql, values));
-
-        private long Num(string sql, params object[] values) => Convert.ToInt64(Scalar(sql, values));
+        private long Num(string sql, params object[] values) => Convert.ToInt64(site.Scalar(sql, values));
 
         /// <summary>A form of an admin screen posted as its HTML posts it (action "?action=ok" or the screen's link).</summary>
         private Reply Admin(string query, params string[] pairs)
@@ -201,7 +180,7 @@ namespace AldaRa.Tests
             Assert.Contains("接入成功", screen.Body);
             Assert.Contains("CallalorType=wdcd", screen.Body);
 
-            Scalar("delete from Synedex_CallalorGzcd");
+            site.Scalar("delete from Synedex_CallalorGzcd");
             Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "服务", "CallalorSx", "0");
             long folder = Num("select CallalorId from Synedex_CallalorGzcd where CallalorMc='服务'");
             Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", folder.ToString(), "CallalorId", "0", "CallalorMc", "营业时间", "CallalorSx", "营业时间");
@@ -246,7 +225,7 @@ namespace AldaRa.Tests
             Assert.Contains("年会签到", AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1").Body);
 
             // Sign-ups come from the WeChat sign-in page (api/whd.aspx), which the code does not hold.
-            Scalar("insert into Synedex_CallalorHdfbSign(AmId,WechatId,AsName,AsMobile,AsCompany,AsCertificate,AmSignTime,AmSignIn,AmSignOut) values (@p0,'oUser54','张三','13800000054','某公司','ID-0054','2030-01-05 10:00','2030-01-10 19:05','2030-01-10 21:50')", amid);
+            site.Scalar("insert into Synedex_CallalorHdfbSign(AmId,WechatId,AsName,AsMobile,AsCompany,AsCertificate,AmSignTime,AmSignIn,AmSignOut) values (@p0,'oUser54','张三','13800000054','某公司','ID-0054','2030-01-05 10:00','2030-01-10 19:05','2030-01-10 21:50')", amid);
             byte[] xls = new WebClient { Headers = { [HttpRequestHeader.Cookie] = site.Cookies.GetCookieHeader(new Uri(site.BaseUrl)) } }
                 .DownloadData(site.BaseUrl + "admin/hdhout.aspx?Hlx=cjhd&AmId=" + amid);
             ISheet sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
@@ -283,11 +262,11 @@ namespace AldaRa.Tests
 
             // Columns shown in the mini program (column editor's 小程序显示) of a module switched on
             // for it (the module screen is blocked by the hidden strings, so set here), one article.
-            Scalar("update Synedex_CallalorWzlm set CallalorXcxYn=1");
-            Scalar("update Synedex_CallalorGnmk set CallalorXcxYn=1 where CallalorBh='news'");
+            site.Scalar("update Synedex_CallalorWzlm set CallalorXcxYn=1");
+            site.Scalar("update Synedex_CallalorGnmk set CallalorXcxYn=1 where CallalorBh='news'");
             long column = Num("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
             long top = Num("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", column);
-            Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorZy,CallalorLb,CallalorDlb,CallalorYn,CallalorSj) values ('小程序文章','摘要',0,@p0,'y','2030-01-01 10:00')", column);
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorZy,CallalorLb,CallalorDlb,CallalorYn,CallalorSj) values ('小程序文章','摘要',0,@p0,'y','2030-01-01 10:00')", column);
 
             JObject menu = Content("{\"token\":\"content-token\",\"type\":\"dyj\",\"id\":\"" + top + "\",\"style\":\"wxxcx\"}");
             Assert.Equal("true", (string)menu["success"]);
@@ -327,11 +306,11 @@ namespace AldaRa.Tests
         public void MenuEditorRefusesAFourthTopItemAndALongName()
         {
             ConnectedAccount();
-            Scalar("delete from Synedex_CallalorGzcd");
+            site.Scalar("delete from Synedex_CallalorGzcd");
             foreach (string name in new[] { "一", "二", "三" })
                 Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", name, "CallalorSx", "0");
             Assert.Contains("一级菜单限制在三个菜单或目录项", Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "四", "CallalorSx", "0").Body);
-            Scalar("delete from Synedex_CallalorGzcd where CallalorMc='三'");
+            site.Scalar("delete from Synedex_CallalorGzcd where CallalorMc='三'");
             Assert.Contains("一级菜单限制在4个汉字", Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "五个汉字长", "CallalorSx", "0").Body);
             Assert.Equal(2, Num("select count(*) from Synedex_CallalorGzcd"));
         }
@@ -341,8 +320,8 @@ namespace AldaRa.Tests
         {
             SaveAccount();
             if (Num("select count(*) from Synedex_CallalorGlcy where admin='wxdemo'") == 0)
-                Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'wxdemo','wxdemo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
-            site.Cookies = Login("wxdemo");
+                site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'wxdemo','wxdemo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
+            site.Cookies = site.AdminCookies("wxdemo");
             try
             {
                 Reply r = Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "jkok", "CallalorMc", "演示改名", "CallalorToKen", "demo-token", "CallalorLx", "1", "CallalorSxbts", "2");
@@ -351,7 +330,7 @@ namespace AldaRa.Tests
             }
             finally
             {
-                site.Cookies = Login("admin");
+                site.Cookies = site.AdminCookies("admin");
             }
             Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "").Body);
             Assert.Equal(0, Num("select count(*) from Synedex_CallalorHdfb where AmName='无介绍活动'"));
