@@ -1392,7 +1392,6 @@ create table {prefix}CallalorScLb (
 -- CallalorYmrz: domain licence codes. 4 uses in SQL; folders 2 5.
 create table {prefix}CallalorYmrz (
   CallalorId integer primary key,                          -- key added: the code shows no key column for this table
-  BeltedorRegCode text default '',
   HdhRegCode text default ''
 );
 

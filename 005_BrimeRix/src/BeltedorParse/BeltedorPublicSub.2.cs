@@ -356,7 +356,7 @@ namespace BrimeRix.BeltedorParse
                         if (hr.Split('.')[0] != "192")
                         {
                             // The encrypted host, not the plain one, is what gets matched against
-                            // Warrant and BeltedorRegCode.
+                            // Warrant and HdhRegCode.
                             CallalorHq = AldaRaRsa.BeltedorJmEncrypt(hr, AllVar.HdhJmKey);
                             BeltedorSql = "select count(1) from ";
                             BeltedorSql += AllVar.SjkQz() + "CallalorBeltedor where CallalorWxUser='" + AllVar.WxUser + "' and Warrant='" + CallalorHq + "'";
@@ -366,7 +366,7 @@ namespace BrimeRix.BeltedorParse
                             if (Ti == 0)
                             {
                                 BeltedorSql = "select count(1) from ";
-                                BeltedorSql += AllVar.SjkQz() + "CallalorYmrz where BeltedorRegCode='" + CallalorHq + "'";
+                                BeltedorSql += AllVar.SjkQz() + "CallalorYmrz where HdhRegCode='" + CallalorHq + "'";
                                 Ti = AldaRaData.CountCmd(BeltedorSql);
                                 CallalorHq = AldaRaRsa.BeltedorJmEncrypt(DateTime.Now.ToString() + "|" + hr + "|" + DateTime.Now.AddMilliseconds(100).ToString(), AllVar.HdhJmKey);
                                 if (Ti != 0)
