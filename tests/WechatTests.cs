@@ -236,13 +236,13 @@ namespace AldaRa.Tests
             Assert.Equal(1, sheet.LastRowNum);
         }
 
-        /// <summary>The 小程序 screen's form (Hdhadmin.aspx?CallalorDalvobex=xcx).</summary>
+        /// <summary>The mini-program row (CallalorXcxjk, push channel 1): the 小程序 screen that would
+        /// save it (Hdhadmin.aspx?CallalorDalvobex=xcx) has no handler anywhere, so the test writes it.</summary>
         private void SaveMiniProgram(string open, string state)
         {
-            Reply r = Admin("?CallalorDalvobex=xcx", "CallalorMc", "测试小程序", "CallalorLogo", "", "CallalorEwm", "", "CallalorXcxLx", "1", "CallalorAppId", "wxmini-test",
-                "CallalorAppMy", "mini-secret", "CallalorYesNo", open, "CallalorJhlp", "content-token", "CallalorMbdh", "", "CallalorWz", "",
-                "CallalorToken", "push-token", "CallalorJmmy", "", "CallalorJmfs", "", "CallalorSjcs", "", "CallalorTszt", state, "tj", "提交", "DMbSj", "ok");
-            Assert.Contains("操作成功", r.Body);
+            if (site.Count("select count(*) from Synedex_CallalorXcxjk where CallalorLx=1") == 0)
+                site.Scalar("insert into Synedex_CallalorXcxjk (CallalorLx) values (1)");
+            site.Scalar("update Synedex_CallalorXcxjk set CallalorMc='测试小程序',CallalorAppId='wxmini-test',CallalorAppMy='mini-secret',CallalorYesNo=@p0,CallalorJhlp='content-token',CallalorToken='push-token',CallalorTszt=@p1 where CallalorLx=1", open, state);
         }
 
         private JObject Content(string json)

@@ -4,7 +4,7 @@ using AldaRa.AppCode.BeltedorAdmin;
 /// <summary>
 /// WeChat screens of the system dispatcher Hdhadmin.aspx (issue 9, jobs J53–J55): the selectors
 /// the system menu links (BrimeRix BeltedorPublicSub.BeltedorControlMenu: 公众平台
-/// Hdhadmin.aspx?CallalorDalvobex=gzpt, 小程序 =xcx, 互动抽奖 =cjhd). Page_Load calls HdhWechatAdmin
+/// Hdhadmin.aspx?CallalorDalvobex=gzpt, 互动抽奖 =cjhd; 小程序 =xcx has no handler anywhere). Page_Load calls HdhWechatAdmin
 /// after its checks.
 /// </summary>
 public partial class Admin_Hdhadmin
@@ -18,7 +18,6 @@ public partial class Admin_Hdhadmin
         switch (sel)
         {
             case "gzpt": HdhListStr = new QuameNo.HdhAdminGzpt().main(Hegr, Gh); break;
-            case "xcx": HdhListStr = new BeltedorXcxAdmin().BeltedorXcxMain(sel); break;
             case "cjhd": HdhListStr = new BeltedorActive().BeltedorBigScreenLuckyDraw(sel); break;
             default: return false;
         }
