@@ -27,17 +27,8 @@ namespace AldaRa.Tests
             // yzm.aspx (class yzm, CtMeThree.cs) draws the captcha image and needs no database.
             Reply r = site.Get("yzm.aspx");
             Assert.NotNull(r.Headers["X-AspNet-Version"]);
-            if (File.Exists(Path.Combine(Site.Web, "bin", "AldaRa.dll")))
-            {
-                Assert.Equal(200, r.Status);
-                Assert.StartsWith("image/", r.Headers["Content-Type"]);
-            }
-            else
-            {
-                // The site's assembly is not built yet: the runtime's error page names the missing class.
-                Assert.Equal(500, r.Status);
-                Assert.Contains("yzm", r.Body);
-            }
+            Assert.Equal(200, r.Status);
+            Assert.StartsWith("image/", r.Headers["Content-Type"]);
         }
     }
 }
