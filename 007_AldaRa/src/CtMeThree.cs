@@ -139,6 +139,7 @@ public class connect : System.Web.UI.Page
             case "qt"://qq退出
                 Session[AllVar.SesDsfdl] = "";
                 Session[AllVar.SesMem] = "";
+                AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
                 AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, "", 0);
                 break;
             case "ok"://qq成功
