@@ -322,8 +322,8 @@ namespace TorleLor.Model
                 AldaRaFun.FunHistoryBack("仅限数字！");
             }
             sql = "insert into " + AllVar.SjkQz() + "CallalorDdGl" +
-                "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx) " +
-                "values('" + ddh + "'," + donforcze + ",1," + donforid + ",'3')";
+                "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorSsbk) " +
+                "values('" + ddh + "'," + donforcze + ",1," + donforid + ",'3','zxcz')";
             AldaRaData.ExecuteCmd(sql);
             AldaRaFun.AldaRaToDirection("?CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + ddh);
             goto LoadEnd;
@@ -699,8 +699,8 @@ namespace TorleLor.Model
                 AldaRaFun.FunHistoryBack("仅限数字！");
             }
             sql = "insert into " + AllVar.SjkQz() + "CallalorDdGl" +
-                "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx) "+
-                "values('" + ddh + "'," + donforcze  + ",1," + donforid + ",'3')";
+                "(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorSsbk) "+
+                "values('" + ddh + "'," + donforcze  + ",1," + donforid + ",'3','zxcz')";
             AldaRaData.ExecuteCmd(sql);
 
             AldaRaFun.AldaRaToDirection(fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + ddh);
