@@ -56,7 +56,7 @@ using Utils;
 			OrderSN = Request.QueryString["order_no"];
 			if (System.Web.HttpContext.Current.Session[AllVar.Jmh]==null){
 				System.Web.HttpContext.Current.Session[AllVar.Jmh] = AldaRaFun.AldaRaRequest("Wxh");
-				if (AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(0,1)) > 0){
+				if (AldaRaFun.FunGetSesVal(AllVar.Jmh).Length > 0 && AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(0,1)) > 0){
 					System.Web.HttpContext.Current.Session[AllVar.Wxh] =AldaRaFun.CharOutCode(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(1,AldaRaFun.FunGetSesVal(AllVar.Jmh).Length-1),AldaRaFun.AldaRaGetNum(AldaRaFun.FunGetSesVal(AllVar.Jmh).Substring(0,1)));
 				}else{
 					System.Web.HttpContext.Current.Session[AllVar.Wxh] = "";
