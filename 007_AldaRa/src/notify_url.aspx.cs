@@ -21,6 +21,9 @@ public partial class notify_url_aab : System.Web.UI.Page
 
         if (sPara.Count > 0)//判断是否有带返回参数
         {
+            // The notice is signed with the mobile account that signed the request.
+            Com.Alipay.ConfigAliSet.Partner = AlipayConfig.Partner;
+            Com.Alipay.ConfigAliSet.Key = AlipayConfig.Key;
             Com.Alipay.Notify Notify = new Com.Alipay.Notify();
             // The signature is checked over every posted field. notify_id and sign are also passed
             // separately.
@@ -37,6 +40,7 @@ public partial class notify_url_aab : System.Web.UI.Page
                 // verified notice, whatever its status.
                 if (trade_status == "TRADE_FINISHED" || trade_status == "TRADE_SUCCESS")
                 {
+                    notify_urlPczfbjsdz.BeltedorDdglFk((out_trade_no ?? "").Replace("'", "''"), (trade_no ?? "").Replace("'", "''"), Request.Form["total_fee"], "s");
                 }
 
                 Response.Write("success");  //请不要修改或删除

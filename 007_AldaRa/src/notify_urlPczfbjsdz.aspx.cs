@@ -43,8 +43,6 @@ public partial class notify_urlPczfbjsdz : System.Web.UI.Page
                 //订单号
                 string  tid = SqlText(out_trade_no);
 
-                string strSql = "";
-
                 string trade_status = Request.Form["trade_status"];
                 if (Request.Form["trade_status"] == "TRADE_FINISHED" || Request.Form["trade_status"] == "TRADE_SUCCESS")
                     {
@@ -56,33 +54,7 @@ public partial class notify_urlPczfbjsdz : System.Web.UI.Page
                         //判断该笔订单是否在商户网站中已经做过处理
 
                         //如果有做过处理，不执行商户的业务程序
-                        //支付金额须与订单金额一致
-                        string paidFee = Request.Form["total_fee"];
-                        string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
-                        strSql = "select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='p' And CallalorZfjyh='"+trade_no+"'";
-                        if (AldaRaData.CountCmd(strSql) == 0 && AmountMatches(paidFee, orderFee, 1m))
-                        {
-                            strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
-                            AldaRaData.ExecuteCmd(strSql);
-
-                            strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
-                            string dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
-                            switch (dbw)
-                            {
-                                case "zxcz": { string uid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
-                                string cent = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
-                                strSql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
-                                AldaRaData.ExecuteCmd(strSql);
-                                break;
-                                }
-                                case "zxzk":
-                                    {
-                                        strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='p',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
-                                        AldaRaData.ExecuteCmd(strSql);
-                                        break;
-                                    }
-                            }
-                        }
+                        BeltedorDdglFk(tid, trade_no, Request.Form["total_fee"], "p");
                     }
 
                 Response.Write("success");  //请不要修改或删除
@@ -98,6 +70,42 @@ public partial class notify_urlPczfbjsdz : System.Web.UI.Page
         }
     }
 
+
+    /// <summary>
+    /// A verified notice of a paid Alipay trade: when the paid amount is the order's and the trade is
+    /// not yet recorded, marks the order paid (PcSj: p for the PC interface, s for the mobile one) and
+    /// credits a top-up to the member's balance.
+    /// </summary>
+    public static void BeltedorDdglFk(string tid, string trade_no, string paidFee, string PcSj)
+    {
+        string strSql = "";
+        //支付金额须与订单金额一致
+        string orderFee = AldaRaData.GetFieldValue("select CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'", "CallalorDdje");
+        strSql = "select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "' and CallalorIsFk='y' And CallalorPcSj='" + PcSj + "' And CallalorZfjyh='"+trade_no+"'";
+        if (AldaRaData.CountCmd(strSql) == 0 && AmountMatches(paidFee, orderFee, 1m))
+        {
+            strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='" + DateTime.Now + "',CallalorPcSj='" + PcSj + "',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
+            AldaRaData.ExecuteCmd(strSql);
+
+            strSql = "select CallalorSsbk,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + tid + "'";
+            string dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
+            switch (dbw)
+            {
+                case "zxcz": { string uid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
+                string cent = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
+                strSql = "update " + AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + cent + " where CallalorId=" + uid;
+                AldaRaData.ExecuteCmd(strSql);
+                break;
+                }
+                case "zxzk":
+                    {
+                        strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorDdzt=5,CallalorIsFk='y',CallalorFkSj='" + System.DateTime.Now.ToString() + "',CallalorPcSj='" + PcSj + "',CallalorZfjyh='"+trade_no+"' Where CallalorDdh='" + tid + "'";
+                        AldaRaData.ExecuteCmd(strSql);
+                        break;
+                    }
+            }
+        }
+    }
 
     /// <summary>
     /// 获取支付宝POST过来通知消息，并以“参数名=参数值”的形式组成数组
