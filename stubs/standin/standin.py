@@ -10,7 +10,8 @@ this server routes on that first path segment (or on the Host header). Each requ
 one JSON file to the record folder. Tokens, tickets and ids are generated here and checked when
 they come back.
 
-Payment gateways answer unpaid/failed. Only a test's own call to the control route
+Payment gateways issue a Tenpay token_id or a WeChat prepay_id for any well-formed, signed request,
+and answer unpaid/failed everywhere else. Only a test's own call to the control route
   POST /__standin/pay   order=<order number>[&key=<merchant key>][&partner=<partner id>]
 makes that order paid: it answers {"order","notify_id","transaction_id"}. With key, the stand-in
 checks the MD5 signature of the requests for that order and signs its answers as the SDK expects.
@@ -44,6 +45,7 @@ USED_CODES = set()  # OAuth codes already exchanged
 MENUS = {}         # appid -> menu JSON
 PUSH_QUOTA = {}    # Baidu site -> remaining quota
 PAID = {}          # order -> {"key", "partner", "notify_id", "transaction_id", "refunds": [...]}
+PAY_TOKENS = {}    # Tenpay token_id -> order
 NOTIFY_IDS = {}    # Alipay notify_id -> order
 
 WX_ERRORS = {
@@ -428,7 +430,7 @@ def paid_entry(order):
 
 def sign_ok(entry, params):
     """With a merchant key given to the control route, the request's sign must match it."""
-    return not entry["key"] or params.get("sign", "").upper() == key_sign(params, entry["key"])
+    return not entry or not entry["key"] or params.get("sign", "").upper() == key_sign(params, entry["key"])
 
 
 def tenpay_answer(h, entry, pairs):
@@ -474,22 +476,21 @@ def tenpay_wappay_init(h):
     for name in ("ver", "bargainor_id", "sp_billno", "total_fee", "notify_url", "sign"):
         if not p.get(name):
             return h.xml("root", [("err_info", "stand-in: %s missing" % name)])
-    entry = paid_entry(p["sp_billno"])
-    if entry is None:
-        return h.xml("root", [("err_info", "stand-in: order not paid")])
-    if not sign_ok(entry, p):
+    if not sign_ok(paid_entry(p["sp_billno"]), p):
         return h.xml("root", [("err_info", "stand-in: sign error")])
+    token = secrets.token_hex(16)
     with LOCK:
-        entry["token_id"] = secrets.token_hex(16)
-    h.xml("root", [("token_id", entry["token_id"])])
+        PAY_TOKENS[token] = p["sp_billno"]
+    h.xml("root", [("token_id", token)])
 
 
 def tenpay_wappay_gate(h):
-    token = h.query.get("token_id", "")
     with LOCK:
-        order = next((o for o, e in PAID.items() if token and e.get("token_id") == token), None)
-    h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: %s</p>"
-           % ("order %s paid" % escape(order) if order else "unknown token, not paid"))
+        order = PAY_TOKENS.get(h.query.get("token_id", ""))
+    if order is None:
+        return h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: unknown token, not paid</p>")
+    h.send(200, "text/html; charset=utf-8", "<p>stand-in cashier: order %s %s</p>"
+           % (escape(order), "paid" if paid_entry(order) else "not paid"))
 
 
 def tenpay_refund_query(h):
@@ -555,15 +556,13 @@ def wxpay_unifiedorder(h):
         if not p.get(name):
             return fail("stand-in: %s missing" % name)
     entry = paid_entry(p["out_trade_no"])
-    if entry is None:
-        return fail("stand-in: order not paid")
     if not sign_ok(entry, p):
         return fail("签名错误")
     pairs = [("return_code", "SUCCESS"), ("return_msg", "OK"), ("appid", p["appid"]), ("mch_id", p["mch_id"]),
              ("nonce_str", secrets.token_hex(16)), ("sign", ""), ("result_code", "SUCCESS"),
              ("prepay_id", "wx" + time.strftime("%Y%m%d%H%M%S") + secrets.token_hex(8)),
              ("trade_type", p["trade_type"])]
-    pairs[5] = ("sign", key_sign(dict(pairs), entry["key"]) if entry["key"] else "")
+    pairs[5] = ("sign", key_sign(dict(pairs), entry["key"]) if entry and entry["key"] else "")
     h.xml("xml", pairs, cdata=True)
 
 
