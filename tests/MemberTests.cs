@@ -152,23 +152,37 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void QqConnectRendersTheBrowserScriptAndLogsInTheBoundMember()
+        public void QqConnectUsesTheKeysTheAdminSavedBindsLogsInAndLogsOut()
         {
             Register("qquser01");
             string account = Account("qquser01");
-            site.Scalar("update Synedex_CallalorHysj set CallalorDsfId='QQOPENID01' where CallalorUser='qquser01'");
+            // Installer seeds (third-party login group and its QQ row): drop once the installer writes them.
             if (site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
             {
                 site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
-                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh,CallalorWbz) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin','101000001,qq-secret' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
+                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
             }
+            // The admin saves the QQ keys on the third-party login screen, as its form posts them.
+            site.Cookies = site.AdminCookies("admin");
+            string id = Convert.ToString(site.Scalar("select CallalorId from Synedex_CallalorXtsz where CallalorDh='CallalorQqLogin'"));
+            Assert.Contains("name=\"CallalorAppKey\"", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorYn=y&CallalorType=sfdl&DMbSj=add&CallalorId=" + id).Body);
+            Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", "CallalorMc=" + Uri.EscapeDataString("http://localhost//member/connect.aspx") + "&CallalorMc=" + Uri.EscapeDataString("QQ登录")
+                + "&CallalorYn=y&CallalorAppId=101000001&CallalorAppKey=qq-secret&CallalorKenbest=mem&CallalorType=sfdl&CallalorId=" + id + "&DMbSj=addok", "application/x-www-form-urlencoded").Body);
+
             site.Cookies = new CookieContainer();
             string page = site.Get("member/connect.aspx").Body;
             Assert.Contains("data-appid=\"101000001\"", page);
             Assert.Contains("QC.Login({", page);
-            // The QQ script in the browser sends the visitor back with the QQ open id.
+            // The QQ script in the browser sends the visitor back with the QQ open id; a password login binds it.
+            site.Get("member/connect.aspx?CallalorKenbest=ok&HdhId=QQOPENID01&HdhNc=qq&HdhTx=x");
+            Assert.Contains("操作成功", Login("qquser01", "secret1", false).Body);
+            Assert.Equal("QQOPENID01", site.Scalar("select CallalorDsfId from Synedex_CallalorHysj where CallalorYh=@p0", account));
+
+            site.Cookies = new CookieContainer();
             Assert.Contains("您已经成功登陆" + account, site.Get("member/connect.aspx?CallalorKenbest=ok&HdhId=QQOPENID01&HdhNc=qq&HdhTx=x").Body);
             Assert.Contains("<div class=\"hysy\">", site.Get("member/").Body);
+            site.Get("member/connect.aspx?CallalorKenbest=qt");
+            Assert.Contains("name=\"CallalorPwd\"", site.Get("member/").Body);
         }
 
         [Fact]

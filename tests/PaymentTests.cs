@@ -14,11 +14,13 @@ namespace AldaRa.Tests
 {
     /// <summary>
     /// Online payment (issue 12, J13–J17) on the started site: the pay pages under ok/copay and
-    /// ok/mopay build their requests to the gateway stand-in (stubs/standin), which answers unpaid;
-    /// notices are refused when their signature is bad, and mark the order paid once when a test has
-    /// made the order paid at the stand-in (POST /__standin/pay) and signs the notice as the gateway.
-    /// The payment accounts (CallalorZfsz) are written in the database: the tree has no admin screen
-    /// for them. Orders are written as the member centre's order code (FentaToOrders) writes them.
+    /// ok/mopay build their requests to the gateway stand-in (stubs/standin), which issues pay tokens
+    /// and answers unpaid; notices are refused when their signature is bad, and mark the order paid
+    /// (a top-up also credits the balance) once when a test has made the order paid at the stand-in
+    /// (POST /__standin/pay) and signs the notice as the gateway. The payment accounts (CallalorZfsz)
+    /// are written in the database: the tree has no admin screen for them. Orders are written as the
+    /// member centre's order code (FentaToOrders) writes them; the PC top-up goes through the member's
+    /// own balance and order pages.
     /// </summary>
     public class PaymentTests : IClassFixture<Site>
     {
@@ -31,6 +33,7 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("");
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl in ('donformemberyn','donfororderadmin','donforonlinepay')");
             standin = "http://127.0.0.1:" + Regex.Match(File.ReadAllText(Path.Combine(site.Root, "Database", "Local.config")), @"mapi\.alipay\.com=127\.0\.0\.1:(\d+)").Groups[1].Value + "/";
             if (site.Count("select count(*) from Synedex_CallalorZfsz") == 0)
             {
@@ -38,12 +41,19 @@ namespace AldaRa.Tests
                     + "('支付宝','pczfbjsdz','p','y','2088000000000001',@p0,'seller@example.com',''),('手机支付宝','zfbsjwzzf','s','y','2088000000000002',@p1,'2088000000000002',''),"
                     + "('微信支付','wechat','s','y','wx00000000000001','wx-secret','1900000001',@p2),('财付通','sjcft','s','y','1900000109',@p3,'',''),('网银在线','pcwyzx','p','y','22294531',@p4,'','')",
                     PcKey, WapKey, WxKey, TenKey, CbKey);
-                site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
+                site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
             }
         }
 
 
         private string Paid(string order) => Convert.ToString(site.Scalar("select CallalorIsFk from Synedex_CallalorDdgl where CallalorDdh=@p0", order));
+
+        /// <summary>A fresh visitor logs in as the buyer on the member login form.</summary>
+        private void LogInBuyer()
+        {
+            site.Cookies = new CookieContainer();
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Pairs("CallalorYhm", "buyer", "CallalorPwd", "123456", "CallalorKenbest", "loginok")).Body);
+        }
 
         private double Balance() => Convert.ToDouble(site.Scalar("select CallalorZhje from Synedex_CallalorHysj where CallalorYh='buyer'"));
 
@@ -144,22 +154,29 @@ namespace AldaRa.Tests
         [Fact]
         public void PcAlipayTopUpIsCreditedOnceAndUnpaidOrWrongAmountNoticesChangeNothing()
         {
-            string topUp = Order("30", "zxcz");
+            LogInBuyer();
             double before = Balance();
+            // The balance page writes the top-up order and opens it; its pay button goes to the gateway's pay page.
+            Reply opened = site.Post("member/?Action=ok", Pairs("CallalorCzje", "45", "CallalorKenbest", "zhye", "CallalorType", "czok"));
+            string topUp = Regex.Match(opened.Url.Query, @"CallalorDdh=(\d+)").Groups[1].Value;
+            string payId = Convert.ToString(site.Scalar("select CallalorPayId from Synedex_CallalorZfsz where CallalorZflx='pczfbjsdz'"));
+            Assert.Contains("value=\"" + payId + "\" name=\"CallalorZfms\"", opened.Body);
+            Reply pay = site.Post("member/?action=ok", Pairs("CallalorZfms", payId, "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", topUp));
+            Assert.Equal("45", Fields(pay.Body)["total_fee"]);
             var paid = MakePaid(topUp, partner: "2088000000000001");
-            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "30", PcKey, paid["notify_id"], "WAIT_BUYER_PAY")).Body.Trim());
-            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "3", PcKey, paid["notify_id"])).Body.Trim());
+            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "45", PcKey, paid["notify_id"], "WAIT_BUYER_PAY")).Body.Trim());
+            Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "4.5", PcKey, paid["notify_id"])).Body.Trim());
             Assert.NotEqual("y", Paid(topUp));
             Assert.Equal(before, Balance());
             for (int i = 0; i < 2; i++)
-                Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "30", PcKey, paid["notify_id"])).Body.Trim());
+                Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "45", PcKey, paid["notify_id"])).Body.Trim());
             Assert.Equal("y", Paid(topUp));
-            Assert.Equal(before + 30, Balance());
+            Assert.Equal(before + 45, Balance());
             Assert.Contains("异常订单", site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=nosuchorder").Body);
         }
 
         [Fact]
-        public void J14_WapAlipayRequestIsSignedWithTheMobileAccountAndABadNoticeIsRefused()
+        public void J14_WapAlipayRequestIsSignedWithTheMobileAccountAndOnlyAConfirmedNoticeMarksTheOrderPaid()
         {
             string order = Order("8.8");
             foreach (string html in new[] { site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=" + order).Body,
@@ -174,9 +191,15 @@ namespace AldaRa.Tests
             }
             Assert.Contains("异常订单", site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=1%20or%201=1").Body);
 
-            // The mobile notice checks with the PC SDK (PC account); a bad one is refused.
+            // The mobile notice checks with the mobile account: a bad or unconfirmed one is refused, a
+            // confirmed one marks the order paid once.
             Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", "wrong-key", "x")).Body.Trim());
+            Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", WapKey, "unknown-id")).Body.Trim());
             Assert.NotEqual("y", Paid(order));
+            var paid = MakePaid(order, partner: "2088000000000002");
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("success", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", WapKey, paid["notify_id"])).Body.Trim());
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh='2026000001'", order));
         }
 
         private Dictionary<string, string> WxNotice(string order, string fee, string key, string transaction)
@@ -190,31 +213,41 @@ namespace AldaRa.Tests
         private static string Xml(IDictionary<string, string> p) =>
             "<xml>" + string.Concat(p.Select(kv => "<" + kv.Key + "><![CDATA[" + kv.Value + "]]></" + kv.Key + ">")) + "</xml>";
 
-        [Fact]
-        public void J15_WechatJsapiUnifiedOrderIsUnpaidAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        /// <summary>The last unified order that a pay page sent to the gateway for the order.</summary>
+        private Dictionary<string, string> UnifiedOrder(string order)
         {
-            string order = Order("19.9");
-            // Inside WeChat the pay link carries the member's coded open id (Jms digit + shifted openid).
-            string jmh = "2" + TalraRa.AldaRaGetSub.CharAddCode("oBuyerOpenId0000000000000001", 2);
-            Reply page = site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order + "&Wxh=" + HttpUtility.UrlEncode(jmh));
-            Assert.Contains(order, page.Body);
-            Assert.Contains("\"package\": \"\"", page.Body);
             string sent = Directory.GetFiles(site.StandinDir, "*api.mch.weixin.qq.com_pay_unifiedorder.json").OrderBy(f => f).Select(File.ReadAllText).Last(r => r.Contains(order));
-            var req = Regex.Matches(Regex.Unescape(sent), @"<(\w+)><!\[CDATA\[(.*?)\]\]></\1>").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            return Regex.Matches(Regex.Unescape(sent), @"<(\w+)><!\[CDATA\[(.*?)\]\]></\1>").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        }
+
+        [Fact]
+        public void J15_WechatPayFromTheMemberOrderLinkGetsAPrepayIdAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        {
+            string order = Order("19.9", "zxcz");
+            double before = Balance();
+            // The member order page's pay link carries no open id: the logged-in member's is taken.
+            LogInBuyer();
+            Reply page = site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order + "&product_name=" + order + "&order_price=19.9&remarkexplain=" + order);
+            Assert.Contains(order, page.Body);
+            Assert.Contains("\"package\": \"prepay_id=wx", page.Body);
+            var req = UnifiedOrder(order);
             Assert.Equal("1990", req["total_fee"]);
             Assert.Equal("oBuyerOpenId0000000000000001", req["openid"]);
             Assert.Equal(Md5(Source(req) + "&key=" + WxKey).ToUpper(), req["sign"]);
+            // Inside WeChat the pay link carries the member's coded open id (Jms digit + shifted openid).
+            site.Cookies = new CookieContainer();
+            string other = Order("1");
+            string jmh = "2" + TalraRa.AldaRaGetSub.CharAddCode("oBuyerOpenId0000000000000001", 2);
+            Assert.Contains("prepay_id=wx", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + other + "&Wxh=" + HttpUtility.UrlEncode(jmh)).Body);
+            Assert.Equal("oBuyerOpenId0000000000000001", UnifiedOrder(other)["openid"]);
 
             Assert.DoesNotContain("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", "wrong-key", "4200000001")), "text/xml").Body);
             Assert.NotEqual("y", Paid(order));
-
             var paid = MakePaid(order, WxKey);
-            Assert.Contains("prepay_id=wx", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + order).Body);
-            // The next, unpaid order gets no package of the paid one.
-            Assert.Contains("\"package\": \"\"", site.Get("ok/mopay/wechat/payRequest.aspx?order_no=" + Order("1")).Body);
             for (int i = 0; i < 2; i++)
                 Assert.Equal("success", site.Post("ok/mopay/wechat/Notify.aspx", Xml(WxNotice(order, "1990", WxKey, paid["transaction_id"])), "text/xml").Body.Trim());
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh=@p1", order, paid["transaction_id"]));
+            Assert.Equal(before + 19.9, Balance(), 6);
         }
 
         private string TenpayQuery(string order, string fee, string key, string result = "0")
@@ -227,19 +260,26 @@ namespace AldaRa.Tests
         [Fact]
         public void J16_TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
         {
-            string order = Order("6");
+            string order = Order("6", "zxcz");
+            double before = Balance();
             Assert.Contains("href=\"payRequest.aspx\"", site.Get("ok/mopay/sjcft/Default.aspx").Body);
-            Assert.Contains("支付初始化错误:stand-in: order not paid", site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order).Body);
+            // The gateway gives the unpaid order a token; its cashier shows the order unpaid until the test's own call.
+            string pay = "ok/mopay/sjcft/payRequest.aspx?order_no=" + order + "&product_name=" + order + "&order_price=6&remarkexplain=" + order;
+            string gate = site.Get(pay, follow: false).Headers["Location"];
+            Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", gate);
+            Assert.Contains("order " + order + " not paid", Outside(gate));
             MakePaid(order, TenKey);
-            Reply go = site.Get("ok/mopay/sjcft/payRequest.aspx?order_no=" + order, follow: false);
-            Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", go.Headers["Location"]);
-            Assert.Contains("order " + order + " paid", Outside(go.Headers["Location"]));
+            Assert.Contains("order " + order + " paid", Outside(gate));
+            // With the merchant key known, the stand-in checks the request's signature before it gives a token.
+            Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", site.Get(pay, follow: false).Headers["Location"]);
 
             Assert.Equal("fail", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body.Trim());
             Assert.Equal("fail", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", TenKey, "1")).Body.Trim());
             Assert.NotEqual("y", Paid(order));
-            Assert.Equal("success", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body.Trim());
+            for (int i = 0; i < 2; i++)
+                Assert.Equal("success", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body.Trim());
             Assert.Equal("y", Paid(order));
+            Assert.Equal(before + 6, Balance());
             Assert.Contains("认证签名失败", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body);
             Assert.Contains("支付成功", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body);
 
