@@ -99,7 +99,7 @@ namespace BrimeRix.BeltedorAdmin
                             // ',' and then on '|'. Labels and colours must therefore contain
                             // neither character.
                             sql = @"
-                            select (cast(thiscount as text) || '|客户总数|blue,' || Cast(thistoday as text) || '|今日录入|red,' || Cast(thisweek as text) || '|本周录入|yellow,' || Cast(thismonth as Text)+'|本月录入|blue,'+cast(thisyear as text)+'|本年录入|red,'+cast(lastyear as text)+'|去年录入|yellow') hdhdata  from(
+                            select (cast(thiscount as text) || '|客户总数|blue,' || Cast(thistoday as text) || '|今日录入|red,' || Cast(thisweek as text) || '|本周录入|yellow,' || Cast(thismonth as Text) || '|本月录入|blue,' || cast(thisyear as text) || '|本年录入|red,' || cast(lastyear as text) || '|去年录入|yellow') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
                             ,case when substr(cast(CallalorLrsj as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
@@ -186,8 +186,8 @@ namespace BrimeRix.BeltedorAdmin
                             case "3":
                                 // Months are zero-padded to match the 'yyyy-mm' text that the
                                 // column produces. Only the first piece opens with a quote; later
-                                // pieces add "+'|" to join on.
-                                stbkhcreate.Append((i > 1 ? "+'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'+cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
+                                // pieces add "||'|" to join on.
+                                stbkhcreate.Append((i > 1 ? "||'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'||cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
                                 stbkhczd.Append(",case when substr(CallalorLrsj,1,7)='" + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "' then 1 else 0 end aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "");
                                 break;
                             default:
@@ -435,7 +435,7 @@ namespace BrimeRix.BeltedorAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                stbkhcreate.Append((i > 1 ? "+'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'+Cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text )");
+                                stbkhcreate.Append((i > 1 ? "||'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'||Cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text )");
                                 stbkhczd.Append(",case when substr(cast(CallalorXdrq as text),1,7)='" + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "' then 1 else 0 end aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "");
                                 break;
                             default:
@@ -661,7 +661,7 @@ namespace BrimeRix.BeltedorAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                stbkhcreate.Append((i > 1 ? "+'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'|| Cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
+                                stbkhcreate.Append((i > 1 ? "||'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'|| Cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
                                 stbkhczd.Append(",case when substr(cast(CallalorLrsj as text),1,7)='" + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "' then 1 else 0 end aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "");
                                 break;
                             default:
@@ -814,7 +814,7 @@ namespace BrimeRix.BeltedorAdmin
                             // Finance pieces carry a fourth part, "count|label|colour|icon". Part
                             // [3] supplies the icon class, which the other sections hard-code.
                             sql = @"
-                            select (cast(thiscount as text)+'|收支总数|blue|fa fa-rmb,'+cast(thistoday as text)+'|今日收支|red|fa fa-rmb,'+cast(thisweek as text)+'|本周收支|yellow|fa fa-rmb,'+cast(thismonth as text)+'|本月收支|blue|fa fa-rmb,'+cast(thisyear as text)+'|本年收支|red|fa fa-rmb,'+cast(lastyear as text)+'|去年收支|yellow|fa fa-rmb') hdhdata  from(
+                            select (cast(thiscount as text) || '|收支总数|blue|fa fa-rmb,' || cast(thistoday as text) || '|今日收支|red|fa fa-rmb,' || cast(thisweek as text) || '|本周收支|yellow|fa fa-rmb,' || cast(thismonth as text) || '|本月收支|blue|fa fa-rmb,' || cast(thisyear as text) || '|本年收支|red|fa fa-rmb,' || cast(lastyear as text) || '|去年收支|yellow|fa fa-rmb') hdhdata  from(
                             select id, COUNT(CallalorKhid) thiscount,SUM(thistoday) thistoday,SUM(thisweek) thisweek,SUM(thismonth) thismonth,SUM(thisyear) thisyear,SUM(lastyear) lastyear from(
                             select 1 id, CallalorKhid
                             ,case when substr(cast(CallalorSzrq as text),1,10)=substr(cast(" + HdhSqlAcsFun.HdhGetDateString(Gh) + @" as text),1,10) then 1 else 0 end thistoday
@@ -888,7 +888,7 @@ namespace BrimeRix.BeltedorAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                stbkhcreate.Append((i > 1 ? "+'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'+cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
+                                stbkhcreate.Append((i > 1 ? "||'|" : "'") + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ",'||cast(SUM(aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + ") as text)");
                                 // The finance chart sums CallalorSzje amounts per month, not row
                                 // counts. The values are money totals.
                                 stbkhczd.Append(",case when substr(cast(CallalorSzrq as text),1,7)='" + yearkh + "-" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "' then CallalorSzje else 0 end aldara" + (i < 10 ? "0" + i.ToString() : i.ToString()) + "");
