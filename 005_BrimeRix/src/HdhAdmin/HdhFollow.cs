@@ -429,7 +429,7 @@ layui.use(['form', 'util', 'laydate'], function(){
                 if (heKhRequest.beltedorSsz.Trim().Length > 0)
                 {
                     string strSsz = heKhRequest.beltedorSsz.Replace("'", "''");
-                    string strSsLx = "客户名称|联系人手机|联系人姓名|业务员姓名|录入时间|录入时间|录入时间|下次跟进时间|下次跟进时间|下次跟进时间";
+                    string strSsLx = "CallalorKhmc|CallalorLxrsj|CallalorLxrxm|CallalorYwyxm|CallalorGjsj|CallalorGjsj|CallalorGjsj|CallalorXcgjsj|CallalorXcgjsj|CallalorXcgjsj";
                     switch (heKhRequest.beltedorSslx)
                     {
                         case 0:
