@@ -341,7 +341,7 @@ function beltedorSignbillsave(){
         bool myRupdh = true;
         StringBuilder sbstr= new StringBuilder();
         sbstr.Append(" where CallalorMxid >0 ");
-        if (heKhRequest.ParaQdid > 0) sbstr.Append(" and ParaQdid=" + heKhRequest.ParaQdid);
+        if (heKhRequest.ParaQdid > 0) sbstr.Append(" and CallalorQdid=" + heKhRequest.ParaQdid);
         string Uselr = "|CallalorLrsj|CallalorLrsj|CallalorLrsj";
         switch (heKhRequest.beltedorGllx)
         {

@@ -147,7 +147,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         }
         /// <summary>
         /// Numeric fields go through AldaRaGetNum, string fields are taken from the request as
-        /// read. ParaQdid is not read here and stays 0.
+        /// read.
         /// </summary>
         public void requestValue()
         {
@@ -167,6 +167,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             beltedorGdjd = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("beltedorGdjd"));
             beltedorGdfs = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("beltedorGdfs"));
             ParaKhid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("ParaKhid"));
+            ParaQdid = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("ParaQdid"));
 
             beltedorClzt = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("beltedorClzt"));
             beltedorWtfl = AldaRaFun.AldaRaRequest("beltedorWtfl");
