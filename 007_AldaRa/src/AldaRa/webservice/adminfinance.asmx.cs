@@ -132,7 +132,7 @@ namespace AldaRa.webservice
                                 }
                                 if (HeCwsz.CallalorQdid > 0)
                                 {
-                                    cmds.Add("update " + AllVar.SjkQz() + "CallalorKhqd set CallalorYsje=CallalorYsje-" + HeCwsz.CallalorSzje.ToString() + ",CallalorZqje=CallalorZqje+" + HeCwsz.CallalorSzje.ToString() + " where CallalorHtid=" + HeCwsz.CallalorHtid.ToString());
+                                    cmds.Add("update " + AllVar.SjkQz() + "CallalorKhqd set CallalorYsje=CallalorYsje-" + HeCwsz.CallalorSzje.ToString() + ",CallalorZqje=CallalorZqje+" + HeCwsz.CallalorSzje.ToString() + " where CallalorQdid=" + HeCwsz.CallalorQdid.ToString());
                                 }
                                 if (HeCwsz.CallalorShid > 0)
                                 {
@@ -148,8 +148,7 @@ namespace AldaRa.webservice
                             }
                         }
                         cmds.Add("delete from " + AllVar.SjkQz() + "CallalorCwsz where CallalorCwid=" + HeCwsz.CallalorCwid.ToString());
-                        string cmd = "delete from " + AllVar.SjkQz() + "CallalorCwsz where CallalorCwid=" + HeCwsz.CallalorCwid.ToString();
-                        if (AldaRaData.ExecuteCmd(cmd) > 0)
+                        if (AldaRaData.ExecuteMoreCmd(cmds) > 0)
                         {
                             //操作记录表插入数据
                             string content = Gh.GhCallalorBeltedor.Glcy.Admin_Xm + "于“" + DateTime.Now.ToString() + "”删除了【" + HeCwsz.CallalorSzmc + "】财务收支信息";
