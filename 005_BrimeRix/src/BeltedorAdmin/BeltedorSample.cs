@@ -63,7 +63,7 @@ namespace BrimeRix.BeltedorAdmin
                             heckcw.requestValue();
                             if (heckcw.CallalorCcId > 0) { heckcw.setValue(heckcw.CallalorCcId.ToString(), "CallalorCcId"); }
                             var sbCclx = new StringBuilder();
-                            sbCclx.Append("<select size='1' name='CallalorCclx'  class='dsrk'>");
+                            sbCclx.Append("<select size='1' name='CallalorCclx' id='CallalorCclx' class='dsrk'>");
                             foreach (int key in Enum.GetValues(typeof(BeltedorCclx)))
                             {
                                 sbCclx.Append("<option value='" + key.ToString() + "' " + (key.Equals(heckcw.CallalorCclx) ? " selected " : "  ") + ">" + System.Enum.GetName(typeof(BeltedorCclx), key) + "</option>");
@@ -89,6 +89,7 @@ namespace BrimeRix.BeltedorAdmin
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false)) { rst.Append(@"<tr class='submithdhcmstr'><td width='20'></td><td></td><td colspan='4'><input type='button' value='保存' class='antjk' onclick='hdhsampleccsave()'></td></tr>
 "); }
                             rst.Append(HdhStruct.BtnSubHide("CallalorCcId", heckcw.CallalorCcId.ToString(), "CallalorCcId"));
+                            rst.Append(HdhStruct.BtnSubHide("CallalorSjbm", heckcw.CallalorSjbm, "CallalorSjbm"));
                             rst.Append("</table>\n");
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false))
                             {
