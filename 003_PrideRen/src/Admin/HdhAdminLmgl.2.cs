@@ -79,7 +79,7 @@ namespace PrideRen.Admin
             sb.Append("<form action='" + Hegr.AdminHref + "' method='post'><table class='lb' cellspacing='0'>\n");
             sb.Append(Row("栏目名称：", "<input type='text' name='CallalorMc' class='xskbig' required='required' maxlength='50' value='" + Attr(lm.CallalorMc) + "'>"));
             StringBuilder ms = new StringBuilder();
-            using (DataTable dt = AldaRaData.GetDataTable("select CallalorBh,CallalorGl from " + AllVar.SjkQz() + "CallalorGnmk where CallalorMxlx=@p0 order by CallalorPl,CallalorId", (int)BeltedorMainEnum.BeltedorMxlx.网站))
+            using (DataTable dt = AldaRaData.GetDataTable("select CallalorBh,CallalorGl from " + AllVar.SjkQz() + "CallalorGnmk where CallalorMxlx=@p0 order by CallalorPl,CallalorId", AldaRaFun.AldaRaGetNum(Hegr.lx)))
             {
                 foreach (DataRow dr in dt.Rows)
                 {
