@@ -77,11 +77,27 @@ namespace AldaRa.Tests
             Assert.DoesNotContain("高级功能使用需要授权", r.Body); // localhost passes HdhRunIsStop
             Assert.Contains("beltedorKhlx:3", site.Get("admin/hdhoa.aspx?CallalorKenbest=publicseas").Body);
 
-            // No module key: the OA dashboard, one section per OA column (CallalorYymx=2) the column admin made.
-            site.Scalar("insert into Synedex_CallalorWzlm(CallalorMc,CallalorMs,CallalorYymx,CallalorYydh) values('客户签单','signorder',2,'cn')");
+            // No module key: the OA dashboard, one section per OA column (CallalorYymx=2). The column
+            // form opened with lx=2 offers the OA function modules (CallalorGnmk.CallalorMxlx=2); the
+            // installer seeds none and the module screen stays behind its licence check, so the rows
+            // are written here.
+            site.Scalar("insert into Synedex_CallalorGnmk(CallalorGl,CallalorBh,CallalorMxlx) values('客户管理','customer',2),('财务收支','finance',2)");
+            string form = site.Get("admin/Hdhadmin.aspx?CallalorKenbest=lmgl&lx=2&CallalorType=add").Body;
+            Assert.Contains("<option value='finance'>财务收支</option>", form);
+            Assert.DoesNotContain("<option value='news'>", form);
+            foreach (string[] column in new[] { new[] { "客户管理", "customer" }, new[] { "财务收支", "finance" } })
+                Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?CallalorKenbest=lmgl&lx=2", new Dictionary<string, string> {
+                    { "CallalorMc", column[0] }, { "CallalorMs", column[1] }, { "CallalorYn", "y" }, { "CallalorSj", "y" }, { "CallalorHtml", "1" },
+                    { "CallalorType", "addok" }, { "CallalorId", "0" }, { "CallalorLb", "0" } }).Body);
+            int khid = Customer("客户J56", "13900000056");
+            Ok(Call("adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "3",
+                "CallalorSzdh", "SZJ56", "CallalorSzrq", DateTime.Now.ToString("yyyy-MM-dd"), "CallalorSzmc", "首付款J56", "CallalorSzje", "1000", "CallalorGjr", "admin"));
             Reply board = site.Get("admin/hdhoa.aspx");
-            Assert.Contains("hdhoa.aspx?CallalorDalvobex=signorder", board.Body);
-            Assert.Contains("签单总数", board.Body);
+            Assert.Contains("hdhoa.aspx?CallalorDalvobex=finance", board.Body);
+            Assert.Contains("客户总数", board.Body);
+            Assert.Contains("收支总数", board.Body);
+            Assert.Matches("var data = \\[(\\d+,){11}\\d+\\]", board.Body);       // customer trend, one value a month
+            Assert.Matches("var datafinance = \\[[\\d.,]*1000[\\d.,]*\\]", board.Body);
 
             site.Cookies = new CookieContainer();
             Assert.Contains("没有操作当前功能的权限", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer").Body);
@@ -117,6 +133,8 @@ namespace AldaRa.Tests
             Assert.Equal("客户J58", (string)row["khmc"]);
             Assert.Equal("电话跟进", (string)row["gdfs"]);
             Assert.Contains("adminfollow.asmx/HdhFollowMain", site.Get("admin/hdhoa.aspx?CallalorKenbest=follow&ParaKhid=" + khid).Body);
+            Assert.NotNull(Row(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "客户J58"), "bjsm", "首次电话"));
+            Assert.Empty(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "无此客户"));
 
             JObject refused = Call("adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", "0", "CallalorBjsm", "无客户", "CallalorYwgjr", "admin");
             Assert.False((bool)refused["success"]);
@@ -150,14 +168,21 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J61_SignBillLineIsSavedAndListed()
+        public void J61_SignBillLinesAreSavedAndListedPerOrder()
         {
-            int qdid = SignOrder(Customer("客户J61", "13900000061"), "QDJ61");
-            Ok(Call("adminsignbill.asmx/HdhSignbillSave", "CallalorMxid", "0", "CallalorQdid", qdid.ToString(), "CallalorMxlx", "1", "CallalorMxmc", "服务器J61",
-                "CallalorMxxh", "X1", "CallalorMxdw", "台", "CallalorMxdj", "1000", "CallalorGmsl", "2", "CallalorGmzk", "10", "CallalorZje", "2000", "CallalorJfrq", "2026-01-20"));
-            JObject row = Row(List("adminsignbill.asmx/HdhSignbillMain"), "mxmc", "服务器J61");
+            int khid = Customer("客户J61", "13900000061");
+            int qdid = SignOrder(khid, "QDJ61"), other = SignOrder(khid, "QDJ61B");
+            foreach (int id in new[] { qdid, other })
+                Ok(Call("adminsignbill.asmx/HdhSignbillSave", "CallalorMxid", "0", "CallalorQdid", id.ToString(), "CallalorMxlx", "1", "CallalorMxmc", "服务器J61-" + id,
+                    "CallalorMxxh", "X1", "CallalorMxdw", "台", "CallalorMxdj", "1000", "CallalorGmsl", "2", "CallalorGmzk", "10", "CallalorZje", "2000", "CallalorJfrq", "2026-01-20"));
+            JObject row = Row(List("adminsignbill.asmx/HdhSignbillMain"), "mxmc", "服务器J61-" + qdid);
             Assert.Equal("QDJ61", (string)row["qdlsh"]);
             Assert.Equal(2000m, (decimal)row["zje"]);
+
+            // The order's 明细 link: the page passes ParaQdid on to the list, which holds that order's lines only.
+            Assert.Contains("ParaQdid:" + qdid, site.Get("admin/hdhoa.aspx?CallalorKenbest=signbill&ParaQdid=" + qdid).Body);
+            JArray lines = List("adminsignbill.asmx/HdhSignbillMain", "ParaQdid", qdid.ToString());
+            Assert.Equal(new[] { "服务器J61-" + qdid }, lines.Select(l => (string)l["mxmc"]).ToArray());
         }
 
         [Fact]
@@ -169,6 +194,25 @@ namespace AldaRa.Tests
             JObject row = Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZJ62");
             Assert.Equal("首付款J62", (string)row["szmc"]);
             Assert.Equal("客户J62", (string)row["khmc"]);
+        }
+
+        [Fact]
+        public void DeletingAnAuditedIncomeTakesItOffTheCustomerContractAndOrder()
+        {
+            int khid = Customer("客户收支删", "13900000162");
+            site.Scalar("insert into Synedex_CallalorKhht(CallalorKhid,CallalorHtmc,CallalorHtje,CallalorZqje) values(@p0,'合同收支删',5000,5000)", khid);
+            long htid = site.Count("select max(CallalorHtid) from Synedex_CallalorKhht");
+            int qdid = SignOrder(khid, "QDSZS");
+            Ok(Call("adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorHtid", htid.ToString(), "CallalorQdid", qdid.ToString(),
+                "CallalorSzlx", "1", "CallalorSzzt", "3", "CallalorSzdh", "SZSCS", "CallalorSzrq", "2026-01-15", "CallalorSzmc", "收支删", "CallalorSzje", "1000", "CallalorGjr", "admin"));
+            const string balances = "select (select CallalorYsk from Synedex_CallalorKhxx where CallalorKhid=@p0) || '|' || (select CallalorYsje || '|' || CallalorZqje from Synedex_CallalorKhht where CallalorHtid=@p1)"
+                + " || '|' || (select CallalorYsje || '|' || CallalorZqje from Synedex_CallalorKhqd where CallalorQdid=@p2)";
+            Assert.Equal("1000|1000|4000|1000|4000", site.Scalar(balances, khid, htid, qdid));
+
+            string cwid = (string)Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZSCS")["CallalorCwid"];
+            Ok(Call("adminfinance.asmx/HdhFinanceDelete", "CallalorCwid", cwid));
+            Assert.Equal("0|0|5000|0|5000", site.Scalar(balances, khid, htid, qdid));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorCwsz where CallalorSzdh='SZSCS'"));
         }
 
         [Fact]
@@ -212,6 +256,19 @@ namespace AldaRa.Tests
             Assert.Equal("滤芯J65", (string)Row(List("adminsample.asmx/BeltedorSampleTestMain", "ParaYpid", ypid), "Csjg", "合格J65")["Ypmc"]);
             Assert.Equal("WJ65", (string)Row(List("adminsample.asmx/BeltedorSampleBoreMain", "ParaYpid", ypid), "Bjsm", "借出J65")["Wybh"]);
             Assert.Contains("ParaYpid:" + ypid, site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ypcs&ParaYpid=" + ypid).Body);
+        }
+
+        [Fact]
+        public void StorageLocationChildIsSavedUnderItsParent()
+        {
+            Ok(Call("adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "仓库J65", "CallalorCclx", "1", "CallalorSjbm", ""));
+            string parent = (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='仓库J65'");
+            // The 新增子项 link opens the add form with CallalorSjbm; its script posts $('#CallalorSjbm').val().
+            string form = site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ckcw&CallalorThree=add&CallalorSjbm=" + parent).Body;
+            string sjbm = System.Text.RegularExpressions.Regex.Match(form, "value=\"(\\d*)\" name=\"CallalorSjbm\" +Id='CallalorSjbm'").Groups[1].Value;
+            Assert.Equal(parent, sjbm);
+            Ok(Call("adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "货架J65", "CallalorCclx", "2", "CallalorSjbm", sjbm));
+            Assert.Equal(parent + "100", (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='货架J65'"));
         }
 
         [Fact]
