@@ -84,6 +84,8 @@ namespace BrimeRix.BeltedorAdmin
                 // Matching is by exact code after the split. A code with different case or extra
                 // spaces enables nothing.
                 string[] tab = wzlmlb.Split('|');
+                // The trend charts below load echarts through this AMD loader.
+                stb.Append("<script src='" + Gh.GhCallalorBeltedor.CallalorSsMl + "js/require.js'></script><script>require.config({ paths: { echarts: '" + Gh.GhCallalorBeltedor.CallalorSsMl + "js/echarts.min' } });</script>");
                 id = "customer";
                 if (tab.Contains(id))
                 {
