@@ -52,7 +52,7 @@ namespace AldaRaSub
                     continue;
                 }
                 string sql = statement.Trim().Replace("{prefix}", prefix);
-                switch (DataType(dataType))
+                switch (AldaRaGetDataType(dataType))
                 {
                     case "3":
                         break;
@@ -70,21 +70,26 @@ namespace AldaRaSub
 
         /// <summary>
         /// Adds the rows the site needs to start, each only while its table is empty: the settings
-        /// row, the desktop and mobile template sets, one language, the default administrator
-        /// admin / 123456 (the password stored as AldaRaFun.AldaRaGetMd5 gives it, which is what the
-        /// login compares) with its member row, the news module and a first column with one
-        /// sub-column for the menus.
+        /// row (its site address taken from the installing request), the desktop and mobile template
+        /// sets, one language, the default administrator admin / 123456 (the password stored as
+        /// AldaRaFun.AldaRaGetMd5 gives it, which is what the login compares) with its member row,
+        /// the news module, a first column with one sub-column for the menus, the root of the
+        /// organisation and the payment accounts. At the first install it also turns on the member
+        /// switches that HdhDoDef.HdhInstall writes off.
         /// </summary>
         public static void CreateDefaultDate(string prefix, string dataType)
         {
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             const string lang = "cn";
-            if (IsEmpty(prefix + "CallalorBeltedor"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorBeltedor"))
             {
+                // The site address without a trailing slash: its readers join it with CallalorSsMl ("/").
                 AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorBeltedor (CallalorWxUser,CallalorSsMl,CallalorJym,CallalorBt,CallalorGs,CallalorGjc,CallalorMs,CallalorPcMb,CallalorSjMb,CallalorSj,CallalorHcsj,CallalorHcml,CallalorYydh) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12)",
-                    "y", "/", "http://localhost", "我的网站", "我的网站", "网站,首页", "我的网站", "1", "2", now, 0, "cache/", lang);
+                    "y", "/", AldaRaWeb.BeltedorGetMainDomain(), "我的网站", "我的网站", "网站,首页", "我的网站", "1", "2", now, 0, "cache/", lang);
+                // The member centre, its cart and orders, and member contributions.
+                AldaRaData.ExecuteCmd("update " + prefix + "CallalorXtcs set CallalorZhi='y' where CallalorBl in (@p0,@p1,@p2)", "donformemberyn", "donfororderadmin", "donformemberartic");
             }
-            if (IsEmpty(prefix + "CallalorXtmb"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorXtmb"))
             {
                 string set = "insert into " + prefix + "CallalorXtmb (CallalorLb,CallalorYn,CallalorWj,CallalorSm,CallalorComment,CallalorSearch,CallalorSpace,CallalorMbm,CallalorPl) values (0,@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7)";
                 AldaRaData.ExecuteCmd(set, 1, "templates/pc/", "index.html", "comment.html", "search.html", "space.html", "电脑模板", 1);
@@ -97,21 +102,21 @@ namespace AldaRaSub
                     AldaRaData.ExecuteCmd(file, setId, "content.html", "内容页", 3);
                 }
             }
-            if (IsEmpty(prefix + "CallalorYysz"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorYysz"))
             {
                 AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorYysz (CallalorYydh,CallalorYymc,CallalorSfmr,CallalorSfqy,CallalorPlxx,CallalorBdym) values (@p0,@p1,1,1,@p2,@p3)", lang, "中文", "1", "");
             }
-            if (IsEmpty(prefix + "CallalorGlcy"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorGlcy"))
             {
                 string pwd = AldaRaFun.AldaRaGetMd5("123456");
                 AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGlcy (admin,adminuser,Pwd,admin_qx,admin_sm,admin_xm,QyYn,JcYn,Glfw,GlyZt,Sspm,Jsid,Xb,Rzzt,Xl,Htqdcs) values (@p0,@p1,@p2,1,@p3,@p4,1,1,1,0,0,0,1,1,1,1)",
                     "admin", "admin", pwd, "总管理员", "管理员");
-                if (IsEmpty(prefix + "CallalorHysj"))
+                if (AldaRaTableIsEmpty(prefix + "CallalorHysj"))
                 {
                     AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorHysj (CallalorYh,CallalorUser,CallalorMm,CallalorXm,CallalorXb,CallalorYn) values (@p0,@p1,@p2,@p3,1,@p4)", "admin", "admin", pwd, "管理员", "y");
                 }
             }
-            if (IsEmpty(prefix + "CallalorGnmk"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorGnmk"))
             {
                 AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,0,0,1,@p3)", "文章", "news", "文章列表与内容", "");
                 // The other column models that have an admin page (<code>.aspx), offered by the column editor.
@@ -122,11 +127,12 @@ namespace AldaRaSub
                 }
             }
 
-            if (IsEmpty(prefix + "CallalorWzlm"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorWzlm"))
             {
-                string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcLr,CallalorSjMb,CallalorSjLr,CallalorSj) ";
-                AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y");
-                AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y");
+                string column = "insert into " + prefix + "CallalorWzlm (CallalorLb,CallalorMc,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorMs,CallalorPcMb,CallalorPcLr,CallalorSjMb,CallalorSjLr,CallalorSj,CallalorMlm) ";
+                // Folder names (CallalorMlm) as the column editor spells them from the name.
+                AldaRaData.ExecuteCmd(column + "values (0,@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8,@p9)", "首页", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y", AldaRaSpell.ChsString2Spell("首页"));
+                AldaRaData.ExecuteCmd(column + "select max(CallalorId),@p0,@p1,1,@p2,1,@p3,@p4,@p5,@p6,@p7,@p8,@p9 from " + prefix + "CallalorWzlm", "新闻动态", "y", lang, "news", "list.html", "content.html", "list.html", "content.html", "y", AldaRaSpell.ChsString2Spell("新闻动态"));
             }
             // Messaging platforms: the group row AllVar.BeltedorApiGzpt ("donforgzpt") that the
             // public-account admin and BeltedorEnCallalorGzjk look up, and its default platform "wx".
@@ -146,9 +152,40 @@ namespace AldaRaSub
                     AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,@p2,@p3,@p4)", types[i], types[i + 1], group, "y", i / 2 + 1);
                 }
             }
+            // Member groups (AllVar.HdhMemberLbMc, HdhMemberZbMc, HdhMemberQyMc) whose children the member
+            // admin adds, and third-party login (AllVar.HdhConectDsfdl) with its QQ row
+            // (BeltedorSetMk.QqDlbl), whose keys the login screen saves and member/connect.aspx reads.
+            string[] memberGroups = { "donforhylb", "会员类别", "donforhyzb", "会员级别", "donforhyqy", "会员区域", "donfordsfdl", "第三方登录" };
+            for (int i = 0; i < memberGroups.Length; i += 2)
+            {
+                if (AldaRaData.CountCmd("select count(*) from " + prefix + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", memberGroups[i]) == 0)
+                {
+                    int group = AldaRaData.ExecuteInsertGetId("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,0,@p2,0)", memberGroups[i + 1], memberGroups[i], "y");
+                    if (memberGroups[i] == "donfordsfdl")
+                    {
+                        AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorXtsz (CallalorMc,CallalorDh,CallalorLb,CallalorYn,CallalorPl) values (@p0,@p1,@p2,@p3,0)", "QQ登录", "CallalorQqLogin", group, "y");
+                    }
+                }
+            }
+            // The root of the organisation: BeltedorEnCallalorZzjg.insertValue numbers a new top-level
+            // unit after the largest three-character code.
+            if (AldaRaTableIsEmpty(prefix + "CallalorZzjg"))
+            {
+                AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorZzjg (CallalorJgbm,CallalorJgmc,CallalorJgsx) values (@p0,@p1,1)", "100", "总公司");
+            }
+            // Payment accounts read by the pay pages (CallalorZflx = their folder under ok/copay or
+            // ok/mopay, CallalorZfms p desktop, s mobile); the keys are filled in later.
+            if (AldaRaTableIsEmpty(prefix + "CallalorZfsz"))
+            {
+                string[] payments = { "支付宝", "pczfbjsdz", "p", "手机支付宝", "zfbsjwzzf", "s", "微信支付", "wechat", "s", "财付通", "sjcft", "s", "网银在线", "pcwyzx", "p" };
+                for (int i = 0; i < payments.Length; i += 3)
+                {
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorZfsz (CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn) values (@p0,@p1,@p2,@p3)", payments[i], payments[i + 1], payments[i + 2], "y");
+                }
+            }
             // Category parameters (TyflTypeAdmin / SaveTypeValue): label "donfor<table>donfor<field>",
             // '|'-separated values, and the table and column that hold them (a value in use is not removed).
-            if (IsEmpty(prefix + "CallalorXtflsz"))
+            if (AldaRaTableIsEmpty(prefix + "CallalorXtflsz"))
             {
                 string[] kinds = { "donforcwszdonforszlb", "收支类别", "收入|支出", "CallalorCwsz", "CallalorSzlb", "donforcwszdonforszfs", "收支方式", "现金|转账", "CallalorCwsz", "CallalorSzfs",
                     "donforypdadonforczfl", "材质分类", "纸张|布料", "CallalorYpdasj", "CallalorYyczfl", "donforypdadonforjqfx", "机器方向", "横向|纵向", "CallalorYpdasj", "CallalorYyjqfx",
@@ -161,12 +198,12 @@ namespace AldaRaSub
 
         }
 
-        private static string DataType(string dataType)
+        private static string AldaRaGetDataType(string dataType)
         {
             return string.IsNullOrWhiteSpace(dataType) ? "1" : dataType.Trim();
         }
 
-        private static bool IsEmpty(string table)
+        private static bool AldaRaTableIsEmpty(string table)
         {
             return AldaRaData.CountCmd("select count(*) from " + table) == 0;
         }

@@ -134,7 +134,7 @@ create table {prefix}CallalorWzlm (
   CallalorYydh text default '',
   CallalorYymx int default 0,
   CallalorZlmbl text default ''
-  -- Donforlb: not created; it is the donfor spelling of CallalorLb in the code, mended to CallalorLb (data.md 2.3)
+  -- Donforlb: not created; it is the donfor spelling of CallalorLb in the code, mended to CallalorLb
 );
 
 -- CallalorXtsz: system settings & dictionary tree (系统设置; CallalorDh code, CallalorLb parent). 289 uses in SQL; folders 1 2 3 6 7.
@@ -142,7 +142,7 @@ create table {prefix}CallalorXtsz (
   CallalorId integer primary key,
   CallalorCsje numeric default 0,
   CallalorCsJf text default '',                            -- compared both quoted and unquoted
-  CallalorDh text default '',
+  CallalorDh text,                                         -- no default: the member admin's add forms do not send it, and a '' would make their duplicate check (CallalorDh='' And CallalorLb=…) refuse every second row
   CallalorDjz text default '',                             -- compared both quoted and unquoted
   CallalorGwzk int default 0,
   CallalorHylb text default '',
@@ -155,7 +155,7 @@ create table {prefix}CallalorXtsz (
   CallalorWbz text default '',
   CallalorYn text default '',
   CallalorZdYn text default ''                             -- compared both quoted and unquoted
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorWzLb: sub-categories / module variables (类别). 263 uses in SQL; folders 1 2 3 5 7.
@@ -184,7 +184,7 @@ create table {prefix}CallalorWzLb (
   CallalorYydh text default '',
   upWzlm text default '',                                  -- seen only as an entity property, not in SQL
   CallalorSj text default (datetime('now','localtime'))    -- date; added: read after select * at 002_TalraRa/src/PrivaNix/BeltedorEnCallalorWzlb.cs:93 and in 007_AldaRa/src/module.aspx.cs
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorHysj: members (会员). 200 uses in SQL; folders 1 2 3 5 6 7.
@@ -274,7 +274,7 @@ create table {prefix}CallalorHflb (
   CallalorPl int default 0,
   CallalorSx text default '',
   CallalorTy text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorZjlb: label/variable types (栏目类型). 82 uses in SQL; folders 2 5 7.
@@ -301,7 +301,7 @@ create table {prefix}CallalorZjlb (
   CallalorWzzb text default '',
   CallalorXxdz text default '',
   CallalorZj int default 0
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorHflr: messaging-platform auto-reply items. 66 uses in SQL; folders 6 7.
@@ -313,7 +313,7 @@ create table {prefix}CallalorHflr (
   CallalorPl int default 0,
   CallalorTp text default '',
   CallalorWz text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorZjLr: variables/snippets (变量). 65 uses in SQL; folders 2 5 7.
@@ -416,7 +416,7 @@ create table {prefix}CallalorGnmk (
   CallalorWx int default 0,
   CallalorXcxYn int default 0,
   CallalorYn text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorScLr: upload library files (素材). 49 uses in SQL; folders 1 2 5 7.
@@ -439,7 +439,7 @@ create table {prefix}CallalorGzcd (
   CallalorMc text default '',
   CallalorPl int default 0,
   CallalorSx text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorBeltedor: site settings, selected with CallalorWxUser='y' (some readers also filter on CallalorYydh).
@@ -550,8 +550,8 @@ create table {prefix}CallalorGzjk (
   CallalorYx text default '',
   CallalorYyId text default '',
   CallalorYyms text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
-  -- Donforlx: not created; it is the donfor spelling of CallalorLx in the code, mended to CallalorLx (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
+  -- Donforlx: not created; it is the donfor spelling of CallalorLx in the code, mended to CallalorLx
 );
 
 -- CallalorZtlm: special-topic columns (专题栏目). 40 uses in SQL; folders 2 3 5 7.
@@ -623,7 +623,7 @@ create table {prefix}CallalorGgsx (
   CallalorMc text default '',
   CallalorPl int default 0,
   CallalorSm text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorGlqx: admin permissions. 37 uses in SQL; folders 3 7.
@@ -644,7 +644,7 @@ create table {prefix}CallalorYylr (
   CallalorDh text default '',
   CallalorMc text default '',
   CallalorPl int default 0
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorZfsz: payment settings. 34 uses in SQL; folders 1 2 7.
@@ -717,7 +717,7 @@ create table {prefix}CallalorYylb (
   CallalorMc text default '',
   CallalorPl int default 0,
   CallalorYn text default ''
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorZzjg: organisation tree. 29 uses in SQL; folders 2 3.
@@ -841,8 +841,9 @@ create table {prefix}CallalorZtxq (
   CallalorYydh text default '',
   CallalorZtbt text default '',
   CallalorZtsp text default '',                            -- added: 002_TalraRa/src/BeltedorPublic/BeltedorLabelSpecial.cs:360,607
-  CallalorGdtj int default 0                               -- added: 002_TalraRa/src/BeltedorPublic/BeltedorLabelSpecial.cs:366
-  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId (data.md 2.3)
+  CallalorGdtj int default 0,                              -- added: 002_TalraRa/src/BeltedorPublic/BeltedorLabelSpecial.cs:366
+  CallalorShzt int default 1                               -- added: the topic lists select CallalorShzt=1 (005_BrimeRix/src/BeltedorParse/BeltedorLabelSpecial.cs:274,316,547,821); a new topic is listed
+  -- donforid: not created; it is the donfor spelling of CallalorId in the code, mended to CallalorId
 );
 
 -- CallalorGgLb: ad groups. 22 uses in SQL; folders 2 3 5 7.
