@@ -217,7 +217,7 @@ public partial class Search : System.Web.UI.Page
                     BeltedorListStr = BeltedorListStr + "</dt>\n";
 
                     BeltedorListStr = BeltedorListStr + "<dd>\n";
-                    BeltedorListStr = BeltedorListStr + "<span>" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym).Replace("http://","").ToLower() + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "</span>";
+                    BeltedorListStr = BeltedorListStr + "<span>" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym).Replace("http://","").ToLower() + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "</span>";
                     BeltedorListStr = BeltedorListStr + "<span>" + sj + "</span>";
                     BeltedorListStr = BeltedorListStr + "</dd>\n";
                 }
