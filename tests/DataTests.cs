@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
 using AldaRaSub;
 using FennoNor;
 using TalraRa.HdhPublic;
@@ -9,14 +11,22 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The data layer on SQLite (AldaRaDataType=3) in the in-process web root: the install path,
-    /// the SQL Server forms the statements carry, and the transaction of ExecuteMoreCmd.
+    /// The install path on a fresh site (its seeds used through the admin screens that need them),
+    /// then the data layer on SQLite (AldaRaDataType=3) in the in-process web root: the SQL Server
+    /// forms the statements carry, and the transaction of ExecuteMoreCmd.
     /// </summary>
-    public class DataTests
+    public class DataTests : IClassFixture<Site>
     {
+        private readonly Site site;
         private static readonly object InstallLock = new object();
         private static bool installed;
         private const string Log = "insert into Synedex_CallalorXtrz(CallalorYh,CallalorLx,CallalorLm,CallalorBz,CallalorIp) values('{0}',1,1,'b ','127.0.0.1')";
+
+        public DataTests(Site site)
+        {
+            this.site = site;
+            site.Get("");
+        }
 
         /// <summary>A request with ?HdhInstall=aldara; the first one runs the install path.</summary>
         private static void Request()
@@ -31,17 +41,60 @@ namespace AldaRa.Tests
         [Fact]
         public void InstallCreatesTablesAndDefaultRowsAndRerunsWithoutDuplicates()
         {
-            Request();
-            HdhDoDef.AldaRaStart();
-            Assert.True(AldaRaData.TableIsExists("Synedex_CallalorBeltedor"));
-            Assert.True(AldaRaData.TableIsExists("Synedex_CallalorXtcs"));
-            Assert.True(AldaRaData.TableIsExists("CjCallalorZbb"));
-            Assert.False(AldaRaData.TableIsExists("Synedex_CallalorHdh"));
-            Assert.Equal(1, AldaRaData.CountCmd("select count(*) from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
-            Assert.Equal(1, AldaRaData.CountCmd("select count(*) from Synedex_CallalorXtcs where CallalorBl='donfortestonline'"));
+            site.Get("?HdhInstall=aldara");
+            Assert.Equal("CjCallalorZbb,Synedex_CallalorXtcs", site.Scalar("select group_concat(name) from (select name from sqlite_master where name in ('Synedex_CallalorXtcs','CjCallalorZbb','Synedex_CallalorHdh') order by name)"));
+            // The site address is the installing request's, without the slash that CallalorSsMl adds.
+            Assert.Equal(site.BaseUrl.TrimEnd('/') + "|/", site.Scalar("select CallalorJym||'|'||CallalorSsMl from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
             // The cookie login's own check (BeltedorGetFun.FunAdminLoginTo) finds admin / 123456.
-            Assert.Equal(1, AldaRaData.CountCmd("select Count(admin) from Synedex_CallalorGlcy where admin='admin' and Pwd='" + AldaRaFun.AldaRaGetMd5("123456") + "'"));
-            Assert.Equal("templates/pc/", AldaRaData.GetFieldValue("select CallalorWj from Synedex_CallalorXtmb where CallalorId=(select CallalorPcMb from Synedex_CallalorBeltedor where CallalorWxUser='y')", "CallalorWj"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where admin='admin' and Pwd=@p0", AldaRaFun.AldaRaGetMd5("123456")));
+            Assert.Equal("templates/pc/", site.Scalar("select CallalorWj from Synedex_CallalorXtmb where CallalorId=(select CallalorPcMb from Synedex_CallalorBeltedor where CallalorWxUser='y')"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='CallalorQqLogin' and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donfordsfdl' and CallalorLb=0)"));
+            Assert.Equal(4, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorLb=0 and CallalorDh in ('donforhylb','donforhyzb','donforhyqy','donfordsfdl')"));
+            Assert.Equal("pcwyzx,pczfbjsdz,sjcft,wechat,zfbsjwzzf", site.Scalar("select group_concat(CallalorZflx) from (select CallalorZflx from Synedex_CallalorZfsz where CallalorYn='y' order by CallalorZflx)"));
+            Assert.Equal("sy|xwdt", site.Scalar("select group_concat(CallalorMlm,'|') from Synedex_CallalorWzlm"));
+            Assert.Contains("会员登录", site.Get("member/").Body);
+        }
+
+        [Fact]
+        public void MemberGroupsTakeSeveralRowsAndTheQqKeysSavedInTheAdminReachConnect()
+        {
+            site.Cookies = site.AdminCookies("admin");
+            foreach (string name in new[] { "hylb|普通会员", "hylb|企业会员", "hyzb|铜牌", "hyzb|银牌" })
+            {
+                Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", new Dictionary<string, string> { { "CallalorKenbest", "mem" }, { "CallalorType", name.Split('|')[0] },
+                    { "DMbSj", "addok" }, { "CallalorId", "0" }, { "CallalorMc", name.Split('|')[1] }, { "CallalorYn", "y" }, { "CallalorMrYn", "y" }, { "CallalorSz", "0" }, { "CallalorZdYn", "0" } }).Body);
+            }
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorMc in ('普通会员','企业会员') and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhylb')"));
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorMc in ('铜牌','银牌') and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"));
+
+            string qq = site.Get("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=sfdl").Body;
+            string id = Regex.Match(qq, @"DMbSj=add&CallalorId=(\d+)").Groups[1].Value;
+            Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", new Dictionary<string, string> { { "CallalorKenbest", "mem" }, { "CallalorType", "sfdl" },
+                { "DMbSj", "addok" }, { "CallalorId", id }, { "CallalorMc", "QQ登录" }, { "CallalorYn", "y" }, { "CallalorAppId", "101000009" }, { "CallalorAppKey", "qq-key" } }).Body);
+            site.Cookies = new CookieContainer();
+            Assert.Contains("data-appid=\"101000009\"", site.Get("member/connect.aspx").Body);
+        }
+
+        [Fact]
+        public void DepartmentsGetTheirOwnCodesUnderTheSeededRoot()
+        {
+            site.Cookies = site.AdminCookies("admin");
+            foreach (string unit in new[] { "|销售部", "|技术部", "101|华东组" })
+            {
+                Assert.Contains("保存处理完成", site.Post("admin/Hdhadmin.aspx?admin=ok", new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "bmgl" },
+                    { "CallalorThree", "addok" }, { "CallalorId", "0" }, { "CallalorJgbm", "" }, { "CallalorJgsx", "1" }, { "AldaraJgbm", unit.Split('|')[0] }, { "CallalorJgmc", unit.Split('|')[1] } }).Body);
+            }
+            Assert.Equal("100 总公司,101 销售部,101100 华东组,102 技术部", site.Scalar("select group_concat(CallalorJgbm||' '||CallalorJgmc) from (select * from Synedex_CallalorZzjg order by CallalorJgbm)"));
+        }
+
+        [Fact]
+        public void ChannelPagesGoIntoTheirFoldersAndTheHomePageStays()
+        {
+            site.Cookies = site.AdminCookies("admin");
+            site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html");
+            Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
+            Assert.Contains("/sy/xwdt/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2").Body);
+            Assert.Contains("<title>我的网站 - 我的网站</title>", File.ReadAllText(Path.Combine(site.Root, "index.html")));
         }
 
         [Fact]
