@@ -289,7 +289,7 @@ namespace AldaRa.Tests
             {
                 Assert.Contains("生成成功", site.Get(Admin + "?CallalorKenbest=sitemap&CallalorType=" + type).Body);
             }
-            Assert.Contains("http://localhost/default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "sitemap.txt")));
+            Assert.Contains(site.BaseUrl + "default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "sitemap.txt")));
             Assert.Contains("Allow:/default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "robots.txt")));
             Assert.Contains(">地图里的文章</a>", File.ReadAllText(Path.Combine(site.Root, "sitemap.html")));
             Assert.Contains("<urlset>", File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")));

@@ -87,6 +87,7 @@ namespace AldaRa.Tests
                 Assert.Contains("&Did=" + id + "\"", site.Get(search + Uri.EscapeDataString("文章甲")).Body);
                 Assert.DoesNotContain("&Did=" + id + "\"", site.Get(search + Uri.EscapeDataString("没有的词")).Body);
             }
+            Assert.Contains(new Uri(site.BaseUrl).Authority + "/default.aspx?", site.Get("search.aspx?CallalorGjc=" + Uri.EscapeDataString("文章甲")).Body);
         }
 
         [Fact]
@@ -112,8 +113,7 @@ namespace AldaRa.Tests
             long id = Article("下载文章", "upfiles/file/front.zip");
             Reply r = site.Get("down.aspx?CallalorDalvobex=down&Did=" + id, follow: false);
             Assert.Equal(302, r.Status);
-            Assert.EndsWith("/upfiles/file/front.zip", r.Headers["Location"]);
-            Assert.StartsWith("http", r.Headers["Location"]);
+            Assert.Equal(site.BaseUrl + "upfiles/file/front.zip", r.Headers["Location"]);
             Assert.Equal(1, site.Count("select CallalorSl from Synedex_CallalorWzLr where CallalorId=@p0", id));
         }
 

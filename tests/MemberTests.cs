@@ -157,11 +157,7 @@ namespace AldaRa.Tests
             Register("qquser01");
             string account = Account("qquser01");
             site.Scalar("update Synedex_CallalorHysj set CallalorDsfId='QQOPENID01' where CallalorUser='qquser01'");
-            if (site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
-            {
-                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
-                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh,CallalorWbz) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin','101000001,qq-secret' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
-            }
+            site.Scalar("update Synedex_CallalorXtsz set CallalorWbz='101000001,qq-secret' where CallalorDh='CallalorQqLogin'");
             site.Cookies = new CookieContainer();
             string page = site.Get("member/connect.aspx").Body;
             Assert.Contains("data-appid=\"101000001\"", page);

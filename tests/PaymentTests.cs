@@ -32,11 +32,11 @@ namespace AldaRa.Tests
             this.site = site;
             site.Get("");
             standin = "http://127.0.0.1:" + Regex.Match(File.ReadAllText(Path.Combine(site.Root, "Database", "Local.config")), @"mapi\.alipay\.com=127\.0\.0\.1:(\d+)").Groups[1].Value + "/";
-            if (site.Count("select count(*) from Synedex_CallalorZfsz") == 0)
+            if (site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='buyer'") == 0)
             {
-                site.Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn,CallalorHzz,CallalorAqm,CallalorZfzh,CallalorMs) values"
-                    + "('支付宝','pczfbjsdz','p','y','2088000000000001',@p0,'seller@example.com',''),('手机支付宝','zfbsjwzzf','s','y','2088000000000002',@p1,'2088000000000002',''),"
-                    + "('微信支付','wechat','s','y','wx00000000000001','wx-secret','1900000001',@p2),('财付通','sjcft','s','y','1900000109',@p3,'',''),('网银在线','pcwyzx','p','y','22294531',@p4,'','')",
+                site.Scalar("update Synedex_CallalorZfsz set CallalorHzz=v.column2,CallalorAqm=v.column3,CallalorZfzh=v.column4,CallalorMs=v.column5 from (values"
+                    + "('pczfbjsdz','2088000000000001',@p0,'seller@example.com',''),('zfbsjwzzf','2088000000000002',@p1,'2088000000000002',''),"
+                    + "('wechat','wx00000000000001','wx-secret','1900000001',@p2),('sjcft','1900000109',@p3,'',''),('pcwyzx','22294531',@p4,'','')) v where CallalorZflx=v.column1",
                     PcKey, WapKey, WxKey, TenKey, CbKey);
                 site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorMm,CallalorZhje,CallalorWxh) values('buyer','e10adc3949ba59abbe56e057f20f883e',0,'oBuyerOpenId0000000000000001')");
             }
