@@ -156,12 +156,6 @@ namespace AldaRa.Tests
         {
             Register("qquser01");
             string account = Account("qquser01");
-            // Installer seeds (third-party login group and its QQ row): drop once the installer writes them.
-            if (site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'") == 0)
-            {
-                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) values('第三方登录','y',0,0,'donfordsfdl')");
-                site.Scalar("insert into Synedex_CallalorXtsz(CallalorMc,CallalorYn,CallalorPl,CallalorLb,CallalorDh) select 'QQ登录','y',0,CallalorId,'CallalorQqLogin' from Synedex_CallalorXtsz where CallalorDh='donfordsfdl'");
-            }
             // The admin saves the QQ keys on the third-party login screen, as its form posts them.
             site.Cookies = site.AdminCookies("admin");
             string id = Convert.ToString(site.Scalar("select CallalorId from Synedex_CallalorXtsz where CallalorDh='CallalorQqLogin'"));
