@@ -78,10 +78,7 @@ namespace AldaRa.Tests
             Assert.Contains("beltedorKhlx:3", site.Get("admin/hdhoa.aspx?CallalorKenbest=publicseas").Body);
 
             // No module key: the OA dashboard, one section per OA column (CallalorYymx=2). The column
-            // form opened with lx=2 offers the OA function modules (CallalorGnmk.CallalorMxlx=2); the
-            // installer seeds none and the module screen stays behind its licence check, so the rows
-            // are written here.
-            site.Scalar("insert into Synedex_CallalorGnmk(CallalorGl,CallalorBh,CallalorMxlx) values('客户管理','customer',2),('财务收支','finance',2)");
+            // form opened with lx=2 offers the OA function modules (CallalorGnmk.CallalorMxlx=2).
             string form = site.Get("admin/Hdhadmin.aspx?CallalorKenbest=lmgl&lx=2&CallalorType=add").Body;
             Assert.Contains("<option value='finance'>财务收支</option>", form);
             Assert.DoesNotContain("<option value='news'>", form);

@@ -125,6 +125,12 @@ namespace AldaRaSub
                 {
                     AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,@p3,0,1,@p4)", models[i + 1], models[i], models[i + 1], i / 2 + 1, "");
                 }
+                // The OA modules (CallalorMxlx=2): one for each section of hdhoa.aspx, named as its log type.
+                string[] oaModels = { "customer", "客户管理", "publicseas", "公海客户", "follow", "客户跟单", "contract", "客户合同", "signorder", "客户签单", "signbill", "签单明细", "finance", "财务收支", "service", "客户售后", "goods", "产品档案", "sample", "样品数据" };
+                for (int i = 0; i < oaModels.Length; i += 2)
+                {
+                    AldaRaData.ExecuteCmd("insert into " + prefix + "CallalorGnmk (CallalorGl,CallalorBh,CallalorSm,CallalorWx,CallalorPl,CallalorXcxYn,CallalorMxlx,CallalorDz) values (@p0,@p1,@p2,0,@p3,0,2,@p4)", oaModels[i + 1], oaModels[i], oaModels[i + 1], i / 2 + 1, "");
+                }
             }
 
             if (AldaRaTableIsEmpty(prefix + "CallalorWzlm"))
