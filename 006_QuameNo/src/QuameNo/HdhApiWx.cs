@@ -274,7 +274,7 @@ namespace QuameNo
                     }
                     if (isTs)
                     {
-                        Pertmp = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + Weizhutishi + "]]></Content><FuncFlag>0<FuncFlag>";
+                        Pertmp = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + Weizhutishi + "]]></Content><FuncFlag>0</FuncFlag>";
                     }
                     else
                     {
@@ -388,7 +388,7 @@ namespace QuameNo
 
             Dtype += "<MsgType><![CDATA[text]]></MsgType>";
             Dtype = Dtype + "<Content><![CDATA[" + Waphdhfba + "]]></Content>";
-            Dtype += "<FuncFlag>0<FuncFlag>";
+            Dtype += "<FuncFlag>0</FuncFlag>";
             return Dtype;
         }
 
@@ -820,7 +820,7 @@ namespace QuameNo
                     {
                         ArticlesBody += "<MsgType><![CDATA[text]]></MsgType>";
                         ArticlesBody += "<Content><![CDATA[活动不存在或已经过期！]]></Content>";
-                        ArticlesBody += "<FuncFlag>0<FuncFlag>";
+                        ArticlesBody += "<FuncFlag>0</FuncFlag>";
                     }
                     Result = ArticlesBody;
                 }
