@@ -120,7 +120,7 @@ namespace QuameNo
                             if (Zckey.Trim().Length > 0)
                             {
                                 Zckey = Zckey.Replace( "qrscene_", "" );
-                                Pertmp = GetWxActive( Gh, Zckey, Dtype.Remove( Dtype.Length - 1, 1 ) );
+                                Pertmp = GetWxActive( Gh, Zckey, Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl );
                                 break;
                             }
                             //====返回信息是不是为空
@@ -219,7 +219,7 @@ namespace QuameNo
                             break;
                         case "SCAN":
                             Pertmp = node.SelectSingleNode( "//EventKey" ).InnerText;
-                            Pertmp = GetWxActive( Gh, Pertmp, Dtype.Remove( Dtype.Length - 1, 1 ) );
+                            Pertmp = GetWxActive( Gh, Pertmp, Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl );
                             break;
 
                         case "LOCATION":
