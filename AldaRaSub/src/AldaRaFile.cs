@@ -110,7 +110,8 @@ namespace AldaRaSub
         /// Saves the posted file of the form field into saveDir (e.g. "../upfiles/image/") under
         /// a new name and returns saveDir + name; "" when no file was sent. The extension must be
         /// one of exts ("jpg|png"), the size at most maxSize KB, otherwise the request ends with a
-        /// message. siteRoot/rootPrefix turn saveDir into a site path ("../" → "/").
+        /// message. saveDir is a folder under siteRoot, with or without rootPrefix in front
+        /// ("../upfiles/image/" and "upfiles/image/" are both siteRoot + "upfiles/image/").
         /// required = 1 makes the file obligatory.
         /// </summary>
         public static string AldaRaUpNewFile(string field, string saveDir, string exts, float maxSize, string siteRoot, int required, string rootPrefix)
@@ -173,7 +174,11 @@ namespace AldaRaSub
             string dir = saveDir ?? "";
             if (!string.IsNullOrEmpty(rootPrefix) && dir.StartsWith(rootPrefix))
             {
-                dir = (string.IsNullOrEmpty(siteRoot) ? "/" : siteRoot) + dir.Substring(rootPrefix.Length);
+                dir = dir.Substring(rootPrefix.Length);
+            }
+            if (!Path.IsPathRooted(dir) && !dir.StartsWith("~") && dir.IndexOf(':') < 0)
+            {
+                dir = (string.IsNullOrEmpty(siteRoot) ? "/" : siteRoot) + dir;
             }
             string folder = AldaRaMapPath(dir);
             if (!Directory.Exists(folder))
