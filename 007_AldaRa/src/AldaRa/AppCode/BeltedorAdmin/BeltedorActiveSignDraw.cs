@@ -1352,12 +1352,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 try
                 {
                     AldaRaData.ExecuteMoreCmd(SqlList);
-                    BeltedorFun.FunTsxx("修改活动成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1");
                 }
                 catch
                 {
                     BeltedorFun.FunHistoryBack("修改活动失败。请刷新后重试");
                 }
+                BeltedorFun.FunTsxx("修改活动成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1");
             }
             else
             {
@@ -1977,19 +1977,18 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     SqlList.Add(strSQL);
                 }
                 RecordCount = AldaRaData.ExecuteMoreCmd(SqlList);
-
-                if (RecordCount >= 1)
-                {
-                    BeltedorFun.FunTsxx("设置活动奖项成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=jsz&Amid=" + AmId);
-                }
-                else
-                {
-                    BeltedorFun.FunHistoryBack("设置活动奖项失败。请重试-001【" + SqlList.Count.ToString() + "】");
-                }
             }
             catch
             {
                 BeltedorFun.FunHistoryBack("设置活动奖项失败。请重试-002");
+            }
+            if (RecordCount >= 1)
+            {
+                BeltedorFun.FunTsxx("设置活动奖项成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=jsz&Amid=" + AmId);
+            }
+            else
+            {
+                BeltedorFun.FunHistoryBack("设置活动奖项失败。请重试-001【" + SqlList.Count.ToString() + "】");
             }
         }
 
@@ -2271,16 +2270,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     SqlList.Add(strSQL);
                 }
                 RecordCount = AldaRaData.ExecuteMoreCmd(SqlList);
-                if (RecordCount >= 1)
-                {
-                    BeltedorFun.FunTsxx("签到设置成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=qdd&Amid=" + AmId);
-                }
-                else
-                {
-                    BeltedorFun.FunHistoryBack("签到设置失败，请重试。");
-                }
             }
             catch
+            {
+                BeltedorFun.FunHistoryBack("签到设置失败，请重试。");
+            }
+            if (RecordCount >= 1)
+            {
+                BeltedorFun.FunTsxx("签到设置成功。", "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=qdd&Amid=" + AmId);
+            }
+            else
             {
                 BeltedorFun.FunHistoryBack("签到设置失败，请重试。");
             }
@@ -2299,12 +2298,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
             try
             {
                 AldaRaData.ExecuteCmd(sqlstr);
-                BeltedorFun.FunTsxx("活动正式开始", BeltedorHref);
             }
             catch
             {
                 BeltedorFun.FunHistoryBack("参数错误！");
             }
+            BeltedorFun.FunTsxx("活动正式开始", BeltedorHref);
         }
 
         private void _BeltedorActiveYn(string Amid = "")
@@ -2321,12 +2320,12 @@ namespace AldaRa.AppCode.BeltedorAdmin
             try
             {
                 AldaRaData.ExecuteMoreCmd(SqlList);
-                BeltedorFun.FunTsxx("修改成功！", BeltedorHref);
             }
             catch
             {
                 BeltedorFun.FunTsxx("修改异常！", BeltedorHref);
             }
+            BeltedorFun.FunTsxx("修改成功！", BeltedorHref);
         }
 
         //参与人员列表
