@@ -107,18 +107,16 @@ namespace AldaRa.Tests
             return id;
         }
 
-        /// <summary>A message pushed by WeChat to m/api.aspx?lx=wx; gives the reply's ToUserName and Content.</summary>
-        private string[] Push(string from, string inner)
+        /// <summary>A message pushed by WeChat to m/api.aspx?lx=wx; gives the reply, read as WeChat reads it (an XML document).</summary>
+        private XmlElement Push(string from, string inner)
         {
             string xml = "<xml><ToUserName><![CDATA[gh_test0001]]></ToUserName><FromUserName><![CDATA[" + from + "]]></FromUserName>"
                 + "<CreateTime>1700000000</CreateTime>" + inner + "</xml>";
             Reply r = site.Post("m/api.aspx?lx=wx", xml, "text/xml");
             Assert.True(r.Status == 200, r.ToString());
-            // The reply's FuncFlag element is written unclosed by the program, so it is read by pattern.
-            Match to = Regex.Match(r.Body, @"<ToUserName><!\[CDATA\[(.*?)\]\]></ToUserName>");
-            Match content = Regex.Match(r.Body, @"<Content><!\[CDATA\[(.*?)\]\]></Content>", RegexOptions.Singleline);
-            Assert.True(to.Success && content.Success, r.Body);
-            return new[] { to.Groups[1].Value, content.Groups[1].Value };
+            var reply = new XmlDocument();
+            reply.LoadXml(r.Body);
+            return reply.DocumentElement;
         }
 
         private JObject Recorded(string path) =>
@@ -141,11 +139,11 @@ namespace AldaRa.Tests
             AdminGet("?CallalorDalvobex=gzpt&CallalorType=gzhhf&DMbSj=lb&DFor=gzwm&CallalorId=" + welcome); // 设为默认关注
             Keyword("营业时间", "时间", "每天九点到五点");
 
-            string[] sub = Push("oUser51", "<MsgType><![CDATA[event]]></MsgType><Event><![CDATA[subscribe]]></Event><EventKey><![CDATA[]]></EventKey>");
-            Assert.Equal("oUser51", sub[0]);
-            Assert.Contains("感谢关注测试公众号", sub[1]);
-            string[] text = Push("oUser51", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[营业时间]]></Content><MsgId>51</MsgId>");
-            Assert.Contains("每天九点到五点", text[1]);
+            XmlElement sub = Push("oUser51", "<MsgType><![CDATA[event]]></MsgType><Event><![CDATA[subscribe]]></Event><EventKey><![CDATA[]]></EventKey>");
+            Assert.Equal("oUser51", sub["ToUserName"].InnerText);
+            Assert.Contains("感谢关注测试公众号", sub["Content"].InnerText);
+            XmlElement text = Push("oUser51", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[营业时间]]></Content><MsgId>51</MsgId>");
+            Assert.Contains("每天九点到五点", text["Content"].InnerText);
             // The follower is linked, with the profile the (stand-in) user/info call gave.
             Assert.Equal(1, Num("select count(*) from Synedex_CallalorHysjJr where CallalorWxh='oUser51' and CallalorNc<>''"));
         }
@@ -195,8 +193,9 @@ namespace AldaRa.Tests
             Assert.Equal("你好", (string)menu["button"][1]["name"]);
         }
 
-        /// <summary>The activity form of the 互动抽奖 screen (multipart, as its HTML posts it).</summary>
-        private Reply SaveActivity(string name, string demo, params string[] signFields)
+        /// <summary>The activity form of the 互动抽奖 screen (multipart, as its HTML posts it); picture, when given,
+        /// is the content of the three pictures.</summary>
+        private Reply SaveActivity(string name, string demo, string picture, params string[] signFields)
         {
             var fields = new List<KeyValuePair<string, string>>();
             void Add(string k, string v) => fields.Add(new KeyValuePair<string, string>(k, v));
@@ -212,17 +211,47 @@ namespace AldaRa.Tests
             foreach (var f in fields)
                 sb.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
             foreach (string file in new[] { "AmMainPicFile", "AmWechatPicFile", "AmBackImgFile" })
-                sb.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + file + "\"; filename=\"\"\r\nContent-Type: application/octet-stream\r\n\r\n\r\n");
+                sb.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + file + "\"; filename=\"" + (picture == null ? "" : file + ".png")
+                    + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + picture + "\r\n");
             sb.Append("--" + boundary + "--\r\n");
             return site.Post("admin/Hdhadmin.aspx?", sb.ToString(), "multipart/form-data; boundary=" + boundary);
         }
 
-        [Fact]
-        public void J54_ActivityIsCreatedAndItsSignInListExports()
+        /// <summary>The one message a save of the activity screen answers with.</summary>
+        private static void OneMessage(Reply r, string message)
         {
-            Assert.Contains("添加活动成功", SaveActivity("年会签到", "年会活动介绍", "0", "2").Body);
+            Assert.Contains("alert('" + message + "')", r.Body);
+            Assert.Single(Regex.Matches(r.Body, @"alert\(").Cast<Match>());
+        }
+
+        [Fact]
+        public void J54_ActivityWithPicturesIsCreatedSetUpAndItsSignInListExports()
+        {
+            ConnectedAccount();
+            Assert.Contains("添加活动成功", SaveActivity("年会签到", "年会活动介绍", "picture-54", "0", "2").Body);
+            Assert.Contains("添加活动成功", SaveActivity("春季签到", "春季活动介绍", "picture-54b").Body);
+            string list = AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1").Body;
+            foreach (string name in new[] { "年会签到", "春季签到" })
+            {
+                long id = Num("select AmId from Synedex_CallalorHdfb where AmName=@p0", name);
+                string picture = name == "年会签到" ? "picture-54" : "picture-54b";
+                string src = "../" + Text("select AmWechatPic from Synedex_CallalorHdfb where AmId=@p0", id);
+                Assert.Contains("<img src='" + src + "'", list);
+                Assert.Equal(picture, site.Get("admin/" + src).Body);
+                // The WeChat card of the activity's code (sign-up) carries the picture under the site's address.
+                XmlElement card = Push("oUser54", "<MsgType><![CDATA[event]]></MsgType><Event><![CDATA[SCAN]]></Event><EventKey><![CDATA[wxactive" + id + "]]></EventKey>");
+                Assert.Equal("【报名】" + name, card.SelectSingleNode("//Title").InnerText);
+                Assert.Equal(picture, site.Get(new Uri(card.SelectSingleNode("//PicUrl").InnerText).AbsolutePath.TrimStart('/')).Body);
+            }
             long amid = Num("select AmId from Synedex_CallalorHdfb where AmName='年会签到'");
-            Assert.Contains("年会签到", AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1").Body);
+
+            OneMessage(Admin("?", "PeizeLevelName_1", "一等奖", "PeizeName_1", "电视", "PeizeCount_1", "1", "PeizeUnit_1", "台",
+                "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "jsz", "BeltedorMk", "sok", "AmId", amid.ToString(), "peize", "1"), "设置活动奖项成功。");
+            OneMessage(Admin("?", "SignsOrd_1", "1", "ApAddr_1", "大门", "ApPoint_1", "39.9,116.4", "SignsLimit_1", "100",
+                "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "qdd", "BeltedorMk", "sok", "AmId", amid.ToString(), "AmSigns", "1"), "签到设置成功。");
+            OneMessage(AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=str&AmId=" + amid), "活动正式开始");
+            OneMessage(AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=4&AmId=" + amid + "&AmYn=2"), "修改成功！");
+            Assert.Equal("电视|大门|3|2", Text("select p.ArName||'|'||s.ApAddr||'|'||h.AmState||'|'||h.AmYn from Synedex_CallalorHdfb h join Synedex_CallalorHdfbPrize p on p.AmId=h.AmId join Synedex_CallalorHdfbSignPoint s on s.AmId=h.AmId where h.AmId=@p0", amid));
 
             // Sign-ups come from the WeChat sign-in page (api/whd.aspx), which the code does not hold.
             site.Scalar("insert into Synedex_CallalorHdfbSign(AmId,WechatId,AsName,AsMobile,AsCompany,AsCertificate,AmSignTime,AmSignIn,AmSignOut) values (@p0,'oUser54','张三','13800000054','某公司','ID-0054','2030-01-05 10:00','2030-01-10 19:05','2030-01-10 21:50')", amid);
@@ -296,10 +325,10 @@ namespace AldaRa.Tests
             ConnectedAccount();
             Keyword("下班测试", "标题", "工作时间回复");
             SaveAccount(AppId, "secret-test", "1", "00:00", "00:01", "现在下班了");
-            string[] reply = Push("oUserOff", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[下班测试]]></Content><MsgId>2</MsgId>");
-            Assert.Equal("现在下班了", reply[1]);
+            XmlElement reply = Push("oUserOff", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[下班测试]]></Content><MsgId>2</MsgId>");
+            Assert.Equal("现在下班了", reply["Content"].InnerText);
             SaveAccount(AppId, "secret-test");
-            Assert.Contains("工作时间回复", Push("oUserOff", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[下班测试]]></Content><MsgId>3</MsgId>")[1]);
+            Assert.Contains("工作时间回复", Push("oUserOff", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[下班测试]]></Content><MsgId>3</MsgId>")["Content"].InnerText);
         }
 
         [Fact]
@@ -332,7 +361,7 @@ namespace AldaRa.Tests
             {
                 site.Cookies = site.AdminCookies("admin");
             }
-            Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "").Body);
+            Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "", null).Body);
             Assert.Equal(0, Num("select count(*) from Synedex_CallalorHdfb where AmName='无介绍活动'"));
         }
 
