@@ -120,7 +120,7 @@ namespace QuameNo
                             if (Zckey.Trim().Length > 0)
                             {
                                 Zckey = Zckey.Replace( "qrscene_", "" );
-                                Pertmp = GetWxActive( Gh, Zckey, Dtype.Remove( Dtype.Length - 1, 1 ) );
+                                Pertmp = GetWxActive( Gh, Zckey, Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl );
                                 break;
                             }
                             //====返回信息是不是为空
@@ -219,7 +219,7 @@ namespace QuameNo
                             break;
                         case "SCAN":
                             Pertmp = node.SelectSingleNode( "//EventKey" ).InnerText;
-                            Pertmp = GetWxActive( Gh, Pertmp, Dtype.Remove( Dtype.Length - 1, 1 ) );
+                            Pertmp = GetWxActive( Gh, Pertmp, Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl );
                             break;
 
                         case "LOCATION":
@@ -274,7 +274,7 @@ namespace QuameNo
                     }
                     if (isTs)
                     {
-                        Pertmp = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + Weizhutishi + "]]></Content><FuncFlag>0<FuncFlag>";
+                        Pertmp = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + Weizhutishi + "]]></Content><FuncFlag>0</FuncFlag>";
                     }
                     else
                     {
@@ -388,7 +388,7 @@ namespace QuameNo
 
             Dtype += "<MsgType><![CDATA[text]]></MsgType>";
             Dtype = Dtype + "<Content><![CDATA[" + Waphdhfba + "]]></Content>";
-            Dtype += "<FuncFlag>0<FuncFlag>";
+            Dtype += "<FuncFlag>0</FuncFlag>";
             return Dtype;
         }
 
@@ -820,7 +820,7 @@ namespace QuameNo
                     {
                         ArticlesBody += "<MsgType><![CDATA[text]]></MsgType>";
                         ArticlesBody += "<Content><![CDATA[活动不存在或已经过期！]]></Content>";
-                        ArticlesBody += "<FuncFlag>0<FuncFlag>";
+                        ArticlesBody += "<FuncFlag>0</FuncFlag>";
                     }
                     Result = ArticlesBody;
                 }
