@@ -139,7 +139,7 @@ namespace BrimeRix.BeltedorParse
                                 CallalorCX = CallalorCX + ",callalor" + s;
                             }
                         }
-                        CallalorCX = CallalorCX.Replace(",donforid", "");
+                        CallalorCX = CallalorCX.Replace(",callalorid", "");
                     }
                     if (HdhSqlAcsFun.HdhGetAcsOrSql() == "1")
                     {
@@ -201,7 +201,7 @@ namespace BrimeRix.BeltedorParse
                                             {
                                                 foreach (string AllDtName in CallalorCX.Remove(0, 1).Split(','))
                                                 {
-                                                    if ("[cataloglist:" + AllDtName + "]" == "[cataloglist:donfortp]")
+                                                    if ("[cataloglist:" + AllDtName + "]" == "[cataloglist:callalortp]")
                                                     {
                                                         NewArti = NewArti.Replace("[cataloglist:" + AllDtName + "]", Gh.GhCallalorBeltedor.CallalorSsMl + AllDtDataRow[AllDtName].ToString());
                                                     }
@@ -380,12 +380,12 @@ namespace BrimeRix.BeltedorParse
 
                     if (FC == "0" || AldaRaFun.AldaRaGetNum(Dym) < 2)
                     {
-                        dtAll = "select top " + Doshownum + " CallalorId,CallalorYt" + questions.Replace(",donforid", "").Replace(",donforyt", "") + " from "
+                        dtAll = "select top " + Doshownum + " CallalorId,CallalorYt" + questions.Replace(",callalorid", "").Replace(",callaloryt", "") + " from "
                         + AllVar.SjkQz() + "CallalorWzPl " + Wml + "";
                     }
                     else
                     {
-                        dtAll = "select top " + Doshownum + " CallalorId,CallalorYt" + questions.Replace(",donforid", "").Replace(",donforyt", "")
+                        dtAll = "select top " + Doshownum + " CallalorId,CallalorYt" + questions.Replace(",callalorid", "").Replace(",callaloryt", "")
                             + " from " + AllVar.SjkQz() + "CallalorWzPl " + Wml + "";
 
                         dtAll = dtAll + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(pageno.ToString())).ToString() + " CallalorId from " + AllVar.SjkQz() + "CallalorWzPl" + Wml + OrderBy + ") ";
@@ -414,7 +414,7 @@ namespace BrimeRix.BeltedorParse
                                 {
                                     if (Donforlmrkml.IndexOf(",") == -1)
                                     {
-                                        dtAll = "select CallalorId,CallalorYt" + filename.Replace(",donforid", "").Replace(",donforyt", "") + " from " + AllVar.SjkQz() + "CallalorWzPl where CallalorId=" + AldaRaFun.AldaRaGetNum(Donforlmrkml).ToString() + "";
+                                        dtAll = "select CallalorId,CallalorYt" + filename.Replace(",callalorid", "").Replace(",callaloryt", "") + " from " + AllVar.SjkQz() + "CallalorWzPl where CallalorId=" + AldaRaFun.AldaRaGetNum(Donforlmrkml).ToString() + "";
                                         using (DataTable dtDataTable = FennoNor.AldaRaData.GetDataTable(dtAll))
                                         {
                                             foreach (DataRow dtDataTableRow in dtDataTable.Rows)
@@ -430,7 +430,7 @@ namespace BrimeRix.BeltedorParse
                                                 foreach (string AllDtName in filename.Remove(0, 1).Split(','))
                                                 {
                                                     string sTZA = HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.AldaRaObjectToString(dtDataTableRow[AllDtName]));
-                                                    if (AllDtName == "donfornc")
+                                                    if (AllDtName == "callalornc")
                                                     {
                                                         if (sTZA.Trim().Length < 1)
                                                             sTZA = "匿名网友";
@@ -446,7 +446,7 @@ namespace BrimeRix.BeltedorParse
                                         bberlyr = "";
                                         foreach (string i in Donforlmrkml.Split(','))
                                         {
-                                            dtAll = "select CallalorId,CallalorYt" + filename.Replace(",donforid", "").Replace(",donforyt", "") + " from " + AllVar.SjkQz() + "CallalorWzPl where CallalorId=" + AldaRaFun.AldaRaGetNum(i).ToString() + "";
+                                            dtAll = "select CallalorId,CallalorYt" + filename.Replace(",callalorid", "").Replace(",callaloryt", "") + " from " + AllVar.SjkQz() + "CallalorWzPl where CallalorId=" + AldaRaFun.AldaRaGetNum(i).ToString() + "";
                                             using (DataTable hfliall = FennoNor.AldaRaData.GetDataTable(dtAll))
                                             {
                                                 if (hfliall.Rows.Count > 0)
@@ -464,7 +464,7 @@ namespace BrimeRix.BeltedorParse
                                                         foreach (string AllDtName in filename.Remove(0, 1).Split(','))
                                                         {
                                                             string sTZA = HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.AldaRaObjectToString(dtDataTableRow[AllDtName]));
-                                                            if (AllDtName == "donfornc")
+                                                            if (AllDtName == "callalornc")
                                                             {
                                                                 if (sTZA.Trim().Length < 1)
                                                                     sTZA = "匿名网友";
@@ -510,7 +510,7 @@ namespace BrimeRix.BeltedorParse
                             foreach (string AllDtName in questions.Remove(0, 1).Split(','))
                             {
                                 string sTZA = HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.AldaRaObjectToString(DTallRow[AllDtName]));
-                                if (AllDtName == "donfornc")
+                                if (AllDtName == "callalornc")
                                 {
                                     if (sTZA.Trim().Length < 1)
                                         sTZA = "匿名网友";

@@ -420,7 +420,7 @@ namespace BrimeRix.BeltedorParse
 
                         if (outy == "0")
                         {
-                            if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                            if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                             if (ifsearch == "1") 
                             {                                  
                                 sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr ";
@@ -435,7 +435,7 @@ namespace BrimeRix.BeltedorParse
                         {
                             if (Dym == "1")
                             {                                 
-                                if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                                if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                                 if (ifsearch == "1")
                                 {  
                                     sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr "; 
@@ -458,7 +458,7 @@ namespace BrimeRix.BeltedorParse
                                     outAllPageNum = ((Convert.ToInt32(outAllNum.ToString()) - 1) / Convert.ToInt32(num.ToString()) + 1).ToString();
                                     if (Convert.ToInt32(Dym) > Convert.ToInt32(outAllPageNum.ToString())) { Dym = outAllPageNum.ToString(); }
                                 }
-                                if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                                if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                                 if (ifsearch == "1")
                                 {                                    
                                     sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + ",CallalorLmh As CallalorYjbh,CallalorDlb,CallalorLb from " + AllVar.SjkQz() + "CallalorWzLr  "; 
@@ -522,7 +522,7 @@ namespace BrimeRix.BeltedorParse
                                 show = show.Replace("[content:outkjlb]", outKjlb);
                                 for (ii = 0; ii < options.Split(',').Length; ii = ii + 1)
                                 {
-                                    if ("[content:" + options.Split(',')[ii] + "]" == ("[content:donfortp]"))
+                                    if ("[content:" + options.Split(',')[ii] + "]" == ("[content:callalortp]"))
                                     {
                                         show = show.Replace("[content:" + options.Split(',')[ii] + "]", Gh.GhCallalorBeltedor.CallalorSsMl + hegrow[ii].ToString());
                                     }
@@ -745,9 +745,9 @@ namespace BrimeRix.BeltedorParse
                         }
                         if (outy == "0") {
                             if (options.Length == 0) { options = "CallalorMc"; }
-                            if (options.IndexOf("donforlb") == -1) { options = options + ",CallalorLb"; }
+                            if (options.IndexOf("callalorlb") == -1) { options = options + ",CallalorLb"; }
                             options = options + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                            if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                            if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                             sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + "  from " + AllVar.SjkQz() + "CallalorWzLr ";
                             
                             sql = sql + where + orderBy;
@@ -773,16 +773,16 @@ namespace BrimeRix.BeltedorParse
                             if (Dym == "0"){ Dym="1";}
                             if ((Dym == "1"))
                             {
-                                if (options.IndexOf("donforlb") == -1) { options = options + ",CallalorLb"; }
+                                if (options.IndexOf("callalorlb") == -1) { options = options + ",CallalorLb"; }
                                 options = options + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                                if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                                if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                                 sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + "  from " + AllVar.SjkQz()+"CallalorWzLr ";
                                 sql=sql+where+orderBy;
                             }
                             else {
-                                if (options.IndexOf("donforlb") == -1) { options = options + ",CallalorLb"; }
+                                if (options.IndexOf("callalorlb") == -1) { options = options + ",CallalorLb"; }
                                 options = options + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                                if (options.IndexOf("donforurl") == -1) { options = options + ",CallalorUrl"; }
+                                if (options.IndexOf("callalorurl") == -1) { options = options + ",CallalorUrl"; }
                                 sql = "select" + strNumSort + AllVar.DVarSpace + options + outSjkstr + "  from " + AllVar.SjkQz()+"CallalorWzLr ";
                                 ss = where + " And CallalorId Not In(select Top " + ((Convert.ToInt32(Dym) - 1) * Convert.ToInt32(num.ToString())).ToString() + " CallalorId from " + AllVar.SjkQz()+"CallalorWzLr" + where + orderBy + ") ";
                                 sql = sql + ss + orderBy;
@@ -830,11 +830,11 @@ namespace BrimeRix.BeltedorParse
                                 for (ii = 0; ii < options.Split(',').Length; ii = ii + 1)
                                 {
                                     string s = hegrow[ii].ToString();
-                                    if (options.Split(',')[ii].ToLower() == "donforlr")
+                                    if (options.Split(',')[ii].ToLower() == "callalorlr")
                                     {
                                         s = BeltedorDataProcess.DoConentAddLink(s, Gh);
                                     }
-                                    if ("[content:" + options.Split(',')[ii] + "]" == ("[content:donfortp]"))
+                                    if ("[content:" + options.Split(',')[ii] + "]" == ("[content:callalortp]"))
                                     {
                                         show = show.Replace("[content:" + options.Split(',')[ii] + "]", Gh.GhCallalorBeltedor.CallalorSsMl + s);
                                     }

@@ -479,18 +479,18 @@ namespace BrimeRix.BeltedorParse
                             for (i = 0; i < _CallalorFilename.Split(',').Length; i++)
                             {
                                 string xForQuery = dtsourse.Rows[0][i].ToString().Trim();
-                                if (_CallalorFilename.Split(',')[i].ToLower() == "donforlr")
+                                if (_CallalorFilename.Split(',')[i].ToLower() == "callalorlr")
                                 {
                                     xForQuery = BeltedorDataProcess.DoConentAddLink(xForQuery, Gh);
                                     string tempContent = AldaRaFun.AldaRaGetHTMLToText(xForQuery);
                                     tempContent = tempContent.Replace("&nbsp;", "");
                                     _MatchKey = _MatchKey.Replace("[displaytext:donforlr]", tempContent);
                                 }
-                                if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:donfortp]")
+                                if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:callalortp]")
                                 {
                                     _MatchKey = _MatchKey.Replace("[display:" + _CallalorFilename.Split(',')[i] + "]", Gh.GhCallalorBeltedor.CallalorSsMl + xForQuery);
                                 }
-                                else if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:donforlr]")//文章主定义
+                                else if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:callalorlr]")//文章主定义
                                 {
                                     if (AldaRaFun.AldaRaGetNum(_CallalorHtml) == 1)
                                     {
@@ -508,7 +508,7 @@ namespace BrimeRix.BeltedorParse
 
                                     _MatchKey = _MatchKey.Replace("[display:" + _CallalorFilename.Split(',')[i] + "]", _DisplayReplaceText);
                                 }
-                                else if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:donforhjxx]")//文章主定义
+                                else if ("[display:" + _CallalorFilename.Split(',')[i] + "]" == "[display:callalorhjxx]")//文章主定义
                                 {
                                     _DisplayReplaceText = xForQuery;
                                     _DisplayReplaceText = _DisplayReplaceText.Replace("\b\n", "<br>").Replace("\n", "<br>").Replace("\b", "<br>");

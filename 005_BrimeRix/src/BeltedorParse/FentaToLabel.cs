@@ -208,9 +208,9 @@ namespace BrimeRix.BeltedorParse
                             // [memberlist:count] is 1-based and [memberlist:0count] is 0-based.
                             // For the third row they give 3 and 2.
                             text3 = index4.Replace("[memberlist:hrefone]", AldaRaGetSub.SetUrlValue(urlValue, Gh, "")).Replace("[memberlist:count]", num.ToString()).Replace("[memberlist:0count]", (num - 1).ToString());
-                            if (text23.IndexOf("donfortp") > -1)
+                            if (text23.IndexOf("callalortp") > -1)
                             {
-                                // Columns whose name contains donfortp have every "|n" removed
+                                // Columns whose name contains callalortp have every "|n" removed
                                 // before encoding.
                                 text3 = text3.Replace("[memberlist:" + text23 + "]", HttpUtility.HtmlEncode(dataRow[text23].ToString().Replace("|n", "")));
                             }
@@ -229,7 +229,7 @@ namespace BrimeRix.BeltedorParse
                             });
                             foreach (string text23ss in text23s)
                             {
-                                if (text23ss.IndexOf("donfortp") > -1)
+                                if (text23ss.IndexOf("callalortp") > -1)
                                 {
                                     text3 = text3.Replace("[memberlist:" + text23ss + "]", HttpUtility.HtmlEncode(dataRow[text23ss].ToString().Replace("|n", "")));
                                 }

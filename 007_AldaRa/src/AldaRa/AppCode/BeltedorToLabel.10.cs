@@ -472,18 +472,18 @@ namespace AldaRa.AppCode
                             for (I = 0; I < outdata2.Split(new char[] { ',' }).Length; I++)
                             {
                                 getdata3 = TempDt1.Rows[0][I].ToString().Trim();
-                                if (outdata2.Split(new char[] { ',' })[I].ToLower() == "donforlr")
+                                if (outdata2.Split(new char[] { ',' })[I].ToLower() == "callalorlr")
                                 {
                                     // Content goes through DoConentAddLink before any htmltype
                                     // handling, so link insertion sees the stored, not decoded,
                                     // text.
                                     getdata3 = BeltedorDataProcess.DoConentAddLink(getdata3, gh);
                                 }
-                                if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:donfortp]")
+                                if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:callalortp]")
                                 {
                                     outdata3 = outdata3.Replace("[display:" + outdata2.Split(new char[] { ',' })[I] + "]", Fdh.CallalorSsMl + getdata3);
                                 }
-                                else if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:donforlr]")
+                                else if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:callalorlr]")
                                 {
                                     // htmltype 1 outputs the stored content as it is. Type 2
                                     // decodes HTML entities and turns line breaks into <br>. Any
@@ -505,7 +505,7 @@ namespace AldaRa.AppCode
                                     }
                                     outdata3 = outdata3.Replace("[display:" + outdata2.Split(new char[] { ',' })[I] + "]", htmlcontent);
                                 }
-                                else if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:donforhjxx]")
+                                else if (("[display:" + outdata2.Split(new char[] { ',' })[I] + "]") == "[display:callalorhjxx]")
                                 {
                                     htmlcontent = getdata3;
                                     htmlcontent = htmlcontent.Replace("\b\n", "<br>").Replace("\n", "<br>").Replace("\b", "<br>");

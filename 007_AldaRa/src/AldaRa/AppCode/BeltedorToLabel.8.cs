@@ -472,7 +472,7 @@ namespace AldaRa.AppCode
                         // always selected because every row reads it to decide its link.
                         if (Donforpageno == "0")
                         {
-                            if (CallalorFields.IndexOf("donforurl") == -1)
+                            if (CallalorFields.IndexOf("callalorurl") == -1)
                             {
                                 CallalorFields = CallalorFields + ",CallalorUrl";
                             }
@@ -490,7 +490,7 @@ namespace AldaRa.AppCode
                         {
                             if (Dym == "1")
                             {
-                                if (CallalorFields.IndexOf("donforurl") == -1)
+                                if (CallalorFields.IndexOf("callalorurl") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
@@ -531,7 +531,7 @@ namespace AldaRa.AppCode
                                         Dym = outyeCount.ToString();
                                     }
                                 }
-                                if (CallalorFields.IndexOf("donforurl") == -1)
+                                if (CallalorFields.IndexOf("callalorurl") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
@@ -631,7 +631,7 @@ namespace AldaRa.AppCode
                                 // of it.
                                 for (int j = 0; j < CallalorFields.Split(',').Length; j++)
                                 {
-                                    if ("[content:" + CallalorFields.Split(',')[j] + "]" == "[content:donfortp]")
+                                    if ("[content:" + CallalorFields.Split(',')[j] + "]" == "[content:callalortp]")
                                     {
                                         // Image columns are prefixed with Fdh.CallalorSsMl, so
                                         // stored relative image paths resolve from that directory.
@@ -958,7 +958,7 @@ namespace AldaRa.AppCode
                             {
                                 CallalorFields = "CallalorMc";
                             }
-                            if (CallalorFields.IndexOf("donforlb") == -1)
+                            if (CallalorFields.IndexOf("callalorlb") == -1)
                             {
                                 CallalorFields = CallalorFields + ",CallalorLb";
                             }
@@ -966,7 +966,7 @@ namespace AldaRa.AppCode
                             // positional access to dr[j] stays aligned. Each row reads them to
                             // build its link.
                             CallalorFields = CallalorFields + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                            if (CallalorFields.IndexOf("donforurl") == -1)
+                            if (CallalorFields.IndexOf("callalorurl") == -1)
                             {
                                 CallalorFields = CallalorFields + ",CallalorUrl";
                             }
@@ -1013,12 +1013,12 @@ namespace AldaRa.AppCode
                             if (Dym == "1")
                             {
 
-                                if (CallalorFields.IndexOf("donforlb") == -1)
+                                if (CallalorFields.IndexOf("callalorlb") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorLb";
                                 }
                                 CallalorFields = CallalorFields + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                                if (CallalorFields.IndexOf("donforurl") == -1)
+                                if (CallalorFields.IndexOf("callalorurl") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
@@ -1028,12 +1028,12 @@ namespace AldaRa.AppCode
                             }
                             else
                             {
-                                if (CallalorFields.IndexOf("donforlb") == -1)
+                                if (CallalorFields.IndexOf("callalorlb") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorLb";
                                 }
                                 CallalorFields = CallalorFields + ",CallalorDlb,CallalorLmh as CallalorYjbh";
-                                if (CallalorFields.IndexOf("donforurl") == -1)
+                                if (CallalorFields.IndexOf("callalorurl") == -1)
                                 {
                                     CallalorFields = CallalorFields + ",CallalorUrl";
                                 }
@@ -1105,12 +1105,12 @@ namespace AldaRa.AppCode
                                     string getfdname = dr[j].ToString();
                                     // Article body text goes through DoConentAddLink before it is
                                     // inserted. Other columns are inserted unchanged.
-                                    if (CallalorFields.Split(',')[j].ToLower() == "donforlr")
+                                    if (CallalorFields.Split(',')[j].ToLower() == "callalorlr")
                                     {
                                         getfdname = BeltedorDataProcess.DoConentAddLink(getfdname, myBeltedor);
                                     }
 
-                                    if ("[content:" + CallalorFields.Split(',')[j] + "]" == "[content:donfortp]")
+                                    if ("[content:" + CallalorFields.Split(',')[j] + "]" == "[content:callalortp]")
                                     {
                                         hdhlr = hdhlr.Replace("[content:" + CallalorFields.Split(',')[j] + "]", Fdh.CallalorSsMl + getfdname);
                                     }

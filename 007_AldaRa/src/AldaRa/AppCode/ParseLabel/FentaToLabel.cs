@@ -268,9 +268,9 @@ namespace AldaRa.AppCode.ParseLabel
                         if (regCon.IndexOf(",") == -1)
                         {
                             dizi = ZSmr.Replace("[memberlist:hrefone]", AldaRaGetSub.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
-                            if (regCon.IndexOf("donfortp") > -1)
+                            if (regCon.IndexOf("callalortp") > -1)
                             {
-                                // Fields whose name contains "donfortp" have "|n" markers removed
+                                // Fields whose name contains "callalortp" have "|n" markers removed
                                 // before insertion.
                                 dizi = dizi.Replace("[memberlist:" + regCon + "]", drListQZ[regCon].ToString().Replace("|n", "")); //去掉了内容的段落符
 
@@ -286,7 +286,7 @@ namespace AldaRa.AppCode.ParseLabel
                             dizi = ZSmr.Replace("[memberlist:hrefone]", AldaRaGetSub.SetUrlValue(FmZL0, "")).Replace("[memberlist:count]", i.ToString()).Replace("[memberlist:0count]", (i - 1).ToString());
                             foreach (string shuzu in regCon.Split(new[] { ',' }))
                             {
-                                if (shuzu.IndexOf("donfortp") > -1)
+                                if (shuzu.IndexOf("callalortp") > -1)
                                 {
                                     dizi = dizi.Replace("[memberlist:" + shuzu + "]", drListQZ[shuzu].ToString().Replace("|n", "")); //去掉了内容的段落符
                                 }
