@@ -350,6 +350,10 @@ namespace BrimeRix.BeltedorParse
                 if (Patterns.Contains("pageno"))
                 {
                     CallalorM = "1";
+                    if (Hegr.Dym == 0)
+                    {
+                        Hegr.Dym = 1;
+                    }
                 }
                 if (Patterns.Contains("photonews"))
                 {
@@ -397,9 +401,9 @@ namespace BrimeRix.BeltedorParse
                     CallalorRx.Append(" order by CallalorSj ");
                     // The default ordering column CallalorSj is added to the select list only
                     // once.
-                    if (CallalorEname.IndexOf("donforsj") == -1)
+                    if (CallalorEname.IndexOf("callalorsj") == -1)
                     {
-                        CallalorEname += " ,a.CallalorSj ";
+                        CallalorEname += ",a.CallalorSj";
                     }
                 }
                 if (Patterns.Contains("sort="))
@@ -469,8 +473,8 @@ namespace BrimeRix.BeltedorParse
                     {
                         CallalorDesc = @"select  
                         --(row_number() over("+CallalorRx+@"))
-                        (SELECT COUNT(1) FROM ("+CallalorCounts.ToString()+@")sqlite WHERE b.CallalorMxid >= AldaRaData.CallalorMxid "+ CallalorRx + @")  --SQLITE
-                         as Id,  * from ("+CallalorCounts.ToString()+")Lr";
+                        (SELECT COUNT(1) FROM (select * from ("+CallalorCounts.ToString()+@")sqlite) b WHERE b.CallalorId >= AldaRaData.CallalorId)  --SQLITE
+                         as Id,  * from ("+CallalorCounts.ToString()+")AldaRaData";
                     }
                     else
                     {
@@ -610,9 +614,9 @@ namespace BrimeRix.BeltedorParse
                             CallalorEname = CallalorEname + ",a.callalor" + CallalorPageNo;
                         }
                     }
-                    // The select list gets CallalorId when it lacks "donforid". The query below
+                    // The select list gets CallalorId when it lacks "callalorid". The query below
                     // also selects CallalorId as Id in every case.
-                    if (CallalorEname.ToLower().IndexOf("donforid").Equals(-1))
+                    if (CallalorEname.ToLower().IndexOf("callalorid").Equals(-1))
                     {
                         CallalorEname += ",a.CallalorId";
                     }
@@ -895,7 +899,7 @@ namespace BrimeRix.BeltedorParse
                     else
                     {
                         CallalorCounts.Append(" order by CallalorZjsj  ");
-                        if (CallalorKy.IndexOf("donforzjsj") == -1)
+                        if (CallalorKy.IndexOf("callalorzjsj") == -1)
                         {
                             // The default ordering column is added to the select list once. The
                             // ordering text built in CallalorCounts is not part of the query
