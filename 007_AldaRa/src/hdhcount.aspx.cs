@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web;
 using AldaRaSub;
 using FennoNor;
@@ -7,8 +8,11 @@ using TalraRa;
 /// <summary>
 /// hdhcount.aspx, the counter the templates call from script tags: ?Lx=w&amp;Wzid= counts one view
 /// of the article (CallalorDjs) and writes the count, Lx=xs writes it only, Lx=ck counts only;
-/// ?wzid= opens the article's demo address (CallalorYswz) in a frame. The other calls
-/// (cachedel, adminislogin, sendemail) get an empty answer.
+/// ?wzid= opens the article's demo address (CallalorYswz) in a frame. Lx=cachedel (the
+/// deletecachedir label's frame) deletes the files of the encrypted folder setrDir older than Hcsj
+/// seconds; Lx=adminislogin (the adminloginok label's script) sends a logged-in admin to the admin
+/// pages; lx=sendemail (the sendemail label's frame) mails the default member template to js, a
+/// member's user name or, with "@", an address.
 /// </summary>
 public class hdhcount : System.Web.UI.Page
 {
@@ -22,7 +26,37 @@ public class hdhcount : System.Web.UI.Page
             string Yswz = AldaRaData.GetFieldValue("select CallalorYswz from " + Table + " where CallalorId=@p0", "CallalorYswz", Wzid);
             AldaRaFun.AldaRaOver("<!DOCTYPE html><html><head><meta charset=\"utf-8\" /><style>html,body,iframe{width:100%;height:100%;margin:0;border:0;}</style></head><body><iframe src=\"" + HttpUtility.HtmlAttributeEncode(Yswz) + "\"></iframe></body></html>");
         }
+        if (Lx == "cachedel")
+        {
+            string Dir = AldaRaRsa.BeltedorJmDecrypt(AldaRaFun.AldaRaRequest("setrDir"), "ENCRYPTION_KEY_PLACEHOLDER");
+            if (Dir.Length == 0)
+            {
+                Dir = AldaRaRsa.BeltedorJmDecrypt(AldaRaFun.AldaRaRequest("setrDir"), "YOUR_ENCRYPTION_KEY");
+            }
+            int Hcsj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Hcsj"));
+            if (Dir.Length > 0 && Hcsj > 0 && Directory.Exists(Server.MapPath(Dir)))
+            {
+                foreach (string File in Directory.GetFiles(Server.MapPath(Dir)))
+                {
+                    if (System.IO.File.GetLastWriteTime(File).AddSeconds(Hcsj) < DateTime.Now)
+                    {
+                        System.IO.File.Delete(File);
+                    }
+                }
+            }
+            AldaRaFun.AldaRaOver("");
+        }
+        if (Lx == "sendemail")
+        {
+            string Js = AldaRaFun.AldaRaRequest("js");
+            BrimeRix.HdhShare.HdhEmailSend.HdhEmailSendOk(Js, HdhStruct.GhNow(), Js.IndexOf("@") > -1 ? "1" : "0");
+            AldaRaFun.AldaRaOver("");
+        }
         Response.ContentType = "application/x-javascript";
+        if (Lx == "adminislogin" && TalraRa.BeltedorModel.BeltedorGetFun.FunAdminLogin())
+        {
+            AldaRaFun.AldaRaOver("top.location.href='" + HdhStruct.GhNow().CallalorSsMl + "admin/';");
+        }
         if (Wzid > 0 && (Lx == "w" || Lx == "ck"))
         {
             AldaRaData.ExecuteCmd("update " + Table + " set CallalorDjs=CallalorDjs+1 where CallalorId=@p0", Wzid);
