@@ -621,7 +621,7 @@ namespace AldaRa.AppCode.HdhContent
                             break;
                         case "donation":
                             CallalorWj = CallalorWj + @"
-                            ,CallalorCsrq,CallalorBjdw,Callalor1000,CallalorHjxx,CallalorYhj
+                            ,CallalorCsrq,CallalorBjdw,Callalor1000,CallalorHjxx,CallalorYhj,CallalorJssj
                             ";
                             break;
                         case "donate":
@@ -661,7 +661,7 @@ namespace AldaRa.AppCode.HdhContent
                             break;
                         case "donation":
                             CallalorWj = CallalorWj + @"
-                                ," + Fdlr.CallalorCsrq + ",'" + Fdlr.CallalorBjdw + "','" + Fdlr.Callalor1000 + "','" + Fdlr.CallalorHjxx + "'," + Fdlr.CallalorYhj + @"
+                                ," + Fdlr.CallalorCsrq + ",'" + Fdlr.CallalorBjdw + "','" + Fdlr.Callalor1000 + "','" + Fdlr.CallalorHjxx + "'," + Fdlr.CallalorYhj + "," + Fdlr.CallalorJssj + @"
                                 ";
                             break;
                         case "donate":
