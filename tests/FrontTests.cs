@@ -12,8 +12,8 @@ namespace AldaRa.Tests
 {
     /// <summary>
     /// The front site (issue 10, J02–J08) as a visitor reaches it on a fresh install: the pages
-    /// rendered from the default templates, the forms posted to default.aspx?Get=1, search, the
-    /// download counter, the hit counter and the map page (QQ map stand-in).
+    /// rendered from the default templates, the forms of those pages posted to default.aspx?Get=1,
+    /// topics, search, the download counter, the count page and the map page (QQ map stand-in).
     /// </summary>
     public class FrontTests : IClassFixture<Site>
     {
@@ -36,14 +36,58 @@ namespace AldaRa.Tests
         /// <summary>The seeded sub-column (CallalorLb &gt; 0) that articles go into, as the admin's column menu offers it.</summary>
         private long Column() => Convert.ToInt64(site.Scalar("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0"));
 
-        /// <summary>An article as the article admin (hdhNews) stores it: template from the column's CallalorPcLr/SjLr.</summary>
-        private long Article(string title, string download = "")
+        /// <summary>A sub-column of model ms under the seeded top column, as column management stores it.</summary>
+        private long Column(string ms, string name)
         {
-            long dlb = Column();
+            site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYymx,CallalorYydh,CallalorPl,CallalorPcMb,CallalorPcLr,CallalorSjMb,CallalorSjLr,CallalorSj)"
+                + " values(1,@p0,@p1,'y',1,'cn',9,'list.html','content.html','list.html','content.html','y')", name, ms);
+            return Convert.ToInt64(site.Scalar("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc=@p0", name));
+        }
+
+        /// <summary>
+        /// An article as the article admin (hdhNews) stores it: the body HTML-encoded, template from the
+        /// column's CallalorPcLr/SjLr; in the seeded sub-column unless another column is given.
+        /// </summary>
+        private long Article(string title, string download = "", long dlb = 0)
+        {
+            dlb = dlb > 0 ? dlb : Column();
             site.Scalar("insert into Synedex_CallalorWzLr(CallalorTp,CallalorLb,CallalorDlb,CallalorMc,CallalorGjc,CallalorZy,CallalorLr,CallalorSj,CallalorYn,CallalorZz,CallalorLy,CallalorPcmb,CallalorSjmb,CallalorShr,CallalorLmh,CallalorUrl,CallalorXbt,CallalorYh,CallalorHtml,CallalorSeoBt,CallalorDz,CallalorWz,CallalorXzdz)"
-                + " select '',0,CallalorId,@p0,'','','正文 ' || @p0,@p1,'y','','',CallalorPcLr,CallalorSjLr,'admin',CallalorLb,'','','admin',0,'','','',@p2 from Synedex_CallalorWzlm where CallalorId=@p3",
-                title, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), download, dlb);
+                + " select '',0,CallalorId,@p0,'','',@p4,@p1,'y','','',CallalorPcLr,CallalorSjLr,'admin',CallalorLb,'','','admin',0,'','','',@p2 from Synedex_CallalorWzlm where CallalorId=@p3",
+                title, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), download, dlb, HttpUtility.HtmlEncode("<p>正文 <b>" + title + "</b></p>"));
             return Convert.ToInt64(site.Scalar("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc=@p0", title));
+        }
+
+        /// <summary>The top column that the home page's menu links.</summary>
+        private string Top() => (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorLb=0 order by CallalorPl");
+
+        /// <summary>The link of the page whose anchor text is text.</summary>
+        private static string Link(Reply page, string text)
+        {
+            Match m = Regex.Match(page.Body, "href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "<");
+            Assert.True(m.Success, text + " not linked on " + page);
+            return new Uri(page.Url, HttpUtility.HtmlDecode(m.Groups[1].Value)).PathAndQuery.TrimStart('/');
+        }
+
+        /// <summary>Posts the form of the page that holds marker: its hidden fields, however the markup writes them, and the given fields.</summary>
+        private Reply Submit(Reply page, string marker, params string[] pairs)
+        {
+            int at = page.Body.IndexOf(marker, StringComparison.OrdinalIgnoreCase);
+            Assert.True(at >= 0, marker + " not on " + page);
+            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
+            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
+            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(form, "<input\\b[^>]*\\btype=[\"']?hidden[^>]*>", RegexOptions.IgnoreCase))
+                fields[Attr(m.Value, "name")] = Attr(m.Value, "value");
+            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            string action = Attr(form.Substring(0, form.IndexOf('>')), "action");
+            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        private static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\b" + name + "=(?:\"([^\"]*)\"|'([^']*)'|([^\\s>]*))", RegexOptions.IgnoreCase);
+            return HttpUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value);
         }
 
         private Reply Post(string path, params string[] pairs)
@@ -57,7 +101,7 @@ namespace AldaRa.Tests
         public void HomePageRendersTheTemplateWithSiteNameAndColumnMenu()
         {
             string name = (string)site.Scalar("select CallalorGs from Synedex_CallalorBeltedor where CallalorWxUser='y'");
-            string column = (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorLb=0 order by CallalorPl");
+            string column = Top();
             foreach (string page in new[] { "", "m/" })
             {
                 Reply r = site.Get(page);
@@ -80,7 +124,7 @@ namespace AldaRa.Tests
             Assert.Contains("前台文章甲", list.Body);
             string link = HttpUtility.HtmlDecode(Regex.Match(list.Body, "href=\"([^\"]*Did=" + id + ")\"").Groups[1].Value);
             Reply content = site.Get(link.StartsWith("?") ? "default.aspx" + link : link);
-            Assert.Contains("正文 前台文章甲", content.Body);
+            Assert.Contains("<p>正文 <b>前台文章甲</b></p>", content.Body);
             Assert.Contains("name=\"CallalorDo\" value=\"hdhpl\"", content.Body);
             foreach (string search in new[] { "default.aspx?Get=3&CallalorGjc=", "search.aspx?CallalorGjc=" })
             {
@@ -100,10 +144,90 @@ namespace AldaRa.Tests
             Assert.Contains("评论提交成功", r.Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorLr='写得好' and CallalorYn='n'", id));
 
-            Post("default.aspx", "Get", "1", "CallalorDo", "lyok", "Dej", dlb.ToString(), "CallalorMc", "空留言", "CallalorLr", "");
+            Reply list = site.Get(Link(site.Get(Link(site.Get(""), Top())), (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorId=@p0", dlb)));
+            Submit(list, "value=\"lyok\"", "CallalorMc", "空留言", "CallalorLr", "");
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='空留言'"));
-            Post("default.aspx", "Get", "1", "CallalorDo", "lyok", "Dej", dlb.ToString(), "CallalorMc", "咨询", "CallalorZz", "张三", "CallalorLr", "请来电");
+            Submit(list, "value=\"lyok\"", "CallalorMc", "咨询", "CallalorZz", "张三", "CallalorLr", "请来电");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='咨询' and CallalorZz='张三' and CallalorLr='请来电' and CallalorDlb=@p0 and CallalorYn='n'", dlb));
+        }
+
+        [Fact]
+        public void ColumnListShowsTwentyArticlesAPageAndTheRestOnTheNext()
+        {
+            long dlb = Column("news", "分页栏目");
+            for (int i = 1; i <= 25; i++) Article("分页" + i.ToString("00"), "", dlb);
+            Reply first = site.Get(Link(site.Get(Link(site.Get(""), Top())), "分页栏目"));
+            Assert.Equal(20, Regex.Matches(first.Body, ">分页\\d\\d<").Count);
+            Assert.Equal(5, Regex.Matches(site.Get(Link(first, "后一页")).Body, ">分页\\d\\d<").Count);
+        }
+
+        [Fact]
+        public void ProductsGoIntoTheCartAndADonationTakesAPledgeFromTheirPages()
+        {
+            long products = Column("product", "前台产品");
+            foreach (string name in new[] { "茶杯", "茶壶" })
+                site.Scalar("update Synedex_CallalorWzLr set CallalorYhj='12.5',CallalorKcsl=5 where CallalorId=@p0", Article(name, "", products));
+            site.Cookies = new CookieContainer();
+            Reply list = site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台产品"));
+            foreach (string name in new[] { "茶杯", "茶壶" })
+                Submit(site.Get(Link(list, name)), "value=\"gwcok\"", "CallalorSl", "2");
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorGwc a join Synedex_CallalorWzLr b on b.CallalorId=a.CallalorCp where b.CallalorDlb=@p0 and a.CallalorSl=2 and a.CallalorDj='12.5'", products));
+
+            // The donation as its editor saves it: the deadline shows the pledge form, and no stock no cart form.
+            long donations = Column("donation", "前台捐款");
+            site.Cookies = site.AdminCookies("admin");
+            Reply saved = Submit(site.Get("admin/donation.aspx?CallalorAllCs=" + donations + "&CallalorKenbest=add"), "name=\"CallalorMc\"",
+                "CallalorMc", "助学", "CallalorSj", "2026-01-01T10:00", "CallalorJssj", "2030-03-12T00:00", "CallalorYhj", "50", "CallalorLr", "<p>助学</p>", "CallalorPcmb", "content.html");
+            Assert.Contains("操作成功", saved.Body);
+            long donation = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", donations);
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donformemberyn'");
+            site.Cookies = new CookieContainer();
+            Assert.Contains("操作成功", Submit(site.Get("member/"), "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456").Body);
+            Reply page = site.Get(Link(site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台捐款")), "助学"));
+            Assert.DoesNotContain("gwcok", page.Body);
+            Submit(page, "value=\"zkok\"", "CallalorDj", "", "CallalorSl", "2");
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorZkid=@p0", donation));
+            Submit(page, "value=\"zkok\"", "CallalorDj", "50", "CallalorSl", "2");
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorZkid=@p0 and CallalorDdje=100 and CallalorDdlx='2'", donation));
+        }
+
+        [Fact]
+        public void CustomFormIsSentFromItsPageAndRefusedWithoutAName()
+        {
+            long forms = Column("form", "前台表单");
+            long id = Article("报名表", "", forms);
+            site.Scalar("insert into Synedex_CallalorZjlb(CallalorWz,CallalorZj,CallalorTm,CallalorSx,CallalorPl) values(@p0,0,'爱好','text',1)", id);
+            site.Cookies = site.AdminCookies("admin");
+            Reply code = site.Get("admin/form.aspx?CallalorAllCs=" + forms + "&CallalorKenbest=code&CallalorWzId=" + id);
+            site.Scalar("update Synedex_CallalorWzLr set CallalorLr=@p0,CallalorHtml=1 where CallalorId=@p1", HttpUtility.HtmlDecode(Regex.Match(code.Body, "<textarea[^>]*>(.*)</textarea>", RegexOptions.Singleline).Groups[1].Value), id);
+            site.Cookies = new CookieContainer();
+            Reply page = site.Get(Link(site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台表单")), "报名表"));
+            Submit(page, "Value=\"formok\"", "CallalorXm", "", "CallalorXmBt1", "读书");
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorZjLr where CallalorWz=@p0", id));
+            Assert.Contains("查询编码", Submit(page, "Value=\"formok\"", "CallalorXm", "李四", "CallalorXmBt1", "读书").Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorZjLr where CallalorWz=@p0 and CallalorPcMb='李四' and CallalorLr like '%读书'", id));
+        }
+
+        [Fact]
+        public void TopicsOfACategoryListOnItsPageAndOpen()
+        {
+            // The installer does not create Ztxq.CallalorShzt yet; until it does, the test adds it.
+            if (site.Count("select count(*) from pragma_table_info('Synedex_CallalorZtxq') where name='CallalorShzt'") == 0)
+                site.Scalar("alter table Synedex_CallalorZtxq add CallalorShzt int default 0");
+            site.Scalar("insert into Synedex_CallalorZtlm(CallalorCjbh,CallalorFlm,CallalorPcMb,CallalorSjMb,CallalorYn,CallalorYydh) values('001','前台专题','special.html','special.html',1,'cn')");
+            long category = site.Count("select max(CallalorId) from Synedex_CallalorZtlm");
+            site.Scalar("insert into Synedex_CallalorZtxq(CallalorZtbt,CallalorSslm,CallalorPcMb,CallalorSjMb,CallalorYydh,CallalorShzt) values('专题甲',@p0,'special.html','special.html','cn',1),('专题乙',@p0,'special.html','special.html','cn',1),('未审专题',@p0,'special.html','special.html','cn',0)", category);
+            foreach (string home in new[] { "", "m/" })
+            {
+                Reply topics = site.Get(Link(site.Get(home), "前台专题"));
+                Assert.Contains(">专题甲<", topics.Body);
+                Assert.DoesNotContain("未审专题", topics.Body);
+                Assert.Contains("<h2>专题乙</h2>", site.Get(Link(topics, "专题乙")).Body);
+            }
+            // The list without paging, with and without num.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "topics.html"), "{garlevex:specialcontent menu=dzl num=10 }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}|{garlevex:specialcontent menu=dzl }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}");
+            site.Scalar("update Synedex_CallalorZtlm set CallalorPcMb='topics.html' where CallalorId=@p0", category);
+            Assert.Equal(4, Regex.Matches(site.Get("default.aspx?Dzl=" + category).Body, "<i>专题[甲乙]</i>").Count);
         }
 
         [Fact]
@@ -118,12 +242,38 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void HitCounterCountsAndWritesTheViews()
+        public void CountPageCountsViewsDeletesOldCacheFilesSendsTheAdminOnAndMailsAMember()
         {
             long id = Article("计数文章");
             Assert.Equal("document.write('1');", site.Get("hdhcount.aspx?Lx=w&Wzid=" + id).Body);
             Assert.Equal("document.write('1');", site.Get("hdhcount.aspx?Lx=xs&Wzid=" + id).Body);
             Assert.Equal(1, site.Count("select CallalorDjs from Synedex_CallalorWzLr where CallalorId=@p0", id));
+
+            // The cache label's frame, as a new visit after the cache time is set writes it.
+            site.Scalar("update Synedex_CallalorBeltedor set CallalorHcsj=60");
+            string cache = Path.Combine(site.Root, "cache");
+            Directory.CreateDirectory(cache);
+            File.WriteAllText(Path.Combine(cache, "old.html"), "old");
+            File.SetLastWriteTime(Path.Combine(cache, "old.html"), DateTime.Now.AddHours(-1));
+            File.WriteAllText(Path.Combine(cache, "new.html"), "new");
+            site.Cookies = new CookieContainer();
+            string frame = Regex.Match(site.Get("").Body, "src='/(hdhcount.aspx\\?Lx=cachedel[^']*)'").Groups[1].Value;
+            site.Scalar("update Synedex_CallalorBeltedor set CallalorHcsj=0");
+            site.Get(frame);
+            Assert.False(File.Exists(Path.Combine(cache, "old.html")));
+            Assert.True(File.Exists(Path.Combine(cache, "new.html")));
+
+            Assert.Equal("", site.Get("hdhcount.aspx?Lx=adminislogin").Body);
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Equal("top.location.href='/admin/';", site.Get("hdhcount.aspx?Lx=adminislogin").Body);
+
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforhdhkqyjgn'");
+            site.Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0", site.SmtpPort.ToString());
+            site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('countmem','countmem','赵五','zhao@mail.example','y','2020-01-01 00:00:00')");
+            site.Scalar("insert into Synedex_CallalorEmailMb(CallalorMc,CallalorMk,CallalorMrYn,CallalorQyYn,CallalorLr) values('会员通知',3,1,1,'{garlevex:memberxm}您好')");
+            site.Cookies = new CookieContainer();
+            site.Get("hdhcount.aspx?lx=sendemail&js=countmem");
+            Assert.Single(site.Mails(), m => m.Contains("X-RcptTo: zhao@mail.example"));
         }
 
         [Fact]
