@@ -36,11 +36,11 @@ public class hdhcount : System.Web.UI.Page
             int Hcsj = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("Hcsj"));
             if (Dir.Length > 0 && Hcsj > 0 && Directory.Exists(Server.MapPath(Dir)))
             {
-                foreach (string File in Directory.GetFiles(Server.MapPath(Dir)))
+                foreach (string Wj in Directory.GetFiles(Server.MapPath(Dir)))
                 {
-                    if (System.IO.File.GetLastWriteTime(File).AddSeconds(Hcsj) < DateTime.Now)
+                    if (File.GetLastWriteTime(Wj).AddSeconds(Hcsj) < DateTime.Now)
                     {
-                        System.IO.File.Delete(File);
+                        File.Delete(Wj);
                     }
                 }
             }
