@@ -212,9 +212,6 @@ namespace AldaRa.Tests
         [Fact]
         public void TopicsOfACategoryListOnItsPageAndOpen()
         {
-            // The installer does not create Ztxq.CallalorShzt yet; until it does, the test adds it.
-            if (site.Count("select count(*) from pragma_table_info('Synedex_CallalorZtxq') where name='CallalorShzt'") == 0)
-                site.Scalar("alter table Synedex_CallalorZtxq add CallalorShzt int default 0");
             site.Scalar("insert into Synedex_CallalorZtlm(CallalorCjbh,CallalorFlm,CallalorPcMb,CallalorSjMb,CallalorYn,CallalorYydh) values('001','前台专题','special.html','special.html',1,'cn')");
             long category = site.Count("select max(CallalorId) from Synedex_CallalorZtlm");
             site.Scalar("insert into Synedex_CallalorZtxq(CallalorZtbt,CallalorSslm,CallalorPcMb,CallalorSjMb,CallalorYydh,CallalorShzt) values('专题甲',@p0,'special.html','special.html','cn',1),('专题乙',@p0,'special.html','special.html','cn',1),('未审专题',@p0,'special.html','special.html','cn',0)", category);
