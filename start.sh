@@ -80,8 +80,11 @@ http {
     listen 127.0.0.1:$PORT;
     root $WEB;
     index default.aspx;
+    charset utf-8;
     location ~* ^/(bin|Database)/ { deny all; }
     location ~* \.config$ { deny all; }
+    # The rich-text editor's files are served from its stand-in (stubs/ueditor).
+    location ~ ^/admin/(ueditor\.config(-small)?|ueditor\.all\.min|lang/zh-cn/zh-cn)\.js\$ { root $ROOT/stubs/ueditor; try_files /ueditor.js =404; }
     location ~ \.(aspx|asmx|ashx|axd)(/|\$) {
       include /etc/nginx/fastcgi_params;
       fastcgi_split_path_info ^(.+?\.(?:aspx|asmx|ashx|axd))(/.*)?\$;
