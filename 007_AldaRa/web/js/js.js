@@ -112,3 +112,64 @@ function AldaRaGetBase64(fileId, boxId, width, height, valueId) {
   };
   r.readAsDataURL(file);
 }
+
+/* Spec values of a product (szgg): a value link is chosen (BeltedorDxYxd) or not (BeltedorDxDxd);
+   the hidden input named after the spec column holds the chosen value ids, comma-separated. */
+function BeltedorXdQxDo(id, field, value) {
+  var a = HdhGetId(id), box = HdhGetId(field), list = box.value ? box.value.split(',') : [], at = -1;
+  for (var i = 0; i < list.length; i++) { if (list[i] === String(value)) { at = i; } }
+  if (at < 0) { list.push(String(value)); a.className = 'BeltedorDxYxd'; } else { list.splice(at, 1); a.className = 'BeltedorDxDxd'; }
+  box.value = list.join(',');
+}
+
+/* The album of a new entry: each chosen picture is kept as base64 text in HdhPhones<n>t with its
+   caption in HdhPhones<n>m, and BeltedorPhotosCount holds n. */
+function AldaRaPhonesSelectFile(fileId) {
+  var f = HdhGetId(fileId), file = f && f.files && f.files[0];
+  if (!file || !window.FileReader) { return; }
+  var r = new FileReader();
+  r.onload = function () {
+    var count = HdhGetId('BeltedorPhotosCount'), n = (parseInt(count.value, 10) || 0) + 1, row = document.createElement('div');
+    row.innerHTML = '<img class="tp" width="100" height="75" /><input type="hidden" name="HdhPhones' + n + 't" />'
+      + '<input type="text" class="xsrk" name="HdhPhones' + n + 'm" placeholder="图片说明" />';
+    row.getElementsByTagName('img')[0].src = r.result;
+    row.getElementsByTagName('input')[0].value = r.result;
+    row.getElementsByTagName('input')[1].value = file.name.replace(/\.[^.]*$/, '');
+    HdhGetId('BeltedorPhotosList').appendChild(row);
+    count.value = n;
+    f.value = '';
+  };
+  r.readAsDataURL(file);
+}
+
+/* Extra properties of an entry: rows xmm<n>/xmz<n>/plz<n> (CallalorId<n> 0 for a new one) in
+   div#lrZzx, counted in iCount; the ids of removed saved rows go to xnDelId as ",id,id". */
+function XncsAdd() {
+  var count = HdhGetId('iCount'), n = (parseInt(count.value, 10) || 0) + 1, row = document.createElement('div');
+  row.innerHTML = "<div class='Lrxncs' id='Lrxncs" + n + "'><input type='hidden' value='0' id='CallalorId" + n + "' name='CallalorId" + n + "'>"
+    + "<span class='xm'><input type='text' required value='' name='xmm" + n + "'></span>"
+    + "<span class='xm'><input type='text' required value='' name='xmz" + n + "'></span>"
+    + "<span class='xm'><input type='text' required value='" + n + "' name='plz" + n + "'></span>"
+    + "<span class='xm'><a onclick='XncsDel(" + n + ")' class='iconfont icon-delete' title='移除当前参数'></a></span></div>";
+  HdhGetId('lrZzx').appendChild(row);
+  count.value = n;
+}
+
+function XncsDel(n) {
+  var id = HdhGetId('CallalorId' + n), row = HdhGetId('Lrxncs' + n);
+  if (id && id.value !== '0') { HdhGetId('xnDelId').value += ',' + id.value; }
+  if (row) { row.parentNode.removeChild(row); }
+}
+
+/* The map picker (div#DrvHdhIframe over QqMapSearch.aspx): the chosen point (poi_cur, "lat,lng")
+   goes to the coordinate field DrvHdhGetPos and its address (addr_cur) to DrvHdhGetAdr. */
+function DrvHdhFunOpen() { HdhGetId('DrvHdhIframe').style.display = 'block'; }
+
+function DrvHdhGetContent() {
+  var map = HdhGetId('DrvHdhGetIframe').contentWindow.document;
+  HdhGetId('DrvHdhGetPos').value = map.getElementById('poi_cur').value;
+  HdhGetId('DrvHdhGetAdr').value = map.getElementById('addr_cur').value;
+  DrvHdhCloContent();
+}
+
+function DrvHdhCloContent() { HdhGetId('DrvHdhIframe').style.display = 'none'; }
