@@ -498,7 +498,7 @@ public partial class Admin_form : System.Web.UI.Page
                             {
                                 // Rejects a duplicate name within the same form and the same
                                 // parent. The same name is allowed under a different parent.
-                                Sql = "select count(CallalorTm) From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorTm='" + CallalorSqlText(CallalorMc) + "' And CallalorWz=" + CallalorWzId + "And CallalorZj=" + CallalorLbId;
+                                Sql = "select count(CallalorTm) From " + AllVar.SjkQz() + "CallalorZjlb Where CallalorTm='" + CallalorSqlText(CallalorMc) + "' And CallalorWz=" + CallalorWzId + " And CallalorZj=" + CallalorLbId;
                                 if (AldaRaData.CountCmd(Sql) > 0)
                                 {
                                     AldaRaFun.FunHistoryBack(BeltedorSetTs.Tsxx_Sjyjcz);

@@ -221,8 +221,8 @@ public partial class _Default : System.Web.UI.Page
             Lr += (i > 1 ? AllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + AllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
         }
         string Ddh = AldaRaFun.AldaRaGetDateToString(3, 2);
-        AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'')",
-            Hegr.Did, Ddh, Xm, AldaRaFun.AldaRaRequestSubStr("CallalorDh", 15), AldaRaFun.AldaRaRequestSubStr("CallalorDz", 50), Lr, HdhVarYn.VarYnN);
+        AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs,CallalorDlb,CallalorLb) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'',@p7,@p8)",
+            Hegr.Did, Ddh, Xm, AldaRaFun.AldaRaRequestSubStr("CallalorDh", 15), AldaRaFun.AldaRaRequestSubStr("CallalorDz", 50), Lr, HdhVarYn.VarYnN, Hegr.Dej, Hegr.Dsj);
         string Msg = AldaRaFun.AldaRaRequest("HdhSuccessMsg");
         Msg = (Msg.Length > 0 ? Msg : BeltedorAllTs.Tsxx_Czcg) + (AldaRaFun.AldaRaRequest("HdhSeachYesNo") == "1" ? "查询编码：" + Ddh : "");
         string Href = AldaRaFun.AldaRaRequest("HdhDoHref");

@@ -265,7 +265,7 @@ namespace AldaRa.AppCode
         {
             string CallalorQuery = string.Empty;
             string CallalorWj = string.Empty;
-            string CallalorPhDiZ = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("HdhPhotosCount")).ToString();
+            string CallalorPhDiZ = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("BeltedorPhotosCount")).ToString();
             string CallalorTpData = string.Empty;
             string CallalorTm = string.Empty;
             int CallalorPl = 0;

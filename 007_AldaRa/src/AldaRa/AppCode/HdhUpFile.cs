@@ -16,10 +16,10 @@ namespace AldaRa.AppCode
             return AldaRaFile.AldaRaUpNewFile(field, dir, exts, maxSize, HdhStruct.GhNow().GhCallalorBeltedor.CallalorSsMl, required, BeltedorUpWj.UpWj_Djml);
         }
 
-        /// <summary>Saves base64 picture data (a cropped upload) as fileName.ext; a stored path comes back unchanged.</summary>
+        /// <summary>Saves base64 picture data (a cropped upload) as fileName.ext (the name of the picture it replaces, when fileName is that picture's path); a stored path comes back unchanged.</summary>
         public static string Base64ToImage(string data, string dir, string fileName, string ext)
         {
-            return AldaRaFile.AldaRaBase64ToImage(data, dir, fileName, ext, BeltedorUpWj.UpWj_Djml);
+            return AldaRaFile.AldaRaBase64ToImage(data, dir, System.IO.Path.GetFileNameWithoutExtension(fileName), ext, BeltedorUpWj.UpWj_Djml);
         }
     }
 }

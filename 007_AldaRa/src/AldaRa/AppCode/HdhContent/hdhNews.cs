@@ -544,7 +544,7 @@ namespace AldaRa.AppCode.HdhContent
                 Fdlr.CallalorSjmb = AldaRaFun.AldaRaRequest("CallalorSjmb").Replace("'", "''");
                 Fdlr.CallalorYn = AldaRaFun.AldaRaRequest("CallalorYn").Replace("'", "''");
                 CallalorWj = "select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Fdlr.CallalorDlb;
-                Fdlr.CallalorLmh = AldaRaData.GetFieldValue(CallalorWj, "CallalorLb");
+                Fdlr.CallalorLmh = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(CallalorWj, "CallalorLb")).ToString();
                 Fdlr.CallalorUrl = AldaRaFun.AldaRaRequest("CallalorUrl").Replace("'", "''");
                 Fdlr.CallalorXbt = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorXbt", 50));
                 Fdlr.CallalorShr = "";
@@ -767,7 +767,7 @@ namespace AldaRa.AppCode.HdhContent
                 }
                 iCount = 1;
                 BeltedorDataConn.BeltedorWriteLog(iCount.ToString(), AldaRaFun.FunGetSesVal(AllVar.SesAdmin) + "维护了文章【" + Fdlr.CallalorMc + "】", AldaRaFun.FunGetSesVal(AllVar.SesAdmin), "0");
-                if (Fdlr.CallalorId == "0")
+                if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorId")) == 0)
                 {
                     CallalorWj = "select  Top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Fdlr.CallalorDlb + " And CallalorMc='" + Fdlr.CallalorMc + "' and CallalorSj='" + Fdlr.CallalorSj + "' order by CallalorSj Desc";
                     Fdlr.CallalorId = AldaRaData.GetFieldValue(CallalorWj, "CallalorId");
