@@ -46,11 +46,26 @@ namespace AldaRa.Tests
         private Reply Submit(string path, string marker, params string[] pairs)
         {
             Reply page = site.Get(path);
+            string form = Form(page, marker);
+            Dictionary<string, string> fields = Fields(form);
+            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            string action = WebUtility.HtmlDecode(Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "");
+            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        /// <summary>The form of the page that holds marker, from its opening tag to its end.</summary>
+        private static string Form(Reply page, string marker)
+        {
             int at = page.Body.IndexOf(marker, StringComparison.Ordinal);
-            Assert.True(at >= 0, "no form with " + marker + " on " + path + ":\n" + page);
+            Assert.True(at >= 0, "no form with " + marker + " on " + page.Url + ":\n" + page);
             int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
             int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
-            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+            return page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+        }
+
+        /// <summary>What a browser posts of the form: its inputs, checked radios, selected options and textareas.</summary>
+        private static Dictionary<string, string> Fields(string form)
+        {
             var fields = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
             {
@@ -69,9 +84,7 @@ namespace AldaRa.Tests
                 }
                 fields[name] = value;
             }
-            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            string action = WebUtility.HtmlDecode(Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "");
-            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+            return fields;
         }
 
         private static string Attr(string tag, string name)
@@ -109,6 +122,7 @@ namespace AldaRa.Tests
         {
             Reply r = Submit(page + "?CallalorAllCs=" + column + "&CallalorKenbest=add", "name=\"CallalorMc\"", pairs);
             Assert.Contains("操作成功", r.Body);
+            Assert.Contains("charset=utf-8", r.Headers["Content-Type"]);
             return Id("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", column);
         }
 
@@ -181,14 +195,28 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J24_ArticleWithCoverPictureIsAddedAndListed()
+        public void J24_ArticleWithCoverAlbumAndPropertiesIsAddedAndItsCoverCutAgain()
         {
             string png = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGAAAAAEAAH2FzhVAAAAAElFTkSuQmCC";
-            long id = Entry("admin/news.aspx", 2, "CallalorMc", "图片新闻", "CallalorTp", png, "CallalorLr", "<p>正文</p>");
+            long column = Column("news", "图文");
+            Assert.Contains("UE.getEditor('editor')", site.Get("admin/news.aspx?CallalorAllCs=" + column + "&CallalorKenbest=add").Body);
+            // What the page's scripts post: the editor's HTML, one album picture and one extra property.
+            long id = Entry("admin/news.aspx", column, "CallalorMc", "图片新闻", "CallalorTp", png, "CallalorLr", "<p>正文</p>",
+                "BeltedorPhotosCount", "1", "HdhPhones1t", png, "HdhPhones1m", "第一张", "iCount", "1", "xmm1", "颜色", "xmz1", "红", "plz1", "1");
+            Assert.Equal("<p>正文</p>", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", id));
             string tp = (string)site.Scalar("select CallalorTp from Synedex_CallalorWzLr where CallalorId=@p0", id);
             Assert.StartsWith("upfiles/image/", tp);
             Assert.True(File.Exists(Path.Combine(site.Root, tp)), tp);
-            Assert.Contains("图片新闻", site.Get("admin/news.aspx?CallalorAllCs=2").Body);
+            string photo = (string)site.Scalar("select CallalorTp from Synedex_CallalorZjLb where CallalorWz=@p0 and CallalorTm='第一张'", id);
+            Assert.True(File.Exists(Path.Combine(site.Root, photo)), photo);
+            Assert.Equal("红", site.Scalar("select CallalorXmz from Synedex_CallalorLrcs where CallalorLrid=@p0 and CallalorXmm='颜色'", id));
+            Assert.Contains("图片新闻", site.Get("admin/news.aspx?CallalorAllCs=" + column).Body);
+
+            // The crop screen posts the cut area as base64: it replaces the cover under its name.
+            Reply cut = site.Post("admin/news.aspx?action=ok", new Dictionary<string, string> { { "CallalorAllCs", column.ToString() }, { "CallalorKenbest", "add" }, { "CallalorType", "cjok" }, { "CallalorId", id.ToString() }, { "CallalorWj", png } });
+            Assert.Contains("操作成功", cut.Body);
+            Assert.Equal(tp, site.Scalar("select CallalorTp from Synedex_CallalorWzLr where CallalorId=@p0", id));
+            Assert.True(File.Exists(Path.Combine(site.Root, tp)), tp);
         }
 
         [Fact]
@@ -199,6 +227,13 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", r.Body);
             Assert.Equal("<p>公司简介</p>", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=@p0", column));
             Assert.Contains("公司简介", site.Get("admin/page.aspx?CallalorAllCs=" + column).Body);
+
+            // Helper content (column 0): a module made in 辅助模块管理, then its content.
+            Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=lb", "name=\"CallalorFbt\"", "CallalorMc", "页脚联系方式");
+            long module = Id("select CallalorId from Synedex_CallalorWzLb where CallalorDlb=0 and CallalorMc='页脚联系方式'");
+            r = Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=add&CallalorZlb=" + module, "name=\"CallalorMc\"", "CallalorMc", "联系我们", "CallalorLr", "电话");
+            Assert.Contains("操作成功", r.Body);
+            Assert.Equal("电话", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=0 and CallalorLb=@p0", module));
         }
 
         [Fact]
@@ -223,14 +258,22 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J28_CustomFormIsAddedWithAFieldAndItsCode()
+        public void J28_CustomFormGetsAFieldAndAVisitorsSubmissionIsListed()
         {
             long column = Column("form", "在线报名");
-            Entry("admin/form.aspx", column, "CallalorMc", "报名表", "CallalorLr", "<p>请填写</p>");
-            Reply r = Submit("admin/form.aspx?CallalorAllCs=" + column + "&CallalorKenbest=set&CallalorWzId=0", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text");
+            long form = Entry("admin/form.aspx", column, "CallalorMc", "报名表", "CallalorLr", "<p>请填写</p>");
+            string admin = "admin/form.aspx?CallalorAllCs=" + column + "&CallalorZlb=0&CallalorWzId=" + form;
+            Reply r = Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text");
             Assert.Contains("操作成功", r.Body);
+            Assert.Contains("数据已经存在", Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text").Body);
             Assert.Equal(1L, Id("select count(*) from Synedex_CallalorZjLb where CallalorTm='姓名' and CallalorSx='text'"));
-            Assert.Contains("姓名", site.Get("admin/form.aspx?CallalorAllCs=" + column + "&CallalorKenbest=code&CallalorWzId=0").Body);
+
+            // A visitor sends the generated form code from the front; it shows under 收集结果.
+            Dictionary<string, string> fields = Fields(Form(site.Get(admin + "&CallalorKenbest=code"), "name=CallalorDo"));
+            fields["CallalorXm"] = "张三";
+            fields["CallalorXmBt1"] = "第一中学";
+            Assert.Contains("查询编码", site.Post("default.aspx", fields).Body);
+            Assert.Contains("张三", site.Get(admin).Body);
         }
 
         [Fact]
