@@ -2,7 +2,7 @@
    Hdhhtml5Reader draws the chosen file on canvas#hdhcmsoldcanvas; dragging on it marks the area
    (div#hdhcmscliptox); button#hdhcmsbtnclip copies that area onto canvas#hdhcmsnowcanvas and puts it,
    as base64 JPEG text, into input#hdhtp (CallalorWj), which the form posts. */
-var HdhCjtpClip = { x: 0, y: 0, w: 0, h: 0, down: false };
+var HdhCjtpClip = { x: 0, y: 0, w: 0, h: 0, sx: 0, sy: 0, down: false };
 
 function Hdhhtml5Reader(fileId, canvasId) {
   var f = document.getElementById(fileId), file = f && f.files && f.files[0];
