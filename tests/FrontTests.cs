@@ -178,7 +178,7 @@ namespace AldaRa.Tests
             long donations = Column("donation", "前台捐款");
             site.Cookies = site.AdminCookies("admin");
             Reply saved = Submit(site.Get("admin/donation.aspx?CallalorAllCs=" + donations + "&CallalorKenbest=add"), "name=\"CallalorMc\"",
-                "CallalorMc", "助学", "CallalorSj", "2026-01-01T10:00", "CallalorJssj", "2030-03-12T00:00", "CallalorYhj", "50", "CallalorLr", "<p>助学</p>", "CallalorPcmb", "content.html");
+                "CallalorMc", "助学", "CallalorYn", "y", "CallalorSj", "2026-01-01T10:00", "CallalorJssj", "2030-03-12T00:00", "CallalorYhj", "50", "CallalorLr", "<p>助学</p>", "CallalorPcmb", "content.html");
             Assert.Contains("操作成功", saved.Body);
             long donation = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", donations);
             site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donformemberyn'");
