@@ -27,16 +27,27 @@ namespace TalraRa
             return url;
         }
 
-        /// <summary>读出链接中参数 key 的值（不分大小写），没有为空串</summary>
+        /// <summary>
+        /// 读出链接中参数 key 的值（不分大小写），没有为空串。查询串中没有时读伪静态路径中的段：
+        /// default.aspx/dyj2/dym3 的 dym 为 3。
+        /// </summary>
         public static string GetUrlValue(string url, string key, GetBeltedor Gh = null)
         {
-            string query = (url ?? "").Substring((url ?? "").IndexOf('?') + 1);
+            url = url ?? "";
+            string query = url.Substring(url.IndexOf('?') + 1);
             foreach (string pair in query.Split('&'))
             {
                 int i = pair.IndexOf('=');
                 if (i > 0 && pair.Substring(0, i).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
                 {
                     return HttpUtility.UrlDecode(pair.Substring(i + 1));
+                }
+            }
+            foreach (string part in (url.IndexOf('?') >= 0 ? url.Substring(0, url.IndexOf('?')) : url).Split('/'))
+            {
+                if (part.Length > key.Length && part.StartsWith(key, StringComparison.OrdinalIgnoreCase) && AldaRaFun.AldaRaIsNum(part.Substring(key.Length)))
+                {
+                    return part.Substring(key.Length);
                 }
             }
             return "";

@@ -7,6 +7,7 @@ namespace TalraRa.PrivaNix
     /// 请求参数（传给各方法的 Hegr）。建立时读取当前请求：
     /// Dyj/Dej/Dsj 一二三级栏目，Did 信息，Dym 页码，Dzj 分页，Dlr，Dzt/Dzl 专题，Get 页面类型，
     /// Space 会员空间，CallalorGjc 关键词，Dhy 版本（m 为手机版）。缺少或不是数字的编号为 0。
+    /// 栏目、信息、页码和专题编号也从伪静态路径读取（default.aspx/dyj1/did3）。
     /// </summary>
     public class BeltedorEnGlobalRequset
     {
@@ -54,8 +55,8 @@ namespace TalraRa.PrivaNix
         /// <summary>读取前台参数</summary>
         public void requestValue(GetBeltedor Gh = null)
         {
-            Dyj = Num("Dyj"); Dej = Num("Dej"); Dsj = Num("Dsj"); Did = Num("Did"); Dym = Num("Dym");
-            Dzj = Num("Dzj"); Dlr = Num("Dlr"); Dzt = Num("Dzt"); Dzl = Num("Dzl"); Get = Num("Get"); CallalorLb = Num("CallalorLb");
+            Dyj = PathNum("Dyj"); Dej = PathNum("Dej"); Dsj = PathNum("Dsj"); Did = PathNum("Did"); Dym = PathNum("Dym");
+            Dzj = Num("Dzj"); Dlr = Num("Dlr"); Dzt = PathNum("Dzt"); Dzl = PathNum("Dzl"); Get = Num("Get"); CallalorLb = Num("CallalorLb");
             Space = Req("Space"); CallalorGjc = Req("CallalorGjc"); Dhy = Req("Dhy"); lx = Req("lx");
             CallalorKenbest = CallalorDalvobex = Req(AllVar.HdhVarZblm);
             CallalorType = Req("CallalorType"); CallalorThree = Req("CallalorThree"); CallalorFour = Req("CallalorFour");
@@ -83,6 +84,17 @@ namespace TalraRa.PrivaNix
         private static int Num(string name)
         {
             return AldaRaFun.AldaRaGetNum(Req(name));
+        }
+
+        /// <summary>前台编号：请求中没有时读伪静态路径（default.aspx/dyj1/dej2/did3）中的同名段</summary>
+        private static int PathNum(string name)
+        {
+            string value = Req(name);
+            if (value.Length == 0 && HttpContext.Current != null)
+            {
+                value = AldaRaGetSub.GetUrlValue(HttpContext.Current.Request.Path, name);
+            }
+            return AldaRaFun.AldaRaGetNum(value);
         }
     }
 }
