@@ -60,11 +60,13 @@ namespace TalraRa
             return SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?" + query + (mobile ? "&Dhy=m" : ""), Gh);
         }
 
-        /// <summary>表单中保留当前版本（Dhy）的隐藏字段</summary>
+        /// <summary>
+        /// 表单的公共隐藏字段。版本字段 Dhy 由同一表单的 FentaToPublic.memhideinput 写入（写两次时
+        /// 提交的值成为“m,m”），这里不再写；没有别的字段，为空串。
+        /// </summary>
         public static string SetFormValue()
         {
-            string dhy = AldaRaFun.AldaRaRequest("Dhy", 0);
-            return dhy.Length > 0 ? "<input type=\"hidden\" name=\"Dhy\" value=\"" + HttpUtility.HtmlAttributeEncode(dhy) + "\" />" : "";
+            return "";
         }
 
         /// <summary>读取文件内容</summary>

@@ -39,6 +39,11 @@ public partial class member_Default : System.Web.UI.Page {
 		CallalorKenbest=AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm);
 		websafe.OutFeiFa(CallalorKenbest);
 		HttpContext.Current.Session[AllVar.AdminHref]="?"+AllVar.HdhVarZblm+"="+CallalorKenbest;
+		if(AldaRaFun.AldaRaRequest("Dhy")=="m") {
+			if(!HdhDataGet.GetCsYn("donformemberyn")) { AldaRaFun.AldaRaOver(AllVar.DVarKg); }
+			HdhListStr=HdhDoDef.HdhRunIsOk(HdhMobMemSub.memmain(), apiConfig);
+			return;
+		}
         sb.Append("<html xmlns=\"http://www.w3.org/1999/xhtml\"><head>");
 		sb.Append("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" />\n");
 		sb.Append("<title>"+AldaRaFun.FunGetSesVal(AllVar.SysWebSite)+"会员中心</title>\n");

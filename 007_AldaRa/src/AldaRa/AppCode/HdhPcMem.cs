@@ -6,6 +6,7 @@ using FennoNor;
 using TalraRa;
 using TalraRa.PrivaNix;
 using TorleLor.Model;
+using TorleLor.Share;
 
 namespace AldaRa.AppCode
 {
@@ -23,10 +24,10 @@ namespace AldaRa.AppCode
             return "<a href=\"../\">" + HttpUtility.HtmlEncode(AldaRaFun.FunGetSesVal(AllVar.SysWebSite)) + "</a> 会员中心\n";
         }
 
-        /// <summary>The member menu of the models (the links of the selectors below).</summary>
+        /// <summary>The member menu of the models (the links of the selectors below), without the mobile version's Dhy=m.</summary>
         public string memlmenu()
         {
-            return "<a href=\"./\">会员中心</a>\n" + FentaToFrame.BeltedorSjMemMenu(HdhStruct.GhNow(), true);
+            return "<a href=\"./\">会员中心</a>\n" + FentaToFrame.BeltedorSjMemMenu(HdhStruct.GhNow(), true).Replace(new FentaToPublic().BeltedorSjDefaultUrl() + "&", "?");
         }
 
         /// <summary>The page of the selector for the logged-in member; the member home without one.</summary>
@@ -66,11 +67,7 @@ namespace AldaRa.AppCode
                     Hegr.requestValue(Gh);
                     return new FentaToDonation().HdhDnDonation(Gh, Hegr, HeHysj);
                 case "tcdl":
-                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, null);
-                    AldaRaFun.AldaRaSetSesVal(AllVar.MemName, null);
-                    AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
-                    AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, null, 0);
-                    AldaRaFun.FunTsxx("成功退出！", "./");
+                    HdhMobMemSub.memtcdl("./");
                     return "";
                 default:
                     return new FentaToIndex().BeltedorDnMemIndex(Gh, Hegr, HeHysj);
@@ -141,7 +138,10 @@ namespace AldaRa.AppCode
         }
     }
 
-    /// <summary>Login state of the member pages.</summary>
+    /// <summary>
+    /// Login state of the member pages, and the mobile member centre (member/?Dhy=m): the page of
+    /// the selector built by the TorleLor mobile models inside the mobile frame.
+    /// </summary>
     public class HdhMobMemSub
     {
         /// <summary>Whether a member is logged in; the login cookie logs the member in again.</summary>
@@ -149,6 +149,109 @@ namespace AldaRa.AppCode
         {
             new HdhRegLogin().HdhGetLogionCookies();
             return AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim().Length > 0;
+        }
+
+        /// <summary>tcdl: logs the member out, then says so and opens Url.</summary>
+        public static void memtcdl(string Url)
+        {
+            AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, null);
+            AldaRaFun.AldaRaSetSesVal(AllVar.MemName, null);
+            AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
+            AldaRaFun.AldaRaCookiesSet(AllVar.CokMemSet, AllVar.CokMemUse, null, 0);
+            AldaRaFun.FunTsxx("成功退出！", Url);
+        }
+
+        /// <summary>
+        /// The whole mobile page. A visitor gets the mobile login (regone: the registration), whose
+        /// posts loginok and regok log in or register; a member gets the top bar, the page of the
+        /// selector (the member home and menu without one) once the member is passed, and the foot.
+        /// The selector pages link on from AdminHref with the selector (?Dhy=m&amp;CallalorKenbest=);
+        /// zwfb adds the selector itself.
+        /// </summary>
+        public static string memmain()
+        {
+            GetBeltedor Gh = HdhStruct.GhNow();
+            BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
+            Hegr.requestValue(Gh);
+            FentaToFrame Kj = new FentaToFrame();
+            HdhRegLogin Zcdl = new HdhRegLogin();
+            string Nr = "";
+            if (!memisok())
+            {
+                switch (Hegr.CallalorKenbest)
+                {
+                    case "loginok":
+                        string[] Dljg = Zcdl.HdhLoginOk().Split('|');
+                        if (Dljg[0] != "1")
+                        {
+                            AldaRaFun.FunHistoryBack(Dljg[1]);
+                        }
+                        AldaRaFun.FunTsxx(Dljg[1], Hegr.AdminHref);
+                        break;
+                    case "regok":
+                        if (Zcdl.HdhRegisterOk(Gh) == "0")
+                        {
+                            AldaRaFun.FunHistoryBack("用户名已经被使用！");
+                        }
+                        AldaRaFun.FunTsxx("注册成功！", Hegr.AdminHref);
+                        break;
+                    case "regone":
+                        Nr = Zcdl.HdhSjRegister(Gh, Hegr);
+                        break;
+                    default:
+                        Nr = Zcdl.HdhSjLogin(Gh, Hegr);
+                        break;
+                }
+                return Kj.BeltedorSjIframe(Kj.BeltedorSjTopLoginNo(Gh, Hegr) + Nr + FentaToFrame.BeltedorSjfot(), Hegr.AdminHref, Gh);
+            }
+            string Ses = AldaRaFun.FunGetSesVal(AllVar.SesMem);
+            BeltedorEnCallalorHysj HeHysj = new BeltedorEnCallalorHysj();
+            HeHysj.setValue(Ses, "CallalorYh", "", false);
+            if (Hegr.CallalorKenbest.Length > 0 && Hegr.CallalorKenbest != "zwfb")
+            {
+                Hegr.AdminHref = Hegr.CallalorHref;
+            }
+            if (AldaRaData.GetFieldValue("select CallalorYn from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorYn", Ses) == "y"
+                || Hegr.CallalorKenbest == "tcdl" || HdhDataGet.GetMemDefChecked())
+            {
+                switch (Hegr.CallalorKenbest)
+                {
+                    case "xgmm":
+                        Nr = FentaToControl.HdhSjPassword(Gh, Hegr, HeHysj);
+                        break;
+                    case "zndx":
+                        Nr = FentaToNotes.BeltedorSjInfo(Gh, Hegr, HeHysj);
+                        break;
+                    case "shdz":
+                        Nr = FentaToControl.HdhSjReceiveAddress(Gh, Hegr, HeHysj);
+                        break;
+                    case "zhye":
+                        Nr = FentaToControl.HdhSjBalance(Gh, Hegr, HeHysj);
+                        break;
+                    case "card":
+                        Nr = FentaToControl.HdhSjCard(Gh, Hegr, HeHysj);
+                        break;
+                    case "gwc":
+                        Nr = FentaToOrders.BeltedorSjShoppingCar(Gh, Hegr, HeHysj);
+                        break;
+                    case "ddgl":
+                        Nr = FentaToOrders.BeltedorSjOrdersData(Gh, Hegr, HeHysj);
+                        break;
+                    case "zkfb":
+                        Nr = FentaToContribution.BeltedorSjContribution(Gh, Hegr, HeHysj);
+                        break;
+                    case "zwfb":
+                        Nr = new FentaToDonation().HdhSjDonation(Gh, Hegr, HeHysj);
+                        break;
+                    case "tcdl":
+                        memtcdl(new FentaToPublic().BeltedorSjDefaultUrl());
+                        break;
+                    default:
+                        Nr = new FentaToIndex().BeltedorSjMemIndex(Gh, Hegr, HeHysj) + FentaToFrame.BeltedorSjMemMenu(Gh, true);
+                        break;
+                }
+            }
+            return Kj.BeltedorSjIframe(Kj.BeltedorSjTopLoginOk(Gh, Hegr) + Nr + FentaToFrame.BeltedorSjfot(), Hegr.AdminHref, Gh);
         }
     }
 }
