@@ -384,5 +384,63 @@ namespace AldaRa.Tests
             Assert.Equal(0L, Id("select count(*) from Synedex_CallalorLrthsz where CallalorDthz='a'"));
 
         }
+
+        [Fact]
+        public void UnreviewedDownloadsAreApprovedAndSentBackFromTheList()
+        {
+            site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforhdhzdshysh'");
+            try
+            {
+                long column = Column("download", "待审下载");
+                long first = Entry("admin/download.aspx", column, "CallalorMc", "待审资料一", "CallalorYn", "n");
+                long second = Entry("admin/download.aspx", column, "CallalorMc", "待审资料二", "CallalorYn", "n");
+                string list = site.Get("admin/download.aspx?CallalorAllCs=" + column).Body;
+                Match approve = Regex.Match(list, @"""确定审核通过？"",""(Auditing\.aspx\?CallalorKenbest=add&CallalorType=scgt&CallalorId=" + first + @")""");
+                Match back = Regex.Match(list, @"""打回？"",""(Auditing\.aspx\?CallalorKenbest=shen&CallalorType=d&CallalorId=" + second + @")""");
+                Assert.True(approve.Success && back.Success, list);
+                Assert.Contains("操作成功", site.Get("admin/" + approve.Groups[1].Value).Body);
+                Assert.Contains("操作成功", site.Get("admin/" + back.Groups[1].Value).Body);
+                Assert.Equal("y", site.Scalar("select CallalorYn from Synedex_CallalorWzLr where CallalorId=@p0", first));
+                Assert.Equal("d", site.Scalar("select CallalorYn from Synedex_CallalorWzLr where CallalorId=@p0", second));
+                Assert.Contains("已打回，等待提交", site.Get("admin/download.aspx?CallalorAllCs=" + column).Body);
+
+                // A state that is no review code, and a visitor, change nothing.
+                Assert.Contains("操作错误", site.Get("admin/Auditing.aspx?CallalorKenbest=shen&CallalorType=x&CallalorId=" + first).Body);
+                site.Cookies = new CookieContainer();
+                Assert.Contains("login.aspx", site.Get("admin/Auditing.aspx?CallalorKenbest=shen&CallalorType=t&CallalorId=" + first).Body);
+                Assert.Equal("y", site.Scalar("select CallalorYn from Synedex_CallalorWzLr where CallalorId=@p0", first));
+            }
+            finally
+            {
+                site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforhdhzdshysh'");
+            }
+        }
+
+        [Fact]
+        public void J33_MaterialPicturesArePickedIntoTheHomeCarouselAndShowOnTheFront()
+        {
+            // Material rows as the content uploads store them.
+            site.Scalar("insert into Synedex_CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(2,'news','轮播一','upfiles/image/slide1.png','1'),(2,'news','轮播二','upfiles/image/slide2.png','2')");
+            string screen = Admin + "?CallalorKenbest=getlbt&CallalorAllCs=0";
+            // 添加图片 twice, then 改图片 of the second carousel picture (the screen's third picker link).
+            foreach (var pick in new[] { Tuple.Create(0, "slide1"), Tuple.Create(0, "slide2"), Tuple.Create(2, "slide1") })
+            {
+                MatchCollection links = Regex.Matches(site.Get(screen).Body, @"href=""(\?CallalorKenbest=sck&get=ok&lx=getlbt[^""]*)""");
+                string picker = site.Get(Admin + links[pick.Item1].Groups[1].Value).Body;
+                Match choose = Regex.Match(picker, pick.Item2 + @"\.png[\s\S]*?href=""([^""]*CallalorScId=\d+)""[^>]*> 选择此素材");
+                Assert.True(choose.Success, picker);
+                Assert.Contains("素材选择成功", site.Get(Admin + choose.Groups[1].Value).Body);
+            }
+            Assert.Equal(2L, Id("select count(*) from Synedex_CallalorGgLr where CallalorLb=0 and CallalorLx=3 and CallalorWyh='y' and CallalorWj='upfiles/image/slide1.png'"));
+            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorGgLr where CallalorWj='upfiles/image/slide2.png'"));
+            Assert.Contains("<img src=\"../upfiles/image/slide1.png\"", site.Get(screen).Body);
+
+            // The home template with the carousel label of the column (banner=auto: the home page's 0).
+            string index = Path.Combine(site.Root, "templates", "pc", "index.html");
+            File.AppendAllText(index, "{garlevex:slidelist num=5 banner=auto}<img class=\"slide\" src=\"[slidelist:pic]\" alt=\"[slidelist:title]\" />{/garlevex:slidelist}");
+            string front = site.Get("").Body;
+            Assert.Contains("<img class=\"slide\" src=\"/upfiles/image/slide1.png\" alt=\"轮播一\" />", front);
+            Assert.Contains("<img class=\"slide\" src=\"/upfiles/image/slide1.png\" alt=\"轮播二\" />", front);
+        }
     }
 }

@@ -139,6 +139,29 @@ namespace AldaRa.Tests
             Assert.Equal(200, r.Status);
             Assert.Contains("id=\"addr_cur\" value=\"" + city + "\"", r.Body);
         }
+
+        [Fact]
+        public void SitemapPathLinkOpensTheArticleAndAPagedPathLinkOpensPageTwo()
+        {
+            long id = Article("路径文章");
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Contains("生成成功", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=sitemap&CallalorType=xml").Body);
+            site.Cookies = new CookieContainer();
+            string link = Regex.Match(File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")), @"http://[^/<]+/(default\.aspx/did" + id + ")<").Groups[1].Value;
+            Assert.Contains("正文 路径文章", site.Get(link).Body);
+
+            // A column whose list template pages its entries ten at a time, newest first.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "pagedlist.html"), "{garlevex:content num=10 column=dyj bigclass=dej pageno}<li>[content:callalormc]</li>{/garlevex:content}");
+            site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorYymx,CallalorPcMb,CallalorPcLr) values(1,'分页栏目','news','y','cn',1,'pagedlist.html','content.html')");
+            long dej = site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc='分页栏目'");
+            for (int i = 1; i <= 12; i++)
+                site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorLmh,CallalorMc,CallalorYn,CallalorSj) values(0,@p0,1,@p1,'y',@p2)", dej, "分页文章" + i.ToString("00"), "2024-01-" + i.ToString("00") + " 10:00:00");
+            string first = site.Get("default.aspx/dyj1/dej" + dej).Body, second = site.Get("default.aspx/dyj1/dej" + dej + "/dym2").Body;
+            Assert.Contains("<li>分页文章12</li>", first);
+            Assert.DoesNotContain("<li>分页文章01</li>", first);
+            Assert.Contains("<li>分页文章01</li>", second);
+            Assert.DoesNotContain("<li>分页文章12</li>", second);
+        }
     }
 
     /// <summary>The captcha (J06) in process: yzm.aspx draws the code into the session, and a comment posted with it passes the check.</summary>

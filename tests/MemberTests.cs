@@ -286,5 +286,49 @@ namespace AldaRa.Tests
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
             Assert.Contains("冬衣十件", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate).Body);
         }
+
+        [Fact]
+        public void MobileMemberCentreLogsInEditsAnAddressAndShowsTheCartAndOrders()
+        {
+            if (site.Count("select count(*) from Synedex_CallalorWzlm where CallalorMs='product'") == 0)
+                site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorSj) values(1,'产品','product','y','cn','y')");
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh) select 0,CallalorId,'手机茶壶',30,'个','CH-1','y',1 from Synedex_CallalorWzlm where CallalorMs='product'");
+            long product = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='手机茶壶'");
+            site.Cookies = new CookieContainer();
+            string page = site.Get("member/?Dhy=m&CallalorKenbest=regone").Body;
+            Assert.Contains("注册成功", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1", "CallalorTwo", "secret1",
+                "CallalorXm", "Mobile M", "CallalorEmail", "mobi@member.example", "CallalorYn", "1")).Body);
+            long uid = site.Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='mobi0009'");
+            Assert.Contains("location.href='?Dhy=m'", site.Get("member/?Dhy=m&CallalorKenbest=tcdl").Body);
+
+            // The mobile login form: a wrong password goes back, the right one opens the mobile home and its menu.
+            page = site.Get("member/?Dhy=m").Body;
+            Assert.Contains("placeholder='请输入登录帐号'", page);
+            Assert.Contains("登录失败", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "wrong-password")).Body);
+            Assert.Contains("location.href='?Dhy=m'", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1")).Body);
+            page = site.Get("member/?Dhy=m").Body;
+            Assert.Contains("尊敬的 <span>\nMobile M", page);
+            Assert.Contains("<a href=\"?Dhy=m&CallalorKenbest=shdz\">", page);
+
+            page = site.Get("member/?Dhy=m&CallalorKenbest=shdz&CallalorType=add").Body;
+            site.Post("member/?action=ok", Form(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "4 Road", "CallalorYn", "y"));
+            long address = site.Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0 and CallalorLxdz='4 Road'", uid);
+            page = site.Get("member/?Dhy=m&CallalorKenbest=shdz&CallalorType=add&CallalorDoId=" + address).Body;
+            Assert.Contains("value=\"4 Road\"", page);
+            Assert.Contains("location.href='?Dhy=m&CallalorKenbest=shdz'", site.Post("member/?action=ok", Form(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "5 Road", "CallalorYn", "y")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorId=@p0 and CallalorLxdz='5 Road' and CallalorYn='y'", address));
+            Assert.Contains("<dl> 5 Road</dl>", site.Get("member/?Dhy=m&CallalorKenbest=shdz").Body);
+
+            site.Post("default.aspx", new Dictionary<string, string> { { "Get", "1" }, { "CallalorDo", "gwcok" }, { "Did", product.ToString() }, { "CallalorSl", "2" }, { "Dhy", "m" } });
+            string cart = site.Get("member/?Dhy=m&CallalorKenbest=gwc").Body;
+            Assert.Contains("<span class='cpbt'>手机茶壶</span>", cart);
+            Assert.Contains("总价：60元", cart);
+            Assert.Contains("location.href='?Dhy=m&CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='", cart);
+            Assert.Contains("location.href='?Dhy=m&CallalorKenbest=ddgl'", site.Get("member/?Dhy=m&CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz=" + address).Body);
+            string order = (string)site.Scalar("select CallalorDdh from Synedex_CallalorDdgl where CallalorUid=@p0 and CallalorDdje=60 and CallalorShdz=@p1", uid, address);
+            string orders = site.Get("member/?Dhy=m&CallalorKenbest=ddgl").Body;
+            Assert.Contains("订单号：" + order, orders);
+            Assert.Contains("总金额：60.00元", orders);
+        }
     }
 }
