@@ -27,16 +27,27 @@ namespace TalraRa
             return url;
         }
 
-        /// <summary>读出链接中参数 key 的值（不分大小写），没有为空串</summary>
+        /// <summary>
+        /// 读出链接中参数 key 的值（不分大小写），没有为空串。查询串中没有时读伪静态路径中的段：
+        /// default.aspx/dyj2/dym3 的 dym 为 3。
+        /// </summary>
         public static string GetUrlValue(string url, string key, GetBeltedor Gh = null)
         {
-            string query = (url ?? "").Substring((url ?? "").IndexOf('?') + 1);
+            url = url ?? "";
+            string query = url.Substring(url.IndexOf('?') + 1);
             foreach (string pair in query.Split('&'))
             {
                 int i = pair.IndexOf('=');
                 if (i > 0 && pair.Substring(0, i).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
                 {
                     return HttpUtility.UrlDecode(pair.Substring(i + 1));
+                }
+            }
+            foreach (string part in (url.IndexOf('?') >= 0 ? url.Substring(0, url.IndexOf('?')) : url).Split('/'))
+            {
+                if (part.Length > key.Length && part.StartsWith(key, StringComparison.OrdinalIgnoreCase) && AldaRaFun.AldaRaIsNum(part.Substring(key.Length)))
+                {
+                    return part.Substring(key.Length);
                 }
             }
             return "";
@@ -49,11 +60,13 @@ namespace TalraRa
             return SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?" + query + (mobile ? "&Dhy=m" : ""), Gh);
         }
 
-        /// <summary>表单中保留当前版本（Dhy）的隐藏字段</summary>
+        /// <summary>
+        /// 表单的公共隐藏字段。版本字段 Dhy 由同一表单的 FentaToPublic.memhideinput 写入（写两次时
+        /// 提交的值成为“m,m”），这里不再写；没有别的字段，为空串。
+        /// </summary>
         public static string SetFormValue()
         {
-            string dhy = AldaRaFun.AldaRaRequest("Dhy", 0);
-            return dhy.Length > 0 ? "<input type=\"hidden\" name=\"Dhy\" value=\"" + HttpUtility.HtmlAttributeEncode(dhy) + "\" />" : "";
+            return "";
         }
 
         /// <summary>读取文件内容</summary>
