@@ -295,7 +295,7 @@ namespace AldaRa.Tests
             Assert.Contains("生成成功", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=sitemap&CallalorType=xml").Body);
             site.Cookies = new CookieContainer();
             string link = Regex.Match(File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")), @"http://[^/<]+/(default\.aspx/did" + id + ")<").Groups[1].Value;
-            Assert.Contains("正文 路径文章", site.Get(link).Body);
+            Assert.Contains("正文 <b>路径文章</b>", site.Get(link).Body);
 
             // A column whose list template pages its entries ten at a time, newest first.
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "pagedlist.html"), "{garlevex:content num=10 column=dyj bigclass=dej pageno}<li>[content:callalormc]</li>{/garlevex:content}");
