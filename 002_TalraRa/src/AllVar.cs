@@ -51,7 +51,7 @@ namespace TalraRa
         public const string BeltedorHtglwj = "Hdhadmin.aspx", BeltedorZwjm = "index", BeltedorKzm = ".html";
         /// <summary>官方站点域名</summary>
         public const string MainDomain = "cms-vendor.example";
-        /// <summary>加密密钥（空：由加密函数取默认值）</summary>
+        /// <summary>加密密钥：空串；AldaRaRsa 由这个空串本身派生 AES 密钥（SHA-256）和 IV（MD5）</summary>
         public const string HdhJmKey = "";
         public const int PageSize = 20, ListPages = 10, HdhCardLong = 10;
         /// <summary>免授权客户数</summary>

@@ -1,4 +1,4 @@
-// Namespaces that files of this project import but that hold no type (see decisions.md)
+// Namespaces that files of this project import but that hold no type
 namespace TalraRa.BeltedorPublic { }
 namespace TalraRa.PrivaNix.BeltedorOa { }
 namespace FennoNorfig { }

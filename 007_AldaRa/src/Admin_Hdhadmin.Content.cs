@@ -9,7 +9,7 @@ using AldaRa.AppCode;
 using PrideRen.Admin;
 
 /// <summary>
-/// Content screens of the system dispatcher Hdhadmin.aspx (jobs J22, J35–J37, J40, J42): the
+/// Content screens of the system dispatcher Hdhadmin.aspx: the
 /// selector values the menus and the screens' own links use, plus the 003 screens that only a URL
 /// reaches (lmgl, sitemap, tyfl, baidu, bing). Page_Load calls HdhContentAdmin first.
 /// </summary>

@@ -2,7 +2,7 @@ using TalraRa.PrivaNix;
 using AldaRa.AppCode.BeltedorAdmin;
 
 /// <summary>
-/// WeChat screens of the system dispatcher Hdhadmin.aspx (issue 9, jobs J53–J55): the selectors
+/// WeChat screens of the system dispatcher Hdhadmin.aspx: the selectors
 /// the system menu links (BrimeRix BeltedorPublicSub.BeltedorControlMenu: 公众平台
 /// Hdhadmin.aspx?CallalorDalvobex=gzpt, 互动抽奖 =cjhd; 小程序 =xcx has no handler anywhere). Page_Load calls HdhWechatAdmin
 /// after its checks.

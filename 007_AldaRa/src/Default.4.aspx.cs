@@ -8,7 +8,7 @@ using AldaRa.AppCode;
 
 /// <summary>
 /// The front site (default.aspx; m/default.aspx through m_Default). The first request installs
-/// the database (BeltedorDoDef.AldaRaStart, again with ?HdhInstall=aldara), then the page is
+/// the database (HdhDoDef.AldaRaStart, again with ?HdhInstall=aldara), then the page is
 /// rendered from the template set of the settings row (BeltedorToHtml): the home page, the
 /// column list and content pages (?Dyj&amp;Dej&amp;Dsj&amp;Did[&amp;Dym]), special topics (?Dzt, ?Dzl),
 /// comments (?Get=2), search (?Get=3&amp;CallalorGjc) and a member's space (?Get=4&amp;Space).

@@ -7,11 +7,11 @@ using AldaRa.AppCode.BeltedorAdmin;
 using PrideRen.Admin;
 
 /// <summary>
-/// The system dispatcher Hdhadmin.aspx?&lt;selector&gt;= (J21): the links of the control menu
+/// The system dispatcher Hdhadmin.aspx?&lt;selector&gt;=: the links of the control menu
 /// (BeltedorControlMenu) and of the screens themselves. Each screen reads AdminHref from the
 /// session for its own links. The content (HdhContentAdmin) and WeChat (HdhWechatAdmin) selectors
 /// are served by their own pieces. set, cs, sys, xcx, msg, ord, sck (but for its picker sck&amp;get=ok),
-/// tags, temp, ggb and wzlj have no handler in the code and show nothing.
+/// url, tags, temp, ggb and wzlj have no handler in the code and show nothing.
 /// </summary>
 public partial class Admin_Hdhadmin
 {

@@ -6,7 +6,7 @@ using TalraRa;
 using AldaRa.AppCode;
 
 /// <summary>
-/// The admin login page admin/login.aspx (J19). The form of HdhAdminPub.hdhhtgldl posts
+/// The admin login page admin/login.aspx. The form of HdhAdminPub.hdhhtgldl posts
 /// CallalorYhm, CallalorPwd (as typed), CallalorYzm when switch donforhtdlyzm is on, and
 /// &lt;selector&gt;=loginok; ?HdhLx=jc shows the self-registration form of hdhhtgljc, which posts
 /// HdhLx=ok (switch donforhdhkqglyjc). Without a post the admin cookie (FunAdminLoginTo) may log in.

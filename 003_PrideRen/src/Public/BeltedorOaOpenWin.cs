@@ -18,33 +18,31 @@ namespace PrideRen.Public
     /// </summary>
     public static class BeltedorOaOpenWin
     {
-        private const int MaxRows = 500;
-
         /// <summary>选择客户：客户名称、客户编号</summary>
         public static string BeltedorOaOpenWinChoiceCustomer(GetBeltedor Gh, string ResetMap = "")
         {
-            string sql = "select top " + MaxRows + " CallalorKhid,CallalorKhmc,CallalorLxr,CallalorSjh,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhxx where CallalorKhlx=" + (int)BeltedorOaEnum.BeltedorKhlx.正式客户 + " order by CallalorKhid desc";
+            string sql = "select CallalorKhid,CallalorKhmc,CallalorLxr,CallalorSjh,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhxx where CallalorKhlx=" + (int)BeltedorOaEnum.BeltedorKhlx.正式客户 + " order by CallalorKhid desc";
             return OpenWin("hdhchoicekh", "请选择客户：", "beltedorKhmc,html|beltedorKhid,value", ResetMap, "", sql, new[] { "CallalorKhmc", "CallalorKhid" }, new[] { "客户名称", "联系人", "手机" }, new[] { "CallalorKhmc", "CallalorLxr", "CallalorSjh" });
         }
 
         /// <summary>选择合同：合同名称、合同编号；KhidField 给出时只列该客户的合同</summary>
         public static string BeltedorOaOpenWinChoiceContract(GetBeltedor Gh, string FieldMap, string WinId, string KhidField = "", string ResetMap = "")
         {
-            string sql = "select top " + MaxRows + " CallalorHtid,CallalorHtmc,CallalorHtbh,CallalorKhmc,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhht order by CallalorHtid desc";
+            string sql = "select CallalorHtid,CallalorHtmc,CallalorHtbh,CallalorKhmc,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhht order by CallalorHtid desc";
             return OpenWin(WinId, "请选择合同：", FieldMap, ResetMap, KhidField, sql, new[] { "CallalorHtmc", "CallalorHtid" }, new[] { "合同名称", "合同编号", "客户" }, new[] { "CallalorHtmc", "CallalorHtbh", "CallalorKhmc" });
         }
 
         /// <summary>选择签单：签单项目、签单编号</summary>
         public static string BeltedorOaOpenWinChoiceSignorder(GetBeltedor Gh, string FieldMap, string KhidField)
         {
-            string sql = "select top " + MaxRows + " CallalorQdid,CallalorQdxm,CallalorJdrq,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhqd order by CallalorQdid desc";
+            string sql = "select CallalorQdid,CallalorQdxm,CallalorJdrq,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhqd order by CallalorQdid desc";
             return OpenWin("hdhchoiceqd", "请选择签单：", Map(FieldMap, "beltedorQdxm,html|beltedorQdid,value"), "", KhidField, sql, new[] { "CallalorQdxm", "CallalorQdid" }, new[] { "签单项目", "签单日期" }, new[] { "CallalorQdxm", "CallalorJdrq" });
         }
 
         /// <summary>选择售后：售后问题、售后编号</summary>
         public static string BeltedorOaOpenWinChoiceService(GetBeltedor Gh, string FieldMap, string KhidField)
         {
-            string sql = "select top " + MaxRows + " CallalorShid,CallalorFgwt,CallalorFgsj,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhsh order by CallalorShid desc";
+            string sql = "select CallalorShid,CallalorFgwt,CallalorFgsj,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhsh order by CallalorShid desc";
             return OpenWin("hdhchoicesh", "请选择售后：", Map(FieldMap, "beltedorShxm,html|beltedorShid,value"), "", KhidField, sql, new[] { "CallalorFgwt", "CallalorShid" }, new[] { "售后问题", "反馈时间" }, new[] { "CallalorFgwt", "CallalorFgsj" });
         }
 
@@ -64,14 +62,14 @@ namespace PrideRen.Public
         /// <summary>选择样品：样品名称、样品编号；Condition 为附加的 where 条件（不含 where）</summary>
         public static string BeltedorOaOpenWinChoiceSample(GetBeltedor Gh, string FieldMap, string WinId, string Condition)
         {
-            string sql = "select top " + MaxRows + " CallalorYpid,CallalorYpmc,CallalorWybh,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorYpdasj" + (Condition.Trim().Length > 0 ? " where " + Condition : "") + " order by CallalorYpid desc";
+            string sql = "select CallalorYpid,CallalorYpmc,CallalorWybh,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorYpdasj" + (Condition.Trim().Length > 0 ? " where " + Condition : "") + " order by CallalorYpid desc";
             return OpenWin(WinId, "请选择样品：", FieldMap, "", "", sql, new[] { "CallalorYpmc", "CallalorYpid" }, new[] { "样品名称", "唯一编号" }, new[] { "CallalorYpmc", "CallalorWybh" });
         }
 
         /// <summary>选择产品：名称、型号、规格、单位、售价、产品编号，明细类型置为产品档案</summary>
         public static string BeltedorOaOpenWinChoiceGoods(GetBeltedor Gh, string FieldMap)
         {
-            string sql = "select top " + MaxRows + " CallalorCpid,CallalorCpmc,CallalorCpxh,CallalorCpgg,CallalorCpdw,CallalorXsjg,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorCpdasj order by CallalorCpid desc";
+            string sql = "select CallalorCpid,CallalorCpmc,CallalorCpxh,CallalorCpgg,CallalorCpdw,CallalorXsjg,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorCpdasj order by CallalorCpid desc";
             return OpenWin("hdhchoicecp", "请选择产品：", Map(FieldMap, "beltedorMxmc,value|beltedorMxxh,value|beltedorMxgg,value|beltedorMxdw,value|beltedorMxdj,value|beltedorSsid,value"), (int)BeltedorOaEnum.BeltedorQdmxlx.产品档案 + ",beltedorMxlx,value", "", sql,
                 new[] { "CallalorCpmc", "CallalorCpxh", "CallalorCpgg", "CallalorCpdw", "CallalorXsjg", "CallalorCpid" }, new[] { "产品名称", "型号", "规格", "单位", "售价" }, new[] { "CallalorCpmc", "CallalorCpxh", "CallalorCpgg", "CallalorCpdw", "CallalorXsjg" });
         }
