@@ -19,17 +19,20 @@ public partial class _Default : System.Web.UI.Page
     public string HdhListStr = "";
 
     /// <summary>The mobile site: its template column is CallalorSjMb (Dhy=m keeps it on this page).</summary>
-    protected virtual bool Mobile => AldaRaFun.AldaRaRequest("Dhy") == "m";
+    protected virtual bool HdhSjYn
+    {
+        get { return AldaRaFun.AldaRaRequest("Dhy") == "m"; }
+    }
 
     protected void Page_Load(object sender, EventArgs e)
     {
         HdhDoDef.AldaRaStart();
         HdhGetSub.SubRunValue();
-        Session[AllVar.SesGetPcSjDir] = Mobile ? AllVar.SysGetSjDir : AllVar.SysGetPcDir;
+        Session[AllVar.SesGetPcSjDir] = HdhSjYn ? AllVar.SysGetSjDir : AllVar.SysGetPcDir;
         BeltedorEnGlobalRequset Hegr = new BeltedorEnGlobalRequset();
         if (Hegr.Get == 1)
         {
-            FrontDo(Hegr);
+            HdhCallalorDo(Hegr);
             return;
         }
         BeltedorToHtml Html = new BeltedorToHtml();
@@ -63,30 +66,30 @@ public partial class _Default : System.Web.UI.Page
 
     #region ?Get=1 front forms
     /// <summary>The actions the forms of the label code post (CallalorDo).</summary>
-    private void FrontDo(BeltedorEnGlobalRequset Hegr)
+    private void HdhCallalorDo(BeltedorEnGlobalRequset Hegr)
     {
         switch (AldaRaFun.AldaRaRequest("CallalorDo"))
         {
             case "hdhpl":
-                Comment(Hegr);
+                HdhPl(Hegr);
                 break;
             case "lyok":
-                Message(Hegr);
+                HdhLy(Hegr);
                 break;
             case "gwcok":
-                Cart(Hegr, false);
+                HdhGwc(Hegr, false);
                 break;
             case "buyok":
-                Cart(Hegr, true);
+                HdhGwc(Hegr, true);
                 break;
             case "zkok":
-                Pledge(Hegr);
+                HdhZk(Hegr);
                 break;
             case "formok":
-                FormOk(Hegr);
+                HdhBdtj(Hegr);
                 break;
             case "ldxx":
-                Mailbox(Hegr);
+                HdhLdxx(Hegr);
                 break;
         }
         AldaRaFun.FunHistoryBack("操作错误！");
@@ -96,10 +99,10 @@ public partial class _Default : System.Web.UI.Page
     /// hdhpl: a comment (CallalorLr, CallalorYt = the comment replied to) on the article DId. It
     /// waits for the admin's review (CallalorYn n); the captcha is asked when donforwebsiteyzm is on.
     /// </summary>
-    private void Comment(BeltedorEnGlobalRequset Hegr)
+    private void HdhPl(BeltedorEnGlobalRequset Hegr)
     {
         string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
-        ArticleExists(Hegr.Did);
+        HdhWzLrCz(Hegr.Did);
         HdhGetSub.SubEmptyBack(Lr, "请填写评论内容！");
         if (HdhDataGet.GetCsbData("donforwebsiteyzm") == "y")
         {
@@ -107,7 +110,7 @@ public partial class _Default : System.Web.UI.Page
         }
         AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzPl(CallalorWz,CallalorLr,CallalorNc,CallalorIp,CallalorYt,CallalorYn) values(@p0,@p1,@p2,@p3,@p4,@p5)",
             Hegr.Did, Lr, AldaRaFun.FunGetSesVal(AllVar.SesMem), AldaRaFun.AldaRaGetIp(), AldaRaFun.AldaRaRequestSubStr("CallalorYt", 250), "n");
-        AldaRaFun.FunTsxx("评论提交成功，审核后显示！", Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej + "&DSj=" + Hegr.Dsj + "&Did=" + Hegr.Did));
+        AldaRaFun.FunTsxx("评论提交成功，审核后显示！", HdhDefaultUrl("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej + "&DSj=" + Hegr.Dsj + "&Did=" + Hegr.Did));
     }
 
     /// <summary>
@@ -115,10 +118,10 @@ public partial class _Default : System.Web.UI.Page
     /// CallalorZz, phone CallalorShr, address CallalorXzDz, e-mail CallalorLy, text CallalorLr), kept
     /// as an unreviewed entry of that column; SendEmailYn=1 mails it to the site's receiver.
     /// </summary>
-    private void Message(BeltedorEnGlobalRequset Hegr)
+    private void HdhLy(BeltedorEnGlobalRequset Hegr)
     {
         string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
-        string Lmh = ColumnTop(Hegr.Dej);
+        string Lmh = HdhLmh(Hegr.Dej);
         HdhGetSub.SubEmptyBack(Lr, "请填写留言内容！");
         string Mc = AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200);
         AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorWzLr(CallalorLmh,CallalorDlb,CallalorLb,CallalorMc,CallalorGjc,CallalorZz,CallalorShr,CallalorXzdz,CallalorLy,CallalorLr,CallalorIpdz,CallalorSj,CallalorYn) values(@p0,@p1,0,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,'n')",
@@ -129,7 +132,7 @@ public partial class _Default : System.Web.UI.Page
         {
             BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(Mc, HttpUtility.HtmlEncode(Lr), "0", HdhStruct.GhNow());
         }
-        AldaRaFun.FunTsxx("留言提交成功！", Link("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
+        AldaRaFun.FunTsxx("留言提交成功！", HdhDefaultUrl("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
     }
 
     /// <summary>
@@ -137,11 +140,11 @@ public partial class _Default : System.Web.UI.Page
     /// before the login; gwcok adds to what the cart holds, buyok sets it. DAjAx=ok answers the number
     /// of products in the cart, otherwise the member centre's cart opens.
     /// </summary>
-    private void Cart(BeltedorEnGlobalRequset Hegr, bool Buy)
+    private void HdhGwc(BeltedorEnGlobalRequset Hegr, bool Buy)
     {
-        ArticleExists(Hegr.Did);
+        HdhWzLrCz(Hegr.Did);
         int Sl = Math.Max(1, AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSl")));
-        string Yh = Member();
+        string Yh = HdhSesMem();
         if (Yh.Length == 0)
         {
             Yh = Hegr.BeltedorGetSessionId;
@@ -159,20 +162,20 @@ public partial class _Default : System.Web.UI.Page
         {
             AldaRaFun.AldaRaOver(AldaRaData.CountCmd("select count(CallalorCp) from " + Gwc + " where CallalorYh=@p0", Yh).ToString());
         }
-        Response.Redirect(MemberUrl("gwc"));
+        Response.Redirect(HdhMemUrl("gwc"));
     }
 
     /// <summary>
     /// zkok: a member's pledge of CallalorSl x CallalorDj to the donation Did, kept as an unpaid
     /// donation order (CallalorDdlx 2, CallalorZkid = Did); the member centre's donation orders open.
     /// </summary>
-    private void Pledge(BeltedorEnGlobalRequset Hegr)
+    private void HdhZk(BeltedorEnGlobalRequset Hegr)
     {
-        ArticleExists(Hegr.Did);
-        string Uid = AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorId", Member());
+        HdhWzLrCz(Hegr.Did);
+        string Uid = AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh=@p0", "CallalorId", HdhSesMem());
         if (AldaRaFun.AldaRaGetNum(Uid) == 0)
         {
-            AldaRaFun.FunTsxx("请先登录会员！", MemberUrl(""));
+            AldaRaFun.FunTsxx("请先登录会员！", HdhMemUrl(""));
         }
         double Dj = AldaRaFun.AldaRaGetDoubleAll(AldaRaFun.AldaRaRequest("CallalorDj"));
         int Sl = Math.Max(1, AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorSl")));
@@ -188,8 +191,8 @@ public partial class _Default : System.Web.UI.Page
         while (AldaRaData.CountCmd("select count(CallalorDdh) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorDdh=@p0", Ddh) > 0);
         AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorDdMx(CallalorCp,CallalorDj,CallalorSl,CallalorDw,CallalorDdh,CallalorSphh,CallalorGgmc) values(@p0,@p1,@p2,'',@p3,'','')", Hegr.Did, Dj, Sl, Ddh);
         AldaRaData.ExecuteCmd("insert into " + AllVar.SjkQz() + "CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorUid,CallalorDdlx,CallalorZkid,CallalorIsFk,CallalorPcsj) values(@p0,@p1,1,@p2,'2',@p3,'n',@p4)",
-            Ddh, Dj * Sl, AldaRaFun.AldaRaGetNum(Uid), Hegr.Did, Mobile ? "s" : "p");
-        AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, MemberUrl("ddgl") + "&lx=2");
+            Ddh, Dj * Sl, AldaRaFun.AldaRaGetNum(Uid), Hegr.Did, HdhSjYn ? "s" : "p");
+        AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, HdhMemUrl("ddgl") + "&lx=2");
     }
 
     /// <summary>
@@ -198,16 +201,16 @@ public partial class _Default : System.Web.UI.Page
     /// kept for the admin under a 16-digit number (HdhSeachYesNo=1 shows it). HdhDo or BeltedorDo
     /// "cxjg" answers "status|note" for the number CallalorGjc.
     /// </summary>
-    private void FormOk(BeltedorEnGlobalRequset Hegr)
+    private void HdhBdtj(BeltedorEnGlobalRequset Hegr)
     {
-        string Table = AllVar.SjkQz() + "CallalorZjLr";
+        string ZjLr = AllVar.SjkQz() + "CallalorZjLr";
         if (AldaRaFun.AldaRaRequest("HdhDo") == "cxjg" || AldaRaFun.AldaRaRequest("BeltedorDo") == "cxjg")
         {
-            string Yn = AldaRaData.GetFieldValue("select CallalorYn from " + Table + " where CallalorZz=@p0 and CallalorZj=0", "CallalorYn", AldaRaFun.AldaRaRequest("CallalorGjc"));
-            string Ms = AldaRaData.GetFieldValue("select CallalorMs from " + Table + " where CallalorZz=@p0 and CallalorZj=0", "CallalorMs", AldaRaFun.AldaRaRequest("CallalorGjc"));
-            AldaRaFun.AldaRaOver(Yn.Length == 0 ? "查询编码不存在|" : FormState(Yn) + "|" + Ms);
+            string Yn = AldaRaData.GetFieldValue("select CallalorYn from " + ZjLr + " where CallalorZz=@p0 and CallalorZj=0", "CallalorYn", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            string Ms = AldaRaData.GetFieldValue("select CallalorMs from " + ZjLr + " where CallalorZz=@p0 and CallalorZj=0", "CallalorMs", AldaRaFun.AldaRaRequest("CallalorGjc"));
+            AldaRaFun.AldaRaOver(Yn.Length == 0 ? "查询编码不存在|" : HdhBdzt(Yn) + "|" + Ms);
         }
-        ArticleExists(Hegr.Did);
+        HdhWzLrCz(Hegr.Did);
         if (HdhDataGet.GetCsbData("donforwebsiteyzm") == "y")
         {
             VerifiCode.DoVerifiUserOk();
@@ -221,12 +224,12 @@ public partial class _Default : System.Web.UI.Page
             Lr += (i > 1 ? AllVar.SysFormFglDxm : "") + AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXmId" + i)) + AllVar.SysFormFglXxm + AldaRaFun.AldaRaRequest("CallalorXmBt" + i);
         }
         string Ddh = AldaRaFun.AldaRaGetDateToString(3, 2);
-        AldaRaData.ExecuteCmd("insert into " + Table + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs,CallalorDlb,CallalorLb) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'',@p7,@p8)",
+        AldaRaData.ExecuteCmd("insert into " + ZjLr + "(CallalorWz,CallalorZz,CallalorPcMb,CallalorSjMb,CallalorBt,CallalorLr,CallalorYn,CallalorMs,CallalorDlb,CallalorLb) values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,'',@p7,@p8)",
             Hegr.Did, Ddh, Xm, AldaRaFun.AldaRaRequestSubStr("CallalorDh", 15), AldaRaFun.AldaRaRequestSubStr("CallalorDz", 50), Lr, HdhVarYn.VarYnN, Hegr.Dej, Hegr.Dsj);
         string Msg = AldaRaFun.AldaRaRequest("HdhSuccessMsg");
         Msg = (Msg.Length > 0 ? Msg : BeltedorAllTs.Tsxx_Czcg) + (AldaRaFun.AldaRaRequest("HdhSeachYesNo") == "1" ? "查询编码：" + Ddh : "");
         string Href = AldaRaFun.AldaRaRequest("HdhDoHref");
-        AldaRaFun.FunTsxx(Msg, Href.Length > 0 ? Href : Link("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej));
+        AldaRaFun.FunTsxx(Msg, Href.Length > 0 ? Href : HdhDefaultUrl("DYj=" + Hegr.Dyj + "&DEj=" + Hegr.Dej));
     }
 
     /// <summary>
@@ -236,7 +239,7 @@ public partial class _Default : System.Web.UI.Page
     /// CallalorGk, attachments CallalorOne/Two/Thr), kept as an unreviewed entry of the column Dej
     /// with a 16-digit number in CallalorGjc. DoStep "cxjg" answers "title|result" for that number.
     /// </summary>
-    private void Mailbox(BeltedorEnGlobalRequset Hegr)
+    private void HdhLdxx(BeltedorEnGlobalRequset Hegr)
     {
         string Step = AldaRaFun.AldaRaRequest("DoStep");
         string Zz = AldaRaFun.AldaRaRequestSubStr("CallalorZz", 50), Wz = AldaRaFun.AldaRaRequestSubStr("CallalorWz", 18), Zy = AldaRaFun.AldaRaRequestSubStr("CallalorZy", 100);
@@ -265,7 +268,7 @@ public partial class _Default : System.Web.UI.Page
                 AldaRaFun.AldaRaOver("3|请填写内容！|" + Wz);
                 break;
             case "3":
-                string Lmh = ColumnTop(Hegr.Dej);
+                string Lmh = HdhLmh(Hegr.Dej);
                 string Lr = AldaRaFun.AldaRaRequest("CallalorLr");
                 if (AldaRaFun.FunGetSesVal("LdxxCallalorWz").Length == 0 || AldaRaFun.FunGetSesVal("LdxxCallalorWz") != Wz)
                 {
@@ -290,7 +293,7 @@ public partial class _Default : System.Web.UI.Page
                 {
                     BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(AldaRaFun.AldaRaRequestSubStr("CallalorMc", 200), HttpUtility.HtmlEncode(Lr), "0", HdhStruct.GhNow());
                 }
-                AldaRaFun.FunTsxx("提交成功！查询编码：" + Gjc, Link("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
+                AldaRaFun.FunTsxx("提交成功！查询编码：" + Gjc, HdhDefaultUrl("DYj=" + Lmh + "&DEj=" + Hegr.Dej));
                 break;
         }
     }
@@ -298,7 +301,7 @@ public partial class _Default : System.Web.UI.Page
 
     #region helpers
     /// <summary>The status word of a form record (HdhVarYn code).</summary>
-    private static string FormState(string Yn)
+    private static string HdhBdzt(string Yn)
     {
         switch (Yn)
         {
@@ -310,7 +313,7 @@ public partial class _Default : System.Web.UI.Page
     }
 
     /// <summary>Goes back with a message when the article does not exist.</summary>
-    private static void ArticleExists(int Did)
+    private static void HdhWzLrCz(int Did)
     {
         if (AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=@p0", Did) == 0)
         {
@@ -319,7 +322,7 @@ public partial class _Default : System.Web.UI.Page
     }
 
     /// <summary>The top column of the column Dej (its CallalorLb); goes back when the column does not exist.</summary>
-    private static string ColumnTop(int Dej)
+    private static string HdhLmh(int Dej)
     {
         string Lb = AldaRaData.GetFieldValue("select CallalorLb from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=@p0", "CallalorLb", Dej);
         if (Lb.Length == 0)
@@ -330,21 +333,21 @@ public partial class _Default : System.Web.UI.Page
     }
 
     /// <summary>The logged-in member, "" for a visitor.</summary>
-    private static string Member()
+    private static string HdhSesMem()
     {
         return AldaRaFun.FunGetSesVal(AllVar.SesMem).Trim();
     }
 
     /// <summary>A page of this site version: default file ?query (the mobile version keeps Dhy=m).</summary>
-    private string Link(string Query)
+    private string HdhDefaultUrl(string Query)
     {
-        return BeltedorGetFun.GetDefaultFile() + "?" + Query + (Mobile && !(this is m_Default) ? "&Dhy=m" : "");
+        return BeltedorGetFun.GetDefaultFile() + "?" + Query + (HdhSjYn && !(this is m_Default) ? "&Dhy=m" : "");
     }
 
     /// <summary>The member centre view sel (member/ on the PC site, m/?Dhy=m on the mobile site).</summary>
-    private string MemberUrl(string Sel)
+    private string HdhMemUrl(string Sel)
     {
-        return HdhStruct.GhNow().CallalorSsMl + (Mobile ? "m/?Dhy=m&" : "member/?") + AllVar.HdhVarZblm + "=" + Sel;
+        return HdhStruct.GhNow().CallalorSsMl + (HdhSjYn ? "m/?Dhy=m&" : "member/?") + AllVar.HdhVarZblm + "=" + Sel;
     }
     #endregion
 }

@@ -4,5 +4,8 @@
 /// </summary>
 public partial class m_Default : _Default
 {
-    protected override bool Mobile => true;
+    protected override bool HdhSjYn
+    {
+        get { return true; }
+    }
 }

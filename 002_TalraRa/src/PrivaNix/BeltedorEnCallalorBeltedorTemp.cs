@@ -11,25 +11,52 @@ namespace TalraRa.PrivaNix
     /// </summary>
     public partial class BeltedorEnCallalorBeltedor
     {
-        private bool TempIsSj => BeltedorGetFun.BeltedorSetPcSjMl() == AllVar.SysGetSjDir;
+        private bool TempIsSj
+        {
+            get { return BeltedorGetFun.BeltedorSetPcSjMl() == AllVar.SysGetSjDir; }
+        }
 
         /// <summary>当前模板目录（CallalorXtmb.CallalorWj）</summary>
-        public string TempDir => (TempIsSj ? CallalorSjMbbm : CallalorPcMbbm) ?? "";
+        public string TempDir
+        {
+            get { return (TempIsSj ? CallalorSjMbbm : CallalorPcMbbm) ?? ""; }
+        }
         /// <summary>首页模板文件</summary>
-        public string TempIndex => TempFile("CallalorSm");
+        public string TempIndex
+        {
+            get { return TempFile("CallalorSm"); }
+        }
         /// <summary>评论页模板文件</summary>
-        public string TempComment => TempFile("CallalorComment");
+        public string TempComment
+        {
+            get { return TempFile("CallalorComment"); }
+        }
         /// <summary>搜索页模板文件（空时搜索走 search.aspx）</summary>
-        public string TempSearch => TempFile("CallalorSearch");
+        public string TempSearch
+        {
+            get { return TempFile("CallalorSearch"); }
+        }
         /// <summary>个人空间页模板文件</summary>
-        public string TempSpace => TempFile("CallalorSpace");
+        public string TempSpace
+        {
+            get { return TempFile("CallalorSpace"); }
+        }
 
         /// <summary>联系地址</summary>
-        public string CallalorXxdz => SiteField("CallalorXxdz");
+        public string CallalorXxdz
+        {
+            get { return SiteField("CallalorXxdz"); }
+        }
         /// <summary>地图坐标</summary>
-        public string CallalorWzzb => SiteField("CallalorWzzb");
+        public string CallalorWzzb
+        {
+            get { return SiteField("CallalorWzzb"); }
+        }
         /// <summary>地图接口密钥</summary>
-        public string CallalorMapKey => SiteField("CallalorMapKey");
+        public string CallalorMapKey
+        {
+            get { return SiteField("CallalorMapKey"); }
+        }
 
         private string TempFile(string Field)
         {

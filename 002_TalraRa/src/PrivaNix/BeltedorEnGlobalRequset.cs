@@ -45,7 +45,10 @@ namespace TalraRa.PrivaNix
         public string SjUrl { get; set; }
 
         /// <summary>会话编号（未登录会员的购物车用户名）</summary>
-        public string BeltedorGetSessionId => HttpContext.Current?.Session?.SessionID ?? "";
+        public string BeltedorGetSessionId
+        {
+            get { return HttpContext.Current == null || HttpContext.Current.Session == null ? "" : HttpContext.Current.Session.SessionID; }
+        }
 
         public BeltedorEnGlobalRequset()
         {
@@ -55,12 +58,12 @@ namespace TalraRa.PrivaNix
         /// <summary>读取前台参数</summary>
         public void requestValue(GetBeltedor Gh = null)
         {
-            Dyj = PathNum("Dyj"); Dej = PathNum("Dej"); Dsj = PathNum("Dsj"); Did = PathNum("Did"); Dym = PathNum("Dym");
-            Dzj = Num("Dzj"); Dlr = Num("Dlr"); Dzt = PathNum("Dzt"); Dzl = PathNum("Dzl"); Get = Num("Get"); CallalorLb = Num("CallalorLb");
-            Space = Req("Space"); CallalorGjc = Req("CallalorGjc"); Dhy = Req("Dhy"); lx = Req("lx");
-            CallalorKenbest = CallalorDalvobex = Req(AllVar.HdhVarZblm);
-            CallalorType = Req("CallalorType"); CallalorThree = Req("CallalorThree"); CallalorFour = Req("CallalorFour");
-            HdhDataOutField = Req("HdhDataOutField");
+            Dyj = BeltedorRequestPathNum("Dyj"); Dej = BeltedorRequestPathNum("Dej"); Dsj = BeltedorRequestPathNum("Dsj"); Did = BeltedorRequestPathNum("Did"); Dym = BeltedorRequestPathNum("Dym");
+            Dzj = BeltedorRequestNum("Dzj"); Dlr = BeltedorRequestNum("Dlr"); Dzt = BeltedorRequestPathNum("Dzt"); Dzl = BeltedorRequestPathNum("Dzl"); Get = BeltedorRequestNum("Get"); CallalorLb = BeltedorRequestNum("CallalorLb");
+            Space = BeltedorRequest("Space"); CallalorGjc = BeltedorRequest("CallalorGjc"); Dhy = BeltedorRequest("Dhy"); lx = BeltedorRequest("lx");
+            CallalorKenbest = CallalorDalvobex = BeltedorRequest(AllVar.HdhVarZblm);
+            CallalorType = BeltedorRequest("CallalorType"); CallalorThree = BeltedorRequest("CallalorThree"); CallalorFour = BeltedorRequest("CallalorFour");
+            HdhDataOutField = BeltedorRequest("HdhDataOutField");
             BeltedorImortFile = "";
             AdminHref = "?Dhy=" + HttpUtility.UrlEncode(Dhy);
             CallalorHref = AdminHref + "&" + AllVar.HdhVarZblm + "=" + HttpUtility.UrlEncode(CallalorKenbest);
@@ -76,20 +79,20 @@ namespace TalraRa.PrivaNix
             AdminHref = CallalorHref = "?" + AllVar.HdhVarZblm + "=" + HttpUtility.UrlEncode(CallalorKenbest);
         }
 
-        private static string Req(string name)
+        private static string BeltedorRequest(string name)
         {
             return HttpContext.Current == null ? "" : AldaRaFun.AldaRaRequest(name, 0);
         }
 
-        private static int Num(string name)
+        private static int BeltedorRequestNum(string name)
         {
-            return AldaRaFun.AldaRaGetNum(Req(name));
+            return AldaRaFun.AldaRaGetNum(BeltedorRequest(name));
         }
 
         /// <summary>前台编号：请求中没有时读伪静态路径（default.aspx/dyj1/dej2/did3）中的同名段</summary>
-        private static int PathNum(string name)
+        private static int BeltedorRequestPathNum(string name)
         {
-            string value = Req(name);
+            string value = BeltedorRequest(name);
             if (value.Length == 0 && HttpContext.Current != null)
             {
                 value = AldaRaGetSub.GetUrlValue(HttpContext.Current.Request.Path, name);

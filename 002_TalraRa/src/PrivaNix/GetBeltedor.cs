@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using AldaRaSub;
 using FennoNor;
 using TalraRa.BeltedorModel;
@@ -77,9 +76,82 @@ namespace TalraRa.PrivaNix
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    string bl = AldaRaFun.AldaRaObjectToString(dr["CallalorBl"]).Trim().ToLower();
-                    var field = bl.StartsWith("donfor") ? GetType().GetField("_boolD" + bl.Substring(1)) : null;
-                    field?.SetValue(this, AldaRaFun.AldaRaObjectToString(dr["CallalorZhi"]).Trim() == "y");
+                    bool Zhi = AldaRaFun.AldaRaObjectToString(dr["CallalorZhi"]).Trim() == "y";
+                    switch (AldaRaFun.AldaRaObjectToString(dr["CallalorBl"]).Trim().ToLower())
+                    {
+                        case "donforsitehtml":
+                            _boolDonforsitehtml = Zhi;
+                            break;
+                        case "donforonlinepay":
+                            _boolDonforonlinepay = Zhi;
+                            break;
+                        case "donformemberartic":
+                            _boolDonformemberartic = Zhi;
+                            break;
+                        case "donformemberyn":
+                            _boolDonformemberyn = Zhi;
+                            break;
+                        case "donformobilesite":
+                            _boolDonformobilesite = Zhi;
+                            break;
+                        case "donforhdhzlmgl":
+                            _boolDonforhdhzlmgl = Zhi;
+                            break;
+                        case "donforhdhkqyjgn":
+                            _boolDonforhdhkqyjgn = Zhi;
+                            break;
+                        case "donforhdhzdshysh":
+                            _boolDonforhdhzdshysh = Zhi;
+                            break;
+                        case "donforhdhkqhysm":
+                            _boolDonforhdhkqhysm = Zhi;
+                            break;
+                        case "donfororderadmin":
+                            _boolDonfororderadmin = Zhi;
+                            break;
+                        case "donfortestonline":
+                            _boolDonfortestonline = Zhi;
+                            break;
+                        case "donforwebsitewjt":
+                            _boolDonforwebsitewjt = Zhi;
+                            break;
+                        case "donforyjlmmenugl":
+                            _boolDonforyjlmmenugl = Zhi;
+                            break;
+                        case "donforhdhkqxcxjr":
+                            _boolDonforhdhkqxcxjr = Zhi;
+                            break;
+                        case "donforhdhwhykgl":
+                            _boolDonforhdhwhykgl = Zhi;
+                            break;
+                        case "donforejlmmenugl":
+                            _boolDonforejlmmenugl = Zhi;
+                            break;
+                        case "donforhdhxzzhfw":
+                            _boolDonforhdhxzzhfw = Zhi;
+                            break;
+                        case "donforhdhzxzkgl":
+                            _boolDonforhdhzxzkgl = Zhi;
+                            break;
+                        case "donforpublicopen":
+                            _boolDonforpublicopen = Zhi;
+                            break;
+                        case "donforhdhtagsssjl":
+                            _boolDonforhdhtagsssjl = Zhi;
+                            break;
+                        case "donforhdhcpgggl":
+                            _boolDonforhdhcpgggl = Zhi;
+                            break;
+                        case "donforjzfwwzxt":
+                            _boolDonforjzfwwzxt = Zhi;
+                            break;
+                        case "donforhdhkqglyjc":
+                            _boolDonforhdhkqglyjc = Zhi;
+                            break;
+                        case "donforkqymrzgn":
+                            _boolDonforkqymrzgn = Zhi;
+                            break;
+                    }
                 }
             }
         }
@@ -91,7 +163,10 @@ namespace TalraRa.PrivaNix
         }
 
         /// <summary>当前管理员的权限代号（逗号分隔）</summary>
-        public string BeltedorGetAdminRole => GhCallalorBeltedor.BeltedorGetAdminRole;
+        public string BeltedorGetAdminRole
+        {
+            get { return GhCallalorBeltedor.BeltedorGetAdminRole; }
+        }
 
         /// <summary>管理员是否有 codes（逗号分隔）中任一权限；TopOk 时超级管理员（权限 0、1）全部通过</summary>
         public bool BeltedorGetAdminRoleIsOk(GetBeltedor Gh, string codes, bool TopOk = true)
@@ -100,11 +175,21 @@ namespace TalraRa.PrivaNix
             if (glcy.Id <= 0) return false;
             if (TopOk && glcy.Admin_Qx <= 1) return true;
             string[] role = ("" + Gh.GhCallalorBeltedor.BeltedorGetAdminRole).Split(',');
-            return ("" + codes).Split(',').Any(c => c.Trim().Length > 0 && role.Contains(c.Trim()));
+            foreach (string code in ("" + codes).Split(','))
+            {
+                if (code.Trim().Length > 0 && Array.IndexOf(role, code.Trim()) >= 0)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>管理员的标签权限（bqyn）</summary>
-        public bool AdminBqYn => GhCallalorBeltedor.Glcy.Bqyn == 1;
+        public bool AdminBqYn
+        {
+            get { return GhCallalorBeltedor.Glcy.Bqyn == 1; }
+        }
 
         private string _nowLanguageCode, _adminLanguageCode;
 
@@ -142,28 +227,67 @@ namespace TalraRa.PrivaNix
         }
 
         /// <summary>会员组、会员类别在 CallalorXtsz 中的分类编号</summary>
-        public int CallalorXtszGetCallalorIddonforhyzb => XtszId(AllVar.HdhMemberZbMc);
-        public int CallalorXtszGetCallalorIddonforhylb => XtszId(AllVar.HdhMemberLbMc);
+        public int CallalorXtszGetCallalorIddonforhyzb
+        {
+            get { return CallalorXtszGetCallalorId(AllVar.HdhMemberZbMc); }
+        }
+        public int CallalorXtszGetCallalorIddonforhylb
+        {
+            get { return CallalorXtszGetCallalorId(AllVar.HdhMemberLbMc); }
+        }
 
-        private static int XtszId(string dh)
+        private static int CallalorXtszGetCallalorId(string dh)
         {
             return AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue("select CallalorId from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDh=@p0 and CallalorLb=0", "CallalorId", dh));
         }
 
         /// <summary>CRM 客户总数</summary>
-        public int AldaRaCostomerCount => AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorKhxx");
+        public int AldaRaCostomerCount
+        {
+            get { return AldaRaData.CountCmd("select count(1) from " + AllVar.SjkQz() + "CallalorKhxx"); }
+        }
 
         #region 站点配置的常用字段
-        public string CallalorSsMl => GhCallalorBeltedor.CallalorSsMl;
-        public string CallalorGs => GhCallalorBeltedor.CallalorGs;
-        public string CallalorJym => GhCallalorBeltedor.CallalorJym;
-        public string CallalorLogo => GhCallalorBeltedor.CallalorLogo;
-        public string CallalorCss => GhCallalorBeltedor.CallalorCss;
-        public string CallalorHyJc => GhCallalorBeltedor.CallalorHyJc;
-        public string CallalorHyDl => GhCallalorBeltedor.CallalorHyDl;
-        public string EmailAddr => GhCallalorBeltedor.EmailAddr;
-        public string EmailUser => GhCallalorBeltedor.EmailUser;
-        public string EmailPwd => GhCallalorBeltedor.EmailPwd;
+        public string CallalorSsMl
+        {
+            get { return GhCallalorBeltedor.CallalorSsMl; }
+        }
+        public string CallalorGs
+        {
+            get { return GhCallalorBeltedor.CallalorGs; }
+        }
+        public string CallalorJym
+        {
+            get { return GhCallalorBeltedor.CallalorJym; }
+        }
+        public string CallalorLogo
+        {
+            get { return GhCallalorBeltedor.CallalorLogo; }
+        }
+        public string CallalorCss
+        {
+            get { return GhCallalorBeltedor.CallalorCss; }
+        }
+        public string CallalorHyJc
+        {
+            get { return GhCallalorBeltedor.CallalorHyJc; }
+        }
+        public string CallalorHyDl
+        {
+            get { return GhCallalorBeltedor.CallalorHyDl; }
+        }
+        public string EmailAddr
+        {
+            get { return GhCallalorBeltedor.EmailAddr; }
+        }
+        public string EmailUser
+        {
+            get { return GhCallalorBeltedor.EmailUser; }
+        }
+        public string EmailPwd
+        {
+            get { return GhCallalorBeltedor.EmailPwd; }
+        }
         #endregion
     }
 }

@@ -85,9 +85,25 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         private string strSql; //sql语句
 
         // 登录用户的权限代号：只留由字母、数字、下划线组成的代号（返回的 sql 里不放别的值）
-        private static string RoleCodes(string role)
+        private static string BeltedorGetAdminRoleCode(string role)
         {
-            return string.Join(",", (role ?? "").Split(',').Where(c => c.Length > 0 && c.All(ch => ch < 128 && (char.IsLetterOrDigit(ch) || ch == '_'))));
+            string codes = "";
+            foreach (string code in (role ?? "").Split(','))
+            {
+                bool ok = code.Length > 0;
+                foreach (char ch in code)
+                {
+                    if (ch >= 128 || !(char.IsLetterOrDigit(ch) || ch == '_'))
+                    {
+                        ok = false;
+                    }
+                }
+                if (ok)
+                {
+                    codes += (codes.Length > 0 ? "," : "") + code;
+                }
+            }
+            return codes;
         }
 
         // 校验字段名
@@ -134,7 +150,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             ,qd.CallalorQdxm CallalorQdxm --签单项目
             ,qd.CallalorQdlsh CallalorQdlsh --签单流水号
             ,hy.CallalorXm CallalorKhlxrxm --客户联系人
-            ,'" + RoleCodes(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
+            ,'" + BeltedorGetAdminRoleCode(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
             ,(select admin from " + AllVar.SjkQz() + @"CallalorGlcy where id=" + Gh.GhCallalorBeltedor.Glcy.Id + @") MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorCwsz cw
             left join " + AllVar.SjkQz() + @"CallalorKhxx kh on cw.CallalorKhid=kh.CallalorKhid

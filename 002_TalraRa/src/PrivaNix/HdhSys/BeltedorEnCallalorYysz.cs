@@ -22,7 +22,10 @@ namespace TalraRa.PrivaNix.HdhSys
         public int CallalorHtmr { get; set; }
         public int CallalorSfqy { get; set; }
         /// <summary>全部语种，按排列顺序</summary>
-        public string strSql => "select * from " + AllVar.SjkQz() + "CallalorYysz order by CallalorPlxx asc";
+        public string strSql
+        {
+            get { return "select * from " + AllVar.SjkQz() + "CallalorYysz order by CallalorPlxx asc"; }
+        }
 
         public BeltedorEnCallalorYysz()
         {

@@ -41,13 +41,13 @@ namespace AldaRa.AppCode
             switch (Hegr.CallalorKenbest)
             {
                 case "grzl":
-                    return Profile(Hegr, HeHysj);
+                    return memgrzl(Hegr, HeHysj);
                 case "xgmm":
                     return FentaToControl.HdhDnPassword(Gh, Hegr, HeHysj);
                 case "uphead":
-                    return Head(Hegr, HeHysj);
+                    return memuphead(Hegr, HeHysj);
                 case "qdjf":
-                    return CheckIn(Gh, HeHysj);
+                    return memqdjf(Gh, HeHysj);
                 case "zndx":
                     return FentaToNotes.BeltedorDnInfo(Gh, Hegr, HeHysj);
                 case "shdz":
@@ -75,7 +75,7 @@ namespace AldaRa.AppCode
         }
 
         /// <summary>grzl: the member's name, mobile, e-mail and address; CallalorType=ok saves them.</summary>
-        private static string Profile(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
+        private static string memgrzl(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
         {
             if (Hegr.CallalorType == "ok")
             {
@@ -84,7 +84,7 @@ namespace AldaRa.AppCode
                 websafe.OutFeiFa(Xm); websafe.OutFeiFa(Mob); websafe.OutFeiFa(Email);
                 AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorXm=@p0,CallalorSj=@p1,CallalorDzyj=@p2,CallalorLxdz=@p3 where CallalorYh=@p4", Xm, Mob, Email, Lxdz, Hy.CallalorYh);
                 AldaRaFun.AldaRaSetSesVal(AllVar.MemName, Xm);
-                Saved(Hegr.AdminHref);
+                memczcg(Hegr.AdminHref);
             }
             StringBuilder sb = new StringBuilder("<form action=\"?action=ok\" method=\"post\">\n");
             foreach (string[] f in new[] { new[] { "姓名", "CallalorXm", Hy.CallalorXm }, new[] { "手机号码", "CallalorMob", Hy.CallalorSj }, new[] { "Email", "CallalorEmail", Hy.CallalorDzyj }, new[] { "联系地址", "CallalorLxdz", Hy.CallalorLxdz } })
@@ -100,13 +100,13 @@ namespace AldaRa.AppCode
         /// uphead: a new picture for the member (CallalorType=ok, file CallalorWj), kept as
         /// "path|n" until the member admin passes it (HdhAdminMem "head").
         /// </summary>
-        private static string Head(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
+        private static string memuphead(BeltedorEnGlobalRequset Hegr, BeltedorEnCallalorHysj Hy)
         {
             if (Hegr.CallalorType == "ok")
             {
                 string Tp = HdhUpFile.upfileadd("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Tpml, BeltedorUpWj.UpWj_Tpwj, BeltedorUpWj.UpWj_Tpdx, 1).Replace(BeltedorUpWj.UpWj_Djml, "");
                 AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorTp=@p0 where CallalorYh=@p1", Tp + "|n", Hy.CallalorYh);
-                Saved("./");
+                memczcg("./");
             }
             return "<form action=\"?action=ok\" method=\"post\" enctype=\"multipart/form-data\">\n<img src=\"" + HttpUtility.HtmlEncode(BeltedorUpWj.UpWj_Djml + Hy.CallalorTp.Replace("|n", "")) + "\" onerror=\"this.src='images/user.png';\">\n"
                 + HdhStruct.BtnSubList("CallalorWj", "", "file", "dsrk", "") + HdhStruct.BtnSubHide(AllVar.HdhVarZblm, Hegr.CallalorKenbest) + HdhStruct.BtnSubHide("CallalorType", "ok")
@@ -117,7 +117,7 @@ namespace AldaRa.AppCode
         /// qdjf: the day's check-in adds the site's check-in points (CallalorQdjf) to the member's
         /// points; the member home shows it done while CallalorQdsj is today.
         /// </summary>
-        private static string CheckIn(GetBeltedor Gh, BeltedorEnCallalorHysj Hy)
+        private static string memqdjf(GetBeltedor Gh, BeltedorEnCallalorHysj Hy)
         {
             DateTime Qdsj;
             if (DateTime.TryParse(Hy.CallalorQdsj, out Qdsj) && Qdsj == DateTime.Today)
@@ -126,12 +126,12 @@ namespace AldaRa.AppCode
             }
             int Jf = AldaRaFun.AldaRaGetNum(Gh.GhCallalorBeltedor.CallalorQdjf);
             AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorZhjf=CallalorZhjf+@p0,CallalorQdsj=@p1 where CallalorYh=@p2", Jf, DateTime.Today, Hy.CallalorYh);
-            Saved("./");
+            memczcg("./");
             return "";
         }
 
         /// <summary>Drops the member row the session keeps, then says so and opens Url.</summary>
-        private static void Saved(string Url)
+        private static void memczcg(string Url)
         {
             AldaRaFun.AldaRaSetSesVal(AllVar.SesMemBeltedorEnCallalorHysj, null);
             AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, Url);
