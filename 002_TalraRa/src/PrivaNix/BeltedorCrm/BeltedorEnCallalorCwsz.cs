@@ -85,7 +85,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         private string strSql; //sql语句
 
         // 登录用户的权限代号：只留由字母、数字、下划线组成的代号（返回的 sql 里不放别的值）
-        private static string BeltedorGetAdminRoleCode(string role)
+        internal static string BeltedorGetAdminRoleCode(string role)
         {
             string codes = "";
             foreach (string code in (role ?? "").Split(','))

@@ -79,28 +79,6 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         }
         private string strSql; //sql语句
 
-        // 登录用户的权限代号：只留由字母、数字、下划线组成的代号（返回的 sql 里不放别的值）
-        private static string BeltedorGetAdminRoleCode(string role)
-        {
-            string codes = "";
-            foreach (string code in (role ?? "").Split(','))
-            {
-                bool ok = code.Length > 0;
-                foreach (char ch in code)
-                {
-                    if (ch >= 128 || !(char.IsLetterOrDigit(ch) || ch == '_'))
-                    {
-                        ok = false;
-                    }
-                }
-                if (ok)
-                {
-                    codes += (codes.Length > 0 ? "," : "") + code;
-                }
-            }
-            return codes;
-        }
-
         // 校验字段名
         private static bool IsFieldName(string field)
         {
@@ -145,7 +123,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             ,yp.CallalorBjms --备注描述
             ,case yp.CallalorSfcs when 1 then '是' else '否' end as 是否被测试
             ,case yp.CallalorSfzcw when 1 then '在储位' when 2 then '已借出' else '未入库' end as 是否在储位  --在储位 = 1, 已借出 = 2 ,未入库 = 9
-            ,'" + BeltedorGetAdminRoleCode(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
+            ,'" + BeltedorEnCallalorCwsz.BeltedorGetAdminRoleCode(Gh.GhCallalorBeltedor.BeltedorGetAdminRole) + @"' MyRole --登录用户权限
             ,(select admin from " + AllVar.SjkQz() + @"CallalorGlcy where id=" + Gh.GhCallalorBeltedor.Glcy.Id + @") MyAdmin --登录用户ID
             from " + AllVar.SjkQz() + @"CallalorYpdasj yp
             ";
