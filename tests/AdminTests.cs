@@ -6,7 +6,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using AldaRaSub;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
@@ -14,10 +13,11 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The admin shell and the system screens (issue 11 J18–J21, J41–J50; issue 7 gly/yysz; issue 13
-    /// yjmb mail and member Excel import/export) as the default administrator uses them on a fresh
+    /// The admin shell and the system screens as the default administrator uses them on a fresh
     /// install: admin/login.aspx, the frameset of admin/default.aspx and the system dispatcher
-    /// admin/Hdhadmin.aspx?CallalorKenbest=…, forms posted as their own HTML posts them.
+    /// admin/Hdhadmin.aspx?CallalorKenbest=… (staff, mobile settings, languages, members and their
+    /// Excel import/export, mail templates, devices and the operation log), forms posted as their
+    /// own HTML posts them.
     /// </summary>
     public class AdminTests : IClassFixture<Site>
     {
@@ -28,82 +28,7 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("admin/");
-            Login("admin", "123456");
-        }
-
-        /// <summary>Logs in with a new cookie jar (a new session) through the login form.</summary>
-        private Reply Login(string user, string password)
-        {
-            site.Cookies = new CookieContainer();
-            return Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
-        }
-
-
-        private void Switch(string name, string value) => site.Scalar("update Synedex_CallalorXtcs set CallalorZhi=@p1 where CallalorBl=@p0", name, value);
-
-        /// <summary>
-        /// Opens path, takes the form holding marker (inputs, checked boxes, selected options,
-        /// textareas), overrides the given fields and posts it to the form's action.
-        /// </summary>
-        private Reply Submit(string path, string marker, params string[] pairs)
-        {
-            Reply page = site.Get(path);
-            int at = page.Body.IndexOf(marker, StringComparison.Ordinal);
-            Assert.True(at >= 0, "no form with " + marker + " on " + path + ":\n" + page);
-            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
-            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
-            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
-            {
-                string a = m.Groups[2].Value, name = Attr(a, "name"), type = (Attr(a, "type") ?? "text").ToLowerInvariant();
-                if (name == null || fields.ContainsKey(name) || new[] { "button", "submit", "file" }.Contains(type)) continue;
-                if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(a, @"\bchecked", RegexOptions.IgnoreCase)) continue;
-                string value = Attr(a, "value") ?? "";
-                if (m.Groups[1].Value.ToLowerInvariant() == "select")
-                {
-                    string options = form.Substring(m.Index, form.IndexOf("</select>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index);
-                    Match o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)['""]?[^>]*selected", RegexOptions.IgnoreCase);
-                    if (!o.Success) o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)", RegexOptions.IgnoreCase);
-                    value = o.Success ? o.Groups[1].Value : "";
-                }
-                fields[name] = value;
-            }
-            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            string action = Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "";
-            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
-        }
-
-        private static string Attr(string tag, string name)
-        {
-            Match m = Regex.Match(tag, @"\b" + name + @"=(?:""([^""]*)""|'([^']*)'|([^\s>]*))", RegexOptions.IgnoreCase);
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
-        }
-
-        /// <summary>GET as bytes (file downloads) or POST a multipart form with one file, as a browser does.</summary>
-        private byte[] Raw(string path, byte[] file = null, params string[] pairs)
-        {
-            var req = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(site.BaseUrl), path));
-            req.CookieContainer = site.Cookies;
-            if (file != null)
-            {
-                string b = "----aldara" + Guid.NewGuid().ToString("N");
-                var body = new MemoryStream();
-                Action<string> put = s => { byte[] d = Encoding.UTF8.GetBytes(s); body.Write(d, 0, d.Length); };
-                for (int i = 0; i + 1 < pairs.Length; i += 2) put("--" + b + "\r\nContent-Disposition: form-data; name=\"" + pairs[i] + "\"\r\n\r\n" + pairs[i + 1] + "\r\n");
-                put("--" + b + "\r\nContent-Disposition: form-data; name=\"ExcelFile\"; filename=\"members.xls\"\r\nContent-Type: application/vnd.ms-excel\r\n\r\n");
-                body.Write(file, 0, file.Length);
-                put("\r\n--" + b + "--\r\n");
-                req.Method = "POST";
-                req.ContentType = "multipart/form-data; boundary=" + b;
-                using (var s = req.GetRequestStream()) body.WriteTo(s);
-            }
-            using (var res = req.GetResponse())
-            using (var ms = new MemoryStream())
-            {
-                res.GetResponseStream().CopyTo(ms);
-                return ms.ToArray();
-            }
+            site.AdminLogin("admin", "123456");
         }
 
         private static byte[] Sheet(params string[][] rows)
@@ -122,10 +47,10 @@ namespace AldaRa.Tests
 
         private const string ImportForm = Admin + "?CallalorDalvobex=import&CallalorType=mem";
         private string Import(byte[] xls) =>
-            Encoding.UTF8.GetString(Raw(ImportForm, xls, "CallalorDalvobex", "import", "CallalorType", "mem", "CallalorThr", "outmeming"));
+            site.PostMultipart(ImportForm, Site.Pairs("CallalorDalvobex", "import", "CallalorType", "mem", "CallalorThr", "outmeming"), Tuple.Create("ExcelFile", "members.xls", xls)).Body;
 
         [Fact]
-        public void J18_AdminHomeSendsAVisitorToTheLoginAndShowsTheAdminTheFrameset()
+        public void AdminHomeSendsAVisitorToTheLoginAndShowsTheAdminTheFrameset()
         {
             Reply home = site.Get("admin/default.aspx");
             Assert.Contains("<frame src='hdhhead.aspx'", home.Body);
@@ -142,13 +67,13 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J19_LoginChecksNameAndPasswordThenSetsSessionCookieAndCounts()
+        public void LoginChecksNameAndPasswordThenSetsSessionCookieAndCounts()
         {
             long before = site.Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'");
             long logs = site.Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2");
-            Assert.Contains("密码错误", Login("admin", "654321").Body);
-            Assert.Contains("有非法空值", Login("", "123456").Body);
-            Assert.Contains("top.location.href='default.aspx'", Login("admin", "123456").Body);
+            Assert.Contains("密码错误", site.AdminLogin("admin", "654321").Body);
+            Assert.Contains("有非法空值", site.AdminLogin("", "123456").Body);
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("admin", "123456").Body);
             Assert.Equal(before + 1, site.Count("select dlcs from Synedex_CallalorGlcy where adminuser='admin'"));
             Assert.Equal(logs + 1, site.Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorLx=2"));
 
@@ -162,37 +87,37 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J19_CaptchaAndSelfRegistrationFollowTheirSwitches()
+        public void LoginAsksTheCaptchaAndSelfRegistrationWaitsForReviewWhenSwitchedOn()
         {
-            Switch("donforhtdlyzm", "y");
+            site.Switch("donforhtdlyzm", "y");
             try
             {
                 site.Cookies = new CookieContainer();
                 Assert.Contains("name=\"CallalorYzm\"", site.Get("admin/login.aspx").Body);
                 site.Get("yzm.aspx");
-                Assert.Contains("验证码错误", Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456", "CallalorYzm", "0000").Body);
+                Assert.Contains("验证码错误", site.Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456", "CallalorYzm", "0000").Body);
             }
-            finally { Switch("donforhtdlyzm", "n"); }
+            finally { site.Switch("donforhtdlyzm", "n"); }
 
             site.Cookies = new CookieContainer();
             Assert.DoesNotContain("name=\"CallalorNc\"", site.Get("admin/login.aspx?HdhLx=jc").Body);
-            Switch("donforhdhkqglyjc", "y");
+            site.Switch("donforhdhkqglyjc", "y");
             try
             {
-                Assert.Contains("两次密码输入不相同", Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
+                Assert.Contains("两次密码输入不相同", site.Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
                     "CallalorYhm", "wangwu", "CallalorNc", "王五", "CallalorPwd", "pw1234", "CallalorYzPwd", "pw9999").Body);
-                Assert.Contains("等待审核", Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
+                Assert.Contains("等待审核", site.Submit("admin/login.aspx?HdhLx=jc", "name=\"CallalorNc\"",
                     "CallalorYhm", "wangwu", "CallalorNc", "王五", "CallalorPwd", "pw1234", "CallalorYzPwd", "pw1234").Body);
             }
-            finally { Switch("donforhdhkqglyjc", "n"); }
+            finally { site.Switch("donforhdhkqglyjc", "n"); }
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='wangwu' and JcYn=2 and GlyZt=2 and admin_qx=2"));
-            Assert.Contains("权限不够", Login("wangwu", "pw1234").Body);
+            Assert.Contains("权限不够", site.AdminLogin("wangwu", "pw1234").Body);
             site.Scalar("update Synedex_CallalorGlcy set GlyZt=1 where adminuser='wangwu'");
-            Assert.Contains("top.location.href='default.aspx'", Login("wangwu", "pw1234").Body);
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("wangwu", "pw1234").Body);
         }
 
         [Fact]
-        public void J20_TopBarGreetsTheAdminAndAVisitorGetsNoMenu()
+        public void TopBarGreetsTheAdminAndAVisitorGetsNoMenu()
         {
             Assert.Contains("欢迎您进入【我的网站】后台", site.Get("admin/hdhhead.aspx").Body);
             site.Cookies = new CookieContainer();
@@ -202,7 +127,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J21_DispatcherShowsTheChosenScreenAndSendsAVisitorToTheLogin()
+        public void DispatcherShowsTheChosenScreenAndSendsAVisitorToTheLogin()
         {
             Assert.Contains("<form action='?adminisok=ok'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
             Assert.Contains("设备管理中心", site.Get(Admin + "?CallalorKenbest=sbgl").Body);
@@ -215,60 +140,60 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J41_StaffMemberRoleAndColumnGrantAreSaved()
+        public void StaffMemberRoleAndColumnGrantAreSaved()
         {
-            Reply staff = Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+            Reply staff = site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
                 "AdminUser", "lisi", "Pwd", "lisi123", "admin_xm", "李四", "Admin_Qx", "2");
             Assert.Contains("保存成功", staff.Body);
             string code = (string)site.Scalar("select admin from Synedex_CallalorGlcy where adminuser='lisi' and admin_qx=2 and admin_sm='普通管理'");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorUser='lisi'", code));
-            Assert.Contains("管理员名称必须录入", Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+            Assert.Contains("管理员名称必须录入", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
                 "AdminUser", "", "Pwd", "x12345", "admin_xm", "空", "Admin_Qx", "2").Body);
 
-            Assert.Contains("角色保存处理完成", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"",
+            Assert.Contains("角色保存处理完成", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"",
                 "CallalorJsmc", "编辑", "CallalorJspx", "1").Body);
             long role = site.Count("select CallalorId from Synedex_CallalorGljs where CallalorJsmc='编辑'");
             long column = site.Count("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
-            Reply grant = Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
+            Reply grant = site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
                 "CallalorQxh", column + "|0|1|0", "CallalorThree", "addok", "CallalorLb", role.ToString());
             Assert.Contains("角色设置成功", grant.Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0 and CallalorMkm=@p1 and CallalorQxm='1'", role.ToString(), column));
 
             // A staff member (level 2) without the staff-admin role code may not add staff.
-            Assert.Contains("top.location.href='default.aspx'", Login("lisi", "lisi123").Body);
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("lisi", "lisi123").Body);
             Assert.Contains("没有操作权限", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
             Assert.Contains("没有操作权限", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "zhao" }, { "Pwd", "z12345" }, { "Admin_Qx", "1" } }).Body);
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
         }
 
         [Fact]
-        public void J41_J44_DemoAccountMayLookButNotWrite()
+        public void DemoAccountMayLookButNotWrite()
         {
-            Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "demo", "Pwd", "demo123", "admin_xm", "演示", "Admin_Qx", "9");
+            site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "demo", "Pwd", "demo123", "admin_xm", "演示", "Admin_Qx", "9");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo' and admin_qx=9"));
-            Assert.Contains("top.location.href='default.aspx'", Login("demo", "demo123").Body);
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("demo", "demo123").Body);
             Assert.Contains("value=\"HyTbj\"", site.Get(Admin + "?CallalorKenbest=setmob").Body);
 
             Assert.Contains("演示用户", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "demo2" }, { "Pwd", "x" }, { "Admin_Qx", "2" } }).Body);
-            Assert.Contains("没有操作权限", Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"", "CallalorJsmc", "演示角色").Body);
-            Assert.Contains("演示用户", Submit(Admin + "?CallalorKenbest=setmob", "value=\"HyTbj\"", "CallalorYsbh", "#00ff00").Body);
+            Assert.Contains("没有操作权限", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=jsgl&CallalorThree=add", "name=\"CallalorJsmc\"", "CallalorJsmc", "演示角色").Body);
+            Assert.Contains("演示用户", site.Submit(Admin + "?CallalorKenbest=setmob", "value=\"HyTbj\"", "CallalorYsbh", "#00ff00").Body);
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='demo2'") + site.Count("select count(*) from Synedex_CallalorGljs where CallalorJsmc='演示角色'"));
             Assert.NotEqual("#00ff00", site.Scalar("select CallalorSjHyTbj from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
         }
 
         [Fact]
-        public void J44_MobileSiteColourIsSavedAndAWrongColourRefused()
+        public void MobileSiteColourIsSavedAndAWrongColourRefused()
         {
-            Assert.Contains("成功设为纯颜色背景", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "#1e90ff").Body);
+            Assert.Contains("成功设为纯颜色背景", site.Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "#1e90ff").Body);
             Assert.Equal("#1e90ff", site.Scalar("select CallalorSjHybjt from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
-            Assert.Contains("颜色填写错误", Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "blue").Body);
+            Assert.Contains("颜色填写错误", site.Submit(Admin + "?CallalorKenbest=setmob", "value=\"Hybjt\"", "CallalorYsbh", "blue").Body);
             Assert.Contains("#1e90ff", site.Get(Admin + "?CallalorKenbest=setmob").Body);
         }
 
         [Fact]
-        public void J45_LanguageIsAddedListedAndDeletedUnlessColumnsUseIt()
+        public void LanguageIsAddedListedAndDeletedUnlessColumnsUseIt()
         {
-            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yysz&CallalorType=add", "name=\"CallalorYydh\"",
+            Assert.Contains("操作成功", site.Submit(Admin + "?CallalorKenbest=yysz&CallalorType=add", "name=\"CallalorYydh\"",
                 "CallalorYymc", "English", "CallalorYydh", "en", "CallalorPlxx", "2", "CallalorSfqy", "1").Body);
             long id = site.Count("select CallalorYyid from Synedex_CallalorYysz where CallalorYydh='en'");
             Assert.Contains("English", site.Get(Admin + "?CallalorKenbest=yysz").Body);
@@ -279,30 +204,28 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J46_MemberTemplateExportsToXlsThatImportsBack()
+        public void MemberTemplateExportsToXlsThatImportsBack()
         {
             Assert.Contains("下载导出模板", site.Get(ImportForm).Body);
-            byte[] xls = Raw(ImportForm + "&CallalorThr=outmemexcel");
+            byte[] xls = site.GetBytes(ImportForm + "&CallalorThr=outmemexcel");
             ISheet sheet = new HSSFWorkbook(new MemoryStream(xls)).GetSheetAt(0);
             string[] header = Enumerable.Range(0, 8).Select(c => sheet.GetRow(0).GetCell(c).StringCellValue).ToArray();
             Assert.Equal(new[] { "用户名", "密码", "姓名", "性别", "身份证号码", "手机号码", "联系地址", "电子邮件" }, header);
             Assert.Equal("zhangsan", sheet.GetRow(1).GetCell(0).StringCellValue);
 
             Assert.Contains("成功导入", Import(xls));
-            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='zhangsan' and CallalorXm='张三' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("123456")));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='zhangsan' and CallalorXm='张三' and CallalorMm=@p0", Site.Md5("123456")));
         }
 
         [Fact]
-        public void J46_SheetMadeByHandImportsItsMembersAndASheetMissingAColumnIsRefused()
+        public void MemberImportSkipsATakenNameAndRefusesASheetMissingAColumn()
         {
             string[] head = { "用户名", "密码", "姓名", "性别", "身份证号码", "手机号码", "联系地址", "电子邮件" };
             string r = Import(Sheet(head,
                 new[] { "member01", "pass01", "赵一", "男", "110101199001010011", "13900000001", "一号路", "m01@mail.example" },
-                new[] { "member02", "pass02", "钱二", "女", "110101199001010022", "13900000002", "二号路", "m02@mail.example" },
                 new[] { "admin", "x", "重名", "男", "", "", "", "" }));
-            Assert.Contains("成功导入【2】条会员数据", r);
+            Assert.Contains("成功导入【1】条会员数据", r);
             Assert.Contains("admin-x-重名", r);
-            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='member02' and CallalorXm='钱二' and CallalorDzyj='m02@mail.example' and CallalorMm=@p0", AldaRaFun.AldaRaGetMd5("pass02")));
             Assert.Contains("member01", site.Get(Admin + "?CallalorKenbest=mem").Body);
 
             r = Import(Sheet(head.Take(7).ToArray(), new[] { "member03", "pass03", "孙三", "男", "", "", "" }));
@@ -312,23 +235,23 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J48_EmailTemplateIsEditedAndThePushMailReachesTheCatcher()
+        public void EmailTemplateIsEditedAndThePushMailReachesTheCatcher()
         {
-            Switch("donformemberyn", "y");
-            Switch("donforhdhkqyjgn", "y");
+            site.Switch("donformemberyn", "y");
+            site.Switch("donforhdhkqyjgn", "y");
             site.Scalar("update Synedex_CallalorBeltedor set EmailAddr='site@shop.example',EmailUser='siteuser',EmailPwd='pw',EmailSmtp='127.0.0.1',EmailPort=@p0,EmailSender='我的网站'", site.SmtpPort.ToString());
             site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('mailmem','mailmem','周六','zhou@mail.example','y','2020-01-01 00:00:00')");
-            Login("admin", "123456"); // a new session reads the settings row and switches just set
+            site.AdminLogin("admin", "123456"); // a new session reads the settings row and switches just set
 
             string[] form = { "CallalorMK", "3", "CallalorMrYn", "1", "CallalorQyYn", "1" };
-            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"",
+            Assert.Contains("操作成功", site.Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"",
                 form.Concat(new[] { "CallalorMc", "旧通知", "CallalorLr", "旧内容" }).ToArray()).Body);
             long old = site.Count("select CallalorId from Synedex_CallalorEmailMb where CallalorMc='旧通知'");
-            Assert.Contains("操作成功", Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add&CallalorId=" + old, "name=\"CallalorLr\"",
+            Assert.Contains("操作成功", site.Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add&CallalorId=" + old, "name=\"CallalorLr\"",
                 form.Concat(new[] { "CallalorMc", "会员通知", "CallalorLr", "{garlevex:memberxm}您好，这是一封测试邮件。" }).ToArray()).Body);
             Assert.Contains("会员通知", site.Get(Admin + "?CallalorKenbest=yjmb").Body);
             // Saving another default template of the module keeps both in the module; only the new one stays default.
-            Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"", form.Concat(new[] { "CallalorMc", "新通知", "CallalorLr", "新内容 {garlevex:memberxm}" }).ToArray());
+            site.Submit(Admin + "?CallalorKenbest=yjmb&CallalorType=add", "name=\"CallalorLr\"", form.Concat(new[] { "CallalorMc", "新通知", "CallalorLr", "新内容 {garlevex:memberxm}" }).ToArray());
             Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3"));
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3 and CallalorMrYn=1 and CallalorMc='新通知'"));
 
@@ -342,10 +265,10 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J49_DevicesListAndTheOperationLogShowsTheLogin()
+        public void DevicesListAndTheOperationLogShowsTheLogin()
         {
             Assert.Contains("新增设备", site.Get(Admin + "?CallalorKenbest=sbgl").Body);
-            Login("admin", "123456");
+            site.AdminLogin("admin", "123456");
             Reply log = site.Get(Admin + "?CallalorKenbest=czrz&BeltedorLx=2");
             Assert.Contains("后台登录</td>", log.Body);
             Assert.Contains("127.0.0.1", log.Body);

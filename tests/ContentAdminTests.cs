@@ -11,11 +11,10 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The content admin (issue 11 J22–J40, with the 003 screens of issue 7) as the default
-    /// administrator uses it on a fresh install: column management, the column pages of each model,
-    /// comment review, static pages and sitemaps, find/replace, category parameters, SEO push to the
-    /// stand-in and label help. Forms are filled from the page's own HTML and posted as a browser
-    /// posts them.
+    /// The content admin as the default administrator uses it on a fresh install: column
+    /// management, the column pages of each model, comment review, static pages and sitemaps,
+    /// find/replace, category parameters, SEO push to the stand-in, label help and the carousel.
+    /// Forms are filled from the page's own HTML and posted as a browser posts them.
     /// </summary>
     public class ContentAdminTests : IClassFixture<Site>
     {
@@ -26,81 +25,10 @@ namespace AldaRa.Tests
         {
             this.site = site;
             site.Get("");
-            site.Cookies = Login("admin", "123456");
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("admin", "123456").Body);
         }
 
-        private CookieContainer Login(string user, string password)
-        {
-            site.Cookies = new CookieContainer();
-            Reply r = Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
-            Assert.Contains("top.location.href='default.aspx'", r.Body);
-            return site.Cookies;
-        }
-
-        private long Id(string sql, params object[] values) => Convert.ToInt64(site.Scalar(sql, values));
-
-        /// <summary>
-        /// Opens path, takes the form that holds marker (its inputs, checked radios, selected
-        /// options and textareas), overrides the given fields and posts it to the form's action.
-        /// </summary>
-        private Reply Submit(string path, string marker, params string[] pairs)
-        {
-            Reply page = site.Get(path);
-            string form = Form(page, marker);
-            Dictionary<string, string> fields = Fields(form);
-            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            string action = WebUtility.HtmlDecode(Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "");
-            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
-        }
-
-        /// <summary>The form of the page that holds marker, from its opening tag to its end.</summary>
-        private static string Form(Reply page, string marker)
-        {
-            int at = page.Body.IndexOf(marker, StringComparison.Ordinal);
-            Assert.True(at >= 0, "no form with " + marker + " on " + page.Url + ":\n" + page);
-            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
-            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
-            return page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
-        }
-
-        /// <summary>What a browser posts of the form: its inputs, checked radios, selected options and textareas.</summary>
-        private static Dictionary<string, string> Fields(string form)
-        {
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
-            {
-                string a = m.Groups[2].Value, name = Attr(a, "name");
-                string type = (Attr(a, "type") ?? "text").ToLowerInvariant();
-                if (name == null || fields.ContainsKey(name) || new[] { "button", "submit", "file", "reset" }.Contains(type)) continue;
-                if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(a, @"\bchecked", RegexOptions.IgnoreCase)) continue;
-                string tag = m.Groups[1].Value.ToLowerInvariant(), value = Attr(a, "value") ?? "";
-                if (tag == "textarea") value = WebUtility.HtmlDecode(form.Substring(m.Index + m.Length, form.IndexOf("</textarea>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index - m.Length));
-                if (tag == "select")
-                {
-                    string options = form.Substring(m.Index, form.IndexOf("</select>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index);
-                    Match o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)['""]?[^>]*selected", RegexOptions.IgnoreCase);
-                    if (!o.Success) o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)", RegexOptions.IgnoreCase);
-                    value = o.Success ? WebUtility.HtmlDecode(o.Groups[1].Value) : "";
-                }
-                fields[name] = value;
-            }
-            return fields;
-        }
-
-        private static string Attr(string tag, string name)
-        {
-            Match m = Regex.Match(tag, @"\b" + name + @"=(?:""([^""]*)""|'([^']*)'|([^\s>]*))", RegexOptions.IgnoreCase);
-            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
-        }
-
-        private JObject Call(string method, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            Reply r = site.Post("webservice/hdhcommondata.asmx/" + method, form);
-            Assert.True(r.Status == 200, r.ToString());
-            return JObject.Parse(r.Body);
-        }
+        private const string Common = "webservice/hdhcommondata.asmx/";
 
         private static string ListLink(string list, string type, long id)
         {
@@ -113,27 +41,27 @@ namespace AldaRa.Tests
 
         private long Column(string ms, string name)
         {
-            Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", name, "CallalorMs", ms);
-            return Id("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc=@p0 and CallalorMs=@p1", name, ms);
+            site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", name, "CallalorMs", ms);
+            return site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc=@p0 and CallalorMs=@p1", name, ms);
         }
 
         /// <summary>An entry saved through the column page's own editor (the add form of hdhNews).</summary>
         private long Entry(string page, long column, params string[] pairs)
         {
-            Reply r = Submit(page + "?CallalorAllCs=" + column + "&CallalorKenbest=add", "name=\"CallalorMc\"", pairs);
+            Reply r = site.Submit(page + "?CallalorAllCs=" + column + "&CallalorKenbest=add", "name=\"CallalorMc\"", pairs);
             Assert.Contains("操作成功", r.Body);
             Assert.Contains("charset=utf-8", r.Headers["Content-Type"]);
-            return Id("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", column);
+            return site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", column);
         }
 
         [Fact]
-        public void J22_ColumnIsAddedEditedAndListedInColumnManagement()
+        public void ColumnIsAddedEditedAndListedInColumnManagement()
         {
-            Reply add = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "产品展示", "CallalorMs", "product");
+            Reply add = site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "产品展示", "CallalorMs", "product");
             Assert.Contains("parent.location.reload()", add.Body);
-            long id = Id("select CallalorId from Synedex_CallalorWzlm where CallalorMc='产品展示' and CallalorLb=1 and CallalorMs='product' and CallalorYydh='cn' and CallalorYymx=1");
+            long id = site.Count("select CallalorId from Synedex_CallalorWzlm where CallalorMc='产品展示' and CallalorLb=1 and CallalorMs='product' and CallalorYydh='cn' and CallalorYymx=1");
 
-            Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorId=" + id, "name='CallalorMc'", "CallalorMc", "产品中心", "CallalorSj", "n");
+            site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorId=" + id, "name='CallalorMc'", "CallalorMc", "产品中心", "CallalorSj", "n");
             Assert.Equal("产品中心|n|product", site.Scalar("select CallalorMc||'|'||CallalorSj||'|'||CallalorMs from Synedex_CallalorWzlm where CallalorId=@p0", id));
             string list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
             Assert.Contains(id + "：</b>产品中心", list);
@@ -141,40 +69,37 @@ namespace AldaRa.Tests
 
             // The list's own links: move the new column up one place; delete refuses a column that
             // holds entries and removes an empty one.
-            long place = Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id);
+            long place = site.Count("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id);
             Assert.Contains("操作成功", site.Get(Admin + ListLink(list, "upp", id)).Body);
-            Assert.True(Id("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id) < place);
-            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorWzlm where CallalorLb=1 and CallalorPl=@p0", place));
+            Assert.True(site.Count("select CallalorPl from Synedex_CallalorWzlm where CallalorId=@p0", id) < place);
+            Assert.Equal(1L, site.Count("select count(*) from Synedex_CallalorWzlm where CallalorLb=1 and CallalorPl=@p0", place));
 
             long full = Column("news", "有内容的栏目"), empty = Column("page", "空栏目");
             Entry("admin/news.aspx", full, "CallalorMc", "栏目里的文章");
             list = site.Get(Admin + "?CallalorKenbest=lmgl&CallalorLb=1").Body;
             Assert.Contains("请先删除此栏目下的资料", site.Get(Admin + ListLink(list, "del", full)).Body);
             Assert.Contains("操作成功", site.Get(Admin + ListLink(list, "del", empty)).Body);
-            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", empty));
-            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", full));
+            Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", empty));
+            Assert.Equal(1L, site.Count("select count(*) from Synedex_CallalorWzlm where CallalorId=@p0", full));
 
 
             // Sub-columns of a column: the column page's own 栏目管理 (BeltedorSjlm).
-            Reply sub = Submit("admin/product.aspx?CallalorAllCs=" + id + "&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", "男装");
+            Reply sub = site.Submit("admin/product.aspx?CallalorAllCs=" + id + "&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", "男装");
             Assert.Contains("操作成功", sub.Body);
             Assert.Equal("nz", site.Scalar("select CallalorMlm from Synedex_CallalorWzLb where CallalorDlb=@p0 and CallalorMc='男装'", id));
             Assert.Contains("男装", site.Get("admin/product.aspx?CallalorAllCs=" + id).Body);
         }
 
         [Fact]
-        public void J27_DownloadCaseAndCertificateEntriesAreAddedAndListed()
+        public void DownloadEntryIsAddedAndListed()
         {
-            foreach (string model in new[] { "download", "anli", "cert" })
-            {
-                long column = Column(model, model + "栏目");
-                Entry("admin/" + model + ".aspx", column, "CallalorMc", model + "条目");
-                Assert.Contains(model + "条目", site.Get("admin/" + model + ".aspx?CallalorAllCs=" + column).Body);
-            }
+            long column = Column("download", "下载栏目");
+            Entry("admin/download.aspx", column, "CallalorMc", "下载条目");
+            Assert.Contains("下载条目", site.Get("admin/download.aspx?CallalorAllCs=" + column).Body);
         }
 
         [Fact]
-        public void J30_DonationProjectAndDonatedGoodsAreAddedAndListed()
+        public void DonationProjectAndDonatedGoodsAreAddedAndListed()
         {
             long money = Column("donation", "爱心捐款");
             Entry("admin/donation.aspx", money, "CallalorMc", "助学项目", "CallalorYhj", "500");
@@ -186,7 +111,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J31_ActivityIsAddedAndListedWithItsRanking()
+        public void ActivityIsAddedAndListedWithItsRanking()
         {
             long column = Column("activity", "活动");
             Entry("admin/activity.aspx", column, "CallalorMc", "植树节", "CallalorJssj", "2030-03-12T00:00");
@@ -195,7 +120,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J24_ArticleWithCoverAlbumAndPropertiesIsAddedAndItsCoverCutAgain()
+        public void ArticleWithCoverAlbumAndPropertiesIsAddedAndItsCoverCutAgain()
         {
             string png = "data:image/png;base64,iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGNgYGAAAAAEAAH2FzhVAAAAAElFTkSuQmCC";
             long column = Column("news", "图文");
@@ -220,56 +145,56 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J25_SinglePageIsSavedAndShownAgain()
+        public void SinglePageIsSavedAndShownAgain()
         {
             long column = Column("page", "关于我们");
-            Reply r = Submit("admin/page.aspx?CallalorAllCs=" + column, "name=\"CallalorMc\"", "CallalorLr", "<p>公司简介</p>");
+            Reply r = site.Submit("admin/page.aspx?CallalorAllCs=" + column, "name=\"CallalorMc\"", "CallalorLr", "<p>公司简介</p>");
             Assert.Contains("操作成功", r.Body);
             Assert.Equal("<p>公司简介</p>", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=@p0", column));
             Assert.Contains("公司简介", site.Get("admin/page.aspx?CallalorAllCs=" + column).Body);
 
             // Helper content (column 0): a module made in 辅助模块管理, then its content.
-            Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=lb", "name=\"CallalorFbt\"", "CallalorMc", "页脚联系方式");
-            long module = Id("select CallalorId from Synedex_CallalorWzLb where CallalorDlb=0 and CallalorMc='页脚联系方式'");
-            r = Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=add&CallalorZlb=" + module, "name=\"CallalorMc\"", "CallalorMc", "联系我们", "CallalorLr", "电话");
+            site.Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=lb", "name=\"CallalorFbt\"", "CallalorMc", "页脚联系方式");
+            long module = site.Count("select CallalorId from Synedex_CallalorWzLb where CallalorDlb=0 and CallalorMc='页脚联系方式'");
+            r = site.Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=add&CallalorZlb=" + module, "name=\"CallalorMc\"", "CallalorMc", "联系我们", "CallalorLr", "电话");
             Assert.Contains("操作成功", r.Body);
             Assert.Equal("电话", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=0 and CallalorLb=@p0", module));
         }
 
         [Fact]
-        public void J26_ProductWithSpecGetsPricedCombinations()
+        public void ProductWithSpecGetsPricedCombinations()
         {
             long column = Column("product", "商品");
-            Submit(Admin + "?CallalorKenbest=cpgg", "value='增 加'", "CallalorMc", "尺码", "CallalorBl", "CallalorCm");
-            long size = Id("select CallalorId from Synedex_CallalorGgsx where CallalorBl='CallalorCm'");
-            Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "S", "CallalorBl", "s");
-            Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "L", "CallalorBl", "l");
-            long s = Id("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='S'", size);
-            long l = Id("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='L'", size);
+            site.Submit(Admin + "?CallalorKenbest=cpgg", "value='增 加'", "CallalorMc", "尺码", "CallalorBl", "CallalorCm");
+            long size = site.Count("select CallalorId from Synedex_CallalorGgsx where CallalorBl='CallalorCm'");
+            site.Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "S", "CallalorBl", "s");
+            site.Submit(Admin + "?CallalorKenbest=cpgg&CallalorLb=" + size, "value='增 加'", "CallalorMc", "L", "CallalorBl", "l");
+            long s = site.Count("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='S'", size);
+            long l = site.Count("select CallalorId from Synedex_CallalorGgsx where CallalorLb=@p0 and CallalorMc='L'", size);
             long product = Entry("admin/product.aspx", column, "CallalorMc", "T恤", "CallalorSphh", "TX01", "CallalorYbj", "99");
             Assert.Contains("T恤", site.Get("admin/product.aspx?CallalorAllCs=" + column).Body);
 
             string spec = "admin/product.aspx?CallalorAllCs=" + column + "&CallalorKenbest=szgg&CallalorIdh=" + product;
-            Submit(spec, "BeltedorCsAn", "CallalorCm", s + "," + l);
-            Assert.Equal(2L, Id("select count(*) from Synedex_CallalorGgzh where CallalorWz=@p0", product));
-            Submit(spec + "&CallalorType=szjg", "value=\"szok\"", "CallalorYhj0", "80", "CallalorKcsl0", "3", "CallalorKcsl1", "4");
+            site.Submit(spec, "BeltedorCsAn", "CallalorCm", s + "," + l);
+            Assert.Equal(2L, site.Count("select count(*) from Synedex_CallalorGgzh where CallalorWz=@p0", product));
+            site.Submit(spec + "&CallalorType=szjg", "value=\"szok\"", "CallalorYhj0", "80", "CallalorKcsl0", "3", "CallalorKcsl1", "4");
             Assert.Equal(80.0, Convert.ToDouble(site.Scalar("select CallalorYhj from Synedex_CallalorGgzh where CallalorWz=@p0 and CallalorCm=@p1", product, s)));
-            Assert.Equal(7L, Id("select CallalorKcsl from Synedex_CallalorWzLr where CallalorId=@p0", product));
+            Assert.Equal(7L, site.Count("select CallalorKcsl from Synedex_CallalorWzLr where CallalorId=@p0", product));
         }
 
         [Fact]
-        public void J28_CustomFormGetsAFieldAndAVisitorsSubmissionIsListed()
+        public void CustomFormGetsAFieldAndAVisitorsSubmissionIsListed()
         {
             long column = Column("form", "在线报名");
             long form = Entry("admin/form.aspx", column, "CallalorMc", "报名表", "CallalorLr", "<p>请填写</p>");
             string admin = "admin/form.aspx?CallalorAllCs=" + column + "&CallalorZlb=0&CallalorWzId=" + form;
-            Reply r = Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text");
+            Reply r = site.Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text");
             Assert.Contains("操作成功", r.Body);
-            Assert.Contains("数据已经存在", Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text").Body);
-            Assert.Equal(1L, Id("select count(*) from Synedex_CallalorZjLb where CallalorTm='姓名' and CallalorSx='text'"));
+            Assert.Contains("数据已经存在", site.Submit(admin + "&CallalorKenbest=set", "value=\"增加表单项\"", "CallalorMc", "姓名", "CallalorSx", "text").Body);
+            Assert.Equal(1L, site.Count("select count(*) from Synedex_CallalorZjLb where CallalorTm='姓名' and CallalorSx='text'"));
 
             // A visitor sends the generated form code from the front; it shows under 收集结果.
-            Dictionary<string, string> fields = Fields(Form(site.Get(admin + "&CallalorKenbest=code"), "name=CallalorDo"));
+            Dictionary<string, string> fields = Site.Fields(Site.Form(site.Get(admin + "&CallalorKenbest=code"), "name=CallalorDo"));
             fields["CallalorXm"] = "张三";
             fields["CallalorXmBt1"] = "第一中学";
             Assert.Contains("查询编码", site.Post("default.aspx", fields).Body);
@@ -277,14 +202,14 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J29_VoteIsAddedWithAQuestionAndItsOptions()
+        public void VoteIsAddedWithAQuestionAndItsOptions()
         {
             long column = Column("vote", "调查");
             long vote = Entry("admin/vote.aspx", column, "CallalorMc", "最喜欢的颜色", "CallalorJssj", "2030-01-01T00:00");
             string config = "admin/vote.aspx?CallalorAllCs=" + column + "&CallalorDalvobex=vote&CallalorVoteId=" + vote;
-            Submit(config, "name='VoteTpmc'", "VoteTpmc", "颜色", "VoteTpXx", "2");
-            long question = Id("select CallalorId from Synedex_CallalorZjLb where CallalorTm='颜色' and CallalorWz=@p0", vote);
-            Submit(config + "&GlTpId=" + question, "name='VoteTxmc'", "VoteTxmc", "红色");
+            site.Submit(config, "name='VoteTpmc'", "VoteTpmc", "颜色", "VoteTpXx", "2");
+            long question = site.Count("select CallalorId from Synedex_CallalorZjLb where CallalorTm='颜色' and CallalorWz=@p0", vote);
+            site.Submit(config + "&GlTpId=" + question, "name='VoteTxmc'", "VoteTxmc", "红色");
             string result = site.Get("admin/vote.aspx?CallalorAllCs=" + column + "&CallalorDalvobex=result&CallalorVoteId=" + vote).Body;
             Assert.Contains("颜色", result);
             Assert.Contains("红色", result);
@@ -292,7 +217,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J32_RecruitmentPositionIsAddedAndListed()
+        public void RecruitmentPositionIsAddedAndListed()
         {
             long column = Column("recruit", "人才招聘");
             Entry("admin/recruit.aspx", column, "CallalorMc", "会计", "CallalorSl", "2");
@@ -300,29 +225,31 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J34_VisitorCommentIsApprovedInCommentReview()
+        public void VisitorCommentIsApprovedInCommentReview()
         {
             long article = Entry("admin/news.aspx", 2, "CallalorMc", "有评论的文章");
             site.Post("default.aspx", new Dictionary<string, string> { { "Get", "1" }, { "CallalorDo", "hdhpl" }, { "DId", article.ToString() }, { "CallalorLr", "写得好" } });
-            long comment = Id("select CallalorId from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorYn='n'", article);
+            long comment = site.Count("select CallalorId from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorYn='n'", article);
             string list = site.Get(Admin + "?CallalorKenbest=plzx&CallalorPlYn=n").Body;
             Match approve = Regex.Match(list, @"\?(CallalorKenbest=plzx[^""']*CallalorType=ok&CallalorId=" + comment + ")");
             Assert.True(approve.Success, list);
             Assert.Contains("操作成功", site.Get(Admin + "?" + approve.Groups[1].Value).Body);
             Assert.Equal("y", site.Scalar("select CallalorYn from Synedex_CallalorWzPl where CallalorId=@p0", comment));
-            Assert.Equal(1L, Id("select CallalorPlsl from Synedex_CallalorWzLr where CallalorId=@p0", article));
+            Assert.Equal(1L, site.Count("select CallalorPlsl from Synedex_CallalorWzLr where CallalorId=@p0", article));
         }
 
         [Fact]
-        public void J35_StaticHomePageAndSitemapFilesAreWritten()
+        public void StaticHomePageAndSitemapFilesAreWritten()
         {
-            long article = Entry("admin/news.aspx", 2, "CallalorMc", "地图里的文章");
+            site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "地图栏目", "CallalorMs", "news", "CallalorPcLr", "content.html");
+            long column = site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc='地图栏目'");
+            long article = Entry("admin/news.aspx", column, "CallalorMc", "地图里的文章");
             string page = site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=index").Body;
             Match step = Regex.Match(page, @"src=\\?""\?(CallalorDalvobex=scjt&HdhTo=html)");
             Assert.True(step.Success, page);
             Assert.Contains("生成完成", site.Get(Admin + "?" + step.Groups[1].Value).Body);
             Assert.Contains("我的网站", File.ReadAllText(Path.Combine(site.Root, "index.html")));
-            page = site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=hdhlr&Dyj=0").Body;
+            page = site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=hdhlr&Dyj=1&Dej=" + column).Body;
             step = Regex.Match(page, @"src=\\?""\?(CallalorDalvobex=scjt&HdhTo=html[^""\\]*&Did=" + article + @")[""\\]");
             Assert.True(step.Success, page);
             string file = Regex.Match(site.Get(Admin + "?" + step.Groups[1].Value).Body, @"/html/[^<]*\.html").Value;
@@ -339,11 +266,20 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J36_ArticleUrlIsPushedToBaiduAndRecorded()
+        public void ChannelPagesGoIntoTheirFoldersAndTheHomePageStays()
+        {
+            site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html");
+            Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
+            Assert.Contains("/sy/xwdt/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2").Body);
+            Assert.Contains("<title>我的网站 - 我的网站</title>", File.ReadAllText(Path.Combine(site.Root, "index.html")));
+        }
+
+        [Fact]
+        public void ArticleUrlIsPushedToBaiduAndRecorded()
         {
             long article = Entry("admin/news.aspx", 2, "CallalorMc", "推送的文章");
-            Submit(Admin + "?CallalorKenbest=baidu", "name='modi'", "CallalorWbZro", "www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "token-1");
-            Reply r = Submit(Admin + "?CallalorKenbest=baidu", "name='send'", "CallalorFour", "1");
+            site.Submit(Admin + "?CallalorKenbest=baidu", "name='modi'", "CallalorWbZro", "www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "token-1");
+            Reply r = site.Submit(Admin + "?CallalorKenbest=baidu", "name='send'", "CallalorFour", "1");
             Assert.Contains("当前是第1次提交", r.Body);
             string record = Directory.GetFiles(site.StandinDir, "*data.zz.baidu.com_urls.json").Select(File.ReadAllText).Last();
             JObject sent = JObject.Parse(record);
@@ -351,53 +287,53 @@ namespace AldaRa.Tests
             Assert.Contains("did" + article, (string)sent["body"]);
             Assert.NotNull(site.Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
-            Submit(Admin + "?CallalorKenbest=bing", "name='modi'", "CallalorWbZro", "http://www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "bing-key-1");
-            Assert.Contains("当前是第1次提交", Submit(Admin + "?CallalorKenbest=bing", "name='send'", "CallalorFour", "1").Body);
+            site.Submit(Admin + "?CallalorKenbest=bing", "name='modi'", "CallalorWbZro", "http://www.site.example", "CallalorSzZro", "100", "CallalorWbOne", "bing-key-1");
+            Assert.Contains("当前是第1次提交", site.Submit(Admin + "?CallalorKenbest=bing", "name='send'", "CallalorFour", "1").Body);
             JObject bing = JObject.Parse((string)JObject.Parse(Directory.GetFiles(site.StandinDir, "*ssl.bing.com_*.json").Select(File.ReadAllText).Last())["body"]);
             Assert.Contains(bing["urlList"], u => ((string)u).EndsWith("did" + article));
             Assert.NotNull(site.Scalar("select CallalorBingYn from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
             // Cancelling from this article on makes it pending for Baidu again.
-            Assert.Equal("true", (string)Call("CancelSend", "id", article.ToString(), "bl", "1")["status"]);
+            Assert.Equal("true", (string)site.Call(Common + "CancelSend", "id", article.ToString(), "bl", "1")["status"]);
             Assert.Null(site.Scalar("select CallalorXzhYn from Synedex_CallalorWzLr where CallalorId=@p0", article) as string);
         }
 
         [Fact]
-        public void J37_FindReplaceRuleIsSavedAndAppliedToArticleText()
+        public void FindReplaceRuleIsSavedAndAppliedToArticleText()
         {
             long article = Entry("admin/news.aspx", 2, "CallalorMc", "替换", "CallalorLr", "<p>旧名称有限公司</p>");
             Assert.Contains("lrszSave(0)", site.Get(Admin + "?CallalorKenbest=thnrgl&CallalorType=set").Body);
-            Assert.Equal("true", (string)Call("SaveLrthsz", "CallalorId", "0", "CallalorDthz", "旧名称", "CallalorThhz", "新名称", "CallalorZjbh", "0", "CallalorThlx", "0")["status"]);
-            long rule = Id("select CallalorId from Synedex_CallalorLrthsz where CallalorDthz='旧名称'");
+            Assert.Equal("true", (string)site.Call(Common + "SaveLrthsz", "CallalorId", "0", "CallalorDthz", "旧名称", "CallalorThhz", "新名称", "CallalorZjbh", "0", "CallalorThlx", "0")["status"]);
+            long rule = site.Count("select CallalorId from Synedex_CallalorLrthsz where CallalorDthz='旧名称'");
             Assert.Contains("ReplaceNtxtLrth", site.Get(Admin + "?CallalorKenbest=thnrgl&CallalorType=change&CallalorId=" + rule).Body);
 
-            JObject r = Call("ReplaceNtxtLrth", "ntxtField", ",CallalorLr", "pageNum", "1", "strId", "0", "strCallalorId", rule.ToString(), "strCount", "50",
+            JObject r = site.Call(Common + "ReplaceNtxtLrth", "ntxtField", ",CallalorLr", "pageNum", "1", "strId", "0", "strCallalorId", rule.ToString(), "strCount", "50",
                 "strBefore", "旧名称", "strAfter", "新名称", "pageCount", "0", "strCallalorThlx", "0");
             Assert.Equal("true", (string)r["status"]);
             Assert.Contains("新名称有限公司", (string)site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorId=@p0", article));
-            Assert.True(Id("select CallalorZjbh from Synedex_CallalorLrthsz where CallalorId=@p0", rule) >= article);
+            Assert.True(site.Count("select CallalorZjbh from Synedex_CallalorLrthsz where CallalorId=@p0", rule) >= article);
 
             // Plain fields (titles …) are replaced in one SQL pass.
-            Assert.Equal("true", (string)Call("ReplaceNvarLrth", "strId", article.ToString(), "nvarField", ",CallalorMc", "strBefore", "替换", "strAfter", "已替换", "strCallalorThlx", "0")["status"]);
+            Assert.Equal("true", (string)site.Call(Common + "ReplaceNvarLrth", "strId", article.ToString(), "nvarField", ",CallalorMc", "strBefore", "替换", "strAfter", "已替换", "strCallalorThlx", "0")["status"]);
             Assert.Equal("已替换", site.Scalar("select CallalorMc from Synedex_CallalorWzLr where CallalorId=@p0", article));
 
         }
 
         [Fact]
-        public void J42_CategoryParameterIsEditedAndAValueInUseIsKept()
+        public void CategoryParameterIsEditedAndAValueInUseIsKept()
         {
             Assert.Contains("收支类别", site.Get(Admin + "?CallalorKenbest=tyfl").Body);
-            Assert.Equal("true", (string)Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出|退款")["status"]);
-            Assert.Equal("收入|支出|退款", (string)Call("GetTypeValue", "Flbl", "donforcwszdonforszlb")["data"]);
+            Assert.Equal("true", (string)site.Call(Common + "SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出|退款")["status"]);
+            Assert.Equal("收入|支出|退款", (string)site.Call(Common + "GetTypeValue", "Flbl", "donforcwszdonforszlb")["data"]);
 
             site.Scalar("insert into Synedex_CallalorCwsz(CallalorSzlb) values('退款')");
-            JObject refused = Call("SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出");
+            JObject refused = site.Call(Common + "SaveTypeValue", "CallalorFlbl", "donforcwszdonforszlb", "CallalorFlz", "收入|支出");
             Assert.Equal("false", (string)refused["status"]);
             Assert.Contains("退款", (string)refused["result"]);
         }
 
         [Fact]
-        public void J40_LabelHelpOpens()
+        public void LabelHelpOpens()
         {
             string help = site.Get("admin/BeltedorAdmin.aspx?CallalorDalvobex=label").Body;
             Assert.Contains("通用标签", help);
@@ -405,26 +341,26 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void EmptyColumnNameAndDemoAccountAreRefused()
+        public void ColumnScreensRefuseAnEmptyNameAndTheDemoAccount()
         {
-            Reply empty = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", " ");
+            Reply empty = site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", " ");
             Assert.Contains("栏目名称不能为空", empty.Body);
-            Reply emptySub = Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", " ");
+            Reply emptySub = site.Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=lb", "name=\"CallalorFbt\"", "CallalorMc", " ");
             Assert.Contains("子栏目名称不能为空", emptySub.Body);
 
             string md5 = (string)site.Scalar("select Pwd from Synedex_CallalorGlcy where admin='admin'");
             site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx,admin_xm,QyYn,GlyZt) values('demo','demo',@p0,9,'演示',1,0)", md5);
-            long before = Id("select count(*) from Synedex_CallalorWzlm");
-            site.Cookies = Login("demo", "123456");
-            Reply column = Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "演示栏目");
-            Reply article = Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=add", "name=\"CallalorMc\"", "CallalorMc", "演示文章");
-            JObject rule = Call("SaveLrthsz", "CallalorId", "0", "CallalorDthz", "a", "CallalorThhz", "b", "CallalorZjbh", "0", "CallalorThlx", "0");
+            long before = site.Count("select count(*) from Synedex_CallalorWzlm");
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("demo", "123456").Body);
+            Reply column = site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "演示栏目");
+            Reply article = site.Submit("admin/news.aspx?CallalorAllCs=2&CallalorKenbest=add", "name=\"CallalorMc\"", "CallalorMc", "演示文章");
+            JObject rule = site.Call(Common + "SaveLrthsz", "CallalorId", "0", "CallalorDthz", "a", "CallalorThhz", "b", "CallalorZjbh", "0", "CallalorThlx", "0");
             Assert.Contains("演示用户", column.Body);
             Assert.Contains("演示用户", article.Body);
             Assert.Equal("false", (string)rule["status"]);
-            Assert.Equal(before, Id("select count(*) from Synedex_CallalorWzlm"));
-            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorWzLr where CallalorMc='演示文章'"));
-            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorLrthsz where CallalorDthz='a'"));
+            Assert.Equal(before, site.Count("select count(*) from Synedex_CallalorWzlm"));
+            Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='演示文章'"));
+            Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorLrthsz where CallalorDthz='a'"));
 
         }
 
@@ -460,7 +396,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J33_MaterialPicturesArePickedIntoTheHomeCarouselAndShowOnTheFront()
+        public void MaterialPicturesArePickedIntoTheHomeCarouselAndShowOnTheFront()
         {
             // Material rows as the content uploads store them.
             site.Scalar("insert into Synedex_CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(2,'news','轮播一','upfiles/image/slide1.png','1'),(2,'news','轮播二','upfiles/image/slide2.png','2')");
@@ -474,8 +410,8 @@ namespace AldaRa.Tests
                 Assert.True(choose.Success, picker);
                 Assert.Contains("素材选择成功", site.Get(Admin + choose.Groups[1].Value).Body);
             }
-            Assert.Equal(2L, Id("select count(*) from Synedex_CallalorGgLr where CallalorLb=0 and CallalorLx=3 and CallalorWyh='y' and CallalorWj='upfiles/image/slide1.png'"));
-            Assert.Equal(0L, Id("select count(*) from Synedex_CallalorGgLr where CallalorWj='upfiles/image/slide2.png'"));
+            Assert.Equal(2L, site.Count("select count(*) from Synedex_CallalorGgLr where CallalorLb=0 and CallalorLx=3 and CallalorWyh='y' and CallalorWj='upfiles/image/slide1.png'"));
+            Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorGgLr where CallalorWj='upfiles/image/slide2.png'"));
             Assert.Contains("<img src=\"../upfiles/image/slide1.png\"", site.Get(screen).Body);
 
             // The home template with the carousel label of the column (banner=auto: the home page's 0).

@@ -24,22 +24,14 @@ namespace AldaRa.Tests
             khid = (int)site.Count("select coalesce(max(CallalorKhid),0) from Synedex_CallalorKhxx where CallalorKhmc='合同客户'");
             if (khid == 0)
             {
-                Send("admincustomer.asmx/HdhCustomerSave", "CallalorKhid", "0", "CallalorKhmc", "合同客户", "CallalorLxr", "张三", "CallalorSjh", "13900000059", "CallalorGjr", "admin");
+                site.Call("webservice/admincustomer.asmx/HdhCustomerSave", "CallalorKhid", "0", "CallalorKhmc", "合同客户", "CallalorLxr", "张三", "CallalorSjh", "13900000059", "CallalorGjr", "admin");
                 khid = (int)site.Count("select CallalorKhid from Synedex_CallalorKhxx where CallalorKhmc='合同客户'");
             }
         }
 
-        /// <summary>Posts form fields to a web method and reads its JSON answer.</summary>
-        private JObject Send(string method, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return JObject.Parse(site.Post("webservice/" + method, form).Body);
-        }
-
         /// <summary>The fields the add/edit form's script posts to HdhContractSave.</summary>
         private JObject Save(string htid, string customer, string name, string number, string amount) =>
-            Send("admincontract.asmx/HdhContractSave", "ParaKhid", customer, "CallalorKhid", customer, "CallalorHtid", htid,
+            site.Call("webservice/admincontract.asmx/HdhContractSave", "ParaKhid", customer, "CallalorKhid", customer, "CallalorHtid", htid,
                 "CallalorKhlxr", (string)site.Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorBdkhid=@p0", khid),
                 "CallalorHtfl", "销售", "CallalorHtmc", name, "CallalorHtbh", number, "CallalorQdrq", "2026-01-05", "CallalorKhqdr", "张三",
                 "CallalorWfqdr", "管理员", "CallalorSxrq", "2026-01-06", "CallalorDqrq", "2026-12-31", "CallalorHtje", amount, "CallalorYsje", "",
@@ -49,29 +41,33 @@ namespace AldaRa.Tests
             Regex.Match(site.Get(Page + "&CallalorType=add&ParaKhid=" + khid).Body, "id='hdhHtbh' required value='(HT\\d+)'").Groups[1].Value;
 
         [Fact]
-        public void J59_ContractsAreAddedCountedEditedAndRenewedAuditedAndDeleted()
+        public void ContractsAreAddedCountedEditedAndRenewedAuditedAndDeleted()
         {
-            Assert.Contains("&CallalorType=renewal&CallalorHtid=", site.Get(Page).Body);
+            string list = site.Get(Page).Body;
+            Assert.Contains("admincontract.asmx/HdhContractMain", list);
+            Assert.DoesNotContain("{[garlevex:", list);
             Assert.True((bool)Save("0", khid.ToString(), "网站建设合同", NewNumber(), "10000")["success"]);
             Assert.True((bool)Save("0", khid.ToString(), "运维合同", NewNumber(), "3000")["success"]);
             Assert.Equal(2, site.Count("select CallalorHtzs from Synedex_CallalorKhxx where CallalorKhid=@p0", khid));
+            Assert.Contains("&CallalorType=renewal&CallalorHtid=", site.Get(Page).Body);
 
             long htid = site.Count("select CallalorHtid from Synedex_CallalorKhht where CallalorHtmc='网站建设合同'");
             string number = (string)site.Scalar("select CallalorHtbh from Synedex_CallalorKhht where CallalorHtid=@p0", htid);
             Assert.Equal("客户合同修改成功！", (string)Save(htid.ToString(), khid.ToString(), "网站建设合同二期", number, "12000")["msg"]);
             Assert.Contains("网站建设合同二期", site.Get(Page + "&CallalorType=detail&CallalorHtid=" + htid).Body);
             Assert.Equal(12000, site.Count("select CallalorHtje from Synedex_CallalorKhht where CallalorHtid=@p0", htid));
-            Assert.Contains("网站建设合同二期", site.Post("webservice/admincontract.asmx/HdhContractMain",
-                new Dictionary<string, string> { { "beltedorPage", "1" }, { "beltedorSize", "20" } }).Body);
+            JObject rows = site.Call("webservice/admincontract.asmx/HdhContractMain", "beltedorPage", "1", "beltedorSize", "20");
+            Assert.Equal(0, (int)rows["code"]);
+            Assert.Contains("网站建设合同二期", rows.ToString());
 
             // The renewal form opens only after a valid last stage: the first signing saved with the contract.
             Assert.Contains("hdhrenewalsave()", site.Get(Page + "&CallalorType=renewal&CallalorHtid=" + htid).Body);
-            Assert.True((bool)Send("admincontract.asmx/HdhRenewalSave", "ParaKhid", "0", "CallalorXqid", "0", "CallalorHtid", htid.ToString(),
+            Assert.True((bool)site.Call("webservice/admincontract.asmx/HdhRenewalSave", "ParaKhid", "0", "CallalorXqid", "0", "CallalorHtid", htid.ToString(),
                 "CallalorXqjs", "2027-12-31", "CallalorXqje", "8000", "CallalorXqsk", "0", "CallalorKhqdr", "张三", "CallalorWfqdr", "管理员", "CallalorXqbj", "续一年")["success"]);
             long xqid = site.Count("select CallalorXqid from Synedex_CallalorKhhtxq where CallalorHtid=@p0 and CallalorSqqs='1' and CallalorXqzt=1", htid);
             Assert.Contains("第1次续签", site.Get(Page + "&CallalorType=renewals&ParaKhid=0&CallalorHtid=" + htid).Body);
 
-            Assert.True((bool)Send("admincontract.asmx/HdhRenewalAudit", "CallalorXqid", xqid.ToString(), "CallalorHtid", htid.ToString(), "CallalorXqzt", "2")["success"]);
+            Assert.True((bool)site.Call("webservice/admincontract.asmx/HdhRenewalAudit", "CallalorXqid", xqid.ToString(), "CallalorHtid", htid.ToString(), "CallalorXqzt", "2")["success"]);
             Assert.Equal("管理员", (string)site.Scalar("select CallalorShry from Synedex_CallalorKhhtxq where CallalorXqid=@p0 and CallalorXqzt=2", xqid));
 
             Assert.Equal("删除成功！", (string)JObject.Parse(site.Get("webservice/admincontract.asmx/HdhContractXqDelete?CallalorXqid=" + xqid).Body)["result"]);

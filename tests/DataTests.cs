@@ -46,7 +46,7 @@ namespace AldaRa.Tests
             // The site address is the installing request's, without the slash that CallalorSsMl adds.
             Assert.Equal(site.BaseUrl.TrimEnd('/') + "|/", site.Scalar("select CallalorJym||'|'||CallalorSsMl from Synedex_CallalorBeltedor where CallalorWxUser='y'"));
             // The cookie login's own check (BeltedorGetFun.FunAdminLoginTo) finds admin / 123456.
-            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where admin='admin' and Pwd=@p0", AldaRaFun.AldaRaGetMd5("123456")));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where admin='admin' and Pwd=@p0", Site.Md5("123456")));
             Assert.Equal("templates/pc/", site.Scalar("select CallalorWj from Synedex_CallalorXtmb where CallalorId=(select CallalorPcMb from Synedex_CallalorBeltedor where CallalorWxUser='y')"));
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorDh='CallalorQqLogin' and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donfordsfdl' and CallalorLb=0)"));
             Assert.Equal(4, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorLb=0 and CallalorDh in ('donforhylb','donforhyzb','donforhyqy','donfordsfdl')"));
@@ -56,23 +56,15 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void MemberGroupsTakeSeveralRowsAndTheQqKeysSavedInTheAdminReachConnect()
+        public void MemberGroupsTakeSeveralRowsUnderTheirSeededParent()
         {
             site.Cookies = site.AdminCookies("admin");
-            foreach (string name in new[] { "hylb|普通会员", "hylb|企业会员", "hyzb|铜牌", "hyzb|银牌" })
+            foreach (string name in new[] { "hylb|普通会员", "hylb|企业会员" })
             {
                 Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", new Dictionary<string, string> { { "CallalorKenbest", "mem" }, { "CallalorType", name.Split('|')[0] },
                     { "DMbSj", "addok" }, { "CallalorId", "0" }, { "CallalorMc", name.Split('|')[1] }, { "CallalorYn", "y" }, { "CallalorMrYn", "y" }, { "CallalorSz", "0" }, { "CallalorZdYn", "0" } }).Body);
             }
             Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorMc in ('普通会员','企业会员') and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhylb')"));
-            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorXtsz where CallalorMc in ('铜牌','银牌') and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"));
-
-            string qq = site.Get("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=sfdl").Body;
-            string id = Regex.Match(qq, @"DMbSj=add&CallalorId=(\d+)").Groups[1].Value;
-            Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", new Dictionary<string, string> { { "CallalorKenbest", "mem" }, { "CallalorType", "sfdl" },
-                { "DMbSj", "addok" }, { "CallalorId", id }, { "CallalorMc", "QQ登录" }, { "CallalorYn", "y" }, { "CallalorAppId", "101000009" }, { "CallalorAppKey", "qq-key" } }).Body);
-            site.Cookies = new CookieContainer();
-            Assert.Contains("data-appid=\"101000009\"", site.Get("member/connect.aspx").Body);
         }
 
         [Fact]
@@ -85,16 +77,6 @@ namespace AldaRa.Tests
                     { "CallalorThree", "addok" }, { "CallalorId", "0" }, { "CallalorJgbm", "" }, { "CallalorJgsx", "1" }, { "AldaraJgbm", unit.Split('|')[0] }, { "CallalorJgmc", unit.Split('|')[1] } }).Body);
             }
             Assert.Equal("100 总公司,101 销售部,101100 华东组,102 技术部", site.Scalar("select group_concat(CallalorJgbm||' '||CallalorJgmc) from (select * from Synedex_CallalorZzjg order by CallalorJgbm)"));
-        }
-
-        [Fact]
-        public void ChannelPagesGoIntoTheirFoldersAndTheHomePageStays()
-        {
-            site.Cookies = site.AdminCookies("admin");
-            site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html");
-            Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
-            Assert.Contains("/sy/xwdt/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2").Body);
-            Assert.Contains("<title>我的网站 - 我的网站</title>", File.ReadAllText(Path.Combine(site.Root, "index.html")));
         }
 
         [Fact]

@@ -11,9 +11,9 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The front site (issue 10, J02–J08) as a visitor reaches it on a fresh install: the pages
-    /// rendered from the default templates, the forms of those pages posted to default.aspx?Get=1,
-    /// topics, search, the download counter, the count page and the map page (QQ map stand-in).
+    /// The front site as a visitor reaches it on a fresh install: the pages rendered from the default
+    /// templates, the forms of those pages posted to default.aspx?Get=1, topics, search, the
+    /// download counter, the count page and the map page (QQ map stand-in).
     /// </summary>
     public class FrontTests : IClassFixture<Site>
     {
@@ -60,78 +60,41 @@ namespace AldaRa.Tests
         /// <summary>The top column that the home page's menu links.</summary>
         private string Top() => (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorLb=0 order by CallalorPl");
 
-        /// <summary>The link of the page whose anchor text is text.</summary>
-        private static string Link(Reply page, string text)
-        {
-            Match m = Regex.Match(page.Body, "href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "<");
-            Assert.True(m.Success, text + " not linked on " + page);
-            return new Uri(page.Url, HttpUtility.HtmlDecode(m.Groups[1].Value)).PathAndQuery.TrimStart('/');
-        }
-
-        /// <summary>Posts the form of the page that holds marker: its hidden fields, however the markup writes them, and the given fields.</summary>
-        private Reply Submit(Reply page, string marker, params string[] pairs)
-        {
-            int at = page.Body.IndexOf(marker, StringComparison.OrdinalIgnoreCase);
-            Assert.True(at >= 0, marker + " not on " + page);
-            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
-            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
-            string form = page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
-            var fields = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(form, "<input\\b[^>]*\\btype=[\"']?hidden[^>]*>", RegexOptions.IgnoreCase))
-                fields[Attr(m.Value, "name")] = Attr(m.Value, "value");
-            for (int i = 0; i < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
-            string action = Attr(form.Substring(0, form.IndexOf('>')), "action");
-            return site.Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
-        }
-
-        private static string Attr(string tag, string name)
-        {
-            Match m = Regex.Match(tag, "\\b" + name + "=(?:\"([^\"]*)\"|'([^']*)'|([^\\s>]*))", RegexOptions.IgnoreCase);
-            return HttpUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value);
-        }
-
-        private Reply Post(string path, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return site.Post(path, form);
-        }
-
         [Fact]
-        public void HomePageRendersTheTemplateWithSiteNameAndColumnMenu()
+        public void HomeColumnListAndContentPagesRenderFromTheTemplates()
         {
             string name = (string)site.Scalar("select CallalorGs from Synedex_CallalorBeltedor where CallalorWxUser='y'");
-            string column = Top();
+            long id = Article("前台文章甲");
             foreach (string page in new[] { "", "m/" })
             {
                 Reply r = site.Get(page);
                 Assert.Equal(200, r.Status);
                 Assert.Contains(name, r.Body);
-                Assert.Contains(">" + column + "</a>", r.Body);
+                Assert.Contains(">" + Top() + "</a>", r.Body);
                 Assert.DoesNotContain("{garlevex:", r.Body);
             }
             Assert.Contains("templates/m/css.css", site.Get("m/").Body);
-        }
-
-        [Fact]
-        public void ArticleShowsInItsColumnListOnItsContentPageAndInSearch()
-        {
-            long id = Article("前台文章甲");
+            Assert.Contains("前台文章甲", site.Get("").Body);
             long dlb = Column();
             long lmh = site.Count("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", dlb);
-            Assert.Contains("前台文章甲", site.Get("").Body);
             Reply list = site.Get("default.aspx?DYj=" + lmh + "&DEj=" + dlb);
             Assert.Contains("前台文章甲", list.Body);
             string link = HttpUtility.HtmlDecode(Regex.Match(list.Body, "href=\"([^\"]*Did=" + id + ")\"").Groups[1].Value);
             Reply content = site.Get(link.StartsWith("?") ? "default.aspx" + link : link);
             Assert.Contains("<p>正文 <b>前台文章甲</b></p>", content.Body);
             Assert.Contains("name=\"CallalorDo\" value=\"hdhpl\"", content.Body);
+        }
+
+        [Fact]
+        public void SearchFindsTheArticleOnTheFrontAndOnTheSearchPage()
+        {
+            long id = Article("搜索文章乙");
             foreach (string search in new[] { "default.aspx?Get=3&CallalorGjc=", "search.aspx?CallalorGjc=" })
             {
-                Assert.Contains("&Did=" + id + "\"", site.Get(search + Uri.EscapeDataString("文章甲")).Body);
+                Assert.Contains("&Did=" + id + "\"", site.Get(search + Uri.EscapeDataString("文章乙")).Body);
                 Assert.DoesNotContain("&Did=" + id + "\"", site.Get(search + Uri.EscapeDataString("没有的词")).Body);
             }
-            Assert.Contains(new Uri(site.BaseUrl).Authority + "/default.aspx?", site.Get("search.aspx?CallalorGjc=" + Uri.EscapeDataString("文章甲")).Body);
+            Assert.Contains(new Uri(site.BaseUrl).Authority + "/default.aspx?", site.Get("search.aspx?CallalorGjc=" + Uri.EscapeDataString("文章乙")).Body);
         }
 
         [Fact]
@@ -139,27 +102,17 @@ namespace AldaRa.Tests
         {
             long id = Article("评论文章");
             long dlb = Column();
-            Post("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "");
+            site.PostForm("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "");
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0", id));
-            Reply r = Post("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "写得好");
+            Reply r = site.PostForm("default.aspx", "Get", "1", "CallalorDo", "hdhpl", "DId", id.ToString(), "CallalorLr", "写得好");
             Assert.Contains("评论提交成功", r.Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzPl where CallalorWz=@p0 and CallalorLr='写得好' and CallalorYn='n'", id));
 
-            Reply list = site.Get(Link(site.Get(Link(site.Get(""), Top())), (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorId=@p0", dlb)));
-            Submit(list, "value=\"lyok\"", "CallalorMc", "空留言", "CallalorLr", "");
+            Reply list = site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), (string)site.Scalar("select CallalorMc from Synedex_CallalorWzlm where CallalorId=@p0", dlb)));
+            site.Submit(list, "value=\"lyok\"", "CallalorMc", "空留言", "CallalorLr", "");
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='空留言'"));
-            Submit(list, "value=\"lyok\"", "CallalorMc", "咨询", "CallalorZz", "张三", "CallalorLr", "请来电");
+            site.Submit(list, "value=\"lyok\"", "CallalorMc", "咨询", "CallalorZz", "张三", "CallalorLr", "请来电");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorMc='咨询' and CallalorZz='张三' and CallalorLr='请来电' and CallalorDlb=@p0 and CallalorYn='n'", dlb));
-        }
-
-        [Fact]
-        public void ColumnListShowsTwentyArticlesAPageAndTheRestOnTheNext()
-        {
-            long dlb = Column("news", "分页栏目");
-            for (int i = 1; i <= 25; i++) Article("分页" + i.ToString("00"), "", dlb);
-            Reply first = site.Get(Link(site.Get(Link(site.Get(""), Top())), "分页栏目"));
-            Assert.Equal(20, Regex.Matches(first.Body, ">分页\\d\\d<").Count);
-            Assert.Equal(5, Regex.Matches(site.Get(Link(first, "后一页")).Body, ">分页\\d\\d<").Count);
         }
 
         [Fact]
@@ -169,26 +122,26 @@ namespace AldaRa.Tests
             foreach (string name in new[] { "茶杯", "茶壶" })
                 site.Scalar("update Synedex_CallalorWzLr set CallalorYhj='12.5',CallalorKcsl=5 where CallalorId=@p0", Article(name, "", products));
             site.Cookies = new CookieContainer();
-            Reply list = site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台产品"));
+            Reply list = site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), "前台产品"));
             foreach (string name in new[] { "茶杯", "茶壶" })
-                Submit(site.Get(Link(list, name)), "value=\"gwcok\"", "CallalorSl", "2");
+                site.Submit(site.Get(Site.Link(list, name)), "value=\"gwcok\"", "CallalorSl", "2");
             Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorGwc a join Synedex_CallalorWzLr b on b.CallalorId=a.CallalorCp where b.CallalorDlb=@p0 and a.CallalorSl=2 and a.CallalorDj='12.5'", products));
 
             // The donation as its editor saves it: the deadline shows the pledge form, and no stock no cart form.
             long donations = Column("donation", "前台捐款");
             site.Cookies = site.AdminCookies("admin");
-            Reply saved = Submit(site.Get("admin/donation.aspx?CallalorAllCs=" + donations + "&CallalorKenbest=add"), "name=\"CallalorMc\"",
+            Reply saved = site.Submit(site.Get("admin/donation.aspx?CallalorAllCs=" + donations + "&CallalorKenbest=add"), "name=\"CallalorMc\"",
                 "CallalorMc", "助学", "CallalorYn", "y", "CallalorSj", "2026-01-01T10:00", "CallalorJssj", "2030-03-12T00:00", "CallalorYhj", "50", "CallalorLr", "<p>助学</p>", "CallalorPcmb", "content.html");
             Assert.Contains("操作成功", saved.Body);
             long donation = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorDlb=@p0", donations);
             site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donformemberyn'");
             site.Cookies = new CookieContainer();
-            Assert.Contains("操作成功", Submit(site.Get("member/"), "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456").Body);
-            Reply page = site.Get(Link(site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台捐款")), "助学"));
+            Assert.Contains("操作成功", site.Submit(site.Get("member/"), "name=\"CallalorYhm\"", "CallalorYhm", "admin", "CallalorPwd", "123456").Body);
+            Reply page = site.Get(Site.Link(site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), "前台捐款")), "助学"));
             Assert.DoesNotContain("gwcok", page.Body);
-            Submit(page, "value=\"zkok\"", "CallalorDj", "", "CallalorSl", "2");
+            site.Submit(page, "value=\"zkok\"", "CallalorDj", "", "CallalorSl", "2");
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorZkid=@p0", donation));
-            Submit(page, "value=\"zkok\"", "CallalorDj", "50", "CallalorSl", "2");
+            site.Submit(page, "value=\"zkok\"", "CallalorDj", "50", "CallalorSl", "2");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorZkid=@p0 and CallalorDdje=100 and CallalorDdlx='2'", donation));
         }
 
@@ -202,10 +155,10 @@ namespace AldaRa.Tests
             Reply code = site.Get("admin/form.aspx?CallalorAllCs=" + forms + "&CallalorKenbest=code&CallalorWzId=" + id);
             site.Scalar("update Synedex_CallalorWzLr set CallalorLr=@p0,CallalorHtml=1 where CallalorId=@p1", HttpUtility.HtmlDecode(Regex.Match(code.Body, "<textarea[^>]*>(.*)</textarea>", RegexOptions.Singleline).Groups[1].Value), id);
             site.Cookies = new CookieContainer();
-            Reply page = site.Get(Link(site.Get(Link(site.Get(Link(site.Get(""), Top())), "前台表单")), "报名表"));
-            Submit(page, "Value=\"formok\"", "CallalorXm", "", "CallalorXmBt1", "读书");
+            Reply page = site.Get(Site.Link(site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), "前台表单")), "报名表"));
+            site.Submit(page, "Value=\"formok\"", "CallalorXm", "", "CallalorXmBt1", "读书");
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorZjLr where CallalorWz=@p0", id));
-            Assert.Contains("查询编码", Submit(page, "Value=\"formok\"", "CallalorXm", "李四", "CallalorXmBt1", "读书").Body);
+            Assert.Contains("查询编码", site.Submit(page, "Value=\"formok\"", "CallalorXm", "李四", "CallalorXmBt1", "读书").Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorZjLr where CallalorWz=@p0 and CallalorPcMb='李四' and CallalorLr like '%读书'", id));
         }
 
@@ -217,10 +170,10 @@ namespace AldaRa.Tests
             site.Scalar("insert into Synedex_CallalorZtxq(CallalorZtbt,CallalorSslm,CallalorPcMb,CallalorSjMb,CallalorYydh,CallalorShzt) values('专题甲',@p0,'special.html','special.html','cn',1),('专题乙',@p0,'special.html','special.html','cn',1),('未审专题',@p0,'special.html','special.html','cn',0)", category);
             foreach (string home in new[] { "", "m/" })
             {
-                Reply topics = site.Get(Link(site.Get(home), "前台专题"));
+                Reply topics = site.Get(Site.Link(site.Get(home), "前台专题"));
                 Assert.Contains(">专题甲<", topics.Body);
                 Assert.DoesNotContain("未审专题", topics.Body);
-                Assert.Contains("<h2>专题乙</h2>", site.Get(Link(topics, "专题乙")).Body);
+                Assert.Contains("<h2>专题乙</h2>", site.Get(Site.Link(topics, "专题乙")).Body);
             }
             // The list without paging, with and without num.
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "topics.html"), "{garlevex:specialcontent menu=dzl num=10 }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}|{garlevex:specialcontent menu=dzl }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}");
@@ -288,8 +241,15 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void SitemapPathLinkOpensTheArticleAndAPagedPathLinkOpensPageTwo()
+        public void ColumnListsPageByTheirLinksAndPathLinksOpenAnArticleAndPageTwo()
         {
+            long dlb = Column("news", "分页栏目");
+            for (int i = 1; i <= 25; i++) Article("分页" + i.ToString("00"), "", dlb);
+            Reply first = site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), "分页栏目"));
+            Assert.Equal(20, Regex.Matches(first.Body, ">分页\\d\\d<").Count);
+            Assert.Equal(5, Regex.Matches(site.Get(Site.Link(first, "后一页")).Body, ">分页\\d\\d<").Count);
+
+            // The sitemap's path link of an article, and the path link of a column's second page.
             long id = Article("路径文章");
             site.Cookies = site.AdminCookies("admin");
             Assert.Contains("生成成功", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=sitemap&CallalorType=xml").Body);
@@ -299,19 +259,19 @@ namespace AldaRa.Tests
 
             // A column whose list template pages its entries ten at a time, newest first.
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "pagedlist.html"), "{garlevex:content num=10 column=dyj bigclass=dej pageno}<li>[content:callalormc]</li>{/garlevex:content}");
-            site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorYymx,CallalorPcMb,CallalorPcLr) values(1,'分页栏目','news','y','cn',1,'pagedlist.html','content.html')");
-            long dej = site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc='分页栏目'");
+            site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorYymx,CallalorPcMb,CallalorPcLr) values(1,'路径栏目','news','y','cn',1,'pagedlist.html','content.html')");
+            long dej = site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc='路径栏目'");
             for (int i = 1; i <= 12; i++)
                 site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorLmh,CallalorMc,CallalorYn,CallalorSj) values(0,@p0,1,@p1,'y',@p2)", dej, "分页文章" + i.ToString("00"), "2024-01-" + i.ToString("00") + " 10:00:00");
-            string first = site.Get("default.aspx/dyj1/dej" + dej).Body, second = site.Get("default.aspx/dyj1/dej" + dej + "/dym2").Body;
-            Assert.Contains("<li>分页文章12</li>", first);
-            Assert.DoesNotContain("<li>分页文章01</li>", first);
-            Assert.Contains("<li>分页文章01</li>", second);
-            Assert.DoesNotContain("<li>分页文章12</li>", second);
+            string one = site.Get("default.aspx/dyj1/dej" + dej).Body, two = site.Get("default.aspx/dyj1/dej" + dej + "/dym2").Body;
+            Assert.Contains("<li>分页文章12</li>", one);
+            Assert.DoesNotContain("<li>分页文章01</li>", one);
+            Assert.Contains("<li>分页文章01</li>", two);
+            Assert.DoesNotContain("<li>分页文章12</li>", two);
         }
     }
 
-    /// <summary>The captcha (J06) in process: yzm.aspx draws the code into the session, and a comment posted with it passes the check.</summary>
+    /// <summary>The captcha in process: yzm.aspx draws the code into the session, and a comment posted with it passes the check.</summary>
     public class FrontCaptchaTests
     {
         [Fact]

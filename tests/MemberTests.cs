@@ -11,12 +11,11 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The member centre (issue 6, J09–J12) on the started site: member/default.aspx registers and
-    /// logs visitors in and out, and member/?CallalorKenbest=&lt;sel&gt; serves the account pages, the
-    /// cart and orders, and the contribution and donation pages through the TorleLor models. Each
-    /// test is a fresh visitor; forms are posted as the pages write them (their hidden fields
-    /// included). Switches, settings, columns and products are written in the database as the admin
-    /// screens store them.
+    /// The member centre on the started site: member/default.aspx registers and logs visitors in and
+    /// out, and member/?CallalorKenbest=&lt;sel&gt; serves the account pages, the cart and orders, and
+    /// the contribution and donation pages through the TorleLor models (member/?Dhy=m the mobile
+    /// ones). Each test is a fresh visitor; forms are posted as the pages write them. Switches,
+    /// settings, columns and products are written in the database as the admin screens store them.
     /// </summary>
     public class MemberTests : IClassFixture<Site>
     {
@@ -30,43 +29,20 @@ namespace AldaRa.Tests
         }
 
 
-        private static string Md5(string text) =>
-            string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-
-        /// <summary>The hidden fields of the page's form, with the visible fields the visitor fills in.</summary>
-        private static Dictionary<string, string> Form(string page, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(page, "<input type=\"hidden\"[^>]*name=\"[^\"]+\"[^>]*>"))
-                form[Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value] = Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value;
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return form;
-        }
-
-        /// <summary>Posts a form as multipart/form-data (the forms with a file field).</summary>
-        private Reply PostMultipart(string path, Dictionary<string, string> form)
-        {
-            string b = "----member" + Guid.NewGuid().ToString("N");
-            var body = new StringBuilder();
-            foreach (var kv in form) body.Append("--" + b + "\r\nContent-Disposition: form-data; name=\"" + kv.Key + "\"\r\n\r\n" + kv.Value + "\r\n");
-            body.Append("--" + b + "--\r\n");
-            return site.Post(path, body.ToString(), "multipart/form-data; boundary=" + b);
-        }
-
         /// <summary>A new visitor fills in the registration form; the member is then logged in.</summary>
         private Reply Register(string name, string password = "secret1", string email = "")
         {
             site.Cookies = new CookieContainer();
             string page = site.Get("member/?CallalorKenbest=regone").Body;
             Assert.Contains("name=\"CallalorYhm\"", page);
-            return site.Post("member/?action=ok", Form(page, "CallalorYhm", name, "CallalorPwd", password, "CallalorTwo", password,
+            return site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", name, "CallalorPwd", password, "CallalorTwo", password,
                 "CallalorXm", "Name " + name, "CallalorEmail", email.Length > 0 ? email : name + "@member.example", "CallalorYn", "1"));
         }
 
         private Reply Login(string name, string password, bool week)
         {
             string page = site.Get("member/").Body;
-            var form = Form(page, "CallalorYhm", name, "CallalorPwd", password);
+            var form = Site.Fields(page, "CallalorYhm", name, "CallalorPwd", password);
             if (week) form["CallalorYn"] = "1";
             return site.Post("member/?action=ok", form);
         }
@@ -78,7 +54,7 @@ namespace AldaRa.Tests
         {
             Reply r = Register("alice01");
             Assert.Contains("注册成功", r.Body);
-            Assert.Equal(Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorUser='alice01'"));
+            Assert.Equal(Site.Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorUser='alice01'"));
             string account = Account("alice01");
             Assert.Equal(DateTime.Now.ToString("yyyyMMdd") + site.Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='alice01'"), account);
             Assert.Contains("<div class=\"hysy\">", site.Get("member/").Body);
@@ -104,13 +80,13 @@ namespace AldaRa.Tests
         public void RegistrationIsRefusedForAnEmptyReservedTakenOrAdminNameAndAWrongCaptcha()
         {
             Register("taken01");
-            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx) values('boss0001','boss0001',@p0,2)", Md5("x"));
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,Pwd,admin_qx) values('boss0001','boss0001',@p0,2)", Site.Md5("x"));
             long members = site.Count("select count(*) from Synedex_CallalorHysj");
             Assert.Contains("用户名长度限制", Register("").Body);
             Assert.Contains("不能使用“guest”作为用户名", Register("guest").Body);
             Assert.Contains("用户名已经被使用", Register("taken01").Body);
             Assert.Contains("不能与管理员同名", Register("boss0001").Body);
-            Assert.Contains("两次密码输入不一致", site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=regone").Body,
+            Assert.Contains("两次密码输入不一致", site.Post("member/?action=ok", Site.Fields(site.Get("member/?CallalorKenbest=regone").Body,
                 "CallalorYhm", "other01", "CallalorPwd", "secret1", "CallalorTwo", "secret2", "CallalorYn", "1")).Body);
 
             site.Scalar("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforwebsiteyzm'");
@@ -121,7 +97,7 @@ namespace AldaRa.Tests
                 Assert.Contains("name=\"CallalorYzm\"", page);
                 Assert.StartsWith("image/", site.Get("yzm.aspx").Headers["Content-Type"]);
                 // The code's characters have no 0, so 00000 never matches the drawn code.
-                Assert.Contains("验证码错误", site.Post("member/?action=ok", Form(page, "CallalorYhm", "robot01", "CallalorPwd", "secret1",
+                Assert.Contains("验证码错误", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "robot01", "CallalorPwd", "secret1",
                     "CallalorTwo", "secret1", "CallalorXm", "R", "CallalorEmail", "r@member.example", "CallalorYn", "1", "CallalorYzm", "00000")).Body);
             }
             finally
@@ -190,16 +166,16 @@ namespace AldaRa.Tests
 
             string page = site.Get("member/?CallalorKenbest=grzl").Body;
             Assert.Contains("value=\"Name dora0004\"", page);
-            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora D", "CallalorMob", "13800000001", "CallalorEmail", "dora@member.example", "CallalorLxdz", "1 Road")).Body);
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Dora D", "CallalorMob", "13800000001", "CallalorEmail", "dora@member.example", "CallalorLxdz", "1 Road")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorXm='Dora D' and CallalorSj='13800000001' and CallalorDzyj='dora@member.example' and CallalorLxdz='1 Road'", dora));
             Assert.Contains("value=\"Dora D\"", site.Get("member/?CallalorKenbest=grzl").Body);
 
             page = site.Get("member/?CallalorKenbest=xgmm").Body;
-            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
-            Assert.Equal(Md5("newpass1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", dora));
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
+            Assert.Equal(Site.Md5("newpass1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", dora));
 
             page = site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body;
-            site.Post("member/?action=ok", Form(page, "CallalorXm", "Dora", "CallalorSjhm", "13800000001", "CallalorLxdh", "010-1", "CallalorLxdz", "2 Street", "CallalorYzbm", "100000", "CallalorDzyj", "d@x.example", "CallalorYn", "y"));
+            site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Dora", "CallalorSjhm", "13800000001", "CallalorLxdh", "010-1", "CallalorLxdz", "2 Street", "CallalorYzbm", "100000", "CallalorDzyj", "d@x.example", "CallalorYn", "y"));
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
             Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
 
@@ -212,7 +188,7 @@ namespace AldaRa.Tests
             Assert.Contains("签到   (" + DateTime.Today.ToString("yyyy-MM-dd") + ")", site.Get("member/").Body);
 
             page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
-            Assert.Contains("操作成功", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "bobby02", "CallalorLr", "你好，鲍比")).Body);
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "Dlx", "1", "CallalorXm", "bobby02", "CallalorLr", "你好，鲍比")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0 and CallalorSxr=@p1 and CallalorMsg='你好，鲍比'", dora, bob));
             Assert.Contains("你好，鲍比", site.Get("member/?CallalorKenbest=zndx&CallalorFslx=m").Body);
         }
@@ -223,9 +199,9 @@ namespace AldaRa.Tests
             Register("erin0005");
             string erin = Account("erin0005");
             string page = site.Get("member/?CallalorKenbest=xgmm").Body;
-            Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "not-mine", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
-            Assert.Contains("失败", site.Post("member/?action=ok", Form(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass2")).Body);
-            Assert.Equal(Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", erin));
+            Assert.Contains("失败", site.Post("member/?action=ok", Site.Fields(page, "CallalorJmm", "not-mine", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass1")).Body);
+            Assert.Contains("失败", site.Post("member/?action=ok", Site.Fields(page, "CallalorJmm", "secret1", "CallalorXmm", "newpass1", "CallalorQrmm", "newpass2")).Body);
+            Assert.Equal(Site.Md5("secret1"), site.Scalar("select CallalorMm from Synedex_CallalorHysj where CallalorYh=@p0", erin));
 
             Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=qdjf").Body);
             long points = site.Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin);
@@ -233,7 +209,7 @@ namespace AldaRa.Tests
             Assert.Equal(points, site.Count("select CallalorZhjf from Synedex_CallalorHysj where CallalorYh=@p0", erin));
 
             page = site.Get("member/?CallalorKenbest=zndx&CallalorType=write").Body;
-            Assert.Contains("接收用户错误", site.Post("member/?action=ok", Form(page, "Dlx", "1", "CallalorXm", "nobody99", "CallalorLr", "hello")).Body);
+            Assert.Contains("接收用户错误", site.Post("member/?action=ok", Site.Fields(page, "Dlx", "1", "CallalorXm", "nobody99", "CallalorLr", "hello")).Body);
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0", erin));
         }
 
@@ -247,7 +223,7 @@ namespace AldaRa.Tests
             Register("frank006");
             string frank = Account("frank006");
             long uid = site.Count("select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0", frank);
-            site.Post("member/?action=ok", Form(site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body, "CallalorXm", "Frank", "CallalorLxdz", "3 Lane", "CallalorYn", "y"));
+            site.Post("member/?action=ok", Site.Fields(site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body, "CallalorXm", "Frank", "CallalorLxdz", "3 Lane", "CallalorYn", "y"));
             long address = site.Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0", uid.ToString());
 
             // The cart form of a product page (label {garlevex:...} cart sample).
@@ -285,12 +261,12 @@ namespace AldaRa.Tests
             string page = site.Get("member/?CallalorKenbest=zkfb").Body;
             Assert.Contains("?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation, page);
             page = site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation).Body;
-            Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "救助小明", "CallalorYhj", "1000", "CallalorSj", "2026-01-02 10:00:00", "CallalorLr", "<p>说明</p>")).Body);
+            Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "救助小明", "CallalorYhj", "1000", "CallalorSj", "2026-01-02 10:00:00", "CallalorLr", "<p>说明</p>")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='救助小明' and CallalorYh=@p1 and CallalorYn='n' and CallalorYhj=1000", donation, grace));
             Assert.Contains("救助小明", site.Get("member/?CallalorKenbest=zkfb&CallalorDlb=" + donation).Body);
 
             page = site.Get("member/?CallalorKenbest=zwfb&CallalorType=add&CallalorDlb=" + donate).Body;
-            Assert.Contains("操作成功", PostMultipart("member/?action=ok", Form(page, "CallalorMc", "冬衣十件", "CallalorTwo", "10", "CallalorOne", "Grace", "CallalorSj", "2026-01-02 10:00:00")).Body);
+            Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "冬衣十件", "CallalorTwo", "10", "CallalorOne", "Grace", "CallalorSj", "2026-01-02 10:00:00")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
             Assert.Contains("冬衣十件", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate).Body);
         }
@@ -304,7 +280,7 @@ namespace AldaRa.Tests
             long product = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='手机茶壶'");
             site.Cookies = new CookieContainer();
             string page = site.Get("member/?Dhy=m&CallalorKenbest=regone").Body;
-            Assert.Contains("注册成功", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1", "CallalorTwo", "secret1",
+            Assert.Contains("注册成功", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1", "CallalorTwo", "secret1",
                 "CallalorXm", "Mobile M", "CallalorEmail", "mobi@member.example", "CallalorYn", "1")).Body);
             long uid = site.Count("select CallalorId from Synedex_CallalorHysj where CallalorUser='mobi0009'");
             Assert.Contains("location.href='?Dhy=m'", site.Get("member/?Dhy=m&CallalorKenbest=tcdl").Body);
@@ -312,18 +288,18 @@ namespace AldaRa.Tests
             // The mobile login form: a wrong password goes back, the right one opens the mobile home and its menu.
             page = site.Get("member/?Dhy=m").Body;
             Assert.Contains("placeholder='请输入登录帐号'", page);
-            Assert.Contains("登录失败", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "wrong-password")).Body);
-            Assert.Contains("location.href='?Dhy=m'", site.Post("member/?action=ok", Form(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1")).Body);
+            Assert.Contains("登录失败", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "mobi0009", "CallalorPwd", "wrong-password")).Body);
+            Assert.Contains("location.href='?Dhy=m'", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1")).Body);
             page = site.Get("member/?Dhy=m").Body;
             Assert.Contains("尊敬的 <span>\nMobile M", page);
             Assert.Contains("<a href=\"?Dhy=m&CallalorKenbest=shdz\">", page);
 
             page = site.Get("member/?Dhy=m&CallalorKenbest=shdz&CallalorType=add").Body;
-            site.Post("member/?action=ok", Form(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "4 Road", "CallalorYn", "y"));
+            site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "4 Road", "CallalorYn", "y"));
             long address = site.Count("select CallalorId from Synedex_CallalorShdz where CallalorUid=@p0 and CallalorLxdz='4 Road'", uid);
             page = site.Get("member/?Dhy=m&CallalorKenbest=shdz&CallalorType=add&CallalorDoId=" + address).Body;
             Assert.Contains("value=\"4 Road\"", page);
-            Assert.Contains("location.href='?Dhy=m&CallalorKenbest=shdz'", site.Post("member/?action=ok", Form(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "5 Road", "CallalorYn", "y")).Body);
+            Assert.Contains("location.href='?Dhy=m&CallalorKenbest=shdz'", site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Mo", "CallalorSjhm", "13900000009", "CallalorLxdz", "5 Road", "CallalorYn", "y")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorId=@p0 and CallalorLxdz='5 Road' and CallalorYn='y'", address));
             Assert.Contains("<dl> 5 Road</dl>", site.Get("member/?Dhy=m&CallalorKenbest=shdz").Body);
 

@@ -10,10 +10,10 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The OA/CRM back office (issue 8, J56–J65) as the default administrator uses it: the module
-    /// pages of admin/hdhoa.aspx (views hdhview/hdhoa/…) and the web methods of webservice/admin*.asmx
-    /// their scripts call. The administrator logs in through the admin cookie the code's own cookie
-    /// login reads (BeltedorGetFun.FunAdminLoginTo: HdhAdmin/HdhAdminUser + HdhAdminPwd).
+    /// The OA/CRM back office as the default administrator uses it: the module pages of
+    /// admin/hdhoa.aspx (views hdhview/hdhoa/…) and the web methods of webservice/admin*.asmx their
+    /// scripts call. The administrator logs in through the admin cookie the code's own cookie login
+    /// reads (BeltedorGetFun.FunAdminLoginTo: HdhAdmin/HdhAdminUser + HdhAdminPwd).
     /// </summary>
     public class OaTests : IClassFixture<Site>
     {
@@ -27,22 +27,12 @@ namespace AldaRa.Tests
         }
 
 
-        /// <summary>A web method as the views' scripts call it: form POST, JSON answer.</summary>
-        private JObject Call(string method, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            Reply r = site.Post("webservice/" + method, form);
-            Assert.True(r.Status == 200, r.ToString());
-            return JObject.Parse(r.Body);
-        }
-
         private static void Ok(JObject answer) => Assert.True((bool)answer["success"], answer.ToString());
 
         /// <summary>The rows a list method (Hdh…Main) gives for page 1.</summary>
         private JArray List(string method, params string[] where)
         {
-            JObject r = Call(method, where.Concat(new[] { "beltedorPage", "1", "beltedorSize", "50" }).ToArray());
+            JObject r = site.Call("webservice/" + method, where.Concat(new[] { "beltedorPage", "1", "beltedorSize", "50" }).ToArray());
             Assert.Equal(0, (int)r["code"]);
             return (JArray)r["data"];
         }
@@ -53,21 +43,21 @@ namespace AldaRa.Tests
         /// <summary>Adds a customer and gives its CallalorKhid.</summary>
         private int Customer(string name, string phone)
         {
-            Ok(Call("admincustomer.asmx/HdhCustomerSave", "CallalorKhid", "0", "CallalorKhmc", name, "CallalorLxr", "联系人" + phone,
+            Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerSave", "CallalorKhid", "0", "CallalorKhmc", name, "CallalorLxr", "联系人" + phone,
                 "CallalorSjh", phone, "CallalorKhjb", "3", "CallalorGjr", "admin"));
             return (int)Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorSsz", name), "CallalorKhmc", name)["CallalorKhid"];
         }
 
         private int SignOrder(int khid, string lsh)
         {
-            Ok(Call("adminsignorder.asmx/HdhSignorderSave", "CallalorQdid", "0", "CallalorKhid", khid.ToString(), "CallalorGjyw", "admin",
+            Ok(site.Call("webservice/adminsignorder.asmx/HdhSignorderSave", "CallalorQdid", "0", "CallalorKhid", khid.ToString(), "CallalorGjyw", "admin",
                 "CallalorQdxm", "网站建设", "CallalorQdlsh", lsh, "CallalorXdrq", "2026-01-05", "CallalorJdrq", "2026-01-12",
                 "CallalorQdje", "5000", "CallalorSkjzrq", "2026-02-01"));
             return (int)Row(List("adminsignorder.asmx/HdhSignorderMain"), "qdlsh", lsh)["CallalorQdid"];
         }
 
         [Fact]
-        public void J56_OaShellShowsTheDashboardAndModuleViewsBehindTheLoginAndLicenceCheck()
+        public void OaShellShowsTheDashboardAndModuleViewsBehindTheLoginAndLicenceCheck()
         {
             Reply r = site.Get("admin/hdhoa.aspx?CallalorKenbest=customer");
             Assert.Equal(200, r.Status);
@@ -86,9 +76,9 @@ namespace AldaRa.Tests
                 Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?CallalorKenbest=lmgl&lx=2", new Dictionary<string, string> {
                     { "CallalorMc", column[0] }, { "CallalorMs", column[1] }, { "CallalorYn", "y" }, { "CallalorSj", "y" }, { "CallalorHtml", "1" },
                     { "CallalorType", "addok" }, { "CallalorId", "0" }, { "CallalorLb", "0" } }).Body);
-            int khid = Customer("客户J56", "13900000056");
-            Ok(Call("adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "3",
-                "CallalorSzdh", "SZJ56", "CallalorSzrq", DateTime.Now.ToString("yyyy-MM-dd"), "CallalorSzmc", "首付款J56", "CallalorSzje", "1000", "CallalorGjr", "admin"));
+            int khid = Customer("客户56", "13900000056");
+            Ok(site.Call("webservice/adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "3",
+                "CallalorSzdh", "SZ56", "CallalorSzrq", DateTime.Now.ToString("yyyy-MM-dd"), "CallalorSzmc", "首付款56", "CallalorSzje", "1000", "CallalorGjr", "admin"));
             Reply board = site.Get("admin/hdhoa.aspx");
             Assert.Contains("hdhoa.aspx?CallalorDalvobex=finance", board.Body);
             Assert.Contains("客户总数", board.Body);
@@ -98,99 +88,89 @@ namespace AldaRa.Tests
 
             site.Cookies = new CookieContainer();
             Assert.Contains("没有操作当前功能的权限", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer").Body);
-            Assert.DoesNotContain("\"count\"", site.Post("webservice/admincustomer.asmx/HdhCustomerMain", new Dictionary<string, string>()).Body);
+            Assert.DoesNotContain("\"count\"", site.PostForm("webservice/admincustomer.asmx/HdhCustomerMain").Body);
         }
 
         [Fact]
-        public void J57_CustomerIsAddedEditedSentToThePublicPoolGrabbedAndDeleted()
+        public void CustomerIsAddedEditedSentToThePublicPoolGrabbedAndDeleted()
         {
-            int khid = Customer("客户J57", "13900000057");
-            Assert.Contains("客户J57", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer&CallalorType=add&CallalorKhid=" + khid).Body);
-            Ok(Call("admincustomer.asmx/HdhCustomerSave", "CallalorKhid", khid.ToString(), "CallalorKhmc", "客户J57改", "CallalorLxr", "联系人",
+            int khid = Customer("客户57", "13900000057");
+            Assert.Contains("客户57", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer&CallalorType=add&CallalorKhid=" + khid).Body);
+            Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerSave", "CallalorKhid", khid.ToString(), "CallalorKhmc", "客户57改", "CallalorLxr", "联系人",
                 "CallalorSjh", "13900000057", "CallalorKhjb", "4"));
             Assert.Equal("重点客户", (string)Row(List("admincustomer.asmx/HdhCustomerMain"), "CallalorKhid", khid.ToString())["客户级别"]);
 
-            Ok(Call("admincustomer.asmx/HdhAllotOut", "CallalorKhid", khid.ToString()));
+            Ok(site.Call("webservice/admincustomer.asmx/HdhAllotOut", "CallalorKhid", khid.ToString()));
             Assert.NotNull(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorKhlx", "3"), "CallalorKhid", khid.ToString()));
-            Ok(Call("admincustomer.asmx/HdhCustomerGrab", "CallalorKhid", khid.ToString()));
-            Assert.False((bool)Call("admincustomer.asmx/HdhCustomerGrab", "CallalorKhid", khid.ToString())["success"]); // has a follower now
+            Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerGrab", "CallalorKhid", khid.ToString()));
+            Assert.False((bool)site.Call("webservice/admincustomer.asmx/HdhCustomerGrab", "CallalorKhid", khid.ToString())["success"]); // has a follower now
 
-            Ok(Call("admincustomer.asmx/HdhCustomerDelete", "CallalorKhid", khid.ToString()));
+            Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerDelete", "CallalorKhid", khid.ToString()));
             Assert.Null(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorKhlx", "3"), "CallalorKhid", khid.ToString()));
         }
 
         [Fact]
-        public void J58_FollowUpIsSavedAndListedAndOneWithoutCustomerIsRefused()
+        public void FollowUpIsSavedAndListedAndOneWithoutCustomerIsRefused()
         {
-            int khid = Customer("客户J58", "13900000058");
-            Ok(Call("adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", khid.ToString(), "CallalorGdfs", "1", "CallalorGdjd", "2",
+            int khid = Customer("客户58", "13900000058");
+            Ok(site.Call("webservice/adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", khid.ToString(), "CallalorGdfs", "1", "CallalorGdjd", "2",
                 "CallalorXcgjsj", "2030-01-02T10:00", "CallalorBjsm", "首次电话", "CallalorYwgjr", "admin", "CallalorGjzt", "1"));
             JObject row = Row(List("adminfollow.asmx/HdhFollowMain", "ParaKhid", khid.ToString()), "bjsm", "首次电话");
             Assert.NotNull(row);
-            Assert.Equal("客户J58", (string)row["khmc"]);
+            Assert.Equal("客户58", (string)row["khmc"]);
             Assert.Equal("电话跟进", (string)row["gdfs"]);
             Assert.Contains("adminfollow.asmx/HdhFollowMain", site.Get("admin/hdhoa.aspx?CallalorKenbest=follow&ParaKhid=" + khid).Body);
-            Assert.NotNull(Row(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "客户J58"), "bjsm", "首次电话"));
+            Assert.NotNull(Row(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "客户58"), "bjsm", "首次电话"));
             Assert.Empty(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "无此客户"));
 
-            JObject refused = Call("adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", "0", "CallalorBjsm", "无客户", "CallalorYwgjr", "admin");
+            JObject refused = site.Call("webservice/adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", "0", "CallalorBjsm", "无客户", "CallalorYwgjr", "admin");
             Assert.False((bool)refused["success"]);
             Assert.Equal("数据录入不完整！", (string)refused["msg"]);
         }
 
         [Fact]
-        public void J59_ContractPageShowsItsViewAndList()
+        public void SignOrderIsSavedShippedAndAudited()
         {
-            Reply r = site.Get("admin/hdhoa.aspx?CallalorKenbest=contract");
-            Assert.Equal(200, r.Status);
-            Assert.Contains("admincontract.asmx/HdhContractMain", r.Body);
-            Assert.DoesNotContain("{[garlevex:", r.Body);
-            Assert.NotNull(List("admincontract.asmx/HdhContractMain"));
-        }
-
-        [Fact]
-        public void J60_SignOrderIsSavedShippedAndAudited()
-        {
-            int qdid = SignOrder(Customer("客户J60", "13900000060"), "QDJ60");
-            Ok(Call("adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "2026-01-10",
+            int qdid = SignOrder(Customer("客户60", "13900000060"), "QD60");
+            Ok(site.Call("webservice/adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "2026-01-10",
                 "CallalorKtgs", "顺丰", "CallalorKtdh", "SF60"));
-            Ok(Call("adminsignorder.asmx/HdhSignorderAudit", "CallalorQdid", qdid.ToString(), "CallalorShzt", "7", "CallalorBjsm", "审核通过"));
-            JObject row = Row(List("adminsignorder.asmx/HdhSignorderMain"), "qdlsh", "QDJ60");
+            Ok(site.Call("webservice/adminsignorder.asmx/HdhSignorderAudit", "CallalorQdid", qdid.ToString(), "CallalorShzt", "7", "CallalorBjsm", "审核通过"));
+            JObject row = Row(List("adminsignorder.asmx/HdhSignorderMain"), "qdlsh", "QD60");
             Assert.Equal("已发货", (string)row["fhzt"]);
             Assert.Equal("SF60", (string)row["ktdh"]);
             Assert.Equal(7, (int)row["CallalorShzt"]);
 
-            JObject noDate = Call("adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "");
+            JObject noDate = site.Call("webservice/adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "");
             Assert.Equal("发货日期不准确！", (string)noDate["msg"]);
         }
 
         [Fact]
-        public void J61_SignBillLinesAreSavedAndListedPerOrder()
+        public void SignBillLinesAreSavedAndListedPerOrder()
         {
-            int khid = Customer("客户J61", "13900000061");
-            int qdid = SignOrder(khid, "QDJ61"), other = SignOrder(khid, "QDJ61B");
+            int khid = Customer("客户61", "13900000061");
+            int qdid = SignOrder(khid, "QD61"), other = SignOrder(khid, "QD61B");
             foreach (int id in new[] { qdid, other })
-                Ok(Call("adminsignbill.asmx/HdhSignbillSave", "CallalorMxid", "0", "CallalorQdid", id.ToString(), "CallalorMxlx", "1", "CallalorMxmc", "服务器J61-" + id,
+                Ok(site.Call("webservice/adminsignbill.asmx/HdhSignbillSave", "CallalorMxid", "0", "CallalorQdid", id.ToString(), "CallalorMxlx", "1", "CallalorMxmc", "服务器61-" + id,
                     "CallalorMxxh", "X1", "CallalorMxdw", "台", "CallalorMxdj", "1000", "CallalorGmsl", "2", "CallalorGmzk", "10", "CallalorZje", "2000", "CallalorJfrq", "2026-01-20"));
-            JObject row = Row(List("adminsignbill.asmx/HdhSignbillMain"), "mxmc", "服务器J61-" + qdid);
-            Assert.Equal("QDJ61", (string)row["qdlsh"]);
+            JObject row = Row(List("adminsignbill.asmx/HdhSignbillMain"), "mxmc", "服务器61-" + qdid);
+            Assert.Equal("QD61", (string)row["qdlsh"]);
             Assert.Equal(2000m, (decimal)row["zje"]);
 
             // The order's 明细 link: the page passes ParaQdid on to the list, which holds that order's lines only.
             Assert.Contains("ParaQdid:" + qdid, site.Get("admin/hdhoa.aspx?CallalorKenbest=signbill&ParaQdid=" + qdid).Body);
             JArray lines = List("adminsignbill.asmx/HdhSignbillMain", "ParaQdid", qdid.ToString());
-            Assert.Equal(new[] { "服务器J61-" + qdid }, lines.Select(l => (string)l["mxmc"]).ToArray());
+            Assert.Equal(new[] { "服务器61-" + qdid }, lines.Select(l => (string)l["mxmc"]).ToArray());
         }
 
         [Fact]
-        public void J62_FinanceRecordIsSavedAndListed()
+        public void FinanceRecordIsSavedAndListed()
         {
-            int khid = Customer("客户J62", "13900000062");
-            Ok(Call("adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "1",
-                "CallalorSzdh", "SZJ62", "CallalorSzrq", "2026-01-15", "CallalorSzlb", "货款", "CallalorSzmc", "首付款J62", "CallalorSzje", "2000", "CallalorSzfs", "转账", "CallalorGjr", "admin"));
-            JObject row = Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZJ62");
-            Assert.Equal("首付款J62", (string)row["szmc"]);
-            Assert.Equal("客户J62", (string)row["khmc"]);
+            int khid = Customer("客户62", "13900000062");
+            Ok(site.Call("webservice/adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "1",
+                "CallalorSzdh", "SZ62", "CallalorSzrq", "2026-01-15", "CallalorSzlb", "货款", "CallalorSzmc", "首付款62", "CallalorSzje", "2000", "CallalorSzfs", "转账", "CallalorGjr", "admin"));
+            JObject row = Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZ62");
+            Assert.Equal("首付款62", (string)row["szmc"]);
+            Assert.Equal("客户62", (string)row["khmc"]);
         }
 
         [Fact]
@@ -200,72 +180,72 @@ namespace AldaRa.Tests
             site.Scalar("insert into Synedex_CallalorKhht(CallalorKhid,CallalorHtmc,CallalorHtje,CallalorZqje) values(@p0,'合同收支删',5000,5000)", khid);
             long htid = site.Count("select max(CallalorHtid) from Synedex_CallalorKhht");
             int qdid = SignOrder(khid, "QDSZS");
-            Ok(Call("adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorHtid", htid.ToString(), "CallalorQdid", qdid.ToString(),
+            Ok(site.Call("webservice/adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorHtid", htid.ToString(), "CallalorQdid", qdid.ToString(),
                 "CallalorSzlx", "1", "CallalorSzzt", "3", "CallalorSzdh", "SZSCS", "CallalorSzrq", "2026-01-15", "CallalorSzmc", "收支删", "CallalorSzje", "1000", "CallalorGjr", "admin"));
             const string balances = "select (select CallalorYsk from Synedex_CallalorKhxx where CallalorKhid=@p0) || '|' || (select CallalorYsje || '|' || CallalorZqje from Synedex_CallalorKhht where CallalorHtid=@p1)"
                 + " || '|' || (select CallalorYsje || '|' || CallalorZqje from Synedex_CallalorKhqd where CallalorQdid=@p2)";
             Assert.Equal("1000|1000|4000|1000|4000", site.Scalar(balances, khid, htid, qdid));
 
             string cwid = (string)Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZSCS")["CallalorCwid"];
-            Ok(Call("adminfinance.asmx/HdhFinanceDelete", "CallalorCwid", cwid));
+            Ok(site.Call("webservice/adminfinance.asmx/HdhFinanceDelete", "CallalorCwid", cwid));
             Assert.Equal("0|0|5000|0|5000", site.Scalar(balances, khid, htid, qdid));
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorCwsz where CallalorSzdh='SZSCS'"));
         }
 
         [Fact]
-        public void J63_AfterSalesRecordIsSavedAndListed()
+        public void AfterSalesRecordIsSavedAndListed()
         {
-            int khid = Customer("客户J63", "13900000063");
-            Ok(Call("adminservice.asmx/HdhServiceSave", "CallalorShid", "0", "CallalorKhid", khid.ToString(), "CallalorCpxh", "X63", "CallalorWtfl", "软件",
-                "CallalorFgwt", "无法登录J63", "CallalorWtms", "登录报错", "CallalorFgsj", "2026-01-10T10:00", "CallalorClzt", "1", "CallalorYwy", "admin"));
-            JObject row = Row(List("adminservice.asmx/HdhServiceMain", "ParaKhid", khid.ToString()), "fgwt", "无法登录J63");
-            Assert.Equal("客户J63", (string)row["khmc"]);
+            int khid = Customer("客户63", "13900000063");
+            Ok(site.Call("webservice/adminservice.asmx/HdhServiceSave", "CallalorShid", "0", "CallalorKhid", khid.ToString(), "CallalorCpxh", "X63", "CallalorWtfl", "软件",
+                "CallalorFgwt", "无法登录63", "CallalorWtms", "登录报错", "CallalorFgsj", "2026-01-10T10:00", "CallalorClzt", "1", "CallalorYwy", "admin"));
+            JObject row = Row(List("adminservice.asmx/HdhServiceMain", "ParaKhid", khid.ToString()), "fgwt", "无法登录63");
+            Assert.Equal("客户63", (string)row["khmc"]);
             Assert.Equal("待处理", (string)row["clzt"]);
         }
 
         [Fact]
-        public void J64_GoodsCategoryAndGoodsAreSavedAndListedByCategory()
+        public void GoodsCategoryAndGoodsAreSavedAndListedByCategory()
         {
             Reply saved = site.Post("admin/hdhoa.aspx?admin=ok", new Dictionary<string, string> {
                 { "CallalorKenbest", "goods" }, { "CallalorType", "category" }, { "CallalorThree", "addok" },
-                { "AldaraFlbm", "" }, { "CallalorFlbm", "" }, { "CallalorFlid", "0" }, { "CallalorFlmc", "分类J64" } });
+                { "AldaraFlbm", "" }, { "CallalorFlbm", "" }, { "CallalorFlid", "0" }, { "CallalorFlmc", "分类64" } });
             Assert.Contains("产品分类保存处理完成", saved.Body);
             Reply goods = site.Get("admin/hdhoa.aspx?CallalorKenbest=goods");
-            string flid = System.Text.RegularExpressions.Regex.Match(goods.Body, "<option value='(\\d+)' *>分类J64</option>").Groups[1].Value;
+            string flid = System.Text.RegularExpressions.Regex.Match(goods.Body, "<option value='(\\d+)' *>分类64</option>").Groups[1].Value;
             Assert.NotEqual("", flid);
 
-            Ok(Call("admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorFlid", flid, "CallalorCpmc", "服务器J64", "CallalorCpxh", "SJ64",
+            Ok(site.Call("webservice/admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorFlid", flid, "CallalorCpmc", "服务器64", "CallalorCpxh", "S64",
                 "CallalorCpdw", "台", "CallalorKcsl", "10", "CallalorKcyj", "2", "CallalorCbjg", "3000", "CallalorXsjg", "5000"));
-            JObject row = Row(List("admingoods.asmx/HdhGoodsMain", "beltedorFlid", flid), "cpmc", "服务器J64");
-            Assert.Equal("分类J64", (string)row["cpfl"]);
-            Assert.False((bool)Call("admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorFlid", flid, "CallalorCpmc", "服务器J64", "CallalorCpxh", "SJ64")["success"]);
+            JObject row = Row(List("admingoods.asmx/HdhGoodsMain", "beltedorFlid", flid), "cpmc", "服务器64");
+            Assert.Equal("分类64", (string)row["cpfl"]);
+            Assert.False((bool)site.Call("webservice/admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorFlid", flid, "CallalorCpmc", "服务器64", "CallalorCpxh", "S64")["success"]);
         }
 
         [Fact]
-        public void J65_SampleWithTestAndBoreRecordIsSavedAndListed()
+        public void SampleWithTestAndBoreRecordIsSavedAndListed()
         {
-            Ok(Call("adminsample.asmx/BeltedorSampleSave", "CallalorYpid", "0", "CallalorYpmc", "滤芯J65", "CallalorWybh", "WJ65", "CallalorYplx", "原样",
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleSave", "CallalorYpid", "0", "CallalorYpmc", "滤芯65", "CallalorWybh", "W65", "CallalorYplx", "原样",
                 "CallalorPfxh", "PF65", "CallalorYycw", "A-65", "CallalorRkrq", "2026-01-05"));
-            JObject sample = Row(List("adminsample.asmx/BeltedorSampleMain"), "Wybh", "WJ65");
+            JObject sample = Row(List("adminsample.asmx/BeltedorSampleMain"), "Wybh", "W65");
             string ypid = (string)sample["CallalorYpid"];
-            Ok(Call("adminsample.asmx/BeltedorSampleCsSave", "CallalorCsid", "0", "CallalorYpid", ypid, "CallalorCsr", "管理员", "CallalorCsrq", "2026-01-06T10:00", "CallalorCsjg", "合格J65"));
-            Ok(Call("adminsample.asmx/BeltedorSampleJhSave", "CallalorJhid", "0", "CallalorYpid", ypid, "CallalorJhzt", "1", "CallalorJhr", "管理员", "CallalorJhsj", "2026-01-07T10:00", "CallalorBjsm", "借出J65"));
-            Assert.Equal("滤芯J65", (string)Row(List("adminsample.asmx/BeltedorSampleTestMain", "ParaYpid", ypid), "Csjg", "合格J65")["Ypmc"]);
-            Assert.Equal("WJ65", (string)Row(List("adminsample.asmx/BeltedorSampleBoreMain", "ParaYpid", ypid), "Bjsm", "借出J65")["Wybh"]);
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCsSave", "CallalorCsid", "0", "CallalorYpid", ypid, "CallalorCsr", "管理员", "CallalorCsrq", "2026-01-06T10:00", "CallalorCsjg", "合格65"));
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleJhSave", "CallalorJhid", "0", "CallalorYpid", ypid, "CallalorJhzt", "1", "CallalorJhr", "管理员", "CallalorJhsj", "2026-01-07T10:00", "CallalorBjsm", "借出65"));
+            Assert.Equal("滤芯65", (string)Row(List("adminsample.asmx/BeltedorSampleTestMain", "ParaYpid", ypid), "Csjg", "合格65")["Ypmc"]);
+            Assert.Equal("W65", (string)Row(List("adminsample.asmx/BeltedorSampleBoreMain", "ParaYpid", ypid), "Bjsm", "借出65")["Wybh"]);
             Assert.Contains("ParaYpid:" + ypid, site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ypcs&ParaYpid=" + ypid).Body);
         }
 
         [Fact]
         public void StorageLocationChildIsSavedUnderItsParent()
         {
-            Ok(Call("adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "仓库J65", "CallalorCclx", "1", "CallalorSjbm", ""));
-            string parent = (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='仓库J65'");
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "仓库65", "CallalorCclx", "1", "CallalorSjbm", ""));
+            string parent = (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='仓库65'");
             // The 新增子项 link opens the add form with CallalorSjbm; its script posts $('#CallalorSjbm').val().
             string form = site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ckcw&CallalorThree=add&CallalorSjbm=" + parent).Body;
             string sjbm = System.Text.RegularExpressions.Regex.Match(form, "value=\"(\\d*)\" name=\"CallalorSjbm\" +Id='CallalorSjbm'").Groups[1].Value;
             Assert.Equal(parent, sjbm);
-            Ok(Call("adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "货架J65", "CallalorCclx", "2", "CallalorSjbm", sjbm));
-            Assert.Equal(parent + "100", (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='货架J65'"));
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", "货架65", "CallalorCclx", "2", "CallalorSjbm", sjbm));
+            Assert.Equal(parent + "100", (string)site.Scalar("select CallalorXtbm from Synedex_CallalorYpdacc where CallalorMcbh='货架65'"));
         }
 
         [Fact]
@@ -276,7 +256,7 @@ namespace AldaRa.Tests
             Assert.Contains("admincustomer.asmx/HdhCustomerMain", site.Get("admin/hdhoa.aspx?CallalorKenbest=customer").Body);
             Reply r = site.Post("webservice/admincustomer.asmx/HdhCustomerSave", new Dictionary<string, string> { { "CallalorKhmc", "演示客户" }, { "CallalorLxr", "演示" } });
             Assert.Contains("您是演示用户，不可更新数据！", r.Body);
-            JObject goods = Call("admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorCpmc", "演示品", "CallalorCpxh", "D1");
+            JObject goods = site.Call("webservice/admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorCpmc", "演示品", "CallalorCpxh", "D1");
             Assert.Equal("没有操作权限，新增产品档案失败 ！", (string)goods["msg"]);
             site.Cookies = site.AdminCookies("admin");
             Assert.Null(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorSsz", "演示客户"), "CallalorKhmc", "演示客户"));

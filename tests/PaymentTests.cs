@@ -13,10 +13,10 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// Online payment (issue 12, J13–J17) on the started site: the pay pages under ok/copay and
-    /// ok/mopay build their requests to the gateway stand-in (stubs/standin), which issues pay tokens
-    /// and answers unpaid; notices are refused when their signature is bad, and mark the order paid
-    /// (a top-up also credits the balance) once when a test has made the order paid at the stand-in
+    /// Online payment on the started site: the pay pages under ok/copay and ok/mopay build their
+    /// requests to the gateway stand-in (stubs/standin), which issues pay tokens and answers unpaid;
+    /// notices are refused when their signature is bad, and mark the order paid (a top-up also
+    /// credits the balance) once when a test has made the order paid at the stand-in
     /// (POST /__standin/pay) and signs the notice as the gateway. The payment accounts (CallalorZfsz)
     /// are written in the database: the tree has no admin screen for them. Orders are written as the
     /// member centre's order code (FentaToOrders) writes them; the PC top-up goes through the member's
@@ -52,7 +52,7 @@ namespace AldaRa.Tests
         private void LogInBuyer()
         {
             site.Cookies = new CookieContainer();
-            Assert.Contains("操作成功", site.Post("member/?action=ok", Pairs("CallalorYhm", "buyer", "CallalorPwd", "123456", "CallalorKenbest", "loginok")).Body);
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Pairs("CallalorYhm", "buyer", "CallalorPwd", "123456", "CallalorKenbest", "loginok")).Body);
         }
 
         private double Balance() => Convert.ToDouble(site.Scalar("select CallalorZhje from Synedex_CallalorHysj where CallalorYh='buyer'"));
@@ -66,19 +66,9 @@ namespace AldaRa.Tests
             return ddh;
         }
 
-        private static string Md5(string text) =>
-            string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-
         /// <summary>k=v&amp;… of the non-empty parameters other than sign/sign_type, sorted by name.</summary>
         private static string Source(IDictionary<string, string> p) =>
             string.Join("&", p.Where(kv => kv.Key != "sign" && kv.Key != "sign_type" && kv.Value != "").OrderBy(kv => kv.Key, StringComparer.Ordinal).Select(kv => kv.Key + "=" + kv.Value));
-
-        private static Dictionary<string, string> Pairs(params string[] pairs)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-            return d;
-        }
 
         /// <summary>The test's own call that makes the order paid at the stand-in; answers its notify_id and transaction_id.</summary>
         private Dictionary<string, string> MakePaid(string order, string key = "", string partner = "")
@@ -90,57 +80,39 @@ namespace AldaRa.Tests
         /// <summary>A GET to an outside host as the host map sends it: to the stand-in, host first.</summary>
         private string Outside(string url) => new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Regex.Replace(url, "^https?://", standin));
 
-        /// <summary>The hidden fields of the first form the page wrote (both quote styles).</summary>
-        private static Dictionary<string, string> Fields(string html) =>
-            Regex.Matches(Regex.Match(html, "<form.*?</form>", RegexOptions.Singleline).Value, "<input type=['\"]hidden['\"] name=['\"]([^'\"]+)['\"][^>]*?value=['\"]([^'\"]*)['\"]").Cast<Match>()
-                .ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
+        /// <summary>The fields of the first form the page wrote (the pay form).</summary>
+        private static Dictionary<string, string> PayForm(string html) =>
+            Site.Fields(Regex.Match(html, "<form.*?</form>", RegexOptions.Singleline).Value);
 
         /// <summary>The browser submitting the page's form to the gateway (through the stand-in).</summary>
         private string SubmitToGateway(string html)
         {
             string action = HttpUtility.HtmlDecode(Regex.Match(html, "<form[^>]*action=['\"]([^'\"]+)['\"]").Groups[1].Value);
-            string query = string.Join("&", Fields(html).Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)));
+            string query = string.Join("&", PayForm(html).Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)));
             return Outside(action + (action.Contains("?") ? "&" : "?") + query);
-        }
-
-        /// <summary>The ASP.NET button page posted back with its button, as the browser does.</summary>
-        private Reply PressButton(string page, string button)
-        {
-            Reply form = site.Get(page);
-            var fields = Regex.Matches(form.Body, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
-                .ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
-            fields[button] = "确认付款";
-            string action = HttpUtility.HtmlDecode(Regex.Match(form.Body, "<form[^>]*action=\"([^\"]+)\"").Groups[1].Value);
-            return site.Post(new Uri(form.Url, action).PathAndQuery.TrimStart('/'), fields);
         }
 
         private Dictionary<string, string> AlipayNotice(string order, string total, string key, string notifyId, string status = "TRADE_SUCCESS", string tradeNo = "2026000001")
         {
-            var p = Pairs("out_trade_no", order, "trade_no", tradeNo, "trade_status", status, "total_fee", total, "notify_id", notifyId, "notify_type", "trade_status_sync", "sign_type", "MD5");
-            p["sign"] = Md5(Source(p) + key);
+            var p = Site.Pairs("out_trade_no", order, "trade_no", tradeNo, "trade_status", status, "total_fee", total, "notify_id", notifyId, "notify_type", "trade_status_sync", "sign_type", "MD5");
+            p["sign"] = Site.Md5(Source(p) + key);
             return p;
         }
 
         [Fact]
-        public void J13_PcAlipayRequestIsUnpaidAndOnlyAConfirmedSignedNoticeMarksTheOrderPaid()
+        public void PcAlipayRequestIsUnpaidUntilAConfirmedSignedNoticeMarksTheOrderPaid()
         {
             string order = Order("12.5");
             foreach (string html in new[] { site.Get("ok/copay/pczfbjsdz/payRequest.aspx?order_no=" + order).Body,
-                                            PressButton("ok/copay/pczfbjsdz/Default.aspx?order_no=" + order, "BtnAlipayOne").Body })
+                                            site.Submit("ok/copay/pczfbjsdz/Default.aspx?order_no=" + order, "__VIEWSTATE", "BtnAlipayOne", "确认付款").Body })
             {
-                var f = Fields(html);
+                var f = PayForm(html);
                 Assert.Equal("create_direct_pay_by_user", f["service"]);
                 Assert.Equal("2088000000000001", f["partner"]);
                 Assert.Equal("12.5", f["total_fee"]);
-                Assert.Equal(Md5(Source(f) + PcKey), f["sign"]);
+                Assert.Equal(Site.Md5(Source(f) + PcKey), f["sign"]);
                 Assert.Contains("order " + order + " not paid", SubmitToGateway(html));
             }
-
-            var bad = AlipayNotice(order, "12.5", "wrong-key", "x");
-            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", bad).Body.Trim());
-            // Signed right, but the gateway has not confirmed the notify_id: still refused.
-            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(order, "12.5", PcKey, "unknown-id")).Body.Trim());
-            Assert.NotEqual("y", Paid(order));
 
             var paid = MakePaid(order, partner: "2088000000000001");
             var notice = AlipayNotice(order, "12.5", PcKey, paid["notify_id"]);
@@ -152,17 +124,20 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void PcAlipayTopUpIsCreditedOnceAndUnpaidOrWrongAmountNoticesChangeNothing()
+        public void PcAlipayNoticeUnsignedUnconfirmedUnpaidOrOfAnotherAmountChangesNothingAndATopUpIsCreditedOnce()
         {
             LogInBuyer();
             double before = Balance();
+            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(Order("12.5"), "12.5", "wrong-key", "x")).Body.Trim());
             // The balance page writes the top-up order and opens it; its pay button goes to the gateway's pay page.
-            Reply opened = site.Post("member/?Action=ok", Pairs("CallalorCzje", "45", "CallalorKenbest", "zhye", "CallalorType", "czok"));
+            Reply opened = site.Post("member/?Action=ok", Site.Pairs("CallalorCzje", "45", "CallalorKenbest", "zhye", "CallalorType", "czok"));
             string topUp = Regex.Match(opened.Url.Query, @"CallalorDdh=(\d+)").Groups[1].Value;
             string payId = Convert.ToString(site.Scalar("select CallalorPayId from Synedex_CallalorZfsz where CallalorZflx='pczfbjsdz'"));
             Assert.Contains("value=\"" + payId + "\" name=\"CallalorZfms\"", opened.Body);
-            Reply pay = site.Post("member/?action=ok", Pairs("CallalorZfms", payId, "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", topUp));
-            Assert.Equal("45", Fields(pay.Body)["total_fee"]);
+            Reply pay = site.Post("member/?action=ok", Site.Pairs("CallalorZfms", payId, "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", topUp));
+            Assert.Equal("45", PayForm(pay.Body)["total_fee"]);
+            // Signed right, but the gateway has not confirmed the notify_id: refused.
+            Assert.Equal("fail", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "45", PcKey, "unknown-id")).Body.Trim());
             var paid = MakePaid(topUp, partner: "2088000000000001");
             Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "45", PcKey, paid["notify_id"], "WAIT_BUYER_PAY")).Body.Trim());
             Assert.Equal("success", site.Post("ok/copay/pczfbjsdz/notify_url.aspx", AlipayNotice(topUp, "4.5", PcKey, paid["notify_id"])).Body.Trim());
@@ -176,17 +151,17 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J14_WapAlipayRequestIsSignedWithTheMobileAccountAndOnlyAConfirmedNoticeMarksTheOrderPaid()
+        public void WapAlipayRequestIsSignedWithTheMobileAccountAndOnlyAConfirmedNoticeMarksTheOrderPaid()
         {
             string order = Order("8.8");
             foreach (string html in new[] { site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=" + order).Body,
-                                            PressButton("ok/mopay/zfbsjwzzf/Default.aspx?order_no=" + order, "BtnAlipay").Body })
+                                            site.Submit("ok/mopay/zfbsjwzzf/Default.aspx?order_no=" + order, "__VIEWSTATE", "BtnAlipay", "确认付款").Body })
             {
-                var f = Fields(html);
+                var f = PayForm(html);
                 Assert.Equal("alipay.wap.create.direct.pay.by.user", f["service"]);
                 Assert.Equal("2088000000000002", f["partner"]);
                 Assert.Equal("2088000000000002", f["seller_id"]);
-                Assert.Equal(Md5(Source(f) + WapKey), f["sign"]);
+                Assert.Equal(Site.Md5(Source(f) + WapKey), f["sign"]);
                 Assert.Contains("order " + order + " not paid", SubmitToGateway(html));
             }
             Assert.Contains("异常订单", site.Get("ok/mopay/zfbsjwzzf/payRequest.aspx?order_no=1%20or%201=1").Body);
@@ -204,9 +179,9 @@ namespace AldaRa.Tests
 
         private Dictionary<string, string> WxNotice(string order, string fee, string key, string transaction)
         {
-            var p = Pairs("return_code", "SUCCESS", "result_code", "SUCCESS", "appid", "wx00000000000001", "mch_id", "1900000001", "nonce_str", "5K8264ILTKCH16CQ2502SI8ZNMTM67VS",
+            var p = Site.Pairs("return_code", "SUCCESS", "result_code", "SUCCESS", "appid", "wx00000000000001", "mch_id", "1900000001", "nonce_str", "5K8264ILTKCH16CQ2502SI8ZNMTM67VS",
                 "openid", "oBuyerOpenId0000000000000001", "trade_type", "JSAPI", "total_fee", fee, "transaction_id", transaction, "out_trade_no", order, "time_end", "20261214120000");
-            p["sign"] = Md5(Source(p) + "&key=" + key).ToUpper();
+            p["sign"] = Site.Md5(Source(p) + "&key=" + key).ToUpper();
             return p;
         }
 
@@ -221,7 +196,7 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J15_WechatPayFromTheMemberOrderLinkGetsAPrepayIdAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        public void WechatPayFromTheMemberOrderLinkGetsAPrepayIdAndOnlyASignedNoticeMarksTheOrderPaidOnce()
         {
             string order = Order("19.9", "zxcz");
             double before = Balance();
@@ -233,7 +208,7 @@ namespace AldaRa.Tests
             var req = UnifiedOrder(order);
             Assert.Equal("1990", req["total_fee"]);
             Assert.Equal("oBuyerOpenId0000000000000001", req["openid"]);
-            Assert.Equal(Md5(Source(req) + "&key=" + WxKey).ToUpper(), req["sign"]);
+            Assert.Equal(Site.Md5(Source(req) + "&key=" + WxKey).ToUpper(), req["sign"]);
             // Inside WeChat the pay link carries the member's coded open id (Jms digit + shifted openid).
             site.Cookies = new CookieContainer();
             string other = Order("1");
@@ -252,13 +227,13 @@ namespace AldaRa.Tests
 
         private string TenpayQuery(string order, string fee, string key, string result = "0")
         {
-            var p = Pairs("ver", "2.0", "charset", "1", "pay_result", result, "transaction_id", "1900000109201412140001", "sp_billno", order, "total_fee", fee, "fee_type", "1", "bargainor_id", "1900000109", "attach", "attach");
-            p["sign"] = Md5(Source(p) + "&key=" + key).ToUpper();
+            var p = Site.Pairs("ver", "2.0", "charset", "1", "pay_result", result, "transaction_id", "1900000109201412140001", "sp_billno", order, "total_fee", fee, "fee_type", "1", "bargainor_id", "1900000109", "attach", "attach");
+            p["sign"] = Site.Md5(Source(p) + "&key=" + key).ToUpper();
             return string.Join("&", p.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)));
         }
 
         [Fact]
-        public void J16_TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
+        public void TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
         {
             string order = Order("6", "zxcz");
             double before = Balance();
@@ -289,23 +264,23 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J17_ChinabankFormIsUnpaidAndOnlyASignedNoticeMarksTheOrderPaidOnce()
+        public void ChinabankFormIsUnpaidAndOnlyASignedNoticeMarksTheOrderPaidOnce()
         {
             string order = Order("15", "zxcz");
             double before = Balance();
             // The member's PC order page sends every pay type to ok/copay/<type>/payRequest.aspx.
             string html = site.Get("ok/copay/pcwyzx/payRequest.aspx?order_no=" + order + "&product_name=" + order + "&order_price=15&remarkexplain=" + order).Body;
-            var f = Fields(html);
+            var f = PayForm(html);
             Assert.Equal("22294531", f["v_mid"]);
-            Assert.Equal(Md5(f["v_amount"] + f["v_moneytype"] + f["v_oid"] + f["v_mid"] + f["v_url"] + CbKey).ToUpper(), f["v_md5info"]);
+            Assert.Equal(Site.Md5(f["v_amount"] + f["v_moneytype"] + f["v_oid"] + f["v_mid"] + f["v_url"] + CbKey).ToUpper(), f["v_md5info"]);
             Assert.Contains("order " + order + " not paid", new WebClient { Encoding = Encoding.UTF8 }.UploadString(
                 Regex.Replace(HttpUtility.HtmlDecode(Regex.Match(html, "action=\"([^\"]+)\"").Groups[1].Value), "^https?://", standin),
                 string.Join("&", f.Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)))));
 
             Func<string, string, Dictionary<string, string>> notice = (status, key) =>
             {
-                var p = Pairs("v_oid", order, "v_pstatus", status, "v_pstring", "", "v_pmode", "", "v_amount", "15", "v_moneytype", "CNY");
-                p["v_md5str"] = Md5(order + status + "15" + "CNY" + key).ToUpper();
+                var p = Site.Pairs("v_oid", order, "v_pstatus", status, "v_pstring", "", "v_pmode", "", "v_amount", "15", "v_moneytype", "CNY");
+                p["v_md5str"] = Site.Md5(order + status + "15" + "CNY" + key).ToUpper();
                 return p;
             };
             Assert.Equal("error", site.Post("ok/copay/pcwyzx/AutoReceive.aspx", notice("20", "wrong-key")).Body.Trim());

@@ -13,9 +13,12 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
+using Newtonsoft.Json.Linq;
+using Xunit;
 
 namespace AldaRa.Tests
 {
@@ -57,7 +60,7 @@ namespace AldaRa.Tests
         }
 
         /// <summary>GET a path relative to the site root (e.g. "admin/hdhmenu.aspx?HdhType=control").</summary>
-        public Reply Get(string path, bool follow = true) => Send("GET", path, null, null, follow);
+        public Reply Get(string path, bool follow = true) => Send("GET", path, (byte[])null, null, follow);
 
         /// <summary>POST form fields (application/x-www-form-urlencoded, UTF-8).</summary>
         public Reply Post(string path, IDictionary<string, string> form, bool follow = true)
@@ -69,16 +72,18 @@ namespace AldaRa.Tests
         /// <summary>POST a raw body (XML, JSON …) with the given content type.</summary>
         public Reply Post(string path, string body, string contentType, bool follow = true) => Send("POST", path, body, contentType, follow);
 
-        public Reply Send(string method, string path, string body, string contentType, bool follow)
+        public Reply Send(string method, string path, string body, string contentType, bool follow) =>
+            Send(method, path, body == null ? null : Encoding.UTF8.GetBytes(body), contentType, follow);
+
+        public Reply Send(string method, string path, byte[] data, string contentType, bool follow)
         {
             var req = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(BaseUrl), path));
             req.Method = method;
             req.CookieContainer = Cookies;
             req.AllowAutoRedirect = follow;
             req.Timeout = req.ReadWriteTimeout = 180000;
-            if (body != null)
+            if (data != null)
             {
-                byte[] data = Encoding.UTF8.GetBytes(body);
                 req.ContentType = contentType;
                 req.ContentLength = data.Length;
                 using (var s = req.GetRequestStream()) s.Write(data, 0, data.Length);
@@ -120,6 +125,142 @@ namespace AldaRa.Tests
             jar.Add(new Uri(BaseUrl), new Cookie("HdhAdmin", "HdhAdminUser=" + admin + "&HdhAdminPwd=" + pwd));
             return jar;
         }
+
+        /// <summary>Turns the switch name of Synedex_CallalorXtcs on ("y") or off ("n").</summary>
+        public void Switch(string name, string value)
+        {
+            Scalar("update Synedex_CallalorXtcs set CallalorZhi=@p1 where CallalorBl=@p0", name, value);
+        }
+
+        /// <summary>A new visitor (new cookie jar, new session) logs in on admin/login.aspx through its form.</summary>
+        public Reply AdminLogin(string user, string password)
+        {
+            Cookies = new CookieContainer();
+            return Submit("admin/login.aspx", "name=\"CallalorYhm\"", "CallalorYhm", user, "CallalorPwd", password);
+        }
+
+        /// <summary>Opens path and posts its form that holds marker, as <see cref="Submit(Reply, string, string[])"/>.</summary>
+        public Reply Submit(string path, string marker, params string[] pairs) => Submit(Get(path), marker, pairs);
+
+        /// <summary>
+        /// Posts the form of the page that holds marker to the form's action: what a browser posts of
+        /// it (<see cref="Fields"/>), with the given name/value pairs set.
+        /// </summary>
+        public Reply Submit(Reply page, string marker, params string[] pairs)
+        {
+            string form = Form(page, marker);
+            Dictionary<string, string> fields = Fields(form, pairs);
+            string action = Attr(form.Substring(0, form.IndexOf('>')), "action") ?? "";
+            return Post(new Uri(page.Url, action).PathAndQuery.TrimStart('/'), fields);
+        }
+
+        /// <summary>POST name/value pairs as a form.</summary>
+        public Reply PostForm(string path, params string[] pairs) => Post(path, Pairs(pairs));
+
+        /// <summary>A web method called as the pages' scripts call it (form POST); its JSON answer.</summary>
+        public JObject Call(string path, params string[] pairs)
+        {
+            Reply r = PostForm(path, pairs);
+            Assert.True(r.Status == 200, r.ToString());
+            return JObject.Parse(r.Body);
+        }
+
+        /// <summary>POST a multipart form (fields in order) with the given files (field name → file name and content).</summary>
+        public Reply PostMultipart(string path, IEnumerable<KeyValuePair<string, string>> fields, params Tuple<string, string, byte[]>[] files)
+        {
+            string b = "----aldara" + Guid.NewGuid().ToString("N");
+            var body = new MemoryStream();
+            Action<string> put = text => { byte[] d = Encoding.UTF8.GetBytes(text); body.Write(d, 0, d.Length); };
+            foreach (var kv in fields) put("--" + b + "\r\nContent-Disposition: form-data; name=\"" + kv.Key + "\"\r\n\r\n" + kv.Value + "\r\n");
+            foreach (var f in files)
+            {
+                put("--" + b + "\r\nContent-Disposition: form-data; name=\"" + f.Item1 + "\"; filename=\"" + f.Item2 + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                body.Write(f.Item3, 0, f.Item3.Length);
+                put("\r\n");
+            }
+            put("--" + b + "--\r\n");
+            return Send("POST", path, body.ToArray(), "multipart/form-data; boundary=" + b, true);
+        }
+
+        /// <summary>GET as bytes (file downloads).</summary>
+        public byte[] GetBytes(string path)
+        {
+            var req = (HttpWebRequest)WebRequest.Create(new Uri(new Uri(BaseUrl), path));
+            req.CookieContainer = Cookies;
+            using (var res = req.GetResponse())
+            using (var ms = new MemoryStream())
+            {
+                res.GetResponseStream().CopyTo(ms);
+                return ms.ToArray();
+            }
+        }
+
+        /// <summary>The form of the page that holds marker, from its opening tag to its end.</summary>
+        public static string Form(Reply page, string marker)
+        {
+            int at = page.Body.IndexOf(marker, StringComparison.OrdinalIgnoreCase);
+            Assert.True(at >= 0, "no form with " + marker + " on " + page.Url + ":\n" + page);
+            int start = page.Body.LastIndexOf("<form", at, StringComparison.OrdinalIgnoreCase);
+            int end = page.Body.IndexOf("</form>", at, StringComparison.OrdinalIgnoreCase);
+            return page.Body.Substring(start, (end < 0 ? page.Body.Length : end) - start);
+        }
+
+        /// <summary>What a browser posts of the markup: its inputs, checked radios and boxes, selected options and textareas.</summary>
+        public static Dictionary<string, string> Fields(string form)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(form, @"<(input|textarea|select)\b([^>]*)>", RegexOptions.IgnoreCase))
+            {
+                string a = m.Groups[2].Value, name = Attr(a, "name");
+                string type = (Attr(a, "type") ?? "text").ToLowerInvariant();
+                if (name == null || fields.ContainsKey(name) || new[] { "button", "submit", "file", "reset", "image" }.Contains(type)) continue;
+                if ((type == "radio" || type == "checkbox") && !Regex.IsMatch(a, @"\bchecked", RegexOptions.IgnoreCase)) continue;
+                string tag = m.Groups[1].Value.ToLowerInvariant(), value = Attr(a, "value") ?? "";
+                if (tag == "textarea") value = WebUtility.HtmlDecode(form.Substring(m.Index + m.Length, form.IndexOf("</textarea>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index - m.Length));
+                if (tag == "select")
+                {
+                    string options = form.Substring(m.Index, form.IndexOf("</select>", m.Index, StringComparison.OrdinalIgnoreCase) - m.Index);
+                    Match o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)['""]?[^>]*selected", RegexOptions.IgnoreCase);
+                    if (!o.Success) o = Regex.Match(options, @"<option[^>]*value=['""]?([^'"" >]*)", RegexOptions.IgnoreCase);
+                    value = o.Success ? WebUtility.HtmlDecode(o.Groups[1].Value) : "";
+                }
+                fields[name] = value;
+            }
+            return fields;
+        }
+
+        /// <summary>What a browser posts of the markup (<see cref="Fields(string)"/>), with the given name/value pairs set.</summary>
+        public static Dictionary<string, string> Fields(string html, params string[] pairs)
+        {
+            Dictionary<string, string> fields = Fields(html);
+            for (int i = 0; i + 1 < pairs.Length; i += 2) fields[pairs[i]] = pairs[i + 1];
+            return fields;
+        }
+
+        /// <summary>The value of attribute name in a tag (any quoting), decoded; null when absent.</summary>
+        public static string Attr(string tag, string name)
+        {
+            Match m = Regex.Match(tag, @"\b" + name + @"=(?:""([^""]*)""|'([^']*)'|([^\s>]*))", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value) : null;
+        }
+
+        /// <summary>The target (site-relative) of the page's link whose anchor text is text.</summary>
+        public static string Link(Reply page, string text)
+        {
+            Match m = Regex.Match(page.Body, "href=\"([^\"]*)\"[^>]*>" + Regex.Escape(text) + "<");
+            Assert.True(m.Success, text + " not linked on " + page);
+            return new Uri(page.Url, WebUtility.HtmlDecode(m.Groups[1].Value)).PathAndQuery.TrimStart('/');
+        }
+
+        public static Dictionary<string, string> Pairs(params string[] pairs)
+        {
+            var d = new Dictionary<string, string>();
+            for (int i = 0; i + 1 < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
+            return d;
+        }
+
+        public static string Md5(string text) =>
+            string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
 
         /// <summary>The raw messages the mail catcher holds (maildir new/ and cur/).</summary>
         public string[] Mails() =>

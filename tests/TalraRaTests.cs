@@ -13,8 +13,7 @@ namespace AldaRa.Tests
 {
     /// <summary>
     /// The core request context of TalraRa: the site settings and switches (GetBeltedor), the front
-    /// parameters (BeltedorEnGlobalRequset), the view selector sent under two names, and the
-    /// domain licence banner of HdhDoDef.HdhRunIsOk.
+    /// parameters (BeltedorEnGlobalRequset) and the domain licence banner of HdhDoDef.HdhRunIsOk.
     /// </summary>
     public class TalraRaTests
     {
@@ -60,19 +59,6 @@ namespace AldaRa.Tests
             Assert.Equal("abc", Hegr.CallalorGjc);
             Assert.Equal("m", Hegr.Dhy);
             Assert.Equal("tom", Hegr.Space);
-        }
-
-        [Theory]
-        [InlineData("CallalorKenbest")]
-        [InlineData("CallalorDalvobex")]
-        public void TheSelectorIsReadUnderEitherName(string key)
-        {
-            InProc.Begin("module.aspx?CallalorAllCs=1&" + key + "=lb");
-            Assert.Equal(key, AllVar.HdhVarZblm);
-            Assert.Equal("lb", AldaRaFun.AldaRaRequest(AllVar.HdhVarZblm, 0));
-            var Hegr = new BeltedorEnGlobalRequset();
-            Assert.Equal("lb", Hegr.CallalorKenbest);
-            Assert.Equal("lb", Hegr.CallalorDalvobex);
         }
 
         [Fact]

@@ -17,10 +17,10 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// WeChat public account, mini program and interactive activities (issue 9, J51–J55) on the
-    /// started site: the administrator uses the system screens Hdhadmin.aspx?CallalorDalvobex=gzpt,
-    /// xcx and cjhd as the menu links them; the tests play the WeChat server for the inbound calls
-    /// (signed verification echo, pushed XML messages); the outbound calls go to the stand-in.
+    /// WeChat public account, mini program and interactive activities on the started site: the
+    /// administrator uses the system screens Hdhadmin.aspx?CallalorDalvobex=gzpt, xcx and cjhd as the
+    /// menu links them; the tests play the WeChat server for the inbound calls (signed verification
+    /// echo, pushed XML messages); the outbound calls go to the stand-in.
     /// </summary>
     public class WechatTests : IClassFixture<Site>
     {
@@ -38,24 +38,7 @@ namespace AldaRa.Tests
 
         private string Text(string sql, params object[] values) => Convert.ToString(site.Scalar(sql, values));
 
-        private long Num(string sql, params object[] values) => Convert.ToInt64(site.Scalar(sql, values));
-
-        /// <summary>A form of an admin screen posted as its HTML posts it (action "?action=ok" or the screen's link).</summary>
-        private Reply Admin(string query, params string[] pairs)
-        {
-            var form = new Dictionary<string, string>();
-            for (int i = 0; i + 1 < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            Reply r = site.Post("admin/Hdhadmin.aspx" + query, form);
-            Assert.True(r.Status == 200, r.ToString());
-            return r;
-        }
-
-        private Reply AdminGet(string query)
-        {
-            Reply r = site.Get("admin/Hdhadmin.aspx" + query);
-            Assert.True(r.Status == 200, r.ToString());
-            return r;
-        }
+        private const string Hdhadmin = "admin/Hdhadmin.aspx";
 
         /// <summary>WeChat's signature: SHA1 of token, timestamp and nonce sorted and joined, lower-case hex.</summary>
         private static string Sign(string token, string timestamp, string nonce)
@@ -77,7 +60,7 @@ namespace AldaRa.Tests
         /// <summary>The public-account form (基本接口参数设置, CallalorType=jkok) as the screen shows it.</summary>
         private void SaveAccount(string appId = "n", string secret = "n", string offHours = "2", string start = "", string end = "", string offText = "")
         {
-            Reply r = Admin("?action=ok", "CallalorMc", "测试公众号", "CallalorGzh", "testgzh", "CallalorYsid", "gh_test0001", "CallalorToKen", Token,
+            Reply r = site.PostForm(Hdhadmin + "?action=ok", "CallalorMc", "测试公众号", "CallalorGzh", "testgzh", "CallalorYsid", "gh_test0001", "CallalorToKen", Token,
                 "CallalorYx", "wx@example.com", "CallalorGjrz", "y", "CallalorLx", "1", "CallalorGzwz", "", "CallalorJbjs", "介绍",
                 "CallalorSxbts", offHours, "CallalorSbsj", start, "CallalorXbsj", end, "CallalorTslr", offText,
                 "CallalorYyid", appId, "CallalorYyms", secret, "tj", "提交", "CallalorKenbest", "gzpt", "CallalorType", "jkok");
@@ -97,12 +80,12 @@ namespace AldaRa.Tests
         private long Keyword(string name, string title, string reply)
         {
             const string screen = "CallalorKenbest", gzpt = "gzpt";
-            if (Num("select count(*) from Synedex_CallalorHflb where CallalorMc='测试分组' and CallalorLb=0") == 0)
-                Admin("?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "lb", "DFor", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "测试分组");
-            long group = Num("select CallalorId from Synedex_CallalorHflb where CallalorMc='测试分组' and CallalorLb=0");
-            Admin("?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "lb", "DFor", "add", "CallalorLx", group.ToString(), "CallalorId", "0", "CallalorMc", name, "CallalorSx", "text");
-            long id = Num("select CallalorId from Synedex_CallalorHflb where CallalorMc=@p0 and CallalorLb=@p1", name, group);
-            Admin("?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "aok", "CallalorLx", group.ToString(), "CallalorZl", id.ToString(), "CallalorId", "0",
+            if (site.Count("select count(*) from Synedex_CallalorHflb where CallalorMc='测试分组' and CallalorLb=0") == 0)
+                site.PostForm(Hdhadmin + "?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "lb", "DFor", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "测试分组");
+            long group = site.Count("select CallalorId from Synedex_CallalorHflb where CallalorMc='测试分组' and CallalorLb=0");
+            site.PostForm(Hdhadmin + "?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "lb", "DFor", "add", "CallalorLx", group.ToString(), "CallalorId", "0", "CallalorMc", name, "CallalorSx", "text");
+            long id = site.Count("select CallalorId from Synedex_CallalorHflb where CallalorMc=@p0 and CallalorLb=@p1", name, group);
+            site.PostForm(Hdhadmin + "?action=ok", screen, gzpt, "CallalorType", "gzhhf", "DMbSj", "aok", "CallalorLx", group.ToString(), "CallalorZl", id.ToString(), "CallalorId", "0",
                 "CallalorMc", title, "CallalorTp", "", "CallalorGjc", id.ToString(), "CallalorLr", reply);
             return id;
         }
@@ -124,10 +107,10 @@ namespace AldaRa.Tests
                 .Select(f => JObject.Parse(File.ReadAllText(f))).LastOrDefault();
 
         [Fact]
-        public void J51_MessageApiVerifiesTheSignedEchoAndAnswersSubscribeAndKeyword()
+        public void MessageApiVerifiesTheSignedEchoAndAnswersSubscribeAndKeyword()
         {
             SaveAccount();
-            AdminGet("?CallalorDalvobex=gzpt&CallalorType=ghgzh"); // 更换公众号: the next verification connects again
+            site.Get(Hdhadmin + "?CallalorDalvobex=gzpt&CallalorType=ghgzh"); // 更换公众号: the next verification connects again
             Reply wrong = site.Get("m/api.aspx?lx=wx&signature=" + Sign("other-token", "1700000000", "nx") + "&timestamp=1700000000&nonce=nx&echoStr=bad-echo");
             Assert.DoesNotContain("bad-echo", wrong.Body);
             Assert.NotEqual("y", Text("select CallalorYn from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
@@ -136,7 +119,7 @@ namespace AldaRa.Tests
             SaveAccount(AppId, "secret-test");
 
             long welcome = Keyword("关注欢迎", "欢迎", "感谢关注测试公众号");
-            AdminGet("?CallalorDalvobex=gzpt&CallalorType=gzhhf&DMbSj=lb&DFor=gzwm&CallalorId=" + welcome); // 设为默认关注
+            site.Get(Hdhadmin + "?CallalorDalvobex=gzpt&CallalorType=gzhhf&DMbSj=lb&DFor=gzwm&CallalorId=" + welcome); // 设为默认关注
             Keyword("营业时间", "时间", "每天九点到五点");
 
             XmlElement sub = Push("oUser51", "<MsgType><![CDATA[event]]></MsgType><Event><![CDATA[subscribe]]></Event><EventKey><![CDATA[]]></EventKey>");
@@ -145,11 +128,11 @@ namespace AldaRa.Tests
             XmlElement text = Push("oUser51", "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[营业时间]]></Content><MsgId>51</MsgId>");
             Assert.Contains("每天九点到五点", text["Content"].InnerText);
             // The follower is linked, with the profile the (stand-in) user/info call gave.
-            Assert.Equal(1, Num("select count(*) from Synedex_CallalorHysjJr where CallalorWxh='oUser51' and CallalorNc<>''"));
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysjJr where CallalorWxh='oUser51' and CallalorNc<>''"));
         }
 
         [Fact]
-        public void J52_PageShareLabelSignsTheJsSdkWithTheTicket()
+        public void PageShareLabelSignsTheJsSdkWithTheTicket()
         {
             ConnectedAccount();
             string index = Path.Combine(site.Root, "templates", "pc", "index.html");
@@ -168,22 +151,22 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J53_AdminSavesTheAccountAndCreatesTheMenu()
+        public void AdminSavesTheAccountAndCreatesTheMenu()
         {
             SaveAccount();
             Assert.Equal(Token, Text("select CallalorToken from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
             ConnectedAccount();
             Assert.Equal(AppId, Text("select CallalorYyid from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
-            Reply screen = AdminGet("?CallalorDalvobex=gzpt");
+            Reply screen = site.Get(Hdhadmin + "?CallalorDalvobex=gzpt");
             Assert.Contains("接入成功", screen.Body);
             Assert.Contains("CallalorType=wdcd", screen.Body);
 
             site.Scalar("delete from Synedex_CallalorGzcd");
-            Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "服务", "CallalorSx", "0");
-            long folder = Num("select CallalorId from Synedex_CallalorGzcd where CallalorMc='服务'");
-            Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", folder.ToString(), "CallalorId", "0", "CallalorMc", "营业时间", "CallalorSx", "营业时间");
-            Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "你好", "CallalorSx", "你好");
-            Assert.Contains("操作成功", AdminGet("?CallalorDalvobex=gzpt&CallalorType=wdcd&DMbSj=set").Body);
+            site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "服务", "CallalorSx", "0");
+            long folder = site.Count("select CallalorId from Synedex_CallalorGzcd where CallalorMc='服务'");
+            site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", folder.ToString(), "CallalorId", "0", "CallalorMc", "营业时间", "CallalorSx", "营业时间");
+            site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "你好", "CallalorSx", "你好");
+            Assert.Contains("操作成功", site.Get(Hdhadmin + "?CallalorDalvobex=gzpt&CallalorType=wdcd&DMbSj=set").Body);
 
             Assert.Equal(AppId, (string)Recorded("/cgi-bin/token")["query"]["appid"]);
             JObject menu = JObject.Parse((string)Recorded("/cgi-bin/menu/create")["body"]);
@@ -206,15 +189,9 @@ namespace AldaRa.Tests
             Add("AmGiftYn", "1"); Add("AmStrIsSignUp", "2"); Add("AmStrIsSignIn", "2"); Add("AmIsSignIn", "1"); Add("AmIsSignOut", "1"); Add("AmIsLottery", "1");
             foreach (string f in signFields) Add("AmSignField", f);
             Add("AmDemo", demo); Add("AmId", "0"); Add("BeltedorFs", "aok"); Add("BeltedorLx", "1"); Add("CallalorDalvobex", "cjhd");
-            string boundary = "----wechattest" + Guid.NewGuid().ToString("N");
-            var sb = new StringBuilder();
-            foreach (var f in fields)
-                sb.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
-            foreach (string file in new[] { "AmMainPicFile", "AmWechatPicFile", "AmBackImgFile" })
-                sb.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + file + "\"; filename=\"" + (picture == null ? "" : file + ".png")
-                    + "\"\r\nContent-Type: application/octet-stream\r\n\r\n" + picture + "\r\n");
-            sb.Append("--" + boundary + "--\r\n");
-            return site.Post("admin/Hdhadmin.aspx?", sb.ToString(), "multipart/form-data; boundary=" + boundary);
+            var files = new[] { "AmMainPicFile", "AmWechatPicFile", "AmBackImgFile" }
+                .Select(f => Tuple.Create(f, picture == null ? "" : f + ".png", Encoding.UTF8.GetBytes(picture ?? ""))).ToArray();
+            return site.PostMultipart(Hdhadmin + "?", fields, files);
         }
 
         /// <summary>The one message a save of the activity screen answers with.</summary>
@@ -225,15 +202,15 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J54_ActivityWithPicturesIsCreatedSetUpAndItsSignInListExports()
+        public void ActivityWithPicturesIsCreatedSetUpAndItsSignInListExports()
         {
             ConnectedAccount();
             Assert.Contains("添加活动成功", SaveActivity("年会签到", "年会活动介绍", "picture-54", "0", "2").Body);
             Assert.Contains("添加活动成功", SaveActivity("春季签到", "春季活动介绍", "picture-54b").Body);
-            string list = AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1").Body;
+            string list = site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1").Body;
             foreach (string name in new[] { "年会签到", "春季签到" })
             {
-                long id = Num("select AmId from Synedex_CallalorHdfb where AmName=@p0", name);
+                long id = site.Count("select AmId from Synedex_CallalorHdfb where AmName=@p0", name);
                 string picture = name == "年会签到" ? "picture-54" : "picture-54b";
                 string src = "../" + Text("select AmWechatPic from Synedex_CallalorHdfb where AmId=@p0", id);
                 Assert.Contains("<img src='" + src + "'", list);
@@ -243,14 +220,14 @@ namespace AldaRa.Tests
                 Assert.Equal("【报名】" + name, card.SelectSingleNode("//Title").InnerText);
                 Assert.Equal(picture, site.Get(new Uri(card.SelectSingleNode("//PicUrl").InnerText).AbsolutePath.TrimStart('/')).Body);
             }
-            long amid = Num("select AmId from Synedex_CallalorHdfb where AmName='年会签到'");
+            long amid = site.Count("select AmId from Synedex_CallalorHdfb where AmName='年会签到'");
 
-            OneMessage(Admin("?", "PeizeLevelName_1", "一等奖", "PeizeName_1", "电视", "PeizeCount_1", "1", "PeizeUnit_1", "台",
+            OneMessage(site.PostForm(Hdhadmin + "?", "PeizeLevelName_1", "一等奖", "PeizeName_1", "电视", "PeizeCount_1", "1", "PeizeUnit_1", "台",
                 "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "jsz", "BeltedorMk", "sok", "AmId", amid.ToString(), "peize", "1"), "设置活动奖项成功。");
-            OneMessage(Admin("?", "SignsOrd_1", "1", "ApAddr_1", "大门", "ApPoint_1", "39.9,116.4", "SignsLimit_1", "100",
+            OneMessage(site.PostForm(Hdhadmin + "?", "SignsOrd_1", "1", "ApAddr_1", "大门", "ApPoint_1", "39.9,116.4", "SignsLimit_1", "100",
                 "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "qdd", "BeltedorMk", "sok", "AmId", amid.ToString(), "AmSigns", "1"), "签到设置成功。");
-            OneMessage(AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=str&AmId=" + amid), "活动正式开始");
-            OneMessage(AdminGet("?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=4&AmId=" + amid + "&AmYn=2"), "修改成功！");
+            OneMessage(site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=str&AmId=" + amid), "活动正式开始");
+            OneMessage(site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=4&AmId=" + amid + "&AmYn=2"), "修改成功！");
             Assert.Equal("电视|大门|3|2", Text("select p.ArName||'|'||s.ApAddr||'|'||h.AmState||'|'||h.AmYn from Synedex_CallalorHdfb h join Synedex_CallalorHdfbPrize p on p.AmId=h.AmId join Synedex_CallalorHdfbSignPoint s on s.AmId=h.AmId where h.AmId=@p0", amid));
 
             // Sign-ups come from the WeChat sign-in page (api/whd.aspx), which the code does not hold.
@@ -282,19 +259,19 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void J55_MiniProgramVerifiesAndServesColumnMenuAndArticles()
+        public void MiniProgramVerifiesAndServesColumnMenuAndArticles()
         {
             SaveMiniProgram("1", "2");
             Assert.Equal("", Echo("api/xcx.aspx?lx=1", "other-token", "mini-bad").Body.Trim());
             Assert.Equal("mini-55", Echo("api/xcx.aspx?lx=1", "push-token", "mini-55").Body);
-            Assert.Equal(1, Num("select CallalorTszt from Synedex_CallalorXcxjk where CallalorLx=1"));
+            Assert.Equal(1, site.Count("select CallalorTszt from Synedex_CallalorXcxjk where CallalorLx=1"));
 
             // Columns shown in the mini program (column editor's 小程序显示) of a module switched on
             // for it (the module screen is blocked by the hidden strings, so set here), one article.
             site.Scalar("update Synedex_CallalorWzlm set CallalorXcxYn=1");
             site.Scalar("update Synedex_CallalorGnmk set CallalorXcxYn=1 where CallalorBh='news'");
-            long column = Num("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
-            long top = Num("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", column);
+            long column = site.Count("select min(CallalorId) from Synedex_CallalorWzlm where CallalorLb>0");
+            long top = site.Count("select CallalorLb from Synedex_CallalorWzlm where CallalorId=@p0", column);
             site.Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorZy,CallalorLb,CallalorDlb,CallalorYn,CallalorSj) values ('小程序文章','摘要',0,@p0,'y','2030-01-01 10:00')", column);
 
             JObject menu = Content("{\"token\":\"content-token\",\"type\":\"dyj\",\"id\":\"" + top + "\",\"style\":\"wxxcx\"}");
@@ -337,23 +314,23 @@ namespace AldaRa.Tests
             ConnectedAccount();
             site.Scalar("delete from Synedex_CallalorGzcd");
             foreach (string name in new[] { "一", "二", "三" })
-                Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", name, "CallalorSx", "0");
-            Assert.Contains("一级菜单限制在三个菜单或目录项", Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "四", "CallalorSx", "0").Body);
+                site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", name, "CallalorSx", "0");
+            Assert.Contains("一级菜单限制在三个菜单或目录项", site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "四", "CallalorSx", "0").Body);
             site.Scalar("delete from Synedex_CallalorGzcd where CallalorMc='三'");
-            Assert.Contains("一级菜单限制在4个汉字", Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "五个汉字长", "CallalorSx", "0").Body);
-            Assert.Equal(2, Num("select count(*) from Synedex_CallalorGzcd"));
+            Assert.Contains("一级菜单限制在4个汉字", site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "wdcd", "DMbSj", "add", "CallalorLx", "0", "CallalorId", "0", "CallalorMc", "五个汉字长", "CallalorSx", "0").Body);
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorGzcd"));
         }
 
         [Fact]
         public void DemoAdminCannotChangeTheAccountAndAnActivityNeedsItsIntroduction()
         {
             SaveAccount();
-            if (Num("select count(*) from Synedex_CallalorGlcy where admin='wxdemo'") == 0)
+            if (site.Count("select count(*) from Synedex_CallalorGlcy where admin='wxdemo'") == 0)
                 site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'wxdemo','wxdemo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
             site.Cookies = site.AdminCookies("wxdemo");
             try
             {
-                Reply r = Admin("?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "jkok", "CallalorMc", "演示改名", "CallalorToKen", "demo-token", "CallalorLx", "1", "CallalorSxbts", "2");
+                Reply r = site.PostForm(Hdhadmin + "?action=ok", "CallalorKenbest", "gzpt", "CallalorType", "jkok", "CallalorMc", "演示改名", "CallalorToKen", "demo-token", "CallalorLx", "1", "CallalorSxbts", "2");
                 Assert.Contains("演示用户", r.Body);
                 Assert.Equal(Token, Text("select CallalorToken from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
             }
@@ -362,7 +339,7 @@ namespace AldaRa.Tests
                 site.Cookies = site.AdminCookies("admin");
             }
             Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "", null).Body);
-            Assert.Equal(0, Num("select count(*) from Synedex_CallalorHdfb where AmName='无介绍活动'"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorHdfb where AmName='无介绍活动'"));
         }
 
         [Fact]
