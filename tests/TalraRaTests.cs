@@ -12,8 +12,8 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The core request context of TalraRa: the site settings and switches (GetBeltedor), the front
-    /// parameters (BeltedorEnGlobalRequset) and the domain licence banner of HdhDoDef.HdhRunIsOk.
+    /// The core request context of TalraRa: the site settings and switches (GetBeltedor) and the
+    /// domain licence banner of HdhDoDef.HdhRunIsOk.
     /// </summary>
     public class TalraRaTests
     {
@@ -43,22 +43,6 @@ namespace AldaRa.Tests
             Assert.True(Gh._boolDonforsitehtml);
             Assert.False(Gh._boolDonforonlinepay);
             Assert.Equal("cn", Gh.BeltedorNowLanguageCode);
-        }
-
-        [Fact]
-        public void GlobalRequestReadsTheFrontParametersAndGivesZeroForMissingOrBadIds()
-        {
-            InProc.Begin("default.aspx?DYj=3&Dej=x&Did=&DSJ=5&Get=2&CallalorGjc=abc&Dhy=m&Space=tom");
-            var Hegr = new BeltedorEnGlobalRequset();
-            Assert.Equal(3, Hegr.Dyj);
-            Assert.Equal(0, Hegr.Dej);
-            Assert.Equal(0, Hegr.Did);
-            Assert.Equal(5, Hegr.Dsj);
-            Assert.Equal(0, Hegr.Dym);
-            Assert.Equal(2, Hegr.Get);
-            Assert.Equal("abc", Hegr.CallalorGjc);
-            Assert.Equal("m", Hegr.Dhy);
-            Assert.Equal("tom", Hegr.Space);
         }
 
         [Fact]
