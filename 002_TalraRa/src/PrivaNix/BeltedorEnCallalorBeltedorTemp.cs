@@ -11,7 +11,7 @@ namespace TalraRa.PrivaNix
     /// </summary>
     public partial class BeltedorEnCallalorBeltedor
     {
-        private bool TempIsSj
+        private bool BeltedorMbIsSj
         {
             get { return BeltedorGetFun.BeltedorSetPcSjMl() == AllVar.SysGetSjDir; }
         }
@@ -19,52 +19,52 @@ namespace TalraRa.PrivaNix
         /// <summary>当前模板目录（CallalorXtmb.CallalorWj）</summary>
         public string TempDir
         {
-            get { return (TempIsSj ? CallalorSjMbbm : CallalorPcMbbm) ?? ""; }
+            get { return (BeltedorMbIsSj ? CallalorSjMbbm : CallalorPcMbbm) ?? ""; }
         }
         /// <summary>首页模板文件</summary>
         public string TempIndex
         {
-            get { return TempFile("CallalorSm"); }
+            get { return CallalorXtmbField("CallalorSm"); }
         }
         /// <summary>评论页模板文件</summary>
         public string TempComment
         {
-            get { return TempFile("CallalorComment"); }
+            get { return CallalorXtmbField("CallalorComment"); }
         }
         /// <summary>搜索页模板文件（空时搜索走 search.aspx）</summary>
         public string TempSearch
         {
-            get { return TempFile("CallalorSearch"); }
+            get { return CallalorXtmbField("CallalorSearch"); }
         }
         /// <summary>个人空间页模板文件</summary>
         public string TempSpace
         {
-            get { return TempFile("CallalorSpace"); }
+            get { return CallalorXtmbField("CallalorSpace"); }
         }
 
         /// <summary>联系地址</summary>
         public string CallalorXxdz
         {
-            get { return SiteField("CallalorXxdz"); }
+            get { return CallalorBeltedorField("CallalorXxdz"); }
         }
         /// <summary>地图坐标</summary>
         public string CallalorWzzb
         {
-            get { return SiteField("CallalorWzzb"); }
+            get { return CallalorBeltedorField("CallalorWzzb"); }
         }
         /// <summary>地图接口密钥</summary>
         public string CallalorMapKey
         {
-            get { return SiteField("CallalorMapKey"); }
+            get { return CallalorBeltedorField("CallalorMapKey"); }
         }
 
-        private string TempFile(string Field)
+        private string CallalorXtmbField(string Field)
         {
-            int id = AldaRaFun.AldaRaGetNum(TempIsSj ? CallalorSjMb : CallalorPcMb);
+            int id = AldaRaFun.AldaRaGetNum(BeltedorMbIsSj ? CallalorSjMb : CallalorPcMb);
             return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorXtmb where CallalorId=@p0", Field, id) : "";
         }
 
-        private string SiteField(string Field)
+        private string CallalorBeltedorField(string Field)
         {
             int id = AldaRaFun.AldaRaGetNum(CallalorId);
             return id > 0 ? AldaRaData.GetFieldValue("select " + Field + " from " + AllVar.SjkQz() + "CallalorBeltedor where CallalorId=@p0", Field, id) : "";

@@ -77,27 +77,27 @@ namespace PrideRen.Admin
             }
             StringBuilder sb = new StringBuilder();
             sb.Append("<form action='" + Hegr.AdminHref + "' method='post'><table class='lb' cellspacing='0'>\n");
-            sb.Append(Row("栏目名称：", "<input type='text' name='CallalorMc' class='xskbig' required='required' maxlength='50' value='" + Attr(lm.CallalorMc) + "'>"));
+            sb.Append(HdhLmFormRow("栏目名称：", "<input type='text' name='CallalorMc' class='xskbig' required='required' maxlength='50' value='" + CallalorHtmlAttr(lm.CallalorMc) + "'>"));
             StringBuilder ms = new StringBuilder();
             using (DataTable dt = AldaRaData.GetDataTable("select CallalorBh,CallalorGl from " + AllVar.SjkQz() + "CallalorGnmk where CallalorMxlx=@p0 order by CallalorPl,CallalorId", AldaRaFun.AldaRaGetNum(Hegr.lx)))
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    ms.Append("<option value='" + Attr(dr["CallalorBh"].ToString()) + "'" + (dr["CallalorBh"].ToString() == lm.CallalorMs ? " selected" : "") + ">" + dr["CallalorGl"] + "</option>");
+                    ms.Append("<option value='" + CallalorHtmlAttr(dr["CallalorBh"].ToString()) + "'" + (dr["CallalorBh"].ToString() == lm.CallalorMs ? " selected" : "") + ">" + dr["CallalorGl"] + "</option>");
                 }
             }
-            sb.Append(Row("所属模型：", "<select name='CallalorMs'>" + ms + "</select>"));
-            sb.Append(Row("目录名：", "<input type='text' name='CallalorMlm' class='xskbig' maxlength='100' value='" + Attr(lm.CallalorMlm) + "'>"));
-            sb.Append(Row("电脑端：", YesNo("CallalorYn", lm.CallalorYn) + " 列表模板 " + Temp("CallalorPcMb", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcMb) + " 内容模板 " + Temp("CallalorPcLr", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcLr)));
-            sb.Append(Row("手机端：", YesNo("CallalorSj", lm.CallalorSj) + " 列表模板 " + Temp("CallalorSjMb", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjMb) + " 内容模板 " + Temp("CallalorSjLr", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjLr)));
+            sb.Append(HdhLmFormRow("所属模型：", "<select name='CallalorMs'>" + ms + "</select>"));
+            sb.Append(HdhLmFormRow("目录名：", "<input type='text' name='CallalorMlm' class='xskbig' maxlength='100' value='" + CallalorHtmlAttr(lm.CallalorMlm) + "'>"));
+            sb.Append(HdhLmFormRow("电脑端：", YesNo("CallalorYn", lm.CallalorYn) + " 列表模板 " + Temp("CallalorPcMb", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcMb) + " 内容模板 " + Temp("CallalorPcLr", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcLr)));
+            sb.Append(HdhLmFormRow("手机端：", YesNo("CallalorSj", lm.CallalorSj) + " 列表模板 " + Temp("CallalorSjMb", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjMb) + " 内容模板 " + Temp("CallalorSjLr", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjLr)));
             StringBuilder ht = new StringBuilder();
             foreach (int v in Enum.GetValues(typeof(BeltedorMainEnum.HtmlTextName)))
             {
                 ht.Append("<option value='" + v + "'" + (v.ToString() == lm.CallalorHtml ? " selected" : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.HtmlTextName), v) + "</option>");
             }
-            sb.Append(Row("内容类型：", "<select name='CallalorHtml'>" + ht + "</select>"));
-            sb.Append(Row("小程序显示：", YesNo("CallalorXcxYn", lm.CallalorXcxYn == "1" ? "y" : "n", "1", "0")));
-            sb.Append(Row("链接URL：", "<input type='text' name='CallalorUrl' class='xskbig' maxlength='150' value='" + Attr(lm.CallalorUrl) + "'>"));
+            sb.Append(HdhLmFormRow("内容类型：", "<select name='CallalorHtml'>" + ht + "</select>"));
+            sb.Append(HdhLmFormRow("小程序显示：", YesNo("CallalorXcxYn", lm.CallalorXcxYn == "1" ? "y" : "n", "1", "0")));
+            sb.Append(HdhLmFormRow("链接URL：", "<input type='text' name='CallalorUrl' class='xskbig' maxlength='150' value='" + CallalorHtmlAttr(lm.CallalorUrl) + "'>"));
             sb.Append("<tr><td></td><td><input type='submit' value='提交' class='antjk'>"
                 + "<input type='hidden' name='CallalorType' value='addok'><input type='hidden' name='CallalorId' value='" + id + "'>"
                 + "<input type='hidden' name='CallalorLb' value='" + AldaRaFun.AldaRaGetNum(lm.CallalorLb) + "'></td></tr>\n");
@@ -139,7 +139,7 @@ namespace PrideRen.Admin
             AldaRaVoid.AldaRaParentReload(BeltedorAllTs.Tsxx_Czcg, "", "parent");
         }
 
-        static string Row(string title, string input)
+        static string HdhLmFormRow(string title, string input)
         {
             return "<tr><td width='10'></td><td width='100'><b>" + title + "</b></td><td align='left'>" + input + "</td></tr>\n";
         }
@@ -163,13 +163,13 @@ namespace PrideRen.Admin
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    sb.Append("<option value='" + Attr(dr["CallalorWj"].ToString()) + "'" + (dr["CallalorWj"].ToString() == value ? " selected" : "") + ">" + dr["CallalorMbm"] + "</option>");
+                    sb.Append("<option value='" + CallalorHtmlAttr(dr["CallalorWj"].ToString()) + "'" + (dr["CallalorWj"].ToString() == value ? " selected" : "") + ">" + dr["CallalorMbm"] + "</option>");
                 }
             }
             return sb.Append("</select>").ToString();
         }
 
-        static string Attr(string value)
+        static string CallalorHtmlAttr(string value)
         {
             return System.Web.HttpUtility.HtmlAttributeEncode(value ?? "");
         }

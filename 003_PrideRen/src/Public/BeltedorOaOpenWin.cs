@@ -22,28 +22,28 @@ namespace PrideRen.Public
         public static string BeltedorOaOpenWinChoiceCustomer(GetBeltedor Gh, string ResetMap = "")
         {
             string sql = "select CallalorKhid,CallalorKhmc,CallalorLxr,CallalorSjh,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhxx where CallalorKhlx=" + (int)BeltedorOaEnum.BeltedorKhlx.正式客户 + " order by CallalorKhid desc";
-            return OpenWin("hdhchoicekh", "请选择客户：", "beltedorKhmc,html|beltedorKhid,value", ResetMap, "", sql, new[] { "CallalorKhmc", "CallalorKhid" }, new[] { "客户名称", "联系人", "手机" }, new[] { "CallalorKhmc", "CallalorLxr", "CallalorSjh" });
+            return BeltedorOaOpenWinChoice("hdhchoicekh", "请选择客户：", "beltedorKhmc,html|beltedorKhid,value", ResetMap, "", sql, new[] { "CallalorKhmc", "CallalorKhid" }, new[] { "客户名称", "联系人", "手机" }, new[] { "CallalorKhmc", "CallalorLxr", "CallalorSjh" });
         }
 
         /// <summary>选择合同：合同名称、合同编号；KhidField 给出时只列该客户的合同</summary>
         public static string BeltedorOaOpenWinChoiceContract(GetBeltedor Gh, string FieldMap, string WinId, string KhidField = "", string ResetMap = "")
         {
             string sql = "select CallalorHtid,CallalorHtmc,CallalorHtbh,CallalorKhmc,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhht order by CallalorHtid desc";
-            return OpenWin(WinId, "请选择合同：", FieldMap, ResetMap, KhidField, sql, new[] { "CallalorHtmc", "CallalorHtid" }, new[] { "合同名称", "合同编号", "客户" }, new[] { "CallalorHtmc", "CallalorHtbh", "CallalorKhmc" });
+            return BeltedorOaOpenWinChoice(WinId, "请选择合同：", FieldMap, ResetMap, KhidField, sql, new[] { "CallalorHtmc", "CallalorHtid" }, new[] { "合同名称", "合同编号", "客户" }, new[] { "CallalorHtmc", "CallalorHtbh", "CallalorKhmc" });
         }
 
         /// <summary>选择签单：签单项目、签单编号</summary>
         public static string BeltedorOaOpenWinChoiceSignorder(GetBeltedor Gh, string FieldMap, string KhidField)
         {
             string sql = "select CallalorQdid,CallalorQdxm,CallalorJdrq,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhqd order by CallalorQdid desc";
-            return OpenWin("hdhchoiceqd", "请选择签单：", Map(FieldMap, "beltedorQdxm,html|beltedorQdid,value"), "", KhidField, sql, new[] { "CallalorQdxm", "CallalorQdid" }, new[] { "签单项目", "签单日期" }, new[] { "CallalorQdxm", "CallalorJdrq" });
+            return BeltedorOaOpenWinChoice("hdhchoiceqd", "请选择签单：", BeltedorOaOpenWinFieldMap(FieldMap, "beltedorQdxm,html|beltedorQdid,value"), "", KhidField, sql, new[] { "CallalorQdxm", "CallalorQdid" }, new[] { "签单项目", "签单日期" }, new[] { "CallalorQdxm", "CallalorJdrq" });
         }
 
         /// <summary>选择售后：售后问题、售后编号</summary>
         public static string BeltedorOaOpenWinChoiceService(GetBeltedor Gh, string FieldMap, string KhidField)
         {
             string sql = "select CallalorShid,CallalorFgwt,CallalorFgsj,CallalorKhid as KhidFilter from " + AllVar.SjkQz() + "CallalorKhsh order by CallalorShid desc";
-            return OpenWin("hdhchoicesh", "请选择售后：", Map(FieldMap, "beltedorShxm,html|beltedorShid,value"), "", KhidField, sql, new[] { "CallalorFgwt", "CallalorShid" }, new[] { "售后问题", "反馈时间" }, new[] { "CallalorFgwt", "CallalorFgsj" });
+            return BeltedorOaOpenWinChoice("hdhchoicesh", "请选择售后：", BeltedorOaOpenWinFieldMap(FieldMap, "beltedorShxm,html|beltedorShid,value"), "", KhidField, sql, new[] { "CallalorFgwt", "CallalorShid" }, new[] { "售后问题", "反馈时间" }, new[] { "CallalorFgwt", "CallalorFgsj" });
         }
 
         /// <summary>选择跟进业务员：管理员账号、姓名</summary>
@@ -56,40 +56,40 @@ namespace PrideRen.Public
         public static string BeltedorOaOpenWinChoiceEmployee(GetBeltedor Gh, string WinId, string FieldMap, string Title)
         {
             string sql = "select admin,admin_xm,Lxdh,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorGlcy order by id";
-            return OpenWin(WinId, Title, FieldMap, "", "", sql, new[] { "admin", "admin_xm" }, new[] { "姓名", "账号", "电话" }, new[] { "admin_xm", "admin", "Lxdh" });
+            return BeltedorOaOpenWinChoice(WinId, Title, FieldMap, "", "", sql, new[] { "admin", "admin_xm" }, new[] { "姓名", "账号", "电话" }, new[] { "admin_xm", "admin", "Lxdh" });
         }
 
         /// <summary>选择样品：样品名称、样品编号；Condition 为附加的 where 条件（不含 where）</summary>
         public static string BeltedorOaOpenWinChoiceSample(GetBeltedor Gh, string FieldMap, string WinId, string Condition)
         {
             string sql = "select CallalorYpid,CallalorYpmc,CallalorWybh,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorYpdasj" + (Condition.Trim().Length > 0 ? " where " + Condition : "") + " order by CallalorYpid desc";
-            return OpenWin(WinId, "请选择样品：", FieldMap, "", "", sql, new[] { "CallalorYpmc", "CallalorYpid" }, new[] { "样品名称", "唯一编号" }, new[] { "CallalorYpmc", "CallalorWybh" });
+            return BeltedorOaOpenWinChoice(WinId, "请选择样品：", FieldMap, "", "", sql, new[] { "CallalorYpmc", "CallalorYpid" }, new[] { "样品名称", "唯一编号" }, new[] { "CallalorYpmc", "CallalorWybh" });
         }
 
         /// <summary>选择产品：名称、型号、规格、单位、售价、产品编号，明细类型置为产品档案</summary>
         public static string BeltedorOaOpenWinChoiceGoods(GetBeltedor Gh, string FieldMap)
         {
             string sql = "select CallalorCpid,CallalorCpmc,CallalorCpxh,CallalorCpgg,CallalorCpdw,CallalorXsjg,0 as KhidFilter from " + AllVar.SjkQz() + "CallalorCpdasj order by CallalorCpid desc";
-            return OpenWin("hdhchoicecp", "请选择产品：", Map(FieldMap, "beltedorMxmc,value|beltedorMxxh,value|beltedorMxgg,value|beltedorMxdw,value|beltedorMxdj,value|beltedorSsid,value"), (int)BeltedorOaEnum.BeltedorQdmxlx.产品档案 + ",beltedorMxlx,value", "", sql,
+            return BeltedorOaOpenWinChoice("hdhchoicecp", "请选择产品：", BeltedorOaOpenWinFieldMap(FieldMap, "beltedorMxmc,value|beltedorMxxh,value|beltedorMxgg,value|beltedorMxdw,value|beltedorMxdj,value|beltedorSsid,value"), (int)BeltedorOaEnum.BeltedorQdmxlx.产品档案 + ",beltedorMxlx,value", "", sql,
                 new[] { "CallalorCpmc", "CallalorCpxh", "CallalorCpgg", "CallalorCpdw", "CallalorXsjg", "CallalorCpid" }, new[] { "产品名称", "型号", "规格", "单位", "售价" }, new[] { "CallalorCpmc", "CallalorCpxh", "CallalorCpgg", "CallalorCpdw", "CallalorXsjg" });
         }
 
-        private static string Map(string FieldMap, string Default)
+        private static string BeltedorOaOpenWinFieldMap(string FieldMap, string Default)
         {
             return FieldMap.Trim().Length > 0 ? FieldMap : Default;
         }
 
-        private static string Attr(string Value)
+        private static string CallalorHtmlAttr(string Value)
         {
             return HttpUtility.HtmlAttributeEncode(Value ?? "");
         }
 
-        private static string OpenWin(string WinId, string Title, string FieldMap, string ResetMap, string KhidField, string Sql, string[] Values, string[] Heads, string[] Shows)
+        private static string BeltedorOaOpenWinChoice(string WinId, string Title, string FieldMap, string ResetMap, string KhidField, string Sql, string[] Values, string[] Heads, string[] Shows)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("<div id='" + Attr(WinId) + "' class='hdhoaopenwin' style='display:none;position:fixed;left:5%;top:5%;width:90%;height:85%;overflow:auto;z-index:9999;background:#fff;border:1px solid #ccc;padding:10px;'>");
-            sb.Append("<div>" + HttpUtility.HtmlEncode(Title) + " <input class='layui-input' style='display:inline-block;width:200px;' placeholder='输入关键字筛选' onkeyup='beltedorOaFilter(this)' /> <input type='button' class='layui-btn layui-btn-danger' value='关闭' onclick=\"BeltedorOpenOrClose('" + Attr(WinId) + "')\" /></div>");
-            sb.Append("<table class='layui-table' data-map='" + Attr(FieldMap) + "' data-reset='" + Attr(ResetMap) + "' data-khfield='" + Attr(KhidField) + "'><tr>");
+            sb.Append("<div id='" + CallalorHtmlAttr(WinId) + "' class='hdhoaopenwin' style='display:none;position:fixed;left:5%;top:5%;width:90%;height:85%;overflow:auto;z-index:9999;background:#fff;border:1px solid #ccc;padding:10px;'>");
+            sb.Append("<div>" + HttpUtility.HtmlEncode(Title) + " <input class='layui-input' style='display:inline-block;width:200px;' placeholder='输入关键字筛选' onkeyup='beltedorOaFilter(this)' /> <input type='button' class='layui-btn layui-btn-danger' value='关闭' onclick=\"BeltedorOpenOrClose('" + CallalorHtmlAttr(WinId) + "')\" /></div>");
+            sb.Append("<table class='layui-table' data-map='" + CallalorHtmlAttr(FieldMap) + "' data-reset='" + CallalorHtmlAttr(ResetMap) + "' data-khfield='" + CallalorHtmlAttr(KhidField) + "'><tr>");
             foreach (string head in Heads) { sb.Append("<th>" + HttpUtility.HtmlEncode(head) + "</th>"); }
             sb.Append("</tr>");
             using (DataTable dt = AldaRaData.GetDataTable(Sql))
@@ -98,7 +98,7 @@ namespace PrideRen.Public
                 {
                     string[] rowValues = new string[Values.Length];
                     for (int i = 0; i < Values.Length; i++) { rowValues[i] = dr[Values[i]].ToString(); }
-                    sb.Append("<tr style='cursor:pointer' onclick='beltedorOaPick(this)' data-v='" + Attr(JsonConvert.SerializeObject(rowValues)) + "' data-kh='" + Attr(dr["KhidFilter"].ToString()) + "'>");
+                    sb.Append("<tr style='cursor:pointer' onclick='beltedorOaPick(this)' data-v='" + CallalorHtmlAttr(JsonConvert.SerializeObject(rowValues)) + "' data-kh='" + CallalorHtmlAttr(dr["KhidFilter"].ToString()) + "'>");
                     foreach (string show in Shows) { sb.Append("<td>" + HttpUtility.HtmlEncode(dr[show].ToString()) + "</td>"); }
                     sb.Append("</tr>");
                 }

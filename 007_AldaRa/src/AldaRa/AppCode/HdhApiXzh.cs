@@ -21,7 +21,7 @@ namespace AldaRa.AppCode
             GetBeltedor Gh = HdhStruct.GhNow();
             Gh.SetBoolWebSiteFunction();
             StringBuilder Menu = new StringBuilder("{\"button\":[");
-            CallalorXtszMenuButton(Menu, "0", Gh);
+            CallalorGzcdMenuButton(Menu, "0", Gh);
             Menu.Append("]}");
             return AldaRaWebRequest.HdhPostData("https://openapi.baidu.com/rest/2.0/cambrian/menu/create?access_token=" + HttpUtility.UrlEncode(AcsTkn),
                 "menues=" + HttpUtility.UrlEncode(Menu.ToString()), "POST", "application/x-www-form-urlencoded", "UTF-8");
@@ -38,7 +38,7 @@ namespace AldaRa.AppCode
         /// sub_button; "|url|" + address is a link (site-relative ones go to the mobile site when it
         /// is on); anything else is a click key.
         /// </summary>
-        private static void CallalorXtszMenuButton(StringBuilder Menu, string Lb, GetBeltedor Gh)
+        private static void CallalorGzcdMenuButton(StringBuilder Menu, string Lb, GetBeltedor Gh)
         {
             string Site = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + (Gh._boolDonformobilesite ? "m/" : "");
             using (DataTable Dt = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorSx from " + AllVar.SjkQz() + "CallalorGzcd where CallalorLb=@p0 order by CallalorPl asc", AldaRaFun.AldaRaGetNum(Lb)))
@@ -51,7 +51,7 @@ namespace AldaRa.AppCode
                     if (Sx == "0" && Lb == "0")
                     {
                         Menu.Append("\"sub_button\":[");
-                        CallalorXtszMenuButton(Menu, Dt.Rows[i]["CallalorId"].ToString(), Gh);
+                        CallalorGzcdMenuButton(Menu, Dt.Rows[i]["CallalorId"].ToString(), Gh);
                         Menu.Append("]}");
                     }
                     else if (Sx.IndexOf("|url|") >= 0)
