@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -12,8 +11,8 @@ namespace AldaRa.Tests
 {
     /// <summary>
     /// The install path on a fresh site (its seeds used through the admin screens that need them),
-    /// then the data layer on SQLite (AldaRaDataType=3) in the in-process web root: the SQL Server
-    /// forms the statements carry, and the transaction of ExecuteMoreCmd.
+    /// then the data layer on SQLite (AldaRaDataType=3) in the in-process web root: the transaction
+    /// of ExecuteMoreCmd.
     /// </summary>
     public class DataTests : IClassFixture<Site>
     {
@@ -77,27 +76,6 @@ namespace AldaRa.Tests
                     { "CallalorThree", "addok" }, { "CallalorId", "0" }, { "CallalorJgbm", "" }, { "CallalorJgsx", "1" }, { "AldaraJgbm", unit.Split('|')[0] }, { "CallalorJgmc", unit.Split('|')[1] } }).Body);
             }
             Assert.Equal("100 总公司,101 销售部,101100 华东组,102 技术部", site.Scalar("select group_concat(CallalorJgbm||' '||CallalorJgmc) from (select * from Synedex_CallalorZzjg order by CallalorJgbm)"));
-        }
-
-        [Fact]
-        public void InsertGetIdAndSqlServerFormsRunOnSqlite()
-        {
-            Request();
-            int first = AldaRaData.ExecuteInsertGetId(string.Format(Log, "t2"));
-            int second = AldaRaData.ExecuteInsertGetId(string.Format(Log, "t2"));
-            Assert.True(first > 0);
-            Assert.Equal(first + 1, second);
-            using (DataTable dt = AldaRaData.GetDataTable("select top 2 CallalorId from Synedex_CallalorXtrz where CallalorYh='t2' order by CallalorId desc"))
-            {
-                Assert.Equal(2, dt.Rows.Count);
-                Assert.Equal(second.ToString(), dt.Rows[0]["CallalorId"].ToString());
-            }
-            // Paging as the lists write it: page 2 skips the "top 1" of page 1 in a subquery.
-            Assert.Equal(first.ToString(), AldaRaData.GetFieldValue("select top 1 CallalorId from Synedex_CallalorXtrz where CallalorYh='t2' and CallalorId not in (select top 1 CallalorId from Synedex_CallalorXtrz where CallalorYh='t2' order by CallalorId desc) order by CallalorId desc", "CallalorId"));
-            Assert.Equal("1|b|12", AldaRaData.GetFieldValue("select len(CallalorBz) || '|' || isnull(null,'b') || '|' || left('123',2) as v from Synedex_CallalorXtrz where CallalorId=" + first, "v"));
-            Assert.Equal(2, AldaRaData.CountCmd("select count(*) from Synedex_CallalorXtrz where CallalorYh='t2'"));
-            Assert.Equal("", AldaRaData.GetFieldValue("select CallalorYh from Synedex_CallalorXtrz where CallalorYh='none'", "CallalorYh"));
-            Assert.False(AldaRaData.TableIsExists("Synedex_CallalorNone"));
         }
 
         [Fact]

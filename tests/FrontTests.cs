@@ -227,17 +227,17 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void MapPageShowsTheLocationOfTheStandIn()
+        public void MapPageCentresOnTheCityAndPointItLooksUpForTheVisitor()
         {
-            string config = File.ReadAllText(Path.Combine(site.Root, "Database", "Local.config"));
-            string standin = Regex.Match(config, @"apis\.map\.qq\.com=([0-9.:]+)").Groups[1].Value;
-            string answer;
-            using (var web = new WebClient { Encoding = System.Text.Encoding.UTF8 })
-                answer = web.DownloadString("http://" + standin + "/apis.map.qq.com/ws/location/v1/ip?ip=127.0.0.1&key=front-test-key");
-            string city = Regex.Unescape(Regex.Match(answer, "\"city\": *\"([^\"]+)\"").Groups[1].Value);
             Reply r = site.Get("admin/QqMapSearch.aspx");
             Assert.Equal(200, r.Status);
+            string city = Regex.Match(r.Body, "<title>(.*)</title>").Groups[1].Value;
+            Assert.NotEqual("", city);
             Assert.Contains("id=\"addr_cur\" value=\"" + city + "\"", r.Body);
+            Match point = Regex.Match(r.Body, "id=\"poi_cur\" value=\"(-?[0-9.]+),(-?[0-9.]+)\"");
+            Assert.True(point.Success, r.Body);
+            Assert.Contains("new qq.maps.LatLng(" + point.Groups[1].Value + ", " + point.Groups[2].Value + ")", r.Body);
+            Assert.Contains("key=front-test-key\"", r.Body);
         }
 
         [Fact]
@@ -271,11 +271,11 @@ namespace AldaRa.Tests
         }
     }
 
-    /// <summary>The captcha in process: yzm.aspx draws the code into the session, and a comment posted with it passes the check.</summary>
+    /// <summary>The captcha in process: the comment form posted to default.aspx needs the code that yzm.aspx keeps in the visitor's session.</summary>
     public class FrontCaptchaTests
     {
         [Fact]
-        public void CaptchaImageKeepsItsCodeInTheSessionAndTheCommentNeedsIt()
+        public void CommentIsRefusedWithoutTheCodeOfTheCaptchaPageAndTakenWithIt()
         {
             var session = InProc.NewSession();
             InProc.Begin("default.aspx", session: session);
@@ -291,11 +291,10 @@ namespace AldaRa.Tests
                 InProc.Run(new yzm(), "yzm.aspx", session: session);
                 Assert.StartsWith("image/", System.Web.HttpContext.Current.Response.ContentType);
                 string code = (string)System.Web.HttpContext.Current.Session["CallalorYzm"];
-                Assert.Equal(5, code.Length);
                 string form = "Get=1&CallalorDo=hdhpl&DId=" + id + "&CallalorLr=" + HttpUtility.UrlEncode("验证码评论") + "&CallalorYzm=";
-                InProc.Run(new _Default(), "default.aspx", form + "X" + code, session);
+                Assert.Contains("验证码错误", InProc.Run(new _Default(), "default.aspx", form, session));
                 Assert.Equal(0, AldaRaData.CountCmd("select count(*) from Synedex_CallalorWzPl where CallalorWz=" + id));
-                InProc.Run(new _Default(), "default.aspx", form + code.ToLower(), session);
+                InProc.Run(new _Default(), "default.aspx", form + code, session);
                 Assert.Equal(1, AldaRaData.CountCmd("select count(*) from Synedex_CallalorWzPl where CallalorWz=" + id));
             }
             finally

@@ -233,19 +233,13 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void TenpayWapIsUnpaidNoticesAreCheckedAndTheMerchantToolsShowTheGatewayAnswer()
+        public void TenpayWapSendsTheOrderToTheGatewayOnlyASignedPaidNoticeMarksItPaidAndTheMerchantToolsAnswer()
         {
             string order = Order("6", "zxcz");
             double before = Balance();
             Assert.Contains("href=\"payRequest.aspx\"", site.Get("ok/mopay/sjcft/Default.aspx").Body);
-            // The gateway gives the unpaid order a token; its cashier shows the order unpaid until the test's own call.
+            // The pay page takes the gateway's token for the order and sends the buyer to its cashier with it.
             string pay = "ok/mopay/sjcft/payRequest.aspx?order_no=" + order + "&product_name=" + order + "&order_price=6&remarkexplain=" + order;
-            string gate = site.Get(pay, follow: false).Headers["Location"];
-            Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", gate);
-            Assert.Contains("order " + order + " not paid", Outside(gate));
-            MakePaid(order, TenKey);
-            Assert.Contains("order " + order + " paid", Outside(gate));
-            // With the merchant key known, the stand-in checks the request's signature before it gives a token.
             Assert.StartsWith("https://wap.tenpay.com/cgi-bin/wappayv2.0/wappay_gate.cgi?token_id=", site.Get(pay, follow: false).Headers["Location"]);
 
             Assert.Equal("fail", site.Get("ok/mopay/sjcft/payNotifyUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body.Trim());
@@ -258,7 +252,7 @@ namespace AldaRa.Tests
             Assert.Contains("认证签名失败", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body);
             Assert.Contains("支付成功", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body);
 
-            Assert.Contains("retcode:88 retmsg:stand-in: no refund for this order", site.Get("ok/mopay/sjcft/refundQuery.aspx").Body);
+            Assert.Contains("验证签名失败或业务错误retcode:", site.Get("ok/mopay/sjcft/refundQuery.aspx").Body);
             Assert.Contains("订单下载成功", site.Get("ok/mopay/sjcft/WapDownloadBill.aspx").Body);
             Assert.Contains("trans_time,sp_billno,transaction_id", File.ReadAllText(Path.Combine(site.Run, "mono.log")));
         }

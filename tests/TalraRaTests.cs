@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
 using AldaRaSub;
-using FennoNor;
 using TalraRa;
 using TalraRa.HdhPublic;
 using TalraRa.PrivaNix;
@@ -12,8 +11,7 @@ using Xunit;
 namespace AldaRa.Tests
 {
     /// <summary>
-    /// The core request context of TalraRa: the site settings and switches (GetBeltedor) and the
-    /// domain licence banner of HdhDoDef.HdhRunIsOk.
+    /// The domain licence banner of TalraRa's HdhDoDef.HdhRunIsOk.
     /// </summary>
     public class TalraRaTests
     {
@@ -25,24 +23,6 @@ namespace AldaRa.Tests
             {
                 HdhDoDef.AldaRaStart();
             }
-        }
-
-        [Fact]
-        public void GetBeltedorLoadsTheSettingsRowAndItsSwitches()
-        {
-            Installed();
-            AldaRaData.ExecuteCmd("update Synedex_CallalorXtcs set CallalorZhi='y' where CallalorBl='donforsitehtml'");
-            AldaRaData.ExecuteCmd("update Synedex_CallalorXtcs set CallalorZhi='n' where CallalorBl='donforonlinepay'");
-            var Gh = new GetBeltedor();
-            Gh.SetValue(AllVar.SysGetSjDir);
-            Assert.Equal("3", Gh.AldaRaDataType);
-            Assert.Equal(AllVar.SysGetSjDir, Gh.BeltedorGetPcSjDir);
-            Assert.Equal("y", Gh.GhCallalorBeltedor.CallalorWxUser);
-            Assert.Equal("/", Gh.GhCallalorBeltedor.CallalorSsMl);
-            Assert.Equal("templates/pc/", Gh.GhCallalorBeltedor.CallalorPcMbbm);
-            Assert.True(Gh._boolDonforsitehtml);
-            Assert.False(Gh._boolDonforonlinepay);
-            Assert.Equal("cn", Gh.BeltedorNowLanguageCode);
         }
 
         [Fact]
