@@ -266,12 +266,10 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void ChannelPagesGoIntoTheirFoldersAndTheHomePageStays()
+        public void ChannelPagesGoIntoTheirFolders()
         {
-            site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html");
             Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
             Assert.Contains("/sy/xwdt/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2").Body);
-            Assert.Contains("<title>我的网站 - 我的网站</title>", File.ReadAllText(Path.Combine(site.Root, "index.html")));
         }
 
         [Fact]

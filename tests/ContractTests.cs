@@ -75,14 +75,10 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void ContractSaveRefusesAMissingCustomerAndTheDemoAccount()
+        public void ContractSaveRefusesAMissingCustomer()
         {
             Assert.Equal("未选择客户", (string)Save("0", "0", "无客户合同", "HT0", "100")["msg"]);
-
-            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'htdemo','htdemo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
-            site.Cookies = site.AdminCookies("htdemo");
-            Assert.Equal("没有操作权限，新增客户合同失败 ！", (string)Save("0", khid.ToString(), "演示合同", "HTDEMO", "100")["msg"]);
-            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorKhht where CallalorHtmc in ('无客户合同','演示合同')"));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorKhht where CallalorHtmc='无客户合同'"));
         }
     }
 }

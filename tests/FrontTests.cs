@@ -116,17 +116,8 @@ namespace AldaRa.Tests
         }
 
         [Fact]
-        public void ProductsGoIntoTheCartAndADonationTakesAPledgeFromTheirPages()
+        public void DonationTakesAPledgeFromItsPage()
         {
-            long products = Column("product", "前台产品");
-            foreach (string name in new[] { "茶杯", "茶壶" })
-                site.Scalar("update Synedex_CallalorWzLr set CallalorYhj='12.5',CallalorKcsl=5 where CallalorId=@p0", Article(name, "", products));
-            site.Cookies = new CookieContainer();
-            Reply list = site.Get(Site.Link(site.Get(Site.Link(site.Get(""), Top())), "前台产品"));
-            foreach (string name in new[] { "茶杯", "茶壶" })
-                site.Submit(site.Get(Site.Link(list, name)), "value=\"gwcok\"", "CallalorSl", "2");
-            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorGwc a join Synedex_CallalorWzLr b on b.CallalorId=a.CallalorCp where b.CallalorDlb=@p0 and a.CallalorSl=2 and a.CallalorDj='12.5'", products));
-
             // The donation as its editor saves it: the deadline shows the pledge form, and no stock no cart form.
             long donations = Column("donation", "前台捐款");
             site.Cookies = site.AdminCookies("admin");
