@@ -88,15 +88,15 @@ namespace PrideRen.Admin
             }
             sb.Append(HdhLmFormRow("所属模型：", "<select name='CallalorMs'>" + ms + "</select>"));
             sb.Append(HdhLmFormRow("目录名：", "<input type='text' name='CallalorMlm' class='xskbig' maxlength='100' value='" + CallalorHtmlAttr(lm.CallalorMlm) + "'>"));
-            sb.Append(HdhLmFormRow("电脑端：", YesNo("CallalorYn", lm.CallalorYn) + " 列表模板 " + Temp("CallalorPcMb", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcMb) + " 内容模板 " + Temp("CallalorPcLr", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcLr)));
-            sb.Append(HdhLmFormRow("手机端：", YesNo("CallalorSj", lm.CallalorSj) + " 列表模板 " + Temp("CallalorSjMb", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjMb) + " 内容模板 " + Temp("CallalorSjLr", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjLr)));
+            sb.Append(HdhLmFormRow("电脑端：", HdhLmFormKg("CallalorYn", lm.CallalorYn) + " 列表模板 " + HdhLmFormMb("CallalorPcMb", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcMb) + " 内容模板 " + HdhLmFormMb("CallalorPcLr", Gh.GhCallalorBeltedor.CallalorPcMb, lm.CallalorPcLr)));
+            sb.Append(HdhLmFormRow("手机端：", HdhLmFormKg("CallalorSj", lm.CallalorSj) + " 列表模板 " + HdhLmFormMb("CallalorSjMb", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjMb) + " 内容模板 " + HdhLmFormMb("CallalorSjLr", Gh.GhCallalorBeltedor.CallalorSjMb, lm.CallalorSjLr)));
             StringBuilder ht = new StringBuilder();
             foreach (int v in Enum.GetValues(typeof(BeltedorMainEnum.HtmlTextName)))
             {
                 ht.Append("<option value='" + v + "'" + (v.ToString() == lm.CallalorHtml ? " selected" : "") + ">" + Enum.GetName(typeof(BeltedorMainEnum.HtmlTextName), v) + "</option>");
             }
             sb.Append(HdhLmFormRow("内容类型：", "<select name='CallalorHtml'>" + ht + "</select>"));
-            sb.Append(HdhLmFormRow("小程序显示：", YesNo("CallalorXcxYn", lm.CallalorXcxYn == "1" ? "y" : "n", "1", "0")));
+            sb.Append(HdhLmFormRow("小程序显示：", HdhLmFormKg("CallalorXcxYn", lm.CallalorXcxYn == "1" ? "y" : "n", "1", "0")));
             sb.Append(HdhLmFormRow("链接URL：", "<input type='text' name='CallalorUrl' class='xskbig' maxlength='150' value='" + CallalorHtmlAttr(lm.CallalorUrl) + "'>"));
             sb.Append("<tr><td></td><td><input type='submit' value='提交' class='antjk'>"
                 + "<input type='hidden' name='CallalorType' value='addok'><input type='hidden' name='CallalorId' value='" + id + "'>"
@@ -116,7 +116,7 @@ namespace PrideRen.Admin
             {
                 mlm = AldaRaSpell.ChsString2Spell(mc).Replace(AllVar.DVarKg, AllVar.DVarNoThing);
             }
-            object[] v = { mc, AldaRaFun.AldaRaRequest("CallalorMs"), mlm, YesNoValue("CallalorYn"), YesNoValue("CallalorSj"),
+            object[] v = { mc, AldaRaFun.AldaRaRequest("CallalorMs"), mlm, HdhLmFormKgValue("CallalorYn"), HdhLmFormKgValue("CallalorSj"),
                 AldaRaFun.AldaRaRequest("CallalorPcMb"), AldaRaFun.AldaRaRequest("CallalorPcLr"), AldaRaFun.AldaRaRequest("CallalorSjMb"), AldaRaFun.AldaRaRequest("CallalorSjLr"),
                 AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorHtml")).ToString(), AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorXcxYn")), AldaRaFun.AldaRaRequestSubStr("CallalorUrl", 150), id };
             string set = "CallalorMc=@p0,CallalorMs=@p1,CallalorMlm=@p2,CallalorYn=@p3,CallalorSj=@p4,CallalorPcMb=@p5,CallalorPcLr=@p6,CallalorSjMb=@p7,CallalorSjLr=@p8,CallalorHtml=@p9,CallalorXcxYn=@p10,CallalorUrl=@p11";
@@ -144,19 +144,19 @@ namespace PrideRen.Admin
             return "<tr><td width='10'></td><td width='100'><b>" + title + "</b></td><td align='left'>" + input + "</td></tr>\n";
         }
 
-        static string YesNo(string name, string value, string yes = "y", string no = "n")
+        static string HdhLmFormKg(string name, string value, string yes = "y", string no = "n")
         {
             return "<label><input type='radio' name='" + name + "' value='" + yes + "'" + (value == "y" ? " checked" : "") + ">开启</label>"
                 + "<label><input type='radio' name='" + name + "' value='" + no + "'" + (value == "y" ? "" : " checked") + ">关闭</label>";
         }
 
-        static string YesNoValue(string name)
+        static string HdhLmFormKgValue(string name)
         {
             return AldaRaFun.AldaRaRequest(name) == "y" ? "y" : "n";
         }
 
         /// <summary>模板下拉：模板组 set（CallalorXtmb.CallalorLb）中的模板文件</summary>
-        static string Temp(string name, string set, string value)
+        static string HdhLmFormMb(string name, string set, string value)
         {
             StringBuilder sb = new StringBuilder("<select name='" + name + "'><option value=''>--</option>");
             using (DataTable dt = AldaRaData.GetDataTable("select CallalorWj,CallalorMbm from " + AllVar.SjkQz() + "CallalorXtmb where CallalorLb=@p0 order by CallalorPl", AldaRaFun.AldaRaGetNum(set)))
