@@ -27,8 +27,8 @@ namespace AldaRa.Tests
         public AdminTests(Site site)
         {
             this.site = site;
-            site.Get("admin/");
-            site.AdminLogin("admin", "123456");
+            // No request before the first login: on a fresh site the login page installs the database.
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("admin", "123456").Body);
         }
 
         private static byte[] Sheet(params string[][] rows)

@@ -17,6 +17,7 @@ public class admin_login : System.Web.UI.Page
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        HdhDoDef.AldaRaStart();
         HdhAdminPub hap = new HdhAdminPub();
         BeltedorAllCw cw = new BeltedorAllCw();
         string lx = AldaRaFun.AldaRaRequest("HdhLx");
