@@ -156,6 +156,7 @@ namespace AldaRa.Tests
             // Helper content (column 0): a module made in 辅助模块管理, then its content.
             site.Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=lb", "name=\"CallalorFbt\"", "CallalorMc", "页脚联系方式");
             long module = site.Count("select CallalorId from Synedex_CallalorWzLb where CallalorDlb=0 and CallalorMc='页脚联系方式'");
+            Assert.Contains("CallalorZlb=" + module + "\" class=\"xan\"", site.Get("admin/page.aspx?CallalorAllCs=0").Body);
             r = site.Submit("admin/page.aspx?CallalorAllCs=0&CallalorDalvobex=add&CallalorZlb=" + module, "name=\"CallalorMc\"", "CallalorMc", "联系我们", "CallalorLr", "电话");
             Assert.Contains("操作成功", r.Body);
             Assert.Equal("电话", site.Scalar("select CallalorLr from Synedex_CallalorWzLr where CallalorDlb=0 and CallalorLb=@p0", module));

@@ -165,7 +165,7 @@ create table {prefix}CallalorWzLb (
   CallalorDlb int default 0,
   CallalorFbt text default '',
   CallalorHtml text default '',
-  CallalorHy text default '',
+  CallalorHy text default 'n',                             -- 'n' as HdhDoDef's CallalorXtcs: page.aspx lists helper modules with CallalorHy='n'
   CallalorLmms text default '',
   CallalorLmtBnt text default '',
   CallalorLmtOne text default '',
