@@ -27,9 +27,9 @@ if [ "${1:-}" = stop ]; then stop; exit 0; fi
 stop >/dev/null
 mkdir -p "$RUN/tmp" "$RUN/mail/tmp" "$RUN/mail/new" "$RUN/mail/cur" "$RUN/standin" "$WEB/Database"
 
-# Build if the site's assembly is missing or older than a source file.
+# Build if the site's assembly is missing or older than a source file (code or the embedded schema).
 if [ "${ALDARA_NOBUILD:-}" != 1 ]; then
-  if [ ! -f "$WEB/bin/AldaRa.dll" ] || [ -n "$(find "$ROOT" -name '*.cs' -newer "$WEB/bin/AldaRa.dll" -not -path '*/obj/*' -not -path '*/tests/*' | head -1)" ]; then
+  if [ ! -f "$WEB/bin/AldaRa.dll" ] || [ -n "$(find "$ROOT" \( -name '*.cs' -o -name '*.sql' \) -newer "$WEB/bin/AldaRa.dll" -not -path '*/obj/*' -not -path '*/tests/*' | head -1)" ]; then
     echo "building…"
     dotnet build "$ROOT/007_AldaRa/AldaRa.csproj" -nologo -v q >"$RUN/build.log" 2>&1 \
       || echo "WARNING: the build failed (see $RUN/build.log); serving what web/bin holds"
