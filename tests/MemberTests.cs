@@ -276,7 +276,7 @@ namespace AldaRa.Tests
         {
             if (site.Count("select count(*) from Synedex_CallalorWzlm where CallalorMs='product'") == 0)
                 site.Scalar("insert into Synedex_CallalorWzlm(CallalorLb,CallalorMc,CallalorMs,CallalorYn,CallalorYydh,CallalorSj) values(1,'产品','product','y','cn','y')");
-            site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh) select 0,CallalorId,'手机茶壶',30,'个','CH-1','y',1 from Synedex_CallalorWzlm where CallalorMs='product'");
+            site.Scalar("insert into Synedex_CallalorWzLr(CallalorLb,CallalorDlb,CallalorMc,CallalorYhj,CallalorBjdw,CallalorSphh,CallalorYn,CallalorLmh,CallalorKcsl,CallalorSjmb,CallalorSj) select 0,CallalorId,'手机茶壶',30,'个','CH-1','y',1,5,'content.html',datetime('now') from Synedex_CallalorWzlm where CallalorMs='product'");
             long product = site.Count("select max(CallalorId) from Synedex_CallalorWzLr where CallalorMc='手机茶壶'");
             site.Cookies = new CookieContainer();
             string page = site.Get("member/?Dhy=m&CallalorKenbest=regone").Body;
@@ -303,8 +303,10 @@ namespace AldaRa.Tests
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorId=@p0 and CallalorLxdz='5 Road' and CallalorYn='y'", address));
             Assert.Contains("<dl> 5 Road</dl>", site.Get("member/?Dhy=m&CallalorKenbest=shdz").Body);
 
-            site.Post("default.aspx", new Dictionary<string, string> { { "Get", "1" }, { "CallalorDo", "gwcok" }, { "Did", product.ToString() }, { "CallalorSl", "2" }, { "Dhy", "m" } });
-            string cart = site.Get("member/?Dhy=m&CallalorKenbest=gwc").Body;
+            // The cart form of the mobile product page lands on the mobile cart.
+            Reply added = site.Submit(site.Get("m/?Did=" + product), "name=\"gwcform\"", "CallalorSl", "2");
+            Assert.EndsWith("member/?Dhy=m&CallalorKenbest=gwc", added.Url.ToString());
+            string cart = added.Body;
             Assert.Contains("<span class='cpbt'>手机茶壶</span>", cart);
             Assert.Contains("总价：60元", cart);
             Assert.Contains("location.href='?Dhy=m&CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='", cart);
@@ -313,6 +315,15 @@ namespace AldaRa.Tests
             string orders = site.Get("member/?Dhy=m&CallalorKenbest=ddgl").Body;
             Assert.Contains("订单号：" + order, orders);
             Assert.Contains("总金额：60.00元", orders);
+
+            // The card name and slogan set on the admin's card screen show on the mobile card page.
+            CookieContainer member = site.Cookies;
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Contains("操作成功", site.Submit("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=1", "设置会员卡参数", "CallalorMc", "手机金卡", "CallalorQz", "VIP", "CallalorBy", "欢迎光临").Body);
+            site.Cookies = member;
+            string card = site.Get("member/?Dhy=m&CallalorKenbest=card").Body;
+            Assert.Contains("<h1>手机金卡</h1>", card);
+            Assert.Contains("<b >欢迎光临</b>", card);
         }
     }
 }

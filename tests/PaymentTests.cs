@@ -256,7 +256,12 @@ namespace AldaRa.Tests
             Assert.Equal("y", Paid(order));
             Assert.Equal(before + 6, Balance());
             Assert.Contains("认证签名失败", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", "wrong-key")).Body);
-            Assert.Contains("支付成功", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body);
+            Assert.Contains("支付成功');location.href='/member/?Dhy=m&CallalorKenbest=zhye'", site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(order, "600", TenKey)).Body);
+            // The return of an order lands on that order in the mobile member centre.
+            string plain = Order("3");
+            string back = Regex.Match(site.Get("ok/mopay/sjcft/payCallbackUrl.aspx?" + TenpayQuery(plain, "300", TenKey)).Body, "location.href='/(member/\\?Dhy=m&CallalorKenbest=ddgl[^']*)'").Groups[1].Value;
+            LogInBuyer();
+            Assert.Contains("订单号：</b><span>\n" + plain, site.Get(back).Body);
 
             Assert.Contains("retcode:88 retmsg:stand-in: no refund for this order", site.Get("ok/mopay/sjcft/refundQuery.aspx").Body);
             Assert.Contains("订单下载成功", site.Get("ok/mopay/sjcft/WapDownloadBill.aspx").Body);

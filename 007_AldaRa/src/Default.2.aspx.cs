@@ -56,7 +56,7 @@ public partial class ok_Default : System.Web.UI.Page
         string subject2 = subject;
         string total_fee2 = total_fee;
         // show_url points at the mobile order list, filtered to this order number.
-        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
+        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
         ShowUrl = doday;
         string body2 = Body;
 

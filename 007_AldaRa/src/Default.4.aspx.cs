@@ -344,10 +344,10 @@ public partial class _Default : System.Web.UI.Page
         return BeltedorGetFun.GetDefaultFile() + "?" + Query + (HdhSjYn && !(this is m_Default) ? "&Dhy=m" : "");
     }
 
-    /// <summary>The member centre view sel (member/ on the PC site, m/?Dhy=m on the mobile site).</summary>
+    /// <summary>The member centre view sel (member/ on the PC site, member/?Dhy=m on the mobile site).</summary>
     private string HdhMemUrl(string Sel)
     {
-        return HdhStruct.GhNow().CallalorSsMl + (HdhSjYn ? "m/?Dhy=m&" : "member/?") + AllVar.HdhVarZblm + "=" + Sel;
+        return HdhStruct.GhNow().CallalorSsMl + (HdhSjYn ? "member/?Dhy=m&" : "member/?") + AllVar.HdhVarZblm + "=" + Sel;
     }
     #endregion
 }

@@ -76,12 +76,12 @@ public partial class payCallbackUrl : System.Web.UI.Page
             if ("0".Equals(pay_result))
             {
                 //支付成功
-                nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid + "";
+                nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid + "";
                 strSql = "select CallalorSsbk From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(tid) + "'";
                 dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                 switch (dbw)
                 {
-                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "m/?Dhy=m&CallalorKenbest=zhye"; break;
+                    case "zxcz": nextUrl = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?Dhy=m&CallalorKenbest=zhye"; break;
                 }
                 AldaRaFun.FunTsxx("支付成功", nextUrl);
 

@@ -50,7 +50,7 @@ public partial class ok_mopay_zfbsjwzzf_payRequest : System.Web.UI.Page
         string out_trade_no = ddh; //订单号
         string subject2 = subject; //订单名称
         string total_fee2 = total_fee; //支付金额
-        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
+        doday = AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "/member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + tid;
         ShowUrl = doday; //订单详情地址
         string body2 = Body; //订单描述
 

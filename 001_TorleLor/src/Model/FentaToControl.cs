@@ -752,7 +752,7 @@ namespace TorleLor.Model
             string dbhykmc = "", dbhyby = "", dbhybj = "", dbhykxx = "", dbhydp = "", dbhykh = "";
             string sql;//SQL命令
             //
-            sql = "select CallalorMc,CallalorBy,CallalorBj,CallalorTp from"+AllVar.DVarKg+ AllVar.SjkQz()+"CallalorHyksz where CallalorWxUser='" + AllVar.WxUser + "'";
+            sql = "select CallalorMc,CallalorBy,CallalorBj,CallalorTp from"+AllVar.DVarKg+ AllVar.SjkQz()+"CallalorKhsz where CallalorWxUser='" + AllVar.WxUser + "'";
             using (DataTable dt = AldaRaData.GetDataTable(sql))
             {
                 if (dt.Rows.Count > 0)

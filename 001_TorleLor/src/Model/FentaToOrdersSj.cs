@@ -577,7 +577,7 @@ namespace TorleLor.Model
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
                                 sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='y',CallalorDdzt='1',CallalorFkSj='" + DateTime.Now.ToString() + "',CallalorPcSj='s',CallalorZfjyh='" + CallalorZflx + "' Where CallalorDdh='" + Ddh + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
-                                mendurl = TalraRa.AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh, Gh, "");
+                                mendurl = TalraRa.AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh, Gh, "");
                                 sql = "select CallalorDdlx,CallalorUid,CallalorDdje From " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
                                 ddlx = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdlx");
                                 if (ddlx == "2")
@@ -586,7 +586,7 @@ namespace TorleLor.Model
                                     price = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdje");
                                     sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + price + " where CallalorId=" + id;
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                                    mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
+                                    mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=zhye";
                                 }
                                 AldaRaSub.AldaRaFun.FunTsxx("支付成功", mendurl);
                                 break;
@@ -595,7 +595,7 @@ namespace TorleLor.Model
                                 //货到付款
                                 sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='n',CallalorDdzt='2',CallalorPcSj='s',CallalorZfjyh='" + CallalorZflx + "' Where CallalorDdh='" + Ddh + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
-                                mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh;
+                                mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh;
                                 sql = "select CallalorDdlx,CallalorUid,CallalorDdje From " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
                                 ddlx = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdlx");
                                 if (ddlx == "3")
@@ -604,7 +604,7 @@ namespace TorleLor.Model
                                     price = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdje");
                                     sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorHysj Set CallalorZhje=CallalorZhje+" + price + " where CallalorId=" + id;
                                     FennoNor.AldaRaData.ExecuteCmd(sql);
-                                    mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=zhye";
+                                    mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=zhye";
                                 }
                                 AldaRaSub.AldaRaFun.FunTsxx("货到付款操作成功！", mendurl);
                                 break;

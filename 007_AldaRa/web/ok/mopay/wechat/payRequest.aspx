@@ -8,7 +8,7 @@ function SavePay() {
         "package": "<%=Package%>", "signType": "MD5", "paySign": "<%=PaySign%>"
     }, function (res) {
         if (res.err_msg == "get_brand_wcpay_request:ok") {
-            location.href = "../../../m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=<%=HttpUtility.UrlEncode(CallalorDdh)%>";
+            location.href = "../../../member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=<%=HttpUtility.UrlEncode(CallalorDdh)%>";
         } else {
             alert(res.err_msg);
         }
