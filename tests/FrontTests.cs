@@ -254,8 +254,12 @@ namespace AldaRa.Tests
             site.Cookies = site.AdminCookies("admin");
             Assert.Contains("生成成功", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=sitemap&CallalorType=xml").Body);
             site.Cookies = new CookieContainer();
-            string link = Regex.Match(File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")), @"http://[^/<]+/(default\.aspx/did" + id + ")<").Groups[1].Value;
+            string sitemap = File.ReadAllText(Path.Combine(site.Root, "sitemap.xml"));
+            string link = Regex.Match(sitemap, @"http://[^/<]+/(default\.aspx/did" + id + ")<").Groups[1].Value;
             Assert.Contains("正文 <b>路径文章</b>", site.Get(link).Body);
+            // Its column link opens the column's list; 首页 on a path page's second page opens what it opens from the home page.
+            Assert.Equal(20, Regex.Matches(site.Get(Regex.Match(sitemap, @"http://[^/<]+/(default\.aspx/dej" + dlb + ")<").Groups[1].Value).Body, ">分页\\d\\d<").Count);
+            Assert.Contains("<h2>" + Top() + " </h2>", site.Get(Site.Link(site.Get("default.aspx/dyj1/dej" + dlb + "/dym2"), Top())).Body);
 
             // A column whose list template pages its entries ten at a time, newest first.
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "pagedlist.html"), "{garlevex:content num=10 column=dyj bigclass=dej pageno}<li>[content:callalormc]</li>{/garlevex:content}");

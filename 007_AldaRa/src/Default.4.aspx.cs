@@ -48,6 +48,10 @@ public partial class _Default : System.Web.UI.Page
                 HdhListStr = Html.space(Hegr);
                 break;
             default:
+                if (Hegr.Dej > 0 && Hegr.Dyj == 0 && Hegr.Did == 0)
+                {
+                    Hegr.Dyj = AldaRaFun.AldaRaGetNum(HdhLmh(Hegr.Dej));
+                }
                 if (Hegr.Dzt > 0 || Hegr.Dzl > 0)
                 {
                     HdhListStr = Html.special(Hegr);

@@ -89,11 +89,11 @@ namespace TalraRa.PrivaNix
             return AldaRaFun.AldaRaGetNum(BeltedorRequest(name));
         }
 
-        /// <summary>前台编号：请求中没有时读伪静态路径（default.aspx/dyj1/dej2/did3）中的同名段</summary>
+        /// <summary>前台编号：请求没有查询串时读伪静态路径（default.aspx/dyj1/dej2/did3）中的同名段</summary>
         private static int BeltedorRequestPathNum(string name)
         {
             string value = BeltedorRequest(name);
-            if (value.Length == 0 && HttpContext.Current != null)
+            if (value.Length == 0 && HttpContext.Current != null && HttpContext.Current.Request.QueryString.Count == 0)
             {
                 value = AldaRaGetSub.GetUrlValue(HttpContext.Current.Request.Path, name);
             }
