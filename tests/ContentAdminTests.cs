@@ -414,12 +414,10 @@ namespace AldaRa.Tests
             Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorGgLr where CallalorWj='upfiles/image/slide2.png'"));
             Assert.Contains("<img src=\"../upfiles/image/slide1.png\"", site.Get(screen).Body);
 
-            // The home template with the carousel label of the column (banner=auto: the home page's 0).
-            string index = Path.Combine(site.Root, "templates", "pc", "index.html");
-            File.AppendAllText(index, "{garlevex:slidelist num=5 banner=auto}<img class=\"slide\" src=\"[slidelist:pic]\" alt=\"[slidelist:title]\" />{/garlevex:slidelist}");
+            // The default home template's carousel label (banner=0) shows both.
             string front = site.Get("").Body;
-            Assert.Contains("<img class=\"slide\" src=\"/upfiles/image/slide1.png\" alt=\"轮播一\" />", front);
-            Assert.Contains("<img class=\"slide\" src=\"/upfiles/image/slide1.png\" alt=\"轮播二\" />", front);
+            Assert.Contains("<img src=\"/upfiles/image/slide1.png\" alt=\"\">\n</a>\n<br>\n轮播一", front);
+            Assert.Contains("<img src=\"/upfiles/image/slide1.png\" alt=\"\">\n</a>\n<br>\n轮播二", front);
         }
     }
 }
