@@ -46,6 +46,11 @@ namespace AldaRa.Tests
             string list = site.Get(Page).Body;
             Assert.Contains("admincontract.asmx/HdhContractMain", list);
             Assert.DoesNotContain("{[garlevex:", list);
+            // The list's own 新增 (ParaKhid=0): the customer is picked in the page, which then loads its contacts.
+            string add = site.Get(Page + "&CallalorType=add&ParaKhid=0").Body;
+            Assert.Contains("<td>合同客户</td>", add);
+            Assert.Contains((string)site.Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorBdkhid=@p0", khid),
+                site.Call("webservice/adminfollow.asmx/HdhFollowKhlxr", "CallalorKhid", khid.ToString()).ToString());
             Assert.True((bool)Save("0", khid.ToString(), "网站建设合同", NewNumber(), "10000")["success"]);
             Assert.True((bool)Save("0", khid.ToString(), "运维合同", NewNumber(), "3000")["success"]);
             Assert.Equal(2, site.Count("select CallalorHtzs from Synedex_CallalorKhxx where CallalorKhid=@p0", khid));

@@ -196,6 +196,9 @@ namespace AldaRa.Tests
         public void AfterSalesRecordIsSavedAndListed()
         {
             int khid = Customer("客户63", "13900000063");
+            // The list's own 新增 (ParaKhid=0): the customer is picked in the page, which then loads its contacts.
+            Assert.Contains("<td>客户63</td>", site.Get("admin/hdhoa.aspx?CallalorKenbest=service&CallalorType=add&ParaKhid=0").Body);
+            Assert.Contains("13900000063", site.Call("webservice/adminfollow.asmx/HdhFollowKhlxr", "CallalorKhid", khid.ToString()).ToString());
             Ok(site.Call("webservice/adminservice.asmx/HdhServiceSave", "CallalorShid", "0", "CallalorKhid", khid.ToString(), "CallalorCpxh", "X63", "CallalorWtfl", "软件",
                 "CallalorFgwt", "无法登录63", "CallalorWtms", "登录报错", "CallalorFgsj", "2026-01-10T10:00", "CallalorClzt", "1", "CallalorYwy", "admin"));
             JObject row = Row(List("adminservice.asmx/HdhServiceMain", "ParaKhid", khid.ToString()), "fgwt", "无法登录63");

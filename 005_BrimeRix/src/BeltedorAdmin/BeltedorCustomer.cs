@@ -192,6 +192,7 @@ namespace BrimeRix.BeltedorAdmin
 
         /// <summary>
         /// 绑定客户联系人窗口（id hdhchoicekhlxr）：先按手机号查找未绑定的联系人并选择，查不到时新建。
+        /// 客户编号在 CallalorBdkhid 中；页面上选择客户后按所选客户重新载入联系人下拉（hdhKhlxr/beltedorKhlxr）。
         /// </summary>
         public static string BeltedorCustomerBuildContact(GetBeltedor Gh, BeltedorEnCallalorKhxx Khxx)
         {
@@ -203,7 +204,7 @@ namespace BrimeRix.BeltedorAdmin
             string service = Gh.GhCallalorBeltedor.CallalorSsMl + "webservice/admincustomer.asmx/";
             StringBuilder sb = new StringBuilder();
             sb.Append("<div id='hdhchoicekhlxr' style='display:none;position:fixed;left:10%;top:5%;width:80%;max-height:90%;overflow:auto;z-index:9999;background:#fff;border:1px solid #ccc;padding:10px;'>");
-            sb.Append("<div>绑定“" + HttpUtility.HtmlEncode(Khxx.CallalorKhmc) + "”的联系人 <input type='button' class='layui-btn layui-btn-danger' value='关闭' onclick=\"$('#hdhchoicekhlxr').hide();\" /></div>");
+            sb.Append("<div>绑定“<span id='beltedorLxrKhmc'>" + HttpUtility.HtmlEncode(Khxx.CallalorKhmc) + "</span>”的联系人 <input type='button' class='layui-btn layui-btn-danger' value='关闭' onclick=\"$('#hdhchoicekhlxr').hide();\" /><input type='hidden' id='CallalorBdkhid' value='" + Khxx.CallalorKhid + "' /></div>");
             sb.Append("<table class='layui-table'>");
             sb.Append("<tr><td width='120'>手机号:*</td><td><input class='layui-input' type='text' id='beltedorLxrSj' /></td><td><input type='button' class='layui-btn' value='查找' onclick='beltedorContactFind()' /></td></tr>");
             sb.Append("<tr><td>姓名:*</td><td colspan='2'><input class='layui-input' type='text' id='beltedorLxrXm' /></td></tr>");
@@ -216,9 +217,21 @@ namespace BrimeRix.BeltedorAdmin
             sb.Append("<tr><td></td><td colspan='2'><input type='button' class='layui-btn' value='新建并绑定' onclick='beltedorContactSave()' /></td></tr>");
             sb.Append("</table><table class='layui-table' id='beltedorLxrFound'></table></div>");
             sb.Append(@"<script>
- function beltedorContactDone(result){layer.alert(result.result,function(index){if(result.status=='true'){location.reload();}layer.close(index);});}
- function beltedorContactPost(method,data,done){data.CallalorBdkhid='" + Khxx.CallalorKhid + @"';data.CallalorBdkhzw=$('#beltedorLxrZw').val();data.CallalorBmmc=$('#beltedorLxrBmmc').val();
+ function beltedorContactDone(result){layer.alert(result.result,function(index){if(result.status=='true'){
+  if($('select#hdhKhlxr,select#beltedorKhlxr').length>0){beltedorContactLoad($('#CallalorBdkhid').val(),$('#beltedorLxrSj').val());$('#hdhchoicekhlxr').hide();}else{location.reload();}}layer.close(index);});}
+ function beltedorContactPost(method,data,done){data.CallalorBdkhid=$('#CallalorBdkhid').val();data.CallalorBdkhzw=$('#beltedorLxrZw').val();data.CallalorBmmc=$('#beltedorLxrBmmc').val();
   $.ajax({type:'post',url:'" + service + @"'+method,dataType:'json',data:data,success:done});}
+ function beltedorContactLoad(khid,sj){
+  $('#CallalorBdkhid').val(khid);$('#beltedorLxrKhmc').text($('#hdhKhmc,#beltedorKhmc').first().text());
+  var s=$('select#hdhKhlxr,select#beltedorKhlxr');if(s.length<1){return;}
+  $.ajax({type:'post',url:'" + Gh.GhCallalorBeltedor.CallalorSsMl + @"webservice/adminfollow.asmx/HdhFollowKhlxr',dataType:'json',data:{CallalorKhid:khid},success:function(result){
+   s.find('option:gt(0)').remove();
+   $.each(result.data||[],function(i,r){var o=$('<option></option>').val(r.CallalorYh).text(r.CallalorXm+'('+r.CallalorSj+')');if(sj&&r.CallalorSj==sj){o.prop('selected',true);}s.append(o);});
+   if(window.layui&&layui.form){layui.form.render('select');}
+  }});
+ }
+ if(window.beltedorOaPick){var beltedorOaPickKh=window.beltedorOaPick;
+  window.beltedorOaPick=function(tr){beltedorOaPickKh(tr);if($(tr).closest('.hdhoaopenwin').attr('id')=='hdhchoicekh'){beltedorContactLoad($('#hdhKhid,#beltedorKhid').first().val(),'');}};}
  function beltedorContactFind(){
   var sj=$('#beltedorLxrSj').val();if(sj.length<3){layer.alert('请输入手机号！');return false;}
   beltedorContactPost('HdhCustomerContact',{CallalorSj:sj},function(result){
