@@ -227,6 +227,11 @@ namespace AldaRa.Tests
             Assert.Contains("成功导入【1】条会员数据", r);
             Assert.Contains("admin-x-重名", r);
             Assert.Contains("member01", site.Get(Admin + "?CallalorKenbest=mem").Body);
+            Assert.Equal(200, site.Get("member/images/user.png").Status);
+            // The list's 二维码 popup: its two scripts are served.
+            MatchCollection qr = Regex.Matches(site.Get(Admin + "?CallalorKenbest=mem&CallalorType=ewm&CallalorYh=member01").Body, "src='\\.\\./(js/Code/[^']+)'");
+            Assert.Equal(2, qr.Count);
+            foreach (Match src in qr) Assert.Equal(200, site.Get(src.Groups[1].Value).Status);
 
             r = Import(Sheet(head.Take(7).ToArray(), new[] { "member03", "pass03", "孙三", "男", "", "", "" }));
             Assert.Contains("电子邮件", r);
