@@ -179,6 +179,15 @@ namespace AldaRa.Tests
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
             Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
 
+            // The card: the birth date is picked with js/date.js; a free card (CallalorYh 'n') goes to the member.
+            site.Scalar("insert into Synedex_CallalorHyksj(CallalorKh,CallalorWxUser,CallalorYh) values('K0004','y','n')");
+            page = site.Get("member/?CallalorKenbest=card").Body;
+            Assert.Contains("src=\"../js/date.js\"", page);
+            Assert.Equal(200, site.Get("member/images/card_bj.png").Status);
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page.Replace("</select >", "</select>"), "CallalorName", "Dora D", "CallalorPhone", "13800000001", "CallalorQslyr", "1990-05-17")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorCsrq='1990-05-17'", dora));
+            Assert.Equal(dora, (string)site.Scalar("select CallalorYh from Synedex_CallalorHyksj where CallalorKh='K0004'"));
+
             site.Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
             Assert.Contains("<dd>88.5  元</dd>", site.Get("member/?CallalorKenbest=zhye").Body);
 
@@ -231,7 +240,7 @@ namespace AldaRa.Tests
             Assert.EndsWith("member/?CallalorKenbest=gwc", cart.Url.ToString());
             Assert.Contains("茶杯", cart.Body);
             Assert.Contains("应付总金额：25元", cart.Body);
-            Assert.Contains("location.href='?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value", cart.Body);
+            Assert.Contains("location.href='?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz='+(document.querySelector('input[name=CallalorShdz]:checked')||document.getElementById('Shdz')).value", cart.Body);
 
             Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=gwc&CallalorType=jsdd&CallalorShdz=" + address).Body);
             string order = (string)site.Scalar("select CallalorDdh from Synedex_CallalorDdgl where CallalorUid=@p0", uid);

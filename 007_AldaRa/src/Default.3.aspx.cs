@@ -51,6 +51,7 @@ public partial class member_Default : System.Web.UI.Page {
 		sb.Append("<meta name=\"description\" content=\""+AldaRaFun.FunGetSesVal(AllVar.SysWebSite)+"\" />\n");
 		sb.Append("<link type=\"text/css\" rel=\"stylesheet\" href=\"images/hdhcss.css\" />\n");
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/js.js\"></script>\n");
+		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/date.js\"></script>\n");
 		
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/jquery-1.11.2.min.js\"></script>\n");
 		sb.Append("<script type=\"text/javascript\" charset=\"utf-8\" src=\"../js/dialog-plus-min.js\"></script>\n");

@@ -220,7 +220,7 @@ namespace TorleLor.Model
                         else
                         {
                             sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');", ""));
-                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};", "")); 
+                            sb.Append(TalraRa.HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + action + "&CallalorType=jsdd&CallalorShdz='+(document.querySelector('input[name=CallalorShdz]:checked')||document.getElementById('Shdz')).value;};", "")); 
                         }
                         sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorKenbest", AldaRaKenbest));
                         sb.Append(TalraRa.HdhStruct.BtnSubHide("CallalorType", "modi"));
