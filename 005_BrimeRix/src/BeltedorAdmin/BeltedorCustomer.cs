@@ -64,9 +64,9 @@ namespace BrimeRix.BeltedorAdmin
                     }
                     HdhStruct.AdminRightTop("", "");
                     bodyContent.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
-                    bodyContent.Append(Row("客户名称:*", "Khmc", Hekhxx.CallalorKhmc) + Row("营业执照号:", "Yyzzh", Hekhxx.CallalorYyzzh) + Row("联系人:*", "Lxr", Hekhxx.CallalorLxr)
-                        + Row("手机号:", "Sjh", Hekhxx.CallalorSjh) + Row("联系电话:", "Lxdh", Hekhxx.CallalorLxdh) + Row("所在地区:", "Ssdq", Hekhxx.CallalorSsdq)
-                        + Row("详细地址:", "Xxdz", Hekhxx.CallalorXxdz) + Row("电子邮箱:", "Dzyj", Hekhxx.CallalorDzyj) + Row("客户属性:", "Khsx", Hekhxx.CallalorKhsx)
+                    bodyContent.Append(BeltedorCustomerRow("客户名称:*", "Khmc", Hekhxx.CallalorKhmc) + BeltedorCustomerRow("营业执照号:", "Yyzzh", Hekhxx.CallalorYyzzh) + BeltedorCustomerRow("联系人:*", "Lxr", Hekhxx.CallalorLxr)
+                        + BeltedorCustomerRow("手机号:", "Sjh", Hekhxx.CallalorSjh) + BeltedorCustomerRow("联系电话:", "Lxdh", Hekhxx.CallalorLxdh) + BeltedorCustomerRow("所在地区:", "Ssdq", Hekhxx.CallalorSsdq)
+                        + BeltedorCustomerRow("详细地址:", "Xxdz", Hekhxx.CallalorXxdz) + BeltedorCustomerRow("电子邮箱:", "Dzyj", Hekhxx.CallalorDzyj) + BeltedorCustomerRow("客户属性:", "Khsx", Hekhxx.CallalorKhsx)
                         + "<tr><td class='xhx' width='120'><span>客户级别:</span></td><td><select name='CallalorKhjb' id='beltedorKhjb'>" + khjbOption + "</select></td></tr>\n"
                         + "<tr><td class='xhx'><span>客户备注:</span></td><td><textarea name='CallalorKhbj' id='beltedorKhbj' class='layui-textarea'>" + HttpUtility.HtmlEncode(Hekhxx.CallalorKhbj) + "</textarea></td></tr>\n");
                     bodyContent.Append("<tr class='submithdhcmstr'><td></td><td><input type='button' value='提交保存' onclick='beltedorCustomersave()' class='antjk'></td></tr>\n");
@@ -110,7 +110,7 @@ namespace BrimeRix.BeltedorAdmin
             return bodyContent.ToString();
         }
 
-        private static string Row(string Title, string Field, string Value)
+        private static string BeltedorCustomerRow(string Title, string Field, string Value)
         {
             return "<tr><td class='xhx' width='120'><span>" + Title + "</span></td><td><input class='layui-input' type='text' name='Callalor" + Field + "' id='beltedor" + Field + "' value='" + HttpUtility.HtmlAttributeEncode(Value) + "'></td></tr>\n";
         }
