@@ -162,14 +162,31 @@ function XncsDel(n) {
 }
 
 /* The map picker (div#DrvHdhIframe over QqMapSearch.aspx): the chosen point (poi_cur, "lat,lng")
-   goes to the coordinate field DrvHdhGetPos and its address (addr_cur) to DrvHdhGetAdr. */
-function DrvHdhFunOpen() { HdhGetId('DrvHdhIframe').style.display = 'block'; }
+   goes to the coordinate field DrvHdhGetPos and its address (addr_cur) to DrvHdhGetAdr. A page with
+   several pickers numbers them: DrvHdhFunOpen(n) uses DrvHdhIframe_n, DrvHdhGetIframe_n, DrvHdhGetPos_n … */
+function DrvHdhId(name, n) { return HdhGetId(n === undefined ? name : name + '_' + n); }
 
-function DrvHdhGetContent() {
-  var map = HdhGetId('DrvHdhGetIframe').contentWindow.document;
-  HdhGetId('DrvHdhGetPos').value = map.getElementById('poi_cur').value;
-  HdhGetId('DrvHdhGetAdr').value = map.getElementById('addr_cur').value;
-  DrvHdhCloContent();
+function DrvHdhFunOpen(n) { DrvHdhId('DrvHdhIframe', n).style.display = 'block'; }
+
+function DrvHdhGetContent(n) {
+  var map = DrvHdhId('DrvHdhGetIframe', n).contentWindow.document;
+  DrvHdhId('DrvHdhGetPos', n).value = map.getElementById('poi_cur').value;
+  DrvHdhId('DrvHdhGetAdr', n).value = map.getElementById('addr_cur').value;
+  DrvHdhCloContent(n);
 }
 
-function DrvHdhCloContent() { HdhGetId('DrvHdhIframe').style.display = 'none'; }
+function DrvHdhCloContent(n) { DrvHdhId('DrvHdhIframe', n).style.display = 'none'; }
+
+/* A picture chosen in the file input fileId shows in the img imgId, which takes the file's name as
+   its value (the activity form checks that value before it posts). */
+function change(imgId, fileId) {
+  var img = HdhGetId(imgId), f = HdhGetId(fileId), file = f && f.files && f.files[0];
+  img.value = file ? file.name : '';
+  if (!file || !window.FileReader) { return; }
+  var r = new FileReader();
+  r.onload = function () { img.src = r.result; };
+  r.readAsDataURL(file);
+}
+
+/* The activity form's 人数限制: 限制人数 (1) shows the number field txt_AmMost, 不限制 (0) hides it. */
+function XZAmMost(n) { HdhGetId('txt_AmMost').style.display = n == 1 ? '' : 'none'; }

@@ -593,9 +593,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             <tr><td width=""10""></td>
             <td align=""right"">*活动位置：</td><td align=""left"">
-            <input type=""text"" name=""AmAddr"" id=""DrvBeltedorGetAdr_0"" value=""" + AmAddr + @""" placeholder=""签到地点"">
-            <input type=""text"" name=""AmLoc"" id=""DrvBeltedorGetPos_0"" value=""" + AmLoc + @""" placeholder=""签到坐标"">
-            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvBeltedorFunOpen(0)"">
+            <input type=""text"" name=""AmAddr"" id=""DrvHdhGetAdr_0"" value=""" + AmAddr + @""" placeholder=""签到地点"">
+            <input type=""text"" name=""AmLoc"" id=""DrvHdhGetPos_0"" value=""" + AmLoc + @""" placeholder=""签到坐标"">
+            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvHdhFunOpen(0)"">
             </td><td width=""10""></td></tr>
 
             <tr><td width=""10""></td>
@@ -649,9 +649,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             <tr><td width=""10""></td>
             <td align=""right"">签到位置：</td><td align=""left"">
-            <input type=""text"" name=""AmSignInAddr"" id=""DrvBeltedorGetAdr_1"" value=""" + AmSignInAddr + @""" placeholder=""签到地点"">
-            <input type=""text"" name=""AmSignInLoc"" id=""DrvBeltedorGetPos_1"" value=""" + AmSignInLoc + @""" placeholder=""签到坐标"">
-            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvBeltedorFunOpen(1)"">
+            <input type=""text"" name=""AmSignInAddr"" id=""DrvHdhGetAdr_1"" value=""" + AmSignInAddr + @""" placeholder=""签到地点"">
+            <input type=""text"" name=""AmSignInLoc"" id=""DrvHdhGetPos_1"" value=""" + AmSignInLoc + @""" placeholder=""签到坐标"">
+            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvHdhFunOpen(1)"">
             </td><td width=""10""></td></tr>
 
             <tr><td width=""10""></td>
@@ -661,9 +661,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
 
             <tr><td width=""10""></td>
             <td align=""right"">签退位置：</td><td align=""left"">
-            <input type=""text"" name=""AmSignOutAddr"" id=""DrvBeltedorGetAdr_2"" value=""" + AmSignOutAddr + @""" placeholder=""签退地点"">
-            <input type=""text"" name=""AmSignOutLoc"" id=""DrvBeltedorGetPos_2"" value=""" + AmSignOutLoc + @""" placeholder=""签退坐标"">
-            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvBeltedorFunOpen(2)"">
+            <input type=""text"" name=""AmSignOutAddr"" id=""DrvHdhGetAdr_2"" value=""" + AmSignOutAddr + @""" placeholder=""签退地点"">
+            <input type=""text"" name=""AmSignOutLoc"" id=""DrvHdhGetPos_2"" value=""" + AmSignOutLoc + @""" placeholder=""签退坐标"">
+            <input class=""antjk"" type=""button"" value=""获取腾讯地图坐标"" onclick=""DrvHdhFunOpen(2)"">
             </td><td width=""10""></td></tr>
 
             <tr><td width=""10""></td>
@@ -676,7 +676,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120>*活动主图：</td><td align=""left"">
             <div class=""div-a"">
-             <img id=""AmMainPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmMainPic + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+             <img id=""AmMainPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmMainPic + @""" onerror=""this.src = 'images/hdhupimg.png'"">
             </div>
             <div class=""div-b"">
              <input id=""AmMainPicFile"" name=""AmMainPicFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmMainPic', 'AmMainPicFile')"" class=""FileUplod_div"" type=""file"">
@@ -685,7 +685,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120 style='width:180px;'>*活动公众号图：</td><td align=""left"">
             <div class=""div-a"">
-            <img id=""AmWechatPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmWechatPic + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+            <img id=""AmWechatPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmWechatPic + @""" onerror=""this.src = 'images/hdhupimg.png'"">
             </div>
             <div class=""div-b"">
              <input id=""AmWechatPicFile"" name=""AmWechatPicFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmWechatPic', 'AmWechatPicFile')"" class=""FileUplod_div"" type=""file"">
@@ -695,7 +695,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120>*活动背景：</td><td align=""left"">
             <div class=""div-a"">
-            <img id=""AmBackImg"" style=""position:absolute;width:188px;height:120px"" src=""" + AmBack + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+            <img id=""AmBackImg"" style=""position:absolute;width:188px;height:120px"" src=""" + AmBack + @""" onerror=""this.src = 'images/hdhupimg.png'"">
              </div>
             <div class=""div-b"">
              <input id=""AmBackImgFile"" name=""AmBackImgFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmBackImg', 'AmBackImgFile')"" class=""FileUplod_div"" type=""file"">
@@ -925,23 +925,23 @@ namespace AldaRa.AppCode.BeltedorAdmin
             </td><td width=""10""></td></tr>
             </table>
             </form>
-            <div id=""DrvBeltedorIframe_0"" class='DrvBeltedorIframe'>
+            <div id=""DrvHdhIframe_0"" class='DrvBeltedorIframe'>
             <br><br>
-            <iframe id=""DrvBeltedorGetIframe_0"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
-            <input type=""button"" value=""选定此坐标"" onclick=""DrvBeltedorGetContent(0)"" class='anonered'>
-            <input type=""button"" value=""放弃关闭"" onclick=""DrvBeltedorCloContent(0)"" class='anonered'>
+            <iframe id=""DrvHdhGetIframe_0"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
+            <input type=""button"" value=""选定此坐标"" onclick=""DrvHdhGetContent(0)"" class='anonered'>
+            <input type=""button"" value=""放弃关闭"" onclick=""DrvHdhCloContent(0)"" class='anonered'>
             </div>
-            <div id=""DrvBeltedorIframe_1"" class='DrvBeltedorIframe'>
+            <div id=""DrvHdhIframe_1"" class='DrvBeltedorIframe'>
             <br><br>
-            <iframe id=""DrvBeltedorGetIframe_1"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
-            <input type=""button"" value=""选定此坐标"" onclick=""DrvBeltedorGetContent(1)"" class='anonered'>
-            <input type=""button"" value=""放弃关闭"" onclick=""DrvBeltedorCloContent(1)"" class='anonered'>
+            <iframe id=""DrvHdhGetIframe_1"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
+            <input type=""button"" value=""选定此坐标"" onclick=""DrvHdhGetContent(1)"" class='anonered'>
+            <input type=""button"" value=""放弃关闭"" onclick=""DrvHdhCloContent(1)"" class='anonered'>
             </div>
-            <div id=""DrvBeltedorIframe_2"" class='DrvBeltedorIframe'>
+            <div id=""DrvHdhIframe_2"" class='DrvBeltedorIframe'>
             <br><br>
-            <iframe id=""DrvBeltedorGetIframe_2"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
-            <input type=""button"" value=""选定此坐标"" onclick=""DrvBeltedorGetContent(2)"" class='anonered'>
-            <input type=""button"" value=""放弃关闭"" onclick=""DrvBeltedorCloContent(2)"" class='anonered'>
+            <iframe id=""DrvHdhGetIframe_2"" name=""DrvBeltedorGetIframe"" style=""width:100%;max-width:1263px;height:430px;"" src=""QqMapSearch.aspx"" frameborder=""0"" scrolling=""no""></iframe><br />
+            <input type=""button"" value=""选定此坐标"" onclick=""DrvHdhGetContent(2)"" class='anonered'>
+            <input type=""button"" value=""放弃关闭"" onclick=""DrvHdhCloContent(2)"" class='anonered'>
             </div>
             ";
             BeltedorPt += @"
@@ -1019,13 +1019,13 @@ namespace AldaRa.AppCode.BeltedorAdmin
                         $(""#AmName"").focus();
                         return false;
                     }
-                    var ApAddr = $(""#ApAddr"").val();    //地点
-                    var ApPoint = $(""#ApPoint"").val();  //坐标
+                    var ApAddr = $(""#DrvHdhGetAdr_0"").val();    //地点
+                    var ApPoint = $(""#DrvHdhGetPos_0"").val();  //坐标
             
                     if (ApAddr == """" || ApPoint == """")
                     {
                         alert(""请选择活动地点"");            
-                        $(""#ApPoint"").focus();
+                        $(""#DrvHdhGetPos_0"").focus();
                         return false;
                     }
             
