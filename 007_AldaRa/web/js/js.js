@@ -56,8 +56,10 @@ function NewsJsOpen(n, count, css) {
 
 /* A window with an iframe. aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId): with layer
    it is a layer window; without it a fixed div inside boxId. The open window ids are kept in the
-   hidden input listId. */
+   hidden input listId. Called on the admin frameset (parent of its frames), it opens in the right-hand frame. */
 function aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId) {
+  var right = document.body && document.body.tagName === 'FRAMESET' && top.frames['hdhright'];
+  if (right && right.aldaRaOpenIframes) { return right.aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId); }
   width = String(width || '92%').replace(';', '');
   var list = HdhGetId(listId);
   if (list && (',' + list.value + ',').indexOf(',' + winId + ',') < 0) { list.value = list.value ? list.value + ',' + winId : winId; }

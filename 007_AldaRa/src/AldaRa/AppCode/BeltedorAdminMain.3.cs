@@ -276,6 +276,7 @@ namespace AldaRa.AppCode
                 myEntity.SetValue("y");
 
 			    strReturn += "<html><head><title>"+myEntity.CallalorGs+BeltedorSetMk.Htglzx+"</title>";
+			    strReturn += "<script type='text/javascript' charset='utf-8' src='../js/js.js'></script>";
 					strReturn += "<frameset rows=28,* bordercolor=red name='tophead' framespacing='0' frameborder='NO'>";
 						strReturn += "<frame src='hdhhead.aspx' scrolling='no'  name='hdhtop' >";
 						strReturn += "<frameset cols=210,*>";
