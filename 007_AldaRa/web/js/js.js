@@ -32,6 +32,19 @@ function checkclick(msg) {
 }
 var clickcheck = checkclick;
 
+/* The buttons under a list (全部选中, 全部不选, 选择转换) get the row count: the rows' boxes are
+   CallalorDoRecord1 … CallalorDoRecord<count>, by name (or by id where the boxes share one name). */
+function CallalorEachRecord(count, fn) {
+  for (var i = 1; i <= count; i++) {
+    var boxes = document.getElementsByName('CallalorDoRecord' + i), one = HdhGetId('CallalorDoRecord' + i);
+    if (!boxes.length && one) { boxes = [one]; }
+    for (var j = 0; j < boxes.length; j++) { fn(boxes[j]); }
+  }
+}
+function CallalorCheckDoAll(count) { CallalorEachRecord(count, function (b) { b.checked = true; }); }
+function UnCallalorCheckDoAll(count) { CallalorEachRecord(count, function (b) { b.checked = false; }); }
+function CallalorSwitchAll(count) { CallalorEachRecord(count, function (b) { b.checked = !b.checked; }); }
+
 function HdhClickMove(msg, url) { if (confirm(msg)) { location.href = url; } }
 
 /* Shows or hides an element. (The OA choice windows bring their own BeltedorOpenOrClose.) */
