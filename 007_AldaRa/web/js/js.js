@@ -32,6 +32,19 @@ function checkclick(msg) {
 }
 var clickcheck = checkclick;
 
+/* The member forms (and the admin forms built like them) check before they post: a password
+   (CallalorPwd, or the new one CallalorXmm) has at least 6 characters and is the same as its
+   repetition (CallalorTwo, CallalorQrmm), as the pages that save it require. A failed check stops the post. */
+function checkreginfo(form) {
+  var p = form.CallalorPwd || form.CallalorXmm, t = form.CallalorTwo || form.CallalorQrmm, msg = '';
+  if (p && t) { msg = p.value.length < 6 ? '密码小于6位数！' : (p.value !== t.value ? '两次密码输入不一致' : ''); }
+  if (!msg) { return true; }
+  alert(msg);
+  var e = window.event;
+  if (e) { if (e.preventDefault) { e.preventDefault(); } e.returnValue = false; }
+  return false;
+}
+
 /* The buttons under a list (全部选中, 全部不选, 选择转换) get the row count: the rows' boxes are
    CallalorDoRecord1 … CallalorDoRecord<count>, by name (or by id where the boxes share one name). */
 function CallalorEachRecord(count, fn) {
