@@ -240,7 +240,7 @@ namespace PrideRen.Admin
                             + "'></td>\r\n                    <td></td><td><b></b></td>\r\n                    <td></td>\r\n                    </tr>\r\n                   </table>\r\n                    ");
                         str.Append("<table border=0 width=100% cellapdding=5 cellspacing=0>\n");
                         str.Append("<tr>\n");
-                        str.Append("<td colspan=2><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick='checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
+                        str.Append("<td colspan=2><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick=\"checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');\" class='antjk'></div></td>\n");
                         str.Append("</tr>\n");
                         str.Append("<input type='hidden' value='" + CallalorKenbest + "' name='CallalorKenbest' />\n");
                         str.Append("<input type='hidden' value='addok' name='CallalorType' />\n");

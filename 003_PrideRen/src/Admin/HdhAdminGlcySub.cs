@@ -638,7 +638,7 @@ namespace PrideRen.Admin
                         AdHTML.Append("</td>\n");
                         AdHTML.Append("</tr>\n");
                         AdHTML.Append("<tr>\n");
-                        AdHTML.Append("<td><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick='checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');' class='antjk'></div></td>\n");
+                        AdHTML.Append("<td><input type='submit' value='" + BeltedorAllAn.An_Tj + "' onclick=\"checkclick('" + BeltedorAllTs.Tsxx_Qrxgcjl + "');\" class='antjk'></div></td>\n");
                         AdHTML.Append("</tr>\n");
                         AdHTML.Append("<input type='hidden' value='" + Hegr.CallalorKenbest + "' name='CallalorKenbest' />\n");
                         AdHTML.Append("<input type='hidden' value='" + Hegr.CallalorType + "' name='CallalorType' />\n");
