@@ -56,6 +56,7 @@ namespace AldaRa.Tests
             Assert.Contains("<frame src='hdhhead.aspx'", home.Body);
             Assert.Contains("<frame src='hdhmenu.aspx'", home.Body);
             Assert.Contains("<frame src='hdhadmin.aspx'", home.Body);
+            Assert.Contains("src='../js/js.js'", home.Body);    // the dashboard's windows open through the frameset's script
             site.Scalar("insert into Synedex_CallalorWzLr(CallalorMc,CallalorSp) values('视频文章','http://video.example/a.mp4')");
             long video = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='视频文章'");
             Assert.Contains("<source src='http://video.example/a.mp4' type='video/mp4'>", site.Get("admin/default.aspx?DSpId=" + video).Body);
@@ -145,6 +146,7 @@ namespace AldaRa.Tests
             Reply staff = site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
                 "AdminUser", "lisi", "Pwd", "lisi123", "admin_xm", "李四", "Admin_Qx", "2");
             Assert.Contains("保存成功", staff.Body);
+            Assert.Contains("onclick=\"checkclick('确定修改此记录？');\"", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
             string code = (string)site.Scalar("select admin from Synedex_CallalorGlcy where adminuser='lisi' and admin_qx=2 and admin_sm='普通管理'");
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorUser='lisi'", code));
             Assert.Contains("管理员名称必须录入", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",

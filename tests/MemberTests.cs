@@ -288,6 +288,8 @@ namespace AldaRa.Tests
             // The mobile login form: a wrong password goes back, the right one opens the mobile home and its menu.
             page = site.Get("member/?Dhy=m").Body;
             Assert.Contains("placeholder='请输入登录帐号'", page);
+            Assert.Contains("src=\"images/mobjs.js?", page);
+            Assert.Equal(200, site.Get("member/images/mobjs.js").Status);    // the header menu's script
             Assert.Contains("登录失败", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "mobi0009", "CallalorPwd", "wrong-password")).Body);
             Assert.Contains("location.href='?Dhy=m'", site.Post("member/?action=ok", Site.Fields(page, "CallalorYhm", "mobi0009", "CallalorPwd", "secret1")).Body);
             page = site.Get("member/?Dhy=m").Body;

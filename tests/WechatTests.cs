@@ -177,14 +177,14 @@ namespace AldaRa.Tests
         }
 
         /// <summary>The activity form of the 互动抽奖 screen (multipart, as its HTML posts it); picture, when given,
-        /// is the content of the three pictures.</summary>
-        private Reply SaveActivity(string name, string demo, string picture, params string[] signFields)
+        /// is the content of the three pictures; most, when given, the number 限制人数 allows.</summary>
+        private Reply SaveActivity(string name, string demo, string picture, string most, params string[] signFields)
         {
             var fields = new List<KeyValuePair<string, string>>();
             void Add(string k, string v) => fields.Add(new KeyValuePair<string, string>(k, v));
             Add("AmName", name); Add("AmAddr", "会场"); Add("AmLoc", "39.9,116.4"); Add("AmMusic", ""); Add("AmOutline", "概要");
             Add("Amsignover", "2030-01-10T18:00"); Add("AmStr", "2030-01-10T19:00"); Add("AmEnd", "2030-01-10T22:00");
-            Add("AmMost", "0"); Add("AmMostxz", ""); Add("AmState", "2"); Add("AmSignInLimit", "0"); Add("AmSignOutLimit", "0");
+            Add("AmMost", most == null ? "0" : "1"); Add("AmMostxz", most ?? ""); Add("AmState", "2"); Add("AmSignInLimit", "0"); Add("AmSignOutLimit", "0");
             Add("amMoney", "0.00"); Add("AmSigns", "0"); Add("AmPrizes", "3"); Add("AmIsList", "1"); Add("AmOverYn", "2"); Add("AmYn", "1");
             Add("AmGiftYn", "1"); Add("AmStrIsSignUp", "2"); Add("AmStrIsSignIn", "2"); Add("AmIsSignIn", "1"); Add("AmIsSignOut", "1"); Add("AmIsLottery", "1");
             foreach (string f in signFields) Add("AmSignField", f);
@@ -205,8 +205,8 @@ namespace AldaRa.Tests
         public void ActivityWithPicturesIsCreatedSetUpAndItsSignInListExports()
         {
             ConnectedAccount();
-            Assert.Contains("添加活动成功", SaveActivity("年会签到", "年会活动介绍", "picture-54", "0", "2").Body);
-            Assert.Contains("添加活动成功", SaveActivity("春季签到", "春季活动介绍", "picture-54b").Body);
+            Assert.Contains("添加活动成功", SaveActivity("年会签到", "年会活动介绍", "picture-54", null, "0", "2").Body);
+            Assert.Contains("添加活动成功", SaveActivity("春季签到", "春季活动介绍", "picture-54b", "30").Body);
             string list = site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1").Body;
             foreach (string name in new[] { "年会签到", "春季签到" })
             {
@@ -221,6 +221,10 @@ namespace AldaRa.Tests
                 Assert.Equal(picture, site.Get(new Uri(card.SelectSingleNode("//PicUrl").InnerText).AbsolutePath.TrimStart('/')).Body);
             }
             long amid = site.Count("select AmId from Synedex_CallalorHdfb where AmName='年会签到'");
+            Assert.Equal("0|30", Text("select a.AmMost||'|'||b.AmMost from Synedex_CallalorHdfb a, Synedex_CallalorHdfb b where a.AmName='年会签到' and b.AmName='春季签到'"));
+            // The form's empty pictures fall back to its upload picture, which is served.
+            Assert.Contains("this.src = 'images/hdhupimg.png'", site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=add").Body);
+            Assert.Equal(200, site.Get("admin/images/hdhupimg.png").Status);
 
             OneMessage(site.PostForm(Hdhadmin + "?", "PeizeLevelName_1", "一等奖", "PeizeName_1", "电视", "PeizeCount_1", "1", "PeizeUnit_1", "台",
                 "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "jsz", "BeltedorMk", "sok", "AmId", amid.ToString(), "peize", "1"), "设置活动奖项成功。");
@@ -338,7 +342,7 @@ namespace AldaRa.Tests
             {
                 site.Cookies = site.AdminCookies("admin");
             }
-            Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "", null).Body);
+            Assert.Contains("活动介绍不能为空", SaveActivity("无介绍活动", "", null, null).Body);
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorHdfb where AmName='无介绍活动'"));
         }
 
