@@ -32,6 +32,32 @@ function checkclick(msg) {
 }
 var clickcheck = checkclick;
 
+/* The member forms (and the admin forms built like them) check before they post: a password
+   (CallalorPwd, or the new one CallalorXmm) has at least 6 characters and is the same as its
+   repetition (CallalorTwo, CallalorQrmm), as the pages that save it require. A failed check stops the post. */
+function checkreginfo(form) {
+  var p = form.CallalorPwd || form.CallalorXmm, t = form.CallalorTwo || form.CallalorQrmm, msg = '';
+  if (p && t) { msg = p.value.length < 6 ? '密码小于6位数！' : (p.value !== t.value ? '两次密码输入不一致' : ''); }
+  if (!msg) { return true; }
+  alert(msg);
+  var e = window.event;
+  if (e) { if (e.preventDefault) { e.preventDefault(); } e.returnValue = false; }
+  return false;
+}
+
+/* The buttons under a list (全部选中, 全部不选, 选择转换) get the row count: the rows' boxes are
+   CallalorDoRecord1 … CallalorDoRecord<count>, by name (or by id where the boxes share one name). */
+function CallalorEachRecord(count, fn) {
+  for (var i = 1; i <= count; i++) {
+    var boxes = document.getElementsByName('CallalorDoRecord' + i), one = HdhGetId('CallalorDoRecord' + i);
+    if (!boxes.length && one) { boxes = [one]; }
+    for (var j = 0; j < boxes.length; j++) { fn(boxes[j]); }
+  }
+}
+function CallalorCheckDoAll(count) { CallalorEachRecord(count, function (b) { b.checked = true; }); }
+function UnCallalorCheckDoAll(count) { CallalorEachRecord(count, function (b) { b.checked = false; }); }
+function CallalorSwitchAll(count) { CallalorEachRecord(count, function (b) { b.checked = !b.checked; }); }
+
 function HdhClickMove(msg, url) { if (confirm(msg)) { location.href = url; } }
 
 /* Shows or hides an element. (The OA choice windows bring their own BeltedorOpenOrClose.) */
@@ -56,8 +82,10 @@ function NewsJsOpen(n, count, css) {
 
 /* A window with an iframe. aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId): with layer
    it is a layer window; without it a fixed div inside boxId. The open window ids are kept in the
-   hidden input listId. */
+   hidden input listId. Called on the admin frameset (parent of its frames), it opens in the right-hand frame. */
 function aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId) {
+  var right = document.body && document.body.tagName === 'FRAMESET' && top.frames['hdhright'];
+  if (right && right.aldaRaOpenIframes) { return right.aldaRaOpenIframes(title, width, url, boxId, winId, barId, listId); }
   width = String(width || '92%').replace(';', '');
   var list = HdhGetId(listId);
   if (list && (',' + list.value + ',').indexOf(',' + winId + ',') < 0) { list.value = list.value ? list.value + ',' + winId : winId; }
@@ -162,14 +190,31 @@ function XncsDel(n) {
 }
 
 /* The map picker (div#DrvHdhIframe over QqMapSearch.aspx): the chosen point (poi_cur, "lat,lng")
-   goes to the coordinate field DrvHdhGetPos and its address (addr_cur) to DrvHdhGetAdr. */
-function DrvHdhFunOpen() { HdhGetId('DrvHdhIframe').style.display = 'block'; }
+   goes to the coordinate field DrvHdhGetPos and its address (addr_cur) to DrvHdhGetAdr. A page with
+   several pickers numbers them: DrvHdhFunOpen(n) uses DrvHdhIframe_n, DrvHdhGetIframe_n, DrvHdhGetPos_n … */
+function DrvHdhId(name, n) { return HdhGetId(n === undefined ? name : name + '_' + n); }
 
-function DrvHdhGetContent() {
-  var map = HdhGetId('DrvHdhGetIframe').contentWindow.document;
-  HdhGetId('DrvHdhGetPos').value = map.getElementById('poi_cur').value;
-  HdhGetId('DrvHdhGetAdr').value = map.getElementById('addr_cur').value;
-  DrvHdhCloContent();
+function DrvHdhFunOpen(n) { DrvHdhId('DrvHdhIframe', n).style.display = 'block'; }
+
+function DrvHdhGetContent(n) {
+  var map = DrvHdhId('DrvHdhGetIframe', n).contentWindow.document;
+  DrvHdhId('DrvHdhGetPos', n).value = map.getElementById('poi_cur').value;
+  DrvHdhId('DrvHdhGetAdr', n).value = map.getElementById('addr_cur').value;
+  DrvHdhCloContent(n);
 }
 
-function DrvHdhCloContent() { HdhGetId('DrvHdhIframe').style.display = 'none'; }
+function DrvHdhCloContent(n) { DrvHdhId('DrvHdhIframe', n).style.display = 'none'; }
+
+/* A picture chosen in the file input fileId shows in the img imgId, which takes the file's name as
+   its value (the activity form checks that value before it posts). */
+function change(imgId, fileId) {
+  var img = HdhGetId(imgId), f = HdhGetId(fileId), file = f && f.files && f.files[0];
+  img.value = file ? file.name : '';
+  if (!file || !window.FileReader) { return; }
+  var r = new FileReader();
+  r.onload = function () { img.src = r.result; };
+  r.readAsDataURL(file);
+}
+
+/* The activity form's 人数限制: 限制人数 (1) shows the number field txt_AmMost, 不限制 (0) hides it. */
+function XZAmMost(n) { HdhGetId('txt_AmMost').style.display = n == 1 ? '' : 'none'; }
