@@ -223,8 +223,8 @@ namespace AldaRa.Tests
             long amid = site.Count("select AmId from Synedex_CallalorHdfb where AmName='年会签到'");
             Assert.Equal("0|30", Text("select a.AmMost||'|'||b.AmMost from Synedex_CallalorHdfb a, Synedex_CallalorHdfb b where a.AmName='年会签到' and b.AmName='春季签到'"));
             // The form's empty pictures fall back to its upload picture, which is served.
-            Assert.Contains("this.src = 'Images/hdhupimg.png'", site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=add").Body);
-            Assert.Equal(200, site.Get("admin/Images/hdhupimg.png").Status);
+            Assert.Contains("this.src = 'images/hdhupimg.png'", site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=add").Body);
+            Assert.Equal(200, site.Get("admin/images/hdhupimg.png").Status);
 
             OneMessage(site.PostForm(Hdhadmin + "?", "PeizeLevelName_1", "一等奖", "PeizeName_1", "电视", "PeizeCount_1", "1", "PeizeUnit_1", "台",
                 "CallalorDalvobex", "cjhd", "BeltedorLx", "1", "BeltedorFs", "jsz", "BeltedorMk", "sok", "AmId", amid.ToString(), "peize", "1"), "设置活动奖项成功。");

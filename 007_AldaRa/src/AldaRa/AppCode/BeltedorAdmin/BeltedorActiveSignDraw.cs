@@ -676,7 +676,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120>*活动主图：</td><td align=""left"">
             <div class=""div-a"">
-             <img id=""AmMainPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmMainPic + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+             <img id=""AmMainPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmMainPic + @""" onerror=""this.src = 'images/hdhupimg.png'"">
             </div>
             <div class=""div-b"">
              <input id=""AmMainPicFile"" name=""AmMainPicFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmMainPic', 'AmMainPicFile')"" class=""FileUplod_div"" type=""file"">
@@ -685,7 +685,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120 style='width:180px;'>*活动公众号图：</td><td align=""left"">
             <div class=""div-a"">
-            <img id=""AmWechatPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmWechatPic + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+            <img id=""AmWechatPic"" style=""position:absolute;width:188px;height:120px"" src=""" + AmWechatPic + @""" onerror=""this.src = 'images/hdhupimg.png'"">
             </div>
             <div class=""div-b"">
              <input id=""AmWechatPicFile"" name=""AmWechatPicFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmWechatPic', 'AmWechatPicFile')"" class=""FileUplod_div"" type=""file"">
@@ -695,7 +695,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
             <tr><td width=""10""></td>
             <td align=""right"" height=120>*活动背景：</td><td align=""left"">
             <div class=""div-a"">
-            <img id=""AmBackImg"" style=""position:absolute;width:188px;height:120px"" src=""" + AmBack + @""" onerror=""this.src = 'Images/hdhupimg.png'"">
+            <img id=""AmBackImg"" style=""position:absolute;width:188px;height:120px"" src=""" + AmBack + @""" onerror=""this.src = 'images/hdhupimg.png'"">
              </div>
             <div class=""div-b"">
              <input id=""AmBackImgFile"" name=""AmBackImgFile"" accept=""image/jpg,image/JPG,image/gif,image/png"" onchange=""change('AmBackImg', 'AmBackImgFile')"" class=""FileUplod_div"" type=""file"">
