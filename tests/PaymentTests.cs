@@ -170,11 +170,15 @@ namespace AldaRa.Tests
             // confirmed one marks the order paid once.
             Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", "wrong-key", "x")).Body.Trim());
             Assert.Equal("fail", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", WapKey, "unknown-id")).Body.Trim());
-            Assert.NotEqual("y", Paid(order));
             var paid = MakePaid(order, partner: "2088000000000002");
+            Func<string, string> back = key => site.Get("ok/mopay/zfbsjwzzf/return_url.aspx?" + string.Join("&", AlipayNotice(order, "8.8", key, paid["notify_id"]).Select(kv => kv.Key + "=" + HttpUtility.UrlEncode(kv.Value)))).Body;
+            Assert.Contains("验证失败", back("wrong-key"));
+            Assert.NotEqual("y", Paid(order));
             for (int i = 0; i < 2; i++)
                 Assert.Equal("success", site.Post("ok/mopay/zfbsjwzzf/notify_url.aspx", AlipayNotice(order, "8.8", WapKey, paid["notify_id"])).Body.Trim());
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorIsFk='y' and CallalorPcsj='s' and CallalorZfjyh='2026000001'", order));
+            // The browser's signed return from the gateway says so and opens the order in the mobile member centre.
+            Assert.Contains("支付成功');location.href='/member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + order + "'", back(WapKey));
         }
 
         private Dictionary<string, string> WxNotice(string order, string fee, string key, string transaction)

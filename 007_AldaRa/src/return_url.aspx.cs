@@ -22,7 +22,7 @@ public partial class return_urlPczfbjsdz : System.Web.UI.Page
     {
         BeltedorToLabel BeltedorToLabel = new BeltedorToLabel();
 
-        AlipaySet.SetDbzf();
+        SetAccount();
 
         SortedDictionary<string, string> sArray = GetRequestGet();
 
@@ -61,12 +61,12 @@ public partial class return_urlPczfbjsdz : System.Web.UI.Page
 
                     
                     BeltedorToLabel.SetDefDir();
-                    nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + out_trade_no + "";
+                    nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + MemberDhy + AllVar.HdhVarZblm + "=ddgl&CallalorType=list&CallalorDdh=" + out_trade_no + "";
                     strSql = "select CallalorSsbk From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + SqlText(out_trade_no) + "'";
                     dbw = AldaRaData.GetFieldValue(strSql, "CallalorSsbk");
                     switch (dbw)
                     {
-                        case "zxcz": nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + AllVar.HdhVarZblm + "=zhye"; break;
+                        case "zxcz": nextURL = AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "member/?" + MemberDhy + AllVar.HdhVarZblm + "=zhye"; break;
                     }
                     AldaRaFun.FunTsxx("支付成功", nextURL);
 
@@ -85,6 +85,15 @@ public partial class return_urlPczfbjsdz : System.Web.UI.Page
             Response.Write("无返回参数");
         }
     }
+
+    /// <summary>The account that checks the return: the PC Alipay row.</summary>
+    protected virtual void SetAccount()
+    {
+        AlipaySet.SetDbzf();
+    }
+
+    /// <summary>The member centre's own query before the order link (the mobile one: "Dhy=m&amp;").</summary>
+    protected virtual string MemberDhy => "";
 
     /// <summary>
     /// 获取支付宝GET过来反馈信息

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="return_url_aab" %>
