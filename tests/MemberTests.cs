@@ -179,14 +179,18 @@ namespace AldaRa.Tests
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
             Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
 
-            // The card: the birth date is picked with js/date.js; a free card (CallalorYh 'n') goes to the member.
-            site.Scalar("insert into Synedex_CallalorHyksj(CallalorKh,CallalorWxUser,CallalorYh) values('K0004','y','n')");
+            // The card: the admin sets the prefix and issues one (发卡); the birth date is picked with js/date.js; the free card goes to the member.
+            CookieContainer member = site.Cookies;
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Contains("操作成功", site.Submit("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=1", "设置会员卡参数", "CallalorQz", "K").Body);
+            Assert.Contains("成功增加会员卡1张", site.Submit("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=2", "我要发卡", "CallalorSl", "1").Body);
+            site.Cookies = member;
             page = site.Get("member/?CallalorKenbest=card").Body;
             Assert.Contains("src=\"../js/date.js\"", page);
             Assert.Equal(200, site.Get("member/images/card_bj.png").Status);
             Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page.Replace("</select >", "</select>"), "CallalorName", "Dora D", "CallalorPhone", "13800000001", "CallalorQslyr", "1990-05-17")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorCsrq='1990-05-17'", dora));
-            Assert.Equal(dora, (string)site.Scalar("select CallalorYh from Synedex_CallalorHyksj where CallalorKh='K0004'"));
+            Assert.Contains("K000000001", site.Get("member/?CallalorKenbest=card").Body);
 
             site.Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
             Assert.Contains("<dd>88.5  元</dd>", site.Get("member/?CallalorKenbest=zhye").Body);

@@ -506,7 +506,7 @@ namespace TalraRa
             if (!string.IsNullOrEmpty(Beltedor))
             {
                 sql = "select CallalorXm,CallalorZhjf,CallalorZhje,CallalorQdsj,";
-                sql += "(select CallalorKh from " + AllVar.SjkQz() + "CallalorHyksj where CallalorYh='" + BeltedorSqlStr(Beltedor) + "' And CallalorWxUser='" + AllVar.WxUser + "') as CallalorKh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + BeltedorSqlStr(Beltedor) + "' And CallalorWxUser='" + AllVar.WxUser + "'";
+                sql += "(select CallalorKh from " + AllVar.SjkQz() + "CallalorKhsj where CallalorYh='" + BeltedorSqlStr(Beltedor) + "' And CallalorWxUser='" + AllVar.WxUser + "') as CallalorKh from " + AllVar.SjkQz() + "CallalorHysj Where CallalorYh='" + BeltedorSqlStr(Beltedor) + "' And CallalorWxUser='" + AllVar.WxUser + "'";
                 using (DataTable drIn = AldaRaData.GetDataTable(sql))
                 {
                     if (drIn.Rows.Count > 0)

@@ -984,7 +984,7 @@ create table {prefix}CallalorTagsLr (
   CallalorZxfs int default 0
 );
 
--- CallalorKhsj: member card numbers. 16 uses in SQL; folders 2 7.
+-- CallalorKhsj: member card numbers. 22 uses in SQL; folders 1 2 7.
 create table {prefix}CallalorKhsj (
   CallalorId integer primary key,
   CallalorDzyj text default '',
@@ -993,7 +993,7 @@ create table {prefix}CallalorKhsj (
   CallalorKksj text default (datetime('now','localtime')), -- date
   CallalorWxUser text default '',
   CallalorXm text default '',
-  CallalorYh text default '',
+  CallalorYh text default 'n',                             -- 'n' a free card: 发卡 inserts without it; zc, 清除未领卡号 and the member's claim go by it
   CallalorYn text default ''
 );
 
@@ -1213,14 +1213,6 @@ create table {prefix}CallalorKhgd (  -- CallalorKhmc, CallalorGdfsm, CallalorGdj
   CallalorTqtssj int default 0,
   CallalorXcgjsj text default (datetime('now','localtime')), -- date
   CallalorYwgjr text default ''
-);
-
--- CallalorHyksj: member card data. 6 uses in SQL; folders 1 2.
-create table {prefix}CallalorHyksj (
-  CallalorId integer primary key,
-  CallalorKh text default '',
-  CallalorWxUser text default '',
-  CallalorYh text default ''
 );
 
 -- CallalorJlxx: job applications (简历). 7 uses in SQL; folders 2 7.

@@ -790,7 +790,7 @@ namespace TorleLor.Model
                 }
             }
             //
-            sql = "select count(CallalorId) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj where CallalorYh='" + ses + "' And CallalorWxUser='" + AllVar.WxUser + "'";
+            sql = "select count(CallalorId) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorKhsj where CallalorYh='" + ses + "' And CallalorWxUser='" + AllVar.WxUser + "'";
             if (AldaRaData.CountCmd(sql) == 0)
             {
                 //保存
@@ -802,14 +802,14 @@ namespace TorleLor.Model
                     dbqyid = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorQyidh"))).ToString();
                     sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHysj set CallalorXm='" + dbxm + "',CallalorSj='" + dbphone + "',CallalorQy=" + dbqyid + ",CallalorCsrq='" + dbsr + "' where CallalorYh='" + ses + "'";
                     AldaRaData.ExecuteCmd(sql);
-                    sql = "select Count(CallalorYh) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj where CallalorYh='n'";
+                    sql = "select Count(CallalorYh) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorKhsj where CallalorYh='n'";
                     if (AldaRaData.CountCmd(sql) < 1)
                     {
                         AldaRaFun.FunHistoryBack("操作错误！(No Card)");
                     }
-                    sql = "select  Top 1 CallalorKh from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj where CallalorYh='n' And CallalorWxUser='" + AllVar.WxUser + "'";
+                    sql = "select  Top 1 CallalorKh from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorKhsj where CallalorYh='n' And CallalorWxUser='" + AllVar.WxUser + "'";
                     dbhykh = AldaRaData.GetFieldValue(sql, "CallalorKh");
-                    sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHyksj set CallalorYh='" + ses + "' where CallalorKh='" + dbhykh + "'";
+                    sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorKhsj set CallalorYh='" + ses + "' where CallalorKh='" + dbhykh + "'";
                     AldaRaData.ExecuteCmd(sql);
                     //
                     AldaRaFun.FunTsxx("操作成功！", fentato.BeltedorSjDefaultUrl() + "&CallalorKenbest=" + donforkenbest);
@@ -863,7 +863,7 @@ namespace TorleLor.Model
             }    
             else
             {
-                sql = "select CallalorKh from" + AllVar.DVarKg +AllVar.SjkQz()+"CallalorHyksj where CallalorYh='" + ses + "'";
+                sql = "select CallalorKh from" + AllVar.DVarKg +AllVar.SjkQz()+"CallalorKhsj where CallalorYh='" + ses + "'";
                 System.Web.HttpContext.Current.Session[BeltedorAllHy.HyKh] = AldaRaData.GetFieldValue(sql, "CallalorKh");
                 strb.Append("<div class='cardcenter' >\n");
                 strb.Append("<div class='card'>\n");
