@@ -230,8 +230,11 @@ namespace AldaRa.Tests
             Assert.Contains("admin-x-重名", r);
             Assert.Contains("member01", site.Get(Admin + "?CallalorKenbest=mem").Body);
             Assert.Equal(200, site.Get("member/images/user.png").Status);
-            // The list's 二维码 popup: its two scripts are served.
-            MatchCollection qr = Regex.Matches(site.Get(Admin + "?CallalorKenbest=mem&CallalorType=ewm&CallalorYh=member01").Body, "src='\\.\\./(js/Code/[^']+)'");
+            // The list's 二维码 popup: its two scripts are served; a rule typed from the labels its screen lists encodes the member's values.
+            site.Submit(Admin + "?CallalorKenbest=mem&CallalorType=jcxy&DMbSj=set", "name='CallalorLr'", "CallalorLr", "[code:donforyh] [code:donfordzyj]");
+            string popup = site.Get(Admin + "?CallalorKenbest=mem&CallalorType=ewm&CallalorYh=member01").Body;
+            Assert.Contains("toUtf8('member01 m01@mail.example')", popup);
+            MatchCollection qr = Regex.Matches(popup, "src='\\.\\./(js/Code/[^']+)'");
             Assert.Equal(2, qr.Count);
             foreach (Match src in qr) Assert.Equal(200, site.Get(src.Groups[1].Value).Status);
 

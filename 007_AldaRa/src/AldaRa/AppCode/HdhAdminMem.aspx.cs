@@ -2014,7 +2014,7 @@ namespace AldaRa.AppCode
                         {
                             for (CallalorFieldIndex = 0; CallalorFieldIndex < CallalorEwmFields.Split(',').Length; CallalorFieldIndex++)
                             {
-                                CallalorEwmText = CallalorEwmText.Replace("[code:" + CallalorEwmFields.Split(',')[CallalorFieldIndex].ToLower() + "]", Dr[CallalorEwmFields.Split(',')[CallalorFieldIndex]].ToString());
+                                CallalorEwmText = CallalorEwmText.Replace("[code:" + CallalorEwmFields.Split(',')[CallalorFieldIndex].ToLower().Replace("callalor", "donfor") + "]", Dr[CallalorEwmFields.Split(',')[CallalorFieldIndex]].ToString());
                             }
                         }
                     }
