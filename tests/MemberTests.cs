@@ -179,7 +179,7 @@ namespace AldaRa.Tests
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh=@p0) and CallalorLxdz='2 Street' and CallalorYn='y'", dora));
             Assert.Contains("-2 Street</td>", site.Get("member/?CallalorKenbest=shdz").Body);
 
-            // The card: the admin sets the prefix and issues one (发卡); the birth date is picked with js/date.js; the free card goes to the member.
+            // The card: the admin sets the prefix and issues one (发卡); the birth date is picked with js/date.js; the free card goes to the member and shows in the card list's claimed filter (HdhDo=4).
             CookieContainer member = site.Cookies;
             site.Cookies = site.AdminCookies("admin");
             Assert.Contains("操作成功", site.Submit("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=1", "设置会员卡参数", "CallalorQz", "K").Body);
@@ -191,6 +191,9 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page.Replace("</select >", "</select>"), "CallalorName", "Dora D", "CallalorPhone", "13800000001", "CallalorQslyr", "1990-05-17")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorCsrq='1990-05-17'", dora));
             Assert.Contains("K000000001", site.Get("member/?CallalorKenbest=card").Body);
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Contains("K000000001", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=3&HdhDo=4").Body);
+            site.Cookies = member;
 
             site.Scalar("update Synedex_CallalorHysj set CallalorZhje=88.5 where CallalorYh=@p0", dora);
             Assert.Contains("<dd>88.5  元</dd>", site.Get("member/?CallalorKenbest=zhye").Body);

@@ -265,7 +265,7 @@ namespace AldaRa.AppCode
 									CallalorTxt1 = CallalorTxt1 + " and CallalorYh='n'";
 									break;
 								case "4":
-									CallalorTxt1 = CallalorTxt1 + " and CallalorYh='y'";
+									CallalorTxt1 = CallalorTxt1 + " and CallalorYh<>'n'";
 									break;
 							}
 							if (!string.IsNullOrEmpty(CallalorGjc))
