@@ -148,7 +148,7 @@ j++;
 
 		sb.Append("</div>\n");
 
-		sb.Append("<div class=\"lr\"><span>\n"+CallalorMsg+"</span></div>\n");
+		sb.Append("<div class=\"lr\"><span>\n"+HttpUtility.HtmlEncode(CallalorMsg)+"</span></div>\n");
 		
 //已经阅读。
 		if(CallalorFslx!="m"){
@@ -307,7 +307,7 @@ j++;
 			sb.Append("<span class=\"red\">  news</span>\n");
 		}
 		sb.Append("</div>\n");
-		sb.Append("<div class=\"lr\"><span>\n"+CallalorMsg+"</span>\n");
+		sb.Append("<div class=\"lr\"><span>\n"+HttpUtility.HtmlEncode(CallalorMsg)+"</span>\n");
 		sb.Append(HdhStruct.FunAnBackHrefCss(Gh,"删除",CallalorHref+"&CallalorType=del&CallalorDelId="+CallalorDelId,"ar xan_black \" style=\"margin-right:40px;\" onclick=\"checkclick('删除?');","auto",""));
 		sb.Append("</div>\n");
 //已经阅读。
