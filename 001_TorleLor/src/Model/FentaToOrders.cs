@@ -219,7 +219,7 @@ namespace TorleLor.Model
                         else
                         {
                             sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');"));
-                            sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + adminhref + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};"));
+                            sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + adminhref + "&CallalorType=jsdd&CallalorShdz='+(document.querySelector('input[name=CallalorShdz]:checked')||document.getElementById('Shdz')).value;};"));
                         }
 
                         sbHy.Append(HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest));
@@ -504,16 +504,16 @@ namespace TorleLor.Model
                 case "ztgl":	//更改订单状态
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorDdzt");
-                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where CallalorDdh='" + strDdh + "'";
+                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=4 where CallalorDdh='" + strDdh + "' And CallalorDdzt=3 And CallalorUid=" + uid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
                     break;
                 case "scsp":	//删除订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
                     AldaRaSafe.OutFeiFa(strGoAndBack);
-                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strGoAndBack + "'";
+                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strGoAndBack + "' And CallalorDdh In (select CallalorDdh from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorUid=" + uid + ")";
                     AldaRaData.ExecuteCmd(strSql);
-                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strGoAndBack + "'";
+                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strGoAndBack + "' And CallalorUid=" + uid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", adminhref);
                     break;
@@ -980,7 +980,7 @@ namespace TorleLor.Model
                         else
                         {
                             sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "修改", "submit", "xan_black\" onclick=\"checkclick('确认此操作？?');"));
-                            sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + Hegr.AdminHref + "&CallalorType=jsdd&CallalorShdz='+document.getElementById('Shdz').value;};"));
+                            sbHy.Append(HdhStruct.BtnSubList("CallalorSubmit", "结算", "button", "xan_green\" onclick=\"if(confirm('确认此操作？?')==true){location.href='" + Hegr.AdminHref + "&CallalorType=jsdd&CallalorShdz='+(document.querySelector('input[name=CallalorShdz]:checked')||document.getElementById('Shdz')).value;};"));
                         }
                         sbHy.Append(HdhStruct.BtnSubHide("CallalorKenbest", CallalorKenbest));
                         sbHy.Append(HdhStruct.BtnSubHide("CallalorType", "modi"));
@@ -1049,6 +1049,11 @@ namespace TorleLor.Model
 
                 case "list":	//查看表单详情状态管理
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
+                    strSql = "Select Count(CallalorDdh) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=@p0";
+                    if (AldaRaData.CountCmd(strSql, strDdh) == 0)
+                    {
+                        AldaRaFun.AldaRaErrorToBack("记录不存在！");
+                    }
                     HdhEnCallalorDdgl model = new HdhEnCallalorDdgl();
                     model.setValue(strDdh);
                     strGoAndBack = model.CallalorDdzt;
@@ -1327,7 +1332,7 @@ namespace TorleLor.Model
                             strUrl = AldaRaGetSub.SetUrlValue(Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + strDdh, Gh, "");
                             strSql = "select CallalorDdlx,CallalorUid,CallalorDdje From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
                             strDdlx = AldaRaData.GetFieldValue(strSql, "CallalorDdlx");
-                            if (strDdlx == "2")
+                            if (strDdlx == "3")
                             {
                                 strUid = AldaRaData.GetFieldValue(strSql, "CallalorUid");
                                 CallalorAllPrice = AldaRaData.GetFieldValue(strSql, "CallalorDdje");
