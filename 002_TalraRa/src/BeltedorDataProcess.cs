@@ -480,8 +480,8 @@ namespace TalraRa
         public static string DoGetUser(string CallalorUid, string searchFieldName = "CallalorId", string getFieldName = "CallalorYh")
         {
             string CallalorYh;
-            string sql = "select " + getFieldName + " From " + AllVar.SjkQz() + "CallalorHysj Where " + searchFieldName + "=" + CallalorUid;
-            CallalorYh = AldaRaData.GetFieldValue(sql, "CallalorYh");
+            string sql = "select " + getFieldName + " From " + AllVar.SjkQz() + "CallalorHysj Where " + searchFieldName + "='" + BeltedorSqlStr(CallalorUid) + "'";
+            CallalorYh = AldaRaData.GetFieldValue(sql, getFieldName);
             if (CallalorYh.Trim().Length.Equals(0))
             {
                 CallalorYh = "0";
