@@ -73,7 +73,7 @@ namespace TalraRa.BeltedorModel
                 HEDfmk.CallalorMrYn = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorMrYn", 0)));
                 if (AldaRaFun.AldaRaGetNum(HEDfmk.CallalorMrYn) == 1)
                 {
-                    _Sql = "update " + AllVar.SjkQz() + "CallalorEmailMb set  CallalorMk=2 where CallalorMk=" + HEDfmk.CallalorMK;
+                    _Sql = "update " + AllVar.SjkQz() + "CallalorEmailMb set  CallalorMrYn=2 where CallalorMk=" + HEDfmk.CallalorMK;
                     AldaRaData.ExecuteCmd(_Sql);
                 }
                 HEDfmk.CallalorQyYn = AldaRaFun.AldaRaObjectToString(AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorQyYn", 0)));
