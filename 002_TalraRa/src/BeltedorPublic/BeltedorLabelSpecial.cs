@@ -321,6 +321,9 @@ namespace TalraRa.BeltedorPublic
                 Sbtemp.Clear();
                 SbWhere.Clear();
                 SbWhere.Append(" where CallalorShzt=1 ");
+                StrRandom = "";
+                StrPageNo = "0";
+                strNum = "";
                 // The pattern is greedy up to the last } on the line. When it swallows the whole
                 // block, the fallback keeps only the opening tag up to its first }.
                 string ThisLable = Regex.Match(strNd, "{garlevex:specialcontent(.*)}").ToString();
@@ -391,9 +394,9 @@ namespace TalraRa.BeltedorPublic
                 else
                 {
                     Sbtemp.Append(" order by CallalorSj ");
-                    if (strOrder.IndexOf("donforsj") == -1)
+                    if (strOrder.IndexOf("callalorsj", StringComparison.OrdinalIgnoreCase) == -1)
                     {
-                        strOrder += " ,CallalorSj ";
+                        strOrder += ",callalorsj";
                     }
                 }
                 //取分类的排序 正序还是反序
@@ -422,7 +425,7 @@ namespace TalraRa.BeltedorPublic
                     strColumn = m2.Groups[1].Value;
                     if (m2.Success)
                     {
-                        if (strOrder.IndexOf("callalor" + strColumn) == -1)
+                        if (strOrder.IndexOf("callalor" + strColumn, StringComparison.OrdinalIgnoreCase) == -1)
                         {
                             strOrder += ",callalor" + strColumn;
                         }
@@ -617,7 +620,7 @@ namespace TalraRa.BeltedorPublic
                         else
                         {
                             DataRow drpLoop = dtpData.Rows[0];
-                            ResturlXq = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dzt=" + AldaRaFun.AldaRaObjectToString(drpLoop["CallalorId"]), Gh, "");
+                            ResturlXq = AldaRaGetSub.SetUrlValue(BeltedorGetFun.GetDefaultFile() + "?Dzt=" + AldaRaFun.AldaRaObjectToString(drpLoop["Id"]), Gh, "");
                             string strFirst2 = strNd.Replace("[specialdisplay:outzturl]", ResturlXq).Replace(ThisLable, "").Replace("{/garlevex:specialdisplay}", "");
                             if (strOrder.Trim().Length > 1)
                             {
@@ -650,7 +653,7 @@ namespace TalraRa.BeltedorPublic
                                     // whole section is dropped.
                                     if (StrSpdzTemp.Trim().Length > 10)
                                     {
-                                        if (StrSpdzTemp.Substring(0, 7) != "http://")
+                                        if (StrSpdzTemp.Substring(0, 7) != "http://" && StrSpdzTemp.Substring(0, 8) != "https://")
                                         {
                                             StrSpdzTemp = Gh.GhCallalorBeltedor.CallalorSsMl + StrSpdzTemp.Replace("../", "");
                                         }
@@ -684,7 +687,7 @@ namespace TalraRa.BeltedorPublic
                                     string StrTpdzTemp = AldaRaFun.AldaRaObjectToString(drpLoop["Tpdz"]);
                                     if (StrTpdzTemp.Trim().Length > 10)
                                     {
-                                        if (StrTpdzTemp.Substring(0, 7) != "http://")
+                                        if (StrTpdzTemp.Substring(0, 7) != "http://" && StrTpdzTemp.Substring(0, 8) != "https://")
                                         {
                                             StrTpdzTemp = Gh.GhCallalorBeltedor.CallalorSsMl + StrTpdzTemp;
                                         }
@@ -843,7 +846,7 @@ namespace TalraRa.BeltedorPublic
                     ShowZt = AldaRaFun.AldaRaGetNum(ShowZt).ToString();
                 }
 
-                if (ShowZt.Equals("0") && strSshuxingSxz.Trim().Equals(0))
+                if (ShowZt.Equals("0") && (strSshuxingSxz.Trim().Length == 0 || strSshuxingSxz.Trim().Equals("0")))
                 {
                     CallalorLr = CallalorLr.Replace(strNd, "");
                 }
@@ -869,9 +872,9 @@ namespace TalraRa.BeltedorPublic
                         // Without order=, the list is sorted by CallalorZjsj, and the column is
                         // added to the select list once.
                         Sbtemp.Append(" order by CallalorZjsj  ");
-                        if (strOrder.IndexOf("donforzjsj") == -1)
+                        if (strOrder.IndexOf("callalorzjsj", StringComparison.OrdinalIgnoreCase) == -1)
                         {
-                            strOrder += " ,CallalorZjsj  ";
+                            strOrder += ",CallalorZjsj";
                         }
                     }
                     //取分类的排序 正序还是反序
@@ -893,7 +896,7 @@ namespace TalraRa.BeltedorPublic
                         StrPageNo = m2.Groups[1].Value;
                         if (m2.Success)
                         {
-                            if (strOrder.IndexOf("callalor" + StrPageNo) == -1)
+                            if (strOrder.IndexOf("callalor" + StrPageNo, StringComparison.OrdinalIgnoreCase) == -1)
                             {
                                 strOrder = strOrder + ",callalor" + StrPageNo;
                             }
@@ -936,14 +939,14 @@ namespace TalraRa.BeltedorPublic
                         CallalorLr = CallalorLr.Replace(strZdy, Sbnd.ToString());
                         dtpData.Dispose();
                     }
-                    strNd = "";
-                    strZdy = "{garlevex:specialattribute[\\D|\\d]+" + strRegExp;
-                    m = Regex.Match(CallalorLr, strZdy);
-                    strNd = m.ToString();
-                    if (strNd.Length > strNd.IndexOf(strRegExp) + strRegExp.Length)
-                    {
-                        strNd = strNd.Substring(0, strNd.IndexOf(strRegExp) + strRegExp.Length);
-                    }
+                }
+                strNd = "";
+                strZdy = "{garlevex:specialattribute[\\D|\\d]+" + strRegExp;
+                m = Regex.Match(CallalorLr, strZdy);
+                strNd = m.ToString();
+                if (strNd.Length > strNd.IndexOf(strRegExp) + strRegExp.Length)
+                {
+                    strNd = strNd.Substring(0, strNd.IndexOf(strRegExp) + strRegExp.Length);
                 }
             }
             return CallalorLr;
