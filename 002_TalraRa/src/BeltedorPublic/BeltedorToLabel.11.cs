@@ -75,6 +75,10 @@ namespace TalraRa.BeltedorPublic
                 Match MatchTaglistFou;
                 MatchTaglistFou = Regex.Match(CallalorTagListTwo, @"{(.*)}");
                 CallalorTaglistHead = MatchTaglistFou.ToString();
+                if (CallalorTaglistHead == CallalorTagListTwo.Trim())
+                {
+                    CallalorTaglistHead = CallalorTagListTwo.Split('}')[0] + "}";
+                }
                 MatchTaglistFou = Regex.Match(CallalorTagListTwo, @"tags=\[(.*)]");
                 // Fixed keywords may be separated by |, ;, space, period or the full-width period
                 // and comma. All of these become commas so one Split handles them. "a|b c" gives
