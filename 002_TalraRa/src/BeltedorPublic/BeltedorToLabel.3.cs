@@ -281,7 +281,7 @@ namespace TalraRa.BeltedorPublic
             while (match1.Success && gg.IndexOf(str) == -1)
             {
                 sb.Clear();
-                if (str.IndexOf("{garlevex:adminauthor}") > 0)
+                if (str.IndexOf("{garlevex:adminauthor}") == 0)
                 {
                     strhtml = str.Replace("{garlevex:adminauthor}", "").Replace("{/garlevex:adminauthor}", "");
                     sqlstr = @"
@@ -677,6 +677,7 @@ select * from (
                     strhtml = str.Split('}')[0] + "}";
                 }
                 tagvalue = str.Replace(strhtml,"").Replace("{/garlevex:photoalbum}", "");
+                num = "0"; id = "0";
                 if (strhtml.IndexOf("num=") > 0) {
                     num = AldaRaFun.AldaRaGetNum(System.Text.RegularExpressions.Regex.Match(str, "num=(\\w+)").ToString().Replace("num=", "")).ToString();
                 }
