@@ -95,6 +95,8 @@ namespace TalraRa.BeltedorPublic
                 // pass.
                 labelText = labelText.Substring(0, labelText.IndexOf(labelEnd) + labelEnd.Length);
                 handledLabels = handledLabels + labelText;
+                isComment = "0";
+                isSearch = "0";
                 Match match2 = Regex.Match(labelText, "=(\\w+)}");
                 tagValue = match2.ToString();
                 // labelHead runs up to the first '}'. Flag words are looked for only there, so
@@ -183,7 +185,7 @@ namespace TalraRa.BeltedorPublic
                     }
                     else
                     {
-                        bigClass = AldaRaFun.AldaRaGetNum(bigClass).ToString();
+                        bigClass = "0";
                         if (flag)
                         {
                         }
@@ -192,7 +194,7 @@ namespace TalraRa.BeltedorPublic
                             whereSql = whereSql + " And CallalorDlb=0";
                         }
                     }
-                    if (labelText.IndexOf("bigclass=") > 1)
+                    if (labelText.IndexOf("smallclass=") > 1)
                     {
                         // The literal word dsj stands for the small class taken from the request.
                         smallClass = Regex.Match(labelText, "smallclass=\\w+ ").ToString().Replace("smallclass=", "").Trim();
@@ -283,7 +285,7 @@ namespace TalraRa.BeltedorPublic
                         if (column == "0")
                         {
                             whereSql = whereSql + " and CallalorLmh>0 ";
-                            callalorDefaultFile = callalorDefaultFile + "&DYj=" + columnId;
+                            callalorDefaultFile = callalorDefaultFile + (isComment == "1" ? "&DYj=" : "?DYj=") + columnId;
                         }
                         else
                         {
@@ -557,6 +559,7 @@ namespace TalraRa.BeltedorPublic
                                 // Same greedy trim as for the outer label, cut back to the first
                                 // {/pagenum}.
                                 pageNumBlock = pageNumBlock.Substring(0, pageNumBlock.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                                pageNumHtml = "";
                                 pageNumTemplate = pageNumBlock.Replace(Regex.Match(pageNumBlock, "{pagenum:\\d+}").ToString(), "").Replace("{/pagenum}", "");
                                 // {class:x} and {checked:x} give the CSS class for ordinary and
                                 // current page links. They are removed from the repeated template
