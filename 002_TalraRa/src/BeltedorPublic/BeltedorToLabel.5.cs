@@ -178,9 +178,9 @@ namespace TalraRa.BeltedorPublic
             {
                 WRLmax = WRLmax.Substring(0, WRLmax.IndexOf(expstr) + expstr.Length);
             }
-            // This block runs whenever DbDId2 is non-empty. The comparison with "0" is not made
-            // here, so an article id of 0 still reaches the count query.
-            if (!string.IsNullOrEmpty(DbDId2) || WRLmax.IndexOf("keyword=") > 0)
+            // This block runs when there is a current article (DbDId2 is not "0") or when the
+            // block has a keyword= attribute.
+            if ((DbDId2 != "0" && !string.IsNullOrEmpty(DbDId2)) || WRLmax.IndexOf("keyword=") > 0)
             {
                 string hdhbyjg = "";
                 m1 = Regex.Match(WRLmax, "keyword=[\\s\\S]*.}");
@@ -201,10 +201,9 @@ namespace TalraRa.BeltedorPublic
                             if (Refgjc.IndexOf(",") > 0)
                             {
                                 while (Refgjc.IndexOf(",") == 0) { Refgjc = Refgjc.Remove(0, 1); }
-                                // "1=1 or …" makes this group true for every row, so the keyword
-                                // terms do not actually narrow the result. Removing the 1=1 would
-                                // change which rows come back.
-                                WRwheresql += " and (1=1 ";
+                                // "1=0 or …" starts this group as false, so a row is kept only
+                                // when it matches at least one keyword term.
+                                WRwheresql += " and (1=0 ";
                                 foreach (string gimp in Refgjc.Split(','))
                                 {
                                     // Single quotes are doubled so a keyword cannot close the SQL
@@ -230,7 +229,7 @@ namespace TalraRa.BeltedorPublic
                             if (Refgjc.IndexOf(",") > 0)
                             {
                                 while (Refgjc.IndexOf(",") == 0) { Refgjc = Refgjc.Remove(0, 1); }
-                                WRwheresql += " and (1=1 ";
+                                WRwheresql += " and (1=0 ";
                                 foreach (string gimp in Refgjc.Split(','))
                                 {
                                     String gimpsql = gimp.Replace("'", "''");
@@ -253,7 +252,7 @@ namespace TalraRa.BeltedorPublic
                         String GetorderBy = "";
                         if (WRLmax.IndexOf("column=") > 0)
                         {
-                            GetLmh = Regex.Match(WRLmax, "column=\\w+ ").ToString().Replace("column=", "").Trim();
+                            GetLmh = Regex.Match(WRLmax, "column=\\w+").ToString().Replace("column=", "").Trim();
                             // column=dyj means the current column id (Hegr.Dyj).
                             if (GetLmh.ToLower() == "dyj") { GetLmh = DbDId; }
                             else
@@ -397,7 +396,7 @@ namespace TalraRa.BeltedorPublic
                         // The block is recorded before the query runs. The loop guard then stops
                         // if the same text appears again.
                         R1 += WRLmax;
-                        m1 = Regex.Match(WRLmax, "{garlevex:keyrecord(.*)}");
+                        m1 = Regex.Match(WRLmax, "{garlevex:keyrecord(.*?)}");
                         Boolean dondonforsj = false;
                         string donforsjjg = "";
                         String orderby = BeltedorSqlAcsFun.BeltedorGetAcsOrSql();
