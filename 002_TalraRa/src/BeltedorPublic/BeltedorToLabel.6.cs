@@ -146,7 +146,7 @@ namespace TalraRa.BeltedorPublic
                 else if (AldaRaFun.AldaRaGetNum(GejbH) > 0)
                 {
                     sjtj = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms " +
-                        "From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + GejbH + " order by CallalorPl asc";
+                        "From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + GejbH + " and CallalorYn=1 order by CallalorPl asc";
                     using (DataTable CallalorList = AldaRaData.GetDataTable(sjtj))
                     {
                         SjRows = 1;
@@ -216,7 +216,9 @@ namespace TalraRa.BeltedorPublic
                 // the loop can see it.
                 LoopLabel = LoopLabel + MenuEnd;
                 //步骤2。获取用于运算的Id
-                mx = Regex.Match(MenuEnd, "=(\\w+)}");
+                mx = Regex.Match(MenuEnd, "(?<=^{garlevex:menulist[^}]*\\bid)=(\\w+)(?=[\\s}])");
+                if (!mx.Success)
+                    mx = Regex.Match(MenuEnd, "=(\\w+)}");
                 LoopLabelAspx = mx.ToString();
                 // Strips the "=" and "}" from the match, leaving only the id or name.
                 LabelId = LoopLabelAspx.Replace("=", "").Replace("}", "");
@@ -253,6 +255,8 @@ namespace TalraRa.BeltedorPublic
                     OHaveClass = 1;
                 if (m1x.ToString().IndexOf("allmenu") > -1)
                     allmenu = "ok";
+                else
+                    allmenu = "";
                 //步骤3a。取得各自捆绑排版
 
                 //一级栏目排版
@@ -279,7 +283,8 @@ namespace TalraRa.BeltedorPublic
                         // Removing "{yjclass:a}" leaves "{yjchecked:b}". The same offset rule with
                         // "yjchecked:" (10 + 1) then reads "b" as the class for the current item.
                         Yijihuodong1 = Yijihuodong1.Replace("{yjclass:" + YjClass1 + "}", "");
-                        Yijihuodong2 = Yijihuodong1.Substring("yjchecked:".Length + 1, Yijihuodong1.IndexOf("}") - "yjchecked:".Length - 1);
+                        if (Yijihuodong1.IndexOf("{yjchecked:") > -1)
+                            Yijihuodong2 = Yijihuodong1.Substring("yjchecked:".Length + 1, Yijihuodong1.IndexOf("}") - "yjchecked:".Length - 1);
                     }
                     else
                         YjClass = Sonastr3;
@@ -288,6 +293,7 @@ namespace TalraRa.BeltedorPublic
                     if (Sonastr3.IndexOf("{yjchecked:") > -1 && Yijihuodong2 == "")
                     {
                         Yijihuodong2 = Regex.Match(Sonastr3, "{yjchecked:(.*)+}").ToString().Replace("{yjchecked:", "").Replace("}", "");
+                        YjClass = YjClass.Replace(Regex.Match(Sonastr3, "{yjchecked:(.*)+}").ToString(), "");
                     }
                     // A blank class name becomes empty text so that [menulist:class] disappears. A
                     // name such as "a" becomes the attribute class="a".
@@ -328,7 +334,8 @@ namespace TalraRa.BeltedorPublic
                         Erhuodong1 = Erhuodong1.Replace("{ejclass:" + EjClass1 + "}", "");
                         // "ejchecked:" is 10 characters, so the checked class starts at offset 11
                         // inside the remaining "{ejchecked:...}".
-                        Ejchecked1 = Erhuodong1.Substring("ejchecked:".Length + 1, Erhuodong1.IndexOf("}") - "ejchecked:".Length - 1);
+                        if (Erhuodong1.IndexOf("{ejchecked:") > -1)
+                            Ejchecked1 = Erhuodong1.Substring("ejchecked:".Length + 1, Erhuodong1.IndexOf("}") - "ejchecked:".Length - 1);
                     }
                     else
                         EjClass = EjStr3;
@@ -369,7 +376,8 @@ namespace TalraRa.BeltedorPublic
                         SjClass = SjStr3.Replace(Regex.Match(SjStr3, "{sjclass:(.*)+}").ToString(), "").Replace("\n", "");
                         SjClass1 = Saojihuodong1.Substring("sjclass:".Length + 1, Saojihuodong1.IndexOf("}") - "sjclass:".Length - 1);
                         Saojihuodong1 = Saojihuodong1.Replace("{sjclass:" + SjClass1 + "}", "");
-                        Sjchecked1 = Saojihuodong1.Substring("sjchecked:".Length + 1, Saojihuodong1.IndexOf("}") - "sjchecked:".Length - 1);
+                        if (Saojihuodong1.IndexOf("{sjchecked:") > -1)
+                            Sjchecked1 = Saojihuodong1.Substring("sjchecked:".Length + 1, Saojihuodong1.IndexOf("}") - "sjchecked:".Length - 1);
                     }
                     else
                         SjClass = SjStr3;
@@ -532,7 +540,9 @@ namespace TalraRa.BeltedorPublic
                         {
                             // Counters: [menulist:yjcountjsq] is 0-based and
                             // [menulist:1yjcountjsq] is 1-based, so the third item gets 2 and 3.
-                            YjMenuStr += (YjClass.Replace("[menulist:href]", TNav).Replace("[menulist:yjcountjsq]", (YjRows - 1).ToString()).
+                            YjMenuStr += (YjClass.Replace("[menulist:href]", TNav).Replace("[menulist:lmtone]", AgmYj[i, 4]).
+                                Replace("[menulist:lmttwo]", AgmYj[i, 5]).Replace("[menulist:lmtbnt]", AgmYj[i, 6]).
+                                Replace("[menulist:demo]", AgmYj[i, 2]).Replace("[menulist:yjcountjsq]", (YjRows - 1).ToString()).
                                 Replace("[menulist:1yjcountjsq]", YjRows.ToString()).Replace("[menulist:title]", AgmYj[i, 1]) + "\n").
                                 Replace("[menulist:yjbh]", AgmYj[i, 0]);
                             // The replace runs over the whole accumulated string right after the
