@@ -78,6 +78,8 @@ namespace TalraRa.BeltedorPublic
             // repeat forever.
             while (m1.Success && outvalue.IndexOf(CallalorLrGgsx) == -1)
             {
+                outvalue = "";
+                Callalor_Sql = ""; outdonforlr = ""; outgare = ""; outkey = "";
                 CallalorLrCateGory = CallalorLrGgsx.Replace("{garlevex:goodsnorms}", "").Replace("{/garlevex:goodsnorms}", "");
                 Match m2 = Regex.Match(CallalorLrCateGory, CallalorLrGgsxLr);
                 CallalorLrandPand = m2.ToString();
@@ -178,10 +180,10 @@ namespace TalraRa.BeltedorPublic
                             DonoutLrGgsxz = "";
                         }
                     }
-                    DonoutLrGgsxz = DonoutLrGgsxz.Replace(CallalorLrandPand, outsql);
+                    if (CallalorLrandPand.Length > 0) DonoutLrGgsxz = DonoutLrGgsxz.Replace(CallalorLrandPand, outsql);
                     DonoutLrGgsxz = DonoutLrGgsxz.Replace("[goodsnorms:value]", Callalor_Sql.Split(',')[k]);
-                    // outvalue is never cleared between blocks, so a later goodsnorms block is
-                    // replaced by the output of all earlier blocks plus its own.
+                    // outvalue is cleared at the start of each block, so a later goodsnorms block
+                    // is replaced only by its own output.
                     outvalue += DonoutLrGgsxz;
                 }
 
@@ -259,9 +261,8 @@ namespace TalraRa.BeltedorPublic
                 // brace on that line, which normally covers the opening tag with its attributes.
                 m9 = Regex.Match(outhref, "{(.*)}");
                 CallalorBqNrOutLink = m9.ToString();
-                // did=0 means the current page's id; without did= the value is empty and the query
-                // gets no number after CallalorWz=.
-                if (CallalorBqNrValue == "0")
+                // did=0, or a tag without did=, means the current page's id.
+                if (CallalorBqNrValue == "0" || CallalorBqNrValue == "")
                 {
                     CallalorBqNrValue = CallalorId;
                 }
