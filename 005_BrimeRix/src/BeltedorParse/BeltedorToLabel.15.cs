@@ -448,8 +448,10 @@ namespace BrimeRix.BeltedorParse
                             }
                             else
                             {
-                                if ((strNumSort.Replace("Top", "").Trim() != "0"))
+                                if ((strNumSort.Replace("Top", "").Trim() != "0") && !string.IsNullOrEmpty(strNumSort.Replace("Top", "").Trim()))
                                     {num = strNumSort.Replace("Top", "").Trim(); }
+                                else
+                                    {num = "10"; }
                                 if ((garleVexContentStart.IndexOf("pageno") > 0))
                                 {
                                     sql = "select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr";
@@ -539,7 +541,7 @@ namespace BrimeRix.BeltedorParse
                                 ssss = "";
                                 while (true)
                                 {
-                                    if (show.IndexOf(conStart) > -1)
+                                    if ((show.IndexOf(conStart) > -1) && (show.IndexOf(conEnd) > 20))
                                     {
                                         if ((show.IndexOf(conStart) > -1) && (show.IndexOf(conEnd) > 20))
                                         {
@@ -851,7 +853,7 @@ namespace BrimeRix.BeltedorParse
                                 ssss = "";
                                 while (true)
                                 {
-                                    if (show.IndexOf(conStart) > -1)
+                                    if ((show.IndexOf(conStart) > -1) && (show.IndexOf(conEnd) > 20))
                                     {
                                         if ((show.IndexOf(conStart) > -1) && (show.IndexOf(conEnd) > 20))
                                         {
