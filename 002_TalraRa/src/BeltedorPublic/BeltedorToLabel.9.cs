@@ -350,8 +350,8 @@ namespace TalraRa.BeltedorPublic
                 CallalorTemp = CallalorTemp.Substring(0, CallalorTemp.IndexOf(CallalorZzc) + CallalorZzc.Length);
             }
             // CallalorCBj is never appended to in this loop, so only Hdhmat.Success ends it.
-            // Unlike the other loops, the next match is not trimmed to the first closing tag, but
-            // the Replace still removes the block that was found.
+            // As in the other loops, the next match is trimmed to the first closing tag, and the
+            // Replace removes the block that was found.
             while (Hdhmat.Success && CallalorCBj.IndexOf(CallalorTemp) == -1)
             {
                 CallalorVoteQsc = "";
@@ -430,7 +430,10 @@ namespace TalraRa.BeltedorPublic
                         // Only the content region is swapped for the option list; the rest of the
                         // per-question template stays and its placeholders are filled above. If an
                         // article has no questions, the block renders as empty.
-                        CallalorVoteQsc = CallalorVoteQsc.Replace(CallalorVoteZzcOut, CallalorVoteRtnStr1);
+                        if (CallalorVoteZzcOut.Length > 0)
+                        {
+                            CallalorVoteQsc = CallalorVoteQsc.Replace(CallalorVoteZzcOut, CallalorVoteRtnStr1);
+                        }
                         CallalorZzc_Out += CallalorVoteQsc;
                         CallalorInit += 1;
                     }
@@ -441,6 +444,10 @@ namespace TalraRa.BeltedorPublic
                 CallalorZzc_Out = "";
                 Hdhmat = Regex.Match(CallalorLr, CallalorQsc);
                 CallalorTemp = Hdhmat.ToString();
+                if (CallalorTemp.Length > (CallalorTemp.IndexOf(CallalorZzc) + CallalorZzc.Length))
+                {
+                    CallalorTemp = CallalorTemp.Substring(0, CallalorTemp.IndexOf(CallalorZzc) + CallalorZzc.Length);
+                }
             }
             CallalorZzc = "{/garlevex:display}";
             CallalorQsc = "{garlevex:display[\\D|\\d]+" + CallalorZzc;
@@ -516,9 +523,9 @@ namespace TalraRa.BeltedorPublic
                     CallalorDidOrg = AldaRaData.GetFieldValue(Hdhsql, "CallalorId");
                 }
 
-                // This condition is true for "0" and for any non-empty id. Only a null or empty id
-                // skips the column-mode lookup.
-                if (CallalorDidOrg == "0" || !string.IsNullOrEmpty(CallalorDidOrg))
+                // This condition is true only for "0" or a null or empty id. Any chosen id skips
+                // the column-mode lookup.
+                if (CallalorDidOrg == "0" || string.IsNullOrEmpty(CallalorDidOrg))
                 {
                     //判断栏目形式
                     if (CallalorDejOrg != "0")
@@ -965,10 +972,9 @@ namespace TalraRa.BeltedorPublic
 
                                     if (CallalorXzdz.Trim().Length > 10)
                                     {
-                                        // This test is true for every string, because no string
-                                        // starts with both prefixes, so the site root is always
-                                        // added in front.
-                                        if (CallalorXzdz.Substring(0, 7) != "http://" || CallalorXzdz.Substring(0, 8) != "https://")
+                                        // An address that starts with neither prefix gets the
+                                        // site root added in front.
+                                        if (CallalorXzdz.Substring(0, 7) != "http://" && CallalorXzdz.Substring(0, 8) != "https://")
                                         {
                                             CallalorXzdz = Gh.GhCallalorBeltedor.CallalorSsMl + CallalorXzdz.Replace("../", "");
 
