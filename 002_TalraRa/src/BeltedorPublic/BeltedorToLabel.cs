@@ -196,7 +196,7 @@ namespace TalraRa.BeltedorPublic
             }
             CallalorLr = CallalorLr.Replace("{garlevex:siteml}", SiteMl);
             CallalorLr = CallalorLr.Replace("{garlevex:sitemusic}", Hdhmusic);
-            CallalorLr = CallalorLr.Replace("{garlevex:visiturl}", BeltedorWebUrl);  //访问当前路径
+            CallalorLr = CallalorLr.Replace("{garlevex:visiturl}", HttpUtility.HtmlEncode(BeltedorWebUrl));  //访问当前路径
 
             //站点管理员名称
             if (CallalorAdmin.Trim().Length > 0)
@@ -279,7 +279,7 @@ namespace TalraRa.BeltedorPublic
                     }
                     else
                     {
-                        sql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dyj;
+                        sql = "select (iif(CallalorSeoBt='' or IsNull(CallalorSeoBt),CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or IsNull(CallalorSeoGjc),CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or IsNull(CallalorSeoMs),CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + Dsj;
                     }
                     using (System.Data.DataTable BeltedorDt = AldaRaData.GetDataTable(sql))
                     {
@@ -327,7 +327,7 @@ namespace TalraRa.BeltedorPublic
                     }
                     else
                     {
-                        sql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
+                        sql = "select (iif(CallalorSeoBt='' or IsNull(CallalorSeoBt),CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or IsNull(CallalorSeoGjc),CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or IsNull(CallalorSeoMs),CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + Dej;
                     }
                     using (System.Data.DataTable BeltedorDt = AldaRaData.GetDataTable(sql))
                     {
@@ -466,7 +466,7 @@ namespace TalraRa.BeltedorPublic
                 BeltedorWjUrl = Gh.GhCallalorBeltedor.CallalorSsMl + Gh.GhCallalorBeltedor.CallalorHcml.Split('*')[0];
 
             }
-            else
+            else if (Gh.GhCallalorBeltedor.CallalorHcml.Length > 0)
             {
                 if (Gh.GhCallalorBeltedor.CallalorHcml.Substring(Gh.GhCallalorBeltedor.CallalorHcml.Length - 1, 1) != "/")
                 {
@@ -504,7 +504,7 @@ namespace TalraRa.BeltedorPublic
             string BeltedorValue = AldaRaGetSub.GetUrlValue(BeltedorWebUrl, "donforgjc", Gh);
             if (BeltedorValue.Trim().Length > 0)
             {
-                CallalorLr = CallalorLr.Replace("{garlevex:searchkey}", BeltedorValue);
+                CallalorLr = CallalorLr.Replace("{garlevex:searchkey}", HttpUtility.HtmlEncode(BeltedorValue));
             }
             else
             {
@@ -523,7 +523,7 @@ namespace TalraRa.BeltedorPublic
         public string GarleVexTemplateWj(string CallalorLr, BeltedorEnGlobalRequset Hegr, GetBeltedor Gh)
         {
 
-            string s = @"{templatefile:\[(\w+.*\w+)]}";
+            string s = @"{templatefile:\[(\w+.*?\w+)]}";
             string t = @"{templatefile:\[(\w+.\w+)]}";
             Regex re = new Regex(s);
             Regex r = new Regex(t);
