@@ -111,6 +111,7 @@ namespace TalraRa.BeltedorPublic
             while (DaimaGarleVex.Success && CallalorYjx.IndexOf(CallalorLink) == (-1))
             {
                 CallalorZd = "";
+                CallalorPageno_Ss = false;
                 CallalorLink = CallalorLink.Substring(0, CallalorLink.IndexOf(CallalorMatch) + CallalorMatch.Length);
                 CallalorYjx = CallalorYjx + CallalorLink;
                 Match DaimaGarleVex_Sx;
@@ -121,9 +122,9 @@ namespace TalraRa.BeltedorPublic
                 CallalorNumber = AldaRaFun.AldaRaGetNum(Regex.Match(CallalorLink, "num=(\\w+)").ToString().Replace("num=", "")).ToString(); ;
                 CallalorSort = Regex.Match(CallalorSjsw, "sort=(\\w+)").ToString().Replace("sort=", ""); ;
                 CallalorOrders = Regex.Match(CallalorSjsw, "order=(\\w+)").ToString().Replace("order=", "");
-                // sort and order are pasted into the ORDER BY as written. With neither given, this
-                // leaves " Order by  " with no column.
-                CallalorOrder = " Order by " + CallalorOrders + " " + CallalorSort;
+                // sort and order are pasted into the ORDER BY as written. Without an order column,
+                // no ORDER BY is added.
+                CallalorOrder = CallalorOrders.Length > 0 ? " Order by " + CallalorOrders + " " + CallalorSort : "";
 
                 // The check needs an index above 0. CallalorSjsw always starts with the opening
                 // tag, so "pageno" anywhere in the tag attributes turns paging on.
