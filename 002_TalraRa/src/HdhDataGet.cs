@@ -618,7 +618,7 @@ namespace TalraRa
 
             if (z != "0")
             {
-                h += "&CallalorLb";
+                h += "&CallalorLb=" + z;
             }
             w += "<form action=\"?action=ok\" method=\"post\">";
             w += "<table border=\"0\" class=\"zhssk\">";
