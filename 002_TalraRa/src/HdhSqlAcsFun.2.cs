@@ -27,8 +27,8 @@ namespace TalraRa
         {
             string Callalor = HdhGetAcsOrSql();
             string CallalorStr = "";
-            // Type "1" uses the Lower function; every other type value gets Lcase.
-            if (Callalor == "1")
+            // Types "1" and "3" use the Lower function; every other type value gets Lcase.
+            if (Callalor == "1" || Callalor == "3")
                 CallalorStr = "Lower";
              else                
                 CallalorStr = "Lcase";
