@@ -288,15 +288,15 @@ namespace TalraRa
                     strDate = " now() ";
                     if (intType == 2)
                     {
-                        lenghtstr = " HOUR ";
+                        lenghtstr = "'h'";
                     }
                     else if (intType == 3)
                     {
-                        lenghtstr = " MINUTE ";
+                        lenghtstr = "'n'";
                     }
                     else
                     {
-                        lenghtstr = " DAY ";
+                        lenghtstr = "'d'";
                     }
                     break;
                 case "3": {
@@ -319,7 +319,7 @@ namespace TalraRa
                         }
                         else if (intType == 3)
                         {
-                            lenghtstr = " *60 ";
+                            lenghtstr = " *1440 ";
                         }
                         else
                         {
@@ -351,13 +351,13 @@ namespace TalraRa
             {
                 case "1":
 
-                    myresult = "datediff(" + lenghtstr + ",convert(nvarchar(10)," + strDate + ",120),convert(nvarchar(10)," + endDate + " ,120))";
+                    myresult = "datediff(" + lenghtstr + ",convert(nvarchar(19)," + strDate + ",120),convert(nvarchar(19)," + endDate + " ,120))";
 
                     break;
 
                 case "2":
 
-                    myresult = "datediff(" + lenghtstr + ",convert(nvarchar(10)," + strDate + ",120),convert(nvarchar(10)," + endDate + " ,120))";
+                    myresult = "datediff(" + lenghtstr + "," + strDate + "," + endDate + ")";
 
                     break;
 
