@@ -243,7 +243,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
         /// </summary>
         public static void setExpire()
         {
-            string strSql = @"update " + AllVar.SjkQz() + @"CallalorKhht set CallalorHtzt=" + 8 + @" where CallalorDqrq<getdate() and CallalorHtzt=" + 8;
+            string strSql = @"update " + AllVar.SjkQz() + @"CallalorKhht set CallalorHtzt=" + 8 + @" where CallalorDqrq<getdate() and CallalorHtzt<>" + 8;
             AldaRaData.ExecuteCmd(strSql);
         }
     }
