@@ -186,13 +186,15 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             this.CallalorHtbh = AldaRaFun.AldaRaObjectToString(Dr["CallalorHtbh"]);
             this.CallalorQdrq = AldaRaFun.AldaRaObjectToString(Dr["CallalorQdrq"]);
             // Reformatting drops any time part that the MSSQL branch returns. A value that doesn't
-            // parse as a date throws FormatException, and so does the same step for Sxrq, Dqrq and
-            // Lrsj.
+            // parse as a date throws FormatException, and so does the same step for Sxrq and Dqrq
+            // when they are not empty, and for Lrsj.
             this.CallalorQdrq = Convert.ToDateTime(this.CallalorQdrq).ToString("yyyy-MM-dd");
             this.CallalorKhqdr = AldaRaFun.AldaRaObjectToString(Dr["CallalorKhqdr"]);
             this.CallalorWfqdr = AldaRaFun.AldaRaObjectToString(Dr["CallalorWfqdr"]);
-            this.CallalorSxrq = Convert.ToDateTime(AldaRaFun.AldaRaObjectToString(Dr["CallalorSxrq"])).ToString("yyyy-MM-dd");
-            this.CallalorDqrq = Convert.ToDateTime(AldaRaFun.AldaRaObjectToString(Dr["CallalorDqrq"])).ToString("yyyy-MM-dd");
+            string sxrq = AldaRaFun.AldaRaObjectToString(Dr["CallalorSxrq"]);
+            this.CallalorSxrq = string.IsNullOrWhiteSpace(sxrq) ? "" : Convert.ToDateTime(sxrq).ToString("yyyy-MM-dd");
+            string dqrq = AldaRaFun.AldaRaObjectToString(Dr["CallalorDqrq"]);
+            this.CallalorDqrq = string.IsNullOrWhiteSpace(dqrq) ? "" : Convert.ToDateTime(dqrq).ToString("yyyy-MM-dd");
             this.CallalorHtje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorHtje"]);
             this.CallalorYsje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorYsje"]);
             this.CallalorZqje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorZqje"]);
