@@ -174,11 +174,13 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             this.CallalorLrsj = Dr["CallalorLrsj"].AldaRaObjectToString().Replace("T", " ");
             this.CallalorShbj = Dr["CallalorShbj"].AldaRaGetDoubleAll();
             this.CallalorYsje = Dr["CallalorYsje"].AldaRaGetDoubleAll();
+            this.CallalorLrlx = Dr["CallalorLrlx"].AldaRaGetNum();
             this.CallalorKhmc = Dr["CallalorKhmc"].AldaRaObjectToString();
             this.CallalorKhlxrxm = Dr["CallalorKhlxrxm"].AldaRaObjectToString();
             this.CallalorClztm = Dr["CallalorClztm"].AldaRaObjectToString();
             this.CallalorClryxm = Dr["CallalorClryxm"].AldaRaObjectToString();
             this.CallalorYwyxm = Dr["CallalorYwyxm"].AldaRaObjectToString();
+            this.CallalorLrlxm = Dr["CallalorLrlxm"].AldaRaObjectToString();
         }
 
         /// <summary>
