@@ -211,6 +211,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorLrsj = AldaRaFun.AldaRaObjectToString(Dr["CallalorLrsj"]).Replace("T", " ");
             CallalorShbj = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorShbj"]);
             CallalorYsje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorYsje"]);
+            CallalorLrlx = AldaRaFun.AldaRaGetNum(Dr["CallalorLrlx"]);
+            CallalorLrlxm = AldaRaFun.AldaRaObjectToString(Dr["CallalorLrlxm"]);
             CallalorKhmc = AldaRaFun.AldaRaObjectToString(Dr["CallalorKhmc"]);
             CallalorKhlxrxm = AldaRaFun.AldaRaObjectToString(Dr["CallalorKhlxrxm"]);
             CallalorClztm = AldaRaFun.AldaRaObjectToString(Dr["CallalorClztm"]);
