@@ -242,9 +242,9 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             this.CallalorBmid = Dr["CallalorBmid"].AldaRaGetDoubleAll();
             this.CallalorLxrzs = Dr["CallalorLxrzs"].AldaRaGetNum();
             this.CallalorMrlxr = Dr["CallalorMrlxr"].AldaRaObjectToString();
-            this.CallalorSchzrq = Dr["CallalorGjrxm"].AldaRaObjectToString();
-            this.CallalorHtzs = Dr["CallalorGjrxm"].AldaRaGetNum();
-            this.CallalorQdzs = Dr["CallalorGjrxm"].AldaRaGetNum();
+            this.CallalorSchzrq = Dr["CallalorSchzrq"].AldaRaObjectToString();
+            this.CallalorHtzs = Dr["CallalorHtzs"].AldaRaGetNum();
+            this.CallalorQdzs = Dr["CallalorQdzs"].AldaRaGetNum();
 
             this.CallalorGjrxm = Dr["CallalorGjrxm"].AldaRaObjectToString();
             this.CallalorJgmc = Dr["CallalorJgmc"].AldaRaObjectToString();
