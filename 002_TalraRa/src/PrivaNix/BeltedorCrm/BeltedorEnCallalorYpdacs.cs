@@ -174,7 +174,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             }
             else
             {
-                strSql = @"select count(*) from " + AllVar.SjkQz() + @"CallalorYpdacs where CallalorCsrq='" + SqlText(Ypcs.CallalorCsrq) + @"'";
+                strSql = @"select count(*) from " + AllVar.SjkQz() + @"CallalorYpdacs where CallalorYpid=" + Ypcs.CallalorYpid.ToString() + @" and CallalorCsrq='" + SqlText(Ypcs.CallalorCsrq) + @"'";
                 if (AldaRaData.CountCmd(strSql) > 0) { b = false; }
                 strSql = @"insert into " + AllVar.SjkQz() + @"CallalorYpdacs(
                     CallalorYpid,CallalorCsrid,CallalorCsr,CallalorCsrq,CallalorCsjg,CallalorLrrid,CallalorLrr)values(
