@@ -217,7 +217,7 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             }
             else
             {
-                strSql = @"select count(*) from " + AllVar.SjkQz() + @"CallalorYpdacs where CallalorCsrq='" + SqlText(Ypcsfj.CallalorScrq) + @"'";
+                strSql = @"select count(*) from " + AllVar.SjkQz() + @"CallalorYpdacsfj where CallalorScrq='" + SqlText(Ypcsfj.CallalorScrq) + @"'";
                 if (AldaRaData.CountCmd(strSql) > 0) { b = false; }
                 strSql = @"insert into " + AllVar.SjkQz() + @"CallalorYpdacsfj(
                     CallalorCsid, CallalorFjlx, CallalorFjsm, CallalorWjdz, CallalorScr, CallalorScrid
