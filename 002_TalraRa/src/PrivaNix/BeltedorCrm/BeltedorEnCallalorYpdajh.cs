@@ -176,8 +176,8 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             }
             else
             {
-                strSql = "select count(*) from " + AllVar.SjkQz() + @"CallalorYpdajh where CallalorJhsj='" + SqlText(heYpdajh.CallalorJhsj) + "'";
-                if (AldaRaData.CountCmd(strSql) > 0)
+                strSql = "select count(*) from " + AllVar.SjkQz() + @"CallalorYpdajh where CallalorYpid=" + heYpdajh.CallalorYpid.ToString() + " and CallalorJhrid='" + SqlText(heYpdajh.CallalorJhrid) + "' and CallalorJhsj='" + SqlText(heYpdajh.CallalorJhsj) + "'";
+                if (heYpdajh.CallalorJhsj != "" && AldaRaData.CountCmd(strSql) > 0)
                 {
                     bl = false;
                 }
