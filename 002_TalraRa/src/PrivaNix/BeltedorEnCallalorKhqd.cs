@@ -291,9 +291,9 @@ namespace TalraRa.PrivaNix
                 CallalorLrsj = AldaRaSub.AldaRaFun.AldaRaObjectToString(Dr["CallalorLrsj"]);
                 CallalorBjsm = AldaRaSub.AldaRaFun.AldaRaObjectToString(Dr["CallalorBjsm"]);
                 CallalorQdmxx = AldaRaSub.AldaRaFun.AldaRaGetNum(Dr["CallalorQdmxx"]);
-                // This double is filled with AldaRaGetNum, the same reader used for the int
-                // fields, not AldaRaGetDoubleAll.
-                CallalorMxxje = AldaRaSub.AldaRaFun.AldaRaGetNum(Dr["CallalorMxxje"]);
+                // This double is filled with AldaRaGetDoubleAll, the same reader used for the
+                // other amount fields.
+                CallalorMxxje = AldaRaSub.AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorMxxje"]);
                 CallalorShztm = AldaRaSub.AldaRaFun.AldaRaObjectToString(Dr["CallalorShztm"]);
                 CallalorFflxm = AldaRaSub.AldaRaFun.AldaRaObjectToString(Dr["CallalorFflxm"]);
                 CallalorGjywxm = AldaRaSub.AldaRaFun.AldaRaObjectToString(Dr["CallalorGjywxm"]);
