@@ -69,22 +69,22 @@ namespace TalraRa.PrivaNix
 
         public void BeltedorSetValueLr(String BeltedorId = "0")
         {
-            using (DataTable sd = AldaRaData.GetDataTable($"select * from {AllVar.SjkQz()}CallalorScLb where CallalorId={AldaRaFun.AldaRaGetNum(BeltedorId)}"))
+            using (DataTable sd = AldaRaData.GetDataTable($"select * from {AllVar.SjkQz()}CallalorSbgl where CallalorId={AldaRaFun.AldaRaGetNum(BeltedorId)}"))
             {
                 foreach (DataRow rs0 in sd.Rows)   //遍历列集合里的每一行 
                 {
                     CallalorId = rs0["CallalorId"].ToString();
-                    CallalorLb = rs0["CallalorId"].ToString();
-                    CallalorMc = rs0["CallalorId"].ToString();
+                    CallalorLb = rs0["CallalorLb"].ToString();
+                    CallalorMc = rs0["CallalorMc"].ToString();
                     CallalorZt = rs0["CallalorZt"].ToString();
-                    CallalorQy = rs0["CallalorId"].ToString();
-                    CallalorBh = rs0["CallalorId"].ToString();
-                    CallalorIp = rs0["CallalorId"].ToString();
-                    CallalorDk = rs0["CallalorId"].ToString();
-                    CallalorZj = rs0["CallalorId"].ToString();
-                    CallalorFs = rs0["CallalorId"].ToString();
-                    CallalorBj = rs0["CallalorId"].ToString();
-                    CallalorRq = rs0["CallalorId"].ToString();
+                    CallalorQy = rs0["CallalorQy"].ToString();
+                    CallalorBh = rs0["CallalorBh"].ToString();
+                    CallalorIp = rs0["CallalorIp"].ToString();
+                    CallalorDk = rs0["CallalorDk"].ToString();
+                    CallalorZj = rs0["CallalorZj"].ToString();
+                    CallalorFs = rs0["CallalorFs"].ToString();
+                    CallalorBj = rs0["CallalorBj"].ToString();
+                    CallalorRq = rs0["CallalorRq"].ToString();
                 }
             }
         }
