@@ -159,12 +159,15 @@ namespace TalraRa.PrivaNix
                             if (reDoNum < 1)
                             {
                                 reDoNum = 0;
+                                break;
                             }
                             else
                             {
                                 break;
                             }
                         }
+                        h.CallalorJgbm = h.CallalorJgbm.Substring(0, h.CallalorJgbm.Length - 3) +
+                         (AldaRaFun.AldaRaGetNum(h.CallalorJgbm.Remove(0, h.CallalorJgbm.Length - 3)) + 1).ToString();
 
                     } while (true);
                 }
@@ -172,7 +175,11 @@ namespace TalraRa.PrivaNix
                 {
                     // 第一级机构编号实行3位数控制，最大支持999记机构
                     sql = "select Max(CallalorJgbm) aaa from " + AllVar.SjkQz() + "CallalorZzjg where len(CallalorJgbm)=3 ";
-                    h.CallalorJgbm = (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sql, "aaa")) + 1).ToString();
+                    string maxJgbm = AldaRaData.GetFieldValue(sql, "aaa");
+                    if (maxJgbm.Trim().Length > 0)
+                    {
+                        h.CallalorJgbm = (AldaRaFun.AldaRaGetNum(maxJgbm) + 1).ToString();
+                    }
                     sql = "insert into " + AllVar.SjkQz() + "CallalorZzjg" +
                                   "\r\n                        (CallalorJgbm,CallalorJgmc,CallalorJgsx,CallalorLxr,CallalorLxdh)\r\n                        values('" + SqlText(h.CallalorJgbm) + "','" + SqlText(h.CallalorJgmc) + "'," + ((int)h.CallalorJgsx).ToString() + ",'" + SqlText(h.CallalorLxr) + "','" + SqlText(h.CallalorLxdh) + "')" +
                                   "\r\n                        ";
