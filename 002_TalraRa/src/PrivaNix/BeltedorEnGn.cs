@@ -146,7 +146,7 @@ namespace TalraRa.PrivaNix
                 // nothing and returns 0.
                 if (AldaRaData.CountCmd(BeltedorSql) > 0)
                 {
-                    bl = BeltedorAdminMain.BeltedorQxbhIsExist(a.CallalorBh, CallalorId, 0);
+                    bl = BeltedorAdminMain.BeltedorQxbhIsExist(a.CallalorBh, a.CallalorId, 0);
                     if (bl)
                     {
                         BeltedorCount = 0;
