@@ -34,7 +34,7 @@ namespace TalraRa.PrivaNix.HdhSys
         public HdhEnCallalorLrthsz()
         {
             // 编号
-            CallalorId = 2;
+            CallalorId = 0;
 
             // =1 待替换值
             CallalorDthz = "";
@@ -157,7 +157,7 @@ namespace TalraRa.PrivaNix.HdhSys
                 ,CallalorThhz = '" + sqlStr(hlz.CallalorThhz) + @"' --    nvarchar   替换后值 
                 ,CallalorZjbh = " + hlz.CallalorZjbh.ToString() + @" --    nvarchar   最近编号
                 ,CallalorThlx = " + hlz.CallalorThlx.ToString() + @" --    nvarchar   替换类型 
-                " + (intZjrq > 0 ? " ,CallalorZjth=getdate(),CallalorZjbh='" + sqlStr(hlz.CallalorZjth) + "'" : "") + @"
+                " + (intZjrq > 0 ? " ,CallalorZjth=getdate(),CallalorZjsj='" + sqlStr(hlz.CallalorZjth) + "'" : "") + @"
                 where CallalorId =" + hlz.CallalorId.ToString();
                     resInt = FennoNor.AldaRaData.ExecuteCmd(strSelect);
                 }
