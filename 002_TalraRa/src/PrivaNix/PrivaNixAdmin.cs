@@ -209,6 +209,8 @@ namespace TalraRa.PrivaNix
                             cache.Jbgz = Jbgz;
                             cache.Rzrq = Rzrq;
                             cache.Lzrq = Lzrq;
+                            cache.CallalorBmmc = CallalorBmmc;
+                            cache.CallalorWdmc = CallalorWdmc;
                             cache.BeltedorGetAdminRole = BeltedorAdminMain.BeltedorGetAdminRoleDetail(Admin_Qx, Jsid, Admin);   
  
                             if (IdAdmin.Equals(IdNow))
@@ -261,6 +263,8 @@ namespace TalraRa.PrivaNix
                     Jbgz = cache.Jbgz;
                     Rzrq = cache.Rzrq;
                     Lzrq = cache.Lzrq;
+                    CallalorBmmc = cache.CallalorBmmc;
+                    CallalorWdmc = cache.CallalorWdmc;
                     BeltedorGetAdminRole = cache.BeltedorGetAdminRole;
                 }
             }
