@@ -326,6 +326,7 @@ namespace PrideRen.Admin
                                     SqlListStr.Add(SqlEnStr);
                                     for (int i=0;i<QxStrList.Length;i++)
                                     {
+                                        if (QxStrList[i].Length == 0) continue;
                                         string[] QxStrArr = QxStrList[i].Split('|');
                                         if (AldaRaFun.AldaRaGetNum(QxStrArr[QxStrArr.Length - 1]) > 0)
                                         {
