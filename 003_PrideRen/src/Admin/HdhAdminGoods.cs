@@ -117,7 +117,7 @@ namespace PrideRen.Admin
                             {
                                 BeltedorEnCallalorCpdafl HdhB = new BeltedorEnCallalorCpdafl();
                                 HdhB.getDataRow(wdr);
-                                str.Append("<option value='" + HdhB.CallalorFlbm + "' " + (Henp.AldaraFlbm.Equals(HdhB.CallalorFlbm) ? " selected " : "") + ">" + (HdhB.CallalorFlbm.Trim().Length > 3 ? new String('a', HdhB.CallalorFlbm.Length / 3 * 2).Replace("a", "&nbsp;") : "") + HdhB.CallalorFlmc + "</option>");
+                                str.Append("<option value='" + HdhB.CallalorFlbm + "' " + (Henp.AldaraFlbm.Equals(HdhB.CallalorFlbm) ? " selected " : "") + ">" + (HdhB.CallalorFlbm.Trim().Length > 3 ? new String('a', HdhB.CallalorFlbm.Length / 3 * 2).Replace("a", "&nbsp;") : "") + HttpUtility.HtmlEncode(HdhB.CallalorFlmc) + "</option>");
                             }
                             str.Append("</select>");
                         }
@@ -132,11 +132,11 @@ namespace PrideRen.Admin
                     }
                     else
                     {
-                        str.Append("<input type='hidden' name='AldaraFlbm' value='" + Henp.AldaraFlbm + "'>");
+                        str.Append("<input type='hidden' name='AldaraFlbm' value='" + HttpUtility.HtmlEncode(Henp.AldaraFlbm) + "'>");
                     }
                     str.Append("<tr>\n");
                     str.Append("<td width=\"100\"><b>分类名称:</b></td>\n");
-                    str.Append("<td><input required type=\"text\" name=\"CallalorFlmc\" value=\"" + Henp.CallalorFlmc + "\"></td>\n");
+                    str.Append("<td><input required type=\"text\" name=\"CallalorFlmc\" value=\"" + HttpUtility.HtmlEncode(Henp.CallalorFlmc) + "\"></td>\n");
                     str.Append("</tr>\n");
                     str.Append("<tr>\n");
                     str.Append("<td colspan=2><input type=\"submit\" value=\"保存\" onclick=\"checkclick('是否确认保存处理？');\" class=\"antjk\"></div></td>\n");
@@ -169,10 +169,10 @@ namespace PrideRen.Admin
                                 tbh = new String('a', Henp.CallalorFlbm.Length / 3 * 2).Replace("a", "&nbsp;") + "|___";
                             }
                             str.Append("<tr><td style='padding:0px;'></td>\n");
-                            str.Append("<td  style='padding:0px;'>" + tbh + Henp.CallalorFlmc + "</td>\n");
+                            str.Append("<td  style='padding:0px;'>" + tbh + HttpUtility.HtmlEncode(Henp.CallalorFlmc) + "</td>\n");
                             str.Append("<td style='padding:0px;' align='center'>");
-                            str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('新增【" + Henp.CallalorFlmc + "】的下级产品分类','92%;','" + AdminHref + "&CallalorThree=add&AldaraFlbm=" + Henp.CallalorFlbm + "','modelLable','bmgl" + Henp.CallalorFlid + "','hdhztl','hdhtckall','10')\"><i class=\"fa fa-plus-square\"></i>新增</a>");
-                            str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('修改【" + Henp.CallalorFlmc + "】','92%;','" + AdminHref + "&CallalorThree=add&CallalorFlid=" + Henp.CallalorFlid + "','modelLable','xgbmgl" + Henp.CallalorFlid + "','hdhztl','hdhtckall','10')\"><i class=\"fa fa-edit\"></i>修改</a>");
+                            str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('新增【" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Henp.CallalorFlmc)) + "】的下级产品分类','92%;','" + AdminHref + "&CallalorThree=add&AldaraFlbm=" + Henp.CallalorFlbm + "','modelLable','bmgl" + Henp.CallalorFlid + "','hdhztl','hdhtckall','10')\"><i class=\"fa fa-plus-square\"></i>新增</a>");
+                            str.Append("<a class='anblue' onclick=\"aldaRaOpenIframes('修改【" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Henp.CallalorFlmc)) + "】','92%;','" + AdminHref + "&CallalorThree=add&CallalorFlid=" + Henp.CallalorFlid + "','modelLable','xgbmgl" + Henp.CallalorFlid + "','hdhztl','hdhtckall','10')\"><i class=\"fa fa-edit\"></i>修改</a>");
                             str.Append("<a class='anblue' href='" + AdminHref + "&CallalorThree=del&CallalorFlid=" + Henp.CallalorFlid + "' onclick=\"checkclick('确认删除？');\"><i class=\"fa fa-trash-o\"></i>删除</a>");
                             str.Append("</td>\n");
                             str.Append("</tr>\n");
