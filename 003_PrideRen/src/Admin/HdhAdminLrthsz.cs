@@ -57,7 +57,7 @@ namespace PrideRen.Admin
                         <td></td>
                         <td></td>
                         <td><input type='text' name='CallalorZjbh0' id='CallalorZjbh0' style='width:100%;'value='0' /></td>
-                        <td><select name='CallalorThlx0'>" + hdhNrthlxSelect() + @"</select></td>
+                        <td><select name='CallalorThlx0' id='CallalorThlx0'>" + hdhNrthlxSelect() + @"</select></td>
                         <td><input type='button' name='add' class='layui-btn listbtn adddata' value='新增' onclick='lrszSave(0)'></td>
                     </tr>
                     ");
@@ -75,8 +75,8 @@ namespace PrideRen.Admin
                     sbt.Append(@"
                     <tr>
                         <td>" + sp.CallalorId + @"</td>
-                        <td><textarea name='CallalorDthz" + sp.CallalorId + @"' id='CallalorDthz" + sp.CallalorId + @"' style='width:100%;' >" + sp.CallalorDthz + @"</textarea></td>
-                        <td><textarea name='CallalorThhz" + sp.CallalorId + @"' id='CallalorThhz" + sp.CallalorId + @"' style='width:100%;' >" + sp.CallalorThhz + @"</textarea></td>
+                        <td><textarea name='CallalorDthz" + sp.CallalorId + @"' id='CallalorDthz" + sp.CallalorId + @"' style='width:100%;' >" + HttpUtility.HtmlEncode(sp.CallalorDthz) + @"</textarea></td>
+                        <td><textarea name='CallalorThhz" + sp.CallalorId + @"' id='CallalorThhz" + sp.CallalorId + @"' style='width:100%;' >" + HttpUtility.HtmlEncode(sp.CallalorThhz) + @"</textarea></td>
                         <td>" + sp.CallalorZjsj + @"</td>
                         <td>" + sp.CallalorZjth + @"</td>
                          <td><input type='text' name='CallalorZjbh" + sp.CallalorId + @"' id='CallalorZjbh" + sp.CallalorId + @"' style='width:100%;'value='" + sp.CallalorZjbh + @"' /></td>
@@ -261,9 +261,9 @@ if(confirm('确定删除当前要替换的数据？')){
                     <tr>
                         <td>
                         <h3>待替换内容</h3>
-                        <textarea id='strBefore' style='height:40px;width:111px;'>" + sp.CallalorDthz + @"</textarea>
+                        <textarea id='strBefore' style='height:40px;width:111px;'>" + HttpUtility.HtmlEncode(sp.CallalorDthz) + @"</textarea>
                         <h3>替换后内容</h3>
-                        <textarea id='strAfter' style='height:40px;width:111px;'>" + sp.CallalorThhz + @"</textarea>
+                        <textarea id='strAfter' style='height:40px;width:111px;'>" + HttpUtility.HtmlEncode(sp.CallalorThhz) + @"</textarea>
                         <h3>开始编号：<input type='text' name='strId' id='strId' value='" + sp.CallalorZjbh + @"' style='width:40px;'></h3>
                          <h3>单页条数：<input type='text' name='strCount' id='strCount' value='50' style='width:40px;'></h3>
                        <h3>替换类型</h3>
