@@ -655,17 +655,16 @@ namespace FennoNor
         /// <returns>OleDbDataReader</returns>
         public static OleDbDataReader GetAccessReader(string sql)
         {
-            // The connection is left open for the reader; the caller must close the reader and the
-            // connection.
+            // The connection is left open for the reader; closing the reader closes it.
             OleDbConnection AccessCon = AccessConn();
             AccessCon.Open();
             OleDbCommand AccessCom = new OleDbCommand();
             AccessCom.CommandText = sql;
             AccessCom.CommandType = CommandType.Text;
             AccessCom.Connection = AccessCon;
-            // No CommandBehavior.CloseConnection is given, so closing the reader does not close
-            // the connection.
-            OleDbDataReader Dr = AccessCom.ExecuteReader();
+            // CommandBehavior.CloseConnection is given, so closing the reader also closes the
+            // connection.
+            OleDbDataReader Dr = AccessCom.ExecuteReader(CommandBehavior.CloseConnection);
             AccessCom.Parameters.Clear();
             return Dr;
         }
@@ -682,15 +681,15 @@ namespace FennoNor
             try
             {
 
-                // As with GetAccessReader, the connection stays open after return and belongs to
-                // the caller along with the reader.
+                // As with GetAccessReader, the connection stays open after return and closes with
+                // the reader.
                 SqlConnection SysCon = SysConChar();
                 SysCon.Open();
                 SqlCommand SysCom = new SqlCommand();
                 SysCom.CommandText = sql;
                 SysCom.CommandType = CommandType.Text;
                 SysCom.Connection = SysCon;
-                SqlDataReader Dr = SysCom.ExecuteReader();
+                SqlDataReader Dr = SysCom.ExecuteReader(CommandBehavior.CloseConnection);
                 SysCom.Parameters.Clear();
                 return Dr;
             }
@@ -1061,7 +1060,7 @@ namespace FennoNor
             }
             catch
             {
-                BeltedorCreateDir(ErrorDir);
+                Directory.CreateDirectory(ErrorDir);
                 File.WriteAllText(BeltedorTxtFile, TxtCont, Encoding.UTF8);
             }
         }
