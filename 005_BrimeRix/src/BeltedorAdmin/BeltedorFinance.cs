@@ -10,6 +10,7 @@ using BrimeRix.HdhShare;
 using AldaRaSub;
 using System;
 using System.Data;
+using System.Linq;
 using System.Text;
 using System.Web;
 
@@ -44,6 +45,11 @@ namespace BrimeRix.BeltedorAdmin
                         HdhStruct.AdminRightTop("", "");
                         hedCwxx.requestValue();
                         hedCwxx.setValue(Gh, hedCwxx.CallalorCwid);
+                        if (!BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cwszlr,cwszxg,cwszsc,cwszck,cwszdc,cwszsh,cwshxg", true) || (!BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "syszgl", false) && hedCwxx.CallalorGjr != sAdmin))
+                        {
+                            AldaRaFun.AldaRaOver("没有查看财务收支的权限！");
+                            break;
+                        }
                         sb.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                         sb.Append(@"
                             <tr>
@@ -558,7 +564,7 @@ namespace BrimeRix.BeltedorAdmin
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbMyWhere.Append(" and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day')) and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + "=strftime('%Y',(select datetime('now','start of month','0 month','-0 day'))))");
+                            sbMyWhere.Append(" and (" + sShijian.Split('|')[heKhRequest.beltedorGllx] + ">=date('now', 'localtime', 'weekday 1', '-7 day', 'start of day')) and (strftime('%Y'," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=strftime('%Y',(select datetime('now','start of month','0 month','-0 day'))))");
                             break;
                         default:
                             sbMyWhere.Append(" and datename(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=datename(year," + HdhSqlAcsFun.HdhGetDateString(Gh) + ") and DATEPART(year," + sShijian.Split('|')[heKhRequest.beltedorGllx] + ")=YEAR(GETDATE()) ");
@@ -634,10 +640,10 @@ namespace BrimeRix.BeltedorAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                sbMyWhere.Append(" and substr(" + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",1,10)>='" + sSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(" + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",1,10)<= '" + sSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                                sbMyWhere.Append(" and substr(" + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",1,10)>='" + sSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(" + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",1,10)<= '" + sSsz.Replace(" - ", "|").Split('|').Last() + "'");
                                 break;
                             default:
-                                sbMyWhere.Append(" and (CONVERT(varchar(10)," + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + sSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + sSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                                sbMyWhere.Append(" and (CONVERT(varchar(10)," + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + sSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + sZhongdian.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + sSsz.Replace(" - ", "|").Split('|').Last() + "')");
                                 break;
                         }
                         break;
