@@ -74,13 +74,13 @@ namespace BrimeRix.BeltedorAdmin
                             <tr >
                             <td class='xhx' width='90' ><span>产品名称:</span></td>
                             <td colspan = '2' >
-                            " + HegCp.CallalorCpmc + @"
+                            " + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpmc) + @"
                             </td>
                             </tr>
                             <tr > 
                             <td class='xhx' width='90' ><span>产品型号:</span></td>
                             <td colspan = '2' >
-                            " + HegCp.CallalorCpxh + @"
+                            " + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpxh) + @"
                             </td>
                             </tr>
                             <tr > 
@@ -122,7 +122,7 @@ namespace BrimeRix.BeltedorAdmin
                              <tr>
                             <td class='xhx' width='90' ><span>备注说明:</span></td>
                             <td colspan = '2' >
-                            " + HegCp.CallalorBjsm + @"
+                            " + System.Net.WebUtility.HtmlEncode(HegCp.CallalorBjsm) + @"
                             </td>
                             </tr>
                            ");
@@ -170,7 +170,7 @@ namespace BrimeRix.BeltedorAdmin
                         {
                             BeltedorEnCallalorCpdafl hedoGl = new BeltedorEnCallalorCpdafl();
                             hedoGl.getDataRow(dTrow);
-                            strBldHl.Append("<option value='" + hedoGl.CallalorFlid + "'>" + (hedoGl.CallalorFlbm.Trim().Length > 3 ? "&nbsp;&nbsp;|-" + new string('a', hedoGl.CallalorFlbm.Length / 3).Replace("a", "-") : "") + hedoGl.CallalorFlmc + "</option>");
+                            strBldHl.Append("<option value='" + hedoGl.CallalorFlid + "'" + (HegCp.CallalorFlid.Equals(hedoGl.CallalorFlid) ? " selected " : "") + ">" + (hedoGl.CallalorFlbm.Trim().Length > 3 ? "&nbsp;&nbsp;|-" + new string('a', hedoGl.CallalorFlbm.Length / 3).Replace("a", "-") : "") + hedoGl.CallalorFlmc + "</option>");
                         }
                         strBldHl.Append("</select>");
                     }
@@ -207,13 +207,13 @@ namespace BrimeRix.BeltedorAdmin
                             <tr >
                             <td class='xhx' width='90' ><span>产品名称:</span></td>
                             <td colspan = '2' >
-                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? "<input class='layui-input' type='text' name='CallalorCpmc' id='beltedorCpmc'  value='" + HegCp.CallalorCpmc + "'>" : "<input type = 'hidden' name='CallalorCpmc' id='beltedorCpmc'  value='" + HegCp.CallalorCpmc + "'>" + HegCp.CallalorCpmc) + @"
+                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? "<input class='layui-input' type='text' name='CallalorCpmc' id='beltedorCpmc'  value='" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpmc) + "'>" : "<input type = 'hidden' name='CallalorCpmc' id='beltedorCpmc'  value='" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpmc) + "'>" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpmc)) + @"
                             </td>
                             </tr>
                             <tr > 
                             <td class='xhx' width='90' ><span>产品型号:</span></td>
                             <td colspan = '2' >
-                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? "<input class='layui-input' type='text' name='CallalorCpxh' id='beltedorCpxh'  value='" + HegCp.CallalorCpxh + "'>" : "<input type = 'hidden' name='CallalorCpxh' id='beltedorCpxh'  value='" + HegCp.CallalorCpxh + "'>" + HegCp.CallalorCpxh) + @"
+                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? "<input class='layui-input' type='text' name='CallalorCpxh' id='beltedorCpxh'  value='" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpxh) + "'>" : "<input type = 'hidden' name='CallalorCpxh' id='beltedorCpxh'  value='" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpxh) + "'>" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorCpxh)) + @"
                             </td>
                             </tr>
                             <tr > 
@@ -270,7 +270,7 @@ namespace BrimeRix.BeltedorAdmin
                              <tr>
                             <td class='xhx' width='90' ><span>备注说明:</span></td>
                             <td colspan = '2' >
-                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? @"<textarea name = 'CallalorBjsm' id='beltedorBjsm' placeholder='请输入内容' class='layui-textarea'>" + HegCp.CallalorBjsm + "</textarea>" : @"<input type = 'hidden' name='CallalorWtms' id='beltedorBjsm'  value='" + HegCp.CallalorBjsm + @"'>" + HegCp.CallalorBjsm) + @"
+                            " + (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "cpdalr,cpdaxg", false) ? @"<textarea name = 'CallalorBjsm' id='beltedorBjsm' placeholder='请输入内容' class='layui-textarea'>" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorBjsm) + "</textarea>" : @"<input type = 'hidden' name='CallalorWtms' id='beltedorBjsm'  value='" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorBjsm) + @"'>" + System.Net.WebUtility.HtmlEncode(HegCp.CallalorBjsm)) + @"
                             </td>
                             </tr>
                            ");
@@ -493,7 +493,7 @@ namespace BrimeRix.BeltedorAdmin
                                     strWhere.Append(" and substr(datetime(" + beltedorField.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10) = '" + beltedorSszSql + "'");
                                     break;
                                 default: //云端数据库
-                                    strWhere.Append(" and (CONVERT(varchar(10)," + beltedorField.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSszSql.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + beltedorField.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSszSql.Replace(" - ", "|").Split('|')[1] + "')");
+                                    strWhere.Append(" and (CONVERT(varchar(10)," + beltedorField.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSszSql.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + beltedorField.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSszSql.Replace(" - ", "|").Split('|')[beltedorSszSql.Contains(" - ") ? 1 : 0] + "')");
                                     break;
                             }
                             break;
