@@ -112,23 +112,23 @@ namespace BrimeRix.BeltedorAdmin
                     bodyContent.Append(@"
                             <tr>
                             <td class='xhx' width='90' ><span>客户名称:</span></td>
-                            <td id='beltedorKhmc'>" + Hekhxx.CallalorKhmc + @"</td>
+                            <td id='beltedorKhmc'>" + System.Net.WebUtility.HtmlEncode(Hekhxx.CallalorKhmc) + @"</td>
                             </tr>
                             <tr>
                             <td class='xhx' width='90' ><span>客户联系人:</span></td>
-                            <td >" + HeKhsh.CallalorKhlxrxm + @"</td>
+                            <td >" + System.Net.WebUtility.HtmlEncode(HeKhsh.CallalorKhlxrxm) + @"</td>
 
                             </tr>
                             <tr >
                             <td class='xhx' width='90' ><span>问题分类:</span></td>
                             <td >
-                            " + HeKhsh.CallalorWtfl + @"
+                            " + System.Net.WebUtility.HtmlEncode(HeKhsh.CallalorWtfl) + @"
                             </td>
                             </tr>
                             <tr > 
                             <td class='xhx' width='90' ><span>反馈问题:</span></td>
                             <td >
-                            " + HeKhsh.CallalorFgwt + @"
+                            " + System.Net.WebUtility.HtmlEncode(HeKhsh.CallalorFgwt) + @"
                             </td>
                             </tr>
                             <tr > 
@@ -146,7 +146,7 @@ namespace BrimeRix.BeltedorAdmin
                             <tr>
                             <td class='xhx' width='90' ><span>问题描述:</span></td>
                             <td >
-                            " + HeKhsh.CallalorWtms + @"
+                            " + System.Net.WebUtility.HtmlEncode(HeKhsh.CallalorWtms) + @"
                             </td>
                             </tr>
                             <tr > 
@@ -165,11 +165,11 @@ namespace BrimeRix.BeltedorAdmin
                             </tr>
                              <tr>
                             <td class='xhx' width='90' ><span>处理结果:</span></td>
-                            <td >" + HeKhsh.CallalorCljg + @"</td>
+                            <td >" + System.Net.WebUtility.HtmlEncode(HeKhsh.CallalorCljg) + @"</td>
                             </tr>
                            <tr>
                             <td class='xhx' width='90' ><span>处理人员:</span></td>
-                            <td id = 'beltedorClrymc' >" + Hegly.Admin_Xm + @"</td>
+                            <td id = 'beltedorClrymc' >" + System.Net.WebUtility.HtmlEncode(Hegly.Admin_Xm) + @"</td>
                             </tr>
                             ");
                     bodyContent.Append("</table>\n");//处理标签完成
@@ -520,10 +520,11 @@ namespace BrimeRix.BeltedorAdmin
                             break;
                         case 6:
                         case 9: //beltedorSsz2017-01-07 - 2017-04-07
+                            string[] sszRange = sszValue.Replace(" - ", "|").Split('|');
                             switch (Gh.AldaRaDataType)
                             {
-                                case "3": whereSql.Append(" and substr(datetime(" + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",'localtime'),1,10)>='" + sszValue.Replace(" - ", "|").Split('|')[0] + "' and substr(datetime(" + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",'localtime'),1,10)<= '" + sszValue.Replace(" - ", "|").Split('|')[1] + "'"); break;
-                                default: whereSql.Append(" and (CONVERT(varchar(10)," + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",120)> = '" + sszValue.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",120)<= '" + sszValue.Replace(" - ", "|").Split('|')[1] + "')"); break;
+                                case "3": whereSql.Append(" and substr(datetime(" + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",'localtime'),1,10)>='" + sszRange[0] + "' and substr(datetime(" + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",'localtime'),1,10)<= '" + sszRange[sszRange.Length - 1] + "'"); break;
+                                default: whereSql.Append(" and (CONVERT(varchar(10)," + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",120)> = '" + sszRange[0] + "' and CONVERT(varchar(10)," + ssfiled.Split('|')[heKhRequest.beltedorSslx] + @",120)<= '" + sszRange[sszRange.Length - 1] + "')"); break;
                             }
                             break;
                         default:
