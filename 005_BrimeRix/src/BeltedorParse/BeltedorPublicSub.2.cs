@@ -98,7 +98,7 @@ namespace BrimeRix.BeltedorParse
                 CallalorQz = CallalorQz + " And CallalorWz=" + Xianshi;
             }
             // The category goes into the base link so paging and action links keep it. The article
-            // filter is added per row instead.
+            // filter is added per row and to the paging link.
             BeltedorXzsq = BeltedorXzsq + "&CallalorPlLb=" + CallalorDlb;
             CallalorSb.Append(AdminRightR());
             CallalorSb.Append(AdminRightL());
@@ -204,7 +204,7 @@ namespace BrimeRix.BeltedorParse
                     CallalorSb.Append("<tr>");
 
                     CallalorSb.Append("<td valign=\"top\">");
-                    string BeltedorDz = BeltedorXzsq;
+                    string BeltedorDz = BeltedorXzsq + "&CallalorPlWz=" + Xianshi;
                     int PageJl = 20;
                     int CallalorYm = 0;
                     PageJl = 20;
