@@ -56,7 +56,7 @@ namespace BrimeRix.BeltedorParse
             if (String.IsNullOrEmpty(Donfortype)) { baseUrl = adminHref; }
             else
             {
-                baseUrl = adminHref + "&CallalorPlYn=" + Donfortype;
+                baseUrl = adminHref + "&CallalorPlYn=" + System.Web.HttpUtility.UrlEncode(Donfortype);
                 str = str + " And CallalorYn='" + Donfortype.Replace("'", "''") + "'";
             }
             if (str1 != "0") { str = str + " And CallalorDlb=" + str1; }
