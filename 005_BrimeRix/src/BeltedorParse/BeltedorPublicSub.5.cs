@@ -66,8 +66,8 @@ namespace BrimeRix.BeltedorParse {
                     // BeltedorDaysWgd is the number of days without follow-up before an assigned
                     // lead goes back to the pool; when it is zero or less, this rule is not added.
                     if (hdhcontact.BeltedorDaysWgd > 0) {
-                        strSbwh.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where " + hdhcontact.BeltedorDaysWdd + ">0 ");
-                        strSbwh.Append(" and " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)>2");
+                        strSbwh.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=3,CallalorGjsj=null,CallalorGjr='' where " + hdhcontact.BeltedorDaysWgd + ">0 ");
+                        strSbwh.Append(" and " + BeltedorSqlAcsFun.BeltedorGetStringLong() + "(CallalorGjr)>1");
                         // When BeltedorDaysXhs is 1, a lead that has been followed up is measured
                         // from its last follow-up time; otherwise only leads never followed up are
                         // counted, and only from the assignment time CallalorFpsj.
@@ -88,7 +88,7 @@ namespace BrimeRix.BeltedorParse {
                         if (hdhcontact.BeltedorPcycjYn.Equals(1)) {
                             strSbwh.Append("and CallalorKhlx in (1)");
                         } else {
-                            strSbwh.Append("and CallalorKhlx in (1,1)");
+                            strSbwh.Append("and CallalorKhlx in (1,2)");
                         }
                         strlistSql.Add(strSbwh.ToString());
                     }
@@ -148,10 +148,10 @@ namespace BrimeRix.BeltedorParse {
                     //有值时输出内容
                     if (strBeltedorAcact[1].Trim().Length > 0) { AldaRaSub.AldaRaFun.AldaRaWrite(strBeltedorAcact[1]); strHasCache = "1"; }
                     DateTime strBeltedorTimeEnd = Convert.ToDateTime(strBeltedorAcact[0]), strBeltedorNowTime = DateTime.Now;
-                    // The cached page has already been written out above; if its stamp plus
-                    // CallalorHcsj seconds is not yet past, the request ends here, otherwise
+                    // The cached page has already been written out above; if its stored stamp
+                    // is not yet past, the request ends here, otherwise
                     // execution continues and the caller regenerates the page.
-                    if (DateTime.Compare(strBeltedorTimeEnd.AddSeconds(Fdh.CallalorHcsj), strBeltedorNowTime) > -1) {
+                    if (DateTime.Compare(strBeltedorTimeEnd, strBeltedorNowTime) > -1) {
                         AldaRaSub.AldaRaFun.AldaRaOver("");
                    } 
                 }
