@@ -54,7 +54,7 @@ namespace BrimeRix.BeltedorParse
                     arcmd.Add(sqlupds);
                     if (Fdfkbg.BeltedorDaysWgd > 0)
                     {
-                        strup.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where " + Fdfkbg.BeltedorDaysWdd + ">0 ");
+                        strup.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where " + Fdfkbg.BeltedorDaysWgd + ">0 ");
                         strup.Append(" and " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
                         // With BeltedorDaysXhs 1, idle time counts from CallalorGjsj when it is
                         // set, otherwise from CallalorFpsj. Otherwise only rows without
@@ -201,14 +201,23 @@ namespace BrimeRix.BeltedorParse
                     // first name also follows the current request URL, so under an "|m|" path both
                     // calls give the mobile name.
                     string strNewFileName = BeltedorCacheFileName(Hegr);
-                    AldaRaFile.AldaRaDeleteFile(Fdh.CallalorHcml.Replace("*", strNewFileName), "../");
+                    AldaRaFile.AldaRaDeleteFile(BeltedorCacheFilePath(Fdh, strNewFileName), "../");
                     strNewFileName = BeltedorCacheFileName(Hegr,1);
-                    AldaRaFile.AldaRaDeleteFile(Fdh.CallalorHcml.Replace("*", strNewFileName), "../");
+                    AldaRaFile.AldaRaDeleteFile(BeltedorCacheFilePath(Fdh, strNewFileName), "../");
                     backblor = "1";
                 }
             }
             // "1" once deletion was attempted, "0" when CallalorId is not positive.
             return backblor;
+        }
+
+        private string BeltedorCacheFilePath(BeltedorEnCallalorBeltedor Fdh, string strHash)
+        {
+            if (Fdh.CallalorHcml.IndexOf(".") > -1)
+                return Fdh.CallalorSsMl + Fdh.CallalorHcml.Replace("*", strHash);
+            if (!Fdh.CallalorHcml.EndsWith("/"))
+                return Fdh.CallalorSsMl + Fdh.CallalorHcml + "/" + strHash + ".html";
+            return Fdh.CallalorSsMl + Fdh.CallalorHcml + strHash + ".html";
         }
 
         public string BeltedorCacheFileName(BeltedorEnGlobalRequset Hegr,int YnMobile = 0)
