@@ -218,6 +218,10 @@ namespace BrimeRix.BeltedorParse
                 vvs9 = "";
                 mat2 = Regex.Match(CallalorLr, pattVotelist);
                 Matchs_BELTEDORHtml = mat2.ToString();
+                if (Matchs_BELTEDORHtml.Length > (Matchs_BELTEDORHtml.IndexOf(Matchs_Beltedor_Votelist) + Matchs_Beltedor_Votelist.Length))
+                {
+                    Matchs_BELTEDORHtml = Matchs_BELTEDORHtml.Substring(0, (Matchs_BELTEDORHtml.IndexOf(Matchs_Beltedor_Votelist) + Matchs_Beltedor_Votelist.Length));
+                }
                 //循环1结束
 
             }
@@ -312,7 +316,7 @@ namespace BrimeRix.BeltedorParse
                         // to nothing.
                         if (AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorDsj_String) > 0)
                         {
-                            SqlTagMatch = "select CallalorId From " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorDlb=" + CallalorDsj_String + " And CallalorLb=0";
+                            SqlTagMatch = "select CallalorId From " + TalraRa.AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + CallalorDsj_String;
                             CallalorId_String = AldaRaSub.AldaRaFun.AldaRaGetNum(FennoNor.AldaRaData.GetFieldValue(SqlTagMatch, "CallalorId")).ToString();
                         }
                         else if (AldaRaSub.AldaRaFun.AldaRaGetNum(CallalorDej_String) > 0)
@@ -404,9 +408,10 @@ namespace BrimeRix.BeltedorParse
                     //替换掉部分多余内容
                     vvs17 = Matchs_BELTEDORHtml.Replace(vvs10, "").Replace(Matchs_Beltedor_Display, "");
                     //为相应字段制作选定
+                    string matchFiedIdStringNow = matchFiedIdString;
                     if ((vvs11.Trim().Length < 1))
                     {
-                        matchFiedIdString = matchFiedIdString.Remove(0, 1).ToLower();
+                        matchFiedIdStringNow = matchFiedIdStringNow.Remove(0, 1).ToLower();
                     }
                     else
                     {
@@ -414,13 +419,13 @@ namespace BrimeRix.BeltedorParse
                         {
                             if ((vvs11.Split(',')[vvb1] != ","))
                             {
-                                matchFiedIdString = (matchFiedIdString.Replace("," + vvs11.Split(',')[vvb1], ""));
+                                matchFiedIdStringNow = (matchFiedIdStringNow.Replace("," + vvs11.Split(',')[vvb1], ""));
                             }
                         }
                     }
 
                     //从数据库中将相应字段的值取出来
-                    SqlStringCmd = ("select " + (vvs11 + (matchFiedIdString + "  from " +
+                    SqlStringCmd = ("select " + (vvs11 + (matchFiedIdStringNow + "  from " +
                         (TalraRa.AllVar.SjkQz() + ("CallalorWzLr  where CallalorId=" + CallalorId_String)))));
                     using (DataTable databale0 = FennoNor.AldaRaData.GetDataTable(SqlStringCmd))
                     {
@@ -660,7 +665,7 @@ namespace BrimeRix.BeltedorParse
                                 // also makes the 7-character prefix check possible.
                                 if (return_DhangJsp.Trim().Length > 10)
                                 {
-                                    if (return_DhangJsp.Substring(0, 7) != "http://")
+                                    if (return_DhangJsp.Substring(0, 7) != "http://" && return_DhangJsp.Substring(0, 8) != "https://")
                                     {
                                         return_DhangJsp = Gh.GhCallalorBeltedor.CallalorSsMl + return_DhangJsp.Replace("../", "");
                                     }
