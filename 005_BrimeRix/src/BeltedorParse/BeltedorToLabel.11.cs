@@ -276,6 +276,8 @@ namespace BrimeRix.BeltedorParse
                     jgzfc = zifuchuan1lr.Split('}')[0] + "}";
                 }
                 SQLZF = zifuchuan1lr.Replace(jgzfc, "").Replace(zifuchuan2lr, "");//这里去除数据替换用的字符
+                ststh = "0";
+                dongqid = "0";
                 if (jgzfc.IndexOf("num=") > 0)
                 {
                     ststh = AldaRaFun.AldaRaGetNum(Regex.Match(zifuchuan1lr, "num=(\\w+)").ToString().Replace("num=", "")).ToString();
