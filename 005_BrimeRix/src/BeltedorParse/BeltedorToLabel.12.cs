@@ -28,7 +28,7 @@ namespace BrimeRix.BeltedorParse
             {
                 mp = Gh.GhCallalorBeltedor.CallalorSjMbbm;
             }
-            MatchCollection matches2 = Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*\w+)]}");
+            MatchCollection matches2 = Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*?\w+)]}");
             while (matches2.Count > 0)
             {
                 for (z = 0; z < matches2.Count; z++)
