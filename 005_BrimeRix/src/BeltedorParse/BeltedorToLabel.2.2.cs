@@ -112,8 +112,12 @@ namespace BrimeRix.BeltedorParse
                     strBtWz = AldaRaData.GetFieldValue(strSql, "abc");
                     // The part after '|' replaces CallalorId, so the item block below looks up
                     // that row instead of the request's own id.
-                    CallalorId = strBtWz.Split('|')[1];
-                    saveCallalorBt = strBtWz.Split('|')[0];
+                    string[] arrBtWz = strBtWz.Split('|');
+                    if (arrBtWz.Length > 1)
+                    {
+                        CallalorId = arrBtWz[1];
+                    }
+                    saveCallalorBt = arrBtWz[0];
                     sb.Append(saveCallalorBt);
                     // Joining rule used by every block: with a non-blank separator, each title is
                     // appended after the separator, or starts the text if it is empty. With no
@@ -187,8 +191,8 @@ namespace BrimeRix.BeltedorParse
                     strSql = "select " + CallalorStatus + " CallalorSeoBt from " + AllVar.SjkQz() + "CallalorWzLb " +
                               "Where CallalorId=" + CallalorSj + " and CallalorYydh='" + (Gh.BeltedorNowLanguageCode + "").Replace("'", "''") + "'";
                     saveCallalorBt = AldaRaData.GetFieldValue(strSql, "CallalorSeoBt");
-                    // sb is not cleared before this append, so any text already in it from the
-                    // blocks above is included again in front of this title.
+                    // sb is cleared before this append, so only this title is added here.
+                    sb.Clear();
                     sb.Append(saveCallalorBt);
                     if (strSeparator.Trim().Length > 0)
                     {
@@ -397,14 +401,19 @@ namespace BrimeRix.BeltedorParse
 
             while (r.Success && strSqlPage.IndexOf(strTemp) == -1)
             {
+                I = 0;
+                J = 0;
                 // This is the opening tag with its attributes, from the start up to and including
                 // the first '}'.
                 strTemp2 = strTemp.Substring(0, strTemp.IndexOf("}") + 1);
                 if (strTemp.Contains("dyj="))
                 {
-                    // The value must be followed by a space. dej and dsj below also accept a value
-                    // right before '}', but dyj does not.
+                    // The value is followed by a space or by '}', as for dej and dsj below.
                     r = Regex.Match(strTemp, @"dyj=(\w+) ");
+                    if (!r.Success)
+                    {
+                        r = Regex.Match(strTemp, @"dyj=(\w+)}");
+                    }
                     strMsg = r.ToString().Replace("dyj=", "").Replace("}", "").Trim();
                     if (AldaRaFun.AldaRaGetNum(strMsg) > 0)
                     {
