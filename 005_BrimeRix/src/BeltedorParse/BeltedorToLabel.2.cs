@@ -47,7 +47,7 @@ namespace BrimeRix.BeltedorParse
 
 
             //这里开始处理
-            MatchCollection Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(\w+.*\w+)]}");
+            MatchCollection Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(\w+.*?\w+)]}");
             int i;
 
             // The loop runs until no include tag is left. Included files may therefore contain
@@ -72,7 +72,7 @@ namespace BrimeRix.BeltedorParse
                 }
                 //重新匹配判断
 
-                Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(\w+.\w+)]}");
+                Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(\w+.*?\w+)]}");
             }
 
             //刷新时间解析
@@ -306,9 +306,9 @@ namespace BrimeRix.BeltedorParse
             string Donforc = "";
 
             string js = "[advert:";
-            // "." does not match a newline, so each match ends at the last "]" on its line. Two
-            // [advert:] tags on one line are therefore captured together.
-            MatchCollection Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(.*)]");
+            // "." does not match a newline, and the lazy capture ends at the first "]" after the
+            // tag, so two [advert:] tags on one line are matched separately.
+            MatchCollection Donforp = Regex.Matches(CallalorLr, Regex.Escape(js) + @"(.*?)]");
             if (Donforp.Count > 0)
             {
                 for (i = 0; i < Donforp.Count; i++)
