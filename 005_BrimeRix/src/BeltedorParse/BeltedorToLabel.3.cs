@@ -738,7 +738,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        if (CallalorStart > CallalorEnd)
+                        if (CallalorStart < CallalorEnd)
                         {
                             if (CallalorOnce)
                             {
