@@ -150,9 +150,9 @@ namespace BrimeRix.BeltedorParse
                 {
                     ejClass = "";
                 }
-                // ejChecked keeps its value across bare tags on the same page, because of the ==
-                // "" guard. When the directive is missing, the value resets to empty.
-                if (template.IndexOf("{ejchecked:") > -1 && ejChecked == "")
+                // ejChecked is read from each bare tag. When the directive is missing, the value
+                // resets to empty.
+                if (template.IndexOf("{ejchecked:") > -1)
                 {
                     classMatches = Regex.Matches(template, "\\{ejchecked:(\\w+.*\\w+)\\}");
                     if (classMatches.Count > 0)
@@ -297,9 +297,9 @@ namespace BrimeRix.BeltedorParse
             while (match.Success && processed.IndexOf(tagText) == -1)
             {
                 // All per-tag template state is reset, so directives from one tag do not carry
-                // into the next. allMenuFlag is not reset and stays "ok" for later tags once any
-                // tag on the page has set it.
+                // into the next.
                 numLimit = 0;
+                allMenuFlag = "";
                 yjRaw = "";
                 yjTemplate = "";
                 yjClass = "";
@@ -387,7 +387,10 @@ namespace BrimeRix.BeltedorParse
                             // way.
                             yjClass = temp.Substring("yjclass:".Length + 1, temp.IndexOf("}") - "yjclass:".Length - 1);
                             temp = temp.Replace("{yjclass:" + yjClass + "}", "");
-                            yjChecked = temp.Substring("yjchecked:".Length + 1, temp.IndexOf("}") - "yjchecked:".Length - 1);
+                            if (temp.StartsWith("{yjchecked:"))
+                            {
+                                yjChecked = temp.Substring("yjchecked:".Length + 1, temp.IndexOf("}") - "yjchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -440,7 +443,10 @@ namespace BrimeRix.BeltedorParse
                             ejTemplate = ejRaw.Replace(Regex.Match(ejRaw, "{ejclass:(.*)+}").ToString(), "").Replace("\n", "");
                             ejClass = temp.Substring("ejclass:".Length + 1, temp.IndexOf("}") - "ejclass:".Length - 1);
                             temp = temp.Replace("{ejclass:" + ejClass + "}", "");
-                            ejChecked = temp.Substring("ejchecked:".Length + 1, temp.IndexOf("}") - "ejchecked:".Length - 1);
+                            if (temp.StartsWith("{ejchecked:"))
+                            {
+                                ejChecked = temp.Substring("ejchecked:".Length + 1, temp.IndexOf("}") - "ejchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -490,7 +496,10 @@ namespace BrimeRix.BeltedorParse
                             sjTemplate = sjRaw.Replace(Regex.Match(sjRaw, "{sjclass:(.*)+}").ToString(), "").Replace("\n", "");
                             sjClass = temp.Substring("sjclass:".Length + 1, temp.IndexOf("}") - "sjclass:".Length - 1);
                             temp = temp.Replace("{sjclass:" + sjClass + "}", "");
-                            sjChecked = temp.Substring("sjchecked:".Length + 1, temp.IndexOf("}") - "sjchecked:".Length - 1);
+                            if (temp.StartsWith("{sjchecked:"))
+                            {
+                                sjChecked = temp.Substring("sjchecked:".Length + 1, temp.IndexOf("}") - "sjchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -604,10 +613,8 @@ namespace BrimeRix.BeltedorParse
                             if (AldaRaFun.AldaRaGetNum(levelTwoId) > 0)
                             {
                                 rowIndex = 0;
-                                // This count is not filtered by language, while the query below
-                                // is. If the two numbers differ, the loop can read unfilled array
-                                // slots, which are null.
-                                sjCount = AldaRaData.CountCmd("select count(1) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1");
+                                // This count uses the same language filter as the query below.
+                                sjCount = AldaRaData.CountCmd("select count(1) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "'");
                                 if (numLimit > 0 && sjCount > numLimit)
                                 {
                                     sjCount = numLimit;
