@@ -79,7 +79,7 @@ namespace BrimeRix.BeltedorParse {
 
                     if (CallalorDzl != "0" && !string.IsNullOrEmpty(CallalorDzl)) {              //专栏页
 
-                        if (Gh.AldaRaDataType.Equals("1")) {
+                        if (!Gh.AldaRaDataType.Equals("2")) {
                             WereSql = " " + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
                         } else {
                             WereSql = " iif(" + TalraRa.BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoBt),CallalorFlm, CallalorSeoBt ) ";
@@ -102,8 +102,11 @@ namespace BrimeRix.BeltedorParse {
                         // The guestbook row supplies an article id, which replaces the page's
                         // article id. The article block below then appends that article's title
                         // after the guestbook title, so this block must stay before it.
-                        CallalorDId = Yysz.Split('|')[1];
-                        Dqz = Yysz.Split('|')[0];
+                        string[] YyszParts = Yysz.Split('|');
+                        if (YyszParts.Length > 1) {
+                            CallalorDId = YyszParts[1];
+                        }
+                        Dqz = YyszParts[0];
                         Sb.Append(Dqz);
                         if (Fhz.Trim().Length > 0) {
                             if (Zdybq != "") {
@@ -286,7 +289,7 @@ namespace BrimeRix.BeltedorParse {
                         CallalorLr = CallalorLr.Replace(Usqt, Zdybq);
                     } else {                            //设置了
                         // On pages with a level-one id, the site title is appended last.
-                        if (CallalorDnfj != "0") {               //一级目录
+                        if (CallalorDnfj != "0" && !string.IsNullOrEmpty(CallalorDnfj)) {               //一级目录
                             Sql = "select CallalorBt from " + TalraRa.AllVar.SjkQz() + "CallalorBeltedor Where CallalorWxUser='" + SqlTextValue(TalraRa.AllVar.WxUser) + "' and CallalorYydh='" + SqlTextValue(Gh.BeltedorNowLanguageCode) + "'";
 
                             if (Fhz.Trim().Length > 0) {
@@ -329,8 +332,7 @@ namespace BrimeRix.BeltedorParse {
             string CallalorDnfj = Hegr.Dyj.ToString();           //一级目录，
             string CallalorDejnf = Hegr.Dej.ToString();                   //当前二级栏目
             string CallalorDsj = Hegr.Dsj.ToString();                    //当前三级栏目
-            // These are declared outside the loop, so a later tag without dyj, dej or dsj keeps
-            // the ids picked for the tag before it.
+            // These are declared outside the loop and reset at the start of each tag.
             int CallalorSelectMlbh = 0, Selectmlbh = 0;
 
             string Usqt;            //完整标签
@@ -362,6 +364,8 @@ namespace BrimeRix.BeltedorParse {
             }
             string RsUsqt;          //兼容完整标签
             while (Omenu.Success) {
+                CallalorSelectMlbh = 0;
+                Selectmlbh = 0;
 
                 // This is the opening tag up to its first "}", e.g. "{aldara:menuinfo dej=auto}".
                 RsUsqt = Usqt.Substring(0, Usqt.IndexOf("}") + 1);
