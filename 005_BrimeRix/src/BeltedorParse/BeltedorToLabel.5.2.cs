@@ -109,7 +109,7 @@ namespace BrimeRix.BeltedorParse
 
                 // The group lists are split again on each pass. Index ii picks the same group from
                 // CallalorMc, CallalorLb and CallalorBl.
-                for (int ii = 0; ii < CallalorMc.Split(',').Length; ii++)
+                for (int ii = 0; !string.IsNullOrEmpty(CallalorBl) && ii < CallalorMc.Split(',').Length; ii++)
                 {
                     //参数二级循环分类穷举
                     string CallalorFQ = CallalorLb.Split(',')[ii].ToString();
@@ -215,9 +215,9 @@ namespace BrimeRix.BeltedorParse
                 vChecked = "class=\"" + ma_checked1.ToString().Replace("checked=", "") + "\"";
                 Match ma_did = Regex.Match(CallalorTDHCms_AA_OLD_01, "did=(\\w+)");
                 CallalorId = ma_did.ToString().Replace("did=", "");
-                // The greedy match spans the first { to the last } on one line, which captures the
+                // The lazy match spans the first { to the next } on one line, which captures the
                 // whole opening tag with its attributes.
-                Match ma_HTML = Regex.Match(CallalorTDHCms_AA_OLD_01, "{(.*)}");
+                Match ma_HTML = Regex.Match(CallalorTDHCms_AA_OLD_01, "{(.*?)}");
                 CallalorTDHCms_AA_OLD_03 = ma_HTML.ToString();
                 //---0返回本ID
                 if (CallalorId == "0") CallalorId = Did.ToString();
@@ -315,7 +315,7 @@ namespace BrimeRix.BeltedorParse
                 // requested Dlr.
                 Match ma_did = Regex.Match(CallalorTDHCms_AA_OLD_01, "dlr=(\\w+)");
                 CallalorTDHCms_AA_OLD_03 = ma_did.ToString().Replace("dlr=", "");
-                Match ma_HTML = Regex.Match(CallalorTDHCms_AA_OLD_01, "{(.*)}");
+                Match ma_HTML = Regex.Match(CallalorTDHCms_AA_OLD_01, "{(.*?)}");
                 CallalorTDHCms_AA_OLD_04 = ma_HTML.ToString();
                 //---0返回本ID
                 if (CallalorTDHCms_AA_OLD_03 == "0") CallalorTDHCms_AA_OLD_03 = CallalorLrYs;
