@@ -91,7 +91,7 @@ namespace BrimeRix.BeltedorParse
             while (m2.Success && OldParse.IndexOf(tmpStr) == -1)
             {
                 finStr = "";
-                if (tmpStr.IndexOf("{aldara:adminauthor}") > 0)
+                if (tmpStr.IndexOf("{aldara:adminauthor}") >= 0)
                 {
                     Tmpmain = tmpStr.Replace("{aldara:adminauthor}", "").Replace("{/aldara:adminauthor}", "");
                     // Counts each administrator's articles in news, tuwen and video columns of the
@@ -625,6 +625,7 @@ select * from (
                     CallalorNum = AldaRaFun.AldaRaGetNum(System.Text.RegularExpressions.Regex.Match(Tmpmain, @"num=(\w+)").ToString().Replace("num=", "")).ToString();
                 }
 
+                tmpid = "0";
                 if (finStr.IndexOf("id=") > 0)
                 {
                     tmpid = AldaRaFun.AldaRaGetNum(System.Text.RegularExpressions.Regex.Match(Tmpmain, @"id=(\w+)").ToString().Replace("id=", "")).ToString();
