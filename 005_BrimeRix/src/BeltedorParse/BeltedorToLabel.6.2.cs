@@ -59,9 +59,9 @@ namespace BrimeRix.BeltedorParse
                 }
                 // A missing id or an id of 0 means the article of the current request.
                 if (QuavobexJsid == "0") QuavobexJsid = Did;
-                // Greedy without newlines, this removes everything from the first "{" to the last
-                // "}" on the opening tag's line. What remains is the inner markup.
-                LSMatch = Regex.Match(ParStr, "{(.*)}");
+                // Lazy and without newlines, this removes the opening tag, from the first "{" to
+                // the next "}". What remains is the inner markup.
+                LSMatch = Regex.Match(ParStr, "{(.*?)}");
                 TmpLr = ParStr.Substring(0, ParStr.IndexOf(EndStr) + EndStr.Length);
                 FIndTmpSql = TmpLr.Replace(LSMatch.ToString(), "").Replace(EndStr, "");
                 if (AldaRaData.CountCmd("select Count(CallalorSp) from " + AllVar.SjkQz() + "CallalorWzlr Where CallalorId=" + QuavobexJsid) > 0)
@@ -144,7 +144,7 @@ namespace BrimeRix.BeltedorParse
                         }
                     }
                 }
-                LSMatch = Regex.Match(ParStr, "{(.*)}");
+                LSMatch = Regex.Match(ParStr, "{(.*?)}");
                 TmpLr = ParStr.Replace(LSMatch.ToString(), "").Replace("{/garlevex:morevideo}", "");
                 FIndTmpSql = "select Count(CallalorMs) from " + AllVar.SjkQz() + "CallalorZjlr Where CallalorId=" + QuavobexJsid;
                 if (AldaRaData.CountCmd(FIndTmpSql) > 0)
