@@ -70,9 +70,10 @@ namespace BrimeRix.BeltedorParse
                 FunToStr = FunFunBeltedorHtmlCode.Substring(0, FunFunBeltedorHtmlCode.IndexOf("}") + 1);
 
 
-                // FunBeltedorAcs, BeltedorSerach, FunCommentHtmlQz and FunZhuangTai are not reset
+                // BeltedorSerach, FunCommentHtmlQz and FunZhuangTai are not reset
                 // inside the loop. A value set by one block carries into later blocks on the same
-                // page.
+                // page. FunBeltedorAcs is set again for each block.
+                FunBeltedorAcs = "0";
                 if (FunToStr.IndexOf("comment") > 0)
                     FunBeltedorAcs = "1";
 
@@ -469,6 +470,7 @@ namespace BrimeRix.BeltedorParse
                             while (FunPageHtmlHtmlCode.Trim().Length > 0)
                             {
                                 FunPageHtmlHtmlCode = FunPageHtmlHtmlCode.Substring(0, FunPageHtmlHtmlCode.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                                FunPageHtmlChecked = "";
                                 FunFunBeltedorTrueHtmlCode = FunPageHtmlHtmlCode.Replace(Regex.Match(FunPageHtmlHtmlCode, "{pagenum:\\d+}").ToString(), "").Replace("{/pagenum}", "");
 
                                 var FunClass = Regex.Match(FunFunBeltedorTrueHtmlCode, "{class:[\\D|\\d]+}{").ToString().Replace("{class:", "").Replace("}{", "");
