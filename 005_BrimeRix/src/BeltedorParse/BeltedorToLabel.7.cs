@@ -385,7 +385,10 @@ namespace BrimeRix.BeltedorParse
                             // "{yjchecked:on}". Substring(11, ...) then yields "on", so this step
                             // expects the yjchecked tag to follow the yjclass tag directly on the
                             // same line.
-                            yjLbChecked = lmName.Substring("yjchecked:".Length + 1, lmName.IndexOf("}") - "yjchecked:".Length - 1);
+                            if (lmName.StartsWith("{yjchecked:", StringComparison.Ordinal))
+                            {
+                                yjLbChecked = lmName.Substring("yjchecked:".Length + 1, lmName.IndexOf("}") - "yjchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -397,6 +400,7 @@ namespace BrimeRix.BeltedorParse
                         if (nowYjlbLabel.IndexOf("{yjchecked:") > -1 && yjLbChecked == "")
                         {
                             yjLbChecked = Regex.Match(nowYjlbLabel, "{yjchecked:(.*)+}").ToString().Replace("{yjchecked:", "").Replace("}", "");
+                            yjChecklb = yjChecklb.Replace(Regex.Match(nowYjlbLabel, "{yjchecked:(.*)+}").ToString(), "");
                         }
                         // classYjlbStr holds the bare name for [menulist:singleclass]. yjLbClass
                         // becomes the attribute for [menulist:class], so nav becomes class="nav".
@@ -443,7 +447,10 @@ namespace BrimeRix.BeltedorParse
                             ejChecklb = EjLbLr.Replace(Regex.Match(EjLbLr, "{ejclass:(.*)+}").ToString(), "").Replace("\n", "");
                             ejLbClass = lmName.Substring("ejclass:".Length + 1, lmName.IndexOf("}") - "ejclass:".Length - 1);
                             lmName = lmName.Replace("{ejclass:" + ejLbClass + "}", "");
-                            ejLbChecked = lmName.Substring("ejchecked:".Length + 1, lmName.IndexOf("}") - "ejchecked:".Length - 1);
+                            if (lmName.StartsWith("{ejchecked:", StringComparison.Ordinal))
+                            {
+                                ejLbChecked = lmName.Substring("ejchecked:".Length + 1, lmName.IndexOf("}") - "ejchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -495,7 +502,10 @@ namespace BrimeRix.BeltedorParse
                             sjChecklb = SjLbLr.Replace(Regex.Match(SjLbLr, "{sjclass:(.*)+}").ToString(), "").Replace("\n", "");
                             sjLbClass = lmName.Substring("sjclass:".Length + 1, lmName.IndexOf("}") - "sjclass:".Length - 1);
                             lmName = lmName.Replace("{sjclass:" + sjLbClass + "}", "");
-                            sjLbChecked = lmName.Substring("sjchecked:".Length + 1, lmName.IndexOf("}") - "sjchecked:".Length - 1);
+                            if (lmName.StartsWith("{sjchecked:", StringComparison.Ordinal))
+                            {
+                                sjLbChecked = lmName.Substring("sjchecked:".Length + 1, lmName.IndexOf("}") - "sjchecked:".Length - 1);
+                            }
                         }
                         else
                         {
@@ -607,7 +617,7 @@ namespace BrimeRix.BeltedorParse
                             if (AldaRaFun.AldaRaGetNum(dej) > 0)
                             {
                                 Sl = 0;
-                                Num3 = AldaRaData.CountCmd("select count(1) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1");
+                                Num3 = AldaRaData.CountCmd("select count(1) From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDLb=" + dej + " and CallalorYn=1 and CallalorYydh='" + LanguageCode + "'");
                                 if (Num > 0 && Num3 > Num)
                                 {
                                     Num3 = Num;
@@ -654,7 +664,7 @@ namespace BrimeRix.BeltedorParse
                             // level-2 children written right after it.
                             if (Yjlb[aa, 0].ToString() == dyj)
                             {
-                                LbListStr += (yjChecklb.Replace("[menulist:href]", MrYjUrl).Replace("[menulist:yjcountjsq]", (Ss - 1).ToString()).Replace("[menulist:1yjcountjsq]", Ss.ToString()).Replace("[menulist:title]", Yjlb[aa, 1]) + "\n").Replace("[menulist:yjbh]", Yjlb[aa, 0]);
+                                LbListStr += (yjChecklb.Replace("[menulist:href]", MrYjUrl).Replace("[menulist:lmtone]", Yjlb[aa, 4]).Replace("[menulist:lmttwo]", Yjlb[aa, 5]).Replace("[menulist:lmtbnt]", Yjlb[aa, 6]).Replace("[menulist:demo]", Yjlb[aa, 2]).Replace("[menulist:yjcountjsq]", (Ss - 1).ToString()).Replace("[menulist:1yjcountjsq]", Ss.ToString()).Replace("[menulist:title]", Yjlb[aa, 1]) + "\n").Replace("[menulist:yjbh]", Yjlb[aa, 0]);
                                 // Fill the class placeholders on the whole accumulated text right
                                 // after each item is added. This way every item carries the style
                                 // chosen for it before the next item is appended.
