@@ -331,6 +331,8 @@ namespace BrimeRix.BeltedorParse
                 }
 
                 Endlabelvalue_str = strWord.Replace(New_Word, "").Replace(StrEndLable, "");
+                StrNum = "0";
+                StrGetId = "0";
                 if (New_Word.IndexOf("num=") > 0)
                 {
                     StrNum = AldaRaFun.AldaRaGetNum(Regex.Match(strWord, "num=(\\w+)").ToString().Replace("num=", "")) + "";
@@ -463,7 +465,7 @@ namespace BrimeRix.BeltedorParse
                 begin_int = AldaRaFun.AldaRaGetNum(LabelValue);
                 // Page count rounds up. Example: records=45, num=10 gives (44)/10+1 = 5. records=0
                 // gives (-1)/10+1 = 1, because integer division truncates toward zero.
-                over_int = (begin_int - 1) / kssj_int + 1;
+                over_int = kssj_int > 0 ? (begin_int - 1) / kssj_int + 1 : 1;
 
                 StrPmValue = LabelValue1 + "&Dym=1";
                 string frontpageurl = "";
