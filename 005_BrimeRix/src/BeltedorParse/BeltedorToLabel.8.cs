@@ -76,10 +76,15 @@ namespace BrimeRix.BeltedorParse
             {
                 StrGlist = StrGlist.Substring(0, StrGlist.IndexOf(Strpatten1) + Strpatten1.Length);
             }
-            // Stops once the output built so far already contains the block text, so a template
+            // Stops once the previous pass's output already contains the block text, so a template
             // whose output reproduces its own tag does not loop forever.
             while (regex.Success && OutPutString.IndexOf(StrGlist) == -1)
             {
+                Strgoodsfield = "";
+                Strgoodsid = "";
+                Strgoodsname = "";
+                DonfromLoops = "";
+                OutPutString = "";
                 daixtst1 = StrGlist.Replace("{aldara:goodsnorms}", "").Replace("{/aldara:goodsnorms}", "");
                 Regex regex12 = new Regex(Mltl);
                 Lrbg = regex12.Match(daixtst1).ToString();//拿到第一规格
@@ -133,7 +138,7 @@ namespace BrimeRix.BeltedorParse
                         }
                     }
                 }
-                for (var i = 0; i < Strgoodsname.Split(',').Length; i++)
+                for (var i = 0; Strgoodsfield.Length > 0 && i < Strgoodsname.Split(',').Length; i++)
                 {
                     // Lists the options under specification type i (CallalorLb is the parent id)
                     // that appear in this article's combinations.
@@ -167,7 +172,10 @@ namespace BrimeRix.BeltedorParse
                             daixtst3 = "";
                         }
                     }
-                    daixtst3 = daixtst3.Replace(Lrbg, StrRowzs);
+                    if (Lrbg.Length > 0)
+                    {
+                        daixtst3 = daixtst3.Replace(Lrbg, StrRowzs);
+                    }
                     daixtst3 = daixtst3.Replace("[goodsnorms:value]", Strgoodsfield.Split(',')[i]);
                     OutPutString += daixtst3;
                 }
@@ -222,6 +230,8 @@ namespace BrimeRix.BeltedorParse
             }
             while (regex.Success && loopresult.IndexOf(StrGlist) == -1)
             {
+                // Cleared so each block starts from an empty result.
+                loopresult = "";
                 // Attribute values are read from the whole block with \w+, so they can hold only
                 // letters, digits and underscores. A missing attribute gives an empty value.
                 Regex regex1 = new Regex("class=(\\w+)");
@@ -292,8 +302,6 @@ namespace BrimeRix.BeltedorParse
                     }
                 }
                 CallalorLr = CallalorLr.Replace(StrGlist, loopresult);
-                // Cleared so the next block starts from an empty result.
-                loopresult = "";
                 // 实例化Match类
                 regex = Regex.Match(CallalorLr, Strpatten2);
                 StrGlist = regex.ToString();
