@@ -74,7 +74,7 @@ namespace BrimeRix.BeltedorParse
                 // With no id, or an id of 0, the current article's id is used.
                 if (Mmh == "0") { Mmh = Did; }
 
-                Mh = Regex.Match(stu, "{(.*)}");
+                Mh = Regex.Match(stu, "{(.*?)}");
                 string CallalorRep1;
                 string Donforsqls, CallalorYsptp;
 
@@ -172,7 +172,7 @@ namespace BrimeRix.BeltedorParse
                     }
                 }
 
-                Mh = Regex.Match(stu, "{(.*)}");
+                Mh = Regex.Match(stu, "{(.*?)}");
                 string CallalorRep1, CallalorRep3;
 
                 CallalorRep1 = stu.Substring(0, (stu.IndexOf(Donfordzw) + Donfordzw.Length));
