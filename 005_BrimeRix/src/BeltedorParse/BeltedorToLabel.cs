@@ -119,7 +119,7 @@ namespace BrimeRix.BeltedorParse
 
             CallalorLr = CallalorLr.Replace("{aldara:siteml}", siteMl);
             CallalorLr = CallalorLr.Replace("{aldara:sitemusic}", siteMusic);//替换网站背景音乐路径
-            CallalorLr = CallalorLr.Replace("{aldara:visiturl}", hdhtemppath);//《当前网址URL地址》
+            CallalorLr = CallalorLr.Replace("{aldara:visiturl}", System.Web.HttpUtility.HtmlEncode(hdhtemppath));//《当前网址URL地址》
             //当前管理员姓名
             string uname = "";
             if(CallalorSpace.Trim().Length > 0)
@@ -229,7 +229,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "2")
                     {
-                        selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSj;
+                        selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzLb where CallalorId=" + CallalorSj;
                     }
                     else
                     {
@@ -276,7 +276,7 @@ namespace BrimeRix.BeltedorParse
                                     selectSql = "select  case when ifnull(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end as tempsiteseobt,ifnull(CallalorSeoGjc,CallalorMc) as tempsitegjc,ifnull(CallalorSeoMs,CallalorMc) as tempsitems,CallalorLmtBnt,CallalorMc from " + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                                     break;
                                 case "2":
-                                    selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
+                                    selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                                     break;
                                 default:
                                     selectSql = "select  case when " + BeltedorSqlAcsFun.BeltedorGetNullName() + "(LTRIM(CallalorSeoBt),'')='' then CallalorMc else CallalorSeoBt end ," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoGjc,CallalorMc)," + BeltedorSqlAcsFun.BeltedorGetNullName() + "(CallalorSeoMs,CallalorMc),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
@@ -304,7 +304,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "2")
                     {
-                        selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
+                        selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorEj;
                     }
                     else
                     {
@@ -329,7 +329,7 @@ namespace BrimeRix.BeltedorParse
             {
                 if (BeltedorSqlAcsFun.BeltedorGetAcsOrSql() == "2")
                 {
-                    selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt=null,CallalorSeoBt,CallalorMc)),(iif(CallalorSeoGjc='' or CallalorSeoGjc=null,CallalorSeoGjc,CallalorMc)),(iif(CallalorSeoMs='' or CallalorSeoMs=null,CallalorSeoMs,CallalorMc)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorYj;
+                    selectSql = "select (iif(CallalorSeoBt='' or CallalorSeoBt is null,CallalorMc,CallalorSeoBt)),(iif(CallalorSeoGjc='' or CallalorSeoGjc is null,CallalorMc,CallalorSeoGjc)),(iif(CallalorSeoMs='' or CallalorSeoMs is null,CallalorMc,CallalorSeoMs)),CallalorLmtBnt,CallalorMc from" + AllVar.DVarKg + AllVar.SjkQz() + "CallalorWzlm where CallalorId=" + CallalorYj;
                 }
                 else
                 {
