@@ -482,6 +482,10 @@ layui.use(['form', 'util', 'laydate'], function(){
                         case 6:
                         case 9:
                             {
+                                if (strSsz.Replace(" - ", "|").Split('|').Length < 2)
+                                {
+                                    strSsz = strSsz + " - " + strSsz;
+                                }
                                 switch (Gh.AldaRaDataType)
                                 {
                                     case "3":
