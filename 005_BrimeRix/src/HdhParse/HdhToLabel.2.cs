@@ -511,12 +511,14 @@ namespace BrimeRix.BeltedorParse
                 }
 
                 //头图个数
+                CallalorM34 = "0";
                 if (CallalorM3.IndexOf("num=") > 0)
                 {
                     CallalorM34 = AldaRaSub.AldaRaFun.AldaRaGetNum((object)Regex.Match(CallalorM2, "num=(\\w+)").ToString().Replace("num=", "")).ToString();
                 }
 
                 //取指定图集
+                CallalorM31 = "0";
                 if (CallalorM3.IndexOf("id=") > 0)
                 {
                     CallalorM31 = AldaRaSub.AldaRaFun.AldaRaGetNum((object)Regex.Match(CallalorM2, "id=(\\w+)").ToString().Replace("id=", "")).ToString();
