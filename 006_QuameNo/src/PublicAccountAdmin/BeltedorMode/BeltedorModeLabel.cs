@@ -50,16 +50,18 @@ namespace PublicAccountAdmin.BeltedorMode
             string DrvShareAppShare = "";
             // The greedy match spans from the first opening tag to the last closing tag, so it is
             // trimmed back to the first closing tag below.
+            // Only that trimmed first block is replaced in the content.
             DrvAllStr = "{garlevex:appshare}[\\D|\\d]+" + DrvToolsStr;//匹配函数
             Match Mainmatch = Regex.Match(CallalorLr, DrvAllStr);
             DrvAllStr = Mainmatch.ToString();
-            // Keeps the untrimmed match text, which is what gets replaced in the content.
+            // Holds the trimmed match text, which is what gets replaced in the content.
             string DrvToolsError = DrvAllStr;
             string DrvSkipLrStr = "";
             if (DrvAllStr.Length > (DrvAllStr.IndexOf(DrvToolsStr) + DrvToolsStr.Length))
             {
                 DrvAllStr = DrvAllStr.Substring(0, DrvAllStr.IndexOf(DrvToolsStr) + DrvToolsStr.Length);
             }
+            DrvToolsError = DrvAllStr;
             int DrvDoforRuleCount = 0;
             // Stops when nothing matches; DrvSkipLrStr stays empty, so its IndexOf check only
             // fails when DrvAllStr is also empty.
@@ -81,7 +83,7 @@ namespace PublicAccountAdmin.BeltedorMode
 
                     // Each [appshare ...] item supplies one field; an item that starts with none
                     // of the five prefixes is ignored.
-                    MatchCollection DrvMatchTags = Regex.Matches(DrvRuleContent, @"\[appshare(\w+.*\w+)]");
+                    MatchCollection DrvMatchTags = Regex.Matches(DrvRuleContent, @"\[appshare\s*(\w+.*\w+)]");
                     if (DrvMatchTags.Count > 0)
                     {
                         //传入格式[appshare app:index title:“{beltedor:aboutname}”desc:“{beltedor:aboutinfo}”image:“/Images/wpages/product-1.png”link:“{beltedor:jymlj}”]
@@ -142,6 +144,7 @@ namespace PublicAccountAdmin.BeltedorMode
                 {
                     DrvAllStr = DrvAllStr.Substring(0, DrvAllStr.IndexOf(DrvToolsStr) + DrvToolsStr.Length);
                 }
+                DrvToolsError = DrvAllStr;
             }
             return CallalorLr;
         }
