@@ -13,10 +13,9 @@ namespace PublicAccountAdmin.BrivaRaApi
    public class AldaRaMSend
     {
         /// <summary>
-        /// Read once when the type initialises, so it holds the session value of whichever request
-        /// first touched this class.
+        /// Read on each access, so it holds the session value of the current request.
         /// </summary>
-        static string OaUser = WebHelper.AldaRaGetSesVal("OaAdmin");
+        static string OaUser => WebHelper.AldaRaGetSesVal("OaAdmin");
       
         /// <summary>
         /// 发送微信模版消息
@@ -88,9 +87,17 @@ namespace PublicAccountAdmin.BrivaRaApi
             // The message goes to OaUser; the ReceiveId argument only affects the content step.
             string PostResult = DrvSendWechatTemplateMessage(PostContent, OaUser);
             #region 判断结果
-            // An empty or non-JSON result makes Parse throw; the too-short-input path above
-            // returns "", which always does.
-            JObject PostJson = JObject.Parse(PostResult);
+            // An empty or non-JSON result is reported as a failure; the too-short-input path above
+            // returns "", which always is.
+            JObject PostJson;
+            try
+            {
+                PostJson = JObject.Parse(PostResult ?? "");
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
+            {
+                return "发送失败！";
+            }
             string DrvErrCode = PostJson["errcode"].ToString();
             string DrvErrMsg = PostJson["errmsg"].ToString();
             string DrvResultStr = "";
