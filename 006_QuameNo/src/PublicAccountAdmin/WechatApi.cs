@@ -258,11 +258,11 @@ namespace PublicAccountAdmin
                     //非上班时间
                     if (isWord)
                     {
-                        BeltedorReturnLr = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + offW + "]]></Content><FuncFlag>0<FuncFlag>";
+                        BeltedorReturnLr = "<MsgType><![CDATA[text]]></MsgType><Content><![CDATA[" + offW + "]]></Content><FuncFlag>0</FuncFlag>";
                     }
                     else
                     {
-                        BeltedorReturnLr = xn.SelectSingleNode("//Content").InnerText;
+                        BeltedorReturnLr = xn.SelectSingleNode("//Content") != null ? xn.SelectSingleNode("//Content").InnerText : "";
                         //判断是否存在自定义访问，BeltedorReturnLr变量受到覆盖
                         BeltedorSql = "Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorHflb Where CallalorMc='" + SqlSafe(BeltedorReturnLr) + "'";
                         if (DataAccess.CountCmd(BeltedorSql) > 0)
@@ -365,7 +365,7 @@ namespace PublicAccountAdmin
             string CallalorMrWz = DataAccess.GetFieldValue(Sql, "CallalorWz");
             if (!string.IsNullOrEmpty(CallalorMrWz))
             {
-                if (CallalorMrWz.Substring(0, 7) != "http://")
+                if (!CallalorMrWz.StartsWith("http://") && !CallalorMrWz.StartsWith("https://"))
                 {
                     CallalorMrWz = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + CallalorMrWz;
                 }
@@ -380,7 +380,7 @@ namespace PublicAccountAdmin
 
             BeltedorReturnLr += "<MsgType><![CDATA[text]]></MsgType>";
             BeltedorReturnLr += "<Content><![CDATA[" + BeltedorWzMc + "]]></Content>";
-            BeltedorReturnLr += "<FuncFlag>0<FuncFlag>";
+            BeltedorReturnLr += "<FuncFlag>0</FuncFlag>";
             return BeltedorReturnLr;
         }
 
@@ -407,14 +407,14 @@ namespace PublicAccountAdmin
                     BeltedorMrTp = dr[3].ToString();
                     if (!string.IsNullOrEmpty(BeltedorMrTp))
                     {
-                        if (BeltedorMrTp.Substring(0, 7) != "http://")
+                        if (!BeltedorMrTp.StartsWith("http://") && !BeltedorMrTp.StartsWith("https://"))
                         {
                             BeltedorMrTp = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "/" + BeltedorMrTp;
                         }
                     }
                     if (!string.IsNullOrEmpty(BeltedorMrWz))
                     {
-                        if (BeltedorMrWz.Substring(0, 7) != "http://")
+                        if (!BeltedorMrWz.StartsWith("http://") && !BeltedorMrWz.StartsWith("https://"))
                         {
                             BeltedorMrWz = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + BeltedorMrWz;
                         }
@@ -550,7 +550,7 @@ namespace PublicAccountAdmin
                         {
                             //替换菜单URL标识
                             BeltedorSx = BeltedorSx.Replace("|url|", "");
-                            if (BeltedorSx.Substring(0, 7) == "http://")
+                            if (BeltedorSx.StartsWith("http://"))
                             {
                                 BeltedorMcWz = BeltedorSx;
                             }
@@ -606,9 +606,9 @@ namespace PublicAccountAdmin
         /// <returns>构建图文消息XML</returns>
         public static string GetWxActive(GetBeltedor Gh, string content = "", string CallalorMrWz = "")
         {
-            string rq = content.Substring(0, 8).ToLower();
+            string rq = content.Length >= 8 ? content.Substring(0, 8).ToLower() : "";
             string ApOrder = string.Empty;
-            string nr = content.Replace(content.Substring(0, 8), "");
+            string nr = content.Length >= 8 ? content.Replace(content.Substring(0, 8), "") : "";
             if (rq == "wxactivp")
             {
                 ApOrder = nr.Split('_')[1];
@@ -676,7 +676,7 @@ namespace PublicAccountAdmin
                     {
                         retMessage += "<MsgType><![CDATA[text]]></MsgType>";
                         retMessage += "<Content><![CDATA[活动不存在或已经过期！]]></Content>";
-                        retMessage += "<FuncFlag>0<FuncFlag>";
+                        retMessage += "<FuncFlag>0</FuncFlag>";
                     }
                 }
             }
@@ -818,7 +818,7 @@ namespace PublicAccountAdmin
                                     }
                                     else
                                     {
-                                        BeltedorSql = BeltedorSql.Replace(",[CallalorYhm]", "").Replace(",[CallalorYhmz]", "'" + SqlSafe(DataAccess.GetFieldValue("select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + SqlSafe(OpenId) + "'", "CallalorYh")) + "'");
+                                        BeltedorSql = BeltedorSql.Replace("[CallalorYhm]", "CallalorYh").Replace("[CallalorYhmz]", "'" + SqlSafe(DataAccess.GetFieldValue("select CallalorYh from " + AllVar.SjkQz() + "CallalorHysj where CallalorWxh='" + SqlSafe(OpenId) + "'", "CallalorYh")) + "'");
                                     }
                                 }
                                 DataAccess.ExecuteCmd(BeltedorSql);
