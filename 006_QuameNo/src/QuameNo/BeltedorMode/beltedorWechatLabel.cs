@@ -33,11 +33,12 @@ namespace QuameNo.BeltedorMode
             string strRegexStr = "{garlevex:appshare}[\\D|\\d]+" + strEndLabel;
             Match m = Regex.Match(CallalorLr, strRegexStr);
             str1 = m.ToString();
-            // The untrimmed match is the text that gets replaced. str1 is cut just after the first
-            // close label.
+            // str1 is cut just after the first close label, and that cut text is what gets
+            // replaced.
             string strOldLabel = str1;
             if (str1.Length > str1.IndexOf(strEndLabel) + strEndLabel.Length)
                 str1 = str1.Substring(0, str1.IndexOf(strEndLabel) + strEndLabel.Length);
+            strOldLabel = str1;
 
             while (m.Success && strLabelDone.IndexOf(str1) == -1)
             {
@@ -99,6 +100,7 @@ namespace QuameNo.BeltedorMode
                 str1 = m.ToString();
                 if (str1.Length > str1.IndexOf(strEndLabel) + strEndLabel.Length)
                     str1 = str1.Substring(0, str1.IndexOf(strEndLabel) + strEndLabel.Length);
+                strOldLabel = str1;
             }
             return CallalorLr;
         }
