@@ -921,7 +921,7 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "<td ></td>\n";
                             HdhListStr += "<td align='right'><b>" + AdminXm.Lxr + "：</b></td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
-                            HdhListStr += "<td align='left'>" + CallalorLxr + "</td>\n";
+                            HdhListStr += "<td align='left'>" + HttpUtility.HtmlEncode(CallalorLxr) + "</td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
                             HdhListStr += "</tr>\n";
 
@@ -929,7 +929,7 @@ public partial class Admin_form : System.Web.UI.Page
                             HdhListStr += "<td ></td>\n";
                             HdhListStr += "<td align='right'><b>" + AdminXm.Lxdh + "：</b></td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
-                            HdhListStr += "<td align='left'>" + CallalorLxdh + "</td>\n";
+                            HdhListStr += "<td align='left'>" + HttpUtility.HtmlEncode(CallalorLxdh) + "</td>\n";
                             HdhListStr += "<td  align='center'></td>\n";
                             HdhListStr += "</tr>\n";
 
@@ -941,7 +941,7 @@ public partial class Admin_form : System.Web.UI.Page
                                 HdhListStr += "<td ></td>\n";
                                 HdhListStr += "<td align='right'><b>" + AdminXm.Lxdz + "：</b></td>\n";
                                 HdhListStr += "<td  align='center'></td>\n";
-                                HdhListStr += "<td align='left'>" + CallalorLxdz + "</td>\n";
+                                HdhListStr += "<td align='left'>" + HttpUtility.HtmlEncode(CallalorLxdz) + "</td>\n";
                                 HdhListStr += "<td  align='center'></td>\n";
                                 HdhListStr += "</tr>\n";
                             }
@@ -1185,8 +1185,8 @@ public partial class Admin_form : System.Web.UI.Page
                                 HdhListStr += "<td align='left'><input type=checkbox name='CallalorDoRecord" + CallalorCount + "' value='" + CallalorId + "' style='Border:0px;'>";
                                 HdhListStr += HdhStruct.FunAnBackHrefCss(CallalorDdh, HdhHref + "&CallalorType=clbd&CallalorZlb=" + CallalorZlb + "&CallalorWzId=" + CallalorWzId + "&CallalorId=" + CallalorId, "", "auto", "");
                                 HdhListStr += "</td>\n";
-                                HdhListStr += "<td style='word-break: break-all; overflow:hidden;'>" + CallalorLxr + "<br>" + CallalorLxdh + "</td>\n";
-                                HdhListStr += "<td align='center' style='word-break: break-all; overflow:hidden;'>" + CallalorLxdz + "<br>" + CallalorSj + "</td>\n";
+                                HdhListStr += "<td style='word-break: break-all; overflow:hidden;'>" + HttpUtility.HtmlEncode(CallalorLxr) + "<br>" + HttpUtility.HtmlEncode(CallalorLxdh) + "</td>\n";
+                                HdhListStr += "<td align='center' style='word-break: break-all; overflow:hidden;'>" + HttpUtility.HtmlEncode(CallalorLxdz) + "<br>" + CallalorSj + "</td>\n";
                                 HdhListStr += "<td height=\"30\" align='center'>\n";
                                 switch (CallalorCh)
                                 {
