@@ -248,7 +248,7 @@ public partial class Admin_product : System.Web.UI.Page
                                     HdhListStr += "<form action='?action=ok' method='post'><div>";
                                     lm_Sel = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorIdNum;     // app
                                     HdhListStr = HdhListStr + "<b>受款人姓名：<b>" + FennoNor.AldaRaData.GetFieldValue(lm_Sel, "CallalorMc");
-                                    HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;捐款记录搜索：</b><input type='text' name=Zkr value='"+ ZkrXm + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
+                                    HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;捐款记录搜索：</b><input type='text' name=Zkr value='"+ HttpUtility.HtmlEncode(ZkrXm) + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
                                      HdhListStr += "<input type='submit' value='搜索'>";
                                     HdhListStr = HdhListStr + "<input type='hidden' name=CallalorAllCs value='" + strCallalorListAll + "'>";     //  app
                                     HdhListStr = HdhListStr + "<input type='hidden' name=CallalorKenbest value='" + strVSetTp + "'>";     // app
@@ -299,7 +299,7 @@ public partial class Admin_product : System.Web.UI.Page
 
                                     if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                                     {
-                                        lmIdNum = lmIdNum + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<'" + EndTime + "')";
+                                        lmIdNum = lmIdNum + " and (CallalorXdsj>'" + StrTime + "' and CallalorXdsj<'" + DateTime.Parse(EndTime).AddDays(1).ToString("yyyy-MM-dd") + "')";
                                         if (ZkrXm.Length > 0)
                                         {
                                             lmIdNum = lmIdNum + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + ZkrXm.Replace("'", "''") + "%')";
