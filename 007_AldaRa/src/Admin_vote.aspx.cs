@@ -325,7 +325,7 @@ public class Admin_vote : System.Web.UI.Page
                                     ct = dr["CallalorTm"].ToString();
                                     z = dr["CallalorSx"].ToString();
                                     HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxWdiv'>";
-                                    HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc' value='" + ct + "'></div>";
+                                    HdhListStr += "<div class='dl'><input type='text' name='VoteTpmc' value='" + HttpUtility.HtmlEncode(ct) + "'></div>";
                                     HdhListStr += "<div class='dl'>";
                                     HdhListStr += "<select name='VoteTpXx'>";
                                     foreach (int values in Enum.GetValues(typeof(BeltedorMainEnum.VoteItem)))
@@ -373,7 +373,7 @@ public class Admin_vote : System.Web.UI.Page
                                                 wb = dr2["CallalorBt"].ToString();
                                                 ctdr = dr2["CallalorId"].ToString();
                                                 HdhListStr += "<form action='?vote.aspx' method='post'><div class='TlxTpz'>";
-                                                HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + wb + "'></div>";
+                                                HdhListStr += "<div class='dl'><input type='text' name='VoteTxmc' value='" + HttpUtility.HtmlEncode(wb) + "'></div>";
                                                 HdhListStr += "<div class='dl'>";
                                                 HdhListStr += "<input type='submit' value='修改'>";
                                                 HdhListStr += HdhStruct.BtnSubHide(AllVar.HdhVarZblm, b);
