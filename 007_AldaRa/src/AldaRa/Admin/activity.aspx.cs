@@ -144,7 +144,7 @@ namespace AldaRa.Admin
 
                     strSql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + iedonforId;
                     HdhListStr = HdhListStr + "<b>受款人姓名：<b>" + FennoNor.AldaRaData.GetFieldValue(strSql, "CallalorMc");
-                    HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;参与记录搜索：</b><input type='text' name=Zkr value='" + callalorZkrName + "'>";
+                    HdhListStr += "&nbsp;&nbsp;&nbsp;&nbsp;参与记录搜索：</b><input type='text' name=Zkr value='" + HttpUtility.HtmlEncode(callalorZkrName) + "'>";
                     HdhListStr = HdhListStr + "<b>开始日期：</b><input type='date' name=StrTime value='" + callalorZkr + "'>";
                     HdhListStr = HdhListStr + " <b>结束日期：</b><input type='date' name=EndTime value='" + callalorEnd + "'>";
                     HdhListStr += "<input type='submit' value='搜索'>";
@@ -201,7 +201,7 @@ namespace AldaRa.Admin
 
                     if (AldaRaFun.AldaRaRequest("Ss") == "ok")
                     {
-                        strWhere = strWhere + " and (CallalorXdsj>'" + callalorZkr + "' and CallalorXdsj<'" + callalorEnd + "')";
+                        strWhere = strWhere + " and (CallalorXdsj>'" + callalorZkr + "' and CallalorXdsj<'" + DateTime.Parse(callalorEnd).AddDays(1.0).ToString("yyyy-MM-dd") + "')";
                         if (callalorZkrName.Length > 0)
                         {
                             strWhere = strWhere + " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + callalorZkrName.Replace("'", "''") + "%')";
