@@ -183,6 +183,10 @@ namespace AldaRa.AppCode
                 case "del":
                     {
                         AdminIsDemo();
+                        if (!boolTopQx)
+                        {
+                            AldaRaFun.FunHistoryBack(AllCw.Error_Czcw);
+                        }
                         strId = AldaRaFun.AldaRaRequest("CallalorId");
                         websafe.OutFeiFa(strId);
                         numId = AldaRaFun.AldaRaGetNum(strId);
