@@ -155,7 +155,7 @@ namespace AldaRa.AppCode.BeltedorContent
 
                 mMyBuilder.Append("<tr><td></td>\n");
                 mMyBuilder.Append("<td align='center'>\n<input type=\"text\" value=\"" + CallalorKon + "\" style=\"width:30px;\" name=\"Px" + CallalorId + "\"></td>\n");
-                mMyBuilder.Append("<td align='left'><label for=\"a" + CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSlef + "' value='" + CallalorId + "' id=\"a" + CallalorId + "\" style='Border:0px;'><b class=\"blue\">\n" + CallalorMc + "</b>（" + CallalorEig + "）</label></td>\n");
+                mMyBuilder.Append("<td align='left'><label for=\"a" + CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSlef + "' value='" + CallalorId + "' id=\"a" + CallalorId + "\" style='Border:0px;'><b class=\"blue\">\n" + AldaRaFun.AldaRaReplaceHtml(CallalorMc) + "</b>（" + AldaRaFun.AldaRaReplaceHtml(CallalorEig) + "）</label></td>\n");
                 mMyBuilder.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + CallalorSj + "</td>\n");
                 mMyBuilder.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n");
                 mMyBuilder.Append(" <img src='" + BeltedorUpWj.UpWj_Djml + CallalorTp + "' onload=\"if(this.width>80){this.width=80;}\" />\n");
