@@ -34,7 +34,7 @@ namespace AldaRa.AppCode.HdhContent
                 // markup, since the iframe branch needs more than ten characters.
                 if (SpUrl.Trim().Length > 7)
                 {
-                    if (SpUrl.Trim().Substring(0, 7) != "http://")
+                    if (SpUrl.Trim().Substring(0, 7) != "http://" && !SpUrl.Trim().StartsWith("https://", StringComparison.Ordinal))
                     {
                         SpUrl = BeltedorUpWj.UpWj_Djml + SpUrl;
                     }
