@@ -151,7 +151,7 @@ namespace AldaRa.AppCode
                     //执行删除动作
                     using (DataTable dt = AldaRaData.GetDataTable(sql))
                     {
-                        if (dt.Rows.Count > 0)
+                        if (dt.Rows.Count > 0 && dt.Rows[0][0].ToString().Length > 0)
                         {
                             CallalorBl = dt.Rows[0][0].ToString();
                             // The column is dropped from all three tables (CallalorGgzh, CallalorDdmx
