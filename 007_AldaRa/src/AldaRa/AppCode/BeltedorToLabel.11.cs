@@ -362,7 +362,7 @@ namespace AldaRa.AppCode
                 z = AldaRaFun.AldaRaGetNum(recordsStr.Split(' ')[0].Replace("}", ""));
                 // Ceiling division gives the page count. For example, 25 records at 10 per page
                 // gives (24/10)+1 = 3. 0 records gives 1 page, because -1/10 truncates to 0.
-                zr = (z - 1)/num + 1;
+                zr = num > 0 ? (z - 1)/num + 1 : 1;
 
                 string zc = pagecountStr + "&Dym=1";
                 string zq = "";
@@ -519,6 +519,7 @@ namespace AldaRa.AppCode
                         }
                     }
                     totalTr = totalTr.Replace(pagenumStr, aldaraZhtml);
+                    aldaraZhtml = "";
                     // Search again for further pagenum blocks, since one block may contain
                     // several.
                     pagenumStr = Regex.Match(totalTr, @"{pagenum:[\D|\d]+{/pagenum}").ToString();
