@@ -97,7 +97,8 @@ public partial class BeltedorToLabel
         // only when no block is left, so every branch must remove the block it matched.
         while (UserCharMatch.Success && DtTop.IndexOf(UserChar) == -1)//匹配标签
         {
-            if (UserChar.IndexOf("{garlevex:adminauthor}")>0)
+            FunContent = "";
+            if (UserChar.IndexOf("{garlevex:adminauthor}")>=0)
             {
                 LoopTemplet = UserChar.Replace("{garlevex:adminauthor}", "").Replace("{/garlevex:adminauthor}", "");
                 SqlText = "\r\n"
@@ -136,6 +137,8 @@ public partial class BeltedorToLabel
                 #region 获取正则匹配值
                 UserCharMatch = Regex.Match(CallalorLr, "{garlevex:adminauthor[\\D|\\d]+" + US);
                 UserChar = UserCharMatch.ToString();
+                if (UserChar.Length > UserChar.IndexOf(US) + US.Length)
+                    UserChar = UserChar.Substring(0, UserChar.IndexOf(US) + US.Length);
                 #endregion
             }
             else
@@ -283,6 +286,8 @@ public partial class BeltedorToLabel
                 #region 获取正则匹配值
                 UserCharMatch = Regex.Match(CallalorLr, "{garlevex:adminauthor[\\D|\\d]+" + US);
                 UserChar = UserCharMatch.ToString();
+                if (UserChar.Length > UserChar.IndexOf(US) + US.Length)
+                    UserChar = UserChar.Substring(0, UserChar.IndexOf(US) + US.Length);
                 #endregion
                 #endregion
             }
@@ -620,6 +625,8 @@ public partial class BeltedorToLabel
             // This is the per-photo template, repeated for each album row.
             beltedorPhotoLabelEndStr = ArticleMark.Replace(MathlTemp, "").Replace(LableEndStr, "");
 
+            RtnNumber = "0";
+            TypeId = "0";
             // 获取返回条数
             if (MathlTemp.IndexOf("num=") > 0)
             {
