@@ -325,7 +325,10 @@ namespace AldaRa.AppCode
                         yj5 = yj3.Replace(Regex.Match(yj3, "{yjclass:(.*)+}").ToString(), Str).Replace("\n", Str);
                         sj9 = sj10.Substring("yjclass:".Length + 1, sj10.IndexOf("}") - "yjclass:".Length - 1);
                         sj10 = sj10.Replace("{yjclass:" + sj9 + "}", Str);
-                        yj6 = sj10.Substring("yjchecked:".Length + 1, sj10.IndexOf("}") - "yjchecked:".Length - 1);
+                        if (sj10.StartsWith("{yjchecked:") && sj10.IndexOf("}") > "yjchecked:".Length)
+                        {
+                            yj6 = sj10.Substring("yjchecked:".Length + 1, sj10.IndexOf("}") - "yjchecked:".Length - 1);
+                        }
                     }
                     else { yj5 = yj3; }
                     // This covers a {yjchecked:..} that was not picked up together with
@@ -374,7 +377,10 @@ namespace AldaRa.AppCode
                         es8 = es7.Replace(Regex.Match(es7, "{ejclass:(.*)+}").ToString(), Str).Replace("\n", Str);
                         es11 = sj10.Substring("ejclass:".Length + 1, sj10.IndexOf("}") - "ejclass:".Length - 1);
                         sj10 = sj10.Replace("{ejclass:" + es11 + "}", Str);
-                        es12 = sj10.Substring("ejchecked:".Length + 1, sj10.IndexOf("}") - "ejchecked:".Length - 1);
+                        if (sj10.StartsWith("{ejchecked:") && sj10.IndexOf("}") > "ejchecked:".Length)
+                        {
+                            es12 = sj10.Substring("ejchecked:".Length + 1, sj10.IndexOf("}") - "ejchecked:".Length - 1);
+                        }
                     }
                     else { es8 = es7; }
                     if (es7.IndexOf("{ejchecked:") > -1 && es12 == Str)
@@ -419,7 +425,10 @@ namespace AldaRa.AppCode
                         sj4 = sj3.Replace(Regex.Match(sj3, "{sjclass:(.*)+}").ToString(), Str).Replace("\n", Str);
                         es5 = sj10.Substring("sjclass:".Length + 1, sj10.IndexOf("}") - "sjclass:".Length - 1);
                         sj10 = sj10.Replace("{sjclass:" + es5 + "}", Str);
-                        es6 = sj10.Substring("sjchecked:".Length + 1, sj10.IndexOf("}") - "sjchecked:".Length - 1);
+                        if (sj10.StartsWith("{sjchecked:") && sj10.IndexOf("}") > "sjchecked:".Length)
+                        {
+                            es6 = sj10.Substring("sjchecked:".Length + 1, sj10.IndexOf("}") - "sjchecked:".Length - 1);
+                        }
                     }
                     else { sj4 = sj3; }
                     if (sj3.IndexOf("{sjchecked:") > -1 && es6 == Str)
@@ -573,7 +582,7 @@ namespace AldaRa.AppCode
                         // children. All other entries take the plain class.
                         if (arrY[i, 0].ToString() == Dyj)//--g高亮处理
                         {
-                            yj8 = yj8 + ((yj5.Replace("[menulist:href]", hrefStr).Replace("[menulist:yjcountjsq]", (jsQ - 1).ToString()).Replace("[menulist:1yjcountjsq]", jsQ.ToString()).Replace("[menulist:title]", arrY[i, 1])) + "\n").Replace("[menulist:yjbh]", arrY[i, 0]);
+                            yj8 = yj8 + ((yj5.Replace("[menulist:href]", hrefStr).Replace("[menulist:lmtone]", arrY[i, 4]).Replace("[menulist:lmttwo]", arrY[i, 5]).Replace("[menulist:lmtbnt]", arrY[i, 6]).Replace("[menulist:yjcountjsq]", (jsQ - 1).ToString()).Replace("[menulist:1yjcountjsq]", jsQ.ToString()).Replace("[menulist:title]", arrY[i, 1]).Replace("[menulist:demo]", arrY[i, 2])) + "\n").Replace("[menulist:yjbh]", arrY[i, 0]);
                             // The class placeholder is resolved right after each append. At that
                             // point it can only belong to the newly added entry, since earlier
                             // entries were already resolved with their own class.
