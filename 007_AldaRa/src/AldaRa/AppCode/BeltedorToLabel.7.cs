@@ -58,6 +58,11 @@ namespace AldaRa.AppCode
             // output, which would otherwise make the loop expand its own result again.
             while (m.Success && Url.IndexOf(Lpn) == -1)
             {
+                FieldList = "";
+                NameList = "";
+                LbList = "";
+                WhereList = "";
+                Url = "";
                 xCodeAll = Lpn.Replace("{garlevex:goodsnorms}", "").Replace("{/garlevex:goodsnorms}", "");
                 Match m1 = Regex.Match(xCodeAll, End);
                 xCode = m1.ToString();
@@ -100,7 +105,7 @@ namespace AldaRa.AppCode
                 }
                 // The four lists are comma-joined in step, so index i picks the same group in
                 // each; a name containing a comma would shift them out of line.
-                for (int i = 0; i <= NameList.Split(',').Length - 1; i++)
+                for (int i = 0; !string.IsNullOrEmpty(NameList) && i <= NameList.Split(',').Length - 1; i++)
                 {
                     Sql = "select CallalorId,CallalorMc from " + AllVar.SjkQz() + "CallalorGgsx where CallalorLb=" + LbList.Split(',')[i] + " and CallalorId in (select " + FieldList.Split(',')[i] + " from " + AllVar.SjkQz() + "CallalorGgzh where CallalorWz=" + xWz + ")";                    
                     using (System.Data.DataTable dr = AldaRaData.GetDataTable(Sql))
@@ -188,7 +193,7 @@ string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, 
 
                 // Captures the whole opening tag with its attributes, which is stripped to leave
                 // the item template.
-                m1 = Regex.Match(Lpn, "{(.*)}");
+                m1 = Regex.Match(Lpn, "{(.*?)}");
                 xYs = m1.ToString();
 
                 xDefaultFile = BeltedorGetFun.GetDefaultFile() + "?DYj=" + Dyj + "&DEj=" + Dej + "";
@@ -196,7 +201,7 @@ string Dsj, string Did, string Dym, string Dzj, string Dlr, string BeltedorGjc, 
                     xDefaultFile = xDefaultFile + "&DSj=" + Dsj;
                 // did=0 or a missing did means the current page's Did; a non-numeric value then
                 // falls back to "0" before it reaches the SQL.
-                if (xDid == "0")
+                if (xDid == "0" || xDid == "")
                     xDid = Did;
                 xDefaultFile = xDefaultFile + "&Did=" + Did;
                 long xDidNum;
