@@ -32,7 +32,7 @@ namespace AldaRa.AppCode
             // several tags the match spans them all and is cut back to the first closing tag
             // below.
             string regexstr = "{garlevex:video[\\D|\\d]+" + e;//匹配超链接结束标志
-            string regexstr1 = "{(.*)}";
+            string regexstr1 = "{(.*?)}";
             Match mjhdh = Regex.Match(CallalorLr, regexstr);
             b = mjhdh.ToString();
             // Trims b to end at the first closing tag, so each pass handles exactly one tag.
@@ -150,7 +150,7 @@ namespace AldaRa.AppCode
                 // The id from the database or from Dzj goes through the same integer check before
                 // it is used in SQL.
                 zda = SafeId(zda);
-                matchhdh = Regex.Match(b, "{(.*)}");
+                matchhdh = Regex.Match(b, "{(.*?)}");
                 // Works on the whole trimmed tag b, so the inner template keeps [video:href] and
                 // [video:content] for filling.
                 string hmlj = b.Replace(matchhdh.ToString(), "").Replace("{/garlevex:morevideo}", "");
