@@ -48,7 +48,7 @@ namespace AldaRa.AppCode
                 // branch; the text after it is the "false" branch.
                 lr22 = lr1.Substring(0, lr1.IndexOf(pettern2));
                 lr23 = lr1.Replace(lr22, "").Replace(pettern2, "").Replace(pettern, "");
-                lrsp = Regex.Match(lr1, "{garlevex:fixedif(.*)}").ToString();
+                lrsp = Regex.Match(lr1, "{garlevex:fixedif(.*?)}").ToString();
                 lr22 = lr22.Replace(lrsp, "");
                 // The condition is the text between "[" and "]}" with all spaces removed, for
                 // example "goodsnorms=did" or "5>3".
@@ -188,7 +188,7 @@ namespace AldaRa.AppCode
                 // The false branch is whatever remains after the true branch, {else} and the
                 // closing tag are removed.
                 lr3 = lr1.Replace(lr2, "").Replace(pettern2, "").Replace(pettern, "");
-                lr4 = Regex.Match(lr1, "{garlevex:if(.*)}").ToString();
+                lr4 = Regex.Match(lr1, "{garlevex:if(.*?)}").ToString();
                 if (string.IsNullOrEmpty(lr4))
                 {
                     lr4 = "";
@@ -495,7 +495,7 @@ namespace AldaRa.AppCode
                 // page.
                 if (AldaRaData.CountCmd(sql) > 0)
                 {
-                    lr2 = Regex.Match(lr1, "{garlevex:slidelist num=.*}").ToString();
+                    lr2 = Regex.Match(lr1, "{garlevex:slidelist.*}").ToString();
                     if (lr2 == lr1.Trim())
                     {
                         lr2 = lr1.Split(new char[] { '}' })[0] + "}";
