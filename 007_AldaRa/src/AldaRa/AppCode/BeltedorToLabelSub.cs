@@ -67,6 +67,7 @@ namespace AldaRa.AppCode
                 t = t.Substring(0, t.IndexOf(y) + y.Length);
                 s += t;
                 ch = t.Substring(0, t.IndexOf("}") + 1);
+                bt = "0"; by = "0";
                 if (ch.IndexOf("comment") > 0)
                 {
                     bt = "1";
@@ -215,7 +216,7 @@ namespace AldaRa.AppCode
                         if (CallalorYh == "0")
                         {
                             cs = cs + " and CallalorLmh>0 ";
-                            c = c + "&DYj=" + cw;
+                            c = c + "?DYj=" + cw;
                         }
                         else
                         {
