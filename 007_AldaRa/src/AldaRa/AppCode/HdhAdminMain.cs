@@ -270,9 +270,9 @@ namespace AldaRa.AppCode
                                 {
                                     HdhStrEjId = dp[0].ToString();
                                     HdhStrEjMc = dp[1].ToString();
-                                    // Uses the first-level id, not the child id, so each child row
-                                    // schedules its parent's second-level URL again.
-                                    HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrgdyi + "&Dej=" + HdhStrLmId;
+                                    // Uses the first-level id as Dyj and the child id as Dej, so
+                                    // each child row schedules its own second-level URL.
+                                    HdhStrgdbgye = HdhStrQueryStr + "&Dyj=" + HdhStrLmId + "&Dej=" + HdhStrEjId;
                                     HdhAdminMain += "aa=setTimeout(document.getElementById('hdhid').innerHTML+='<b>生成【" + HdhStrEjMc + "】静态<b><br><iframe width=100% height=30 src=\"" + HdhStrgdbgye + "\" scrolling=no frameborder=0></iframe>'," + Liji + ");";
                                     Liji = Liji + Litime;
                                 }
