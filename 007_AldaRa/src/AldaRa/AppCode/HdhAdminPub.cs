@@ -160,7 +160,7 @@ namespace AldaRa.AppCode
                     strHasZyj += "<form action='?admin=ok' method='post'>\n";
                     strHasZyj += "<tr >\n";
                     strHasZyj += "<td></td><td width=\"100\"><span><b>回调地址:</b></span></td>\n";
-                    strHasZyj += "<td align=\"left\"><input type=\"text\" name=\"CallalorMc\" value=\"" + CsXt01.CallalorJym + CsXt01.CallalorSsMl + "/member/connect.aspx\"></td>\n";
+                    strHasZyj += "<td align=\"left\"><input type=\"text\" value=\"" + CsXt01.CallalorJym + CsXt01.CallalorSsMl + "/member/connect.aspx\"></td>\n";
                     strHasZyj += "</tr>\n";
                     strHasZyj += "<tr >\n";
                     strHasZyj += "<td></td><td width=\"100\"><span><b>登录名称:</b></span></td>\n";
