@@ -336,7 +336,7 @@ namespace AldaRa.AppCode.HdhContent
             HdhStr.Append("<div class='CallalorNoBorder'>\n");
             HdhStr.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + MywebYnYxz + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + MywebYnYxz + ")' class=\"antjk\">\n");
 
-            HdhStr.Append("<input type=hidden name=CallalorZlb value='" + HdhTypeCnHdm + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
+            HdhStr.Append("<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(HdhTypeCnHdm) + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
             HdhStr.Append("<input type=hidden name=CallalorCount value='" + MywebYnYxz + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             HdhSql = "select Count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + HdhZlb + "'";
 
