@@ -535,11 +535,11 @@ namespace AldaRa.webservice
             CallalorHysj.setValue(CallalorHysj.CallalorYh, "CallalorYh", "", false);
             BeltedorEnCallalorKhxx CallalorKhxx = new BeltedorEnCallalorKhxx();
             CallalorKhxx.setValue(Gh, CallalorHysj.CallalorBdkhid);
-            if (AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId) > 0)
+            if (AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId) > 0 && CallalorKhxx.CallalorKhid > 0 && (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin) || BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr")))
             {
                 string CmdText = @"update " + AllVar.SjkQz() + "CallalorKhxx set CallalorMrlxr=null,CallalorLxrzs=(case when (CallalorLxrzs-1)<0 then 0 else (CallalorLxrzs-1) end) where CallalorKhid=" + CallalorHysj.CallalorBdkhid.ToString();
                 SqlStringList.Add(CmdText);
-                CmdText = "delete from " + AllVar.SjkQz() + "CallalorHysj where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId).ToString();
+                CmdText = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorBdkhid=0 where CallalorId=" + AldaRaFun.AldaRaGetNum(CallalorHysj.CallalorId).ToString() + " and CallalorBdkhid=" + CallalorKhxx.CallalorKhid.ToString();
                 SqlStringList.Add(CmdText);
                 if (FennoNor.AldaRaData.ExecuteMoreCmd(SqlStringList) > 0)
                 {
@@ -563,7 +563,7 @@ namespace AldaRa.webservice
             CallalorKhxx.requestValue();
             CallalorKhxx.setValue(Gh, CallalorKhxx.CallalorKhid);
 
-            if (CallalorKhxx.CallalorKhid > 0)
+            if (CallalorKhxx.CallalorKhid > 0 && (CallalorKhxx.CallalorGjr.Equals(Gh.GhCallalorBeltedor.Glcy.Admin) || BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khxxxg,khxxlr")))
             {
 
                 if (FennoNor.AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorFpsj=null,CallalorGjr=0,CallalorKhlx=" + ((int)BeltedorOaEnum.BeltedorKhlx.公海客户).ToString() + " where CallalorKhid=" + CallalorKhxx.CallalorKhid.ToString()) > 0)
