@@ -264,6 +264,11 @@ namespace AldaRa.webservice
         {
             // Only mode 0 builds SQL below; mode 1 leaves strSql empty, so the result is always
             // "没有替换！".
+            if (!BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
+            {
+                AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("没有操作权限，替换失败！", null));
+                return;
+            }
             int intThlx = AldaRaFun.AldaRaGetNum(strCallalorThlx);
             string strSql = "";
             int intEffect = 0;
@@ -339,6 +344,11 @@ namespace AldaRa.webservice
         [HttpMethod]
         public void ReplaceNtxtLrth(string ntxtField, int pageNum, string strId, int strCallalorId, int strCount, string strBefore, string strAfter, int pageCount = 0, string strCallalorThlx = "0")
         {
+            if (!BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "yhqlgl", false))
+            {
+                AldaRaFun.AldaRaOver(AldaRaJson.JsonFail("没有操作权限，替换失败！", null));
+                return;
+            }
             int intThlx = AldaRaFun.AldaRaGetNum(strCallalorThlx);
             int intUpId = 0;//最大替换记录ID
             string strJson = "";
