@@ -19,6 +19,7 @@ public partial class AldaRa_QqMapSearch : System.Web.UI.Page
         // request or parse failure is uncaught and fails the page.
         string backStr = AldaRaWebRequest.HdhGetData(GetLocation, "GET", "UTF-8");
         JObject jo = JObject.Parse(backStr);
+        if (jo["result"] == null || jo["result"].Type != JTokenType.Object) return;
         // The x field holds latitude and y holds longitude, not the usual x/y order.
         x = jo["result"]["location"]["lat"].ToString();
         y = jo["result"]["location"]["lng"].ToString();
