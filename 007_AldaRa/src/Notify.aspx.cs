@@ -98,11 +98,12 @@ public partial class NotifyAbc : System.Web.UI.Page
 		        //支付完成时间      
 					string time_end = resHandler.getParameter("time_end");
 					if((!out_trade_no.Equals(""))&&(return_code.Equals("SUCCESS"))&&(result_code.Equals("SUCCESS"))){
-						Response.Write("success");
 						string order_id=SqlSafe(out_trade_no);
 						string orderSqlOrderQuery="";
 						string vIsPay;
 						vIsPay="select Count(CallalorIsFk) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + order_id + "' and CallalorIsFk='y' And CallalorPcSj='s' And CallalorZfjyh='" + transaction_id + "'";
+						lock (PayLock)
+						{
 						if (AldaRaData.CountCmd(vIsPay) == 0)
 						{   //更改数据库中订单状态//成功获取返回信息，更新订单状态信息。
 							strSql="update "+AllVar.SjkQz()+"CallalorDdgl Set CallalorIsFk='y',CallalorFkSj='"+DateTime.Now+"',CallalorPcSj='s',CallalorZfjyh='"+transaction_id+"' Where CallalorDdh='"+order_id+"'";
@@ -122,6 +123,8 @@ public partial class NotifyAbc : System.Web.UI.Page
 									AldaRaData.ExecuteCmd(strSql); break;
 							  }
 						}
+						}
+						Response.Write("success");
 						return;
 					}else{
 						LogUtil.WriteLog("Notify 页面  支付失败，支付信息   total_fee= " + total_fee+"、err_code_des="+err_code_des+"、result_code="+result_code);
@@ -137,6 +140,8 @@ public partial class NotifyAbc : System.Web.UI.Page
 		}
 		this.Response.End();
 	}
+
+	private static readonly object PayLock = new object();
 
 	private static string SqlSafe(string value)
 	{
