@@ -93,7 +93,7 @@ public partial class Send : System.Web.UI.Page
         //服务器异步通知页面
         remark2 = "[url:=" + AldaRaFun.FunGetSesVal(AllVar.SysGetWebSiteJym) + AldaRaFun.FunGetSesVal(AllVar.SysDirSave) + "ok/copay/pcwyzx/AutoReceive.aspx]";
 
-        v_oid = product_name;
+        v_oid = order_no;
         v_amount = order_price;
         v_moneytype = "CNY";
 
