@@ -37,7 +37,7 @@ public partial class WapDownloadBill : System.Web.UI.Page
         //-----------------------------
         DateTime dtStart = DateTime.Now;
 
-        long timeStamp = dtStart.ToFileTime() / 1000;
+        long timeStamp = (dtStart.ToUniversalTime().Ticks - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).Ticks) / 10000000;
         string strtimestamp = timeStamp.ToString();
 
         reqHandler.setParameter("spid", partner);                          //商户号
