@@ -12,8 +12,8 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
     {
         GetBeltedor gh = new GetBeltedor();//初始化引导类
         gh.SetValue("y");//严谨授权
-        // Built fresh on each load; static, so all requests share this field.
-        HdhListStr = "<html xmlns='http://www.w3.org/1999/xhtml'>";
+        // Built fresh on each load in a local string, so requests do not share it.
+        string HdhListStr = "<html xmlns='http://www.w3.org/1999/xhtml'>";
         HdhListStr += "<head>";
         HdhListStr += "<title>后台管理中心</title>";
         HdhListStr += "<link type='text/css' rel='Stylesheet' href='images/css.css' />";
