@@ -93,6 +93,7 @@ public partial class Admin_news : System.Web.UI.Page
         // Review-state filters appear only when one of the three member-content switches is on.
         // The button for the state asked for by CallalorShYn is drawn in xan_red. With no state
         // given, only the "all" button is shown unless image upload or review is enabled.
+        DtempOne = HttpUtility.UrlEncode(AldaRaFun.AldaRaRequest("CallalorLb"));
         if (objGet._boolDonformemberartic || objGet._boolDonforhdhzdshysh || objGet._boolDonforhdhxzzhfw)   
         {
             switch (CallalorShYn)
