@@ -494,7 +494,7 @@ namespace TorleLor.Model
                 case "ztgl":
                     ddh = SqlSafe(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdh"));
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdzt");
-                    sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + sqlzt + " where CallalorDdh='" + ddh + "' And CallalorUid=" + id;
+                    sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=4 where CallalorDdh='" + ddh + "' And CallalorDdzt=3 And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
                     AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (action));
                     break;
