@@ -518,7 +518,7 @@ namespace TorleLor.Model
                 case "ztgl":
                     Ddh = SqlSafe(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdh"));
                     why = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdzt");
-                    sql = "update  " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + CallalorType2 + " where  CallalorDdh='" + Ddh + "' And CallalorUid=" + id;
+                    sql = "update  " + TalraRa.AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=4 where  CallalorDdh='" + Ddh + "' And CallalorDdzt=3 And CallalorUid=" + id;
                     FennoNor.AldaRaData.ExecuteCmd(sql);
                     AldaRaSub.AldaRaFun.FunTsxx("操作成功！", (Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + Ddh));
                     break;
