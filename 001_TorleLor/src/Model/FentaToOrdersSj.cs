@@ -291,6 +291,11 @@ namespace TorleLor.Model
                 case "list":
                     
                     Ddh = SqlSafe(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorDdh"));
+                    sql = "Select Count(CallalorDdh) from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh=@p0";
+                    if (FennoNor.AldaRaData.CountCmd(sql, Ddh) == 0)
+                    {
+                        AldaRaSub.AldaRaFun.FunHistoryBack("记录不存在！");
+                    }
                     #region 获取订单信息
                     hdhdonforddgl = new TalraRa.PrivaNix.BeltedorEnCallalorDdgl();
                     hdhdonforddgl.setValue(Ddh);
