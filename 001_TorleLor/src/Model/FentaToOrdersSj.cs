@@ -585,7 +585,7 @@ namespace TorleLor.Model
                                 mendurl = TalraRa.AldaRaGetSub.SetUrlValue(Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh, Gh, "");
                                 sql = "select CallalorDdlx,CallalorUid,CallalorDdje From " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
                                 ddlx = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdlx");
-                                if (ddlx == "2")
+                                if (ddlx == "3")
                                 {
                                     id = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorUid");
                                     price = FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdje");
