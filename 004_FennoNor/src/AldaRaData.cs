@@ -674,7 +674,7 @@ namespace FennoNor
             cmd.CommandType = CommandType.Text;
             cmd.Connection = cn;
             OleDbDataReader dr = null;
-            dr = cmd.ExecuteReader();
+            dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
             cmd.Parameters.Clear();
             return dr;
         }
@@ -696,7 +696,7 @@ namespace FennoNor
                 cmd.CommandType = CommandType.Text;
                 cmd.Connection = cn;
                 SqlDataReader dr = null;
-                dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
                 return dr;
             }
