@@ -151,6 +151,19 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void MobileTopUpPaidFromTheBalanceIsCreditedBack()
+        {
+            if (site.Count("select count(*) from Synedex_CallalorZfsz where CallalorZflx='zhye'") == 0)
+                site.Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn) values('余额支付','zhye','a','y')");
+            LogInBuyer();
+            site.Scalar("update Synedex_CallalorHysj set CallalorZhje=100 where CallalorYh='buyer'");
+            Reply opened = site.Submit("member/?Dhy=m&CallalorKenbest=zhye", "账户充值", "CallalorCzje", "45");
+            string payId = Convert.ToString(site.Scalar("select CallalorPayId from Synedex_CallalorZfsz where CallalorZflx='zhye'"));
+            Assert.Contains("支付成功", site.Submit(opened, "现在就支付", "CallalorZfms", payId).Body);
+            Assert.Equal(100, Balance());
+        }
+
+        [Fact]
         public void WapAlipayRequestIsSignedWithTheMobileAccountAndOnlyAConfirmedNoticeMarksTheOrderPaid()
         {
             string order = Order("8.8");
