@@ -207,7 +207,7 @@ namespace TalraRa.PrivaNix
                 }
                 if (h.CallalorJgbm.Length > 3)
                 {
-                    // The loop ends only when an insert reports at least one affected row.
+                    // A code already in use is stepped up by one; the loop ends after the first insert.
                     while (true)
                     {
                         sqlcmd = "select count(1) from " + AllVar.SjkQz() + "CallalorZzjg where CallalorJgbm='" + SqlStr(h.CallalorJgbm) + "' ";
@@ -218,17 +218,20 @@ namespace TalraRa.PrivaNix
                         (CallalorJgbm,CallalorJgmc,CallalorJgsx,CallalorLxr,CallalorLxdh)
                         values('" + SqlStr(h.CallalorJgbm) + "','" + SqlStr(h.CallalorJgmc) + "'," + ((int)h.CallalorJgsx).ToString() + ",'" + SqlStr(h.CallalorLxr) + "','" + SqlStr(h.CallalorLxdh) + "')\r\n                        ";
                             n = AldaRaData.ExecuteCmd(sqlcmd);
-                            if (n >= 1)
-                                break;
-                            n = 0;
+                            if (n < 1)
+                                n = 0;
+                            break;
                         }
+                        h.CallalorJgbm = h.CallalorJgbm.Substring(0, h.CallalorJgbm.Length - 3) + (AldaRaFun.AldaRaGetNum(h.CallalorJgbm.Remove(0, h.CallalorJgbm.Length - 3)) + 1).ToString();
                     }
                 }
                 else
                 {
-                    // A top-level code is the largest three-character code plus one.
+                    // A top-level code is the largest three-character code plus one, or 100 when there is none.
                     sqlcmd = "select Max(CallalorJgbm) aaa from " + AllVar.SjkQz() + "CallalorZzjg where " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorJgbm)=3 ";
-                    h.CallalorJgbm = (AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(sqlcmd, "aaa")) + 1).ToString();
+                    string maxJgbm = AldaRaData.GetFieldValue(sqlcmd, "aaa");
+                    if (maxJgbm.Trim().Length > 0)
+                        h.CallalorJgbm = (AldaRaFun.AldaRaGetNum(maxJgbm) + 1).ToString();
                     sqlcmd = @"insert into " + AllVar.SjkQz() + @"CallalorZzjg
                         (CallalorJgbm,CallalorJgmc,CallalorJgsx,CallalorLxr,CallalorLxdh)
                         values('" + SqlStr(h.CallalorJgbm) + "','" + SqlStr(h.CallalorJgmc) + "'," + ((int)h.CallalorJgsx).ToString() + ",'" + SqlStr(h.CallalorLxr) + "','" + SqlStr(h.CallalorLxdh) + "')\r\n                        ";
