@@ -163,10 +163,11 @@ namespace TalraRa.PrivaNix.BeltedorCrm
             CallalorQdrq = Convert.ToDateTime(CallalorQdrq).ToString("yyyy-MM-dd");
             CallalorKhqdr = AldaRaFun.AldaRaObjectToString(Dr["CallalorKhqdr"]);
             CallalorWfqdr = AldaRaFun.AldaRaObjectToString(Dr["CallalorWfqdr"]);
-            // The effective and due dates follow the same rule as the signing date: both must
-            // parse, and only the date part survives.
-            CallalorSxrq = Convert.ToDateTime(AldaRaFun.AldaRaObjectToString(Dr["CallalorSxrq"])).ToString("yyyy-MM-dd");
-            CallalorDqrq = Convert.ToDateTime(AldaRaFun.AldaRaObjectToString(Dr["CallalorDqrq"])).ToString("yyyy-MM-dd");
+            // The effective and due dates keep only the date part; an empty one stays empty.
+            string sxrq = AldaRaFun.AldaRaObjectToString(Dr["CallalorSxrq"]);
+            CallalorSxrq = string.IsNullOrWhiteSpace(sxrq) ? "" : Convert.ToDateTime(sxrq).ToString("yyyy-MM-dd");
+            string dqrq = AldaRaFun.AldaRaObjectToString(Dr["CallalorDqrq"]);
+            CallalorDqrq = string.IsNullOrWhiteSpace(dqrq) ? "" : Convert.ToDateTime(dqrq).ToString("yyyy-MM-dd");
             CallalorHtje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorHtje"]);
             CallalorYsje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorYsje"]);
             CallalorZqje = AldaRaFun.AldaRaGetDoubleAll(Dr["CallalorZqje"]);
