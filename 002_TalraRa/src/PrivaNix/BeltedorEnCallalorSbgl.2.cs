@@ -51,23 +51,23 @@ namespace TalraRa.PrivaNix
         public void BeltedorSetValueLr(string BeltedorId = "0")
         {
             String BeltedorSql = "";
-            BeltedorSql = "select * from " + AllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaFun.AldaRaGetNum(BeltedorId);
+            BeltedorSql = "select * from " + AllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaFun.AldaRaGetNum(BeltedorId);
             using (DataTable BeltedorDt = AldaRaData.GetDataTable(BeltedorSql))
             {
                 foreach (DataRow BeltedorDr in BeltedorDt.Rows)
                 {
                     CallalorId = BeltedorDr["CallalorId"].ToString();
-                    CallalorLb = BeltedorDr["CallalorId"].ToString();
-                    CallalorMc = BeltedorDr["CallalorId"].ToString();
+                    CallalorLb = BeltedorDr["CallalorLb"].ToString();
+                    CallalorMc = BeltedorDr["CallalorMc"].ToString();
                     CallalorZt = BeltedorDr["CallalorZt"].ToString();
-                    CallalorQy = BeltedorDr["CallalorId"].ToString();
-                    CallalorBh = BeltedorDr["CallalorId"].ToString();
-                    CallalorIp = BeltedorDr["CallalorId"].ToString();
-                    CallalorDk = BeltedorDr["CallalorId"].ToString();
-                    CallalorZj = BeltedorDr["CallalorId"].ToString();
-                    CallalorFs = BeltedorDr["CallalorId"].ToString();
-                    CallalorBj = BeltedorDr["CallalorId"].ToString();
-                    CallalorRq = BeltedorDr["CallalorId"].ToString();
+                    CallalorQy = BeltedorDr["CallalorQy"].ToString();
+                    CallalorBh = BeltedorDr["CallalorBh"].ToString();
+                    CallalorIp = BeltedorDr["CallalorIp"].ToString();
+                    CallalorDk = BeltedorDr["CallalorDk"].ToString();
+                    CallalorZj = BeltedorDr["CallalorZj"].ToString();
+                    CallalorFs = BeltedorDr["CallalorFs"].ToString();
+                    CallalorBj = BeltedorDr["CallalorBj"].ToString();
+                    CallalorRq = BeltedorDr["CallalorRq"].ToString();
                 }
             }
         }
