@@ -10,7 +10,8 @@ namespace AldaRa.AppCode.BeltedorAdmin
     using System.Web.UI;
 
     /// <summary>
-    /// Holds one category row and a set of device fields, both read from the CallalorScLb table.
+    /// Holds one category row, read from the CallalorScLb table, and a set of device fields, read
+    /// from the CallalorSbgl table.
     /// </summary>
     public class BeltedorDeviceSet
     {
@@ -74,29 +75,28 @@ namespace AldaRa.AppCode.BeltedorAdmin
         public string CallalorRq { get; set; }
 
         /// <summary>
-        /// Looks up the CallalorScLb table by Id and assigns the CallalorId column to every
-        /// property.
+        /// Looks up the CallalorSbgl table by Id and assigns each column to its property.
         /// </summary>
         public void BeltedorSetValueLr(string BeltedorId = "0")
         {
             string Sql = "";
-            Sql = "select * from " + AllVar.SjkQz() + "CallalorScLb where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
+            Sql = "select * from " + AllVar.SjkQz() + "CallalorSbgl where CallalorId=" + AldaRaSub.AldaRaFun.AldaRaGetNum(BeltedorId).ToString();
             var RecordTable = AldaRaData.GetDataTable(Sql);
             try
             {
                 foreach (DataRow _Dr in RecordTable.Rows)
                 {
                     this.CallalorId = _Dr["CallalorId"].ToString();
-                    this.CallalorLb = _Dr["CallalorId"].ToString();
-                    this.CallalorMc = _Dr["CallalorId"].ToString();
-                    this.CallalorQy = _Dr["CallalorId"].ToString();
-                    this.CallalorBh = _Dr["CallalorId"].ToString();
-                    this.CallalorIp = _Dr["CallalorId"].ToString();
-                    this.CallalorDk = _Dr["CallalorId"].ToString();
-                    this.CallalorZj = _Dr["CallalorId"].ToString();
-                    this.CallalorFs = _Dr["CallalorId"].ToString();
-                    this.CallalorBj = _Dr["CallalorId"].ToString();
-                    this.CallalorRq = _Dr["CallalorId"].ToString();
+                    this.CallalorLb = _Dr["CallalorLb"].ToString();
+                    this.CallalorMc = _Dr["CallalorMc"].ToString();
+                    this.CallalorQy = _Dr["CallalorQy"].ToString();
+                    this.CallalorBh = _Dr["CallalorBh"].ToString();
+                    this.CallalorIp = _Dr["CallalorIp"].ToString();
+                    this.CallalorDk = _Dr["CallalorDk"].ToString();
+                    this.CallalorZj = _Dr["CallalorZj"].ToString();
+                    this.CallalorFs = _Dr["CallalorFs"].ToString();
+                    this.CallalorBj = _Dr["CallalorBj"].ToString();
+                    this.CallalorRq = _Dr["CallalorRq"].ToString();
                 }
             }
             finally
