@@ -160,6 +160,10 @@ namespace AldaRa.Tests
                 "CallalorQxh", column + "|0|1|0", "CallalorThree", "addok", "CallalorLb", role.ToString());
             Assert.Contains("角色设置成功", grant.Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0 and CallalorMkm=@p1 and CallalorQxm='1'", role.ToString(), column));
+            // Saving the role with every box unticked takes its grants away.
+            Assert.Contains("角色设置成功", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
+                "CallalorQxh", "", "CallalorThree", "addok", "CallalorLb", role.ToString()).Body);
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlqx where CallalorGly=@p0", role.ToString()));
 
             // A staff member (level 2) without the staff-admin role code may not add staff.
             Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("lisi", "lisi123").Body);
