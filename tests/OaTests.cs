@@ -236,6 +236,13 @@ namespace AldaRa.Tests
             Assert.Equal("滤芯65", (string)Row(List("adminsample.asmx/BeltedorSampleTestMain", "ParaYpid", ypid), "Csjg", "合格65")["Ypmc"]);
             Assert.Equal("W65", (string)Row(List("adminsample.asmx/BeltedorSampleBoreMain", "ParaYpid", ypid), "Bjsm", "借出65")["Wybh"]);
             Assert.Contains("ParaYpid:" + ypid, site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ypcs&ParaYpid=" + ypid).Body);
+
+            // A second sample tested and lent out at the same times gets records of its own.
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleSave", "CallalorYpid", "0", "CallalorYpmc", "滤芯66", "CallalorWybh", "W66", "CallalorYplx", "原样",
+                "CallalorPfxh", "PF66", "CallalorYycw", "A-66", "CallalorRkrq", "2026-01-05"));
+            string ypid2 = (string)Row(List("adminsample.asmx/BeltedorSampleMain"), "Wybh", "W66")["CallalorYpid"];
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCsSave", "CallalorCsid", "0", "CallalorYpid", ypid2, "CallalorCsr", "管理员", "CallalorCsrq", "2026-01-06T10:00", "CallalorCsjg", "合格66"));
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleJhSave", "CallalorJhid", "0", "CallalorYpid", ypid2, "CallalorJhzt", "1", "CallalorJhr", "管理员", "CallalorJhsj", "2026-01-07T10:00", "CallalorBjsm", "借出66"));
         }
 
         [Fact]
