@@ -55,7 +55,7 @@ namespace BrimeRix.BeltedorParse
                     if (Fdfkbg.BeltedorDaysWgd > 0)
                     {
                         strup.Append("update " + AllVar.SjkQz() + "CallalorKhxx set CallalorKhlx=" + 3 + ",CallalorGjsj=null,CallalorGjr='' where " + Fdfkbg.BeltedorDaysWgd + ">0 ");
-                        strup.Append(" and " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>2");
+                        strup.Append(" and " + HdhSqlAcsFun.HdhGetStringLong() + "(CallalorGjr)>1");
                         // With BeltedorDaysXhs 1, idle time counts from CallalorGjsj when it is
                         // set, otherwise from CallalorFpsj. Otherwise only rows without
                         // CallalorGjsj are aged, from CallalorFpsj.
@@ -79,7 +79,7 @@ namespace BrimeRix.BeltedorParse
                         if (Fdfkbg.BeltedorPcycjYn.Equals(1))
                             strup.Append("and CallalorKhlx in (" + 1 + ")");
                         else
-                            strup.Append("and CallalorKhlx in (" + 1 + "," + 1 + ")");
+                            strup.Append("and CallalorKhlx in (" + 1 + "," + 2 + ")");
                         arcmd.Add(strup.ToString());
                     }
                     // A separate limit on time since CallalorFpsj, for rows with no
@@ -137,11 +137,10 @@ namespace BrimeRix.BeltedorParse
                         boolprin = "1";
                     }
                     DateTime dateTime = Convert.ToDateTime(fileArray[0]);
-                    // The stored time is already an expiry (write time plus CallalorHcsj), and
-                    // CallalorHcsj is added again here. A copy therefore counts as fresh until
-                    // twice CallalorHcsj after writing: with 60 seconds and a write at 10:00:00,
-                    // the stored 10:01:00 is compared as 10:02:00.
-                    if (DateTime.Compare(dateTime.AddSeconds(Fdh.CallalorHcsj), DateTime.Now) > -1)
+                    // The stored time is already an expiry (write time plus CallalorHcsj), so a
+                    // copy counts as fresh until then: with 60 seconds and a write at 10:00:00,
+                    // until 10:01:00.
+                    if (DateTime.Compare(dateTime, DateTime.Now) > -1)
                     {
                         // Reached only for a fresh copy whose body was already sent above. A stale
                         // copy's body is still sent, and boolprin "1" keeps BeltedorCacheFileWrite
