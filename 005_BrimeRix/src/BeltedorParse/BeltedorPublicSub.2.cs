@@ -81,7 +81,7 @@ namespace BrimeRix.BeltedorParse
                 // Single quotes are doubled because the status value sits inside a quoted SQL
                 // literal.
                 CallalorQz = CallalorQz + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'";
-                BeltedorXzsq = CallalorUrlAndPath + "&CallalorPlYn=" + CallalorYn;
+                BeltedorXzsq = CallalorUrlAndPath + "&CallalorPlYn=" + HttpUtility.UrlEncode(CallalorYn);
             }
             if (CallalorDlb != "0")
             {
