@@ -72,7 +72,7 @@ namespace AldaRa.AppCode
             }
             else
             {
-                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=" + CallalorYn;
+                CallalorHttp = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.AdminHref) + "&CallalorPlYn=" + HttpUtility.UrlEncode(CallalorYn);
                 sCallalorWhere = sCallalorWhere + " And CallalorYn='" + CallalorYn.Replace("'", "''") + "'";
             }
 
@@ -185,7 +185,7 @@ namespace AldaRa.AppCode
                     callalorReturnPage += "<table border=0 width=100% cellapdding=0 cellspacing=0>\n";
                     callalorReturnPage += "<tr>";
                     callalorReturnPage += "<td valign=\"top\">";
-                    HttpContext.Current.Session[TalraRa.AllVar.PageHref] = CallalorHttp;
+                    HttpContext.Current.Session[TalraRa.AllVar.PageHref] = CallalorHttp + "&CallalorPlWz=" + callalorWzId;
                     int callalor_everyPageNum = 20;
                     int callalor_pageNumNow = 0;
                     callalor_everyPageNum = 20;
