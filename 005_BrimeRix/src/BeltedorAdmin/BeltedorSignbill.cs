@@ -427,11 +427,11 @@ function beltedorSignbillsave(){
                     switch (Gh.AldaRaDataType)
                     {
                         case "3":
-                            sbstr.Append(" and substr(datetime(" + strType.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)>='" + beltedorSsz.Replace(" - ","|").Split('|')[0] + "' and substr(datetime(" + strType.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                            sbstr.Append(" and substr(datetime(" + strType.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)>='" + beltedorSsz.Replace(" - ","|").Split('|')[0] + "' and substr(datetime(" + strType.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[beltedorSsz.Contains(" - ") ? 1 : 0] + "'");
                             break;
                         case "2":
                         default:
-                            sbstr.Append(" and (CONVERT(varchar(10)," + strType.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + strType.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                            sbstr.Append(" and (CONVERT(varchar(10)," + strType.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + strType.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[beltedorSsz.Contains(" - ") ? 1 : 0] + "')");
                             break;
                     }
                     break;
