@@ -867,10 +867,10 @@ namespace BrimeRix.BeltedorAdmin
                         switch (Gh.AldaRaDataType)
                         {
                             case "3":
-                                strValueSearch.Append(" and substr(cast(" + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + " as text),1,10)>='" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(cast(" + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + " as text),1,10)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                                strValueSearch.Append(" and substr(cast(" + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + " as text),1,10)>='" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(cast(" + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + " as text),1,10)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[beltedorSsz.Contains(" - ") ? 1 : 0] + "'");
                                 break;
                             default:
-                                strValueSearch.Append(" and (CONVERT(varchar(10)," + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                                strValueSearch.Append(" and (CONVERT(varchar(10)," + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + beltedorSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + beltedorClmnSslx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + beltedorSsz.Replace(" - ", "|").Split('|')[beltedorSsz.Contains(" - ") ? 1 : 0] + "')");
                                 break;
                         }
                         break;
