@@ -1081,11 +1081,11 @@ namespace BrimeRix.HdhAdmin
                         {
                             case "3":
                                 sreWhere.Append(" and substr(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",1,10)>='"
-                                    + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(datetime(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "'");
+                                    + strSsz.Replace(" - ", "|").Split('|')[0] + "' and substr(datetime(" + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",'localtime'),1,10)<= '" + strSsz.Replace(" - ", "|").Split('|')[strSsz.Contains(" - ") ? 1 : 0] + "'");
                                 break;
                             default:
                                 sreWhere.Append(" and (CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0]
-                                    + "' and CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                                    + "' and CONVERT(varchar(10)," + strsslx.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[strSsz.Contains(" - ") ? 1 : 0] + "')");
                                 break;
                         }
                         break;
