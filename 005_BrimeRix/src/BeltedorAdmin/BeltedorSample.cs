@@ -1598,7 +1598,7 @@ namespace BrimeRix.BeltedorAdmin
                         }
                         else
                         {
-                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[strSsz.Contains(" - ") ? 1 : 0] + "')");
                         }
                         break;
                 }
@@ -1801,7 +1801,7 @@ namespace BrimeRix.BeltedorAdmin
                         }
                         else
                         {
-                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[strSsz.Contains(" - ") ? 1 : 0] + "')");
                         }
                         break;
                 }
@@ -1974,7 +1974,7 @@ namespace BrimeRix.BeltedorAdmin
                         }
                         else
                         {
-                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[1] + "')");
+                            sbWhere.Append(" and (CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)> = '" + strSsz.Replace(" - ", "|").Split('|')[0] + "' and CONVERT(varchar(10)," + ypsjfieldname.Split('|')[heKhRequest.beltedorSslx] + ",120)<= '" + strSsz.Replace(" - ", "|").Split('|')[strSsz.Contains(" - ") ? 1 : 0] + "')");
                         }
                         break;
                 }
