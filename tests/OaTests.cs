@@ -122,6 +122,7 @@ namespace AldaRa.Tests
             Assert.Contains("adminfollow.asmx/HdhFollowMain", site.Get("admin/hdhoa.aspx?CallalorKenbest=follow&ParaKhid=" + khid).Body);
             Assert.NotNull(Row(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "客户58"), "bjsm", "首次电话"));
             Assert.Empty(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "0", "beltedorSsz", "无此客户"));
+            Assert.NotNull(Row(List("adminfollow.asmx/HdhFollowMain", "beltedorSslx", "9", "beltedorSsz", "2030-01-02"), "bjsm", "首次电话")); // one date of a range search
 
             JObject refused = site.Call("webservice/adminfollow.asmx/HdhFollowSave", "CallalorGdid", "0", "CallalorKhid", "0", "CallalorBjsm", "无客户", "CallalorYwgjr", "admin");
             Assert.False((bool)refused["success"]);
@@ -171,6 +172,11 @@ namespace AldaRa.Tests
             JObject row = Row(List("adminfinance.asmx/HdhFinanceMain"), "szdh", "SZ62");
             Assert.Equal("首付款62", (string)row["szmc"]);
             Assert.Equal("客户62", (string)row["khmc"]);
+            // One to deal with today: in this week's list, and found by a range search of that one date.
+            Ok(site.Call("webservice/adminfinance.asmx/HdhFinanceSave", "CallalorCwid", "0", "CallalorKhid", khid.ToString(), "CallalorSzlx", "1", "CallalorSzzt", "1",
+                "CallalorSzdh", "SZ62W", "CallalorSzrq", "2026-01-15", "CallalorDclrq", DateTime.Today.ToString("yyyy-MM-dd"), "CallalorSzmc", "尾款62", "CallalorSzje", "500", "CallalorGjr", "admin"));
+            Assert.NotNull(Row(List("adminfinance.asmx/HdhFinanceMain", "beltedorGllx", "5"), "szdh", "SZ62W"));
+            Assert.NotNull(Row(List("adminfinance.asmx/HdhFinanceMain", "beltedorSslx", "13", "beltedorSsz", DateTime.Today.ToString("yyyy-MM-dd")), "szdh", "SZ62W"));
         }
 
         [Fact]
@@ -204,6 +210,7 @@ namespace AldaRa.Tests
             JObject row = Row(List("adminservice.asmx/HdhServiceMain", "ParaKhid", khid.ToString()), "fgwt", "无法登录63");
             Assert.Equal("客户63", (string)row["khmc"]);
             Assert.Equal("待处理", (string)row["clzt"]);
+            Assert.NotNull(Row(List("adminservice.asmx/HdhServiceMain", "beltedorSslx", "6", "beltedorSsz", DateTime.Today.ToString("yyyy-MM-dd")), "fgwt", "无法登录63"));
         }
 
         [Fact]
@@ -221,6 +228,7 @@ namespace AldaRa.Tests
                 "CallalorCpdw", "台", "CallalorKcsl", "10", "CallalorKcyj", "2", "CallalorCbjg", "3000", "CallalorXsjg", "5000"));
             JObject row = Row(List("admingoods.asmx/HdhGoodsMain", "beltedorFlid", flid), "cpmc", "服务器64");
             Assert.Equal("分类64", (string)row["cpfl"]);
+            Assert.Contains("<option value='" + flid + "' selected >", site.Get("admin/hdhoa.aspx?CallalorKenbest=goods&CallalorType=add&CallalorCpid=" + (string)row["CallalorCpid"]).Body);
             Assert.False((bool)site.Call("webservice/admingoods.asmx/HdhGoodsSave", "CallalorCpid", "0", "CallalorFlid", flid, "CallalorCpmc", "服务器64", "CallalorCpxh", "S64")["success"]);
         }
 
