@@ -39,7 +39,7 @@ namespace BrimeRix.BeltedorParse
                     t = AldaRaFile.AldaRaGetFileContent(wj);
                     CallalorLr = CallalorLr.Replace(StrReg + pid + "]}", t);
                 }
-                matches2 = Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.\w+)]}");
+                matches2 = Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*?\w+)]}");
             }
 
             //刷新间隔标签
