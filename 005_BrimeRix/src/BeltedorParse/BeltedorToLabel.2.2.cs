@@ -80,7 +80,7 @@ namespace BrimeRix.BeltedorParse
                 }
                 if (CallalorZlmid != "0" && !string.IsNullOrEmpty(CallalorZlmid))
                 {
-                    if (Gh.AldaRaDataType.Equals("1"))
+                    if (!Gh.AldaRaDataType.Equals("2"))
                     {
                         CallalorStatus = " " + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm) ";
                     }
