@@ -178,6 +178,10 @@ namespace BrimeRix.BeltedorParse
 
                 _DisplayMatchVote = Regex.Match(CallalorLr, _DisplayMatchKey);
                 _MatchDisplay = _DisplayMatchVote.ToString();
+                if (_MatchDisplay.Length > _MatchDisplay.IndexOf(_DisplayTextMatchKey) + _DisplayTextMatchKey.Length)
+                {
+                    _MatchDisplay = _MatchDisplay.Substring(0, _MatchDisplay.IndexOf(_DisplayTextMatchKey) + _DisplayTextMatchKey.Length);
+                }
             }
             //投票系统调用-------------结束
 
@@ -250,7 +254,7 @@ namespace BrimeRix.BeltedorParse
                     {
                         if (AldaRaFun.AldaRaGetNum(_CallalorDsj) > 0)
                         {
-                            _SqlCmd = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorDlb=" + _CallalorDsj + " And CallalorLb=0";
+                            _SqlCmd = "select CallalorId From " + AllVar.SjkQz() + "CallalorWzLr Where CallalorLb=" + _CallalorDsj;
                             _CallalorDid = AldaRaFun.AldaRaGetNum(AldaRaData.GetFieldValue(_SqlCmd, "CallalorId")).ToString();
                         }
                         else if (AldaRaFun.AldaRaGetNum(_CallalorDej) > 0)
@@ -341,9 +345,10 @@ namespace BrimeRix.BeltedorParse
                     }
                     _MatchSlabel = _MatchDisplay.Replace(_MatchSlabel, "").Replace(_DisplayTextMatchKey, "");
                     //To integrate other Columns
+                    string _CallalorColumnNow = _CallalorColumn;
                     if ((_CallalorFilename.Trim().Length < 1))
                     {
-                        _CallalorColumn = _CallalorColumn.Remove(0, 1).ToLower();
+                        _CallalorColumnNow = _CallalorColumnNow.Remove(0, 1).ToLower();
                     }
                     else
                     {
@@ -351,12 +356,12 @@ namespace BrimeRix.BeltedorParse
                         {
                             if (_CallalorFilename.Split(',')[yi] != ",")
                             {
-                                _CallalorColumn = _CallalorColumn.Replace("," + _CallalorFilename.Split(',')[yi], "");
+                                _CallalorColumnNow = _CallalorColumnNow.Replace("," + _CallalorFilename.Split(',')[yi], "");
                             }
                         }
                     }
                     //获取文章属性
-                    _SqlCmd = "select " + _CallalorFilename + _CallalorColumn + "  from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + _CallalorDid;
+                    _SqlCmd = "select " + _CallalorFilename + _CallalorColumnNow + "  from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + _CallalorDid;
 
                     dtsourse = AldaRaData.GetDataTable(_SqlCmd);
                     using (dtsourse)
@@ -585,7 +590,7 @@ namespace BrimeRix.BeltedorParse
                                     vimgPanText = vimgPanKey.Replace(vimgPanKeyBef, "").Replace(vimgPanKeyAft, "");
                                     if (_Donforsp.Trim().Length > 10)
                                     {
-                                        if (_Donforsp.Substring(0, 7) != "http://")
+                                        if (_Donforsp.Substring(0, 7) != "http://" && _Donforsp.Substring(0, 8) != "https://")
                                         {
                                             _Donforsp = Gh.GhCallalorBeltedor.CallalorSsMl + _Donforsp.Replace("../", "");
                                         }
