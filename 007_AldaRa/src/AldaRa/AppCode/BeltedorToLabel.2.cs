@@ -334,7 +334,7 @@ namespace AldaRa.AppCode
             sqlstr = "select CallalorWj from " + TalraRa.AllVar.SjkQz() + "CallalorXtmb where CallalorId=(" + sqlstr + ")";
             string tempdir = FennoNor.AldaRaData.GetFieldValue(sqlstr, "CallalorWj");
 
-            MatchCollection m = System.Text.RegularExpressions.Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*\w+)]}");
+            MatchCollection m = System.Text.RegularExpressions.Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*?\w+)]}");
             while (m.Count > 0)
             {
                 for (i = 0; i < m.Count; i++)
@@ -346,7 +346,7 @@ namespace AldaRa.AppCode
                     rStr = TalraRa.AldaRaGetSub.GetFileContent(dotfile);
                     CallalorLr = CallalorLr.Replace(pStr + pStr1 + "]}", rStr);
                 }
-                m = System.Text.RegularExpressions.Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.\w+)]}");
+                m = System.Text.RegularExpressions.Regex.Matches(CallalorLr, @"\{templatefile:\[(\w+.*?\w+)]}");
             }
             return CallalorLr;
         }
