@@ -189,6 +189,10 @@ namespace AldaRa.AppCode
                 votealldata = "";
                 MatchV = Regex.Match(CallalorLr, str1);
                 alldata = MatchV.ToString();
+                if (alldata.Length > (alldata.IndexOf(allgetstr) + allgetstr.Length))
+                {
+                    alldata = alldata.Substring(0, (alldata.IndexOf(allgetstr) + allgetstr.Length));
+                }
             }
             //投票系统--结束
             allgetstr = @"{/garlevex:display}";
@@ -363,9 +367,10 @@ namespace AldaRa.AppCode
                     }
                     // With no callalor tags requested, the select list would start with a comma.
                     // Dropping the first character lets fieldstr stand alone after "select top 1".
+                    string fieldstrNow = fieldstr;
                     if (outdata2.Trim().Length < 1)
                     {
-                        fieldstr = fieldstr.Remove(0, 1).ToLower();
+                        fieldstrNow = fieldstrNow.Remove(0, 1).ToLower();
                     }
                     // Fields the template already requests are taken out of the fixed field list
                     // so the same column is not selected twice. The match is case-sensitive, so it
@@ -374,10 +379,10 @@ namespace AldaRa.AppCode
                     {
                         if (outdata2.Split(new char[] { ',' })[I] != (","))
                         {
-                            fieldstr = fieldstr.Replace("," + outdata2.Split(new char[] { ',' })[I], "");
+                            fieldstrNow = fieldstrNow.Replace("," + outdata2.Split(new char[] { ',' })[I], "");
                         }
                     }
-                    sqlstr = "select top 1 " + outdata2 + fieldstr + "  from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + SqlNum(Did);
+                    sqlstr = "select top 1 " + outdata2 + fieldstrNow + "  from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + SqlNum(Did);
                     using (DataTable TempDt1 = AldaRaData.GetDataTable(sqlstr))
                     {
                         if (TempDt1.Rows.Count > 0)
@@ -570,7 +575,7 @@ namespace AldaRa.AppCode
                                 inquarytemplate1 = inquarytemplate.Replace(startcode, "").Replace(endcode, "");
                                 if (videourl.Trim().Length > 10)
                                 {
-                                    if (videourl.Substring(0, 7) != ("http://"))
+                                    if (videourl.Substring(0, 7) != ("http://") && videourl.Substring(0, 8) != ("https://"))
                                     {
                                         videourl = gh.CallalorSsMl + videourl.Replace("../", "");
                                     }
