@@ -196,6 +196,8 @@ namespace AldaRa.AppCode
                     tagLs = totalStr.Split('}')[0] + "}";
                 }
                 html = totalStr.Replace(tagLs, "").Replace(end, "");
+                num = "0";
+                id = "0";
 
                 // The tag text starts with "{garlevex", so a found attribute is never at index 0
                 // and > 0 means present.
@@ -205,8 +207,6 @@ namespace AldaRa.AppCode
                     int numint =
                         AldaRaFun.AldaRaGetNum(
                             Regex.Match(totalStr, "num=(\\w+)").ToString().Replace("num=", ""));
-                    // num and id are declared outside the loop. A later block without num= or id=
-                    // keeps the values from an earlier block.
                     num = numint.ToString();
                 }
 
