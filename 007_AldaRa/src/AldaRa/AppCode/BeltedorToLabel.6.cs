@@ -242,6 +242,7 @@ namespace AldaRa.AppCode
             {
                 myDXl = " ";
                 myNum = 0;
+                allMenuSw = Str;
                 yj3 = Str;
                 yj4 = Str;
                 yj5 = Str;
