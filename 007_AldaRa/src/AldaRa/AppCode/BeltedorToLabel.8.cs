@@ -665,7 +665,7 @@ namespace AldaRa.AppCode
                                 // the loop ends when none is left.
                                 while (true)
                                 {
-                                    if (hdhlr.IndexOf(playvideoBegin) > -1)
+                                    if (hdhlr.IndexOf(playvideoBegin) > -1 && hdhlr.IndexOf(playvideoEnd) > 20)
                                     {
                                         if (hdhlr.IndexOf(playvideoBegin) > -1)
                                         {
@@ -1135,7 +1135,7 @@ namespace AldaRa.AppCode
                                 string playurltags = "";
                                 while (true)
                                 {
-                                    if (hdhlr.IndexOf(playvideoBegin) > -1)
+                                    if (hdhlr.IndexOf(playvideoBegin) > -1 && hdhlr.IndexOf(playvideoEnd) > 20)
                                     {
                                         if (hdhlr.IndexOf(playvideoBegin) > -1)
                                         {
