@@ -282,9 +282,9 @@ namespace AldaRa.AppCode
                 }
                 if (Dzl != "0" && !string.IsNullOrEmpty(Dzl))
                 {
-                    if (BeltedorBasSql.AldaRaDataType.Equals("1"))
+                    if (!BeltedorBasSql.AldaRaDataType.Equals("2"))
                     {
-                        CallalorField = " ISNULL(CallalorSeoBt,CallalorFlm) "; 
+                        CallalorField = " " + HdhSqlAcsFun.HdhGetNullName() + "(CallalorSeoBt,CallalorFlm) "; 
                     }
                     else
                     {
