@@ -83,6 +83,17 @@ namespace AldaRa.Tests
             Reply content = site.Get(link.StartsWith("?") ? "default.aspx" + link : link);
             Assert.Contains("<p>正文 <b>前台文章甲</b></p>", content.Body);
             Assert.Contains("name=\"CallalorDo\" value=\"hdhpl\"", content.Body);
+
+            // A list template with two includes on one line and a playvideo block left open.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "inca.html"), "<i>甲</i>");
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "incb.html"), "<i>乙</i>");
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "twoinc.html"), "{templatefile:[inca.html]}{templatefile:[incb.html]}{garlevex:content num=5 column=dyj bigclass=dej}<li>[content:callalormc]</li>{content:playvideo}{/garlevex:content}");
+            long inc = Column("news", "包含栏目");
+            site.Scalar("update Synedex_CallalorWzlm set CallalorPcMb='twoinc.html' where CallalorId=@p0", inc);
+            Article("包含文章", "", inc);
+            string two = site.Get("default.aspx?DYj=1&DEj=" + inc).Body;
+            Assert.Contains("<i>甲</i><i>乙</i>", two);
+            Assert.Contains("<li>包含文章</li>", two);
         }
 
         [Fact]
