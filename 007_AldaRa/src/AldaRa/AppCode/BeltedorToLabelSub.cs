@@ -498,6 +498,7 @@ namespace AldaRa.AppCode
                                 while (tqz.Trim().Length > 0)
                                 {
                                     tqz = tqz.Substring(0, tqz.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                                    cy = "";
                                     ca = tqz.Replace(Regex.Match(tqz, "{pagenum:\\d+}").ToString(), "").Replace("{/pagenum}", "");
                                     cb = Regex.Match(ca, "{class:[\\D|\\d]+}{").ToString().Replace("{class:", "").Replace("}{", "");
                                     cw = Regex.Match(ca, "{checked:[\\D|\\d]+}").ToString().Replace("{checked:", "").Replace("}", "");
