@@ -132,7 +132,8 @@ namespace AldaRa.AppCode
                         else
                             xUrl = "";
                     }
-                    xUrl = xUrl.Replace(xCode, HtmlCode);                    
+                    if (xCode.Length > 0)
+                        xUrl = xUrl.Replace(xCode, HtmlCode);
                     xUrl = xUrl.Replace("[goodsnorms:value]", FieldList.Split(',')[i]);              
                     Url = Url + xUrl;
                 }
