@@ -337,6 +337,7 @@ namespace AldaRa.AppCode
                     if (yj3.IndexOf("{yjchecked:") > -1 && yj6 == Str)
                     {
                         yj6 = Regex.Match(yj3, "{yjchecked:(.*)+}").ToString().Replace("{yjchecked:", Str).Replace("}", Str);
+                        yj5 = yj5.Replace(Regex.Match(yj3, "{yjchecked:(.*)+}").ToString(), Str);
                     }
                     // An empty or blank class name yields no attribute at all. Otherwise it
                     // becomes class="name", ready to drop into [menulist:class].
