@@ -49,6 +49,7 @@ namespace BrimeRix.BeltedorParse
             //取规格参数
             while (ma.Success && CallalorIn.IndexOf(CallalorTDHCms_AA) == -1)
             {
+                CallalorBl = ""; CallalorMc = ""; CallalorLb = ""; CallalorFiled = ""; CallalorIn = "";
                 // CallalorForm is the block's body without its outer tags. It holds
                 // [goodsnorms:name], [goodsnorms:value] and one inner item template.
                 CallalorForm = CallalorTDHCms_AA.Replace("{garlevex:goodsnorms}", "").Replace("{/garlevex:goodsnorms}", "");//去掉标签头尾，然后包装
@@ -147,7 +148,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     // The inner template inside the group copy is swapped for the rendered option
                     // lines.
-                    qq = qq.Replace(CallalorMb, pp);//替换
+                    if (CallalorMb.Length > 0) qq = qq.Replace(CallalorMb, pp);//替换
                     qq = qq.Replace("[goodsnorms:value]", CallalorBl.Split(',')[ii]);//分类ID
                     CallalorIn += qq;
                 }
@@ -207,6 +208,9 @@ namespace BrimeRix.BeltedorParse
             // As above, the search stops when the generated output already contains the block.
             while (ma.Success && CallalorTDHCms_AA_OLD_02.IndexOf(CallalorTDHCms_AA_OLD_01) == -1)
             {
+                // The output is cleared so each block is built on its own; the loop condition
+                // checks the previous block's output.
+                CallalorTDHCms_AA_OLD_02 = "";
                 Match ma_class = Regex.Match(CallalorTDHCms_AA_OLD_01, "class=(\\w+)");
                 // Both values are wrapped as a class attribute. For example, checked=on gives
                 // class="on".
@@ -262,9 +266,6 @@ namespace BrimeRix.BeltedorParse
                     }
                 }
                 CallalorLr = CallalorLr.Replace(CallalorTDHCms_AA_OLD_01, CallalorTDHCms_AA_OLD_02);
-                // The output is cleared so each block is built, and checked by the loop condition,
-                // on its own.
-                CallalorTDHCms_AA_OLD_02 = "";
                 ma = Regex.Match(CallalorLr, CallalorAldaRaClassOne);//匹配{}
                 CallalorTDHCms_AA_OLD_01 = ma.ToString();
                 if (CallalorTDHCms_AA_OLD_01.Length > (CallalorTDHCms_AA_OLD_01.IndexOf(CallalorAldaRaClassHtml) + CallalorAldaRaClassHtml.Length)) CallalorTDHCms_AA_OLD_01 = CallalorTDHCms_AA_OLD_01.Substring(0, CallalorTDHCms_AA_OLD_01.IndexOf(CallalorAldaRaClassHtml) + CallalorAldaRaClassHtml.Length);
