@@ -512,6 +512,7 @@ namespace BrimeRix.BeltedorParse
                 while (StrIpagenum.Trim().Length > 0)
                 {
                     StrIpagenum = StrIpagenum.Substring(0, StrIpagenum.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                    LabelValue2 = "";
                     LabelValue3 = StrIpagenum.Replace(Regex.Match(StrIpagenum, "{pagenum:\\d+}").ToString(), "").Replace("{/pagenum}", "");
 
                     // {class:x} sets the class for ordinary page links, and {checked:y} sets it
