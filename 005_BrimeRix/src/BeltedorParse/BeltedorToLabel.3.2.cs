@@ -87,6 +87,7 @@ namespace BrimeRix.BeltedorParse
                 nid1 = nid1 + StrPno;
                 strNstr = Regex.Match(StrPno, "=(\\w+)}").ToString();
                 strsByLug = StrPno.Substring(0, StrPno.IndexOf("}") + 1);
+                strContentCid = "0";
                 if (strsByLug.IndexOf("comment") > 0)
                 {
                     strContentCid = "1";
@@ -495,6 +496,7 @@ namespace BrimeRix.BeltedorParse
                             while (strPageNowNum.Trim().Length > 0)
                             {
                                 strPageNowNum = strPageNowNum.Substring(0, strPageNowNum.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                                strLInIdThree = "";
                                 strLInIdTwo = strPageNowNum
                                     .Replace(Regex.Match(strPageNowNum, "{pagenum:\\d+}").ToString(), "")
                                     .Replace("{/pagenum}", "");
