@@ -399,6 +399,7 @@ namespace BrimeRix.BeltedorParse
                         if (yjRaw.IndexOf("{yjchecked:") > -1 && yjChecked == "")
                         {
                             yjChecked = Regex.Match(yjRaw, "{yjchecked:(.*)+}").ToString().Replace("{yjchecked:", "").Replace("}", "");
+                            yjTemplate = yjTemplate.Replace(Regex.Match(yjRaw, "{yjchecked:(.*)+}").ToString(), "");
                         }
                         // An empty or blank class produces no attribute at all. Otherwise the bare
                         // name is kept for [menulist:singleclass], and a full class="..." string
