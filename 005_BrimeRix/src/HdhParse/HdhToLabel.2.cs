@@ -70,7 +70,7 @@ namespace BrimeRix.BeltedorParse
             while (CallalorMath.Success && donforlr2.IndexOf(CallalorM2) == -1)
             {
                 CallalorOne = "";
-                if (CallalorM2.IndexOf("{garlevex:adminauthor}") > 0)
+                if (CallalorM2.IndexOf("{garlevex:adminauthor}") >= 0)
                 {
                     CallalorOnez = CallalorM2.Replace("{garlevex:adminauthor}", "").Replace("{/garlevex:adminauthor}", "");
                     // Only articles whose column mode is news, tuwen or video are counted. Authors
