@@ -94,6 +94,18 @@ namespace AldaRa.Tests
             string two = site.Get("default.aspx?DYj=1&DEj=" + inc).Body;
             Assert.Contains("<i>甲</i><i>乙</i>", two);
             Assert.Contains("<li>包含文章</li>", two);
+
+            // A content template with a spec block that has no option template, and a parameter block of another item before one of its own.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "specs.html"), "{garlevex:goodsnorms}<s>[goodsnorms:name]</s>{/garlevex:goodsnorms}"
+                + "{garlevex:parameter id=" + id + "}<i>[parameter:donforxmz]</i>{/garlevex:parameter}{garlevex:parameter}<u>[parameter:donforxmz]</u>{/garlevex:parameter}");
+            long spec = Article("规格文章");
+            site.Scalar("update Synedex_CallalorWzLr set CallalorPcmb='specs.html' where CallalorId=@p0", spec);
+            site.Scalar("alter table Synedex_CallalorGgzh add FrontGg int");
+            site.Scalar("insert into Synedex_CallalorGgsx(CallalorMc,CallalorBl,CallalorLb,CallalorGglx) values('颜色','FrontGg',0,'cpgg')");
+            site.Scalar("insert into Synedex_CallalorGgsx(CallalorMc,CallalorBl,CallalorLb,CallalorGglx) select '红','',max(CallalorId),'cpgg' from Synedex_CallalorGgsx");
+            site.Scalar("insert into Synedex_CallalorGgzh(CallalorWz,FrontGg) select @p0,max(CallalorId) from Synedex_CallalorGgsx", spec);
+            site.Scalar("insert into Synedex_CallalorLrcs(CallalorLrid,CallalorXmm,CallalorXmz) values(@p0,'产地','甲地'),(@p1,'产地','乙地')", id, spec);
+            Assert.Contains("<s>颜色</s><i>甲地</i><u>乙地</u>", site.Get("default.aspx/did" + spec).Body);
         }
 
         [Fact]
@@ -274,6 +286,10 @@ namespace AldaRa.Tests
             Assert.DoesNotContain("<li>分页文章01</li>", one);
             Assert.Contains("<li>分页文章01</li>", two);
             Assert.DoesNotContain("<li>分页文章12</li>", two);
+
+            // Two page-number lists in one paging block each list the pages once.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "pagedlist.html"), "{garlevex:pageno column=dyj bigclass=dej num=10 pageno }{pagenum:5}<a>[page:num]</a>{/pagenum}{pagenum:5}<b>[page:num]</b>{/pagenum}{/garlevex:pageno}");
+            Assert.Equal(2, Regex.Matches(site.Get("default.aspx/dyj1/dej" + dej).Body, "<a>").Count);
         }
     }
 
