@@ -240,10 +240,8 @@ namespace BrimeRix.BeltedorParse
                 herelistclasscheck = "class=\"" + regex1.Match(StrGlist).ToString().Replace("checked=", "") + "\"";
                 regex1 = new Regex("did=(\\w+)");
                 CallalorWid = regex1.Match(StrGlist).ToString().Replace("did=", "");
-                // The pattern "{(.*)}" is greedy and its dot stops at a newline, so it takes the
-                // opening tag's line up to its last "}". The row template must start on a later
-                // line or it is cut away with the tag.
-                regex1 = new Regex("{(.*)}");
+                // The lazy pattern "{(.*?)}" takes the opening tag up to its first "}".
+                regex1 = new Regex("{(.*?)}");
                 OutRowzs = regex1.Match(StrGlist).ToString();
                 // did=0 means the article of the current request.
                 if (CallalorWid == "0")
@@ -348,7 +346,7 @@ namespace BrimeRix.BeltedorParse
             {
                 Regex regex1 = new Regex("dlr=(\\w+)");
                 CallalorWid = regex1.Match(StrGlist).ToString().Replace("dlr=", "");
-                regex1 = new Regex("{(.*)}");
+                regex1 = new Regex("{(.*?)}");
                 OutRowzs = regex1.Match(StrGlist).ToString();
                 // dlr=0 means the entry of the current request.
                 if (CallalorWid == "0")
