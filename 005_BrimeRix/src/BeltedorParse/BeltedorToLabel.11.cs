@@ -399,7 +399,7 @@ namespace BrimeRix.BeltedorParse
                 FYurl = Regex.Match(YemXs, "tourl=(.*) ").ToString().Split(',')[0].Replace("tourl=", "").Split(' ')[0];
                 dqym = AldaRaFun.AldaRaGetNum(Regex.Match(YemXs, "num=(.*) ").ToString().Split(',')[0].Replace("num=", "").Split(' ')[0]);
                 YmSze = AldaRaFun.AldaRaGetNum(Regex.Match(SQLZF, "records=[\\s\\S]*.}").ToString().Split(',')[0].Replace("records=", "").Split(' ')[0].Replace("}", ""));
-                hzyx = (YmSze - 1) / dqym + 1;
+                hzyx = dqym > 0 ? (YmSze - 1) / dqym + 1 : 1;
                 string syurl = ((FYurl + "&Dym=1"));//*首页网址
                 string fyurl = "";
                 string nyurl = "";
@@ -441,6 +441,7 @@ namespace BrimeRix.BeltedorParse
                 while (smzu1lr.Trim().Length > 0)
                 {
                     smzu1lr = smzu1lr.Substring(0, smzu1lr.IndexOf("{/pagenum}") + "{/pagenum}".Length);
+                    smzu2 = "";
                     smzu1 = smzu1lr.Replace(Regex.Match(smzu1lr, "{pagenum:\\d+}").ToString(), "").Replace("{/pagenum}", "");
                     string wzsezz = Regex.Match(smzu1, "{class:[\\D|\\d]+}{").ToString().Replace("{class:", "").Replace("}{", "");
                     string dqssezz = Regex.Match(smzu1, "{checked:[\\D|\\d]+}").ToString().Replace("{checked:", "").Replace("}", "");
