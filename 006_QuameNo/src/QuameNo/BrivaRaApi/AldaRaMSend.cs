@@ -12,7 +12,7 @@ namespace QuameNo.BrivaRaApi
     public class AldaRaMSend
     {
         //发起者的姓名
-        private static string OaUser = AldaRaFun.FunGetSesVal("OaAdmin");
+        private static string OaUser => AldaRaFun.FunGetSesVal("OaAdmin");
 
         /// <summary>
         /// 微信消息推送：任何事件推送关键词+链接 单个账号
@@ -65,11 +65,19 @@ namespace QuameNo.BrivaRaApi
         {
             int i = 1;
             string strRresult = "";
-            // OaUser is a static field, read from the session once when the type is first used,
-            // not on each call.
-            JObject wcResult = JObject.Parse(DrvSendWechatTemplateMessage(
-                DrvTemplateReplaceInformation(DrvTemplateReplaceContent(1, SendId), ReceiveId, i),
-                OaUser));
+            // OaUser is read from the session of the current request on each call. An empty or
+            // non-JSON reply is reported as a failure.
+            JObject wcResult;
+            try
+            {
+                wcResult = JObject.Parse(DrvSendWechatTemplateMessage(
+                    DrvTemplateReplaceInformation(DrvTemplateReplaceContent(1, SendId), ReceiveId, i),
+                    OaUser));
+            }
+            catch (Newtonsoft.Json.JsonReaderException)
+            {
+                return "发送失败！";
+            }
             // The indexer returns null for a missing key, so a reply without errcode or errmsg
             // throws here.
             string errcode = wcResult["errcode"].ToString();
