@@ -278,7 +278,7 @@ namespace QuameNo
                     }
                     else
                     {
-                        Pertmp = node.SelectSingleNode( "//Content" ).InnerText;
+                        Pertmp = node.SelectSingleNode( "//Content" ) != null ? node.SelectSingleNode( "//Content" ).InnerText : "";
                         //====回复名称和关键词一致
                         SQLHd = "Select Count(CallalorId) From " + AllVar.SjkQz() + "CallalorHflb Where CallalorMc='" + Pertmp.Replace( "'", "''" ) + "'";
                         if (AldaRaData.CountCmd( SQLHd ) > 0)
@@ -374,7 +374,7 @@ namespace QuameNo
             //获取文章连接
             if (!string.IsNullOrEmpty( Ctype ))
             {
-                if (Ctype.Substring( 0, 7 ) != "http://")
+                if (!Ctype.StartsWith( "http://" ) && !Ctype.StartsWith( "https://" ))
                 {
                     Ctype = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + Ctype;
                 }
@@ -419,7 +419,7 @@ namespace QuameNo
                     //获取文章图片
                     if (!string.IsNullOrEmpty( HdhImg ))
                     {
-                        if (HdhImg.Substring( 0, 7 ) != "http://")
+                        if (!HdhImg.StartsWith( "http://" ) && !HdhImg.StartsWith( "https://" ))
                         {
                             HdhImg = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "/" + HdhImg;
 
@@ -428,7 +428,7 @@ namespace QuameNo
                     //获取文章连接
                     if (!string.IsNullOrEmpty( HdhWz ))
                     {
-                        if (HdhWz.Substring( 0, 7 ) != "http://")
+                        if (!HdhWz.StartsWith( "http://" ) && !HdhWz.StartsWith( "https://" ))
                         {
                             HdhWz = Gh.GhCallalorBeltedor.CallalorJym + Gh.GhCallalorBeltedor.CallalorSsMl + "m/" + HdhWz;
                         }
@@ -691,7 +691,7 @@ namespace QuameNo
                         if (Htmpb.IndexOf( "|url|" ) >= 0)
                         {
                             Htmpb = Htmpb.Replace( "|url|", "" );
-                            if (Htmpb.Substring( 0, 7 ) == "http://")
+                            if (Htmpb.StartsWith( "http://" ))
                             {
                                 Htmpe = Htmpb;
                             }
@@ -745,9 +745,9 @@ namespace QuameNo
      */
         public static string GetWxActive( GetBeltedor Gh, String content = "", string CallalorMrWz = "" )
         {
-            String WxActivNo = content.Substring( 0, 8 ).ToLower();
+            String WxActivNo = content.Length >= 8 ? content.Substring( 0, 8 ).ToLower() : "";
             string ApOrder = string.Empty;
-            String Igalleryid = content.Replace( content.Substring( 0, 8 ), "" );
+            String Igalleryid = content.Length >= 8 ? content.Replace( content.Substring( 0, 8 ), "" ) : "";
             if (WxActivNo == "wxactivp")
             {
                 //定点签到
@@ -771,7 +771,7 @@ namespace QuameNo
                         MName = dt.Rows[ 0 ][ "AmName" ].ToString();
                         Descriptions = dt.Rows[ 0 ][ "AmOutline" ].ToString();
                         PicUrl = dt.Rows[ 0 ][ "AmWechatPic" ].ToString();
-                        if (!string.IsNullOrEmpty( PicUrl ) && PicUrl.ToLower().Substring( 0, 7 ) != "http://" && PicUrl.ToLower().Substring( 0, 8 ) != "https://")
+                        if (!string.IsNullOrEmpty( PicUrl ) && !PicUrl.ToLower().StartsWith( "http://" ) && !PicUrl.ToLower().StartsWith( "https://" ))
                         {
                             PicUrl = CallalorMrWz + PicUrl;
                         }
