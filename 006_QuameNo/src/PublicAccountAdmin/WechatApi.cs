@@ -635,7 +635,7 @@ namespace PublicAccountAdmin
                         AmWechatPic = Dt.Rows[0]["AmWechatPic"].ToString();
                         if (!string.IsNullOrEmpty(AmWechatPic))
                         {
-                            if (AmWechatPic.ToLower().Substring(0, 7) != "http://" && AmWechatPic.ToLower().Substring(0, 8) != "https://")
+                            if (!AmWechatPic.ToLower().StartsWith("http://") && !AmWechatPic.ToLower().StartsWith("https://"))
                             {
                                 AmWechatPic = CallalorMrWz + AmWechatPic;
                             }
