@@ -503,6 +503,7 @@ namespace AldaRa.AppCode
             string TagSer = "{garlevex:appshare}[\\D|\\d]+" + EditLable;
             Match TagMath = Regex.Match(CallalorLr, TagSer); //表示从指定的位置上查找下一个匹配项
             string strTag = TagMath.ToString();
+            if (strTag.Length > strTag.IndexOf(EditLable) + EditLable.Length) strTag = strTag.Substring(0, strTag.IndexOf(EditLable) + EditLable.Length);
             string strTagOk = strTag;//存放起始符及结尾符
             string ShiThis = "";
             int StrBody = 0;//取值
@@ -555,6 +556,7 @@ namespace AldaRa.AppCode
                 TagMath = Regex.Match(CallalorLr, TagSer); //表示从指定的位置上查找下一个匹配项
                 strTag = TagMath.ToString();
                 if (strTag.Length > strTag.IndexOf(EditLable) + EditLable.Length) strTag = strTag.Substring(0, strTag.IndexOf(EditLable) + EditLable.Length);
+                strTagOk = strTag;
             }
             return CallalorLr;
         }
