@@ -99,6 +99,10 @@ namespace AldaRa.Tests
             Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerSave", "CallalorKhid", khid.ToString(), "CallalorKhmc", "客户57改", "CallalorLxr", "联系人",
                 "CallalorSjh", "13900000057", "CallalorKhjb", "4"));
             Assert.Equal("重点客户", (string)Row(List("admincustomer.asmx/HdhCustomerMain"), "CallalorKhid", khid.ToString())["客户级别"]);
+            // Unbinding the customer's contact keeps the member row.
+            string yh = (string)site.Scalar("select CallalorYh from Synedex_CallalorHysj where CallalorBdkhid=@p0", khid);
+            Ok(site.Call("webservice/admincustomer.asmx/HdhCustomerUnbind", "CallalorYh", yh));
+            Assert.Equal(1L, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorBdkhid=0", yh));
 
             Ok(site.Call("webservice/admincustomer.asmx/HdhAllotOut", "CallalorKhid", khid.ToString()));
             Assert.NotNull(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorKhlx", "3"), "CallalorKhid", khid.ToString()));
