@@ -137,7 +137,7 @@ namespace AldaRa.Tests
             ConnectedAccount();
             string index = Path.Combine(site.Root, "templates", "pc", "index.html");
             if (!File.ReadAllText(index).Contains("appshare"))
-                File.WriteAllText(index, "{garlevex:appshare}\n[appsharetitle:分享标题]\n[appsharedesc:分享描述]\n{/garlevex:appshare}\n" + File.ReadAllText(index));
+                File.WriteAllText(index, "{garlevex:appshare}\n[appsharetitle:分享标题]\n[appsharedesc:分享描述]\n{/garlevex:appshare}\n<p>两个分享标签之间</p>\n{garlevex:appshare}\n[appsharetitle:第二个分享]\n{/garlevex:appshare}\n" + File.ReadAllText(index));
 
             string body = site.Get("default.aspx").Body;
             string Var(string name) => Regex.Match(body, "var " + name + " = '([^']*)'").Groups[1].Value;
@@ -148,6 +148,7 @@ namespace AldaRa.Tests
             Assert.Equal("分享标题", Var("title"));
             Assert.Equal(Sha1("jsapi_ticket=" + ticket + "&noncestr=" + Var("nonceStr") + "&timestamp=" + Var("timestamp") + "&url=" + site.BaseUrl + "default.aspx"), Var("signature"));
             Assert.DoesNotContain("{garlevex:appshare}", body);
+            Assert.Contains("<p>两个分享标签之间</p>", body);
         }
 
         [Fact]
