@@ -136,6 +136,8 @@ namespace AldaRa.Tests
             Assert.True(File.Exists(Path.Combine(site.Root, photo)), photo);
             Assert.Equal("红", site.Scalar("select CallalorXmz from Synedex_CallalorLrcs where CallalorLrid=@p0 and CallalorXmm='颜色'", id));
             Assert.Contains("图片新闻", site.Get("admin/news.aspx?CallalorAllCs=" + column).Body);
+            // The review-state filters of a category's list keep that category.
+            Assert.Contains("&CallalorLb=5&CallalorShYn=y", site.Get("admin/news.aspx?CallalorAllCs=" + column + "&CallalorLb=5").Body);
 
             // The crop screen posts the cut area as base64: it replaces the cover under its name.
             Reply cut = site.Post("admin/news.aspx?action=ok", new Dictionary<string, string> { { "CallalorAllCs", column.ToString() }, { "CallalorKenbest", "add" }, { "CallalorType", "cjok" }, { "CallalorId", id.ToString() }, { "CallalorWj", png } });
