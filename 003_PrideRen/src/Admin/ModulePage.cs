@@ -190,6 +190,9 @@ switch(CallalorThree) {
 				break; 
 		case "del"://删除
 				BeltedorAdminMain.AdminIsDemo(Gh, "");
+				if (!FunTopQxOk) {
+				AldaRaFun.FunHistoryBack(hac.Error_Czcw);
+				}
 				mylxa=AldaRaFun.AldaRaRequest("CallalorId", 0);
 				websafe.OutFeiFa(mylxa, "");
 				Donforid=AldaRaFun.AldaRaGetNum(mylxa);
