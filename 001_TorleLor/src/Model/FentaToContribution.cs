@@ -676,7 +676,7 @@ namespace TorleLor.Model
                     //截取用户姓名
                     SqlStr = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Callalor + "";
                     Sb.Append("<b>受款人姓名：<b>" + AldaRaData.GetFieldValue(SqlStr, "CallalorMc") + "");
-                    Sb.Append("捐款记录搜索：</b><input type='text' name=Zkr value='" + Callalor13 + "'><b>开始日期：</b><input type='date' name=StrTime value='" + Callalor10 + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + Callalor11 + "'>");
+                    Sb.Append("捐款记录搜索：</b><input type='text' name=Zkr value='" + HttpUtility.HtmlEncode(Callalor13) + "'><b>开始日期：</b><input type='date' name=StrTime value='" + Callalor10 + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + Callalor11 + "'>");
                     Sb.Append("<input type='submit' value='搜索'>");
                     Sb.Append("<input type='hidden' name=CallalorDlb value='" + Callalor4 + "'>");
                     Sb.Append("<input type='hidden' name=CallalorKenbest value='" + FunUrlStr + "'>");
@@ -703,7 +703,7 @@ namespace TorleLor.Model
                     }
                     if (AldaRaFun.AldaRaRequest("Ss", 0) == "ok")
                     {
-                        Callalor14 += " and (CallalorXdsj>'" + Callalor10 + "' and CallalorXdsj<='" + Callalor11 + "')";
+                        Callalor14 += " and (CallalorXdsj>'" + Callalor10 + "' and CallalorXdsj<'" + DateTime.Parse(Callalor11).AddDays(1).ToString("yyyy-MM-dd") + "')";
                         if (Callalor13.Length > 0)
                         {
                             Callalor14 += " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + Callalor13.Replace("'", "''") + "%')";
@@ -1354,7 +1354,7 @@ namespace TorleLor.Model
                     SqlStr = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Callalor + "";
                     Sb.Append("<div class='blockleft'>");
                     Sb.Append("<b>受款人姓名：<b>" + AldaRaData.GetFieldValue(SqlStr, "CallalorMc") + "");
-                    Sb.Append("<br>\r\n                    <b>下单日期：</b><input type='date' name=StrTime value='" + Callalor10 + "' style='width:110px;'>-<input type='date' name=EndTime value='" + Callalor11 + "' style='width:110px;'>\r\n                    <br>捐款人员：</b><input type='text' name=Zkr value='" + Callalor13 + "'>\r\n                    <input type='submit' value='搜索'><br>\r\n                    ");
+                    Sb.Append("<br>\r\n                    <b>下单日期：</b><input type='date' name=StrTime value='" + Callalor10 + "' style='width:110px;'>-<input type='date' name=EndTime value='" + Callalor11 + "' style='width:110px;'>\r\n                    <br>捐款人员：</b><input type='text' name=Zkr value='" + HttpUtility.HtmlEncode(Callalor13) + "'>\r\n                    <input type='submit' value='搜索'><br>\r\n                    ");
                     Sb.Append("<input type='hidden' name=CallalorDlb value='" + Callalor4 + "'>");
                     Sb.Append("<input type='hidden' name=CallalorKenbest value='" + FunUrlStr + "'>");
                     Sb.Append("<input type='hidden' name=CallalorType value='" + Callalor3 + "'>");
@@ -1394,7 +1394,7 @@ namespace TorleLor.Model
                     }
                     if (AldaRaFun.AldaRaRequest("Ss", 0) == "ok")
                     {
-                        Callalor14 += " and (CallalorXdsj>'" + Callalor10 + "' and CallalorXdsj<='" + Callalor11 + "')";
+                        Callalor14 += " and (CallalorXdsj>'" + Callalor10 + "' and CallalorXdsj<'" + DateTime.Parse(Callalor11).AddDays(1).ToString("yyyy-MM-dd") + "')";
                         if (Callalor13.Length > 0)
                         {
                             Callalor14 += " And CallalorUid in (select CallalorId from " + AllVar.SjkQz() + "CallalorHysj where CallalorYh like '%" + Callalor13.Replace("'", "''") + "%')";
