@@ -147,7 +147,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     }
                     mysb.Append("<tr><td></td>\n");
                     mysb.Append("<td align='center'>\n<input type=\"text\" value=\"" + PxsqlAddNum + "\" style=\"width:30px;\" name=\"Px" + CallalorDZT + "\"></td>\n");
-                    mysb.Append("<td align='left'><label for=\"a" + CallalorDZT + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSi + "' value='" + CallalorDZT + "' id=\"a" + CallalorDZT + "\" style='Border:0px;'><b class=\"blue\">\n" + CallalorZjs + "</b>（" + CallalorZgjc + "）</label></td>\n");
+                    mysb.Append("<td align='left'><label for=\"a" + CallalorDZT + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSi + "' value='" + CallalorDZT + "' id=\"a" + CallalorDZT + "\" style='Border:0px;'><b class=\"blue\">\n" + AldaRaFun.AldaRaReplaceHtml(CallalorZjs) + "</b>（" + AldaRaFun.AldaRaReplaceHtml(CallalorZgjc) + "）</label></td>\n");
                     mysb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + CallalorSj + "</td>\n");
                     mysb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n");
                     mysb.Append(" <img src='" + BeltedorUpWj.UpWj_Djml + CallalorTu + "' onload=\"if(this.width>80){this.width=80;}\" />\n");
