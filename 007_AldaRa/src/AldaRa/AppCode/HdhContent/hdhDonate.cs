@@ -156,7 +156,7 @@ namespace AldaRa.AppCode.HdhContent
 
                         HdhStr.Append("<tr><td></td>\n");
                         HdhStr.Append("<td align='left'><label for=\"a" + HdhId + "\"><input type=checkbox name='CallalorDoRecord" + MywebYnYxz + "' value='" + HdhId + "' id=\"a" + HdhId + "\" style='Border:0px;'></label></td>\n");
-                    HdhStr.Append("<td align='center'>\n<input type=\"text\" value=\"" + RowLx + "\" style=\"width:30px;\" name=\"Px" + HdhId + "\">" + HdhName + "</td>\n");
+                    HdhStr.Append("<td align='center'>\n<input type=\"text\" value=\"" + RowLx + "\" style=\"width:30px;\" name=\"Px" + HdhId + "\">" + AldaRaFun.AldaRaReplaceHtml(HdhName) + "</td>\n");
                         HdhStr.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + HdhSj + "</td>\n");
                         HdhStr.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n");
                     HdhStr.Append(" <img src='"+ BeltedorUpWj.UpWj_Djml +"" + HdhTu + "' onload=\"if(this.width>80){this.width=80;}\" />\n");
