@@ -192,7 +192,7 @@ namespace AldaRa.AppCode.HdhContent
 					sb.Append("<tr><td width=\"10\"></td>\n");
 					sb.Append("<td align='center'>\n"+Recordid+"</td>\n");
 					sb.Append("<td align='center'>\n<input type=\"text\" value=\""+getRecordPl+"\" style=\"width:30px;\" name=\"Px"+Recordid+"\"></td>\n");
-					sb.Append("<td align='left'><label for=\"a"+Recordid+"\"><input type=checkbox name='CallalorDoRecord"+iDelerecord+"' value='"+Recordid+"' id=\"a"+Recordid+"\" style='Border:0px;'>\n"+Recordtitle+"("+rsNewsRow[10].ToString() + "人参与)</label></td>\n");
+					sb.Append("<td align='left'><label for=\"a"+Recordid+"\"><input type=checkbox name='CallalorDoRecord"+iDelerecord+"' value='"+Recordid+"' id=\"a"+Recordid+"\" style='Border:0px;'>\n"+AldaRaSub.AldaRaFun.AldaRaReplaceHtml(Recordtitle)+"("+rsNewsRow[10].ToString() + "人参与)</label></td>\n");
 					sb.Append("<td>");
 					if(RecordTitlePic.Trim().Length>7)
 					{
