@@ -199,7 +199,7 @@ namespace AldaRa.AppCode.HdhContent
 					CallalorMknrList=CallalorMknrList + "<tr><td width=\"10\"></td>\n";
 					CallalorMknrList=CallalorMknrList + "<td align='center'>\n" + FieldCallalorWzlr.CallalorId + "</td>\n";
 					CallalorMknrList=CallalorMknrList + "<td align='center'>\n<input type=\"text\" value=\"" + FieldCallalorWzlr.CallalorPl + "\" style=\"width:30px;\" name=\"Px" + FieldCallalorWzlr.CallalorId + "\"></td>\n";
-					CallalorMknrList=CallalorMknrList + "<td align='left'><label for=\"a" + FieldCallalorWzlr.CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorN.ToString() + "' value='" + FieldCallalorWzlr.CallalorId + "' id=\"a" + FieldCallalorWzlr.CallalorId + "\" style='Border:0px;'>\n" + FieldCallalorWzlr.CallalorMc;
+					CallalorMknrList=CallalorMknrList + "<td align='left'><label for=\"a" + FieldCallalorWzlr.CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorN.ToString() + "' value='" + FieldCallalorWzlr.CallalorId + "' id=\"a" + FieldCallalorWzlr.CallalorId + "\" style='Border:0px;'>\n" + AldaRaSub.AldaRaFun.AldaRaReplaceHtml(FieldCallalorWzlr.CallalorMc);
 					CallalorMknrList=CallalorMknrList + "</label></td>\n";
 					CallalorMknrList=CallalorMknrList + "<td>\n";
 
