@@ -675,7 +675,7 @@ namespace AldaRa.AppCode
                                                 playurltags = playurltag.Replace(playvideoBegin, "").Replace(playvideoEnd, "");
                                                 if (CallalorDsp.Trim().Length > 10)
                                                 {
-                                                    if (CallalorDsp.Substring(0, 7) != "http://")
+                                                    if (CallalorDsp.Substring(0, 7) != "http://" && CallalorDsp.Substring(0, 8) != "https://")
                                                     {
                                                         // The prefixed value is stored back, so a second
                                                         // block in the same row sees it already prefixed and
@@ -1145,7 +1145,7 @@ namespace AldaRa.AppCode
                                                 playurltags = playurltag.Replace(playvideoBegin, "").Replace(playvideoEnd, "");
                                                 if (CallalorDsp.Trim().Length > 10)
                                                 {
-                                                    if (CallalorDsp.Substring(0, 7) != "http://")
+                                                    if (CallalorDsp.Substring(0, 7) != "http://" && CallalorDsp.Substring(0, 8) != "https://")
                                                     {
                                                         CallalorDsp = PubWebUrl + CallalorDsp;
                                                     }
