@@ -114,9 +114,12 @@ namespace AldaRa.Tests
         public void ActivityIsAddedAndListedWithItsRanking()
         {
             long column = Column("activity", "活动");
-            Entry("admin/activity.aspx", column, "CallalorMc", "植树节", "CallalorJssj", "2030-03-12T00:00");
+            long id = Entry("admin/activity.aspx", column, "CallalorMc", "植树节", "CallalorJssj", "2030-03-12T00:00");
             Assert.Contains("植树节", site.Get("admin/activity.aspx?CallalorAllCs=" + column).Body);
             Assert.Contains("活动总金额", site.Get("admin/activity.aspx?CallalorAllCs=" + column + "&CallalorKenbest=zkpm").Body);
+            // A participation made today is found by the record search, whose end date is today.
+            site.Scalar("insert into Synedex_CallalorDdgl(CallalorDdh,CallalorDdje,CallalorDdzt,CallalorDdlx,CallalorZkid) values('HD0001',30,5,'2',@p0)", id);
+            Assert.Contains("本次查询涉及参与金额：30元", site.Submit("admin/activity.aspx?CallalorAllCs=" + column + "&CallalorKenbest=zkmx&CallalorId=" + id, "name=Zkr").Body);
         }
 
         [Fact]
@@ -273,6 +276,8 @@ namespace AldaRa.Tests
         {
             Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
             Assert.Contains("/sy/xwdt/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2").Body);
+            // Generating the channel tree schedules each child channel under its own parent.
+            Assert.Contains("src=\"?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=2\"", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=hdhpt").Body);
         }
 
         [Fact]
