@@ -304,9 +304,8 @@ namespace BrimeRix.BeltedorParse
             // placed inside the LIKE text.
             Donforsslm = Hegr.CallalorGjc.ToString().Replace("'", "''");
             string CallalorGjz = "";
-            // CallalorM, CallalorGjz and CallalorEname are not reset inside the loop. Once an
-            // earlier block turns on paging or random order, or adds columns, later blocks in the
-            // same template keep them.
+            // CallalorEname is not reset inside the loop, so columns added by an earlier block stay
+            // in the select list of later blocks in the same template.
             string CallalorM = "0";
             var CallalorRx = new StringBuilder();
             while (CallalorRe.Success && Patternss.IndexOf(Patterns) == -1)
@@ -316,6 +315,9 @@ namespace BrimeRix.BeltedorParse
                 Tjtj.Clear().Append(" where CallalorShzt=1  and a.CallalorYydh='" + Gh.BeltedorNowLanguageCode.Replace("'", "''") + "'");
                 CallalorCounts.Clear();
                 CallalorRx.Clear();
+                CallalorGjz = "";
+                CallalorM = "0";
+                CallalorNum = "";
                 // Takes the opening tag. When the greedy ".*" captures the whole block up to the
                 // closing tag, the opening tag is taken instead as the text up to the first "}".
                 var CallalorQry = Regex.Match(Patterns, "{garlevex:specialcontent(.*)}").ToString();
@@ -401,7 +403,7 @@ namespace BrimeRix.BeltedorParse
                     CallalorRx.Append(" order by CallalorSj ");
                     // The default ordering column CallalorSj is added to the select list only
                     // once.
-                    if (CallalorEname.IndexOf("callalorsj") == -1)
+                    if (CallalorEname.IndexOf("callalorsj", StringComparison.OrdinalIgnoreCase) == -1)
                     {
                         CallalorEname += ",a.CallalorSj";
                     }
@@ -428,7 +430,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     var CallalorOne = CallalorJh[i];
                     CallalorPageNo = CallalorOne.Groups[1].Value;
-                    if (CallalorOne.Success && CallalorEname.IndexOf("callalor" + CallalorPageNo) == -1)
+                    if (CallalorOne.Success && CallalorEname.IndexOf("callalor" + CallalorPageNo, StringComparison.OrdinalIgnoreCase) == -1)
                     {
                         CallalorEname = CallalorEname + ",a.callalor" + CallalorPageNo;
                     }
@@ -666,7 +668,7 @@ namespace BrimeRix.BeltedorParse
                                 // check also keeps Substring(0, 7) within range.
                                 if (CallalorSpdz.Trim().Length > 10)
                                 {
-                                    if (CallalorSpdz.Substring(0, 7) != "http://")
+                                    if (CallalorSpdz.Substring(0, 7) != "http://" && CallalorSpdz.Substring(0, 8) != "https://")
                                     {
                                         // Relative video paths are rooted at the site directory
                                         // after "../" is stripped. For example "../up/a.mp4"
@@ -710,7 +712,7 @@ namespace BrimeRix.BeltedorParse
                                 // the path is prefixed without stripping "../".
                                 if (CallalorTpdz.Trim().Length > 10)
                                 {
-                                    if (CallalorTpdz.Substring(0, 7) != "http://")
+                                    if (CallalorTpdz.Substring(0, 7) != "http://" && CallalorTpdz.Substring(0, 8) != "https://")
                                     {
                                         CallalorTpdz = Gh.GhCallalorBeltedor.CallalorSsMl + CallalorTpdz;
                                     }
@@ -879,7 +881,7 @@ namespace BrimeRix.BeltedorParse
                 {
                     CallalorZjgd = AldaRaFun.AldaRaGetNum(CallalorZjgd).ToString();
                 }
-                if (CallalorZjgd.Equals("0") && CallalorX.Trim().Equals(0))
+                if (CallalorZjgd.Equals("0") && (CallalorX.Trim().Length == 0 || CallalorX.Trim().Equals("0")))
                 {
                     CallalorLr = CallalorLr.Replace(Patterns, "");
                 }
@@ -899,12 +901,12 @@ namespace BrimeRix.BeltedorParse
                     else
                     {
                         CallalorCounts.Append(" order by CallalorZjsj  ");
-                        if (CallalorKy.IndexOf("callalorzjsj") == -1)
+                        if (CallalorKy.IndexOf("callalorzjsj", StringComparison.OrdinalIgnoreCase) == -1)
                         {
                             // The default ordering column is added to the select list once. The
                             // ordering text built in CallalorCounts is not part of the query
                             // below.
-                            CallalorKy += " ,CallalorZjsj  ";
+                            CallalorKy += ",CallalorZjsj";
                         }
                     }
                     if (Patterns.Contains("sort="))
@@ -924,7 +926,7 @@ namespace BrimeRix.BeltedorParse
                     {
                         var CallalorOne = CallalorJh[i];
                         CallalorPageNo = CallalorOne.Groups[1].Value;
-                        if (CallalorOne.Success && CallalorKy.IndexOf("callalor" + CallalorPageNo) == -1)
+                        if (CallalorOne.Success && CallalorKy.IndexOf("callalor" + CallalorPageNo, StringComparison.OrdinalIgnoreCase) == -1)
                         {
                             CallalorKy = CallalorKy + ",callalor" + CallalorPageNo;
                         }
@@ -963,16 +965,14 @@ namespace BrimeRix.BeltedorParse
                         odr.Clear();
                         odr.Dispose();
                     }
-                    // The search runs again only inside this branch. Template text that reaches
-                    // the other branch keeps the loop on the same block.
-                    Patterns = "";
-                    PatternZl = "{garlevex:specialattribute[\\D|\\d]+" + Pattern;
-                    CallalorRe = Regex.Match(CallalorLr, PatternZl);
-                    Patterns = CallalorRe.ToString();
-                    if (Patterns.Length > Patterns.IndexOf(Pattern) + Pattern.Length)
-                    {
-                        Patterns = Patterns.Substring(0, Patterns.IndexOf(Pattern) + Pattern.Length);
-                    }
+                }
+                Patterns = "";
+                PatternZl = "{garlevex:specialattribute[\\D|\\d]+" + Pattern;
+                CallalorRe = Regex.Match(CallalorLr, PatternZl);
+                Patterns = CallalorRe.ToString();
+                if (Patterns.Length > Patterns.IndexOf(Pattern) + Pattern.Length)
+                {
+                    Patterns = Patterns.Substring(0, Patterns.IndexOf(Pattern) + Pattern.Length);
                 }
             }
             return CallalorLr;
