@@ -56,9 +56,14 @@ namespace AldaRa.AppCode
                 int i = 0;
 
                 // '.' does not cross a newline, so this takes the opening tag on its first line.
-                // It is removed below to leave only the inner template.
+                // It is removed below to leave only the inner template. A block on one line is
+                // matched whole, so the tag is then cut at its first "}".
                 Match m = Regex.Match(totalStr, "{(.*)}");
                 links = m.ToString();
+                if (links == totalStr.Trim())
+                {
+                    links = totalStr.Split('}')[0] + "}";
+                }
 
                 #region 设置TAG列表
 
