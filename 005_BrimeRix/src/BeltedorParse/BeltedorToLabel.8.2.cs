@@ -130,6 +130,10 @@ namespace BrimeRix.BeltedorParse
 
                 //截取TAG标签
                 string STagValue = Regex.Match(StrWord, "{(.*)}").ToString();
+                if (STagValue == StrWord.Trim())
+                {
+                    STagValue = StrWord.Split('}')[0] + "}";
+                }
                 //截取AGJC标签中【默认使用TAGJC库中的数据】里的参数 tags=[心情，情绪，育儿]
                 string Tag1GjcValue = Regex.Match(StrWord, "tags=\\[(.*)]").ToString().Replace("tags=[", "").Replace(";", "").Trim().Replace("]", "").Replace("|", ",").Replace(";", ",").Replace(" ", ",").Replace(".", ",").Replace("。", ",").Replace("，", ",").Replace(" ", ",");
                 //截取TAG标签后段
