@@ -85,6 +85,7 @@ namespace BrimeRix.BeltedorParse
             {
                 StrPno = StrPno.Substring(0, StrPno.IndexOf(strLabelLid) + strLabelLid.Length);
                 nid1 = nid1 + StrPno;
+                strSmoo = "0";
                 strNstr = Regex.Match(StrPno, "=(\\w+)}").ToString();
                 strsByLug = StrPno.Substring(0, StrPno.IndexOf("}") + 1);
                 strContentCid = "0";
@@ -157,7 +158,7 @@ namespace BrimeRix.BeltedorParse
                     }
                     else
                     {
-                        strSearchBid = AldaRaFun.AldaRaGetNum(strSearchBid).ToString();
+                        strSearchBid = "0";
                         if (!boolCidsNo)
                         {
                             strModulCids = strModulCids + " And CallalorDlb=0";
