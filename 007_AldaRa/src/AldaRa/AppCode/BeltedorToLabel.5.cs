@@ -184,7 +184,7 @@ namespace AldaRa.AppCode
             // With no article id and no keyword= attribute there is nothing to relate to, so every
             // keyrecord block is removed. IndexOf is never 0 here, because the block starts with
             // "{".
-            if (string.IsNullOrEmpty(Did) && MathLs.IndexOf("keyword=") <= 0)
+            if ((string.IsNullOrEmpty(Did) || Did == "0") && MathLs.IndexOf("keyword=") <= 0)
             {
                 while (CallalorLrBeltedorKeyMathKey.Success && Donforkey.IndexOf(MathLs) == -1)
                 {
@@ -228,7 +228,7 @@ namespace AldaRa.AppCode
                                 {
                                     CallalorGjc = CallalorGjc.Remove(0, 1);
                                 }
-                                Donforj += " and (1=1 ";
+                                Donforj += " and (1=0 ";
                                 foreach (string CallalorGjcFj in CallalorGjc.Split(','))
                                 {
                                     Donforj += " or (CallalorGjc like '" + sqlPflh + CallalorGjcFj + sqlPflh + "' or  CallalorMc like '" + sqlPflh + CallalorGjcFj + sqlPflh + "')";
@@ -260,7 +260,7 @@ namespace AldaRa.AppCode
                                 {
                                     CallalorGjc = CallalorGjc.Remove(0, 1);
                                 }
-                                Donforj += " and (1=1 ";
+                                Donforj += " and (1=0 ";
                                 foreach (string CallalorGjcFj in CallalorGjc.Split(','))
                                 {
                                     Donforj += " or (CallalorGjc like '" + sqlPflh + CallalorGjcFj + sqlPflh + "' or  CallalorMc like '" + sqlPflh + CallalorGjcFj + sqlPflh + "')";
@@ -282,10 +282,10 @@ namespace AldaRa.AppCode
                         string CallalorLbm = "";                   //小类列表
                         if (MathLs.IndexOf("column=") > 0)
                         {
-                            // The column value must be word characters followed by a space. "dyj"
+                            // The column value is the word characters after column=. "dyj"
                             // means the current page's Dyj. An empty value or "0" becomes
                             // CallalorLmh>0, meaning any column.
-                            CallalorLmh = Regex.Match(MathLs, "column=\\w+ ").ToString().Replace("column=", "").Trim();                 //栏目名称
+                            CallalorLmh = Regex.Match(MathLs, "column=\\w+").ToString().Replace("column=", "").Trim();                 //栏目名称
                             if (CallalorLmh.ToLower() == "dyj")
                             {
                                 CallalorLmh = Dyj;
@@ -450,10 +450,9 @@ namespace AldaRa.AppCode
                         CallalorSjLStr = "";
                         MathLs = MathLs.Substring(0, MathLs.IndexOf(hdhhdhkeyEnd) + hdhhdhkeyEnd.Length);             //将标识还原到开始
                         Donforkey += MathLs;
-                        // Dot does not cross newlines and (.*) is greedy. So this matches the
-                        // opening tag up to the last "}" on its line, and the opening tag should
-                        // stand on its own line.
-                        Match MathLsLs = Regex.Match(MathLs, "{garlevex:keyrecord(.*)}");
+                        // Dot does not cross newlines and (.*?) stops at the first "}", so this
+                        // matches the opening tag even when the block is on one line.
+                        Match MathLsLs = Regex.Match(MathLs, "{garlevex:keyrecord(.*?)}");
                         bool boldonfor = false;
                         string MSqlRND = "";
                         string Acsbzf = BeltedorSqlAcsFun.BeltedorGetAcsOrSql();
