@@ -152,7 +152,7 @@ namespace BrimeRix
                     Jyb = Jyb.Substring(0, Jyb.IndexOf(myKeyword) + myKeyword.Length);
                 }
 
-                if (string.IsNullOrEmpty(Did) && Jyb.IndexOf("keyword=") <= 0)
+                if ((string.IsNullOrEmpty(Did) || Did == "0") && Jyb.IndexOf("keyword=") <= 0)
                 {
                     while (keyJyb.Success && alreadyKw.IndexOf(Jyb) == -1)
                     {
@@ -266,7 +266,7 @@ namespace BrimeRix
                             string sqlOrder = "";
                             if (Jyb.IndexOf("column=") > 0)
                             {
-                                gmlh = Regex.Match(Jyb, ("column=\\w+ ")).ToString().Replace("column=", "").Trim();
+                                gmlh = Regex.Match(Jyb, ("column=\\w+")).ToString().Replace("column=", "").Trim();
                                 if (gmlh.ToLower() == ("dyj"))
                                 {
                                     gmlh = Dyj;
@@ -421,7 +421,7 @@ namespace BrimeRix
                             //判断是否要处在优化ORDER BY NEWID()
                             bool isNewid = false;
                             string rndSqlNewid = "";
-                            Match keyElement = Regex.Match(Jyb, "{garlevex:keyrecord(.*)}");
+                            Match keyElement = Regex.Match(Jyb, "{garlevex:keyrecord(.*?)}");
                             string getKeyElement = keyElement.ToString();
                             string sqlRnd = TalraRa.HdhSqlAcsFun.HdhGetAcsOrSql();
 
