@@ -176,7 +176,7 @@ namespace AldaRa.AppCode
                 }
                 else if (AldaRaFun.AldaRaGetNum(Dej) > 0)//--Sj
                 {
-                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej) + " order by CallalorPl asc";
+                    y = "select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + AldaRaFun.AldaRaGetNum(Dej) + " and CallalorYn=1 order by CallalorPl asc";
                     using (DataTable dataE = AldaRaData.GetDataTable(y))
                     {
                         jsE = 1;
@@ -268,10 +268,13 @@ namespace AldaRa.AppCode
                 a = a.Substring(0, a.IndexOf(e) + e.Length);
                 t = t + a;
 
-                // The first "=word}" in the block names the parent category. "dyj" and "dej" stand
+                // The id= attribute, or else the first "=word}" in the block, names the parent
+                // category. "dyj" and "dej" stand
                 // for the current page's first- and second-level ids, and any other word goes
                 // through FunGetNum. A value of 0 selects the top-level menu below.
-                Match xdzj = Regex.Match(a, "=(\\w+)}");
+                Match xdzj = Regex.Match(a, "(?<=^{garlevex:menulist[^}]*\\bid)=(\\w+)(?=[\\s}])");
+                if (!xdzj.Success)
+                    xdzj = Regex.Match(a, "=(\\w+)}");
                 m = xdzj.ToString();
                 x = m.Replace("=", Str).Replace("}", Str);
                 if (x == "dyj") { x = Dyj; }
