@@ -232,7 +232,7 @@ namespace BrimeRix.BeltedorParse
                 else if (AldaRaFun.AldaRaGetNum(levelTwoId) > 0)
                 {
                     //一二级都大于0 只显示二级的下级分类
-                    using (DataTable subTable = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + levelTwoId + " and CallalorYydh='" + languageCode + "' order by CallalorPl asc"))
+                    using (DataTable subTable = AldaRaData.GetDataTable("select CallalorId,CallalorMc,CallalorSeoMs,CallalorUrl,CallalorLmtOne,CallalorLmtTwo,CallalorLmtBnt,CallalorFbt,CallalorLmms From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorDlb=" + levelTwoId + " and CallalorYn=1 and CallalorYydh='" + languageCode + "' order by CallalorPl asc"))
                     {
                         if (subTable.Rows.Count > 0)
                         {
@@ -329,11 +329,14 @@ namespace BrimeRix.BeltedorParse
                 body = "";
                 tagText = tagText.Substring(0, tagText.IndexOf(endTag) + endTag.Length);
                 processed += tagText;
-                // The target id is the first "=word}" in the tag, so the tag is expected to end
+                // The target id is the id= attribute, or else the first "=word}" in the tag, so
+                // without id= the tag is expected to end
                 // its attribute list with something like =dyj}, =dej} or =5}. If there is no such
                 // match, targetId is empty and the tag is replaced by an empty string in the final
                 // else.
-                template = Regex.Match(tagText, "=(\\w+)}").ToString();
+                template = Regex.Match(tagText, "(?<=^{garlevex:menulist[^}]*\\bid)=(\\w+)(?=[\\s}])").ToString();
+                if (template.Length == 0)
+                    template = Regex.Match(tagText, "=(\\w+)}").ToString();
                 targetId = template.Replace("=", "").Replace("}", "");
                 // "dyj" and "dej" stand for the current level-one and level-two ids. Any other
                 // word is parsed as a number, and a non-numeric word becomes 0, which selects the
@@ -661,7 +664,7 @@ namespace BrimeRix.BeltedorParse
                             // markup is flat, and the templates must provide any nesting wrappers.
                             if (yjRows[yjIndex, 0].ToString() == levelOneId)
                             {
-                                firstHtml += (yjTemplate.Replace("[menulist:href]", url).Replace("[menulist:yjcountjsq]", (yjNo - 1).ToString()).Replace("[menulist:1yjcountjsq]", yjNo.ToString()).Replace("[menulist:title]", yjRows[yjIndex, 1]) + "\n").Replace("[menulist:yjbh]", yjRows[yjIndex, 0]);
+                                firstHtml += (yjTemplate.Replace("[menulist:href]", url).Replace("[menulist:lmtone]", yjRows[yjIndex, 4]).Replace("[menulist:lmttwo]", yjRows[yjIndex, 5]).Replace("[menulist:lmtbnt]", yjRows[yjIndex, 6]).Replace("[menulist:demo]", yjRows[yjIndex, 2]).Replace("[menulist:yjcountjsq]", (yjNo - 1).ToString()).Replace("[menulist:1yjcountjsq]", yjNo.ToString()).Replace("[menulist:title]", yjRows[yjIndex, 1]) + "\n").Replace("[menulist:yjbh]", yjRows[yjIndex, 0]);
                                 // The class placeholders are replaced across all of firstHtml, not
                                 // just the new item. Placeholders left in earlier items would pick
                                 // up this item's class, but earlier items have normally been
