@@ -224,7 +224,7 @@ namespace BrimeRix.BeltedorParse
                 Match ma_HTML = Regex.Match(CallalorTDHCms_AA_OLD_01, "{(.*?)}");
                 CallalorTDHCms_AA_OLD_03 = ma_HTML.ToString();
                 //---0返回本ID
-                if (CallalorId == "0") CallalorId = Did.ToString();
+                if (CallalorId == "0" || CallalorId == "") CallalorId = Did.ToString();
                 // The id is converted to a number before it is put into SQL. Any value that does
                 // not convert ends up as the number that AldaRaGetNum returns.
                 CallalorId = (AldaRaFun.AldaRaGetNum(CallalorId)).ToString();
