@@ -178,7 +178,7 @@ namespace AldaRa.AppCode
                         // The repeated choice template inside the question is replaced by all its
                         // expanded choices, so a question without choices keeps an empty choice
                         // list.
-                        outdata = outdata.Replace(str2, outdata1);
+                        if (str2.Length > 0) outdata = outdata.Replace(str2, outdata1);
                         votealldata += outdata;
                         i++;
                     }
@@ -253,7 +253,7 @@ namespace AldaRa.AppCode
                     sqlstr = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=0 and CallalorLmh=" + SqlNum(Dlmj);
                     Did = AldaRaData.GetFieldValue(sqlstr, "CallalorId");
                 }
-                if (Did == "0" || !(string.IsNullOrEmpty(Did)))
+                if (Did == "0" || string.IsNullOrEmpty(Did))
                 {
                     sqlstr = "select CallalorMs From " + AllVar.SjkQz() + "CallalorWzlm Where CallalorId=" + SqlNum(Dej);
                     upfield = AldaRaData.GetFieldValue(sqlstr, "CallalorMs");
@@ -624,7 +624,7 @@ namespace AldaRa.AppCode
                                 // current article.
                                 if (outurl.Trim().Length > 10)
                                 {
-                                    if (outurl.Substring(0, 7) != ("http://") || outurl.Substring(0, 8) != ("https://"))
+                                    if (outurl.Substring(0, 7) != ("http://") && outurl.Substring(0, 8) != ("https://"))
                                     {
                                         outurl = gh.CallalorSsMl + outurl.Replace("../", "");
                                     }
