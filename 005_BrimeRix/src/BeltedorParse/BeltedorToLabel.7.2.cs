@@ -168,7 +168,7 @@ namespace BrimeRix.BeltedorParse
                                 _ZjLrCount++;
                             }
                         }
-                        _VoteTpltReplace = _VoteTpltReplace.Replace(_MatchKey, _DisplayClumReplaceNo);
+                        if (_MatchKey.Length > 0) _VoteTpltReplace = _VoteTpltReplace.Replace(_MatchKey, _DisplayClumReplaceNo);
                         _DisplayReplace = _DisplayReplace + _VoteTpltReplace;
                         Vote_SetTblNo++;
                     }
@@ -239,7 +239,7 @@ namespace BrimeRix.BeltedorParse
                     _SqlCmd = "select CallalorId from " + AllVar.SjkQz() + "CallalorWzlr where CallalorLb=0 and CallalorDlb=0 and CallalorLmh=" + AldaRaFun.AldaRaGetNum(_CallalorWzscmlcolumn) + " and CallalorYydh='" + Gh.BeltedorNowLanguageCode + "'";
                     _CallalorDid = AldaRaData.GetFieldValue(_SqlCmd, "CallalorId");
                 }
-                if ((_CallalorDid == "0") || (!string.IsNullOrEmpty(_CallalorDid)))
+                if ((_CallalorDid == "0") || (string.IsNullOrEmpty(_CallalorDid)))
                 {
                     if (_CallalorDej != "0")
                     {
@@ -652,7 +652,7 @@ namespace BrimeRix.BeltedorParse
                                     vimgPanText = vimgPanKey.Replace(vimgPanKeyBef, "").Replace(vimgPanKeyAft, "");
                                     if (_CallalorXzdz.Trim().Length > 10)
                                     {
-                                        if (_CallalorXzdz.Substring(0, 7) != "http://" || _CallalorXzdz.Substring(0, 8) != "https://")
+                                        if (_CallalorXzdz.Substring(0, 7) != "http://" && _CallalorXzdz.Substring(0, 8) != "https://")
                                         {
                                             _CallalorXzdz = Gh.GhCallalorBeltedor.CallalorSsMl + _CallalorXzdz.Replace("../", "");
                                         }
