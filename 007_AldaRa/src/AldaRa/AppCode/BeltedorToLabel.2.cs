@@ -281,11 +281,11 @@ namespace AldaRa.AppCode
             {
                 deletecachediry = Fdh.CallalorSsMl + Fdh.CallalorHcml.Split('*')[0];
             }
-            else if (Fdh.CallalorHcml.Substring(Fdh.CallalorHcml.Length - 1, 1) != "/")
+            else if (Fdh.CallalorHcml.Length > 0 && Fdh.CallalorHcml.Substring(Fdh.CallalorHcml.Length - 1, 1) != "/")
             {
                 deletecachediry = Fdh.CallalorSsMl + Fdh.CallalorHcml.Split('*')[0] + "/";
             }
-            else
+            else if (Fdh.CallalorHcml.Length > 0)
             {
                 deletecachediry = Fdh.CallalorSsMl + Fdh.CallalorHcml;
             }
