@@ -130,6 +130,7 @@ namespace AldaRa.AppCode.ParseLabel
             while (MchlistsQz.Success && dbContent.IndexOf(strM) == -1)
             {
                 regCon = "";
+                Dhead = false;
                 strM = strM.Substring(0, strM.IndexOf(strRX) + strRX.Length);//截取到结束标签
                 dbContent += strM;
                 #region 会员类别
@@ -143,8 +144,8 @@ namespace AldaRa.AppCode.ParseLabel
                 jl = Regex.Match(ZSmr, "order=(\\w+)").ToString().Replace("order=", "");
                 // The order attribute supplies the column and the sort attribute supplies the
                 // direction. For example, order=CallalorJcsj and sort=desc give " Order by
-                // CallalorJcsj desc".
-                strhy = " Order by " + jl + " " + lbbq;
+                // CallalorJcsj desc". Without order, no ORDER BY is added.
+                strhy = jl.Length > 0 ? " Order by " + jl + " " + lbbq : "";
                 // A "pageno" attribute switches on paging. The test only matches it after the
                 // first character of the opening tag.
                 if (ZSmr.IndexOf("pageno") > 0)
