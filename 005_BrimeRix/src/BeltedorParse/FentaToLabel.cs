@@ -94,13 +94,14 @@ namespace BrimeRix.BeltedorParse
             while (match.Success && left.IndexOf(commData) == -1)
             {
                 text23 = "";
+                flag = false;
                 commData = commData.Substring(0, commData.IndexOf(index3) + index3.Length);
                 left += commData;
                 string index4 = Regex.Match(commData, "{garlevex:memberlist(.*)}").ToString();
                 text24 = AldaRaFun.AldaRaGetNum(Regex.Match(commData, "num=(\\w+)").ToString().Replace("num=", "")).ToString();
                 text20 = Regex.Match(index4, "sort=(\\w+)").ToString().Replace("sort=", "");
                 text21 = Regex.Match(index4, "order=(\\w+)").ToString().Replace("order=", "");
-                beltedorSqlSort = " Order by " + text21 + " " + text20;
+                beltedorSqlSort = text21.Length > 0 ? " Order by " + text21 + " " + text20 : "";
                 if (index4.IndexOf("pageno") > 0)
                 {
                     flag = true;
