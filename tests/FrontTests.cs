@@ -84,15 +84,16 @@ namespace AldaRa.Tests
             Assert.Contains("<p>正文 <b>前台文章甲</b></p>", content.Body);
             Assert.Contains("name=\"CallalorDo\" value=\"hdhpl\"", content.Body);
 
-            // A list template with two includes on one line and a playvideo block left open.
+            // A list template with two includes and a tag list on one line, and a playvideo block left open.
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "inca.html"), "<i>甲</i>");
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "incb.html"), "<i>乙</i>");
-            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "twoinc.html"), "{templatefile:[inca.html]}{templatefile:[incb.html]}{garlevex:content num=5 column=dyj bigclass=dej}<li>[content:callalormc]</li>{content:playvideo}{/garlevex:content}");
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "twoinc.html"), "{templatefile:[inca.html]}{templatefile:[incb.html]}{garlevex:taglist code=oneline}<b>[taglist:title]</b>{/garlevex:taglist}{garlevex:content num=5 column=dyj bigclass=dej}<li>[content:callalormc]</li>{content:playvideo}{/garlevex:content}");
+            site.Scalar("insert into Synedex_CallalorTagsLr(CallalorCode,CallalorGjcmc,CallalorKqzt) values('oneline','甲词',1)");
             long inc = Column("news", "包含栏目");
             site.Scalar("update Synedex_CallalorWzlm set CallalorPcMb='twoinc.html' where CallalorId=@p0", inc);
             Article("包含文章", "", inc);
             string two = site.Get("default.aspx?DYj=1&DEj=" + inc).Body;
-            Assert.Contains("<i>甲</i><i>乙</i>", two);
+            Assert.Contains("<i>甲</i><i>乙</i><b>甲词</b>", two);
             Assert.Contains("<li>包含文章</li>", two);
 
             // A content template with a spec block that has no option template, and a parameter block of another item before one of its own.
@@ -193,6 +194,9 @@ namespace AldaRa.Tests
             File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "topics.html"), "{garlevex:specialcontent menu=dzl num=10 }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}|{garlevex:specialcontent menu=dzl }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}");
             site.Scalar("update Synedex_CallalorZtlm set CallalorPcMb='topics.html' where CallalorId=@p0", category);
             Assert.Equal(4, Regex.Matches(site.Get("default.aspx?Dzl=" + category).Body, "<i>专题[甲乙]</i>").Count);
+            // A paged list of one before an unpaged list: the second lists both.
+            File.WriteAllText(Path.Combine(site.Root, "templates", "pc", "topics.html"), "{garlevex:specialcontent menu=dzl num=1 pageno }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}|{garlevex:specialcontent menu=dzl }<i>[specialcontent:callalorztbt]</i>{/garlevex:specialcontent}");
+            Assert.Equal(3, Regex.Matches(site.Get("default.aspx?Dzl=" + category).Body, "<i>专题[甲乙]</i>").Count);
         }
 
         [Fact]
