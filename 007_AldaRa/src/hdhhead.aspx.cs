@@ -40,5 +40,4 @@ public partial class Admin_Hdhhead : System.Web.UI.Page
         // The whole page goes out as one string, so every part must be appended first.
         AldaRaFun.AldaRaOver(HdhListStr);
     }
-    public static string HdhListStr = "";
 }
