@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the whole solution, then runs the tests (xunit, net48, under Mono). Arguments go to
-# `dotnet test` (e.g. --filter SmokeTests).
+# `dotnet test` (e.g. --filter FrontTests).
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
