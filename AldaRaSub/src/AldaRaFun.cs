@@ -253,8 +253,7 @@ namespace AldaRaSub
         /// </summary>
         public static double AldaRaGetDouble(string value, int digits)
         {
-            double number = AldaRaGetDoubleAll(value);
-            return Math.Round(number, Math.Max(0, Math.Min(15, digits)), MidpointRounding.AwayFromZero);
+            return Math.Round(AldaRaGetDoubleAll(value), Math.Max(0, Math.Min(15, digits)), MidpointRounding.AwayFromZero);
         }
 
         public static float FunGetFloat(string value)
