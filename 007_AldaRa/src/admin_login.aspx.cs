@@ -57,7 +57,7 @@ public class admin_login : System.Web.UI.Page
             DataRow dr = dt.Rows[0];
             // A self-registered admin waiting for review or sent back, or a disabled one, stays out.
             int zt = AldaRaFun.AldaRaGetNum(dr["GlyZt"]);
-            if (zt == 2 || zt == 3 || AldaRaFun.AldaRaGetNum(dr["QyYn"]) == 2) { AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Qxbg); }
+            if (zt == (int)BeltedorMainEnum.BeltedorGlyZt.待审 || zt == (int)BeltedorMainEnum.BeltedorGlyZt.打回 || AldaRaFun.AldaRaGetNum(dr["QyYn"]) == (int)BeltedorMainEnum.BeltedorQjZt.禁用) { AldaRaFun.FunHistoryBack(BeltedorAllTs.Tsxx_Qxbg); }
             string admin = dr["admin"].ToString();
             AldaRaFun.AldaRaSetSesVal(AllVar.SesAdmin, admin);
             AldaRaFun.AldaRaSetSesVal(AllVar.AdminName, dr["admin_xm"].ToString());
