@@ -216,7 +216,7 @@ namespace AldaRa.AppCode
                         if (CallalorYh == "0")
                         {
                             cs = cs + " and CallalorLmh>0 ";
-                            c = c + "?DYj=" + cw;
+                            c = c + (bt == "1" ? "&DYj=" : "?DYj=") + cw;
                         }
                         else
                         {
