@@ -155,7 +155,7 @@ namespace TorleLor.Model
                 {
                     if (cok2 == "2")
                     {
-                        _jymmstr = "#" + CallalorCsrq + "#";
+                        _jymmstr = "#" + CallalorCsrq.Replace("#", "") + "#";
                     }
                     else
                     {
