@@ -154,7 +154,7 @@ values('" + uname + "','" + pwd + "','" + HdhSqlStr(mob) + "','" + HdhSqlStr(ema
                 AldaRaFun.AldaRaSetSesVal(AllVar.SesMem, uname);//将用户名加入到Session中
                 Dictionary<string, string> parameters = new Dictionary<string, string>();//实例化lists  
                 parameters.Add(AllVar.CokMemUse, uname);
-                parameters.Add(AllVar.CokMemPwd, pwd0);
+                parameters.Add(AllVar.CokMemPwd, "");
                 AldaRaFun.AldaRaCookiesDicSet(AllVar.CokMemSet, parameters, 7, true);
                 HdhResult = "1|" + uname;
             }
