@@ -54,7 +54,7 @@ namespace TalraRa.PrivaNix
                         DataRow dr = dt.Rows[0];
                         CallalorId = AldaRaFun.AldaRaObjectToString(dr["CallalorId"]);
                         CallalorZwId = AldaRaFun.AldaRaObjectToString(dr["CallalorZwId"]);
-                        CallalorZwMc = AldaRaData.GetFieldValue("select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + this.CallalorZwId, "CallalorMc");
+                        CallalorZwMc = AldaRaData.GetFieldValue("select CallalorMc from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + AldaRaFun.AldaRaGetNum(this.CallalorZwId), "CallalorMc");
                         CallalorXm = AldaRaFun.AldaRaObjectToString(dr["CallalorXm"]);
                         CallalorXb = AldaRaFun.AldaRaObjectToString(dr["CallalorXb"]);
                         CallalorZjhm = AldaRaFun.AldaRaObjectToString(dr["CallalorZjhm"]);
