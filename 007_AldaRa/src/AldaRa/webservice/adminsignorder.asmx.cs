@@ -183,6 +183,8 @@ namespace AldaRa.webservice
                         reint = AldaRaData.ExecuteMoreCmd(allSqlCommand_add);
                         if (reint > 0)
                         {
+                            heKhqd.CallalorQdid = AldaRaData.CountCmd("select max(CallalorQdid) from " + AllVar.SjkQz() + "CallalorKhqd where CallalorKhid=@p0 and CallalorQdlsh=@p1", heKhqd.CallalorKhid, heKhqd.CallalorQdlsh);
+                            heKhqd.CallalorShzt = (int)BeltedorQdzt.待审; // the insert leaves the state to its default
                             infor = "新增录入客户签单成功！";
                             log = string.Format("{0}于{1}录入了客户“{2}”关于【{3}】客户签单", Gh.GhCallalorBeltedor.Glcy.Admin_Xm, heKhqd.CallalorLrsj, heKhxx.CallalorKhmc, heKhqd.CallalorQdxm);
 
@@ -314,6 +316,7 @@ namespace AldaRa.webservice
             else
             {
                 eKhqd_old.setValue(Gh, heKhqd_para.CallalorQdid);
+                if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khqdsh")) heKhqd_para.CallalorShzt = eKhqd_old.CallalorShzt; // the page shows the state read-only without audit rights
                 heKhqd_para.CallalorShsj = DateTime.Now.ToString();
                 heKhqd_para.CallalorShry = Gh.GhCallalorBeltedor.Glcy.Admin_Xm;
                 reint = AldaRaData.ExecuteCmd(@"update "+AllVar.SjkQz()+@"CallalorKhqd set 
