@@ -76,18 +76,18 @@ namespace BrimeRix.HdhShare
                                 // themselves replaced in the second.
                                 MailBody = HdhParseHtml.Parsing(MailBody, reqYhu, Gh);
                                 MailBody = HdhParseHtml.Parsing(MailBody, reqYhu, Gh);
-                                // The string HdhSendMail returns, including its exception text, is
-                                // discarded, so a failed send still reports success here and still
-                                // stamps CallalorTssj.
-                                HdhSendMail(qqemailmb.CallalorMc, MailBody, qqhy.CallalorDzyj, Gh);
+                                // The string HdhSendMail returns is checked: a failed send reports
+                                // its exception text here and does not stamp CallalorTssj.
+                                string sendRes = HdhSendMail(qqemailmb.CallalorMc, MailBody, qqhy.CallalorDzyj, Gh);
+                                bool sendOk = sendRes.StartsWith("邮件发送致", StringComparison.Ordinal);
 
-                                if (EmailType == 3)
+                                if (EmailType == 3 && sendOk)
                                 {
                                     // The send time is stamped only for type 3, which keeps the
                                     // interval check in step with it.
                                     AldaRaData.ExecuteCmd("update " + AllVar.SjkQz() + "CallalorHysj set CallalorTssj=" + TalraRa.HdhSqlAcsFun.HdhGetDateString(Gh) + " where CallalorDzyj='" + qqhy.CallalorDzyj.Replace("'", "''") + "'");
                                 }
-                                strResOk = qqhy.CallalorDzyj + "邮件发送成功！";
+                                strResOk = sendOk ? qqhy.CallalorDzyj + "邮件发送成功！" : sendRes;
                             }
                             else
                             {
