@@ -123,7 +123,7 @@ namespace TorleLor.Model
                 }
                 else if (cer == "2")
                 {
-                    sj = "#" + HdhSqlStr(HdhCsrq) + "#";
+                    sj = "#" + HdhSqlStr(HdhCsrq).Replace("#", "") + "#";
                 }
                 else
                 {
