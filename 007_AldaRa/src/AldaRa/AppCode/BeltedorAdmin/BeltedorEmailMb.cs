@@ -401,15 +401,16 @@ namespace AldaRa.AppCode.BeltedorAdmin
 								// output of the first pass are parsed too.
 								CallalorEmailNr = ParseHtml.Parsing(CallalorEmailNr,GetRequset);
 								CallalorEmailNr = ParseHtml.Parsing(CallalorEmailNr,GetRequset);
-								BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(EmailMbset._CallalorMc,CallalorEmailNr,set._CallalorDzyj,UserSele,"");
+								string sendRes = BrimeRix.HdhShare.HdhEmailSend.HdhSendMail(EmailMbset._CallalorMc,CallalorEmailNr,set._CallalorDzyj,UserSele,"");
+								bool sendOk = sendRes.StartsWith("邮件发送致", StringComparison.Ordinal);
 								// The push time is stamped only after a type 3 mail is sent, so
 								// skipped or failed branches do not restart the interval.
-								if (3 == EmailType)
+								if (3 == EmailType && sendOk)
 								{
 									CallalorSql = "update " + AllVar.SjkQz() + "CallalorHysj set CallalorTssj=" + serverTime + " where CallalorDzyj='" + set._CallalorDzyj.Replace("'", "''") + "'";
 									AldaRaData.ExecuteCmd(CallalorSql);
 								}
-								CallalorRe = set._CallalorDzyj + "邮件发送成功！";
+								CallalorRe = sendOk ? set._CallalorDzyj + "邮件发送成功！" : sendRes;
 							}
 							else
 							{
