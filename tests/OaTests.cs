@@ -136,7 +136,9 @@ namespace AldaRa.Tests
         [Fact]
         public void SignOrderIsSavedShippedAndAudited()
         {
+            site.Scalar("update Synedex_CallalorGlcy set Lxdh='13900000000' where admin='admin'"); // an audit record names the auditor's phone
             int qdid = SignOrder(Customer("客户60", "13900000060"), "QD60");
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShjl where CallalorShmk=4 and CallalorSsid=@p0", qdid)); // the new order's audit record
             Ok(site.Call("webservice/adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "2026-01-10",
                 "CallalorKtgs", "顺丰", "CallalorKtdh", "SF60"));
             Ok(site.Call("webservice/adminsignorder.asmx/HdhSignorderAudit", "CallalorQdid", qdid.ToString(), "CallalorShzt", "7", "CallalorBjsm", "审核通过"));
@@ -144,6 +146,12 @@ namespace AldaRa.Tests
             Assert.Equal("已发货", (string)row["fhzt"]);
             Assert.Equal("SF60", (string)row["ktdh"]);
             Assert.Equal(7, (int)row["CallalorShzt"]);
+            // Staff without the audit right (khqdsh) may add a remark; the state stays.
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'oa60','oa60',2,'员工',Pwd from Synedex_CallalorGlcy where admin='admin'");
+            site.Cookies = site.AdminCookies("oa60");
+            site.Call("webservice/adminsignorder.asmx/HdhSignorderAudit", "CallalorQdid", qdid.ToString(), "CallalorShzt", "9", "CallalorBjsm", "员工备注");
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Equal(7L, site.Count("select CallalorShzt from Synedex_CallalorKhqd where CallalorQdid=@p0 and CallalorBjsm='员工备注'", qdid));
 
             JObject noDate = site.Call("webservice/adminsignorder.asmx/HdhSendGoods", "CallalorQdid", qdid.ToString(), "CallalorFhzt", "1", "CallalorFhsj", "");
             Assert.Equal("发货日期不准确！", (string)noDate["msg"]);
