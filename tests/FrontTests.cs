@@ -240,6 +240,9 @@ namespace AldaRa.Tests
             site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorXm,CallalorDzyj,CallalorYn,CallalorTssj) values('countmem','countmem','赵五','zhao@mail.example','y','2020-01-01 00:00:00')");
             site.Scalar("insert into Synedex_CallalorEmailMb(CallalorMc,CallalorMk,CallalorMrYn,CallalorQyYn,CallalorLr) values('会员通知',3,1,1,'{garlevex:memberxm}您好')");
             site.Cookies = new CookieContainer();
+            site.Scalar("update Synedex_CallalorBeltedor set EmailPort='1'"); // no mail server there: the failed push does not stamp its time
+            site.Get("hdhcount.aspx?lx=sendemail&js=countmem");
+            site.Scalar("update Synedex_CallalorBeltedor set EmailPort=@p0", site.SmtpPort.ToString());
             site.Get("hdhcount.aspx?lx=sendemail&js=countmem");
             Assert.Single(site.Mails(), m => m.Contains("X-RcptTo: zhao@mail.example"));
         }
