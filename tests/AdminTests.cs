@@ -269,6 +269,9 @@ namespace AldaRa.Tests
             Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3"));
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorEmailMb where CallalorMk=3 and CallalorMrYn=1 and CallalorMc='新通知'"));
 
+            site.Scalar("update Synedex_CallalorBeltedor set EmailPort='1'"); // no mail server there: the push fails and may be sent again
+            Assert.DoesNotContain("邮件发送成功", site.Get(Admin + "?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=mailmem").Body);
+            site.Scalar("update Synedex_CallalorBeltedor set EmailPort=@p0", site.SmtpPort.ToString());
             Assert.Contains("邮件发送成功", site.Get(Admin + "?CallalorKenbest=mem&CallalorType=send&DMbSj=email&CallalorYh=mailmem").Body);
             string mail = site.Mails().Single(m => m.Contains("X-RcptTo: zhou@mail.example"));
             Assert.Contains("=?utf-8?", mail);
