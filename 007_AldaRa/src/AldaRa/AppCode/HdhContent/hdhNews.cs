@@ -243,7 +243,7 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 if (strBackTp.Trim().Substring(0, 7) != "http://")
                                 {
-                                    HdhGetSub.DoDeleteFile(strBackTp);
+                                    DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Spml);
                                 }
                             }
                         }
@@ -256,7 +256,7 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 if (strBackTp.Trim().Substring(0, 7) != "http://")
                                 {
-                                    HdhGetSub.DoDeleteFile(strBackTp);
+                                    DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Spml);
                                 }
                             }
                         }
@@ -281,7 +281,7 @@ namespace AldaRa.AppCode.HdhContent
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorSp");
                 strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorSp='n' where CallalorId=" + strHdhId + " And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
-                HdhGetSub.DoDeleteFile(strBackTp);
+                DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Spml);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, strUrl + "&CallalorKenbest=add&CallalorType=xgsp&CallalorId=" + strHdhId);
@@ -438,7 +438,7 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 if (strBackTp.Trim().Substring(0, 7) != "http://")
                                 {
-                                    HdhGetSub.DoDeleteFile(strBackTp);
+                                    DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Fjml);
                                 }
                             }
                         }
@@ -451,7 +451,7 @@ namespace AldaRa.AppCode.HdhContent
                             {
                                 if (strBackTp.Trim().Substring(0, 7) != "http://")
                                 {
-                                    HdhGetSub.DoDeleteFile(strBackTp);
+                                    DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Fjml);
                                 }
                             }
                         }
@@ -477,10 +477,17 @@ namespace AldaRa.AppCode.HdhContent
                 strBackTp = AldaRaData.GetFieldValue(strSql, "CallalorXzdz");
                 strSql = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorXzdz='n' where CallalorId=" + strHdhId + "  And CallalorDlb=" + CallalorAllCs;
                 AldaRaData.ExecuteCmd(strSql);
-                HdhGetSub.DoDeleteFile(strBackTp);
+                DoDeleteUpFile(strBackTp, BeltedorUpWj.UpWj_Fjml);
                 Fdlr.CallalorId = strHdhId;
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
+            }
+            //删除存储的上传文件（存时去掉了 UpWj_Djml），只删其上传目录 dir 之内的文件
+            void DoDeleteUpFile(string path, string dir)
+            {
+                string root = System.IO.Path.GetFullPath(HttpContext.Current.Server.MapPath(BeltedorUpWj.UpWj_Djml + dir)).TrimEnd('/', '\\') + System.IO.Path.DirectorySeparatorChar;
+                string file = path.StartsWith(dir) ? System.IO.Path.GetFullPath(root + path.Substring(dir.Length).Replace('\\', '/')) : "";
+                if (file.StartsWith(root) && System.IO.File.Exists(file)) System.IO.File.Delete(file);
             }
             void LogicNewsWebSiteAddOk()
             {
