@@ -246,7 +246,7 @@ namespace AldaRa.AppCode
                     #region::"会员筛选"
                     if (!string.IsNullOrEmpty(callalorZbMenu))
                     {
-                        HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + callalorZbMenu;
+                        HttpContext.Current.Session[AllVar.AdminHref] = HttpContext.Current.Session[AllVar.AdminHref] + "&HdhKey=" + HttpUtility.UrlEncode(callalorZbMenu);
                     }
                     switch (callalorYhYn)
                     {
@@ -299,11 +299,11 @@ namespace AldaRa.AppCode
                                 Str.Append("<select size=1 class='an' onchange=\"location.href=this.value;\">");
                                 if (callalorCsLb == "0")
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "' selected>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsZb=" + callalorCsZb + "' selected>不限</option>");
                                 }
                                 else
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsZb=" + callalorCsZb + "'>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsZb=" + callalorCsZb + "'>不限</option>");
                                 }
                                 foreach (System.Data.DataRow Rdr in DgetCallalorLxmc.Rows)
                                 {
@@ -311,11 +311,11 @@ namespace AldaRa.AppCode
                                     CallalorHylbmc = Rdr[1].ToString();
                                     if (CallalorOptId == callalorCsLb)
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "' selected>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "' selected>" + CallalorHylbmc + "</option>");
                                     }
                                     else
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "'>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + CallalorOptId + "&DCsZb=" + callalorCsZb + "'>" + CallalorHylbmc + "</option>");
                                     }
                                 }
                                 Str.Append("</select>");
@@ -335,11 +335,11 @@ namespace AldaRa.AppCode
                                 Str.Append("<select size=1 class='an' onchange=\"location.href=this.value;\">");
                                 if (callalorCsZb == "0")
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "' selected>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + callalorCsLb + "' selected>不限</option>");
                                 }
                                 else
                                 {
-                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "'>不限</option>");
+                                    Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + callalorCsLb + "'>不限</option>");
                                 }
                                 foreach (System.Data.DataRow RdrZb in DgCallalorHylbzb.Rows)
                                 {
@@ -347,11 +347,11 @@ namespace AldaRa.AppCode
                                     CallalorHylbmc = RdrZb[1].ToString();
                                     if (CallalorOptId == callalorCsZb)
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "' selected>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "' selected>" + CallalorHylbmc + "</option>");
                                     }
                                     else
                                     {
-                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + callalorYhYn + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "'>" + CallalorHylbmc + "</option>");
+                                        Str.Append("<option value='" + AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&DCsYn=" + CallalorHtml(callalorYhYn) + "&DCsLb=" + callalorCsLb + "&DCsZb=" + CallalorOptId + "'>" + CallalorHylbmc + "</option>");
                                     }
                                 }
                                 Str.Append("</select>");
@@ -649,7 +649,7 @@ namespace AldaRa.AppCode
                             Str.Append("<tr>\n");
                             Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
-                            Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
+                            Str.Append("<input type='hidden' value='" + CallalorHtml(CallalorLbkey) + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
                             Str.Append("<input type='hidden' value='" + CallalorId + "' name='CallalorId' />\n");
                             Str.Append("<input type='hidden' value='addok' name='DMbSj' />\n");
@@ -1010,7 +1010,7 @@ namespace AldaRa.AppCode
                             }
                             Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
-                            Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
+                            Str.Append("<input type='hidden' value='" + CallalorHtml(CallalorLbkey) + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
                             Str.Append("<input type='hidden' value='" + CallalorId + "' name='CallalorId' />\n");
                             Str.Append("<input type='hidden' value='addok' name='DMbSj' />\n");
@@ -1268,7 +1268,7 @@ namespace AldaRa.AppCode
                             Str.Append("</tr>\n");
                             Str.Append("<td></td><td colspan=2><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"an\"></td>\n");
                             Str.Append("</tr>\n");
-                            Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
+                            Str.Append("<input type='hidden' value='" + CallalorHtml(CallalorLbkey) + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
                             Str.Append("<input type='hidden' value='" + CallalorId + "' name='CallalorId' />\n");
                             Str.Append("<input type='hidden' value='addok' name='DMbSj' />\n");
@@ -1683,7 +1683,7 @@ namespace AldaRa.AppCode
                             Str.Append("<tr>\n");
                             Str.Append("<td></td><td colspan=2 align=\"left\"><input type=\"submit\" value=\"" + BeltedorSetAn.An_Tj + "\" class=\"antjk\"></td>\n");
                             Str.Append("</tr>\n");
-                            Str.Append("<input type='hidden' value='" + CallalorLbkey + "' name='CallalorKenbest' />\n");
+                            Str.Append("<input type='hidden' value='" + CallalorHtml(CallalorLbkey) + "' name='CallalorKenbest' />\n");
                             Str.Append("<input type='hidden' value='" + donforhuiyuanMclx + "' name='CallalorType' />\n");
                             Str.Append("<input type='hidden' value='" + CallalorHtml(callalorYh) + "' name='CallalorYh' />\n");
                             Str.Append("<input type='hidden' value='modk' name='DMbSj' />\n");
@@ -2145,7 +2145,7 @@ namespace AldaRa.AppCode
                     if (callalorYhYn != "")
                     {
                         CallalorPxZbbd = CallalorPxZbbd + AllVar.DVarSpace + "And CallalorYn='" + CallalorSqlStr(callalorYhYn) + "'";
-                        HttpContext.Current.Session[AllVar.PageHref] = HttpContext.Current.Session[AllVar.PageHref] + "&DCsYn=" + callalorYhYn;
+                        HttpContext.Current.Session[AllVar.PageHref] = HttpContext.Current.Session[AllVar.PageHref] + "&DCsYn=" + HttpUtility.UrlEncode(callalorYhYn);
                     }
                     if (!string.IsNullOrEmpty(callalorZbMenu))
                     {
@@ -2349,7 +2349,7 @@ namespace AldaRa.AppCode
                             Str.Append("<input type=radio name=DoChoice value='sendemail' style='Border:0px;'>群发邮件");
                         }
                     }
-                    Str.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorLbkey));
+                    Str.Append(HdhStruct.BtnSubHide(AllVar.HdhVarZblm, CallalorHtml(CallalorLbkey)));
                     Str.Append("<input type=hidden name=CallalorType value='donfordoallchoice'>\n");
                     Str.Append("<input type=submit value='提交' class=\"antjk\" onclick=\"checkclick('确认您的操作，如果是删除记录，将无法恢复！');\">\n");
                     Str.Append("</div>\n");
