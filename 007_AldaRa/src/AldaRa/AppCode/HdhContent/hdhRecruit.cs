@@ -64,7 +64,7 @@ namespace AldaRa.AppCode.HdhContent
             HdhDataGet.GetDirData(CallalorAllCs);
             string CallalorMklx = HdhDataGet.GetMklx(CallalorAllCs);
             string FunPageModalUrl = "?CallalorAllCs=" + CallalorAllCs;
-            string FunPageModalUrlKuo = FunPageModalUrl + "&CallalorLb=" + CallalorLmXmA + "&HdhXslx=" + CallalorXslx + "&CallalorYn=" + CallalorRsb;
+            string FunPageModalUrlKuo = FunPageModalUrl + "&CallalorLb=" + HttpUtility.UrlEncode(CallalorLmXmA) + "&HdhXslx=" + HttpUtility.UrlEncode(CallalorXslx) + "&CallalorYn=" + HttpUtility.UrlEncode(CallalorRsb);
             int CallalorSl = 0;
             CallalorLb = AldaRaSub.AldaRaFun.AldaRaRequest("CallalorLb");
             CallalorLmXmA = CallalorLb;
@@ -362,7 +362,7 @@ namespace AldaRa.AppCode.HdhContent
             CallalorSqlJu = "";
             sb.Append("<div class='CallalorNoBorder'>\n");
             sb.Append("<input type=button value='" + TalraRa.BeltedorSetAn.An_Qbxz + "' onClick='CallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Qbbx + "' onClick='UnCallalorCheckDoAll(" + CallalorSl + ")' class=\"antjk\"><input type=button value='" + TalraRa.BeltedorSetAn.An_Xzzh + "' onClick='CallalorSwitchAll(" + CallalorSl + ")' class=\"antjk\">\n");
-            sb.Append("<input type=hidden name=CallalorZlb value='" + CallalorLb + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
+            sb.Append("<input type=hidden name=CallalorZlb value='" + HttpUtility.HtmlEncode(CallalorLb) + "'><input type=hidden name=CallalorAllCs value='" + CallalorAllCs + "'>\n");
             sb.Append("<input type=hidden name=CallalorCount value='" + CallalorSl + "'><b style='color:#ff0000;'>" + TalraRa.BeltedorSetTs.Tsxx_Xzndcz + "：</b>\n");
             CallalorSqlJu = "select Count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzlm  where CallalorMs='" + CallalorMklx + "'";
             //批量转移
