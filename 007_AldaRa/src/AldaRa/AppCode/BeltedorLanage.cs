@@ -55,7 +55,7 @@ namespace AldaRa.AppCode
 
             langstr = langstr + "<div class='lsfixed'>";
             langstr = langstr + "<form action=\"?action=ok\" method=\"post\">";
-            langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc") + "\" />";
+            langstr = langstr + "<b>关键词：</b><input type=\"text\" name=\"CallalorGjc\" value=\"" + HttpUtility.HtmlEncode(AldaRaSub.AldaRaFun.AldaRaRequest("CallalorGjc")) + "\" />";
             langstr = langstr + "<input type=\"submit\" value=\"搜索\" /><br>调用：GetSqlData.GetLanguage(\"代号\")";
             langstr = langstr + TalraRa.HdhStruct.BtnSubHide(TalraRa.AllVar.HdhVarZblm, hdhvarurl);
             langstr = langstr + "</form>";
@@ -604,7 +604,7 @@ namespace AldaRa.AppCode
                     if (langstrgeo != null && langstrgeo != "")
                     {
                         langwhere = langwhere + " And (CallalorMc like '%" + langstrgeo.Replace("'", "''") + "%' Or CallalorDh like '%" + langstrgeo.Replace("'", "''") + "%')";
-                        HttpContext.Current.Session[TalraRa.AllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.PageHref) + "&CallalorGjc=" + langstrgeo;
+                        HttpContext.Current.Session[TalraRa.AllVar.PageHref] = AldaRaSub.AldaRaFun.FunGetSesVal(TalraRa.AllVar.PageHref) + "&CallalorGjc=" + HttpUtility.UrlEncode(langstrgeo);
                     }
                     langstrsql = "select count(CallalorId) from " + TalraRa.AllVar.SjkQz() + "CallalorYylr" + langwhere;
                     langrcrows = FennoNor.AldaRaData.CountCmd(langstrsql);
