@@ -249,6 +249,17 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void MemberListKeepsItsKeywordAndStatusFilterInsideItsLinks()
+        {
+            Assert.Contains("操作成功", site.Submit(Admin + "?CallalorKenbest=mem&CallalorType=hylb&DMbSj=add", "name=\"CallalorMc\"", "CallalorMc", "普通会员").Body);
+            string list = site.Get(Admin + "?CallalorKenbest=mem&HdhKey=" + Uri.EscapeDataString("O\"Neil") + "&DCsYn=" + Uri.EscapeDataString("y\"<")).Body;
+            Assert.Contains("HdhKey=O%22Neil&DCsYn=y&DCsLb=0", list);
+            Assert.DoesNotContain("HdhKey=O\"Neil", list);
+            Assert.Contains("&DCsYn=y&quot;&lt;&DCsZb=0' selected>不限</option>", list);
+            Assert.DoesNotContain("DCsYn=y\"<", list);
+        }
+
+        [Fact]
         public void EmailTemplateIsEditedAndThePushMailReachesTheCatcher()
         {
             site.Switch("donformemberyn", "y");
