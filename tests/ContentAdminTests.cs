@@ -99,6 +99,35 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void DownloadFileReplacedOrRemovedDeletesOnlyItsOwnUpload()
+        {
+            long column = Column("download", "文件下载");
+            long id = Entry("admin/download.aspx", column, "CallalorMc", "说明书");
+            string page = "admin/download.aspx?CallalorAllCs=" + column + "&CallalorKenbest=add&CallalorType=";
+            Func<string[], Reply> save = pairs => site.PostMultipart("admin/download.aspx?action=ok",
+                Site.Pairs(pairs.Concat(new[] { "CallalorAllCs", column.ToString(), "CallalorKenbest", "add", "CallalorType", "xzok", "CallalorId", id.ToString() }).ToArray()),
+                Tuple.Create("CallalorWj", "manual.zip", new byte[] { 1, 2, 3 }));
+            Func<string> stored = () => (string)site.Scalar("select CallalorXzdz from Synedex_CallalorWzLr where CallalorId=@p0", id);
+
+            Assert.Contains("操作成功", save(new[] { "CallalorXz", "scsp" }).Body);
+            string first = stored();
+            Assert.True(File.Exists(Path.Combine(site.Root, first)), first);
+            Assert.Contains("操作成功", save(new[] { "CallalorXz", "scsp" }).Body);
+            string second = stored();
+            Assert.False(File.Exists(Path.Combine(site.Root, first)), first);
+            Assert.True(File.Exists(Path.Combine(site.Root, second)), second);
+
+            // An address typed in its place removes the upload; deleting that address leaves the file it names.
+            File.WriteAllText(Path.Combine(site.Root, "admin", "readme.txt"), "说明");
+            Assert.Contains("操作成功", save(new[] { "CallalorXz", "tjdz", "CallalorDz", "readme.txt" }).Body);
+            Assert.Equal("readme.txt", stored());
+            Assert.False(File.Exists(Path.Combine(site.Root, second)), second);
+            Assert.Contains("操作成功", site.Get(page + "scwj&CallalorId=" + id).Body);
+            Assert.Equal("n", stored());
+            Assert.True(File.Exists(Path.Combine(site.Root, "admin", "readme.txt")));
+        }
+
+        [Fact]
         public void DonationProjectAndDonatedGoodsAreAddedAndListed()
         {
             long money = Column("donation", "爱心捐款");
@@ -228,6 +257,18 @@ namespace AldaRa.Tests
             long column = Column("recruit", "人才招聘");
             Entry("admin/recruit.aspx", column, "CallalorMc", "会计", "CallalorSl", "2");
             Assert.Contains("会计", site.Get("admin/recruit.aspx?CallalorAllCs=" + column).Body);
+        }
+
+        [Fact]
+        public void RecruitmentListKeepsItsCategoryFilterInsideTheFieldAndPageLinks()
+        {
+            long column = Column("recruit", "招聘岗位");
+            Entry("admin/recruit.aspx", column, "CallalorMc", "出纳");
+            string list = site.Get("admin/recruit.aspx?CallalorAllCs=" + column + "&CallalorLb=" + Uri.EscapeDataString("a\"b<c")).Body;
+            Assert.Contains("出纳", list);
+            Assert.Contains("name=CallalorZlb value='a&quot;b&lt;c'", list);
+            Assert.Contains("CallalorLb=a%22b%3cc", list);
+            Assert.DoesNotContain("a\"b<c", list);
         }
 
         [Fact]
