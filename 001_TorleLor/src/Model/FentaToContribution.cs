@@ -51,6 +51,7 @@ namespace TorleLor.Model
             string BeltedorCallalorLy = "";
             string BeltedorCallalorWj = "";
 
+            object[] SqlValue;
             StringBuilder SvrSb = new StringBuilder();
             StringBuilder Sb = new StringBuilder();
             //取出表id
@@ -306,31 +307,36 @@ namespace TorleLor.Model
                                            + ",CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro"
                                            + ",CallalorYh,CallalorStr,CallalorEnd"
                                                + ") values("
-                                               + Callalor1 + "," + Callalor4 + ",'" + BeltedorCallalorMc + "','" + BeltedorCallalorGjc + "','" + BeltedorCallalorZy + "','" + BeltedorCallalorLr + "','" + BeltedorCallalorSj + "'"
-                                               + ",'n','" + Callalor14 + "','" + BeltedorCallalorEig + "',0," + BeltedorCallalorYhj + ",'" + BeltedorCallalorFiv + "','" + Callalor16 + "','" + Callalor17 + "'"
-                                               + "," + Callalor7 + ",'" + BeltedorCallalorWz + "','" + BeltedorCallalorWz + "','" + BeltedorCallalorNin + "'"
-                                               + ",'" + BeltedorCallalorOne + "','" + BeltedorCallalorTwo + "','" + BeltedorCallalorThr + "','" + BeltedorCallalorFor + "'"
-                                               + ",'" + BeltedorCallalorSix + "','" + BeltedorCallalorSev + "','" + FunUrlYh + "自主添加','" + BeltedorCallalorZro + "'"
-                                               + ",'" + FunUrlYh + "','" + BeltedorCallalorStr + "','" + BeltedorCallalorEnd + "'"
+                                               + Callalor1 + "," + Callalor4 + ",@p0,@p1,@p2,@p3,@p4"
+                                               + ",'n',@p5,@p6,0," + BeltedorCallalorYhj + ",@p7,@p8,@p9"
+                                               + "," + Callalor7 + ",@p10,@p11,@p12"
+                                               + ",@p13,@p14,@p15,@p16"
+                                               + ",@p17,@p18,@p19,@p20"
+                                               + ",@p21,@p22,@p23"
                                                    + ")";
+                        SqlValue = new object[] { BeltedorCallalorMc, BeltedorCallalorGjc, BeltedorCallalorZy, BeltedorCallalorLr, BeltedorCallalorSj, Callalor14, BeltedorCallalorEig, BeltedorCallalorFiv, Callalor16, Callalor17
+                            , BeltedorCallalorWz, BeltedorCallalorWz, BeltedorCallalorNin, BeltedorCallalorOne, BeltedorCallalorTwo, BeltedorCallalorThr, BeltedorCallalorFor, BeltedorCallalorSix, BeltedorCallalorSev, FunUrlYh + "自主添加", BeltedorCallalorZro
+                            , FunUrlYh, BeltedorCallalorStr, BeltedorCallalorEnd };
                     }
                     else
                     {
                         //修改
-                        SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + BeltedorCallalorMc + "',CallalorStr='" + BeltedorCallalorStr + "',CallalorEnd='" + BeltedorCallalorEnd + "',CallalorGjc='" + BeltedorCallalorGjc + "',CallalorZy='" + BeltedorCallalorZy + "',CallalorLr='" + BeltedorCallalorLr + "',CallalorYbj=0,CallalorYhj=" + BeltedorCallalorYhj + ""
-                               + ",CallalorFiv='" + BeltedorCallalorFiv + "',CallalorSj='" + BeltedorCallalorSj + "',CallalorEig='" + BeltedorCallalorEig + "',CallalorPcmb='" + Callalor16 + "',CallalorSjmb='" + Callalor17 + "',CallalorLmh=" + Callalor7 + ""
-                           + ",CallalorWz='" + BeltedorCallalorWz + "',CallalorSphh='" + BeltedorCallalorWj + "',CallalorNin='" + BeltedorCallalorNin + "',CallalorOne='" + BeltedorCallalorOne + "'"
-                           + ",CallalorTwo='" + BeltedorCallalorTwo + "',CallalorThr='" + BeltedorCallalorThr + "',CallalorFor='" + BeltedorCallalorFor + "',CallalorSix='" + BeltedorCallalorSix + "'"
-                           + ",CallalorSev='" + BeltedorCallalorSev + "',CallalorLy='" + BeltedorCallalorLy + "',CallalorZro='" + BeltedorCallalorZro + "',CallalorYn='n',CallalorLb=" + Callalor1 + AllVar.DVarSpace
-                           + " where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor) + "  And CallalorDlb=" + Callalor4 + "   and CallalorYh='" + FunUrlYh + "'";
+                        SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc=@p0,CallalorStr=@p1,CallalorEnd=@p2,CallalorGjc=@p3,CallalorZy=@p4,CallalorLr=@p5,CallalorYbj=0,CallalorYhj=" + BeltedorCallalorYhj + ""
+                               + ",CallalorFiv=@p6,CallalorSj=@p7,CallalorEig=@p8,CallalorPcmb=@p9,CallalorSjmb=@p10,CallalorLmh=" + Callalor7 + ""
+                           + ",CallalorWz=@p11,CallalorSphh=@p12,CallalorNin=@p13,CallalorOne=@p14"
+                           + ",CallalorTwo=@p15,CallalorThr=@p16,CallalorFor=@p17,CallalorSix=@p18"
+                           + ",CallalorSev=@p19,CallalorLy=@p20,CallalorZro=@p21,CallalorYn='n',CallalorLb=" + Callalor1 + AllVar.DVarSpace
+                           + " where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor) + "  And CallalorDlb=" + Callalor4 + "   and CallalorYh=@p22";
+                        SqlValue = new object[] { BeltedorCallalorMc, BeltedorCallalorStr, BeltedorCallalorEnd, BeltedorCallalorGjc, BeltedorCallalorZy, BeltedorCallalorLr, BeltedorCallalorFiv, BeltedorCallalorSj, BeltedorCallalorEig, Callalor16, Callalor17
+                            , BeltedorCallalorWz, BeltedorCallalorWj, BeltedorCallalorNin, BeltedorCallalorOne, BeltedorCallalorTwo, BeltedorCallalorThr, BeltedorCallalorFor, BeltedorCallalorSix, BeltedorCallalorSev, BeltedorCallalorLy, BeltedorCallalorZro, FunUrlYh };
                     }
-                    AldaRaData.ExecuteCmd(SqlStr);
+                    AldaRaData.ExecuteCmd(SqlStr, SqlValue);
 
                     if (Callalor == "0")
                     {
                         //上传文件处理
-                        SqlStr = "select  CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Callalor4 + " And CallalorEig='" + BeltedorCallalorEig + "'" + " And CallalorMc='" + Callalor5 + "' order by CallalorSj Desc";
-                        Callalor = AldaRaData.GetFieldValue(SqlStr, "CallalorId");
+                        SqlStr = "select  CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Callalor4 + " And CallalorEig=@p0 And CallalorMc=@p1 order by CallalorSj Desc";
+                        Callalor = AldaRaData.GetFieldValue(SqlStr, "CallalorId", BeltedorCallalorEig, Callalor5);
                     }
                     SqlStr = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(SqlStr) > 0)
@@ -341,8 +347,8 @@ namespace TorleLor.Model
                             foreach (DataRow Dr in Dt.Rows)
                             {
                                 Callalor18 = Dr["CallalorWj"].ToString();
-                                SqlStr = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + Callalor1 + ",'" + Callalor15 + "','" + Callalor5 + "','" + Callalor18 + "','" + Callalor + "')";
-                                AldaRaData.ExecuteCmd(SqlStr);
+                                SqlStr = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + Callalor1 + ",@p0,@p1,@p2,@p3)";
+                                AldaRaData.ExecuteCmd(SqlStr, Callalor15, Callalor5, Callalor18, Callalor);
                             }
                             Dt.Clear();
                         }
@@ -367,9 +373,13 @@ namespace TorleLor.Model
                     {
                         //修改
                         SqlStr = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr"
-                                 + ",CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor2) + "";
-                        using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
+                                 + ",CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor2) + " And CallalorYh=@p0";
+                        using (DataTable Dt = AldaRaData.GetDataTable(SqlStr, FunUrlYh))
                         {
+                            if (Dt.Rows.Count == 0)
+                            {
+                                AldaRaFun.FunHistoryBack(SvrAllCw.Error_Jlbcz);
+                            }
                             Callalor1 = Dt.Rows[0][0].ToString();
                             BeltedorCallalorGjc = Dt.Rows[0][1].ToString();
                             BeltedorCallalorMc = Dt.Rows[0][2].ToString();
@@ -777,6 +787,7 @@ namespace TorleLor.Model
             string BeltedorCallalorLy = "";
             string BeltedorCallalorWj = "";
 
+            object[] SqlValue;
             StringBuilder SvrSb = new StringBuilder();
             StringBuilder Sb = new StringBuilder();
             string Callalor20 = Hegr.AdminHref;
@@ -997,31 +1008,36 @@ namespace TorleLor.Model
                                            + ",CallalorOne,CallalorTwo,CallalorThr,CallalorFor,CallalorSix,CallalorSev,CallalorLy,CallalorZro"
                                            + ",CallalorYh,CallalorStr,CallalorEnd"
                                                + ") values("
-                                               + Callalor1 + "," + Callalor4 + ",'" + BeltedorCallalorMc + "','" + BeltedorCallalorGjc + "','" + BeltedorCallalorZy + "','" + BeltedorCallalorLr + "','" + BeltedorCallalorSj + "'"
-                                               + ",'n','" + Callalor14 + "','" + BeltedorCallalorEig + "',0," + BeltedorCallalorYhj + ",'" + BeltedorCallalorFiv + "','" + Callalor16 + "','" + Callalor17 + "'"
-                                               + "," + Callalor7 + ",'" + BeltedorCallalorWz + "','" + BeltedorCallalorWz + "','" + BeltedorCallalorNin + "'"
-                                               + ",'" + BeltedorCallalorOne + "','" + BeltedorCallalorTwo + "','" + BeltedorCallalorThr + "','" + BeltedorCallalorFor + "'"
-                                               + ",'" + BeltedorCallalorSix + "','" + BeltedorCallalorSev + "','" + BeltedorCallalorLy + "','" + BeltedorCallalorZro + "'"
-                                               + ",'" + FunUrlYh + "','" + BeltedorCallalorStr + "','" + BeltedorCallalorEnd + "'"
+                                               + Callalor1 + "," + Callalor4 + ",@p0,@p1,@p2,@p3,@p4"
+                                               + ",'n',@p5,@p6,0," + BeltedorCallalorYhj + ",@p7,@p8,@p9"
+                                               + "," + Callalor7 + ",@p10,@p11,@p12"
+                                               + ",@p13,@p14,@p15,@p16"
+                                               + ",@p17,@p18,@p19,@p20"
+                                               + ",@p21,@p22,@p23"
                                                    + ")";
+                        SqlValue = new object[] { BeltedorCallalorMc, BeltedorCallalorGjc, BeltedorCallalorZy, BeltedorCallalorLr, BeltedorCallalorSj, Callalor14, BeltedorCallalorEig, BeltedorCallalorFiv, Callalor16, Callalor17
+                            , BeltedorCallalorWz, BeltedorCallalorWz, BeltedorCallalorNin, BeltedorCallalorOne, BeltedorCallalorTwo, BeltedorCallalorThr, BeltedorCallalorFor, BeltedorCallalorSix, BeltedorCallalorSev, BeltedorCallalorLy, BeltedorCallalorZro
+                            , FunUrlYh, BeltedorCallalorStr, BeltedorCallalorEnd };
                     }
                     else
                     {
                         //修改
-                        SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc='" + BeltedorCallalorMc + "',CallalorStr='" + BeltedorCallalorStr + "',CallalorEnd='" + BeltedorCallalorEnd + "',CallalorGjc='" + BeltedorCallalorGjc + "',CallalorZy='" + BeltedorCallalorZy + "',CallalorLr='" + BeltedorCallalorLr + "',CallalorYbj=0,CallalorYhj=" + BeltedorCallalorYhj + ""
-                               + ",CallalorFiv='" + BeltedorCallalorFiv + "',CallalorSj='" + BeltedorCallalorSj + "',CallalorEig='" + BeltedorCallalorEig + "',CallalorPcmb='" + Callalor16 + "',CallalorSjmb='" + Callalor17 + "',CallalorLmh=" + Callalor7 + ""
-                           + ",CallalorWz='" + BeltedorCallalorWz + "',CallalorSphh='" + BeltedorCallalorWj + "',CallalorNin='" + BeltedorCallalorNin + "',CallalorOne='" + BeltedorCallalorOne + "'"
-                           + ",CallalorTwo='" + BeltedorCallalorTwo + "',CallalorThr='" + BeltedorCallalorThr + "',CallalorFor='" + BeltedorCallalorFor + "',CallalorSix='" + BeltedorCallalorSix + "'"
-                           + ",CallalorSev='" + BeltedorCallalorSev + "',CallalorLy='" + BeltedorCallalorLy + "',CallalorZro='" + BeltedorCallalorZro + "',CallalorYn='n',CallalorLb=" + Callalor1 + AllVar.DVarSpace
-                           + " where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor) + "  And CallalorDlb=" + Callalor4 + " and CallalorYh='" + FunUrlYh + "'";
+                        SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set CallalorMc=@p0,CallalorStr=@p1,CallalorEnd=@p2,CallalorGjc=@p3,CallalorZy=@p4,CallalorLr=@p5,CallalorYbj=0,CallalorYhj=" + BeltedorCallalorYhj + ""
+                               + ",CallalorFiv=@p6,CallalorSj=@p7,CallalorEig=@p8,CallalorPcmb=@p9,CallalorSjmb=@p10,CallalorLmh=" + Callalor7 + ""
+                           + ",CallalorWz=@p11,CallalorSphh=@p12,CallalorNin=@p13,CallalorOne=@p14"
+                           + ",CallalorTwo=@p15,CallalorThr=@p16,CallalorFor=@p17,CallalorSix=@p18"
+                           + ",CallalorSev=@p19,CallalorLy=@p20,CallalorZro=@p21,CallalorYn='n',CallalorLb=" + Callalor1 + AllVar.DVarSpace
+                           + " where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor) + "  And CallalorDlb=" + Callalor4 + " and CallalorYh=@p22";
+                        SqlValue = new object[] { BeltedorCallalorMc, BeltedorCallalorStr, BeltedorCallalorEnd, BeltedorCallalorGjc, BeltedorCallalorZy, BeltedorCallalorLr, BeltedorCallalorFiv, BeltedorCallalorSj, BeltedorCallalorEig, Callalor16, Callalor17
+                            , BeltedorCallalorWz, BeltedorCallalorWj, BeltedorCallalorNin, BeltedorCallalorOne, BeltedorCallalorTwo, BeltedorCallalorThr, BeltedorCallalorFor, BeltedorCallalorSix, BeltedorCallalorSev, BeltedorCallalorLy, BeltedorCallalorZro, FunUrlYh };
                     }
-                    AldaRaData.ExecuteCmd(SqlStr);
+                    AldaRaData.ExecuteCmd(SqlStr, SqlValue);
 
                     if (Callalor == "0")
                     {
                         //上传文件处理
-                        SqlStr = "select  CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Callalor4 + " And CallalorEig='" + BeltedorCallalorEig + "'" + " And CallalorMc='" + Callalor5 + "' order by CallalorSj Desc";
-                        Callalor = AldaRaData.GetFieldValue(SqlStr, "CallalorId");
+                        SqlStr = "select  CallalorId from " + AllVar.SjkQz() + "CallalorWzLr where  CallalorDlb=" + Callalor4 + " And CallalorEig=@p0 And CallalorMc=@p1 order by CallalorSj Desc";
+                        Callalor = AldaRaData.GetFieldValue(SqlStr, "CallalorId", BeltedorCallalorEig, Callalor5);
                     }
                     SqlStr = "select count(CallalorWj) from " + AllVar.SjkQz() + "CallalorSctp where CallalorYh='" + AllVar.WxUser + "'";
                     if (AldaRaData.CountCmd(SqlStr) > 0)
@@ -1032,8 +1048,8 @@ namespace TorleLor.Model
                             foreach (DataRow Dr in Dt.Rows)
                             {
                                 Callalor18 = Dr["CallalorWj"].ToString();
-                                SqlStr = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + Callalor1 + ",'" + Callalor15 + "','" + Callalor5 + "','" + Callalor18 + "','" + Callalor + "')";
-                                AldaRaData.ExecuteCmd(SqlStr);
+                                SqlStr = "insert into " + AllVar.SjkQz() + "CallalorScLr(CallalorLb,CallalorBm,CallalorMc,CallalorWj,CallalorBh) values(" + Callalor1 + ",@p0,@p1,@p2,@p3)";
+                                AldaRaData.ExecuteCmd(SqlStr, Callalor15, Callalor5, Callalor18, Callalor);
                             }
                             Dt.Clear();
                         }
@@ -1058,9 +1074,13 @@ namespace TorleLor.Model
                     {
                         //修改
                         SqlStr = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr"
-                                 + ",CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor2) + "";
-                        using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
+                                 + ",CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + AldaRaFun.AldaRaGetNum(Callalor2) + " And CallalorYh=@p0";
+                        using (DataTable Dt = AldaRaData.GetDataTable(SqlStr, FunUrlYh))
                         {
+                            if (Dt.Rows.Count == 0)
+                            {
+                                AldaRaFun.FunHistoryBack(SvrAllCw.Error_Jlbcz);
+                            }
                             Callalor1 = Dt.Rows[0][0].ToString();
                             BeltedorCallalorGjc = Dt.Rows[0][1].ToString();
                             BeltedorCallalorMc = Dt.Rows[0][2].ToString();
