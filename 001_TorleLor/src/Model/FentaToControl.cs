@@ -206,13 +206,13 @@ namespace TorleLor.Model
             {
                 sql = "insert into " + AllVar.SjkQz() + "CallalorShdz" +
                     "(CallalorXm,CallalorQy,CallalorLxdz,CallalorSjhm,CallalorLxdh,CallalorDzyj,CallalorYzbm,CallalorYn,CallalorUid) " +
-                    "values('" + donforxm + "','" + donforqy + "','" + donforlxdz + "','" + donforsjhm + "','" + donforlxdh + "','" + donfordzyj + "','" + donforyzbm + "','" + donforyn + "','" + donforid + "')";
+                    "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)";
             }
             else
             {
-                sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm='" + donforxm + "',CallalorQy='" + donforqy + "',CallalorLxdz='" + donforlxdz + "',CallalorSjhm='" + donforsjhm + "',CallalorLxdh='" + donforlxdh + "',CallalorDzyj='" + donfordzyj + "',CallalorYzbm='" + donforyzbm + "',CallalorYn='" + donforyn + "' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
+                sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm=@p0,CallalorQy=@p1,CallalorLxdz=@p2,CallalorSjhm=@p3,CallalorLxdh=@p4,CallalorDzyj=@p5,CallalorYzbm=@p6,CallalorYn=@p7 Where CallalorId=" + donfordoid + " And CallalorUid=@p8";
             }
-            AldaRaData.ExecuteCmd(sql);
+            AldaRaData.ExecuteCmd(sql, donforxm, donforqy, donforlxdz, donforsjhm, donforlxdh, donfordzyj, donforyzbm, donforyn, donforid);
             AldaRaFun.FunTsxx("操作成功！", adminhref);
             goto LoadEnd;
         //列表
@@ -522,13 +522,13 @@ namespace TorleLor.Model
             {
                 sql = "insert into " + AllVar.SjkQz() + "CallalorShdz" +
                     "(CallalorXm,CallalorQy,CallalorLxdz,CallalorSjhm,CallalorYn,CallalorUid) " +
-                    "values('" + donforxm + "','" + donforqy + "','" + donforlxdz + "','" + donforsjhm + "','" + donforyn + "','" + donforid + "')";
+                    "values(@p0,@p1,@p2,@p3,@p4,@p5)";
             }
             else
             {
-                sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm='" + donforxm + "',CallalorQy='" + donforqy + "',CallalorLxdz='" + donforlxdz + "',CallalorSjhm='" + donforsjhm + "',CallalorYn='" + donforyn + "' Where CallalorId=" + donfordoid + " And CallalorUid=" + donforid;
+                sql = "update " + AllVar.SjkQz() + "CallalorShdz set CallalorXm=@p0,CallalorQy=@p1,CallalorLxdz=@p2,CallalorSjhm=@p3,CallalorYn=@p4 Where CallalorId=" + donfordoid + " And CallalorUid=@p5";
             }
-            AldaRaData.ExecuteCmd(sql);
+            AldaRaData.ExecuteCmd(sql, donforxm, donforqy, donforlxdz, donforsjhm, donforyn, donforid);
             AldaRaFun.FunTsxx("操作成功！", h5url);
             goto HTML5End;
         //修改输入
@@ -800,8 +800,8 @@ namespace TorleLor.Model
                     dbphone = AldaRaFun.AldaRaRequestSubStr("CallalorPhone", 20);
                     dbsr = AldaRaFun.AldaRaRequestPost("CallalorQslyr");
                     dbqyid = (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequestPost("CallalorQyidh"))).ToString();
-                    sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHysj set CallalorXm='" + dbxm + "',CallalorSj='" + dbphone + "',CallalorQy=" + dbqyid + ",CallalorCsrq='" + dbsr + "' where CallalorYh='" + ses + "'";
-                    AldaRaData.ExecuteCmd(sql);
+                    sql = "update" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorHysj set CallalorXm=@p0,CallalorSj=@p1,CallalorQy=" + dbqyid + ",CallalorCsrq=@p2 where CallalorYh='" + ses + "'";
+                    AldaRaData.ExecuteCmd(sql, dbxm, dbphone, dbsr);
                     sql = "select Count(CallalorYh) from" + AllVar.DVarKg + AllVar.SjkQz()+"CallalorKhsj where CallalorYh='n'";
                     if (AldaRaData.CountCmd(sql) < 1)
                     {
