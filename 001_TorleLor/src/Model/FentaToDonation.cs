@@ -194,8 +194,12 @@ namespace TorleLor.Model
                     }
                     else
                     {
-                        mksql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
-                        DataTable hrtch = FennoNor.AldaRaData.GetDataTable(mksql);
+                        mksql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid + " And CallalorYh=@p0";
+                        DataTable hrtch = FennoNor.AldaRaData.GetDataTable(mksql, hdhSesMem);
+                        if (hrtch.Rows.Count == 0)
+                        {
+                            AldaRaFun.FunHistoryBack(Hac.Error_Jlbcz);
+                        }
                         CallalorZlb = hrtch.Rows[0][0].ToString();
                         CallalorGjc = hrtch.Rows[0][1].ToString();
                         CallalorMc = hrtch.Rows[0][2].ToString();
@@ -739,8 +743,12 @@ namespace TorleLor.Model
                     }
                     else
                     {
-                        mksql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
-                        DataTable hrtch = FennoNor.AldaRaData.GetDataTable(mksql);
+                        mksql = "select CallalorLb,CallalorGjc,CallalorMc,CallalorNin,CallalorTp,CallalorEig,CallalorStr,CallalorSj,CallalorEnd,CallalorTwo,CallalorOne,CallalorFor,CallalorThr,CallalorFiv,CallalorSix,CallalorZy,CallalorZro,CallalorSev,CallalorLr,CallalorYhj,CallalorLy,CallalorPcmb,CallalorSjmb from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid + " And CallalorYh=@p0";
+                        DataTable hrtch = FennoNor.AldaRaData.GetDataTable(mksql, hdhSesMem);
+                        if (hrtch.Rows.Count == 0)
+                        {
+                            AldaRaFun.FunHistoryBack(Hac.Error_Jlbcz);
+                        }
                         CallalorZlb = hrtch.Rows[0][0].ToString();
                         CallalorGjc = hrtch.Rows[0][1].ToString();
                         CallalorMc = hrtch.Rows[0][2].ToString();
