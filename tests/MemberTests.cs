@@ -207,6 +207,12 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "Dlx", "1", "CallalorXm", "bobby02", "CallalorLr", "你好，鲍比")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorLyzt where CallalorFxr=@p0 and CallalorSxr=@p1 and CallalorMsg='你好，鲍比'", dora, bob));
             Assert.Contains("你好，鲍比", site.Get("member/?CallalorKenbest=zndx&CallalorFslx=m").Body);
+
+            // A quote in a name and an address saves and reads back.
+            page = site.Get("member/?CallalorKenbest=shdz&CallalorType=add").Body;
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Dora O'Hara", "CallalorSjhm", "13800000001", "CallalorLxdz", "6 King's Road", "CallalorYn", "n")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorXm=@p0 and CallalorLxdz=@p1", "Dora O'Hara", "6 King's Road"));
+            Assert.Contains("-6 King's Road</td>", site.Get("member/?CallalorKenbest=shdz").Body);
         }
 
         [Fact]
@@ -285,6 +291,24 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "冬衣十件", "CallalorTwo", "10", "CallalorOne", "Grace", "CallalorSj", "2026-01-02 10:00:00")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc='冬衣十件' and CallalorYh=@p1 and CallalorYn='n'", donate, grace));
             Assert.Contains("冬衣十件", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate).Body);
+
+            // A quote in a name saves and reads back in the edit form; another member's record, or one that is not there, does not open.
+            page = site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation).Body;
+            Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "O'Neil 助学", "CallalorYhj", "500", "CallalorSj", "2026-01-03 10:00:00")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorDlb=@p0 and CallalorMc=@p1 and CallalorYh=@p2", donation, "O'Neil 助学", grace));
+            long contribution = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc=@p0", "O'Neil 助学");
+            Assert.Contains("value=\"O'Neil 助学\"", site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + contribution).Body);
+            long goods = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='冬衣十件' and CallalorYh=@p0", grace);
+            Assert.Contains("value=\"Grace\"", site.Get("member/?CallalorKenbest=zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=" + goods).Body);
+            Register("henry008");
+            foreach (string other in new[] { "zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + contribution, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=" + goods, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=999999" })
+            {
+                Reply opened = site.Get("member/?CallalorKenbest=" + other);
+                Assert.Equal(200, opened.Status);
+                Assert.Contains("记录不存在", opened.Body);
+                Assert.DoesNotContain("O'Neil 助学", opened.Body);
+                Assert.DoesNotContain("value=\"Grace\"", opened.Body);
+            }
         }
 
         [Fact]
