@@ -316,7 +316,7 @@ namespace TorleLor.Model
                 ddh = AldaRaFun.AldaRaGetDateToString(5, 1);
                 sql = "select Count(CallalorDdh) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + ddh + "'";
             }
-            string donforcze = (Convert.ToSingle(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
+            string donforcze = (AldaRaFun.FunGetFloat(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
             if (donforcze == "0")
             {
                 AldaRaFun.FunHistoryBack("仅限数字！");
@@ -693,7 +693,7 @@ namespace TorleLor.Model
                 ddh = AldaRaFun.AldaRaGetDateToString(5, 1);
                 sql = "select Count(CallalorDdh) From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + ddh + "'";
             }
-            donforcze = (Convert.ToSingle(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
+            donforcze = (AldaRaFun.FunGetFloat(AldaRaFun.AldaRaRequest("CallalorCzje"))).ToString();
             if (Convert.ToSingle(donforcze) == 0)
             {
                 AldaRaFun.FunHistoryBack("仅限数字！");
