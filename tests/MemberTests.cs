@@ -213,6 +213,11 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page, "CallalorXm", "Dora O'Hara", "CallalorSjhm", "13800000001", "CallalorLxdz", "6 King's Road", "CallalorYn", "n")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorShdz where CallalorXm=@p0 and CallalorLxdz=@p1", "Dora O'Hara", "6 King's Road"));
             Assert.Contains("-6 King's Road</td>", site.Get("member/?CallalorKenbest=shdz").Body);
+
+            // A top-up with the amount left empty is refused as not a number and makes no order.
+            long orders = site.Count("select count(*) from Synedex_CallalorDdgl");
+            Assert.Contains("仅限数字", site.Post("member/?Action=ok", Site.Pairs("CallalorKenbest", "zhye", "CallalorType", "czok", "CallalorCzje", "")).Body);
+            Assert.Equal(orders, site.Count("select count(*) from Synedex_CallalorDdgl"));
         }
 
         [Fact]
