@@ -16,6 +16,7 @@ namespace AldaRa.Admin
     {
         protected void Page_Load(object sender, System.EventArgs e)
         {
+            new GetBeltedor().AdminIsOk();
             string callalorHlx = AldaRaFun.AldaRaRequest("Hlx");
             switch (callalorHlx)
             {
