@@ -95,10 +95,12 @@ namespace AldaRa.webservice
             }
             if (heKhsh.CallalorShid > 0)
             {
-                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(heKhxx.CallalorGjr))
+                TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh hetemp = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
+                hetemp.setValue(Gh, heKhsh.CallalorShid);
+                TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx hetempKhxx = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhxx();
+                hetempKhxx.setValue(Gh, hetemp.CallalorKhid);
+                if (TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "shxxxg,shxxcl", false) || Gh.GhCallalorBeltedor.Glcy.Admin.Equals(hetempKhxx.CallalorGjr))
                 {
-                    TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh hetemp = new TalraRa.PrivaNix.BeltedorCrm.BeltedorEnCallalorKhsh();
-                    hetemp.setValue(Gh, heKhsh.CallalorShid);
                     sql = @"update " + AllVar.SjkQz() + @"CallalorKhsh  set 
                     CallalorKhid='" + heKhsh.CallalorKhid.ToString() + @"',
                     CallalorCpxh = '" + SqlText(heKhsh.CallalorCpxh) + @"',
