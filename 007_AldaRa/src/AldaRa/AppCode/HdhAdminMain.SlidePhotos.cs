@@ -108,7 +108,7 @@ namespace AldaRa.AppCode
                     CallalorKenbestLrId = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorLrId")).ToString();
                     websafe.OutFeiFa(CallalorMc);
                     websafe.OutFeiFa(CallalorLb);
-                    CallalorQuery = "update " + AllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx;
+                    CallalorQuery = "update " + AllVar.SjkQz() + "CallalorGglr set CallalorMc='" + CallalorMc.Replace("'", "''") + "',CallalorWz='" + CallalorWz.Replace("'", "''") + "',CallalorFbt='" + CallalorFbt.Replace("'", "''") + "',CallalorLjmc='" + CallalorLjmc.Replace("'", "''") + "',CallalorSm='" + CallalorSm.Replace("'", "''") + "',CallalorXzOne='" + CallalorXzOne.Replace("'", "''") + "',CallalorXzTwo='" + CallalorXzTwo.Replace("'", "''") + "',CallalorXzThr='" + CallalorXzThr.Replace("'", "''") + "' where CallalorId=" + CallalorKenbestLrId + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + AllVar.WxUser + "'";
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     CallalorCss = "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss;
                     AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, CallalorCss);
@@ -197,8 +197,9 @@ namespace AldaRa.AppCode
                     CallalorAdminHtml += "</table>\n";
                     break;
                 case "del":
+                    AdminIsDemo();//演示判断
                     CallalorKenbestLb = AldaRaFun.AldaRaGetNum(CallalorKenbestLb).ToString();
-                    CallalorQuery = "delete from " + AllVar.SjkQz() + "CallalorGglr where CallalorId=" + CallalorKenbestLb;
+                    CallalorQuery = "delete from " + AllVar.SjkQz() + "CallalorGglr where CallalorId=" + CallalorKenbestLb + " and CallalorLx=" + CallalorLx + " And CallalorWyh='" + AllVar.WxUser + "'";
                     AldaRaData.ExecuteCmd(CallalorQuery);
                     AldaRaFun.FunTsxx("操作成功！", "?CallalorKenbest=getlbt&CallalorAllCs=" + CallalorAllCs + "&CallalorLbId=" + CallalorCss);
                     break;
