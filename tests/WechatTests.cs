@@ -245,6 +245,12 @@ namespace AldaRa.Tests
             Assert.Equal(new[] { "张三", "13800000054", "ID-0054" }, Row(1).Take(3));
             Assert.StartsWith("2030-01-10 19:05", Row(1)[3]);
             Assert.Equal(1, sheet.LastRowNum);
+            // Without the admin login the export gives the login prompt, not the sign-ups.
+            site.Cookies = new CookieContainer();
+            Reply anonymous = site.Get("admin/hdhout.aspx?Hlx=cjhd&AmId=" + amid, false);
+            site.Cookies = site.AdminCookies("admin");
+            Assert.Contains("login.aspx", anonymous.Body);
+            Assert.DoesNotContain("excel", anonymous.Headers[HttpResponseHeader.ContentType] ?? "");
         }
 
         /// <summary>The mini-program row (CallalorXcxjk, push channel 1): the 小程序 screen that would
