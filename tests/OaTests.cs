@@ -223,6 +223,25 @@ namespace AldaRa.Tests
             Assert.Equal("客户63", (string)row["khmc"]);
             Assert.Equal("待处理", (string)row["clzt"]);
             Assert.NotNull(Row(List("adminservice.asmx/HdhServiceMain", "beltedorSslx", "6", "beltedorSsz", DateTime.Today.ToString("yyyy-MM-dd")), "fgwt", "无法登录63"));
+
+            // Staff following one customer edit that customer's records, not another customer's record
+            // sent together with their own customer's id.
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'oa63','oa63',2,'员工',Pwd from Synedex_CallalorGlcy where admin='admin'");
+            string own = Customer("客户63b", "13900000163").ToString();
+            site.Scalar("update Synedex_CallalorKhxx set CallalorGjr='oa63' where CallalorKhid=@p0", own);
+            string other = site.Count("select CallalorShid from Synedex_CallalorKhsh where CallalorFgwt='无法登录63'").ToString();
+            site.Cookies = site.AdminCookies("oa63");
+            Ok(site.Call("webservice/adminservice.asmx/HdhServiceSave", "ParaKhid", own, "CallalorShid", "0", "CallalorKhid", own, "CallalorFgwt", "员工录入63",
+                "CallalorFgsj", "2026-01-11T10:00", "CallalorClzt", "1", "CallalorYwy", "oa63"));
+            string mine = site.Count("select CallalorShid from Synedex_CallalorKhsh where CallalorFgwt='员工录入63'").ToString();
+            Ok(site.Call("webservice/adminservice.asmx/HdhServiceSave", "ParaKhid", own, "CallalorShid", mine, "CallalorKhid", own, "CallalorFgwt", "员工录入63",
+                "CallalorWtms", "员工处理", "CallalorFgsj", "2026-01-11T10:00", "CallalorClzt", "2", "CallalorYwy", "oa63"));
+            JObject refused = site.Call("webservice/adminservice.asmx/HdhServiceSave", "ParaKhid", own, "CallalorShid", other, "CallalorKhid", own, "CallalorFgwt", "无法登录63",
+                "CallalorWtms", "员工改写", "CallalorFgsj", "2026-01-10T10:00", "CallalorClzt", "2", "CallalorYwy", "oa63");
+            site.Cookies = site.AdminCookies("admin");
+            Assert.False((bool)refused["success"], refused.ToString());
+            Assert.Equal(khid + "|登录报错", site.Scalar("select CallalorKhid||'|'||CallalorWtms from Synedex_CallalorKhsh where CallalorShid=@p0", other));
+            Assert.Equal("员工处理", site.Scalar("select CallalorWtms from Synedex_CallalorKhsh where CallalorShid=@p0", mine));
         }
 
         [Fact]
