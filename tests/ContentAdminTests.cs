@@ -465,6 +465,29 @@ namespace AldaRa.Tests
             string front = site.Get("").Body;
             Assert.Contains("<img src=\"/upfiles/image/slide1.png\" alt=\"\">\n</a>\n<br>\n轮播一", front);
             Assert.Contains("<img src=\"/upfiles/image/slide1.png\" alt=\"\">\n</a>\n<br>\n轮播二", front);
+
+            // 改文字 and 移除图 reach this site's carousel rows only: another site's carousel row
+            // (CallalorWyh) and an ad row (CallalorLx) keep their text and stay; a demo account removes nothing.
+            site.Scalar("insert into Synedex_CallalorGgLr(CallalorLb,CallalorLx,CallalorWj,CallalorMc,CallalorWyh) values(0,3,'upfiles/image/other.png','他站轮播','x'),(0,1,'upfiles/image/ad.png','广告','y')");
+            long own = site.Count("select max(CallalorId) from Synedex_CallalorGgLr where CallalorLx=3 and CallalorWyh='y'");
+            string edit = "?CallalorKenbest=getlbt&CallalorType=upgg&CallalorAllCs=0&CallalorLbId=0&CallalorLrId=";
+            Assert.Contains("操作成功", site.Submit(Admin + edit + own, "name=\"onkey\"", "CallalorMc", "轮播改", "CallalorFbt", "副标题").Body);
+            Assert.Equal("轮播改|副标题", site.Scalar("select CallalorMc||'|'||CallalorFbt from Synedex_CallalorGgLr where CallalorId=@p0", own));
+            string remove = Admin + "?CallalorKenbest=getlbt&CallalorType=del&CallalorAllCs=0&CallalorLbId=0&CallalorLrId=";
+            foreach (string name in new[] { "他站轮播", "广告" })
+            {
+                long id = site.Count("select CallalorId from Synedex_CallalorGgLr where CallalorMc=@p0", name);
+                site.PostForm(Admin + "?action=ok", "CallalorKenbest", "getlbt", "CallalorType", "upok", "CallalorAllCs", "0", "CallalorLbId", "0", "CallalorLrId", id.ToString(), "CallalorMc", "改写");
+                site.Get(remove + id);
+                Assert.Equal(name, site.Scalar("select CallalorMc from Synedex_CallalorGgLr where CallalorId=@p0", id));
+            }
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'lbtdemo','lbtdemo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
+            site.AdminLogin("lbtdemo", "123456");
+            Assert.Contains("您是演示用户，不可更新数据！", site.Get(remove + own).Body);
+            Assert.Equal(1L, site.Count("select count(*) from Synedex_CallalorGgLr where CallalorId=@p0", own));
+            site.AdminLogin("admin", "123456");
+            Assert.Contains("操作成功", site.Get(remove + own).Body);
+            Assert.Equal(0L, site.Count("select count(*) from Synedex_CallalorGgLr where CallalorId=@p0", own));
         }
     }
 }
