@@ -675,7 +675,7 @@ namespace TalraRa
             }
             w += "</td>";
 
-            w = w + "<td><b class=\"xan_red\">" + _SetXm.Gjc + "：</b>" + HdhStruct.BtnSubList("HdhKey", HdhKey, "text", "xan_red\" style=\"width:50px;", "") + "</td>";
+            w = w + "<td><b class=\"xan_red\">" + _SetXm.Gjc + "：</b>" + HdhStruct.BtnSubList("HdhKey", HttpUtility.HtmlEncode(HdhKey), "text", "xan_red\" style=\"width:50px;", "") + "</td>";
             w += "<td>";
             w += HdhStruct.BtnSubList("", _SetXm.WoSou, "submit", "xan_red", "");
             if (AldaRaFun.AldaRaIsNum(CallalorAllCs))
