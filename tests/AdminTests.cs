@@ -255,6 +255,7 @@ namespace AldaRa.Tests
             string list = site.Get(Admin + "?CallalorKenbest=mem&HdhKey=" + Uri.EscapeDataString("O\"Neil") + "&DCsYn=" + Uri.EscapeDataString("y\"<")).Body;
             Assert.Contains("HdhKey=O%22Neil&DCsYn=y&DCsLb=0", list);
             Assert.DoesNotContain("HdhKey=O\"Neil", list);
+            Assert.Contains("value=\"O&quot;Neil\" name=\"HdhKey\"", list);
             Assert.Contains("&DCsYn=y&quot;&lt;&DCsZb=0' selected>不限</option>", list);
             Assert.DoesNotContain("DCsYn=y\"<", list);
         }
