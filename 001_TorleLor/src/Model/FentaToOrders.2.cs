@@ -515,7 +515,7 @@ namespace TorleLor.Model
                         string remarkexplain = CallalorDdh;
                         string price;
                         string mendurl;
-                        sql="Select Count(CallalorDdje) from "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Where CallalorDdh='" + CallalorDdh + "'";
+                        sql="Select Count(CallalorDdje) from "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Where CallalorDdh='" + CallalorDdh + "' And CallalorUid=" + id;
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
@@ -571,6 +571,12 @@ namespace TorleLor.Model
                             case "xjyf":
                             case "hdfk":
                                 #region 货到付款
+                                sql = "select CallalorDdlx From "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Where CallalorDdh='" + CallalorDdh + "'";
+                                if (FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdlx") == "3")
+                                {
+                                    //在线充值须在线支付，付款后才增加到帐户余额
+                                    AldaRaSub.AldaRaFun.FunHistoryBack("在线充值不能货到付款，请选择在线支付！");
+                                }
                                 sql = "update "+TalraRa.AllVar.SjkQz()+"CallalorDdgl Set CallalorIsFk='n',CallalorDdzt='2',CallalorPcSj='p',CallalorZfjyh='" + CallalorZflx + "' Where CallalorDdh='" + CallalorDdh + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
                                 mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + CallalorDdh;
