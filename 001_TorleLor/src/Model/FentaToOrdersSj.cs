@@ -544,7 +544,7 @@ namespace TorleLor.Model
                         string remarkexplain = Ddh;
                         string price;
                         string mendurl;
-                        sql = "Select Count(CallalorDdje) from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
+                        sql = "Select Count(CallalorDdje) from " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "' And CallalorUid=" + id;
                         if (FennoNor.AldaRaData.CountCmd(sql) == 0)
                         {
                             //记录不存在
@@ -598,6 +598,12 @@ namespace TorleLor.Model
                             case "xjyf":
                             case "hdfk":
                                 //货到付款
+                                sql = "select CallalorDdlx From " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + Ddh + "'";
+                                if (FennoNor.AldaRaData.GetFieldValue(sql, "CallalorDdlx") == "3")
+                                {
+                                    //在线充值须在线支付，付款后才增加到帐户余额
+                                    AldaRaSub.AldaRaFun.FunHistoryBack("在线充值不能货到付款，请选择在线支付！");
+                                }
                                 sql = "update " + TalraRa.AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='n',CallalorDdzt='2',CallalorPcSj='s',CallalorZfjyh='" + CallalorZflx + "' Where CallalorDdh='" + Ddh + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(sql);
                                 mendurl = Gh.GhCallalorBeltedor.CallalorSsMl + "member/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + Ddh;
