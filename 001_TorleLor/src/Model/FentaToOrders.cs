@@ -523,7 +523,7 @@ namespace TorleLor.Model
                     string ddh = strDdh;
                     string productName = strDdh;
                     //判断是否存在数据
-                    strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
+                    strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "' And CallalorUid=" + uid;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
                         AldaRaFun.AldaRaErrorToBack("异常订单");
@@ -580,6 +580,12 @@ namespace TorleLor.Model
                             break;
                         case "xjyf":
                         case "hdfk":
+                            strSql = "select CallalorDdlx From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
+                            if (AldaRaData.GetFieldValue(strSql, "CallalorDdlx") == "3")
+                            {
+                                //在线充值须在线支付，付款后才充值到用户余额
+                                AldaRaFun.AldaRaErrorToBack("在线充值不能货到付款，请选择在线支付！");
+                            }
                             strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='n',CallalorDdzt='2',CallalorPcSj='p',CallalorZfjyh='" + strCount + "' Where CallalorDdh='" + strDdh + "'";
                             AldaRaData.ExecuteCmd(strSql);
                             strFunAndParameter = Gh.GhCallalorHdh.CallalorSsMl + "member/?CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + strDdh;
@@ -608,7 +614,7 @@ namespace TorleLor.Model
                 case "qxdd":	//取消订单
                     strGoAndBack = AldaRaFun.AldaRaRequest("CallalorCp");
                     AldaRaSafe.OutFeiFa(strGoAndBack);
-                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strGoAndBack + "'";
+                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strGoAndBack + "' And CallalorUid=" + uid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", adminhref + "&CallalorDdzt=6");
                     break;
@@ -1266,16 +1272,16 @@ namespace TorleLor.Model
                 case "ztgl":	//更改订单状态
                     strDdh = (AldaRaFun.AldaRaRequest("CallalorDdh") ?? "").Replace("'", "''");
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorDdzt");
-                    strSql = "update  " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=" + mystu + " where  CallalorDdh='" + strDdh + "'";
+                    strSql = "update  " + AllVar.SjkQz() + "CallalorDdgl  Set CallalorDdzt=4 where  CallalorDdh='" + strDdh + "' And CallalorDdzt=3 And CallalorUid=" + strUid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=5&CallalorType=list&CallalorDdh=" + strDdh);
                     break;
                 case "scsp":	//删除订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
                     AldaRaSafe.OutFeiFa(strPayMode);
-                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strPayMode + "'";
+                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdMx Where CallalorDdh='" + strPayMode + "' And CallalorDdh In (select CallalorDdh from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorUid=" + strUid + ")";
                     AldaRaData.ExecuteCmd(strSql);
-                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strPayMode + "'";
+                    strSql = "delete from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strPayMode + "' And CallalorUid=" + strUid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref);
                     break;
@@ -1284,7 +1290,7 @@ namespace TorleLor.Model
                     string ddh = strDdh;
                     string productName = strDdh;
                     //判断是否存在数据
-                    strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
+                    strSql = "Select Count(CallalorDdje) from " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "' And CallalorUid=" + strUid;
                     if (AldaRaData.CountCmd(strSql) == 0)
                     {
                         AldaRaFun.AldaRaErrorToBack("异常订单");
@@ -1345,6 +1351,12 @@ namespace TorleLor.Model
                             break;
                         case "xjyf":
                         case "hdfk":
+                            strSql = "select CallalorDdlx From " + AllVar.SjkQz() + "CallalorDdgl Where CallalorDdh='" + strDdh + "'";
+                            if (AldaRaData.GetFieldValue(strSql, "CallalorDdlx") == "3")
+                            {
+                                //在线充值须在线支付，付款后才充值到用户余额
+                                AldaRaFun.AldaRaErrorToBack("在线充值不能货到付款，请选择在线支付！");
+                            }
                             strSql = "update " + AllVar.SjkQz() + "CallalorDdgl Set CallalorIsFk='n',CallalorDdzt='2',CallalorPcSj='s',CallalorZfjyh='" + strCount + "' Where CallalorDdh='" + strDdh + "'";
                             AldaRaData.ExecuteCmd(strSql);
                             strUrl = Gh.GhCallalorHdh.CallalorSsMl + "m/?Dhy=m&CallalorKenbest=ddgl&CallalorType=list&CallalorDdh=" + strDdh;
@@ -1375,7 +1387,7 @@ namespace TorleLor.Model
                 case "qxdd":	//取消订单
                     strPayMode = AldaRaFun.AldaRaRequest("CallalorCp");
                     AldaRaSafe.OutFeiFa(strPayMode);
-                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strPayMode + "'";
+                    strSql = "update " + AllVar.SjkQz() + "CallalorDdgl set CallalorDdzt=6 Where CallalorDdh='" + strPayMode + "' And CallalorUid=" + strUid;
                     AldaRaData.ExecuteCmd(strSql);
                     AldaRaFun.AldaRaPromptBox("操作成功！", Hegr.AdminHref + "&CallalorDdzt=6");
                     break;
