@@ -164,6 +164,35 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void CashOnDeliveryDoesNotCreditATopUpAndPayokKeepsToTheMembersOwnOrders()
+        {
+            if (site.Count("select count(*) from Synedex_CallalorZfsz where CallalorZflx='hdfk'") == 0)
+                site.Scalar("insert into Synedex_CallalorZfsz(CallalorZfm,CallalorZflx,CallalorZfms,CallalorYn) values('货到付款','hdfk','a','y')");
+            if (site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh='payee'") == 0)
+                site.Scalar("insert into Synedex_CallalorHysj(CallalorYh,CallalorUser,CallalorMm,CallalorZhje) values('payee','payee','e10adc3949ba59abbe56e057f20f883e',0)");
+            string cod = Convert.ToString(site.Scalar("select CallalorPayId from Synedex_CallalorZfsz where CallalorZflx='hdfk'"));
+            LogInBuyer();
+            double before = Balance();
+            // A top-up on the PC and the mobile balance page, set to cash on delivery: refused, not credited, still to pay.
+            string pc = Regex.Match(site.Post("member/?Action=ok", Site.Pairs("CallalorCzje", "45", "CallalorKenbest", "zhye", "CallalorType", "czok")).Url.Query, @"CallalorDdh=(\d+)").Groups[1].Value;
+            Assert.Contains("请选择在线支付", site.Post("member/?action=ok", Site.Pairs("CallalorZfms", cod, "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", pc)).Body);
+            Reply opened = site.Submit("member/?Dhy=m&CallalorKenbest=zhye", "账户充值", "CallalorCzje", "45");
+            Assert.Contains("请选择在线支付", site.Submit(opened, "现在就支付", "CallalorZfms", cod).Body);
+            Assert.Equal(before, Balance());
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh in (@p0,@p1) and CallalorDdzt=1 and CallalorIsFk='n'", pc, Regex.Match(opened.Url.Query, @"CallalorDdh=(\d+)").Groups[1].Value));
+            // An order of goods keeps cash on delivery.
+            string order = Order("9.9");
+            Assert.Contains("货到付款操作成功", site.Post("member/?action=ok", Site.Pairs("CallalorZfms", cod, "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", order)).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorDdzt=2 and CallalorZfjyh='hdfk'", order));
+            // Another member's order number, on the PC and the mobile form: refused, and that order is left as it was.
+            string theirs = Order("9.9");
+            site.Scalar("update Synedex_CallalorDdgl set CallalorUid=(select CallalorId from Synedex_CallalorHysj where CallalorYh='payee') where CallalorDdh=@p0", theirs);
+            foreach (string dhy in new[] { "", "m" })
+                Assert.Contains("异常订单", site.Post("member/?action=ok", Site.Pairs("CallalorZfms", cod, "CallalorShdz", "7", "CallalorKenbest", "ddgl", "CallalorType", "payok", "CallalorDdh", theirs, "Dhy", dhy)).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorDdgl where CallalorDdh=@p0 and CallalorDdzt=1 and CallalorShdz=0 and ifnull(CallalorZffs,0)=0", theirs));
+        }
+
+        [Fact]
         public void WapAlipayRequestIsSignedWithTheMobileAccountAndOnlyAConfirmedNoticeMarksTheOrderPaid()
         {
             string order = Order("8.8");
