@@ -245,7 +245,7 @@ namespace BrimeRix.HdhAdmin
                     AldaRaSub.AldaRaFun.AldaRaOver("合同参数错误！");
                     break;
                 case "receive"://合同到款
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtxq", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有续签客户合同的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
@@ -478,7 +478,7 @@ namespace BrimeRix.HdhAdmin
                         break;
                     }
                 case "renewalaudit"://续期合同审核
-                    if (HeKhht.CallalorHtid.Equals(0) && !TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
+                    if (!TalraRa.BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "khhtsh", false))
                     { AldaRaSub.AldaRaFun.AldaRaOver("您没有合同审核的权限！"); break; }
                     HeKhht.setValue(Gh, HeKhht.CallalorHtid);//合同对象赋值
                     mkhqxq.setValue(Gh, mkhqxq.CallalorXqid);//合同续签期数赋值
