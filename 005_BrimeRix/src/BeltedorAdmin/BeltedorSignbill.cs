@@ -34,6 +34,11 @@ public class BeltedorSignbill
                 AdminRightTop("", "");
                 hemx.requestValue();
                 hemx.setValue(Gh, hemx.CallalorMxid);
+                heqd.setValue(Gh, hemx.CallalorQdid);
+                if (!heqd.CallalorGjyw.Equals(MyAdmin) && !BeltedorModel.BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "qdmxlr,qdmxxg,qdmxsc,qdmxck,qdjxdc", true))
+                {
+                    AldaRaVoid.AldaRaParentClosed("没有操作当前功能的权限！");
+                }
                 sbstr.Append("<table border='0' class='layui-form layui-table layui-table hdhtable98' cellpadding='0' cellspacing='0'>\n");
                 sbstr.Append($@"
                             <tr>
