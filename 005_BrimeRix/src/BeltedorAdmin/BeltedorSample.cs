@@ -1071,6 +1071,7 @@ namespace BrimeRix.BeltedorAdmin
                                 #region  删除测试附件
                                 BeltedorEnCallalorYpdacsfj hecsfj = new BeltedorEnCallalorYpdacsfj();
                                 hecsfj.requestValue();
+                                BeltedorAdminMain.AdminIsDemo(Gh, "csjgsc");
                                 if (hecsfj.CallalorFjid > 0)
                                 {
                                     hecsfj.setValue(Gh, hecsfj.CallalorFjid);
@@ -1143,7 +1144,7 @@ namespace BrimeRix.BeltedorAdmin
                                 {
                                     AldaRaFile.AldaRaDeleteFile(heYpcsfj.CallalorWjdz, "../");
                                 }
-                                heYpcsfj.CallalorWjdz = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Fjml, BeltedorUpWj.UpWj_Fjwj, BeltedorUpWj.UpWj_Fjdx, Gh.GhCallalorBeltedor.CallalorSsMl, 0, "../");
+                                heYpcsfj.CallalorWjdz = AldaRaFile.AldaRaUpNewFile("CallalorWj", BeltedorUpWj.UpWj_Djml + BeltedorUpWj.UpWj_Fjml, BeltedorUpWj.UpWj_Fjwj, BeltedorUpWj.UpWj_Fjdx, Gh.GhCallalorBeltedor.CallalorSsMl, 0, "../").Replace(BeltedorUpWj.UpWj_Djml, "");
                                 if (heYpcsfj.setInsertUpdate(heYpcsfj) > 0)
                                 {
                                     sql = "update " + AllVar.SjkQz() + "CallalorYpdacs set CallalorFjsl=CallalorFjsl+1 where CallalorCsid=" + heYpcsfj.CallalorCsid;
@@ -1201,7 +1202,7 @@ namespace BrimeRix.BeltedorAdmin
                                     </tr>
                                     </table>
                                     ");
-                                sql = @"select Donforfjid,CallalorFjlx,CallalorFjsm,CallalorWjdz,CallalorScrq,CallalorScr  from (" + BeltedorEnCallalorYpdacsfj.getSql(Gh, " where CallalorCsid=" + heYpcs.CallalorCsid) + @")abc";
+                                sql = @"select CallalorFjid,CallalorFjlx,CallalorFjsm,CallalorWjdz,CallalorScrq,CallalorScr  from (" + BeltedorEnCallalorYpdacsfj.getSql(Gh, " where CallalorCsid=" + heYpcs.CallalorCsid) + @")abc";
                                 using (DataTable rst3 = AldaRaData.GetDataTable(sql))
                                 {
                                     if (rst3.Rows.Count > 0)
@@ -1232,7 +1233,7 @@ namespace BrimeRix.BeltedorAdmin
                                             <td align='center'><b class='white'><a href='" + Gh.GhCallalorBeltedor.CallalorSsMl + hecsfjb.CallalorWjdz + @"'>下载</a></b></td>
                                             <td align='center'><b class='white'>" + hecsfjb.CallalorScr + @"</b></td>
                                             <td align='center'>
-                                            <a href='?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=delfj&Donforfjid=" + hecsfjb.CallalorFjid + @"' class='white'>删除</a>
+                                            <a href='?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=delfj&CallalorFjid=" + hecsfjb.CallalorFjid + @"' class='white'>删除</a>
                                             <!--<a href='#' onclick=""if(checkclick('确定删除')){location.href='?CallalorDalvobex=" + Hegr.CallalorDalvobex + "&CallalorType=" + Hegr.CallalorType + "&CallalorThree=delfj&Donforfjid=" + hecsfjb.CallalorFjid + @"';}"" class='white'>删除</a>-->
                                             </td>
                                             </tr>
