@@ -80,6 +80,32 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void RenewalReceiptAndAuditPagesOpenOnlyForStaffWithTheRight()
+        {
+            Assert.True((bool)Save("0", khid.ToString(), "到款审核合同", NewNumber(), "6000")["success"]);
+            long htid = site.Count("select CallalorHtid from Synedex_CallalorKhht where CallalorHtmc='到款审核合同'");
+            Assert.True((bool)site.Call("webservice/admincontract.asmx/HdhRenewalSave", "ParaKhid", "0", "CallalorXqid", "0", "CallalorHtid", htid.ToString(),
+                "CallalorXqjs", "2027-12-31", "CallalorXqje", "6000", "CallalorXqsk", "0", "CallalorKhqdr", "张三", "CallalorWfqdr", "管理员", "CallalorXqbj", "")["success"]);
+            long xqid = site.Count("select CallalorXqid from Synedex_CallalorKhhtxq where CallalorHtid=@p0 and CallalorSqqs='1'", htid);
+            string receive = Page + "&CallalorType=receive&CallalorHtid=" + htid, audit = Page + "&CallalorType=renewalaudit&CallalorHtid=" + htid + "&CallalorXqid=" + xqid;
+            // Staff of role 4501 hold no contract right, staff of role 4502 the renewal (khhtxq) and audit (khhtsh) rights.
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd,Jsid) select 'ht4501','ht4501',2,'员工',Pwd,4501 from Synedex_CallalorGlcy where admin='admin'");
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd,Jsid) select 'ht4502','ht4502',2,'员工',Pwd,4502 from Synedex_CallalorGlcy where admin='admin'");
+            site.Scalar("insert into Synedex_CallalorGlqx(CallalorGly,CallalorQxm) values('4502','khhtxq'),('4502','khhtsh')");
+            try
+            {
+                site.Cookies = site.AdminCookies("ht4501");
+                Assert.Contains("您没有续签客户合同的权限！", site.Get(receive).Body);
+                Assert.Contains("您没有合同审核的权限！", site.Get(audit).Body);
+                site.Cookies = site.AdminCookies("ht4502");
+                Assert.Contains("hdhrenewalsave()", site.Get(receive).Body);
+                Assert.Contains("admincontract.asmx/HdhRenewalAudit", site.Get(audit).Body);
+            }
+            finally { site.Cookies = site.AdminCookies("admin"); }
+            Assert.Contains("admincontract.asmx/HdhRenewalAudit", site.Get(audit).Body);
+        }
+
+        [Fact]
         public void ContractSaveRefusesAMissingCustomer()
         {
             Assert.Equal("未选择客户", (string)Save("0", "0", "无客户合同", "HT0", "100")["msg"]);
