@@ -310,5 +310,72 @@ namespace AldaRa.Tests
             site.Cookies = site.AdminCookies("admin");
             Assert.Null(Row(List("admincustomer.asmx/HdhCustomerMain", "beltedorSsz", "演示客户"), "CallalorKhmc", "演示客户"));
         }
+
+        /// <summary>A staff member (level 2) of the given role, holding the given role codes.</summary>
+        private void Staff(string admin, int role, params string[] codes)
+        {
+            site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd,Jsid) select @p0,@p0,2,'员工',Pwd,@p1 from Synedex_CallalorGlcy where admin='admin'", admin, role);
+            foreach (string code in codes) site.Scalar("insert into Synedex_CallalorGlqx(CallalorGly,CallalorQxm) values(@p0,@p1)", role.ToString(), code);
+        }
+
+        [Fact]
+        public void SignBillLineDetailOpensForStaffWithASignBillRightOrTheOrdersFollowerOnly()
+        {
+            int qdid = SignOrder(Customer("客户4503", "13900004503"), "QD4503");
+            Ok(site.Call("webservice/adminsignbill.asmx/HdhSignbillSave", "CallalorMxid", "0", "CallalorQdid", qdid.ToString(), "CallalorMxlx", "1", "CallalorMxmc", "明细4503",
+                "CallalorMxdw", "台", "CallalorMxdj", "100", "CallalorGmsl", "1", "CallalorGmzk", "10", "CallalorZje", "100", "CallalorJfrq", "2026-01-20"));
+            string detail = "admin/hdhoa.aspx?CallalorKenbest=signbill&CallalorType=detail&CallalorMxid=" + (string)Row(List("adminsignbill.asmx/HdhSignbillMain"), "mxmc", "明细4503")["CallalorMxid"];
+            Staff("oa4503", 4503);
+            Staff("oa4504", 4504, "qdmxck");
+            try
+            {
+                site.Cookies = site.AdminCookies("oa4503");
+                Reply refused = site.Get(detail);
+                Assert.Contains("没有操作当前功能的权限！", refused.Body);
+                Assert.DoesNotContain("明细4503", refused.Body);
+                site.Cookies = site.AdminCookies("oa4504");
+                Assert.Contains("明细4503", site.Get(detail).Body);
+                site.Scalar("update Synedex_CallalorKhqd set CallalorGjyw='oa4503' where CallalorQdid=@p0", qdid);
+                site.Cookies = site.AdminCookies("oa4503");
+                Assert.Contains("明细4503", site.Get(detail).Body);
+            }
+            finally { site.Cookies = site.AdminCookies("admin"); }
+        }
+
+        [Fact]
+        public void TestAttachmentIsListedAndItsDeleteLinkNeedsTheTestDeleteRight()
+        {
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleSave", "CallalorYpid", "0", "CallalorYpmc", "滤芯4505", "CallalorWybh", "W4505", "CallalorYplx", "原样",
+                "CallalorPfxh", "PF4505", "CallalorYycw", "A-4505", "CallalorRkrq", "2026-01-05"));
+            string ypid = (string)Row(List("adminsample.asmx/BeltedorSampleMain"), "Wybh", "W4505")["CallalorYpid"];
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCsSave", "CallalorCsid", "0", "CallalorYpid", ypid, "CallalorCsr", "管理员", "CallalorCsrq", "2026-01-06T10:00", "CallalorCsjg", "合格4505"));
+            string csid = (string)Row(List("adminsample.asmx/BeltedorSampleTestMain", "ParaYpid", ypid), "Csjg", "合格4505")["CallalorCsid"];
+            const string page = "admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ypcs&CallalorCsid=";
+            Reply form = site.Get(page + csid + "&CallalorThree=addannex");
+            Assert.Contains("附件上传成功！", site.PostMultipart("admin/hdhoa.aspx?action=ok", Site.Fields(Site.Form(form, "addannexok")),
+                Tuple.Create("CallalorWj", "报告4505.txt", System.Text.Encoding.UTF8.GetBytes("测试报告"))).Body);
+            string wjdz = (string)site.Scalar("select CallalorWjdz from Synedex_CallalorYpdacsfj where CallalorCsid=@p0", csid);
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(site.Root, wjdz)), wjdz);
+
+            // The test's 详情 lists the attachment with its download and 删除 links.
+            string detail = site.Get(page + csid + "&CallalorThree=detail").Body;
+            string delete = "admin/hdhoa.aspx" + System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(detail, "href='(\\?[^']*delfj[^']*)'").Groups[1].Value);
+            Assert.Contains("CallalorFjid=", delete);
+            Assert.Contains("测试报告", System.Text.Encoding.UTF8.GetString(site.GetBytes(System.Text.RegularExpressions.Regex.Match(detail, "href='/?([^']*)'>下载").Groups[1].Value)));
+
+            Staff("oa4505", 4505, "csjgck");
+            Staff("oa4506", 4506, "csjgck", "csjgsc");
+            try
+            {
+                site.Cookies = site.AdminCookies("oa4505");
+                Assert.Contains("权限不够！", site.Get(delete).Body);
+                Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorYpdacsfj where CallalorCsid=@p0", csid));
+                site.Cookies = site.AdminCookies("oa4506");
+                Assert.Contains("删除成功！", site.Get(delete).Body);
+            }
+            finally { site.Cookies = site.AdminCookies("admin"); }
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorYpdacsfj where CallalorCsid=@p0", csid));
+            Assert.False(System.IO.File.Exists(System.IO.Path.Combine(site.Root, wjdz)), wjdz);
+        }
     }
 }
