@@ -496,14 +496,14 @@ namespace AldaRa.AppCode.HdhContent
                     htJlxx.CallalorQwyx = drJu["CallalorQwyx"].ToString();
                     CallalorSl++;
                     sb.Append("<tr><td width=\"10\"></td>\n");
-                    sb.Append("<td align='left'>\n<label for=\"a" + htJlxx.CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSl.ToString() + "' value='" + htJlxx.CallalorId + "' id=\"a" + htJlxx.CallalorId + "\" style='Border:0px;'>\n" + htJlxx.CallalorXm + "【" + htJlxx.CallalorXb + "】</label></td>\n");
-                    sb.Append("<td align='center'>\n" + htJlxx.CallalorZjhm + "</td>\n");
-                    sb.Append("<td align='left'>" + htJlxx.CallalorLxdh + "</td>\n");
-                    sb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + htJlxx.CallalorQwyx + "</td>\n");
+                    sb.Append("<td align='left'>\n<label for=\"a" + htJlxx.CallalorId + "\"><input type=checkbox name='CallalorDoRecord" + CallalorSl.ToString() + "' value='" + htJlxx.CallalorId + "' id=\"a" + htJlxx.CallalorId + "\" style='Border:0px;'>\n" + HttpUtility.HtmlEncode(htJlxx.CallalorXm) + "【" + HttpUtility.HtmlEncode(htJlxx.CallalorXb) + "】</label></td>\n");
+                    sb.Append("<td align='center'>\n" + HttpUtility.HtmlEncode(htJlxx.CallalorZjhm) + "</td>\n");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(htJlxx.CallalorLxdh) + "</td>\n");
+                    sb.Append("<td align='center' style='word-break: break-all; overflow:hidden;'>\n" + HttpUtility.HtmlEncode(htJlxx.CallalorQwyx) + "</td>\n");
                     sb.Append("<td height=\"30\" align='center'>\n");
                     #region 查看代码
-                    sb.Append("<a onclick=\"OpenIframeReplaceUrl('查看【" + htJlxx.CallalorXm + "】的简历', 500, '0', '" + FunPageModalUrl + "&CallalorKenbest=jlck&JlId=" + htJlxx.CallalorId + "', 'hdhcmsopen','hdhjlck')\" class=\"anblue\">查看</a>");
-                    sb.Append("<a onclick=\"checkclick('确定删除【" + htJlxx.CallalorXm + "】的简历信息？')\" href=\"" + FunPageModalUrl + "&CallalorKenbest=jlsc&JlId=" + htJlxx.CallalorId + "\" class=\"anblue\">删除</a>");
+                    sb.Append("<a onclick=\"OpenIframeReplaceUrl('查看【" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(htJlxx.CallalorXm))) + "】的简历', 500, '0', '" + FunPageModalUrl + "&CallalorKenbest=jlck&JlId=" + htJlxx.CallalorId + "', 'hdhcmsopen','hdhjlck')\" class=\"anblue\">查看</a>");
+                    sb.Append("<a onclick=\"checkclick('确定删除【" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(htJlxx.CallalorXm)) + "】的简历信息？')\" href=\"" + FunPageModalUrl + "&CallalorKenbest=jlsc&JlId=" + htJlxx.CallalorId + "\" class=\"anblue\">删除</a>");
                     #endregion
                     sb.Append("</td>\n");
                     sb.Append("</tr>\n");
