@@ -602,7 +602,7 @@ namespace PrideRen.Admin
 					wzcp = "1";
 					strjcyn = "1";
 					strsmdz = "1";
-					string Cz = An_Sh + "&Lx=" + Lx + "&Zt=" + Zt + "&Qj=" + Qj + "&Jc=" + Jc;
+					string Cz = An_Sh + "&Lx=" + HttpUtility.UrlEncode(Lx) + "&Zt=" + HttpUtility.UrlEncode(Zt) + "&Qj=" + HttpUtility.UrlEncode(Qj) + "&Jc=" + HttpUtility.UrlEncode(Jc);
 //--开始
 					int PSize = 10;
                     //--开始
@@ -658,7 +658,7 @@ namespace PrideRen.Admin
 					}
 					str.Append("</select>");
 
-					Cz = An_Sh+"&Lx="+Lx+"&Zt="+Zt+"&Jc="+Jc;
+					Cz = An_Sh+"&Lx="+HttpUtility.UrlEncode(Lx)+"&Zt="+HttpUtility.UrlEncode(Zt)+"&Jc="+HttpUtility.UrlEncode(Jc);
 					str.Append("<select name='QyYn' size='1' onchange=\"location.href='"+Cz+"&Qj='+this.value;\">");
 					str.Append("<option value='0'>启禁状态</option>");
 					foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorQjZt) ) )
@@ -672,7 +672,7 @@ namespace PrideRen.Admin
 					str.Append("</select>");
 
 					if( boolhdhkqsh==true ){
-						Cz = An_Sh+"&Lx="+Lx+"&Qj="+Qj+"&Jc="+Jc;
+						Cz = An_Sh+"&Lx="+HttpUtility.UrlEncode(Lx)+"&Qj="+HttpUtility.UrlEncode(Qj)+"&Jc="+HttpUtility.UrlEncode(Jc);
 						str.Append("<select name='GlyZt' size='1' onchange=\"location.href='"+Cz+"&Zt='+this.value;\">");
 						str.Append("<option value='0'>审核状态</option>");
 						foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorGlyZt) ) )
@@ -685,7 +685,7 @@ namespace PrideRen.Admin
 						}
 						str.Append("</select>");						
 						//=====
-						Cz = An_Sh+"&Lx="+Lx+"&Zt="+Zt+"&Qj="+Qj;
+						Cz = An_Sh+"&Lx="+HttpUtility.UrlEncode(Lx)+"&Zt="+HttpUtility.UrlEncode(Zt)+"&Qj="+HttpUtility.UrlEncode(Qj);
 						str.Append("<select name='JcYn' size='1' onchange=\"location.href='"+Cz+"&Jc='+this.value;\">");
 						str.Append("<option value='0'>是否注册</option>");
 						foreach (int i1 in Enum.GetValues( typeof(TalraRa.BeltedorEnum.BeltedorMainEnum.BeltedorJcYn) ) )
