@@ -261,6 +261,14 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void StaffListKeepsItsFilterValuesInsideItsSelectLink()
+        {
+            string list = site.Get(Admin + "?CallalorKenbest=gly&Lx=" + Uri.EscapeDataString("O\"Neil") + "&Jc=" + Uri.EscapeDataString("<b>x</b>")).Body;
+            Assert.Contains("onchange=\"location.href='?CallalorKenbest=gly&Lx=O%22Neil&Zt=&Jc=%3cb%3ex%3c%2fb%3e&Qj='+this.value;\"", list);
+            Assert.DoesNotContain("<b>x</b>", list);
+        }
+
+        [Fact]
         public void EmailTemplateIsEditedAndThePushMailReachesTheCatcher()
         {
             site.Switch("donformemberyn", "y");
