@@ -72,16 +72,16 @@ namespace BrimeRix.BeltedorAdmin
                             rst.Append("<table border='0' class='lb' cellpadding='0' cellspacing='0' st yle='float:left;width:200px;margin:5px;'>\n");
                             rst.Append(@"
                             <tr>
-                            <td width='20'></td><td class='xhx' width='90' ><span style='color:#f00;'>名称编号*:</span></td><td width='200'><input type='text' name='CallalorMcbh' id='CallalorMcbh' value='" + heckcw.CallalorMcbh + @"' required class='dsrk'></td>
+                            <td width='20'></td><td class='xhx' width='90' ><span style='color:#f00;'>名称编号*:</span></td><td width='200'><input type='text' name='CallalorMcbh' id='CallalorMcbh' value='" + HttpUtility.HtmlAttributeEncode(heckcw.CallalorMcbh) + @"' required class='dsrk'></td>
                             <td width='20'></td><td class='xhx' width='90' ><span>仓储类型:</span></td><td>" + sbCclx.ToString() + @"</td>
                             </tr>
                             <tr>
-                            <td width='20'></td><td class='xhx' width='90' ><span>所在地址*:</span></td><td width='200'><input type='text' name='CallalorSzdz' id='CallalorSzdz' value='" + heckcw.CallalorSzdz + @"'  class='dsrk'></td>
-                            <td width='20'></td><td class='xhx' width='90' ><span>储位前缀*:</span></td><td><input type='text' name='CallalorWzqz' id='CallalorWzqz' value='" + heckcw.CallalorWzqz + @"'  class='dsrk'></td>
+                            <td width='20'></td><td class='xhx' width='90' ><span>所在地址*:</span></td><td width='200'><input type='text' name='CallalorSzdz' id='CallalorSzdz' value='" + HttpUtility.HtmlAttributeEncode(heckcw.CallalorSzdz) + @"'  class='dsrk'></td>
+                            <td width='20'></td><td class='xhx' width='90' ><span>储位前缀*:</span></td><td><input type='text' name='CallalorWzqz' id='CallalorWzqz' value='" + HttpUtility.HtmlAttributeEncode(heckcw.CallalorWzqz) + @"'  class='dsrk'></td>
                             </tr>
                             <tr>
-                            <td width='20'></td><td class='xhx' width='90' ><span>负责人姓名:</span></td><td><input type='text' name='CallalorFzrxm' id='CallalorFzrxm' value='" + heckcw.CallalorFzrxm + @"'  class='dsrk'></td>
-                            <td width='20'></td><td class='xhx' width='90' ><span>负责人电话:</span></td><td width='200'><input type='text' name='CallalorFzrdh' id='CallalorFzrdh' value='" + heckcw.CallalorFzrdh + @"' class='dsrk'></td>
+                            <td width='20'></td><td class='xhx' width='90' ><span>负责人姓名:</span></td><td><input type='text' name='CallalorFzrxm' id='CallalorFzrxm' value='" + HttpUtility.HtmlAttributeEncode(heckcw.CallalorFzrxm) + @"'  class='dsrk'></td>
+                            <td width='20'></td><td class='xhx' width='90' ><span>负责人电话:</span></td><td width='200'><input type='text' name='CallalorFzrdh' id='CallalorFzrdh' value='" + HttpUtility.HtmlAttributeEncode(heckcw.CallalorFzrdh) + @"' class='dsrk'></td>
                             </tr>
                             <tr>
 
@@ -89,7 +89,7 @@ namespace BrimeRix.BeltedorAdmin
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false)) { rst.Append(@"<tr class='submithdhcmstr'><td width='20'></td><td></td><td colspan='4'><input type='button' value='保存' class='antjk' onclick='hdhsampleccsave()'></td></tr>
 "); }
                             rst.Append(HdhStruct.BtnSubHide("CallalorCcId", heckcw.CallalorCcId.ToString(), "CallalorCcId"));
-                            rst.Append(HdhStruct.BtnSubHide("CallalorSjbm", heckcw.CallalorSjbm, "CallalorSjbm"));
+                            rst.Append(HdhStruct.BtnSubHide("CallalorSjbm", HttpUtility.HtmlAttributeEncode(heckcw.CallalorSjbm), "CallalorSjbm"));
                             rst.Append("</table>\n");
                             if (BeltedorAdminMain.AdminIsDemoIsTrue(Gh, "ckhjwh", false))
                             {
@@ -111,6 +111,7 @@ namespace BrimeRix.BeltedorAdmin
                          dataType:'json',
                          contentType: 'application/x-www-form-urlencoded; charset=utf-8',
                          data:{
+                         CallalorCcId:$('#CallalorCcId').val(),
                          CallalorMcbh:CallalorMcbh,
                          CallalorCclx:CallalorCclx,
                          CallalorSzdz:CallalorSzdz,
@@ -175,12 +176,12 @@ namespace BrimeRix.BeltedorAdmin
                                         }
                                         rst.Append(@"
                                     <tr><td></td>
-                                    <td>" + tzbz + heYpcc.CallalorMcbh + @"</td>
+                                    <td>" + tzbz + HttpUtility.HtmlEncode(heYpcc.CallalorMcbh) + @"</td>
                                     <td>" + System.Enum.GetName(typeof(BeltedorCclx), heYpcc.CallalorCclx) + @"</td>
-                                    <td>" + heYpcc.CallalorWzqz + @"</td>
-                                    <td>" + heYpcc.CallalorSzdz + @"</td>
-                                    <td>" + heYpcc.CallalorFzrxm + @"</td>
-                                    <td>" + heYpcc.CallalorFzrdh + @"</td>
+                                    <td>" + HttpUtility.HtmlEncode(heYpcc.CallalorWzqz) + @"</td>
+                                    <td>" + HttpUtility.HtmlEncode(heYpcc.CallalorSzdz) + @"</td>
+                                    <td>" + HttpUtility.HtmlEncode(heYpcc.CallalorFzrxm) + @"</td>
+                                    <td>" + HttpUtility.HtmlEncode(heYpcc.CallalorFzrdh) + @"</td>
                                     <td>
                                     <a onclick='aldaRaOpenIframes(""新增仓库储位"",""98%;"",""" + dhref + @"&CallalorThree=add&CallalorSjbm=" + heYpcc.CallalorXtbm + @""",""modelLable"",""sampleckcw"",""hdhztl"",""hdhtckall"")' class='xan'>新增子项</a>
                                     <a onclick='delCcData(" + heYpcc.CallalorCcId + @")' class='xan'>删除</a>
@@ -318,7 +319,7 @@ namespace BrimeRix.BeltedorAdmin
                                         {
                                             BeltedorEnCallalorYpdacc hecw = new BeltedorEnCallalorYpdacc();
                                             hecw.getDataRow(drccw);
-                                            sbSzcw.Append("<option value='" + hecw.CallalorXtbm + "'>" + (hecw.CallalorXtbm.Trim().Length > 3 ? "&nbsp;&nbsp;|-" + new string('a', hecw.CallalorXtbm.Length / 3).Replace("a", "-") : "") + hecw.CallalorMcbh + "</option>");
+                                            sbSzcw.Append("<option value='" + hecw.CallalorXtbm + "'>" + (hecw.CallalorXtbm.Trim().Length > 3 ? "&nbsp;&nbsp;|-" + new string('a', hecw.CallalorXtbm.Length / 3).Replace("a", "-") : "") + HttpUtility.HtmlEncode(hecw.CallalorMcbh) + "</option>");
                                         }
                                         sbSzcw.Append("</select>");
                                     }
