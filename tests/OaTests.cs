@@ -298,6 +298,21 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void StorageLocationFormShowsQuotedValuesWholeAndItsSaveUpdatesTheRow()
+        {
+            const string name = "O'Neil \"A\"";
+            Ok(site.Call("webservice/adminsample.asmx/BeltedorSampleCcSave", "CallalorMcbh", name, "CallalorCclx", "1", "CallalorSjbm", "", "CallalorSzdz", "<b>x</b>"));
+            long id = Convert.ToInt64(site.Scalar("select CallalorCcId from Synedex_CallalorYpdacc where CallalorMcbh=@p0", name));
+            string form = site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ckcw&CallalorThree=add&CallalorCcId=" + id).Body;
+            Assert.Equal(name, WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(form, "id='CallalorMcbh' value='([^']*)'").Groups[1].Value));
+            // The edit form's script posts the row's id, so saving it again updates the row.
+            Assert.Contains("CallalorCcId:$('#CallalorCcId').val()", form);
+            form = site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ckcw&CallalorThree=add&CallalorSjbm=" + Uri.EscapeDataString("1\"2")).Body;
+            Assert.Equal("1\"2", WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(form, "value=\"([^\"]*)\" name=\"CallalorSjbm\"").Groups[1].Value));
+            Assert.DoesNotContain("<b>x</b>", site.Get("admin/hdhoa.aspx?CallalorKenbest=sample&CallalorType=ckcw").Body);
+        }
+
+        [Fact]
         public void DemoAccountSeesTheOaButIsRefusedWrites()
         {
             site.Scalar("insert into Synedex_CallalorGlcy(admin,adminuser,admin_qx,admin_xm,Pwd) select 'oademo','oademo',9,'演示',Pwd from Synedex_CallalorGlcy where admin='admin'");
