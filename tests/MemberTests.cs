@@ -188,8 +188,8 @@ namespace AldaRa.Tests
             page = site.Get("member/?CallalorKenbest=card").Body;
             Assert.Contains("src=\"../js/date.js\"", page);
             Assert.Equal(200, site.Get("member/images/card_bj.png").Status);
-            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page.Replace("</select >", "</select>"), "CallalorName", "Dora D", "CallalorPhone", "13800000001", "CallalorQslyr", "1990-05-17")).Body);
-            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorCsrq='1990-05-17'", dora));
+            Assert.Contains("操作成功", site.Post("member/?action=ok", Site.Fields(page.Replace("</select >", "</select>"), "CallalorName", "Dora O'Neil", "CallalorPhone", "13800000001", "CallalorQslyr", "1990-05-17")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorHysj where CallalorYh=@p0 and CallalorCsrq='1990-05-17' and CallalorXm=@p1", dora, "Dora O'Neil"));
             Assert.Contains("K000000001", site.Get("member/?CallalorKenbest=card").Body);
             site.Cookies = site.AdminCookies("admin");
             Assert.Contains("K000000001", site.Get("admin/Hdhadmin.aspx?CallalorKenbest=mem&CallalorType=whyk&HdhLx=3&HdhDo=4").Body);
@@ -305,6 +305,13 @@ namespace AldaRa.Tests
             Assert.Contains("value=\"O'Neil 助学\"", site.Get("member/?CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + contribution).Body);
             long goods = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc='冬衣十件' and CallalorYh=@p0", grace);
             Assert.Contains("value=\"Grace\"", site.Get("member/?CallalorKenbest=zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=" + goods).Body);
+            // The mobile form saves a name with a quote, and updates it.
+            page = site.Get("member/?Dhy=m&CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation).Body;
+            Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "O'Neil 手机", "CallalorYhj", "300", "CallalorSj", "2026-01-04 10:00:00")).Body);
+            long mobile = site.Count("select CallalorId from Synedex_CallalorWzLr where CallalorMc=@p0 and CallalorYh=@p1", "O'Neil 手机", grace);
+            page = site.Get("member/?Dhy=m&CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + mobile).Body;
+            Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "O'Neil 手机二")).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorId=@p0 and CallalorMc=@p1", mobile, "O'Neil 手机二"));
             Register("henry008");
             foreach (string other in new[] { "zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + contribution, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=" + goods, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=999999" })
             {
