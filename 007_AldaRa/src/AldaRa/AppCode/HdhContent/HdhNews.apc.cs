@@ -217,14 +217,14 @@ namespace AldaRa.AppCode.HdhContent
 						CallalorMknrList=CallalorMknrList + "<a onclick=\"openthisin('" + FieldCallalorWzlr.CallalorId + "')\"><b>视频已上传</b>点击播放</a><br>";
 					}
 					
-					String CallalorNbbtUrl=FieldCallalorWzlr.CallalorXzdz.ToLower();
-					if(CallalorNbbtUrl.IndexOf("http:")==-1 && CallalorNbbtUrl.IndexOf("https:")==-1)
+					String CallalorNbbtUrl=FieldCallalorWzlr.CallalorXzdz;
+					if(CallalorNbbtUrl.ToLower().IndexOf("http:")==-1 && CallalorNbbtUrl.ToLower().IndexOf("https:")==-1)
 					{
 						CallalorNbbtUrl="../" + CallalorNbbtUrl;
 					}
 					if(FieldCallalorWzlr.CallalorXzdz.Length > 7)
 					{
-						CallalorMknrList=CallalorMknrList + "<a href='" + CallalorNbbtUrl + "' target='_blank'><b>附件已上传</b>点击下载</a><br>";
+						CallalorMknrList=CallalorMknrList + "<a href='" + HttpUtility.HtmlAttributeEncode(CallalorNbbtUrl) + "' target='_blank'><b>附件已上传</b>点击下载</a><br>";
 					}
 					CallalorMknrList=CallalorMknrList + FieldCallalorWzlr.CallalorSj;
 					if(CallalorAllCs=="0")
