@@ -482,7 +482,7 @@ namespace AldaRa.AppCode.HdhContent
                 HdhGetSub.HdhCacheFileDelete(Fdlr, Fdh);
                 AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref) + "&CallalorKenbest=" + CallalorKenbest + "&CallalorType=xzwj&CallalorId=" + strHdhId + "&XxId=" + strXh);
             }
-            //删除存储的上传文件（存时去掉了 UpWj_Djml），只删其上传目录 dir 之内的文件
+            //删除存储的上传文件（存时去掉了 UpWj_Djml）或静态文件（dir 为空：站点根目录），只删其目录 dir 之内的文件
             void DoDeleteUpFile(string path, string dir)
             {
                 string root = System.IO.Path.GetFullPath(HttpContext.Current.Server.MapPath(BeltedorUpWj.UpWj_Djml + dir)).TrimEnd('/', '\\') + System.IO.Path.DirectorySeparatorChar;
@@ -521,7 +521,7 @@ namespace AldaRa.AppCode.HdhContent
                 {
                     CallalorWj = "select CallalorJtwj from " + AllVar.SjkQz() + "CallalorWzlr where CallalorId=" + Fdlr.CallalorId;
                     CallalorSql = AldaRaData.GetFieldValue(CallalorWj, "CallalorJtwj");
-                    AldaRaFile.AldaRaDeleteFile(CallalorSql, "../");
+                    DoDeleteUpFile(CallalorSql, "");
                 }
                 Fdlr.CallalorMc = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorMc", 50));
                 Fdlr.CallalorJtwj = AldaRaFun.AldaRaReplaceHtml(AldaRaFun.AldaRaRequestSubStr("CallalorJtwj", 100));
