@@ -128,6 +128,16 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void DownloadListLinksATypedAddressAsTyped()
+        {
+            long column = Column("download", "资料下载");
+            long id = Entry("admin/download.aspx", column, "CallalorMc", "手册");
+            Assert.Contains("操作成功", site.PostMultipart("admin/download.aspx?action=ok", Site.Pairs("CallalorAllCs", column.ToString(), "CallalorKenbest", "add",
+                "CallalorType", "xzok", "CallalorId", id.ToString(), "CallalorXz", "tjdz", "CallalorDz", "docs/O'Neil-Manual.PDF")).Body);
+            Assert.Contains("<a href='../docs/O&#39;Neil-Manual.PDF' target='_blank'>", site.Get("admin/download.aspx?CallalorAllCs=" + column).Body);
+        }
+
+        [Fact]
         public void DonationProjectAndDonatedGoodsAreAddedAndListed()
         {
             long money = Column("donation", "爱心捐款");
@@ -310,6 +320,19 @@ namespace AldaRa.Tests
             Assert.Contains("Allow:/default.aspx?did=" + article, File.ReadAllText(Path.Combine(site.Root, "robots.txt")));
             Assert.Contains(">地图里的文章</a>", File.ReadAllText(Path.Combine(site.Root, "sitemap.html")));
             Assert.Contains("<urlset>", File.ReadAllText(Path.Combine(site.Root, "sitemap.xml")));
+        }
+
+        [Fact]
+        public void ArticleResavedUnderANewStaticNameRemovesItsOldStaticFile()
+        {
+            long column = Column("news", "静态文章");
+            long id = Entry("admin/news.aspx", column, "CallalorMc", "关于", "CallalorJtwj", "about-old.html");
+            // The static generator writes the article's page under its chosen name in the site root.
+            site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=" + column + "&Dsj=0&Did=" + id);
+            Assert.True(File.Exists(Path.Combine(site.Root, "about-old.html")));
+            string edit = "admin/news.aspx?CallalorAllCs=" + column + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + id;
+            Assert.Contains("操作成功", site.Submit(edit, "name=\"CallalorMc\"", "CallalorJtwj", "about-new.html").Body);
+            Assert.False(File.Exists(Path.Combine(site.Root, "about-old.html")));
         }
 
         [Fact]
