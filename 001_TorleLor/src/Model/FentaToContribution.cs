@@ -125,10 +125,10 @@ namespace TorleLor.Model
                             Callalor1 = Dr[1].ToString();
                             if (AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb", 0)).ToString() == Callalor4)
                             {
-                                Sb.Append("<div class=\"xok\">◆ <a href=\"" + ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + Callalor2 + "" + "\">" + Callalor1 + "</a> 【<a href=\"" + ThisFileUrl + "&" + "CallalorType" + "=" + "add" + "&" + "CallalorDlb" + "=" + Callalor4 + "" + "\" class=\"orange\">增加</a>】</div>");
+                                Sb.Append("<div class=\"xok\">◆ <a href=\"" + ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + HttpUtility.UrlEncode(Callalor2) + "" + "\">" + Callalor1 + "</a> 【<a href=\"" + ThisFileUrl + "&" + "CallalorType" + "=" + "add" + "&" + "CallalorDlb" + "=" + Callalor4 + "" + "\" class=\"orange\">增加</a>】</div>");
                             }
                             else {
-                                Sb.Append("<div class=\"xlm\">◆ <a href=\"" + ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + Callalor2 + "" + "\">" + Callalor1 + "</a> 【<a href=\"" + ThisFileUrl + "&" + "CallalorType" + "=" + "add" + "&" + "CallalorDlb" + "=" + Callalor4 + "" + "\" class=\"orange\">增加</a>】</div>");
+                                Sb.Append("<div class=\"xlm\">◆ <a href=\"" + ThisFileUrl + "&" + "CallalorDlb" + "=" + Callalor4 + "&" + "CallalorWgZt" + "=" + HttpUtility.UrlEncode(Callalor2) + "" + "\">" + Callalor1 + "</a> 【<a href=\"" + ThisFileUrl + "&" + "CallalorType" + "=" + "add" + "&" + "CallalorDlb" + "=" + Callalor4 + "" + "\" class=\"orange\">增加</a>】</div>");
                             }
 
 
@@ -583,7 +583,7 @@ namespace TorleLor.Model
                         SqlStr = "delete from " + AllVar.SjkQz() + "CallalorWzLr  where CallalorId=" + Callalor + "";
                         AldaRaData.ExecuteCmd(SqlStr);
                     }
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, System.Web.HttpContext.Current.Session[Hegr.AdminHref].ToString());
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ThisFileUrl);
                     break;
                 case "donfordoallchoice":
                     Callalor7 = AldaRaFun.AldaRaRequest("CallalorCount", 0);
@@ -595,7 +595,7 @@ namespace TorleLor.Model
                             for (int i = 1; i <= Convert.ToInt16(Callalor7); i++)
                             {
                                 Callalor = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString(), 0)).ToString();
-                                if (Callalor != "0")
+                                if (Callalor != "0" && AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Callalor + " And CallalorYh=@p0", FunUrlYh) > 0)
                                 {
                                     SqlStr = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + Callalor + " Order By CallalorSj Desc";
                                     using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
@@ -635,8 +635,8 @@ namespace TorleLor.Model
                                 Callalor2 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString(), 0)).ToString();
                                 SqlStr = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Callalor + "";
                                 Callalor4 = AldaRaData.GetFieldValue(SqlStr, "CallalorDlb");
-                                SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + Callalor4 + ", CallalorLb=" + Callalor + AllVar.DVarSpace + " where CallalorId=" + Callalor2 + "";
-                                AldaRaData.ExecuteCmd(SqlStr);
+                                SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + Callalor4 + ", CallalorLb=" + Callalor + AllVar.DVarSpace + " where CallalorId=" + Callalor2 + " And CallalorYh=@p0";
+                                AldaRaData.ExecuteCmd(SqlStr, FunUrlYh);
 
                             }
                             break;
@@ -811,7 +811,7 @@ namespace TorleLor.Model
                     {
                         if (Dt.Rows.Count > 0)
                         {
-                            Sb.Append("<select class='hyselect' size=1 onchange=\"location.href='" + Callalor20 + "&CallalorDlb='+this.value+'&CallalorWgZt=" + Callalor2 + "'\">");
+                            Sb.Append("<select class='hyselect' size=1 onchange=\"location.href='" + Callalor20 + "&CallalorDlb='+this.value+'&CallalorWgZt=" + HttpUtility.UrlEncode(Callalor2) + "'\">");
                             Sb.Append("<option value='0'>所有内容</option>");
                             foreach (DataRow Dr in Dt.Rows)
                             {
@@ -1295,7 +1295,7 @@ namespace TorleLor.Model
                             for (int i = 1; i <= Convert.ToInt16(Callalor7); i++)
                             {
                                 Callalor = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString(), 0)).ToString();
-                                if (Callalor != "0")
+                                if (Callalor != "0" && AldaRaData.CountCmd("select count(CallalorId) from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + Callalor + " And CallalorYh=@p0", FunUrlYh) > 0)
                                 {
                                     SqlStr = "select CallalorWj from " + AllVar.SjkQz() + "CallalorScLr  where CallalorBm='news' And CallalorBh=" + Callalor + " Order By CallalorSj Desc";
                                     using (DataTable Dt = AldaRaData.GetDataTable(SqlStr))
@@ -1335,8 +1335,8 @@ namespace TorleLor.Model
                                 Callalor2 = AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString(), 0)).ToString();
                                 SqlStr = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + Callalor + "";
                                 Callalor4 = AldaRaData.GetFieldValue(SqlStr, "CallalorDlb");
-                                SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + Callalor4 + ", CallalorLb=" + Callalor + AllVar.DVarSpace + " where CallalorId=" + Callalor2 + "";
-                                AldaRaData.ExecuteCmd(SqlStr);
+                                SqlStr = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + Callalor4 + ", CallalorLb=" + Callalor + AllVar.DVarSpace + " where CallalorId=" + Callalor2 + " And CallalorYh=@p0";
+                                AldaRaData.ExecuteCmd(SqlStr, FunUrlYh);
 
                             }
                             break;
