@@ -354,7 +354,7 @@ namespace TorleLor.Model
                         mksql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + mid;
                         FennoNor.AldaRaData.ExecuteCmd(mksql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, HttpContext.Current.Session[ABackHref].ToString());
+                    AldaRaFun.FunTsxx(BeltedorAllTs.Tsxx_Czcg, ABackHref);
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -402,7 +402,7 @@ namespace TorleLor.Model
                             for (int i = 1; i <= System.Convert.ToInt16(CallalorCount); i++)
                             {
                                 string thisid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString())).ToString();
-                                mksql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + thisid;
+                                mksql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + MoveToInput;
                                 tid = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorDlb");
                                 mksql = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + tid + ", CallalorLb=" + MoveToInput + AllVar.DVarSpace + "where CallalorId=" + thisid + " And CallalorYh='" + SqlText(hdhSesMem) + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(mksql);
@@ -430,11 +430,11 @@ namespace TorleLor.Model
                             NodeName = mkdr[1].ToString();
                             if (AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == NodeId)
                             {
-                                lbug += "<div class=\"xok\">◆ <a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + CallalorWgZt + "\">" + NodeName + "</a> 【<a href=\"" + ABackHref + "&CallalorType=add&CallalorDlb=" + NodeId + "\" class=\"orange\">增加</a>】</div>";
+                                lbug += "<div class=\"xok\">◆ <a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + HttpUtility.UrlEncode(CallalorWgZt) + "\">" + NodeName + "</a> 【<a href=\"" + ABackHref + "&CallalorType=add&CallalorDlb=" + NodeId + "\" class=\"orange\">增加</a>】</div>";
                             }
                             else
                             {
-                                lbug += "<div class=\"xlm\">◆ <a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + CallalorWgZt + "\">" + NodeName + "</a> 【<a href=\"" + ABackHref + "&CallalorType=add&CallalorDlb=" + NodeId + "\" class=\"orange\">增加</a>】</div>";
+                                lbug += "<div class=\"xlm\">◆ <a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + HttpUtility.UrlEncode(CallalorWgZt) + "\">" + NodeName + "</a> 【<a href=\"" + ABackHref + "&CallalorType=add&CallalorDlb=" + NodeId + "\" class=\"orange\">增加</a>】</div>";
                             }
                         }
                     }
@@ -951,7 +951,7 @@ namespace TorleLor.Model
                             for (int i = 1; i <= System.Convert.ToInt16(CallalorCount); i++)
                             {
                                 string thisid = AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDoRecord" + i.ToString())).ToString();
-                                mksql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + thisid;
+                                mksql = "select CallalorDlb From " + AllVar.SjkQz() + "CallalorWzLb Where CallalorId=" + MoveToInput;
                                 tid = FennoNor.AldaRaData.GetFieldValue(mksql, "CallalorDlb");
                                 mksql = "update " + AllVar.SjkQz() + "CallalorWzLr set  CallalorDlb=" + tid + ", CallalorLb=" + MoveToInput + AllVar.DVarSpace + "where CallalorId=" + thisid + " And CallalorYh='" + SqlText(hdhSesMem) + "'";
                                 FennoNor.AldaRaData.ExecuteCmd(mksql);
@@ -976,11 +976,11 @@ namespace TorleLor.Model
                             NodeName = mkdr[1].ToString();
                             if (AldaRaSub.AldaRaFun.AldaRaGetNum(AldaRaFun.AldaRaRequest("CallalorDlb")).ToString() == NodeId)
                             {
-                                lbug += "<a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + CallalorWgZt + "\" class=\"xan_orange\" >" + NodeName + "</a>\n";
+                                lbug += "<a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + HttpUtility.UrlEncode(CallalorWgZt) + "\" class=\"xan_orange\" >" + NodeName + "</a>\n";
                             }
                             else
                             {
-                                lbug += "<a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + CallalorWgZt + "\" class=\"xan_blue\" >" + NodeName + "</a>\n";
+                                lbug += "<a href=\"" + ABackHref + "&CallalorDlb=" + NodeId + "&CallalorWgZt=" + HttpUtility.UrlEncode(CallalorWgZt) + "\" class=\"xan_blue\" >" + NodeName + "</a>\n";
                             }
                         }
                     }
