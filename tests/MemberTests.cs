@@ -312,6 +312,11 @@ namespace AldaRa.Tests
             page = site.Get("member/?Dhy=m&CallalorKenbest=zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + mobile).Body;
             Assert.Contains("操作成功", site.PostMultipart("member/?action=ok", Site.Fields(page, "CallalorMc", "O'Neil 手机二")).Body);
             Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorId=@p0 and CallalorMc=@p1", mobile, "O'Neil 手机二"));
+            // A status filter with a quote stays inside the lists' links and the mobile select's script.
+            Assert.Contains("&CallalorWgZt=n%22\">", site.Get("member/?CallalorKenbest=zkfb&CallalorDlb=" + donation + "&CallalorWgZt=n%22").Body);
+            Assert.Contains("&CallalorWgZt=n%22'\">", site.Get("member/?Dhy=m&CallalorKenbest=zkfb&CallalorWgZt=n%22").Body);
+            Assert.Contains("&CallalorWgZt=n%22\">", site.Get("member/?CallalorKenbest=zwfb&CallalorDlb=" + donate + "&CallalorWgZt=n%22").Body);
+            Assert.Contains("&CallalorWgZt=n%22\" class=", site.Get("member/?Dhy=m&CallalorKenbest=zwfb&CallalorDlb=" + donate + "&CallalorWgZt=n%22").Body);
             Register("henry008");
             foreach (string other in new[] { "zkfb&CallalorType=add&CallalorDlb=" + donation + "&CallalorId=" + contribution, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=" + goods, "zwfb&CallalorType=add&CallalorDlb=" + donate + "&CallalorId=999999" })
             {
@@ -321,6 +326,28 @@ namespace AldaRa.Tests
                 Assert.DoesNotContain("O'Neil 助学", opened.Body);
                 Assert.DoesNotContain("value=\"Grace\"", opened.Body);
             }
+            // Another member's batch delete or move leaves the record where it is.
+            site.Scalar("insert into Synedex_CallalorWzLb(CallalorMc,CallalorDlb,CallalorYn,CallalorYydh) values('助学',@p0,'y','cn')", donation);
+            long study = site.Count("select max(CallalorId) from Synedex_CallalorWzLb where CallalorDlb=@p0", donation);
+            foreach (string other in new[] { "&DoChoice=delerecord", "&DoChoice=moveto&CallalorMoveToInput=" + study, "&Dhy=m&DoChoice=delerecord" })
+                site.Get("member/?CallalorKenbest=zkfb&CallalorType=donfordoallchoice&CallalorCount=1&CallalorDoRecord1=" + contribution + other);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorId=@p0 and CallalorYh=@p1 and CallalorLb=0", contribution, grace));
+
+            // The owner moves the goods into a sub-column, then deletes single records and goes back to the list.
+            site.Cookies = new CookieContainer();
+            Login("grace007", "secret1", false);
+            // (the sub-column's number is above the goods' own, so no sub-column of the column shares the goods' number)
+            site.Scalar("insert into Synedex_CallalorWzLb(CallalorId,CallalorMc,CallalorDlb,CallalorYn,CallalorYydh) select max(ifnull(max(CallalorId),0),@p1)+1,'冬衣',@p0,'y','cn' from Synedex_CallalorWzLb", donate, goods);
+            long sub = site.Count("select max(CallalorId) from Synedex_CallalorWzLb where CallalorDlb=@p0", donate);
+            Assert.Contains("操作成功", site.Get("member/?CallalorKenbest=zwfb&CallalorType=donfordoallchoice&DoChoice=moveto&CallalorCount=1&CallalorDoRecord1=" + goods + "&CallalorMoveToInput=" + sub).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorId=@p0 and CallalorDlb=@p1 and CallalorLb=@p2", goods, donate, sub));
+            Reply deleted = site.Get("member/?CallalorKenbest=zwfb&CallalorType=scwz&CallalorId=" + goods);
+            Assert.Equal(200, deleted.Status);
+            Assert.Contains("location.href='?Dhy=&CallalorKenbest=zwfb'", deleted.Body);
+            deleted = site.Get("member/?CallalorKenbest=zkfb&CallalorType=scwz&CallalorId=" + contribution);
+            Assert.Equal(200, deleted.Status);
+            Assert.Contains("location.href='?CallalorKenbest=zkfb'", deleted.Body);
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorWzLr where CallalorId in (@p0,@p1)", goods, contribution));
         }
 
         [Fact]
