@@ -93,7 +93,7 @@ namespace AldaRa.AppCode.BeltedorContent
             {
                 sbSql.Append(",(select sum(iif(CallalorDdje=null,CallalorDdje,0)) from " + AllVar.SjkQz() + "CallalorDdgl where CallalorZkId=a.CallalorId and CallalorDdzt=5)");
             }
-            sbSql.Append(",CallalorPl");
+            sbSql.Append(",CallalorPl,CallalorYh");
             if (CallalorPageN > getpages) { CallalorPageN = getpages; }
             if (CallalorPageN < 2)
             {
@@ -137,6 +137,7 @@ namespace AldaRa.AppCode.BeltedorContent
                     double TotalMoney = AldaRaFun.AldaRaGetDoubleAll(sqlDtDataBaseRow[10].ToString());
                     CallalorWzbt = TotalMoney.ToString();
                     PxsqlAddNum = sqlDtDataBaseRow["CallalorPl"].ToString();
+                    CallalorZdlyt = sqlDtDataBaseRow["CallalorYh"].ToString();
                     if (PxsqlAdd.Length < 1)
                     {
                         PxsqlAdd = "Px" + CallalorDZT;
