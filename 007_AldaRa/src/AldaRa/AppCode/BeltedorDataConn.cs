@@ -42,7 +42,7 @@ namespace AldaRa.AppCode
                 {
                     str = "select top 1 CallalorId from " + AllVar.SjkQz() + "CallalorXtrz where CallalorYh='" + user + "' order by CallalorSj asc";
                     string fieldValue = FennoNor.AldaRaData.GetFieldValue(str, "CallalorId");
-                    str = string.Concat(new object[] { "update ", AllVar.SjkQz(), "CallalorXtrz set CallalorYh='", user, "',CallalorLx=", CallalorLx, ",CallalorLm=", CallalorLm, ",CallalorBz='", note, "',CallalorIp='", ip, "'  where CallalorId=", fieldValue });
+                    str = string.Concat(new object[] { "update ", AllVar.SjkQz(), "CallalorXtrz set CallalorYh='", user, "',CallalorLx=", CallalorLx, ",CallalorLm=", CallalorLm, ",CallalorBz='", note, "',CallalorIp='", ip, "',CallalorSj=", AldaRaFun.AldaRaGetDateFunction(AldaRaFun.AldaRaAppVarGet("AldaRaDataType")), "  where CallalorId=", fieldValue });
                 }
                 else
                 {
