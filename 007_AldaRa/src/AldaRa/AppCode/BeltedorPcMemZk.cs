@@ -371,7 +371,7 @@ namespace AldaRa.AppCode
                         Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(AllVar.AdminHref)].ToString());
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
@@ -464,7 +464,7 @@ namespace AldaRa.AppCode
                     HtmlStr += "<form action='?action=ok' method='post'><div>";
                     Sql = "select CallalorMc from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                     HtmlStr = HtmlStr + "<b>受款人姓名：<b>" + AldaRaData.GetFieldValue(Sql, "CallalorMc");
-                    HtmlStr += "<br>捐款记录搜索：</b><input type='text' name=Zkr value='" + Zkr + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
+                    HtmlStr += "<br>捐款记录搜索：</b><input type='text' name=Zkr value='" + HttpUtility.HtmlEncode(Zkr) + "'><b>开始日期：</b><input type='date' name=StrTime value='" + StrTime + "'> <b>结束日期：</b><input type='date' name=EndTime value='" + EndTime + "'>";
                     HtmlStr += "<input type='submit' value='搜索'>";
                     HtmlStr = HtmlStr + "<input type='hidden' name=CallalorDlb value='" + CurrPage + "'>";
                     HtmlStr = HtmlStr + "<input type='hidden' name=CallalorDalvobex value='" + CallalorDalvobex + "'>";
@@ -1002,7 +1002,7 @@ namespace AldaRa.AppCode
                         Sql = "delete from " + AllVar.SjkQz() + "CallalorWzLr where CallalorId=" + CallalorId;
                         AldaRaData.ExecuteCmd(Sql);
                     }
-                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, HttpContext.Current.Session[AldaRaFun.FunGetSesVal(AllVar.AdminHref)].ToString());
+                    AldaRaFun.FunTsxx(BeltedorSetTs.Tsxx_Czcg, AldaRaFun.FunGetSesVal(AllVar.AdminHref));
                     break;
                 case "donfordoallchoice":
                     string CallalorCount = AldaRaFun.AldaRaRequest("CallalorCount");
