@@ -265,16 +265,14 @@ namespace AldaRa.AppCode.AppStruct
 					/// <summary>所属部门</summary>
 					_CallalorJgdz = dr["CallalorJgdz"].ToString();
 
-                    // _CallalorHyLb is placed into the SQL without quotes, so this lookup needs a
-                    // numeric value; an empty value leaves "where CallalorId=" with nothing after
-                    // it.
-                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=" + _CallalorHyLb;
-					_CallalorTgYn = AldaRaData.GetFieldValue(Sql, "CallalorSz");
+                    // _CallalorHyLb goes in as a parameter; an empty or non-numeric value finds no row.
+                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorId=@p0";
+					_CallalorTgYn = AldaRaData.GetFieldValue(Sql, "CallalorSz", _CallalorHyLb);
                     // The promotion count is chosen by member status inside the settings group
                     // whose CallalorDh is 'donforhyzb'; this subquery uses the table name
                     // Synedex_CallalorXtsz instead of the SjkQz() prefix.
-                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDjz=" + _CallalorHyzb + " and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"; 
-					_CallalorTgSl = AldaRaData.GetFieldValue(Sql, "CallalorSz");
+                    Sql = "select CallalorSz from " + AllVar.SjkQz() + "CallalorXtsz where CallalorDjz=@p0 and CallalorLb=(select CallalorId from Synedex_CallalorXtsz where CallalorDh='donforhyzb')"; 
+					_CallalorTgSl = AldaRaData.GetFieldValue(Sql, "CallalorSz", _CallalorHyzb);
 				}
 			}
 		}
