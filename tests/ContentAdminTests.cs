@@ -141,9 +141,24 @@ namespace AldaRa.Tests
         public void DonationProjectAndDonatedGoodsAreAddedAndListed()
         {
             long money = Column("donation", "爱心捐款");
-            Entry("admin/donation.aspx", money, "CallalorMc", "助学项目", "CallalorYhj", "500");
+            long project = Entry("admin/donation.aspx", money, "CallalorMc", "助学项目", "CallalorYhj", "500");
             Assert.Contains("助学项目", site.Get("admin/donation.aspx?CallalorAllCs=" + money).Body);
             Assert.Contains("捐款总金额", site.Get("admin/donation.aspx?CallalorAllCs=" + money + "&CallalorKenbest=zkpm").Body);
+            // With review on, a staff member (level 2) gets the edit link of the project they entered, not of the administrator's.
+            site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "juan01", "Pwd", "juan123", "admin_xm", "捐款员", "Admin_Qx", "2");
+            site.Switch("donforhdhzdshysh", "y");
+            try
+            {
+                site.AdminLogin("juan01", "juan123");
+                long own = Entry("admin/donation.aspx", money, "CallalorMc", "员工项目");
+                string list = site.Get("admin/donation.aspx?CallalorAllCs=" + money).Body;
+                Assert.Contains("CallalorType=scgt&CallalorId=" + own + "\"", list);
+                Assert.DoesNotContain("CallalorType=scgt&CallalorId=" + project + "\"", list);
+            }
+            finally
+            {
+                site.Switch("donforhdhzdshysh", "n");
+            }
             long goods = Column("donate", "爱心捐物");
             Entry("admin/donate.aspx", goods, "CallalorMc", "冬衣", "CallalorBjdw", "10");
             Assert.Contains("冬衣", site.Get("admin/donate.aspx?CallalorAllCs=" + goods).Body);
@@ -326,6 +341,9 @@ namespace AldaRa.Tests
         public void ArticleResavedUnderANewStaticNameRemovesItsOldStaticFile()
         {
             long column = Column("news", "静态文章");
+            // Past thirty log lines of the administrator, each save takes the place of the oldest line: a different one each time.
+            for (int i = 0; i < 31; i++)
+                site.Scalar("insert into Synedex_CallalorXtrz(CallalorYh,CallalorLx,CallalorBz,CallalorSj) values('admin',1,'旧日志',@p0)", "2000-01-01 00:00:" + i.ToString("00"));
             long id = Entry("admin/news.aspx", column, "CallalorMc", "关于", "CallalorJtwj", "about-old.html");
             // The static generator writes the article's page under its chosen name in the site root.
             site.Get(Admin + "?CallalorDalvobex=scjt&HdhTo=html&Dyj=1&Dej=" + column + "&Dsj=0&Did=" + id);
@@ -333,6 +351,7 @@ namespace AldaRa.Tests
             string edit = "admin/news.aspx?CallalorAllCs=" + column + "&CallalorKenbest=add&CallalorType=scgt&CallalorId=" + id;
             Assert.Contains("操作成功", site.Submit(edit, "name=\"CallalorMc\"", "CallalorJtwj", "about-new.html").Body);
             Assert.False(File.Exists(Path.Combine(site.Root, "about-old.html")));
+            Assert.Equal(2, site.Count("select count(*) from Synedex_CallalorXtrz where CallalorYh='admin' and CallalorBz='admin维护了文章【关于】'"));
         }
 
         [Fact]
