@@ -64,9 +64,15 @@ namespace AldaRa.Tests
             Assert.Contains("失败", Login("alice01", "wrong-password", true).Body);
             Assert.DoesNotContain("<div class=\"hysy\">", site.Get("member/").Body);
 
+            // A member without a category (CallalorHylb empty) logs in without a failing settings lookup.
+            site.Scalar("update Synedex_CallalorHysj set CallalorHylb=null where CallalorUser='alice01'");
+            string errors = System.IO.Path.Combine(site.Root, "upfiles", "error");
+            Func<string[]> errorFiles = () => System.IO.Directory.Exists(errors) ? System.IO.Directory.GetFiles(errors) : new string[0];
+            string[] earlier = errorFiles();
             Assert.Contains("操作成功", Login("alice01", "secret1", true).Body);
             Assert.Contains("尊敬的 <span>\nName alice01", site.Get("member/").Body);
             Assert.Equal(1, site.Count("select CallalorDlcs from Synedex_CallalorHysj where CallalorUser='alice01'"));
+            Assert.DoesNotContain(errorFiles().Except(earlier), f => System.IO.File.ReadAllText(f).Contains("CallalorXtsz where CallalorId=\n"));
 
             // A week later the session is gone; the login cookie alone logs the member in again.
             Cookie cookie = site.Cookies.GetCookies(new Uri(site.BaseUrl))["HdhMember"];
