@@ -105,6 +105,7 @@ namespace AldaRa.AppCode
                     HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
                 }
                 Did = "0";
+                myHdhsaveEntity.Did = 0;
                 //生成连目首页
                 AgDir = AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dyj, "CallalorMlm") + AllVar.BeltedorZfjFxg;
                 DirAction= AldaRaData.GetFieldValue("select CallalorMlm from " + AllVar.SjkQz () + "CallalorWzLm Where CallalorId=" + Dej, "CallalorMlm") + AllVar.BeltedorZfjFxg;
@@ -114,7 +115,7 @@ namespace AldaRa.AppCode
 				{
 					//生成栏目
 					BeltedorDir = RootDir  + AgDir +DirAction + DirPageFile;
-                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzlm where CallalorId=" + Dej;
+                    SqlWhere = "select " + AllVar.SysGetPcDir + "  from " + AllVar.SjkQz () + "CallalorWzLb where CallalorId=" + Dsj;
 					DirShow = AldaRaData.GetFieldValue(SqlWhere, AllVar.SysGetPcDir);
 					BeltedorDir = BeltedorDir + AllVar.BeltedorZwjm + AllVar.BeltedorKzm;
 					AllTemp = AldaRaGetSub.GetFileContent(RootDir +DirPage +DirShow);
@@ -122,6 +123,7 @@ namespace AldaRa.AppCode
  					AllTemp= myjtml.Templable(AllTemp,myHdhsaveEntity);
 					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 					Dsj = "0";
+					myHdhsaveEntity.Dsj = 0;
 				}
 				if (DirAction.Trim().Length > 1 )
 				{
@@ -137,6 +139,7 @@ namespace AldaRa.AppCode
 					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 				}
 				Dej = "0";
+				myHdhsaveEntity.Dej = 0;
 				if (AgDir.Trim().Length > 1 )
 				{
 					//生成类别
@@ -149,6 +152,7 @@ namespace AldaRa.AppCode
 					HdhGetSub.DoCreateTxtFile(BeltedorDir, AllTemp);
 				}
 				Dyj = "0";
+				myHdhsaveEntity.Dyj = 0;
 				//生成首页
 				BeltedorDir = RootDir + AllVar.BeltedorZwjm +AllVar.BeltedorKzm ;
 				
