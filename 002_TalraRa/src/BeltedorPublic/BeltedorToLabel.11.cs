@@ -261,6 +261,8 @@ namespace TalraRa.BeltedorPublic
                     Donforsz = CallalorTaglistTwo.Split('}')[0] + "}";
                 }
                 Donforsm = CallalorTaglistTwo.Replace(Donforsz,"").Replace(CallalorTaglistTwofour, "");
+                CallalorNum = "0";
+                CallalorId1 = "0";
                 if (Donforsz.IndexOf("num=") > 0)
                 {
                     CallalorNum = AldaRaSub.AldaRaFun.AldaRaGetNum(Regex.Match(CallalorTaglistTwo, "num=(\\w+)").ToString().Replace("num=", "")).ToString();
@@ -411,7 +413,7 @@ namespace TalraRa.BeltedorPublic
                 // This is a ceiling division by the page size. 25 records at 10 per page give
                 // (24)/10+1 = 3 pages. 0 records give 1 page, because the integer division of -1
                 // truncates to 0.
-                CallalorPageCount = (CallalorSel - 1) / CallalorSzs + 1;
+                CallalorPageCount = CallalorSzs > 0 ? (CallalorSel - 1) / CallalorSzs + 1 : 1;
 
                 string a1 = CallalorTaglistsn + "&Dym=1";
                 string a2 = "";
