@@ -100,6 +100,10 @@ namespace BrimeRix.BeltedorParse
             {
                 int num_j = 0;
                 sxzd = Regex.Match(zifuchuan1lr, "{(.*)}").ToString();
+                if (sxzd == zifuchuan1lr.Trim())
+                {
+                    sxzd = zifuchuan1lr.Split('}')[0] + "}";
+                }
                 tagsmcc = Regex.Match(zifuchuan1lr, @"tags=\[(.*)]").ToString().Replace("tags=[", "").Replace(";", "").Trim()
                             .Replace("]", "").Replace("|", ",").Replace(";", ",").Replace(" ", ",").Replace(".", ",").Replace("。", ",")
                             .Replace("，", ",").Replace(" ", ",");//把数组转为逗号分开
