@@ -355,6 +355,34 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void ArticleSavedWithStaticPagesOnRewritesEachChannelPageAsItself()
+        {
+            site.Submit(Admin + "?CallalorKenbest=lmgl&CallalorType=add&CallalorLb=1", "name='CallalorMc'", "CallalorMc", "静态栏目", "CallalorMs", "news", "CallalorPcMb", "list.html");
+            long column = site.Count("select max(CallalorId) from Synedex_CallalorWzlm where CallalorMc='静态栏目'");
+            string lb = "admin/news.aspx?CallalorAllCs=" + column + "&CallalorKenbest=lb";
+            site.Submit(lb, "name=\"CallalorFbt\"", "CallalorMc", "公司新闻");
+            long sub = site.Count("select CallalorId from Synedex_CallalorWzLb where CallalorDlb=@p0", column);
+            site.Switch("donforsitehtml", "y");
+            try
+            {
+                // The static page screen, then the sub-column's own PC template picked on its row.
+                site.Get(Admin + "?CallalorDalvobex=scjt");
+                site.Submit(lb, "value=\"公司新闻\" name=\"CallalorMc\"", "CallalorPcMb", "index.html");
+                Entry("admin/news.aspx", column, "CallalorMc", "栏目里的新文章", "CallalorZlb", sub.ToString());
+            }
+            finally
+            {
+                site.Switch("donforsitehtml", "n");
+            }
+            string dir = Path.Combine(site.Root, "sy", (string)site.Scalar("select CallalorMlm from Synedex_CallalorWzlm where CallalorId=@p0", column));
+            string subPage = File.ReadAllText(Path.Combine(dir, (string)site.Scalar("select CallalorMlm from Synedex_CallalorWzLb where CallalorId=@p0", sub), "index.html"));
+            Assert.Contains("<title>公司新闻 - ", subPage);
+            Assert.Contains("<h2>最新信息</h2>", subPage);
+            Assert.Contains("<title>静态栏目 - ", File.ReadAllText(Path.Combine(dir, "index.html")));
+            Assert.Contains("<title>我的网站 - ", File.ReadAllText(Path.Combine(site.Root, "index.html")));
+        }
+
+        [Fact]
         public void ChannelPagesGoIntoTheirFolders()
         {
             Assert.Contains("/sy/index.html", site.Get("admin/Hdhadmin.aspx?CallalorDalvobex=scjt&HdhTo=html&Dyj=1").Body);
