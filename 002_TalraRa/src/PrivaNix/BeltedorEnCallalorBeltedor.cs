@@ -144,11 +144,10 @@ namespace TalraRa.PrivaNix
                 else
                 {
                     #region 管理平台配置
-                    // The role is read from this.Glcy before setValue runs. This is the reverse of
-                    // the order used on line 33, so the role copied here is whatever this.Glcy
-                    // held before the refresh.
-                    BeltedorEnCallalorBeltedor.BeltedorGetAdminRole = Glcy.BeltedorGetAdminRole;
+                    // As above, setValue runs before the role is read, so the role copied here is
+                    // the logged-in admin's.
                     Glcy.setValue("", "Admin");
+                    BeltedorEnCallalorBeltedor.BeltedorGetAdminRole = Glcy.BeltedorGetAdminRole;
                     BeltedorEnCallalorBeltedor.Glcy = Glcy;
                     #endregion
                 }
