@@ -144,7 +144,7 @@ namespace PrideRen.Admin
                         }
                         str.Append(HdhStruct.BtnSubHide("JcYn", tm1.JcYn.ToString(), ""));
                         //当前登录的管理员不能修改自己的权限
-                        if( AldaRaFun.FunGetSesVal(AllVar.AdminName) == strjs ){
+                        if( AldaRaFun.FunGetSesVal(AllVar.SesAdmin) == tm1.Admin ){
                             str.Append("<input type='hidden' name='Admin_Qx' value='" + tm1.Admin_Qx.ToString() + "'>\n");
                             str.Append(HdhStruct.BtnSubHide("QyYn", tm1.QyYn.ToString(), ""));
                         }else{
@@ -554,7 +554,7 @@ namespace PrideRen.Admin
 						strid = AldaRaFun.AldaRaGetNum( id ).ToString();
 						sql = "select admin from " + AllVar.SjkQz() +"CallalorGlcy where id=" + strid;
 						strjs = AldaRaData.GetFieldValue( sql,"admin" );
-						if( strjs == AldaRaFun.FunGetSesVal(AllVar.AdminName) ){
+						if( strjs == AldaRaFun.FunGetSesVal(AllVar.SesAdmin) ){
 							AldaRaFun.FunHistoryBack(HdhCw.Error_Sccw);
 						}
                         sql = "delete from " + AllVar.SjkQz() +"CallalorGlqx where CallalorGly='" + strjs + "'";
@@ -715,7 +715,7 @@ namespace PrideRen.Admin
 					tyn = "select  id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId from   " + AllVar.SjkQz() +"CallalorGlcy   " + tyn + "  order by id asc";
 					//判断是否是超级管理员
 					if( TalraRa.BeltedorModel.BeltedorGetFun.FunGetAdminQx() > 1 ){
-						tyn = "select  \r\n                        id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId \r\n                        from   " + AllVar.SjkQz() +"CallalorGlcy where  adminuser='" + HdhSqlStr(AldaRaFun.FunGetSesVal(AllVar.AdminName)) + "' order by id asc";
+						tyn = "select  \r\n                        id,adminuser,admin_sm,admin_xm,CallalorSsfj,admin_qx,GlyZt,QyYn,JcYn,Glfw,JsId \r\n                        from   " + AllVar.SjkQz() +"CallalorGlcy where  admin='" + HdhSqlStr(AldaRaFun.FunGetSesVal(AllVar.SesAdmin)) + "' order by id asc";
 					}
 															
 					using (DataTable dt = AldaRaData.GetDataTable(tyn))
