@@ -170,6 +170,32 @@ namespace AldaRa.Tests
             Assert.Contains("没有操作权限", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
             Assert.Contains("没有操作权限", site.Post(Admin, new Dictionary<string, string> { { "CallalorKenbest", "gly" }, { "CallalorType", "addok" }, { "AdminUser", "zhao" }, { "Pwd", "z12345" }, { "Admin_Qx", "1" } }).Body);
             Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorGlcy where adminuser='zhao'"));
+
+            // A staff member of a role holding the staff-entry right uses it after logging in through the form, and sees their own row in the staff list.
+            site.AdminLogin("admin", "123456");
+            Assert.Contains("角色设置成功", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=qxgl&CallalorLb=" + role, "name='CallalorQxh'",
+                "CallalorQxh", "0|0|lrygda", "CallalorThree", "addok", "CallalorLb", role.ToString()).Body);
+            Assert.Contains("保存成功", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+                "AdminUser", "zhousi", "Pwd", "zs1234", "admin_xm", "周四", "Admin_Qx", "2", "Jsid", role.ToString()).Body);
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("zhousi", "zs1234").Body);
+            Assert.Contains("name='AdminUser'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add").Body);
+            Assert.Contains("zhousi</td>", site.Get(Admin + "?CallalorKenbest=gly").Body);
+        }
+
+        [Fact]
+        public void AnAdminMayNeitherDeleteNorRegradeTheirOwnRecord()
+        {
+            Assert.Contains("保存成功", site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'",
+                "AdminUser", "zhouqi", "Pwd", "zq1234", "admin_xm", "周七", "Admin_Qx", "1").Body);
+            long id = site.Count("select id from Synedex_CallalorGlcy where adminuser='zhouqi'");
+            Assert.Contains("<select name='Admin_Qx'", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add&CallalorId=" + id).Body);
+
+            Assert.Contains("top.location.href='default.aspx'", site.AdminLogin("zhouqi", "zq1234").Body);
+            string own = site.Get(Admin + "?CallalorKenbest=gly&CallalorType=add&CallalorId=" + id).Body;
+            Assert.DoesNotContain("<select name='Admin_Qx'", own);
+            Assert.Contains("<input type='hidden' name='Admin_Qx' value='1'>", own);
+            Assert.Contains("删除错误", site.Get(Admin + "?CallalorKenbest=gly&CallalorType=del&CallalorId=" + id).Body);
+            Assert.Equal(1, site.Count("select count(*) from Synedex_CallalorGlcy where id=@p0", id));
         }
 
         [Fact]
