@@ -99,7 +99,7 @@ public class BeltedorSignbill
 					   HdhModePub.HdhDataOutHandle(Hegr, Gh,sql,Myfilename);
 					}else{
                         string chkadd=@"编号,签单项目,签单流水号,下单日期,交单日期,明细名称,明细型号,明细规格,明细单位,明细单价,购买数量,购买折扣,总金额,备注说明,录入时间,录入人姓名,交付时间,明细类型名,客户名称,联系电话";
-                        string hidden = BtnSubHide("beltedorGllx", hekr.beltedorGllx.ToString(), "") + BtnSubHide("beltedorFlid", hekr.beltedorFlid.ToString(), "") + BtnSubHide("beltedorSslx", hekr.beltedorSslx.ToString(), "") + BtnSubHide("beltedorSsz", hekr.beltedorSsz.ToString(), "");
+                        string hidden = BtnSubHide("beltedorGllx", hekr.beltedorGllx.ToString(), "") + BtnSubHide("beltedorFlid", hekr.beltedorFlid.ToString(), "") + BtnSubHide("beltedorSslx", hekr.beltedorSslx.ToString(), "") + BtnSubHide("beltedorSsz", hekr.beltedorSsz.ToString(), "") + BtnSubHide("ParaQdid", hekr.ParaQdid.ToString(), "");
 					    sbstr.Append( HdhModePub.HdhDataOutWebFace(Hegr, Gh, hidden, chkadd));
                     }
                 }
