@@ -81,6 +81,7 @@ namespace QuameNo
                 AldaRaData.ExecuteCmd(sSql);
             }
             sSql = "select CallalorId,CallalorMc,CallalorMrYn,CallalorYn,CallalorDh from " + AllVar.SjkQz() + "CallalorXtsz Where CallalorLb=" + CallalorGzptType + " And CallalorYn='y' Order By CallalorPl Asc";
+            HttpContext.Current.Session[AllVar.SysGzptType] = "wx";
             // 选择公众平台
             try
             {
@@ -113,7 +114,6 @@ namespace QuameNo
             {
                 AldaRaFun.AldaRaOver(sSql + "<br>" + ex.ToString());
             }
-            HttpContext.Current.Session[AllVar.SysGzptType] = "wx";
             CallalorGzptType1 = AldaRaFun.FunGetSesVal(AllVar.SysGzptType);
             // 读取公众平台基础参数
             Mresult += HdhStruct.AdminRightL();
