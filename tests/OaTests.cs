@@ -173,6 +173,10 @@ namespace AldaRa.Tests
             Assert.Contains("ParaQdid:" + qdid, site.Get("admin/hdhoa.aspx?CallalorKenbest=signbill&ParaQdid=" + qdid).Body);
             JArray lines = List("adminsignbill.asmx/HdhSignbillMain", "ParaQdid", qdid.ToString());
             Assert.Equal(new[] { "服务器61-" + qdid }, lines.Select(l => (string)l["mxmc"]).ToArray());
+            // Its export (导出, opened with the same ParaQdid, in the HTML format) holds that order's lines only.
+            Reply export = site.Submit("admin/hdhoa.aspx?CallalorKenbest=signbill&CallalorType=out&ParaQdid=" + qdid, "checkboxform", "HdhDataOutField", "签单流水号,明细名称", "lx", "1");
+            Assert.Contains("服务器61-" + qdid, export.Body);
+            Assert.DoesNotContain("服务器61-" + other, export.Body);
         }
 
         [Fact]
