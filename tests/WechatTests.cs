@@ -177,6 +177,31 @@ namespace AldaRa.Tests
             Assert.Equal("你好", (string)menu["button"][1]["name"]);
         }
 
+        [Fact]
+        public void ScreenWorksOnThePlatformChosenAsDefault()
+        {
+            SaveAccount();
+            string platforms = Hdhadmin + "?CallalorDalvobex=gzpt&CallalorType=lxgl";
+            Assert.Contains("操作成功", site.Submit(platforms + "&DMbSj=add", "addok", "CallalorMc", "百度熊掌号", "CallalorDh", "xzh", "CallalorYn", "y").Body);
+            long xzh = site.Count("select CallalorId from Synedex_CallalorXtsz where CallalorDh='xzh'");
+            try
+            {
+                site.Get(Site.Link(site.Get(Hdhadmin + "?CallalorDalvobex=gzpt"), " 百度熊掌号")); // 确定操作此公众平台？
+                Reply screen = site.Get(Hdhadmin + "?CallalorDalvobex=gzpt");
+                Assert.Contains("m/api.aspx?lx=xzh", screen.Body);
+                Assert.Contains("操作成功", site.Submit(screen, "CallalorToKen", "CallalorMc", "熊掌号", "CallalorToKen", "xzh-token").Body);
+                Assert.Equal("xzh-token", Text("select CallalorToken from Synedex_CallalorGzjk where CallalorSsPt='xzh'"));
+                Assert.Equal(Token, Text("select CallalorToken from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
+            }
+            finally
+            {
+                site.Get(Site.Link(site.Get(Hdhadmin + "?CallalorDalvobex=gzpt"), " 微信公众号"));
+                site.PostForm(Hdhadmin + "?admin=ok", "CallalorKenbest", "gzpt", "CallalorType", "lxgl", "DMbSj", "addok", "CallalorId", xzh.ToString(),
+                    "CallalorMc", "百度熊掌号", "CallalorDh", "xzh", "CallalorYn", "n", "CallalorMrYn", "n");
+            }
+            Assert.Contains("m/api.aspx?lx=wx", site.Get(Hdhadmin + "?CallalorDalvobex=gzpt").Body);
+        }
+
         /// <summary>The activity form of the 互动抽奖 screen (multipart, as its HTML posts it); picture, when given,
         /// is the content of the three pictures; most, when given, the number 限制人数 allows.</summary>
         private Reply SaveActivity(string name, string demo, string picture, string most, params string[] signFields)
