@@ -272,9 +272,9 @@ namespace AldaRa.AppCode.BeltedorAdmin
                     }
                     else
                     {
-                        // Whe is empty here, so the text placed before the NOT IN is appended with
-                        // no WHERE in front of it.
-                        Sql = Sql + Whe + " And a.CallalorId Not In(select top " + (PageNum - 1) * BeltedorCount + " CallalorId from " + AllVar.SjkQz() + "CallalorSbgl " + Whe + " order by  CallalorRq Desc) order by  a.CallalorRq Desc";
+                        // Whe is empty here, so the NOT IN opens the WHERE itself (after the join, an
+                        // And would only extend its ON and skip no rows).
+                        Sql = Sql + Whe + " Where a.CallalorId Not In(select top " + (PageNum - 1) * BeltedorCount + " CallalorId from " + AllVar.SjkQz() + "CallalorSbgl " + Whe + " order by  CallalorRq Desc) order by  a.CallalorRq Desc";
                     }
                     BeltedorReturn = BeltedorReturn + "<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n";
                     Record = 0;
