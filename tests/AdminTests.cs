@@ -328,6 +328,19 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void DevicesListShowsOnItsSecondPageTheDevicesBeyondTheFirstTwenty()
+        {
+            for (int i = 1; i <= 21; i++)
+                site.Scalar("insert into Synedex_CallalorSbgl(CallalorMc,CallalorRq) values(@p0,@p1)", "翻页设备" + i.ToString("00"), "2099-01-01 08:00:" + i.ToString("00"));
+            string first = site.Get(Admin + "?CallalorKenbest=sbgl").Body;
+            Assert.Contains("翻页设备21", first);
+            Assert.DoesNotContain("翻页设备01", first);
+            string second = site.Get(Admin + "?CallalorKenbest=sbgl&PageNow=2").Body;
+            Assert.Contains("翻页设备01", second);
+            Assert.DoesNotContain("翻页设备21", second);
+        }
+
+        [Fact]
         public void DevicesListAndTheOperationLogShowsTheLogin()
         {
             Assert.Contains("新增设备", site.Get(Admin + "?CallalorKenbest=sbgl").Body);
