@@ -979,11 +979,11 @@ namespace AldaRa.AppCode.BeltedorAdmin
             </style>
             <script language='javascript'>
                 $(function () {
-                    var TbCount = '0';
+                    var TbCount = '" + isType + @"';
                     if (TbCount > 0) {
                         //人数限制
-                        var AmMost = '';
-                        if (AmMost == ""2"") {
+                        var AmMost = '" + BeltedorFun.AldaRaGetNum(AmMost) + @"';
+                        if (AmMost == ""0"") {
                             $(""#AmMostA"").attr(""checked"", ""checked"");
                         }
                         else {
@@ -1333,7 +1333,7 @@ namespace AldaRa.AppCode.BeltedorAdmin
                 int RuleSigns = BeltedorFun.AldaRaGetNum(AldaRaData.GetFieldValue(Sqlstr, "AmSigns"));
                 if (BeltedorFun.AldaRaGetNum(AmSigns) != RuleSigns)
                 {
-                    Sqlstr = " delete from " + AllVar.SjkQz() + "CallalorHdfb" + AmId + "SignPoint";
+                    Sqlstr = " delete from " + AllVar.SjkQz() + "CallalorHdfbSignPoint where AmId=" + AmId;
                     SqlList.Add(Sqlstr);
                 }
 
