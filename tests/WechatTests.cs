@@ -379,6 +379,22 @@ namespace AldaRa.Tests
         }
 
         [Fact]
+        public void ActivityEditShowsItsPersonLimitAndSavesAChangedSignCount()
+        {
+            Assert.Contains("添加活动成功", SaveActivity("限员活动", "限员活动介绍", "picture-edit", "30").Body);
+            long amid = site.Count("select AmId from Synedex_CallalorHdfb where AmName='限员活动'");
+            site.Scalar("insert into Synedex_CallalorHdfbSignPoint(AmId,ApOrder,ApAddr) values(@p0,1,'旧签到点')", amid);
+            Reply edit = site.Get(Hdhadmin + "?CallalorDalvobex=cjhd&BeltedorLx=1&BeltedorFs=add&AmId=" + amid);
+            // The form's script marks 限制人数 and fills in the stored limit, so a save keeps it.
+            Assert.Contains("var AmMost = '30';", edit.Body);
+            var fields = Site.Fields(Site.Form(edit, "保存活动"), "AmMost", "1", "AmMostxz", "30", "AmSigns", "2", "AmDemo", "限员活动介绍");
+            var none = new[] { "AmMainPicFile", "AmWechatPicFile", "AmBackImgFile" }.Select(f => Tuple.Create(f, "", new byte[0])).ToArray();
+            Assert.Contains("修改活动成功", site.PostMultipart(Hdhadmin + "?", fields, none).Body);
+            Assert.Equal("2|30", Text("select AmSigns||'|'||AmMost from Synedex_CallalorHdfb where AmId=@p0", amid));
+            Assert.Equal(0, site.Count("select count(*) from Synedex_CallalorHdfbSignPoint where AmId=@p0", amid));
+        }
+
+        [Fact]
         public void ContentApiAnswersNothingWhileTheMiniProgramIsSwitchedOff()
         {
             SaveMiniProgram("2", "1");
