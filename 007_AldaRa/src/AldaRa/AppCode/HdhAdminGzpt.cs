@@ -518,7 +518,7 @@ namespace AldaRa.AppCode
                             CallalorId = "https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid=" + CallalorYyid + "&secret=" + CallalorYyms;
                         }
                         CallalorMc = AldaRaWebRequest.DGetPostUrlData(CallalorId, "get", "text/html", "utf-8");
-                        if (AldaRaFun.AldaRaGetJsonValue(CallalorMc, "errcode") == "40164")
+                        if (AldaRaFun.AldaRaGetJsonValue(CallalorMc, "access_token") == "")
                         {
                             AldaRaFun.AldaRaOver(CallalorMc);
                         }
@@ -1693,7 +1693,7 @@ namespace AldaRa.AppCode
                 }
                 wbStatusCodeDesc = AldaRaWebRequest.DGetPostUrlData(url, "get", "text/html", "utf-8");
 
-                if (wbStatusCodeDesc.IndexOf("access_token") > 0)
+                if (AldaRaFun.AldaRaGetJsonValue(wbStatusCodeDesc, "access_token") != "")
                 {
                     CallalorAccessToken = AldaRaFun.AldaRaGetJsonValue(wbStatusCodeDesc, "access_token");
                     wbStatusMessage = AldaRaFun.AldaRaGetJsonValue(wbStatusCodeDesc, "expires_in");
