@@ -546,7 +546,7 @@ namespace QuameNo
                             BeltedorAdminMain.AdminIsDemo(Gh);
                             Url = "https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid=" + CallalorGzptYyid + "&secret=" + CallalorGzptYyms;
                             ticket = AldaRaWebRequest.DGetPostUrlData(Url, "get", "text/html", "utf-8");
-                            if (AldaRaFun.AldaRaGetJsonValue(ticket, "errcode") == "40164")// 如果IP有错
+                            if (AldaRaFun.AldaRaGetJsonValue(ticket, "access_token") == "")// 未取得access_token（如IP或密钥有错）
                             {
                                 AldaRaFun.AldaRaOver(ticket);
                             }
@@ -1796,7 +1796,7 @@ namespace QuameNo
 
                 string url = "https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid=" + CallalorYyid + "&secret=" + CallalorYyms;
                 string ticket = AldaRaWebRequest.DGetPostUrlData(url, "get", "text/html", "utf-8");
-                if (ticket.IndexOf("access_token") > 0)
+                if (AldaRaFun.AldaRaGetJsonValue(ticket, "access_token") != "")
                 {
                     callaLorAccessToken = AldaRaFun.AldaRaGetJsonValue(ticket, "access_token");
                     var callalorTicket = AldaRaFun.AldaRaGetJsonValue(ticket, "expires_in");
