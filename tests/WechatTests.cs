@@ -158,6 +158,10 @@ namespace AldaRa.Tests
             Assert.Equal(Token, Text("select CallalorToken from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
             ConnectedAccount();
             Assert.Equal(AppId, Text("select CallalorYyid from Synedex_CallalorGzjk where CallalorSsPt='wx'"));
+            SaveAccount(AppId, "");
+            Reply refused = site.Get(Hdhadmin + "?CallalorDalvobex=gzpt&CallalorType=gjjk&DMbSj=ok");
+            Assert.True(refused.Status == 200 && refused.Body.Contains("41004"), refused.ToString());
+            SaveAccount(AppId, "secret-test");
             Reply screen = site.Get(Hdhadmin + "?CallalorDalvobex=gzpt");
             Assert.Contains("接入成功", screen.Body);
             Assert.Contains("CallalorType=wdcd", screen.Body);
