@@ -83,7 +83,7 @@ namespace TalraRa.HdhPublic
 
 
 
-            if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Trim().Length < 1)
+            if (AldaRaFun.FunGetSesVal(AllVar.SesDsfdl).Trim().Length > 0)
             {
 
                 mysql = "select CallalorId From " + AllVar.SjkQz() + "CallalorXtsz Where CallalorDh='" + AllVar.HdhConectDsfdl + "'";
