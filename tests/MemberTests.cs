@@ -145,6 +145,11 @@ namespace AldaRa.Tests
             Assert.Contains("操作成功", site.Post("admin/Hdhadmin.aspx?admin=ok", "CallalorMc=" + Uri.EscapeDataString("http://localhost//member/connect.aspx") + "&CallalorMc=" + Uri.EscapeDataString("QQ登录")
                 + "&CallalorYn=y&CallalorAppId=101000001&CallalorAppKey=qq-secret&CallalorKenbest=mem&CallalorType=sfdl&CallalorId=" + id + "&DMbSj=addok", "application/x-www-form-urlencoded").Body);
 
+            // A new visitor who opens the admin's start page is no member for it.
+            site.Cookies = new CookieContainer();
+            site.Get("admin/");
+            Assert.Contains("name=\"CallalorPwd\"", site.Get("member/").Body);
+
             site.Cookies = new CookieContainer();
             string page = site.Get("member/connect.aspx").Body;
             Assert.Contains("data-appid=\"101000001\"", page);
