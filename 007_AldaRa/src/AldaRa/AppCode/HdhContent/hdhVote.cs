@@ -133,22 +133,22 @@ namespace AldaRa.AppCode.HdhContent
 			{
 				if(ipageNow<2)
 				{
-					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" order by  a.CallalorSj Desc";
+					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl,a.CallalorYh from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" order by  a.CallalorSj Desc";
 				}
 				else
 				{
-					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" And a.CallalorId Not In(select top "+(ipageNow-1)*numPerPage+"  a.CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b "+Where+" order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
+					strNewSql="select top "+numPerPage+"  a.CallalorId,a.CallalorMc,a.CallalorSj,a.CallalorYn,a.CallalorGd,a.CallalorTj,a.CallalorSp,a.CallalorTt,a.CallalorTp,a.CallalorJssj,a.CallalorSl,a.CallalorPl,a.CallalorYh from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b"+Where+" And a.CallalorId Not In(select top "+(ipageNow-1)*numPerPage+"  a.CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr a,"+ TalraRa.AllVar.SjkQz() +"CallalorWzlm b "+Where+" order by  a.CallalorSj Desc) order by  a.CallalorSj Desc";
 				}
 			}
 			else
 			{
 				if(ipageNow<2)
 				{
-					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" order by  CallalorSj Desc";
+					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl,CallalorYh from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" order by  CallalorSj Desc";
 				}
 				else
 				{
-					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" And CallalorId Not In(select top "+(ipageNow-1)*numPerPage+" CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr "+Where+" order by  CallalorSj Desc) order by  CallalorSj Desc";
+					strNewSql="select top "+numPerPage+" CallalorId,CallalorMc,CallalorSj,CallalorYn,CallalorGd,CallalorTj,CallalorSp,CallalorTt,CallalorTp,CallalorJssj,CallalorSl,CallalorPl,CallalorYh from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr"+Where+" And CallalorId Not In(select top "+(ipageNow-1)*numPerPage+" CallalorId from "+ TalraRa.AllVar.SjkQz() +"CallalorWzLr "+Where+" order by  CallalorSj Desc) order by  CallalorSj Desc";
 				}
 			}
 			sb.Append("<form name=checkboxform Name=CallalorDoAll Action=?acton=ok>\n");
@@ -179,6 +179,7 @@ namespace AldaRa.AppCode.HdhContent
 					RecordTitlePic=rsNewsRow[8].ToString();
 					RecordIntro =rsNewsRow[9].ToString();
 					getRecordPl =rsNewsRow["CallalorPl"].ToString();
+					RecordAutGly =rsNewsRow["CallalorYh"].ToString();
 					
 					//允许修改排序
 					if(result1.Length<1)
