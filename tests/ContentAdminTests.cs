@@ -274,6 +274,21 @@ namespace AldaRa.Tests
             Assert.Contains("颜色", result);
             Assert.Contains("红色", result);
             Assert.Contains("最喜欢的颜色", site.Get("admin/vote.aspx?CallalorAllCs=" + column).Body);
+            // With review on, a staff member (level 2) gets the edit link of the vote they entered, not of the administrator's.
+            site.Submit(Admin + "?CallalorKenbest=gly&CallalorType=add", "name='AdminUser'", "AdminUser", "tou01", "Pwd", "tou123", "admin_xm", "投票员", "Admin_Qx", "2");
+            site.Switch("donforhdhzdshysh", "y");
+            try
+            {
+                site.AdminLogin("tou01", "tou123");
+                long own = Entry("admin/vote.aspx", column, "CallalorMc", "员工投票", "CallalorJssj", "2030-01-01T00:00");
+                string list = site.Get("admin/vote.aspx?CallalorAllCs=" + column).Body;
+                Assert.Contains("CallalorType=scgt&CallalorId=" + own + "\"", list);
+                Assert.DoesNotContain("CallalorType=scgt&CallalorId=" + vote + "\"", list);
+            }
+            finally
+            {
+                site.Switch("donforhdhzdshysh", "n");
+            }
         }
 
         [Fact]
